@@ -1,0 +1,13 @@
+namespace BirdsPartyProto
+{
+	/// <summary>
+	/// Runs from 1 to 4 with no 0 member.
+	/// </summary>
+	public enum enCardType
+	{
+		enCardType_FANGKUAI = 1,
+		enCardType_HONGXIN,
+		enCardType_MEIHUA,
+		enCardType_HEITAO
+	}
+}

@@ -1,0 +1,11 @@
+namespace BirdsPartyProto
+{
+	/// <summary>
+	/// Bet is 1 and WIN is 2.
+	/// </summary>
+	public enum enChgGoldReason
+	{
+		enChgGoldReason_Bet = 1,
+		enChgGoldReason_WIN
+	}
+}

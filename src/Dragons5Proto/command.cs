@@ -1,0 +1,29 @@
+namespace Dragons5Proto
+{
+	/// <summary>
+	/// Every value is explicit from 1 to 19 with no gaps, so members can be reordered without
+	/// changing the codes.
+	/// </summary>
+	public enum command
+	{
+		SUBS_GAME_START = 1,
+		SUBS_GAME_SMALLGAME_START = 2,
+		SUBS_UPDATE_JACKPOT_POOL = 3,
+		SUBS_GAME_START_JACKPOT = 4,
+		SUBS_GAME_JACKPOT_TURNOVER_DRAGON = 5,
+		SUBS_GAME_SMALLGAME_SELECT_DRAGON = 6,
+		SUBS_QUERY_ROOMLIST = 7,
+		SUBS_LEAVE = 8,
+		SUBS_IS_ONLINE = 9,
+		SUBS_BROAD_CHANGE_BET = 10,
+		SUBS_BROAD_CHANGE_LINE = 11,
+		SUBS_GAMBLE_SELECT_START = 12,
+		SUBS_GAMBLE_SELECT = 13,
+		SUBS_GAMBLE_SELECT_CLOSE_WINDOW = 14,
+		SUBS_SET_AUTO_TIMES = 15,
+		SUBS_GM_MESSAGE = 16,
+		SUBS_QUERY_ROOM_HISTROY_DETAIL = 17,
+		SUBS_REFRESH_BALANCE = 18,
+		SUBS_STOP_SHOWRESULT = 19
+	}
+}

@@ -1,0 +1,6 @@
+using ClientProto;
+
+public struct EventArgs_PlayerCountAndJackPot
+{
+    public SC_CMD_QUERY_ROOM_PLAYER_COUNT mPlayerCountAndJackpotPushRes;
+}

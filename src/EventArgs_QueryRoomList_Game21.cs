@@ -1,0 +1,9 @@
+using BirdsPartyProto;
+
+public struct EventArgs_QueryRoomList_Game21
+{
+    /// <summary>
+    /// This one uses the BirdsPartyProto room list type.
+    /// </summary>
+    public SC_SUBS_QUERY_ROOMLIST mQueryRoomListRes;
+}

@@ -1,0 +1,9 @@
+using NostrumProto;
+
+public struct EventArgs_QueryRoomList_Game25
+{
+    /// <summary>
+    /// This one uses the NostrumProto room list type.
+    /// </summary>
+    public SC_SUBS_QUERY_ROOMLIST mQueryRoomListRes;
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Common handler signature. Receivers cast args to the struct that belongs to iEventID.
+/// </summary>
+public delegate void EventNotify(int iEventID, object args);

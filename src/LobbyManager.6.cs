@@ -1,0 +1,820 @@
+using System.Collections.Generic;
+using ClientProto;
+using DominoProto;
+using JsonFx.Json;
+using UnityEngine;
+using YoloTools;
+
+public partial class LobbyManager : LMMonoSingleton<LobbyManager>
+{
+	/// <summary>
+	/// Raises a Game5 event with iCmd 16 from the show-last-card payload. Unlike most Game5
+	/// handlers it does not call ProcessLogicSeq.
+	/// </summary>
+	private void HandleLastCardEvent_Game5(JsonMessage jsonMsg)
+	{
+		// Every handler here returns quietly on a null message and raises nothing. Parse failures
+		// inside a handler are not caught.
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		// privatedata is a JSON string nested inside the outer message, so it is parsed a second
+		// time, with JsonUtility, into the game-specific type.
+		SC_SUBS_SHOW_LAST_CARD mShowLastCard = JsonUtility.FromJson<SC_SUBS_SHOW_LAST_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		MonoBehaviour.print("--------get from message last card------------");
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 16;
+		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	/// <summary>
+	/// Rebuilds mRoomEnterBody.memberlist as a new array with one seat removed or one member
+	/// appended, then raises the enter-room event with no payload so listeners re-read the list.
+	/// </summary>
+	private void UpdateRoomData(int iChair, RoomMember roomMember, bool bRemove)
+	{
+		// memberlist must already be set; a null array throws here.
+		int num = this.mRoomEnterBody.memberlist.Length;
+		List<RoomMember> list = new List<RoomMember>();
+		for (int i = 0; i < num; i++)
+		{
+			list.Add(this.mRoomEnterBody.memberlist[i]);
+		}
+		// On removal only the first member whose chair equals iChair is dropped; if none matches
+		// the list stays as it was, and the event is still raised.
+		if (bRemove)
+		{
+			int index = -1;
+			for (int j = 0; j < list.Count; j++)
+			{
+				if (list[j].chair == iChair)
+				{
+					index = j;
+					break;
+				}
+			}
+			if (index >= 0)
+			{
+				list.RemoveAt(index);
+			}
+		}
+		else
+		{
+			// Adding does not check whether the chair is already taken, so a repeated sit-down
+			// message gives two entries for one chair.
+			list.Add(roomMember);
+		}
+		this.mRoomEnterBody.memberlist = list.ToArray();
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_EnterRoom, null);
+	}
+
+	/// <summary>
+	/// Only wraps the chair and the server body into a stand-up event; memberlist is not changed
+	/// here.
+	/// </summary>
+	private void UpdateStandUp(int iChair, SC_CMD_ROOM_STANDUP_body standUpInfo)
+	{
+		EventArgs_StandUp eventArgs_StandUp = default(EventArgs_StandUp);
+		eventArgs_StandUp = new EventArgs_StandUp();
+		eventArgs_StandUp.iChairID = iChair;
+		eventArgs_StandUp.standUpInfo = standUpInfo;
+		EventArgs_StandUp userDataObject = eventArgs_StandUp;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.EventArgs_StandUpSuccessful, userDataObject);
+	}
+
+	/// <summary>
+	/// Only wraps the chair and the server body into a sit-down event; memberlist is not changed
+	/// here.
+	/// </summary>
+	private void UpdateSitDown(int iChair, SC_CMD_ROOM_SITDOWN_body sitdownInfo)
+	{
+		EventArgs_SitDown eventArgs_SitDown = default(EventArgs_SitDown);
+		eventArgs_SitDown = new EventArgs_SitDown();
+		eventArgs_SitDown.iChairID = iChair;
+		eventArgs_SitDown.sitdownInfo = sitdownInfo;
+		EventArgs_SitDown userDataObject = eventArgs_SitDown;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.EventArgs_SitDownSuccessful, userDataObject);
+	}
+
+	/// <summary>
+	/// All bank query handlers raise the same ProcEventArgs_QueryBank event and fill exactly one
+	/// member of EventArgs_QueryBank. Listeners tell the replies apart by which member is non-null.
+	/// </summary>
+	private void HandQueryBankEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_BANK sc_CMD_QUERY_BANK = jsonMsg.Parse<SC_CMD_QUERY_BANK>();
+		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
+		eventArgs_QueryBank = new EventArgs_QueryBank();
+		eventArgs_QueryBank.mQueryBank = sc_CMD_QUERY_BANK;
+		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+	}
+
+	private void HandQueryBankBonusEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_BANK_BONUS sc_CMD_QUERY_BANK_BONUS = jsonMsg.Parse<SC_CMD_QUERY_BANK_BONUS>();
+		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
+		eventArgs_QueryBank = new EventArgs_QueryBank();
+		eventArgs_QueryBank.mBankBonus = sc_CMD_QUERY_BANK_BONUS;
+		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+	}
+
+	private void HandQueryBankDepositEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_BANK_DEPOSIT sc_CMD_QUERY_BANK_DEPOSIT = jsonMsg.Parse<SC_CMD_QUERY_BANK_DEPOSIT>();
+		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
+		eventArgs_QueryBank = new EventArgs_QueryBank();
+		eventArgs_QueryBank.mBankDesposit = sc_CMD_QUERY_BANK_DEPOSIT;
+		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+	}
+
+	private void HandQueryBankWithdrowEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_BANK_WITHDRAW sc_CMD_QUERY_BANK_WITHDRAW = jsonMsg.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
+		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
+		eventArgs_QueryBank = new EventArgs_QueryBank();
+		eventArgs_QueryBank.mBankWithDraw = sc_CMD_QUERY_BANK_WITHDRAW;
+		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+	}
+
+	private void HandQueryBankStatusEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_BANK_STATUS sc_CMD_QUERY_BANK_STATUS = jsonMsg.Parse<SC_CMD_QUERY_BANK_STATUS>();
+		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
+		eventArgs_QueryBank = new EventArgs_QueryBank();
+		eventArgs_QueryBank.mBankHistory = sc_CMD_QUERY_BANK_STATUS;
+		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+	}
+
+	private void HandleQueryBankNameLength(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_BANK_NAME_LENGTH sc_CMD_QUERY_BANK_NAME_LENGTH = jsonMsg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
+		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
+		eventArgs_QueryBank.mBankNameLength = sc_CMD_QUERY_BANK_NAME_LENGTH;
+		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+	}
+
+	/// <summary>
+	/// Insert, deposit and withdraw replies share ProcEventArgs_DoingBank, with one
+	/// EventArgs_DoingBank member filled per reply.
+	/// </summary>
+	private void HandInsertBankEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_INSERT_BANK sc_CMD_INSERT_BANK = jsonMsg.Parse<SC_CMD_INSERT_BANK>();
+		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
+		eventArgs_DoingBank = new EventArgs_DoingBank();
+		eventArgs_DoingBank.mInsertBank = sc_CMD_INSERT_BANK;
+		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_DoingBank, userDataObject);
+	}
+
+	private void HandBankDoingDepositEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_DOING_BANK_DEPOSIT sc_CMD_DOING_BANK_DEPOSIT = jsonMsg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
+		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
+		eventArgs_DoingBank = new EventArgs_DoingBank();
+		eventArgs_DoingBank.mBankDesposit = sc_CMD_DOING_BANK_DEPOSIT;
+		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_DoingBank, userDataObject);
+	}
+
+	private void HandBankDoingWithdrawEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_DOING_BANK_WITHDRAW sc_CMD_DOING_BANK_WITHDRAW = jsonMsg.Parse<SC_CMD_DOING_BANK_WITHDRAW>();
+		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
+		eventArgs_DoingBank = new EventArgs_DoingBank();
+		eventArgs_DoingBank.mBankWithDraw = sc_CMD_DOING_BANK_WITHDRAW;
+		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_DoingBank, userDataObject);
+	}
+
+	private void HandQueryTransEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_TRANS_ALL sc_CMD_QUERY_TRANS_ALL = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
+		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
+		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
+		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTrans, userDataObject);
+	}
+
+	/// <summary>
+	/// Parses the same SC_CMD_QUERY_TRANS_ALL type as HandQueryTransEvent; only the raised event
+	/// differs, so number-game results reach their own listeners.
+	/// </summary>
+	private void HandQueryTransNumbergameEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_TRANS_ALL sc_CMD_QUERY_TRANS_ALL = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
+		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
+		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
+		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTransNumbergame, userDataObject);
+	}
+
+	private void HandQueryTransWlEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_TRANS_WINLOSE sc_CMD_QUERY_TRANS_WINLOSE = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
+		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
+		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
+		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTrans, userDataObject);
+	}
+
+	/// <summary>
+	/// Same as HandQueryTransWlEvent except for the event raised,
+	/// ProcEventArgs_QueryTransNumbergame.
+	/// </summary>
+	private void HandQueryTransWlNumbergameEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_QUERY_TRANS_WINLOSE sc_CMD_QUERY_TRANS_WINLOSE = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
+		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
+		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
+		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTransNumbergame, userDataObject);
+	}
+
+	/// <summary>
+	/// The balance is stored through LoginManager.SetMyCoin before the event is raised, and the
+	/// event carries no payload, so listeners must read the coin value from LoginManager.
+	/// </summary>
+	private void HandCheckBalanceEvent(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_CHECK_BALANCE sc_CMD_CHECK_BALANCE = jsonMsg.Parse<SC_CMD_CHECK_BALANCE>();
+		LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(sc_CMD_CHECK_BALANCE.body.balance);
+		Debug.LogError("balanceGet:" + sc_CMD_CHECK_BALANCE.body.balance);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_ChectBalanceEvent, null);
+	}
+
+	private void HandleQueryMailIsRead(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_SUBS_QUERY_MAIL_ISREAD sc_SUBS_QUERY_MAIL_ISREAD = jsonMsg.Parse<SC_SUBS_QUERY_MAIL_ISREAD>();
+		EventArgs_MailIsRead userDataObject = new EventArgs_MailIsRead
+		{
+			mMailIsRead = sc_SUBS_QUERY_MAIL_ISREAD
+		};
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryMailIsRead, userDataObject);
+	}
+
+	private void HandleQueryBankRules(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_BANK_RULE sc_CMD_BANK_RULE = jsonMsg.Parse<SC_CMD_BANK_RULE>();
+		EventArgs_BankRule userDataObject = new EventArgs_BankRule
+		{
+			m_BankRule = sc_CMD_BANK_RULE
+		};
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBankRules, userDataObject);
+	}
+
+	/// <summary>
+	/// Game4 handlers parse privatedata with the TexaspokerProto types. The Game5 handlers below
+	/// use the unqualified types of the same names from the namespaces imported at the top, so the
+	/// namespace prefix decides which game's payload shape is read.
+	/// </summary>
+	private void HandSendHandCardEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		// iCmd tells listeners of Game4_EventArgs_GameMsg which member is filled: 1 hand card, 2
+		// public cards, 3 notice bet, 4 send bet, 5 compare result, 7 start, 8 status, 9
+		// pre-selection, 10 update pre-selection, 12 pot list, 14 add chips. Listeners switch on
+		// these values, so they must stay in step with the event consumers.
+		game4_EventArgs_GameMsg.iCmd = 1;
+		game4_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		// ProcessLogicSeq runs before the event is raised, so listeners of the event see the
+		// sequence already processed.
+		this.ProcessLogicSeq(mSendHandCard.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandSendPublicCardsEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 2;
+		game4_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandNoticeBetEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 3;
+		game4_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mNoticeBet.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandSendBetEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 4;
+		game4_EventArgs_GameMsg.mSendBet = mSendBet;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mSendBet.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandCompCardsResEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 5;
+		game4_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandGameStartEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 7;
+		game4_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		// The sequence is read from the event object's mGameStart, which was parsed straight into
+		// it above; a payload that gives no object there fails here before any event is raised.
+		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandGameStatusEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		// Game status, pre-selection and update-pre-selection messages do not pass their logicSeq
+		// to ProcessLogicSeq; only the handlers that call it feed the sequence.
+		TexaspokerProto.SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 8;
+		game4_EventArgs_GameMsg.mGameStatus = mGameStatus;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandPreSelectionEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 9;
+		game4_EventArgs_GameMsg.mPreSelection = mPreSelection;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandUpdatePreSelectionEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 10;
+		game4_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandUpdatePotListEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 12;
+		game4_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandAddChipsEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
+		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		game4_EventArgs_GameMsg.iCmd = 14;
+		game4_EventArgs_GameMsg.mAddChips = mAddChips;
+		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mAddChips.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+	}
+
+	/// <summary>
+	/// Answers the server's "still online" check during a hand. Unlike the other Game4 handlers it
+	/// raises no in-app event and does not call ProcessLogicSeq; it only sends a reply.
+	/// </summary>
+	private void HandIsOnlineEvent_Game4(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_IS_ONLINE>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		// Only uniqueId is copied into the reply; any other field of the incoming check is not
+		// sent back.
+		TexaspokerProto.CS_SUBS_IS_ONLINE cs_SUBS_IS_ONLINE = new TexaspokerProto.CS_SUBS_IS_ONLINE();
+		cs_SUBS_IS_ONLINE.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
+		string text = JsonUtility.ToJson(cs_SUBS_IS_ONLINE);
+		// The reply goes back as sub-command 15 under the same gameid the check arrived with,
+		// carrying only the uniqueId echoed from the request, so the server can pair the answer
+		// with its check.
+		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+	}
+
+	private void HandSendHandCardEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<SC_SUBS_SEND_HAND_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		// Game5 reuses the Game4 iCmd numbering for the same kinds of messages, and adds 16 for
+		// the last-card message.
+		game5_EventArgs_GameMsg.iCmd = 1;
+		game5_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mSendHandCard.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandSendPublicCardsEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 2;
+		game5_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandNoticeBetEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 3;
+		game5_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mNoticeBet.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandSendBetEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 4;
+		game5_EventArgs_GameMsg.mSendBet = mSendBet;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mSendBet.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandCompCardsResEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 5;
+		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandGameStartEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 7;
+		game5_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandGameStatusEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 8;
+		game5_EventArgs_GameMsg.mGameStatus = mGameStatus;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandPreSelectionEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 9;
+		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandUpdatePreSelectionEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 10;
+		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandUpdatePotListEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 12;
+		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandAddChipsEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
+		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		game5_EventArgs_GameMsg.iCmd = 14;
+		game5_EventArgs_GameMsg.mAddChips = mAddChips;
+		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mAddChips.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+	}
+
+	private void HandIsOnlineEvent_Game5(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE = JsonUtility.FromJson<SC_SUBS_IS_ONLINE>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		// The reply is built from the server-to-client type itself, with only uniqueId set;
+		// JsonUtility.ToJson writes every serialized field, so other fields go out at their
+		// default values.
+		SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE2 = new SC_SUBS_IS_ONLINE();
+		sc_SUBS_IS_ONLINE2.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
+		string text = JsonUtility.ToJson(sc_SUBS_IS_ONLINE2);
+		// Same reply shape as the Game4 online check: sub-command 15, the incoming gameid, and the
+		// echoed uniqueId as the only field set.
+		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+	}
+
+	private void HandCallIn_Game6(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = default(Game6_EventArgs_GameMsg);
+		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
+		game6_EventArgs_GameMsg.iCmd = 1;
+		game6_EventArgs_GameMsg.mCallIn = mCallIn;
+		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mCallIn.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game6_EventArgs_GameMsg, userDataObject);
+	}
+
+	/// <summary>
+	/// Parses the payload as SC_SUBS_CALL_IN, the same type as the call-in handler, and stores it
+	/// in mCallIn. Only iCmd (2 here, 1 there) tells listeners the two messages apart.
+	/// </summary>
+	private void HandCallOut_Game6(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = default(Game6_EventArgs_GameMsg);
+		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
+		game6_EventArgs_GameMsg.iCmd = 2;
+		game6_EventArgs_GameMsg.mCallIn = mCallIn;
+		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mCallIn.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game6_EventArgs_GameMsg, userDataObject);
+	}
+
+	/// <summary>
+	/// Game6 event iCmd values: 1 call-in, 2 call-out, 3 set-full.
+	/// </summary>
+	private void HandSetFull_Game6(JsonMessage jsonMsg)
+	{
+		if (jsonMsg == null)
+		{
+			return;
+		}
+		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Poker7Proto.SC_SUBS_SET_FULL mSendFull = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = default(Game6_EventArgs_GameMsg);
+		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
+		game6_EventArgs_GameMsg.iCmd = 3;
+		game6_EventArgs_GameMsg.mSendFull = mSendFull;
+		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
+		this.ProcessLogicSeq(mSendFull.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game6_EventArgs_GameMsg, userDataObject);
+	}
+}

@@ -1,0 +1,529 @@
+using ClientProto;
+using System;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Bank screen with a withdraw tab and a history tab, driven by server query and doing events 20
+/// and 21.
+/// </summary>
+public class UIBankGartaroPage : MonoBehaviour
+{
+    [SerializeField]
+    protected Button mBackButton;
+
+    [SerializeField]
+    protected Button[] mBankTapArray;
+
+    [SerializeField]
+    protected GameObject mWithdrawPage;
+
+    [SerializeField]
+    protected GameObject mHistoryPage;
+
+    [SerializeField]
+    protected UITakeCoinInputNumPage mInputNumPage;
+
+    [SerializeField]
+    protected Button mWithdrawSubmit;
+
+    [SerializeField]
+    protected Text mWithdrawBalance;
+
+    [SerializeField]
+    protected InputField mWithdrawPassword;
+
+    [SerializeField]
+    protected Text mWithdrawAmount;
+
+    protected SC_CMD_QUERY_BANK_WITHDRAW mQueryWithdrawCache;
+
+    [SerializeField]
+    protected GameObject mHistoryItemTemplate;
+
+    [SerializeField]
+    protected GameObject mHistoryItemContent;
+
+    [SerializeField]
+    protected Button mHistoryRefreshBtn;
+
+    protected bool isLobby = true;
+    protected string tbcode = string.Empty;
+
+    protected string mDepositValueCache = string.Empty;
+
+    protected string mWithdrawValueCache = string.Empty;
+
+    /// <summary>
+    /// Minimum seconds between two withdraw submits, checked by ClickOutTime.
+    /// </summary>
+    protected long m_LIntervalsTime = 60;
+
+    protected virtual void Start()
+    {
+        mHistoryRefreshBtn.onClick.AddListener(OnHistoryRefreshClick);
+        mWithdrawAmount.transform.parent.GetComponent<Button>().onClick.AddListener(HandWithdrawInputTouch);
+        mWithdrawSubmit.onClick.AddListener(HandleWithdrawSubmitEvent);
+
+        // Initial query sends 2, the value HandleBankTapEvent sends for the tab named "1", so the
+        // page first asks for the withdraw view.
+        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryBank(2, isLobby, tbcode);
+
+        mInputNumPage.Init();
+    }
+
+    void Update()
+    {
+    }
+
+    protected virtual void OnDestroy()
+    {
+        mBackButton = null;
+        mBankTapArray = null;
+        // Unsubscribing happens here, but subscribing happens in OpenBankPage, so each
+        // OpenBankPage call adds one more subscription until the page is destroyed.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
+    }
+
+    protected virtual void OnEnable()
+    {
+        for (Transform tempParent = transform.parent; tempParent != null; tempParent = tempParent.parent)
+        {
+            Debug.LogError("parent:" + tempParent.name);
+        }
+         // Listeners are added in OnEnable and removed in OnDisable so repeated show and hide
+         // never stacks duplicate handlers.
+         mBackButton.onClick.AddListener(HandleCloseEvent);
+        Debug.LogError("addClick");
+        for (int i = 0; i < mBankTapArray.Length; ++i)
+        {
+            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick += HandleBankTapEvent;
+        }
+    }
+
+    protected virtual void OnDisable()
+    {
+        Debug.LogError("removeClick");
+        mBackButton.onClick.RemoveListener(HandleCloseEvent);
+        for (int i = 0; i < mBankTapArray.Length; ++i)
+        {
+            EventTriggerListener.Get(mBankTapArray[i].gameObject).onClick -= HandleBankTapEvent;
+        }
+    }
+
+    public virtual void OpenBankPage(bool isFromGameIn, bool isLobby = true, string tbcode = "")
+    {
+        Debug.LogError("OpenBankPage");
+        this.isLobby = isLobby;
+        this.tbcode = tbcode;
+        // When opened from inside a game, the tab buttons, their background and the withdraw
+        // submit are hidden, so no withdrawal can be submitted from that entry.
+        if (isFromGameIn)
+        {
+            mBankTapArray[0].gameObject.SetActive(false);
+            mBankTapArray[1].gameObject.SetActive(false);
+            mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
+            mWithdrawSubmit.gameObject.SetActive(false);
+        }
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
+    }
+
+    private void OpenMessageBox(string strContent)
+    {
+        string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE);
+
+        GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+        if (gameObject != null)
+        {
+            UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
+            if (component != null)
+            {
+                component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, text, strContent, new HandleMessageBoxDelegate(HandleMessageBoxEvent));
+            }
+        }
+    }
+
+    private void HandleMessageBoxEvent(enBoxType eType)
+    {
+        UGUITools.Pop(UGUITools.S_MESSAGEBOX);
+    }
+
+    private bool checkStringNotNull(string str)
+    {
+        if (str == null)
+        {
+            return false;
+        }
+        else
+        {
+            if (str.Trim().Length < 1)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Returns the date as "yyyy-MM-dd" only if it parses and contains a d/m/yyyy shaped part, e.g.
+    /// "3/7/2020"; otherwise returns null.
+    /// </summary>
+    public string checkDateIsRight(string str)
+    {
+        DateTime result;
+
+        if (DateTime.TryParse(str, out result))
+        {
+            string parttern = @"(\d{1,2})/(\d{1,2})/(\d{4})";
+            var regex = new Regex(parttern);
+            if (regex.IsMatch(str))
+            {
+                return result.ToString("yyyy-MM-dd");
+            }
+            else
+            {
+                return null;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Commas are stripped first so thousands-separated display text parses, e.g. "1,500" gives
+    /// 1500; unparseable text gives -1.
+    /// </summary>
+    private long checkIsLong(string str)
+    {
+        string temStr = str.Trim().Replace(",", string.Empty);
+        long num = -1;
+        if (long.TryParse(temStr, out num))
+        {
+            return num;
+        }
+        else
+        {
+            return num;
+        }
+    }
+
+    private bool checkStringLength(string str, int length)
+    {
+        if (str.Length == length)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    private bool checkStringMustNumber(string str)
+    {
+        string pattern = "^[0-9]+$";
+        var regex = new Regex(pattern);
+        return regex.IsMatch(str);
+    }
+
+    private void HandleCloseEvent()
+    {
+        Debug.Log("关闭银行");
+        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLOSE);
+        UGUITools.Pop(UGUITools.S_BANKPAGE_GARTARO);
+
+        LMMonoSingleton<LobbyManager>.GetInstance().SendCheckBalance();
+    }
+
+    /// <summary>
+    /// Tab names must be integers; the query type sent is the name plus one. Passing null eventData
+    /// is allowed since it is never read.
+    /// </summary>
+    private void HandleBankTapEvent(GameObject obj, PointerEventData eventData)
+    {
+        Debug.Log("银行切页");
+        int num = int.Parse(obj.name);
+        Transform parent = obj.transform.parent;
+        // Every sibling tab is reset to unselected before the tapped one is highlighted, so
+        // exactly one tab looks active.
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            GameObject gameObject = parent.GetChild(i).Find("Image").gameObject;
+            if (gameObject != null)
+            {
+                gameObject.SetActive(false);
+            }
+            GameObject gameObject2 = parent.GetChild(i).Find("Text").gameObject;
+            if (gameObject2 != null)
+            {
+                Text component = gameObject2.GetComponent<Text>();
+                if (component != null)
+                {
+                    component.color = Color.black;
+                }
+            }
+        }
+        GameObject gameObject3 = obj.transform.Find("Image").gameObject;
+        if (gameObject3 != null)
+        {
+            gameObject3.SetActive(true);
+        }
+        GameObject gameObject4 = obj.transform.Find("Text").gameObject;
+        if (gameObject4 != null)
+        {
+            Text component2 = gameObject4.GetComponent<Text>();
+            if (component2 != null)
+            {
+                component2.color = Color.white;
+            }
+        }
+        // The server reply arrives later through HandleQueryBankEvent, which then shows the
+        // matching subpage.
+        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryBank(1 + num, isLobby, tbcode);
+    }
+
+    protected void HandleQueryBankEvent(int iEventID, object args)
+    {
+        UGUITools.Pop(UGUITools.S_WAITPAGE);
+        // Only one reply part is handled, checked in the order withdraw, history, plain bank
+        // query.
+        EventArgs_QueryBank eventArgs_QueryBank = (EventArgs_QueryBank)args;
+        Debug.LogError("handQueryBankEvent" + (eventArgs_QueryBank.mBankBonus != null) + ":" + (eventArgs_QueryBank.mBankDesposit != null) + ":" + (eventArgs_QueryBank.mBankWithDraw != null) + ":" + (eventArgs_QueryBank.mBankHistory != null) + ":" + (eventArgs_QueryBank.mQueryBank != null));
+        if (eventArgs_QueryBank.mBankWithDraw != null)
+        {
+            ProcessQueryWithdraw(eventArgs_QueryBank.mBankWithDraw);
+        }
+        else
+        {
+            if (eventArgs_QueryBank.mBankHistory != null)
+            {
+                ProcessQueryHistory(eventArgs_QueryBank.mBankHistory);
+            }
+            else
+            {
+                if (eventArgs_QueryBank.mQueryBank != null)
+                {
+                    ProcessQueryBank(eventArgs_QueryBank.mQueryBank);
+                }
+            }
+        }
+    }
+
+    protected virtual void HandleDoingBankEvent(int iEventID, object args)
+    {
+        UGUITools.Pop(UGUITools.S_WAITPAGE);
+        EventArgs_DoingBank eventArgs_DoingBank = (EventArgs_DoingBank)args;
+        string text = string.Empty;
+        Debug.LogError("insertBack:" + eventArgs_DoingBank.mInsertBank + ":" + eventArgs_DoingBank.mBankDesposit + ":" + eventArgs_DoingBank.mBankWithDraw);
+        bool flag = false;
+        if (eventArgs_DoingBank.mBankWithDraw != null)
+        {
+            if (eventArgs_DoingBank.mBankWithDraw.body.result)
+            {
+                text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_DOING_WITHDRAW_OK);
+                // After a successful withdrawal the history tab is reloaded so the new transaction
+                // appears.
+                HandleBankTapEvent(mBankTapArray[1].gameObject, null);
+            }
+            else
+            {
+                text = string.Empty;
+                GameManager.ShowReasonType(eventArgs_DoingBank.mBankWithDraw.body.errmsg);
+            }
+        }
+        if (!string.IsNullOrEmpty(text))
+        {
+            GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (gameObject != null)
+            {
+                UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
+                if (component != null)
+                {
+                    component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), text, new HandleMessageBoxDelegate(HandleMessageBoxEvent));
+                }
+            }
+        }
+    }
+
+    private void ProcessQueryBank(SC_CMD_QUERY_BANK queryBank)
+    {
+        if (!queryBank.body.result)
+        {
+            UGUITools.Pop(UGUITools.S_WAITPAGE);
+            GameManager.ShowReasonType(queryBank.body.errmsg);
+        }
+        else
+        {
+            if (queryBank.body.isShowInsertBank)
+            {
+            }
+        }
+    }
+    
+
+    #region Withdraw
+
+    private void HandWithdrawInputTouch()
+    {
+        mInputNumPage.onInputOk = new UITakeCoinInputNumPage.InputOk_Delegate(HandWithdrawInputOk);
+        mInputNumPage.OpenPage();
+        mInputNumPage.gameObject.SetActive(true);
+    }
+
+    private void HandWithdrawInputOk(long num)
+    {
+        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(num);
+    }
+
+    private void HandleWithdrawSubmitEvent()
+    {
+
+        // The cooldown is checked and stamped before validation, so a submit that fails validation
+        // still starts the one-minute wait.
+        if (!ClickOutTime("TIME_CLICL_WITHDRAW_GARTARO"))
+        {
+            return;
+        }
+
+        string errorString = null;
+        if (!checkStringNotNull(mWithdrawAmount.text))
+        {
+            errorString = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT) +
+                    LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_CHECK_STRING_NOT_NULL);
+        }
+        if (errorString == null)
+        {
+            // Amount text comes from the thousands-separated display, so checkIsLong's comma
+            // stripping is required here.
+            if (checkIsLong(mWithdrawAmount.text) < 0)
+            {
+                errorString = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
+                    + LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_CHECK_STRING_MUST_NUMBER);
+            }
+        }
+        if (errorString == null)
+        {
+            var amount = checkIsLong(mWithdrawAmount.text);
+            {
+                // Compares against the balance from the last withdraw query; mQueryWithdrawCache
+                // is set only by ProcessQueryWithdraw.
+                if (amount > mQueryWithdrawCache.body.balance)
+                {
+                    errorString = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_WITHDRAW_WITHDRAWAMOUNT)
+                        + " > "
+                        + LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_WITHDRAW_BALANCE);
+                }
+                else
+                {
+                    
+                    LMMonoSingleton<LobbyManager>.GetInstance().SendDoingWithdraw(amount);
+                }
+            }
+        }
+        if (errorString != null)
+        {
+            GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+            if (gameObject != null)
+            {
+                UITipsPage component = gameObject.GetComponent<UITipsPage>();
+                if (component != null)
+                {
+                    component.OpenTipsPage(errorString, 1f);
+                }
+            }
+        }
+    }
+
+    private void ProcessQueryWithdraw(SC_CMD_QUERY_BANK_WITHDRAW queryBank)
+    {
+       
+        ClearAllWithdraw();
+        mQueryWithdrawCache = queryBank;
+
+        mWithdrawBalance.text = MoneyConvert.GetThousandsSeparator(queryBank.body.balance);
+        mWithdrawPassword.text = string.Empty;
+        mWithdrawAmount.text = string.Empty;
+        mWithdrawPage.gameObject.SetActive(true);
+        mHistoryPage.gameObject.SetActive(false);
+    }
+
+    private void ClearAllWithdraw()
+    {
+        mWithdrawBalance.text = string.Empty;
+        mWithdrawPassword.text = string.Empty;
+        mWithdrawAmount.text = string.Empty;
+    }
+
+    #endregion
+
+
+    #region History
+
+
+    private void OnHistoryRefreshClick()
+    {
+        HandleBankTapEvent(mBankTapArray[1].gameObject, null);
+    }
+
+    private void ProcessQueryHistory(SC_CMD_QUERY_BANK_STATUS queryBank)
+    {
+        ClearAllHistory();
+        GameObject itemObject = null;
+        for (int i = 0; i < queryBank.body.trans.Length; i++)
+        {
+            // Each row is cloned from the template and reset to unit scale and zero local position
+            // after reparenting.
+            itemObject = Instantiate(mHistoryItemTemplate);
+            itemObject.SetActive(true);
+            itemObject.transform.SetParent(mHistoryItemContent.transform);
+            itemObject.transform.localScale = new Vector3(1, 1, 1);
+            itemObject.transform.localPosition = Vector3.zero;
+            itemObject.transform.Find("time").GetComponent<Text>().text = queryBank.body.trans[i].time;
+            itemObject.transform.Find("depositWithdraw").GetComponent<Text>().text =queryBank.body.trans[i].ket;
+            itemObject.transform.Find("amount").GetComponent<Text>().text = queryBank.body.trans[i].nominal;
+            itemObject.transform.Find("status").GetComponent<Text>().text = queryBank.body.trans[i].status;
+        }
+        mWithdrawPage.gameObject.SetActive(false);
+        mHistoryPage.gameObject.SetActive(true);
+    }
+
+    private void ClearAllHistory()
+    {
+        // Children are destroyed from last to first while counting down the index.
+        for (int i = mHistoryItemContent.transform.childCount - 1; i >= 0; i--)
+        {
+            GameObject.Destroy(mHistoryItemContent.transform.GetChild(i).gameObject);
+        }
+    }
+    #endregion
+
+    /// <summary>
+    /// The last allowed click is kept in PlayerPrefs as seconds since 1970 under the given key, so
+    /// the wait survives restarts.
+    /// </summary>
+    private bool ClickOutTime(string prefabName)
+    {
+        long UnixLastTime = long.Parse(PlayerPrefs.GetString(prefabName, "0"));
+        DateTime NowTime = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTime.Now.Kind).AddSeconds(UnixLastTime);
+        // Only more than m_LIntervalsTime seconds passes; with 60, a click 60 seconds later is
+        // still refused. A missing key reads as 0, so the first click always passes.
+        if (Convert.ToInt64((System.DateTime.Now - NowTime).TotalSeconds) > m_LIntervalsTime)
+        {
+            DateTime dtStart = new DateTime(1970, 1, 1, 0, 0, 0, System.DateTime.Now.Kind);
+            long UnixNowTime = Convert.ToInt64((System.DateTime.Now - dtStart).TotalSeconds);
+            PlayerPrefs.SetString(prefabName, UnixNowTime.ToString());
+            return true;
+        }
+        else
+        {
+            string text = "The interval between two clicks of the button is one minute.";
+            GameObject msgObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (msgObj)
+            {
+                UIMessageBoxPage msgPage = msgObj.GetComponent<UIMessageBoxPage>();
+                msgPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", text, (enBoxType type) => { UGUITools.Pop(UGUITools.S_MESSAGEBOX); });
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,398 @@
+using ClientProto;
+using DG.Tweening;
+using System;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+/// <summary>
+/// Mail list screen. It shows one row per mail for the inbox or the outbox, a read pane, and
+/// buttons to send, reply and delete. Read and delete both travel as CMD_READ_MAIL and differ only
+/// by the isRead flag.
+/// </summary>
+public class UIMailPage : MonoBehaviour
+{
+	[SerializeField]
+	private Button mBackButton;
+
+	[SerializeField]
+	private Button mInboxButton;
+
+	[SerializeField]
+	private Button mOutboxButton;
+
+	[SerializeField]
+	private Button mSendButton;
+
+	[SerializeField]
+	private GameObject mRootObject;
+
+	[SerializeField]
+	private GameObject mMailItemPrefab;
+
+	[SerializeField]
+	private Image mInboxImage;
+
+	[SerializeField]
+	private Image mOutboxImage;
+
+	[SerializeField]
+	private Sprite mSelectSprite;
+
+	[SerializeField]
+	private Sprite mUnSelectSprite;
+
+	[SerializeField]
+	private GameObject mReadPage;
+
+	[SerializeField]
+	private Text mReadPageTitle;
+
+	[SerializeField]
+	private Text mReadPageDate;
+
+	[SerializeField]
+	private Text mReadPageContent;
+
+	[SerializeField]
+	private Button mReadPageDeleteBtn;
+
+	[SerializeField]
+	private Button mReadPageReplyBtn;
+
+	[SerializeField]
+	private Button mReadPageCloseBtn;
+
+	private MailItem mNowReadMail;
+
+	/// <summary>
+	/// Remembers which box is shown, so that a refresh after sending queries the same box again.
+	/// </summary>
+	private bool mSelectedInbox = true;
+
+	private void Start()
+	{
+	}
+
+	private void OnDestroy()
+	{
+		this.mBackButton = null;
+		this.mInboxButton = null;
+		this.mOutboxButton = null;
+		this.mSendButton = null;
+		this.mRootObject = null;
+		this.mMailItemPrefab = null;
+		this.mInboxImage = null;
+		this.mOutboxImage = null;
+		this.mSelectSprite = null;
+		this.mUnSelectSprite = null;
+	}
+
+	/// <summary>
+	/// Network and button listeners are added here and removed in OnDisable, so a page that is
+	/// hidden and shown again does not get duplicate handlers.
+	/// </summary>
+	private void OnEnable()
+	{
+		NetworkManager.AddListerner(command.CMD_QUERY_MAILBOX, new NetworkManager.JsonMessageDelegate(this.HandQueryMailEvent));
+		NetworkManager.AddListerner(command.CMD_READ_MAIL, new NetworkManager.JsonMessageDelegate(this.HandReadMailEvent));
+		NetworkManager.AddListerner(command.CMD_SEND_MAIL, new NetworkManager.JsonMessageDelegate(this.HandSendMailEvent));
+		this.mBackButton.onClick.AddListener(new UnityAction(this.HandleCloseEvent));
+		this.mInboxButton.onClick.AddListener(new UnityAction(this.HandleInboxBtnEvent));
+		this.mOutboxButton.onClick.AddListener(new UnityAction(this.HandleOutboxBtnEvent));
+		this.mSendButton.onClick.AddListener(new UnityAction(this.HandleSendBtnEvent));
+		this.mReadPageCloseBtn.onClick.AddListener(new UnityAction(this.HandleReadPageCloseBtn));
+		this.mReadPageDeleteBtn.onClick.AddListener(new UnityAction(this.HandleReadPageDeleteBtn));
+		this.mReadPageReplyBtn.onClick.AddListener(new UnityAction(this.HandleReadPageReplyBtn));
+	}
+
+	/// <summary>
+	/// Each removal passes a delegate to the same instance method. Delegates compare equal by
+	/// target and method, so this removes the one added in OnEnable.
+	/// </summary>
+	private void OnDisable()
+	{
+		NetworkManager.RemoveListerner(command.CMD_QUERY_MAILBOX, new NetworkManager.JsonMessageDelegate(this.HandQueryMailEvent));
+		NetworkManager.RemoveListerner(command.CMD_READ_MAIL, new NetworkManager.JsonMessageDelegate(this.HandReadMailEvent));
+		NetworkManager.RemoveListerner(command.CMD_SEND_MAIL, new NetworkManager.JsonMessageDelegate(this.HandSendMailEvent));
+		this.mBackButton.onClick.RemoveListener(new UnityAction(this.HandleCloseEvent));
+		this.mInboxButton.onClick.RemoveListener(new UnityAction(this.HandleInboxBtnEvent));
+		this.mOutboxButton.onClick.RemoveListener(new UnityAction(this.HandleOutboxBtnEvent));
+		this.mSendButton.onClick.RemoveListener(new UnityAction(this.HandleSendBtnEvent));
+		this.mReadPageCloseBtn.onClick.RemoveListener(new UnityAction(this.HandleReadPageCloseBtn));
+		this.mReadPageDeleteBtn.onClick.RemoveListener(new UnityAction(this.HandleReadPageDeleteBtn));
+		this.mReadPageReplyBtn.onClick.RemoveListener(new UnityAction(this.HandleReadPageReplyBtn));
+	}
+
+	/// <summary>
+	/// The tab sprites always show the inbox as selected, but the query uses mSelectedInbox. If the
+	/// outbox was the last box shown, the highlight and the list can disagree.
+	/// </summary>
+	public void OpenMailPage()
+	{
+		this.mInboxImage.sprite = this.mSelectSprite;
+		this.mOutboxImage.sprite = this.mUnSelectSprite;
+		this.SendQueryMail(this.mSelectedInbox);
+	}
+
+	/// <summary>
+	/// isSendReadMessage controls whether the server is told the mail was opened. Callers pass
+	/// false for mail that is already read and for outbox mail.
+	/// </summary>
+	public void ReadOneMail(MailItem mail, bool isSendReadMessage)
+	{
+		this.mNowReadMail = mail;
+		this.mReadPage.gameObject.SetActive(true);
+		this.mReadPageTitle.text = mail.title;
+		this.mReadPageDate.text = mail.date;
+		this.mReadPageContent.text = mail.information;
+		if (isSendReadMessage)
+		{
+			this.SendReadMailMessage(this.mNowReadMail.mailid, true);
+		}
+	}
+
+	public void HandleReadPageReplyBtn()
+	{
+		this.mReadPage.gameObject.SetActive(false);
+		this.HandleSendBtnEvent();
+	}
+
+	/// <summary>
+	/// Delete is sent as a read-mail request with isRead false. The wait page stays up until
+	/// HandReadMailEvent pops it.
+	/// </summary>
+	public void HandleReadPageDeleteBtn()
+	{
+		this.mReadPage.gameObject.SetActive(false);
+		this.SendReadMailMessage(this.mNowReadMail.mailid, false);
+		UGUITools.Push(UGUITools.S_WAITPAGE, false);
+	}
+
+	/// <summary>
+	/// isRead true marks the mail as read, and false deletes it. The reply echoes the flag, so the
+	/// handler knows which one it was.
+	/// </summary>
+	private void SendReadMailMessage(string msgId, bool isRead)
+	{
+		CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new CS_CMD_READ_MAIL();
+		cS_CMD_READ_MAIL.cmd = (int)command.CMD_READ_MAIL;
+		cS_CMD_READ_MAIL.body = new CS_CMD_READ_MAIL_body();
+		cS_CMD_READ_MAIL.body.isRead = isRead;
+		cS_CMD_READ_MAIL.body.mailId = msgId;
+		string msg = JsonUtility.ToJson(cS_CMD_READ_MAIL);
+		NetworkManager.Send(msg, false);
+	}
+
+	public void HandleReadPageCloseBtn()
+	{
+		this.mReadPage.gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// The old rows are cleared right after the request goes out. The list stays empty until
+	/// HandQueryMailEvent rebuilds it from the reply.
+	/// </summary>
+	private void SendQueryMail(bool bInbox)
+	{
+		UGUITools.Push(UGUITools.S_WAITPAGE, false);
+		CS_CMD_QUERY_MAILBOX cS_CMD_QUERY_MAILBOX = new CS_CMD_QUERY_MAILBOX();
+		cS_CMD_QUERY_MAILBOX.cmd = (int)command.CMD_QUERY_MAILBOX;
+		cS_CMD_QUERY_MAILBOX.body = new CS_CMD_QUERY_MAILBOX_body();
+		cS_CMD_QUERY_MAILBOX.body.isInBox = bInbox;
+		string msg = JsonUtility.ToJson(cS_CMD_QUERY_MAILBOX);
+		NetworkManager.Send(msg, false);
+		this.ClearAllMail();
+	}
+
+	/// <summary>
+	/// Children are walked from last to first. Destroy only takes effect at the end of the frame,
+	/// so childCount does not change inside this loop.
+	/// </summary>
+	private void ClearAllMail()
+	{
+		for (int i = this.mRootObject.transform.childCount - 1; i >= 0; i--)
+		{
+			UnityEngine.Object.Destroy(this.mRootObject.transform.GetChild(i).gameObject);
+		}
+	}
+
+	/// <summary>
+	/// Rows are built in the order the server sends them. The isInBox value from the reply, not
+	/// mSelectedInbox, decides whether unread dots are shown.
+	/// </summary>
+	private void HandQueryMailEvent(JsonMessage jsonMsg)
+	{
+		UGUITools.Pop(UGUITools.S_WAITPAGE);
+		if (jsonMsg != null)
+		{
+			SC_CMD_QUERY_MAILBOX sC_CMD_QUERY_MAILBOX = jsonMsg.Parse<SC_CMD_QUERY_MAILBOX>();
+			UnityEngine.Debug.LogError("queryMail:" + sC_CMD_QUERY_MAILBOX.body.mailList.Length);
+			GameObject gameObject = null;
+			for (int i = 0; i < sC_CMD_QUERY_MAILBOX.body.mailList.Length; i++)
+			{
+				gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mMailItemPrefab);
+				gameObject.SetActive(true);
+				// SetParent uses its default worldPositionStays of true, which can change the
+				// local scale. The scale and position are reset right after to undo that.
+				gameObject.transform.SetParent(this.mRootObject.transform);
+				gameObject.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+				gameObject.transform.localPosition = UnityEngine.Vector3.zero;
+				gameObject.GetComponent<UIMailPageItem>().SetData(sC_CMD_QUERY_MAILBOX.body.mailList[i], this, sC_CMD_QUERY_MAILBOX.body.isInBox);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A single handler serves both read and delete replies, and body.isRead tells them apart. The
+	/// mail is matched by mailId against the rows now shown.
+	/// </summary>
+	private void HandReadMailEvent(JsonMessage jsonMsg)
+	{
+		UGUITools.Pop(UGUITools.S_WAITPAGE);
+		if (jsonMsg != null)
+		{
+			SC_CMD_READ_MAIL sC_CMD_READ_MAIL = jsonMsg.Parse<SC_CMD_READ_MAIL>();
+			if (sC_CMD_READ_MAIL.body.result)
+			{
+				if (sC_CMD_READ_MAIL.body.isRead)
+				{
+					UIMailPageItem uIMailPageItem = null;
+					// Only the first row with a matching id is updated. Duplicate ids in the list
+					// would leave the other rows unchanged.
+					for (int i = this.mRootObject.transform.childCount - 1; i >= 0; i--)
+					{
+						uIMailPageItem = this.mRootObject.transform.GetChild(i).GetComponent<UIMailPageItem>();
+						if (uIMailPageItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						{
+							uIMailPageItem.SetRead();
+							break;
+						}
+					}
+				}
+				else
+				{
+					UIMailPageItem uIMailPageItem2 = null;
+					for (int j = this.mRootObject.transform.childCount - 1; j >= 0; j--)
+					{
+						uIMailPageItem2 = this.mRootObject.transform.GetChild(j).GetComponent<UIMailPageItem>();
+						if (uIMailPageItem2.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						{
+							// The row is destroyed but not removed from the hierarchy until the
+							// end of the frame. A lookup within the same frame can still find it.
+							UnityEngine.Object.Destroy(this.mRootObject.transform.GetChild(j).gameObject);
+							break;
+						}
+					}
+					string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_OK);
+					GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+					if (gameObject != null)
+					{
+						UITipsPage component = gameObject.GetComponent<UITipsPage>();
+						if (component != null)
+						{
+							component.OpenTipsPage(text, 1f);
+						}
+					}
+				}
+			}
+			else
+			{
+				// On failure, the fallback text depends on whether the request was a read or a
+				// delete.
+				if (sC_CMD_READ_MAIL.body.isRead)
+				{
+					GameManager.ShowReasonType(sC_CMD_READ_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_MAIL_FAIL));
+				}
+				else
+				{
+					GameManager.ShowReasonType(sC_CMD_READ_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_FAIL));
+				}
+			}
+		}
+	}
+
+	private void HandleMessageBoxEvent(enBoxType boxType)
+	{
+		UGUITools.Pop(UGUITools.S_MESSAGEBOX);
+	}
+
+	/// <summary>
+	/// If sending succeeds, the compose page is closed and the current box is queried again, so a
+	/// new mail in the outbox appears.
+	/// </summary>
+	private void HandSendMailEvent(JsonMessage jsonMsg)
+	{
+		UnityEngine.Debug.LogError("sendMail");
+		UGUITools.Pop(UGUITools.S_WAITPAGE);
+		if (jsonMsg != null)
+		{
+			SC_CMD_SEND_MAIL sC_CMD_SEND_MAIL = jsonMsg.Parse<SC_CMD_SEND_MAIL>();
+			if (sC_CMD_SEND_MAIL.body.result)
+			{
+				UGUITools.Pop(UGUITools.S_SENDMAILPAGE);
+				string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_SEND_MAIL_OK);
+				GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+				if (gameObject != null)
+				{
+					UITipsPage component = gameObject.GetComponent<UITipsPage>();
+					if (component != null)
+					{
+						component.OpenTipsPage(text, 1f);
+					}
+				}
+				this.SendQueryMail(this.mSelectedInbox);
+			}
+			else
+			{
+				GameManager.ShowReasonType(sC_CMD_SEND_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
+			}
+		}
+	}
+
+	private void HandleCloseEvent()
+	{
+		UnityEngine.Debug.Log("关闭邮件");
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLOSE);
+		UGUITools.Pop(UGUITools.S_MAILPAGE);
+	}
+
+	private void HandleInboxBtnEvent()
+	{
+		UnityEngine.Debug.Log("收信箱");
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		this.mSelectedInbox = true;
+		this.mInboxImage.sprite = this.mSelectSprite;
+		this.mOutboxImage.sprite = this.mUnSelectSprite;
+		this.SendQueryMail(this.mSelectedInbox);
+	}
+
+	private void HandleOutboxBtnEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		UnityEngine.Debug.Log("发信箱");
+		this.mSelectedInbox = false;
+		this.mInboxImage.sprite = this.mUnSelectSprite;
+		this.mOutboxImage.sprite = this.mSelectSprite;
+		this.SendQueryMail(this.mSelectedInbox);
+	}
+
+	/// <summary>
+	/// Opens the compose page with an empty argument. Reply goes through this path too, so it
+	/// starts from the same empty argument.
+	/// </summary>
+	private void HandleSendBtnEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		UnityEngine.Debug.Log("发送");
+		GameObject gameObject = UGUITools.Push(UGUITools.S_SENDMAILPAGE, false);
+		if (gameObject != null)
+		{
+			UISendMailPage component = gameObject.GetComponent<UISendMailPage>();
+			if (component != null)
+			{
+				component.OpenSendMailPage(string.Empty);
+			}
+		}
+	}
+}

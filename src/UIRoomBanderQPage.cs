@@ -1,0 +1,1141 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class UIRoomBanderQPage : MonoBehaviour
+{
+	public class RoomInfo
+	{
+		public string roomId;
+
+		public int roomtype;
+
+		public int maxmember;
+
+		public int curMember;
+
+		public long minStakes;
+
+		public long maxStakes;
+
+		public int bdStakes;
+	}
+
+	public const int TYPE_SORT_NORMAL = 0;
+
+	public const int TYPE_SORT_ID_UP = 1;
+
+	public const int TYPE_SORT_ID_DOWN = 2;
+
+	public const int TYPE_SORT_JETTON_UP = 3;
+
+	public const int TYPE_SORT_JETTON_DOWN = 4;
+
+	public const int TYPE_SORT_PLAYER_UP = 5;
+
+	public const int TYPE_SORT_PLAYER_DOWN = 6;
+
+	[SerializeField]
+	private Button mHomeButton;
+
+	[SerializeField]
+	private Button mCashierButton;
+
+	[SerializeField]
+	private Button mQuickStartButton;
+
+	[SerializeField]
+	private Button mRoomIDSortButton;
+
+	[SerializeField]
+	private Button mRoomStakesSortButton;
+
+	[SerializeField]
+	private Button mRoomHumanCountSortButton;
+
+	[SerializeField]
+	private Button mHomeButton_v;
+
+	[SerializeField]
+	private Button mCashierButton_v;
+
+	[SerializeField]
+	private Button mQuickStartButton_v;
+
+	[SerializeField]
+	private Button mRoomIDSortButton_v;
+
+	[SerializeField]
+	private Button mRoomStakesSortButton_v;
+
+	[SerializeField]
+	private Button mRoomHumanCountSortButton_v;
+
+	[SerializeField]
+	private Button[] mRoomTapArray;
+
+	[SerializeField]
+	private Button[] mRoomTapArray_v;
+
+	[SerializeField]
+	private InputField mSearchInputField;
+
+	[SerializeField]
+	private InputField mSearchInputField_v;
+
+	[SerializeField]
+	private GameObject mTableRootObj;
+
+	[SerializeField]
+	private GameObject mTableRootObj_v;
+
+	[SerializeField]
+	private ScrollRect mTableScroll;
+
+	[SerializeField]
+	private ScrollRect mTableScroll_v;
+
+	[SerializeField]
+	private Transform mTableItemObj;
+
+	[SerializeField]
+	private Transform mTableItemObj_v;
+
+	[SerializeField]
+	private UIRoomBanderQPageItem[] mItemCache;
+
+	[SerializeField]
+	private UIRoomBanderQPageItem[] mItemCache_v;
+
+	private List<RoomInfo> mRoomList;
+
+	private List<RoomInfo> mRoomListCache = new List<RoomInfo>();
+
+	private int mNowSortType;
+
+	private int mNowSearchRoomNumber = -1;
+
+	private readonly int ITEM_COUNT_MAX = 12;
+
+	private readonly int ITEM_POSITION_LOCAL_X = 450;
+
+	private readonly int ITEM_POSITION_LOCAL_Y = -25;
+
+	private readonly int ITEM_POSITION_LOCAL_XS = 302;
+
+	private readonly int ITEM_POSITION_LOCAL_YS = -35;
+
+	private int mNowRoomType = 2;
+
+	private string mGameID;
+
+	private float mNextQueryJeackPotTime;
+
+	private void Start()
+	{
+		if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
+		{
+			((Component)mCashierButton).gameObject.SetActive(true);
+		}
+		else
+		{
+			((Component)mCashierButton).gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Player counts are polled at most every ten seconds of game time. The poll runs only while
+	/// mNowRoomType is not negative.
+	/// </summary>
+	private void Update()
+	{
+		if (Time.frameCount % 10 == 0)
+		{
+			SearchRoom();
+		}
+		if (Time.time > mNextQueryJeackPotTime && mNowRoomType >= 0)
+		{
+			mNextQueryJeackPotTime = Time.time + 10f;
+			LMMonoSingleton<LobbyManager>.GetInstance().SendQueryPlayerCountAndJackPot(mGameID, (ClientProto.enRoomType)mNowRoomType);
+		}
+		// Runs every frame so the row pool follows scrolling.
+		SetShowContentItem();
+	}
+
+	private void OnEnable()
+	{
+		mHomeButton.onClick.AddListener(HandleHomeEvent);
+		mQuickStartButton.onClick.AddListener(HandleQuickStartEvent);
+		mCashierButton.onClick.AddListener(HandleCashierEvent);
+		mRoomIDSortButton.onClick.AddListener(HandleIDSortEvent);
+		mRoomStakesSortButton.onClick.AddListener(HandleChipsSortEvent);
+		mRoomHumanCountSortButton.onClick.AddListener(HandleHumanCountSortEvent);
+		mHomeButton_v.onClick.AddListener(HandleHomeEvent);
+		mQuickStartButton_v.onClick.AddListener(HandleQuickStartEvent);
+		mCashierButton_v.onClick.AddListener(HandleCashierEvent);
+		mRoomIDSortButton_v.onClick.AddListener(HandleIDSortEvent);
+		mRoomStakesSortButton_v.onClick.AddListener(HandleChipsSortEvent);
+		mRoomHumanCountSortButton_v.onClick.AddListener(HandleHumanCountSortEvent);
+		for (int i = 0; i < mRoomTapArray.Length; i++)
+		{
+			EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick += HandleRoomTapEvent;
+		}
+		for (int j = 0; j < mRoomTapArray.Length; j++)
+		{
+			EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick += HandleRoomTapEvent;
+		}
+	}
+
+	private void OnDisable()
+	{
+		mHomeButton.onClick.RemoveListener(HandleHomeEvent);
+		mQuickStartButton.onClick.RemoveListener(HandleQuickStartEvent);
+		mCashierButton.onClick.RemoveListener(HandleCashierEvent);
+		mRoomIDSortButton.onClick.RemoveListener(HandleIDSortEvent);
+		mRoomStakesSortButton.onClick.RemoveListener(HandleChipsSortEvent);
+		mRoomHumanCountSortButton.onClick.RemoveListener(HandleHumanCountSortEvent);
+		mHomeButton_v.onClick.RemoveListener(HandleHomeEvent);
+		mQuickStartButton_v.onClick.RemoveListener(HandleQuickStartEvent);
+		mCashierButton_v.onClick.RemoveListener(HandleCashierEvent);
+		mRoomIDSortButton_v.onClick.RemoveListener(HandleIDSortEvent);
+		mRoomStakesSortButton_v.onClick.RemoveListener(HandleChipsSortEvent);
+		mRoomHumanCountSortButton_v.onClick.RemoveListener(HandleHumanCountSortEvent);
+		for (int i = 0; i < mRoomTapArray.Length; i++)
+		{
+			EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
+		}
+		for (int j = 0; j < mRoomTapArray.Length; j++)
+		{
+			EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
+		}
+	}
+
+	/// <summary>
+	/// Events are unsubscribed without creating the notifier, so nothing is created while the scene
+	/// is tearing down.
+	/// </summary>
+	private void OnDestroy()
+	{
+		mHomeButton = null;
+		mQuickStartButton = null;
+		mCashierButton = null;
+		mRoomIDSortButton = null;
+		mRoomStakesSortButton = null;
+		mRoomHumanCountSortButton = null;
+		mHomeButton_v = null;
+		mQuickStartButton_v = null;
+		mCashierButton_v = null;
+		mRoomIDSortButton_v = null;
+		mRoomStakesSortButton_v = null;
+		mRoomHumanCountSortButton_v = null;
+		mRoomTapArray = null;
+		mRoomTapArray_v = null;
+		mSearchInputField = null;
+		mSearchInputField_v = null;
+		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		{
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+		}
+	}
+
+	/// <summary>
+	/// Unsubscribing before subscribing keeps a handler from being registered twice when the page
+	/// is opened again. The -10 index turns into room type -8 for the first query. SetTapBar treats
+	/// any negative index as tab 0.
+	/// </summary>
+	public void OpenRoomPage(string strGameID)
+	{
+		mGameID = strGameID;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(1, HandleQueryRoomListEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(1, HandleQueryRoomListEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+		SelectRoomTap(mGameID, -10);
+	}
+
+	/// <summary>
+	/// An index equal to the array length passes these checks and would be out of range in
+	/// SetTapBar, so only values above the length are rejected.
+	/// </summary>
+	private void SelectRoomTap(string strGameID, int iIndex)
+	{
+		if (iIndex > mRoomTapArray.Length)
+		{
+			return;
+		}
+		if (iIndex > mRoomTapArray_v.Length)
+		{
+			return;
+		}
+		SetTapBar(iIndex);
+		mNowRoomType = iIndex + 2;
+		LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(strGameID, iIndex + 2);
+	}
+
+	private void SetTapBar(int iIndex)
+	{
+		for (int i = 0; i < mRoomTapArray.Length; i++)
+		{
+			GameObject imageObj = ((Component)((Component)mRoomTapArray[i]).transform.Find("Image")).gameObject;
+			if (imageObj != null)
+			{
+				imageObj.SetActive(false);
+			}
+			Transform textTrans = ((Component)mRoomTapArray[i]).transform.Find("Text");
+			if (!(textTrans != null))
+			{
+				continue;
+			}
+			Text text = ((Component)textTrans).GetComponent<Text>();
+			if (text != null)
+			{
+				((Graphic)text).color = Color.black;
+			}
+		}
+		for (int j = 0; j < mRoomTapArray_v.Length; j++)
+		{
+			GameObject imageObj_v = ((Component)((Component)mRoomTapArray_v[j]).transform.Find("Image")).gameObject;
+			if (imageObj_v != null)
+			{
+				imageObj_v.SetActive(false);
+			}
+			Transform textTrans_v = ((Component)mRoomTapArray_v[j]).transform.Find("Text");
+			if (!(textTrans_v != null))
+			{
+				continue;
+			}
+			Text text_v = ((Component)textTrans_v).GetComponent<Text>();
+			if (text_v != null)
+			{
+				((Graphic)text_v).color = Color.black;
+			}
+		}
+		// The highlight is applied after every tab has been reset, so exactly one tab ends up
+		// highlighted in each layout.
+		GameObject selImageObj = ((Component)((Component)mRoomTapArray[iIndex < 0 ? 0 : iIndex]).transform.Find("Image")).gameObject;
+		if (selImageObj != null)
+		{
+			selImageObj.SetActive(true);
+		}
+		GameObject selTextObj = ((Component)((Component)mRoomTapArray[iIndex < 0 ? 0 : iIndex]).transform.Find("Text")).gameObject;
+		if (selTextObj != null)
+		{
+			Text selText = selTextObj.GetComponent<Text>();
+			if (selText != null)
+			{
+				((Graphic)selText).color = Color.white;
+			}
+		}
+		GameObject selImageObj_v = ((Component)((Component)mRoomTapArray_v[iIndex < 0 ? 0 : iIndex]).transform.Find("Image")).gameObject;
+		if (selImageObj_v != null)
+		{
+			selImageObj_v.SetActive(true);
+		}
+		GameObject selTextObj_v = ((Component)((Component)mRoomTapArray_v[iIndex < 0 ? 0 : iIndex]).transform.Find("Text")).gameObject;
+		if (!(selTextObj_v != null))
+		{
+			return;
+		}
+		Text selText_v = selTextObj_v.GetComponent<Text>();
+		if (selText_v != null)
+		{
+			((Graphic)selText_v).color = Color.white;
+		}
+	}
+
+	/// <summary>
+	/// Shows any server message first. A numeric message is treated as a localisation key and any
+	/// other text is shown as it stands. The reply's room type is then adopted, and the list is
+	/// reset to descending id order and scrolled back to the top.
+	/// </summary>
+	private void HandleQueryRoomListEvent(int iEventID, object args)
+	{
+		EventArgs_QueryRoomList eventArgs_QueryRoomList = (EventArgs_QueryRoomList)args;
+		ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes = eventArgs_QueryRoomList.mQueryRoomListRes;
+		if (queryRoomListRes.body.willShowMessage != null && queryRoomListRes.body.willShowMessage.Length > 0)
+		{
+			int result = 0;
+			string message = string.Empty;
+			if (int.TryParse(queryRoomListRes.body.willShowMessage, out result))
+			{
+				message = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)result);
+			}
+			else
+			{
+				message = queryRoomListRes.body.willShowMessage;
+			}
+			if (message != null && message != string.Empty)
+			{
+				GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+				if (gameObject != null)
+				{
+					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
+					if (component != null)
+					{
+						component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, HandleMessageBoxEvent);
+					}
+				}
+			}
+		}
+		MakeRoomListData(queryRoomListRes);
+		if (mRoomList != null)
+		{
+			// The tab index is the room type minus 2, the inverse of the offset used when the
+			// query was sent.
+			mNowRoomType = queryRoomListRes.body.roomType;
+			SetTapBar(queryRoomListRes.body.roomType - 2);
+			SetData(6);
+			mTableScroll.verticalNormalizedPosition = 1f;
+			mTableScroll_v.verticalNormalizedPosition = 1f;
+			LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(18, null);
+		}
+		else
+		{
+			Debug.LogError("ClientProto.SC_CMD_QUERY_ROOMLIST is null !!!!");
+		}
+	}
+
+	/// <summary>
+	/// Builds mRoomList from a reply. Room fields hold comma lists whose items are single ids or
+	/// inclusive "a-b" ranges of bare numbers. Replies for another game id, or with no room list or
+	/// no room ids, leave mRoomList as it was.
+	/// </summary>
+	private void MakeRoomListData(ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes)
+	{
+		if (mGameID != queryRoomListRes.body.gameid)
+		{
+			return;
+		}
+		ClientProto.RoomList roomList = queryRoomListRes.body.roomList;
+		if (roomList == null)
+		{
+			return;
+		}
+		if (roomList.roomId == null)
+		{
+			return;
+		}
+		string[] roomIds = roomList.roomId.Split(',');
+		mRoomList = new List<RoomInfo>();
+		for (int i = 0; i < roomIds.Length; i++)
+		{
+			if (roomIds[i] == null || roomIds[i] == string.Empty)
+			{
+				continue;
+			}
+			// An item with "-" becomes one room per number from a to b inclusive, e.g. "3-5" gives
+			// rooms "3", "4" and "5". These ids carry no prefix, unlike the prefixed ids that
+			// SetCurMember and the sorts expect.
+			if (roomIds[i].IndexOf("-") >= 0)
+			{
+				string[] range = roomIds[i].Split('-');
+				for (int j = int.Parse(range[0]); j <= int.Parse(range[1]); j++)
+				{
+					RoomInfo roomInfo = new RoomInfo();
+					roomInfo.roomId = j.ToString();
+					mRoomList.Add(roomInfo);
+				}
+			}
+			else
+			{
+				RoomInfo singleRoom = new RoomInfo();
+				singleRoom.roomId = roomIds[i].ToString();
+				mRoomList.Add(singleRoom);
+			}
+		}
+		// The index k of a maxMemberRoomId entry is itself the seat limit given to every room
+		// listed in that entry.
+		for (int k = 0; k < roomList.maxMemberRoomId.Length; k++)
+		{
+			string[] memberRoomIds = roomList.maxMemberRoomId[k].Split(',');
+			for (int l = 0; l < memberRoomIds.Length; l++)
+			{
+				if (memberRoomIds[l] == null || memberRoomIds[l] == string.Empty)
+				{
+					continue;
+				}
+				if (memberRoomIds[l].IndexOf("-") >= 0)
+				{
+					string[] memberRange = memberRoomIds[l].Split('-');
+					for (int m = int.Parse(memberRange[0]); m <= int.Parse(memberRange[1]); m++)
+					{
+						SetMaxMember(m.ToString(), k);
+					}
+				}
+				else
+				{
+					SetMaxMember(memberRoomIds[l], k);
+				}
+			}
+		}
+		// Player counts are applied before stakes. A list with no matching ids still builds, but
+		// its rooms keep zero counts.
+		SetRoomListsCurMember(queryRoomListRes.body.playerCount);
+		for (int n = 0; n < queryRoomListRes.body.roomList.blind.Length; n++)
+		{
+			roomIds = queryRoomListRes.body.roomList.blind[n].room.Split(',');
+			for (int p = 0; p < roomIds.Length; p++)
+			{
+				if (roomIds[p] == null || roomIds[p] == string.Empty)
+				{
+					continue;
+				}
+				if (roomIds[p].IndexOf("-") >= 0)
+				{
+					string[] blindRange = roomIds[p].Split('-');
+					for (int id = int.Parse(blindRange[0]); id <= int.Parse(blindRange[1]); id++)
+					{
+						SetMinMaxCoin(id.ToString(), queryRoomListRes.body.roomList.blind[n].small, queryRoomListRes.body.roomList.blind[n].big);
+					}
+				}
+				else
+				{
+					SetMinMaxCoin(roomIds[p], queryRoomListRes.body.roomList.blind[n].small, queryRoomListRes.body.roomList.blind[n].big);
+				}
+			}
+		}
+		for (int t = 0; t < queryRoomListRes.body.roomList.minMax.Length; t++)
+		{
+			roomIds = queryRoomListRes.body.roomList.minMax[t].room.Split(',');
+			for (int u = 0; u < roomIds.Length; u++)
+			{
+				if (roomIds[u] == null || roomIds[u] == string.Empty)
+				{
+					continue;
+				}
+				if (roomIds[u].IndexOf("-") >= 0)
+				{
+					string[] stakeRange = roomIds[u].Split('-');
+					for (int id = int.Parse(stakeRange[0]); id <= int.Parse(stakeRange[1]); id++)
+					{
+						SetBanderCoin(id.ToString(), queryRoomListRes.body.roomList.minMax[t].max);
+					}
+				}
+				else
+				{
+					SetBanderCoin(roomIds[u], queryRoomListRes.body.roomList.minMax[t].max);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Player counts arrive as one comma list that starts at startRoomId, whose first two
+	/// characters are a prefix that is dropped. Entry i belongs to room number start+i, and an
+	/// empty entry counts as zero players. With startRoomId "AQ005" and count "3,,1", room 5 gets
+	/// 3, room 6 gets 0 and room 7 gets 1.
+	/// </summary>
+	private void SetRoomListsCurMember(ClientProto.RoomPlayerCount playerCount)
+	{
+		string[] counts = playerCount.count.Split(',');
+		int startId = int.Parse(playerCount.startRoomId.Substring(2));
+		for (int roomNum = int.Parse(playerCount.startRoomId.Substring(2)); roomNum < int.Parse(playerCount.startRoomId.Substring(2)) + counts.Length; roomNum++)
+		{
+			if (counts[roomNum - startId] == null || counts[roomNum - startId] == string.Empty)
+			{
+				// The pad width is the digit count of startRoomId after its prefix, so every
+				// rebuilt id has the same width as the start id.
+				SetCurMember(roomNum.ToString(), 0, playerCount.startRoomId.Substring(2).Length);
+			}
+			else
+			{
+				SetCurMember(roomNum.ToString(), int.Parse(counts[roomNum - startId]), playerCount.startRoomId.Substring(2).Length);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stores only the max of a minMax entry, narrowed to int. The stake sort compares this field.
+	/// </summary>
+	private void SetBanderCoin(string roomId, long coinNum)
+	{
+		for (int i = 0; i < mRoomList.Count; i++)
+		{
+			if (mRoomList[i].roomId == roomId)
+			{
+				// A long greater than int.MaxValue wraps here. The stake sort then sees the
+				// wrapped value.
+				mRoomList[i].bdStakes = (int)coinNum;
+				break;
+			}
+		}
+	}
+
+	private void SetMinMaxCoin(string roomId, long min, long max)
+	{
+		for (int i = 0; i < mRoomList.Count; i++)
+		{
+			if (mRoomList[i].roomId == roomId)
+			{
+				mRoomList[i].minStakes = min;
+				mRoomList[i].maxStakes = max;
+				break;
+			}
+		}
+	}
+
+	private void SetMaxMember(string roomId, int maxMember)
+	{
+		for (int i = 0; i < mRoomList.Count; i++)
+		{
+			if (mRoomList[i].roomId == roomId)
+			{
+				mRoomList[i].maxmember = maxMember;
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Rebuilds the full room id from a bare number: even numbers get the "BQ" prefix and odd
+	/// numbers "AQ", zero-padded to len digits. For example, 7 with len 3 becomes "AQ007" and 12
+	/// becomes "BQ012". Rooms whose stored id has a different prefix or width are never matched and
+	/// keep their old count.
+	/// </summary>
+	private void SetCurMember(string roomId, int curMember, int len)
+	{
+		if (int.Parse(roomId) % 2 == 0)
+		{
+			string text = roomId.PadLeft(len, '0');
+			roomId = "BQ" + text;
+		}
+		else
+		{
+			string text2 = roomId.PadLeft(len, '0');
+			roomId = "AQ" + text2;
+		}
+		if (mRoomList != null)
+		{
+			for (int i = 0; i < mRoomList.Count; i++)
+			{
+				if (mRoomList[i].roomId == roomId)
+				{
+					mRoomList[i].curMember = curMember;
+					break;
+				}
+			}
+		}
+	}
+
+	private void HandleMessageBoxEvent(enBoxType eType)
+	{
+		UGUITools.Pop(UGUITools.S_MESSAGEBOX);
+	}
+
+	private void HandleCashierEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		Debug.Log("现金兑换");
+		Debug.Log("现金兑换");
+		// The standard bank page is used for any build other than the live app id, and on the
+		// Windows player. Otherwise the alternative bank page is pushed.
+		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
+		{
+			GameObject gameObject = UGUITools.Push(UGUITools.S_BANKPAGE, false);
+			if (gameObject != null)
+			{
+				if (LoginManager.IsBankRequireRule)
+				{
+					UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
+					if (component != null)
+					{
+						component.OpenBankPage(false, true, string.Empty, false);
+					}
+				}
+				else
+				{
+					UIBankPage component2 = gameObject.GetComponent<UIBankPage>();
+					if (component2 != null)
+					{
+						component2.OpenBankPage(false, true, string.Empty);
+					}
+				}
+			}
+		}
+		else
+		{
+			GameObject gameObject2 = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
+			if (gameObject2 != null)
+			{
+				UIBankGartaroPage component3 = gameObject2.GetComponent<UIBankGartaroPage>();
+				if (component3 != null)
+				{
+					component3.OpenBankPage(false, true, string.Empty);
+				}
+			}
+		}
+	}
+
+	private void HandleHomeEvent()
+	{
+		Debug.Log("返回主界面");
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		// Unsubscribes here too, so the page stops handling list and count replies once it is
+		// closed through the home button.
+		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
+		{
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+		}
+		if (UILobby.GetInstance() != null)
+		{
+			UILobby.GetInstance().CloseRoomPage();
+		}
+		else if (UILobbyForVerticalReal.GetInstance() != null)
+		{
+			UILobbyForVerticalReal.GetInstance().CloseRoomPage();
+		}
+	}
+
+	private void HandleQuickStartEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		GameObject gameObject = UGUITools.Push(UGUITools.S_GAME9_UIBDQSEATPAGE, GameConfig.GAME_NAME_BANDARDADU);
+		if (gameObject != null)
+		{
+			UIBdQSeatPage component = gameObject.GetComponent<UIBdQSeatPage>();
+			if (component != null)
+			{
+				component.OpenQuickSeatPage(mGameID);
+			}
+		}
+	}
+
+	private void HandleIDSortEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		int nowType = GetNowType(1);
+		if (mRoomList != null)
+		{
+			SetData(nowType);
+		}
+		Debug.Log("ID排序");
+	}
+
+	private void HandleChipsSortEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		int nowType = GetNowType(3);
+		if (mRoomList != null)
+		{
+			SetData(nowType);
+		}
+		Debug.Log("砝码排序");
+	}
+
+	private void HandleHumanCountSortEvent()
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		int nowType = GetNowType(5);
+		if (mRoomList != null)
+		{
+			SetData(nowType);
+		}
+		Debug.Log("人数排序");
+	}
+
+	/// <summary>
+	/// Turns a sort-button press into a sort type and sets the arrow icons on both layouts.
+	/// Pressing the active column again picks its descending type. For the id column this also
+	/// happens from type 0, so the first press on id gives 2.
+	/// </summary>
+	private int GetNowType(int iWishType)
+	{
+		if (iWishType == 1)
+		{
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			if (mNowSortType == iWishType || mNowSortType == 0)
+			{
+				((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
+				((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
+				((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				return 2;
+			}
+		}
+		else if (iWishType == 3)
+		{
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			if (mNowSortType == iWishType)
+			{
+				((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
+				((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
+				((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				return 4;
+			}
+		}
+		else if (iWishType == 5)
+		{
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			if (mNowSortType == iWishType)
+			{
+				((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
+				((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
+				((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				return 6;
+			}
+		}
+		// On this path the arrows were already set to "up" above, matching the ascending type
+		// returned.
+		return iWishType;
+	}
+
+	/// <summary>
+	/// The tab's GameObject name must be its integer index, or int.Parse throws. Clearing mRoomList
+	/// makes sort presses and search do nothing until the new reply arrives.
+	/// </summary>
+	private void HandleRoomTapEvent(GameObject obj, PointerEventData eventData)
+	{
+		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
+		int tapIndex = int.Parse(obj.name);
+		SetTapBar(tapIndex);
+		mNowSortType = 0;
+		mRoomList = null;
+		mNowRoomType = tapIndex + 2;
+		LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(mGameID, tapIndex + 2);
+	}
+
+	private void UpdateButtonAndArrow()
+	{
+		if (mNowSortType == 0 || mNowSortType == 1 || mNowSortType == 2)
+		{
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(false);
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+		}
+		else if (mNowSortType == 3 || mNowSortType == 4)
+		{
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
+		}
+		else if (mNowSortType == 5 || mNowSortType == 6)
+		{
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
+			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
+			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+		}
+	}
+
+	/// <summary>
+	/// Reapplies the search filter and the given sort to mRoomList, resizes both scroll contents to
+	/// fit the filtered count, then hides every pooled row so that SetShowContentItem refills them
+	/// in the new order.
+	/// </summary>
+	private void SetData(int iSordType)
+	{
+		mNowSortType = iSordType;
+		UpdateButtonAndArrow();
+		mRoomListCache.Clear();
+		if (mRoomList != null)
+		{
+			for (int i = 0; i < mRoomList.Count; i++)
+			{
+				bool flag = false;
+				if (mNowSearchRoomNumber == -1)
+				{
+					flag = true;
+				}
+				else if (mRoomList[i].roomId.EndsWith(mNowSearchRoomNumber.ToString()))
+				{
+					flag = true;
+				}
+				if (flag)
+				{
+					mRoomListCache.Add(mRoomList[i]);
+				}
+			}
+			// The content height equals the row height times the number of filtered rooms.
+			if (mTableRootObj != null || mTableItemObj != null)
+			{
+				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.x, ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+			}
+			if (mTableRootObj_v != null || mTableItemObj_v != null)
+			{
+				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.x, ((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+			}
+			SortRoomListCache();
+			for (int j = 0; j < mItemCache.Length; j++)
+			{
+				((Component)mItemCache[j]).gameObject.SetActive(false);
+			}
+			for (int k = 0; k < mItemCache_v.Length; k++)
+			{
+				((Component)mItemCache_v[k]).gameObject.SetActive(false);
+			}
+			SetShowContentItem();
+		}
+		else
+		{
+			Debug.Log("roomList is null");
+		}
+	}
+
+	private void SortRoomListCache()
+	{
+		if (mNowSortType == 0 || mNowSortType == 1)
+		{
+			// Types 0 and 1 both order by the number after the two-character prefix, largest
+			// first. Type 2 orders smallest first. Any id shorter than three characters, or not
+			// numeric after the prefix, throws inside Sort.
+			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => int.Parse(b.roomId.Substring(2)) - int.Parse(a.roomId.Substring(2)));
+		}
+		else if (mNowSortType == 2)
+		{
+			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2)));
+		}
+		else if (mNowSortType == 3)
+		{
+			// Ties on stake or player count fall back to ascending room number, so rows with equal
+			// values keep a stable on-screen order.
+			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.bdStakes != b.bdStakes) ? (a.bdStakes - b.bdStakes) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
+		}
+		else if (mNowSortType == 4)
+		{
+			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.bdStakes != b.bdStakes) ? (b.bdStakes - a.bdStakes) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
+		}
+		else if (mNowSortType == 5)
+		{
+			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.curMember != b.curMember) ? (a.curMember - b.curMember) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
+		}
+		else if (mNowSortType == 6)
+		{
+			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.curMember != b.curMember) ? (b.curMember - a.curMember) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
+		}
+	}
+
+	/// <summary>
+	/// Recycles the row pool. It works out the first visible row from how far the content has
+	/// scrolled, divided by the row height, and covers ITEM_COUNT_MAX rows from there. For example,
+	/// an offset of 250 with 50-unit rows gives rows 5 to 16.
+	/// </summary>
+	public void SetShowContentItem()
+	{
+		if (mItemCache == null || mRoomListCache == null)
+		{
+			return;
+		}
+		if (mItemCache_v == null || mRoomListCache == null)
+		{
+			return;
+		}
+		if (mTableRootObj == null || mTableItemObj == null)
+		{
+			return;
+		}
+		if (mTableRootObj_v == null || mTableItemObj_v == null)
+		{
+			return;
+		}
+		int firstIndex = (int)(mTableRootObj.transform.localPosition.y / ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y);
+		int firstIndex_v = (int)(mTableRootObj_v.transform.localPosition.y / ((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.y);
+		int lastIndex = firstIndex + ITEM_COUNT_MAX;
+		int lastIndex_v = firstIndex_v + ITEM_COUNT_MAX;
+		// First frees pooled rows whose room is outside the window or no longer in the filtered
+		// list. The next loop can then reuse them for rows that newly come into view.
+		for (int i = 0; i < mItemCache.Length; i++)
+		{
+			int index = mRoomListCache.IndexOf(mItemCache[i].mFixRoomInfo);
+			if ((index < firstIndex || index >= lastIndex || index == -1) && ((Component)mItemCache[i]).gameObject.activeSelf)
+			{
+				((Component)mItemCache[i]).gameObject.SetActive(false);
+			}
+		}
+		// A negative first index, from overscrolling past the top, is clamped to zero. If the pool
+		// holds fewer rows than the window, the extra rooms are not drawn until a row frees up.
+		for (int j = ((firstIndex >= 0) ? firstIndex : 0); j < lastIndex && j < mRoomListCache.Count; j++)
+		{
+			RoomInfo item = mRoomListCache[j];
+			bool flag = false;
+			for (int k = 0; k < mItemCache.Length; k++)
+			{
+				if (((Component)mItemCache[k]).gameObject.activeSelf && mItemCache[k].mFixRoomInfo == item)
+				{
+					flag = true;
+					break;
+				}
+			}
+			if (flag)
+			{
+				continue;
+			}
+			UIRoomBanderQPageItem freeItem = null;
+			for (int l = 0; l < mItemCache.Length; l++)
+			{
+				if (!((Component)mItemCache[l]).gameObject.activeSelf)
+				{
+					freeItem = mItemCache[l];
+					break;
+				}
+			}
+			if (freeItem != null)
+			{
+				((Component)freeItem).gameObject.name = item.roomId;
+				((Component)freeItem).gameObject.SetActive(true);
+				((Component)freeItem).transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y * (float)j);
+				freeItem.SetDisplay(mGameID, item, j);
+			}
+		}
+		for (int m = 0; m < mItemCache_v.Length; m++)
+		{
+			int index_v = mRoomListCache.IndexOf(mItemCache_v[m].mFixRoomInfo);
+			if ((index_v < firstIndex_v || index_v >= lastIndex_v || index_v == -1) && ((Component)mItemCache_v[m]).gameObject.activeSelf)
+			{
+				((Component)mItemCache_v[m]).gameObject.SetActive(false);
+			}
+		}
+		for (int n = ((firstIndex_v >= 0) ? firstIndex_v : 0); n < lastIndex_v && n < mRoomListCache.Count; n++)
+		{
+			RoomInfo item2 = mRoomListCache[n];
+			bool flag2 = false;
+			for (int p = 0; p < mItemCache_v.Length; p++)
+			{
+				if (((Component)mItemCache_v[p]).gameObject.activeSelf && mItemCache_v[p].mFixRoomInfo == item2)
+				{
+					flag2 = true;
+					break;
+				}
+			}
+			if (flag2)
+			{
+				continue;
+			}
+			UIRoomBanderQPageItem freeItem_v = null;
+			for (int q = 0; q < mItemCache_v.Length; q++)
+			{
+				if (!((Component)mItemCache_v[q]).gameObject.activeSelf)
+				{
+					freeItem_v = mItemCache_v[q];
+					break;
+				}
+			}
+			if (freeItem_v != null)
+			{
+				((Component)freeItem_v).gameObject.name = item2.roomId;
+				((Component)freeItem_v).gameObject.SetActive(true);
+				((Component)freeItem_v).transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * n);
+				freeItem_v.SetDisplay(mGameID, item2, n);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs every tenth frame. Text that is empty, not a number, or negative clears the filter,
+	/// written as -1. The rows are rebuilt only when the parsed value changes, so a repeat poll
+	/// costs nothing.
+	/// </summary>
+	private void SearchRoom()
+	{
+		if (mRoomList != null)
+		{
+			string text = null;
+			// The landscape field wins whenever its text is not null, so the vertical field is
+			// read only as a fallback.
+			if (mSearchInputField.text != null)
+			{
+				text = mSearchInputField.text;
+			}
+			else if (mSearchInputField_v.text != null)
+			{
+				text = mSearchInputField_v.text;
+			}
+			int result = -1;
+			if (text == null || text == string.Empty)
+			{
+				result = -1;
+			}
+			else if (!int.TryParse(text, out result))
+			{
+				result = -1;
+			}
+			if (result < 0)
+			{
+				result = -1;
+			}
+			if (result != mNowSearchRoomNumber)
+			{
+				mNowSearchRoomNumber = result;
+				SetData(mNowSortType);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Caps the jackpot at 99999999 before formatting, then refreshes the counts only on rows that
+	/// are visible. Hidden rows pick up the new counts when they are next shown.
+	/// </summary>
+	private void HandleJackpotAndPlayerCountPushEvent(int iEventID, object args)
+	{
+		EventArgs_PlayerCountAndJackPot eventArgs_PlayerCountAndJackPot = (EventArgs_PlayerCountAndJackPot)args;
+		ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT playerCountAndJackpotPushRes = eventArgs_PlayerCountAndJackPot.mPlayerCountAndJackpotPushRes;
+		long jackpotCoin = playerCountAndJackpotPushRes.body.jackpotCoin;
+		if (jackpotCoin > 99999999)
+		{
+			jackpotCoin = 99999999L;
+		}
+		string thousandsSeparator = MoneyConvert.GetThousandsSeparator(jackpotCoin);
+		string jackpotName = playerCountAndJackpotPushRes.body.jackpotName;
+		SetRoomListsCurMember(playerCountAndJackpotPushRes.body.roomList);
+		SetPlayerCount();
+	}
+
+	private void SetPlayerCount()
+	{
+		for (int i = 0; i < mItemCache.Length; i++)
+		{
+			if (((Component)mItemCache[i]).gameObject.activeSelf)
+			{
+				mItemCache[i].SetPlayerCount();
+			}
+		}
+		for (int j = 0; j < mItemCache_v.Length; j++)
+		{
+			if (((Component)mItemCache_v[j]).gameObject.activeSelf)
+			{
+				mItemCache_v[j].SetPlayerCount();
+			}
+		}
+	}
+}

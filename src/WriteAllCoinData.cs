@@ -1,0 +1,163 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class WriteAllCoinData : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+
+    public void WriteAllMoneyData(Text bet,Text dis,Text sub,long bet1,long dis1,long sub1)
+    {
+        bet.text = MoneyConvert.GetThousandsSeparator(bet1);
+        dis.text = MoneyConvert.GetThousandsSeparator(dis1);
+        sub.text = MoneyConvert.GetThousandsSeparator(sub1);
+    }
+
+    /// <summary>
+    /// Odds arrive scaled by 10000; 15000 is written as "1.5x". Both branches give the same float
+    /// text, only built differently.
+    /// </summary>
+    public static void WirteOddsNum(Text tOdds,int odds)
+    {
+        string str = (odds / 10000.0f).ToString();
+        if (str.Length <=5)
+        {
+            tOdds.text = (odds / 10000.0f) + "x";
+        }
+        else
+        {
+            tOdds.text = str + "x";
+        }
+        tOdds.alignment = TextAnchor.MiddleCenter;
+    }
+    /// <summary>
+    /// Three fixed decimals: 15000 becomes "1.500", 123456 becomes "12.346".
+    /// </summary>
+    public static void WriteOddsQuickGame(Text text, int odds)
+    {
+        text.text = (odds / 10000.0f).ToString("f3");
+    }
+    public static void WriteDiscNum(Text t1,long disC)
+    {
+        t1.text = MoneyConvert.GetThousandsSeparator(disC);
+    }
+    public static void WriteSubtNum(Text t1,long subT)
+    {
+        t1.text = MoneyConvert.GetThousandsSeparator(subT);
+    }
+    public static void CalculateSpecialOdds()
+    {
+
+    }
+    /// <summary>
+    /// Returns an empty roomOdds regardless of betType and gameId.
+    /// </summary>
+    public static LotteryProto.roomOdds CalculateOrdinaryOdds(int betType, int gameId)
+    {
+        LotteryProto.roomOdds _roomOdds = new LotteryProto.roomOdds();
+        return _roomOdds;
+    }
+    public static void CalculateDisc()
+    {
+
+    }
+    public static void CalculateSubt()
+    {
+
+    }
+    /// <summary>
+    /// Unknown codes and ORDINARY both yield "4D/3D/2D"; DANGERPAGA shows as "TENGAH TEPI" and
+    /// TWO_BOLAK_BALIK as "SILANG HOMO".
+    /// </summary>
+    public static string GetGameType(int a)
+    {
+        string result = "4D/3D/2D";
+        switch (a)
+        {
+            case (int)GameOperationType.ORDINARY:
+                break;
+            case (int)GameOperationType.FOURD_THREED_TWOD:
+                result = "4D/3D/2D";
+                break;
+            case (int)GameOperationType.FOURD_THREED_TWOD_SPECIAL:
+                result = "4D/3D/2D SPECIAL";
+                break;
+            case (int)GameOperationType.COLOK_JITU:
+                result = "COLOK JITU";
+                break;
+            case (int)GameOperationType.COLOK_BEBAS:
+                result = "COLOK BEBAS";
+                break;
+            case (int)GameOperationType.COLOK_BEBAS_2D:
+                result = "COLOK BEBAS 2D";
+                break;
+            case (int)GameOperationType.COLOK_NAGA:
+                result = "COLOK NAGA";
+                break;
+            case (int)GameOperationType.SHIO:
+                result = "SHIO";
+                break;
+            case (int)GameOperationType.DANGERPAGA:
+                result = "TENGAH TEPI";
+                break;
+            case (int)GameOperationType.DASAR:
+                result = "DASAR";
+                break;
+            case (int)GameOperationType.FIFTYFIFTY:
+                result = "50-50";
+                break;
+            case (int)GameOperationType.TWO_BOLAK_BALIK:
+                result = "SILANG HOMO";
+                break;
+            case (int)GameOperationType.KEMBANG_KEMPIS:
+                result = "KEMBANG KEMPIS";
+                break;
+            case (int)GameOperationType.KOMBINASI:
+                result = "KOMBINASI";
+                break;
+            case (int)GameOperationType.QUICKBET:
+                result = "QUICK BET";
+                break;
+            default:
+                break;
+        }
+        return result;
+    }
+    /// <summary>
+    /// Maps a draw code to its display name; any code outside 1 to 6 gives an empty string.
+    /// </summary>
+    public static string JudgeCountry(int c)
+    {
+        string country = string.Empty;
+        switch (c)
+        {
+            case 3:
+                country = "CHINA4D";
+                break;
+            case 1:
+                country = "INDOLOTERE 11.30";
+                break;
+            case 2:
+                country = "KOREA";
+                break;
+            case 4:
+                country = "SINGAPORE";
+                break;
+            case 5:
+                country = "SINGAPORE49";
+                break;
+            case 6:
+                country = "INDOLOTERE 17.30";
+                break;
+        }
+        return country;
+    }
+}

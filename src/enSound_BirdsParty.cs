@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public enum enSound_BirdsParty
+{
+	/// <summary>
+	/// Value 0 means no sound. Background cues for levels 1 to 3 take values 1 to 3, matching their
+	/// level number.
+	/// </summary>
+	BIRDSPARTY_NONE = 0,
+	BIRDSPARTY_BG_LEVEL1,
+	BIRDSPARTY_BG_LEVEL2,
+	BIRDSPARTY_BG_LEVEL3,
+	BIRDSPARTY_BG_FREE,
+    BIRDSPARTY_LEVEL_CHANGE,
+	BIRDSPARTY_BUTTON_CLICL,
+	BIRDSPARTY_BET,
+	BIRDSPARTY_BET_ADD,
+	BIRDSPARTY_BUTTON_SPIN,
+	BIRDSPARTY_ELIMINATE,
+	BIRDSPARTY_WIN,
+	BIRDSPARTY_WIN_BIG,
+	BIRDSPARTY_WIN_FREE,
+	BIRDSPARTY_COIN_RAINING
+}
