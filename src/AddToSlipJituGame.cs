@@ -1,5 +1,3 @@
-using LMProtocol;
-using LMSocketMsg;
 using ClientProto;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,6 +1,3 @@
-using LMCommon;
-using LMCommon.enums;
-using LMCommon.utils;
 using UnityEngine;
 using UnityEngine.UI;
 

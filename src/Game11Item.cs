@@ -2,9 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LitJson;
 using DG.Tweening;
-using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// One betting row: two type buttons, a stake button fed by the shared keypad, and the odds,

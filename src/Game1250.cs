@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LitJson;
 using DG.Tweening;
-using Newtonsoft.Json.Linq;
 
 /// <summary>
 /// Panel with one Game12Item per row. It totals the rows, checks them against the room's min and

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using ClientProto;
 using DG.Tweening;
 using LotteryProto;
-using proto1007;
-using proto1045;
 using UnityEngine;
 using UnityEngine.UI;
 

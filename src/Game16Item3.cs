@@ -1,4 +1,3 @@
-using LotteryLib;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
-using LitJson;
 using UnityEngine.Events;
 using System;
 using System.Linq;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MonoSingletonG;
 using UnityEngine.UI;
 
 /// <summary>

@@ -1,13 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using LitJson;
-using LM;
-using Slot;
-using Slot_Bonanza;
-using Slot_Zeus;
-using Slot_Natalia;
-using Slot_FruitsAmbrosia;
-using Slot_DragonTiger;
 using UnityEngine.EventSystems;
 using SimpleJSON;
 using DG.Tweening;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using ClientProto;
 using DominoProto;
-using JsonFx.Json;
 using UnityEngine;
-using YoloTools;
 
 public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Firebase;
 using UnityEngine.SceneManagement;
 using System.Net.Sockets;
 

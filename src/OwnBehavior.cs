@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Msg;
 using UnityEngine.EventSystems;
 
 /// <summary>

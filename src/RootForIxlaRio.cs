@@ -1,6 +1,5 @@
 using ClientProto;
 using DominoProto;
-using LocalMessagePB;
 using IxlaRio;
 using DG.Tweening;
 using Spine.Unity;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 using UnityEngine.EventSystems;
 using DG.Tweening;
-using common;
 
 /// <summary>
 /// Betting dialog with two layouts: a portrait set of controls and a landscape set, both shown

@@ -2,11 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using DaduProto;
-using LMFramework.Base;
-using common;
-using crypt;
 using ClientProto;
-using X_Lib.Script;
 
 /// <summary>
 /// 当筹码不够时，提示买入页面

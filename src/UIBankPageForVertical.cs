@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using LM_Enum;
 using ClientProto;
 using UnityEngine;
 using UnityEngine.Events;

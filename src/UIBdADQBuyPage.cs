@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
-using GameStructProto;
 using ClientProto;
 
 /// <summary>

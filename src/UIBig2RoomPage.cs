@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Protocol;
 using UnityEngine.EventSystems;
 using ClientProto;
 using Big2Proto;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using GameStructProto;
 
 /// <summary>
 /// History panel: asks the server for game 10 history on event 11 and fills fixed rows in the

@@ -1,8 +1,6 @@
 using Game13;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using static BaseAppFramework;
-using static Define;
 
 // 翻牌桌 的按钮按下去的时候弹出浮框
 public class UIGame13TableChipsPress : MonoBehaviour, IPointerDownHandler, IPointerUpHandler

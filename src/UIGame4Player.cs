@@ -1,7 +1,5 @@
 using ClientProto;
 using DG.Tweening;
-using LM;
-using LM.Event;
 using TexaspokerProto;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,7 +1,4 @@
-using MIREBEX_Message;
 using ClientProto;
-using GameCoreProto;
-using FishProto;
 using DG.Tweening;
 using UnityEngine.UI;
 using UnityEngine;

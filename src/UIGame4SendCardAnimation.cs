@@ -1,5 +1,4 @@
 using UnityEngine;
-using MIREBEX_Message;
 using ClientProto;
 using TexaspokerProto;
 using UnityEngine.UI;

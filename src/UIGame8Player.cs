@@ -1,6 +1,5 @@
 using DG.Tweening;
 using System.Collections;
-using UGUI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -4,7 +4,6 @@ using System;
 using DG.Tweening;
 using UnityEngine.UI;
 using ClientProto;
-using Google.Protobuf;
 
 /// <summary>
 /// 点值游戏厅大厅页面

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ClientProto;
-using LobbyLogic;
 using UnityEngine.UI;
 
 /// <summary>

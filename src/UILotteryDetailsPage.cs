@@ -1,15 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LotteryCommon.Language;
-using YxFramwork.Tool;
 using UnityEngine.EventSystems;
-using com.bribeza.utile.Debug;
-using com.bribeza.utile.YxDebug;
-using YxFramwork.Common;
 using DG.Tweening;
-using YxFramwork.Manager;
-using LotteryCommon.Language.Xml;
 // 投注詳情
 public class UILotteryDetailsPage : MonoBehaviour {
 

@@ -1,4 +1,3 @@
-using UI.Shop;
 using UnityEngine;
 using UnityEngine.UI;
 

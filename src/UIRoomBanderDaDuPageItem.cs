@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using BestHTTP;
-using NetWork;
 /// <summary>
 /// One entry in the room list; SetDisplay fills it from a RoomInfo and a tap asks the lobby to
 /// enter that room.

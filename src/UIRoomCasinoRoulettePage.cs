@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using ClientProto;
-using KFrame;
 
 public class UIRoomCasinoRoulettePage : MonoBehaviour
 {

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using ClientProto;
-using ProtoTypeEnum;
 using System;
 using System.Collections.Generic;
 

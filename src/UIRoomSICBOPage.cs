@@ -1,9 +1,4 @@
-using com.protocol.sicbo;
-using EnumeratorForLua;
 using Game7;
-using LNetwork;
-using Lottery;
-using Lottery.Game7;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using ClientProto;
-using LM.Event;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 

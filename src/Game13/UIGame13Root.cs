@@ -6,7 +6,6 @@ using ClientProto;
 using UnityEngine.UI;
 using DG.Tweening;
 using System.Linq;
-using BestHTTP;
 using SICBOProto;
 
 namespace Game13

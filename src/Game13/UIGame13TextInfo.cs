@@ -3,7 +3,6 @@ using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using DG.Tweening;
-using Core;
 
 namespace Game13
 {

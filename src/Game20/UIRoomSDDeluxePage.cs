@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using LinkProto;
 using SuperDragonDeluxeProto;
 using UnityEngine;
 using UnityEngine.EventSystems;

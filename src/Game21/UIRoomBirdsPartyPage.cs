@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Game20;
-using enCompareType = Game17.enCompareType;
 using UIRoomBirdsParPageItem = Game20.UIRoomSDDeluxePageItem;
 
 namespace Game21

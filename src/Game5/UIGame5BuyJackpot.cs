@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using AssetBundles;
 using DominoProto;
 using ClientProto;
 

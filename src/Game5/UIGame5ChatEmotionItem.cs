@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Game5.ClientProto;
+using ClientProto;
 namespace Game5
 {
     /// <summary>

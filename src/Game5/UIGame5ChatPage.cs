@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using FenbeNex;
 using DG.Tweening;
 using System;
-using GalaAPI;
 
 namespace Game5
 {

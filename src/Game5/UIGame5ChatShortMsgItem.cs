@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Game5.ClientProto;
+using ClientProto;
 using FenbeNex;
 namespace Game5
 {

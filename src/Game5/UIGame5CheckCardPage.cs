@@ -1,7 +1,6 @@
 using UnityEngine;
 using Game5;
 using UnityEngine.EventSystems;
-using GalaAPI;
 
 
 

@@ -1,6 +1,5 @@
 using ClientProto;
 using DominoProto;
-using LM;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -6,8 +6,6 @@ using ClientProto;
 using DominoProto;
 using DG.Tweening;
 using System;
-using cn.sharesdk.unity3d;
-using UnityStandardAssets.ImageEffects;
 
 namespace Game5
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Game5.ClientProto;
+using ClientProto;
 namespace Game5
 {
     public class UIGame5ProfilePage : MonoBehaviour

@@ -1,4 +1,3 @@
-using DominoGame;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

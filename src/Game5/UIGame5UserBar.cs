@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using AssetBundles;
 using DominoProto;
 using ClientProto;
 using UnityEngine.EventSystems;

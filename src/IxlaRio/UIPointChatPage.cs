@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using DG.Tweening;
 using FenbeNex;
-using FenbeNexData;
-using FenbeNexProto;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

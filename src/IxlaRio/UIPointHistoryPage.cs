@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 using ClientProto;
-using CircleCardProto;
 using DominoProto;
 
 namespace IxlaRio

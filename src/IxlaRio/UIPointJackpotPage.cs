@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using ClientProto;
-using CircleCardProto;
 using DominoProto;
 
 namespace IxlaRio

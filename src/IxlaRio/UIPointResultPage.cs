@@ -3,7 +3,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
-using CircleCardProto;
 using DominoProto;
 
 namespace IxlaRio
