@@ -341,7 +341,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		cs_CMD_LOGIN.body.password = password;
 		cs_CMD_LOGIN.body.version = LoginManager.version;
 		cs_CMD_LOGIN.body.isLoginTwice = isLoginTwice;
-		cs_CMD_LOGIN.body.deviceToken = Boot.GetInstall().deviceToken;
+		cs_CMD_LOGIN.body.deviceToken = Boot.GetInstance().deviceToken;
 		cs_CMD_LOGIN.body.appId = ((Application.platform != RuntimePlatform.WindowsPlayer) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]);
 		cs_CMD_LOGIN.body.website = LoginManager.isDownLoadFromWebSite;
 		cs_CMD_LOGIN.body.media = "android";

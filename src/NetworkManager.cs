@@ -82,7 +82,7 @@ public static class NetworkManager
     }
     public static void GetIPAndPort()
     {
-        Boot.GetInstall().GetIPAndPort();
+        Boot.GetInstance().GetIPAndPort();
     }
     public static void Connect(string strServerIP, int iPort)
     {
