@@ -127,7 +127,7 @@ public class RootForIxlaRio : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
     [SerializeField]
-    private UIBroadcast mBroadcast;
+    private UIBroadcastForVertical mBroadcast;
     [SerializeField]
     private UIGamePointBuyJackpot mGame4BuyJackpot;
     [SerializeField]

@@ -372,7 +372,7 @@ public class UIGame30Root : MonoBehaviour
     /// </summary>
     void HandleWirlChangeEvent(UIWhirlScp.enForwardType tp)
     {
-        if (tp == UIWhirlScp.enForwardType.Square)
+        if (tp == UIWhirlScp.enForwardType.Horizontal)
         {
             OnClickSkipBouns();
         }

@@ -141,7 +141,7 @@ public class UIGame5Root : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
     [SerializeField]
-    private UIBroadcast mBroadcast;
+    private UIBroadcastForVertical mBroadcast;
     [SerializeField]
     private UIGame5BuyJackpot mGame4BuyJackpot;
     [SerializeField]

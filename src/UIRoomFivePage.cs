@@ -264,7 +264,7 @@ public class UIRoomFivePage : MonoBehaviour
 
     private void HandleWirlChangeEvent(UIWhirlScp.enForwardType tp)
     {
-        if (tp == UIWhirlScp.enForwardType.Horizon)
+        if (tp == UIWhirlScp.enForwardType.Horizontal)
         {
             OnClickSkipBouns();
         }

@@ -143,7 +143,7 @@ public class UISettingGame40Page : MonoBehaviour
     public void InitLanguageSetting()
     {
         string tag = PlayerPrefs.GetString(GameConfig.LANGUAGE_TAG, "EN");
-        List<LocalizationItem> allItemList = LocManager.GetInstance().GetAllLanguageList();
+        List<FenbeNex.LocalizationItem> allItemList = LocManager.GetInstance().GetAllLanguageList();
         // Adds every language as a new option on each call, so repeated calls append the list
         // again.
         mSettingDropdown.onItemEvent = HandleChangeLanguage;

@@ -340,7 +340,7 @@ namespace Game12
                     }
                 }
             }
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CHIPS));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CHIPS));
         }
         void InputChipsCount(long chipsCount)
         {
@@ -513,55 +513,55 @@ namespace Game12
         void HandleConfirmButtonClick()
         {
             UIGame12Root.Instance.SendConfirmBet();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HandleClearButtonClick()
         {
             UIGame12Root.Instance.SendClearBet();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HandleUndoButtonClick()
         {
             UIGame12Root.Instance.SendUndoBet();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HanldleSameButtonClick()
         {
             UIGame12Root.Instance.SendSameBet();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void Handle2XButtonClick()
         {
             UIGame12Root.Instance.Send2XBet();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HandlePaymengButtonClick()
         {
             UIGame12Root.Instance.SendDataRequest(enButtonType.Payment, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HanldeHistoryButtonClick()
         {
             UIGame12Root.Instance.SendDataRequest(enButtonType.History, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HanldeRuleButtonClick()
         {
             UIGame12Root.Instance.SendDataRequest(enButtonType.Rule, true);
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
 
         void HandleLeaveButtonClick()
         {
             UIGame12Root.Instance.SendLeaveRequest();
-            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
         }
         #endregion
         #region Proc

@@ -91,7 +91,7 @@ namespace Game12
         // 數字按鈕
         private void HandNumberEvent(GameObject go, PointerEventData eventData)
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
             // The 18-character cap counts the formatted text, separators included, so roughly
             // 13–14 digits fit; this keeps mNowNum * 10 + digit well inside long range.
             if (mNumText.text.Length < 18)
@@ -124,7 +124,7 @@ namespace Game12
 
         private void HandCloseEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
 
             // The panel is hidden before the callback runs, so a handler may reopen it without it
             // being closed again afterwards.
@@ -137,7 +137,7 @@ namespace Game12
 
         private void HandDeleteEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
 
             // Integer division drops the last digit, e.g. 123 becomes 12; deleting from 0 stays 0.
             mNowNum = mNowNum / 10;
@@ -146,7 +146,7 @@ namespace Game12
 
         private void HandOKEvent()
         {
-            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_CLICK));
+            LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_CLICK));
 
             // Only a positive amount is passed on; zero keeps the panel open and shows an error
             // tip for 2 seconds.
@@ -160,7 +160,7 @@ namespace Game12
             }
             else
             {
-                UIGame12Root.Instance.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_PRISALIX.KEY_GAME12_PROMPT_INPUT_ERROR), 2);
+                UIGame12Root.Instance.ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_OGLOK.KEY_GAME12_PROMPT_INPUT_ERROR), 2);
             }
         }
         #endregion

@@ -150,7 +150,7 @@ namespace Game12
                     // IsTick, so the first pass after a start is silent.
                     if (CurTimeCount >= 1 && CurTimeCount <= 11 && IsTick)
                     {
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_PRISALIX.PRISALIX_TICK));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_OGLOK.OGLOK_TICK));
 
                     }
                     else

@@ -229,7 +229,7 @@ namespace Game17
             {
                 // Only the layout that is currently visible is resized. The other one waits for
                 // the next whirl change.
-                if (m_WhirlScp.GetCurSceenStatus() == UIWhirlScp.enCurSceenStatus.Horizontal)
+                if (m_WhirlScp.GetCurSceenStatus() == UIWhirlScp.enForwardType.Horizontal)
                 {
                     if (m_ScrollContent != null)
                     {

@@ -78,7 +78,7 @@ namespace Game17
         /// </summary>
         void OnWhirlChange(UIWhirlScp.enForwardType tp)
         {
-            if (tp == UIWhirlScp.enForwardType.horizontal)
+            if (tp == UIWhirlScp.enForwardType.Horizontal)
             {
                 m_ViewForDragon.SetPageAtStart(m_ViewForDragonV.GetCurPageIndex());
             }

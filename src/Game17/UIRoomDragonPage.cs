@@ -156,7 +156,7 @@ namespace Game17
         return;
       }
 
-      if (tp == UIWhirlScp.enForwardType.Horizental)
+      if (tp == UIWhirlScp.enForwardType.Horizontal)
       {
         // V to H
         m_ScrollRect.normalizedPosition = m_ScrollRectV.normalizedPosition;

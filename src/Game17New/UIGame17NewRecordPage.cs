@@ -193,7 +193,7 @@ namespace Game17New
                 // m_WhirlScp is not null-checked here, although OpenPage allows it to be null.
                 switch (m_WhirlScp.GetCurSceenStatus())
                 {
-                    case UIWhirlScp.enScreenStatus.Horizontal:
+                    case UIWhirlScp.enForwardType.Horizontal:
                         {
                             if (m_ScrollContent != null)
                             {

@@ -138,7 +138,7 @@ namespace Game21
             // heights.
             if(_updateContentSizeDetalFrame != -1 && _updateContentSizeDetalFrame < Time.frameCount)
             {
-                if(this.m_WhirlScp.GetCurSceenStatus() == UIWhirlScp.enForwardType.HORIZON)//横版
+                if(this.m_WhirlScp.GetCurSceenStatus() == UIWhirlScp.enForwardType.Horizontal)//横版
                 {
                     if (null != m_ScrollContent)
                     {

@@ -1,0 +1,58 @@
+/// <summary>
+/// Text keys of the language_domino table. Each value is the mID of its row, so a value
+/// once given stays fixed. LocManager.GetText(enLanguage_Domino) reads the row in the
+/// chosen language.
+/// KEY_NONE (0) names no row. The four card types stay last and together, from Allblue to
+/// Allside, because LobbyManager accepts a card type only within that range.
+/// </summary>
+public enum enLanguage_Domino
+{
+    KEY_NONE = 0,
+    KEY_TITLE = 1,
+    KEY_GAME5_BACKPAGE_BACK_MAKESURE = 2,
+    KEY_GAME5_BOUGHT_JACKPOT = 3,
+    KEY_GAME5_BUY_JACKPOT_TIPS_0 = 4,
+    KEY_GAME5_BUY_JACKPOT_TIPS_1 = 5,
+    KEY_GAME5_BUY_JACKPOT_TIPS_2 = 6,
+    KEY_GAME5_BUY_JACKPOT_TIPS_4 = 7,
+    KEY_GAME5_CHECK_CARD_TIME = 8,
+    KEY_GAME5_FEE = 9,
+    KEY_GAME5_HISTORY_ROOMID_PRE = 10,
+    KEY_GAME5_MOVEHISTORY_ADDCHIPS = 11,
+    KEY_GAME5_MOVEHISTORY_ALLIN = 12,
+    KEY_GAME5_MOVEHISTORY_BET = 13,
+    KEY_GAME5_MOVEHISTORY_BLIND = 14,
+    KEY_GAME5_MOVEHISTORY_CALL = 15,
+    KEY_GAME5_MOVEHISTORY_CHECK = 16,
+    KEY_GAME5_MOVEHISTORY_FORD = 17,
+    KEY_GAME5_MOVEHISTORY_GAME_START = 18,
+    KEY_GAME5_MOVEHISTORY_RAISE = 19,
+    KEY_GAME5_MOVEHISTORY_SITDOWN = 20,
+    KEY_GAME5_MOVEHISTORY_STANDUP = 21,
+    KEY_GAME5_NOTICE_TITLE = 22,
+    KEY_GAME5_REVERT_OVER = 23,
+    KEY_GAME5_ROOMID_PRE = 24,
+    KEY_GAME5_SITDOWN_FAIL_CONTENT = 25,
+    KEY_GAME5_SITDOWN_FAIL_FULL = 26,
+    KEY_GAME5_SITDOWN_FAIL_TITLE = 27,
+    KEY_GAME5_SITDOWN_MONEY_NOT_ENOUGH = 28,
+    KEY_GAME5_SIT_DOWN = 29,
+    KEY_GAME5_SLIDER_ALLIN_BTN = 30,
+    KEY_GAME5_SLIDER_ALLIN_MAX = 31,
+    KEY_GAME5_SLIDER_ALLIN_MAX_BTN = 32,
+    KEY_GAME5_SLIDER_ALLIN_TITLE = 33,
+    KEY_GAME5_STAND_UP = 34,
+    KEY_GAME5_TIPS_NOTE_0 = 35,
+    KEY_GAME5_TIPS_NOTE_1 = 36,
+    KEY_GAME5_TIPS_NOTE_2 = 37,
+    KEY_GAME5_USER_GOLD_ALLIN = 38,
+    KEY_GAME5_WIN_TYPE_BIG_SERIES = 39,
+    KEY_GAME5_WIN_TYPE_QIUQIU = 40,
+    KEY_GAME5_WIN_TYPE_SIX_GOD = 41,
+    KEY_GAME5_WIN_TYPE_SMALL_SERIES = 42,
+    KEY_GAME5_WIN_TYPE_TWIN_SERIES = 43,
+    KEY_DOmINO_Allblue = 44,
+    KEY_DOmINO_Allred = 45,
+    KEY_DOmINO_Onecolor = 46,
+    KEY_DOmINO_Allside = 47,
+}
