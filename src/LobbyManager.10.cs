@@ -212,7 +212,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 // All games publish on the same SlotGameMsgReport event. Listeners tell the games
                 // apart by the concrete EventArgs type, so each branch must build its own game's
                 // type.
-                GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
             }
             else if (mObjectMsg.body.gameId == CashCoveGameDef.GameId)
             {
@@ -222,7 +222,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     iCmd = 19,
                     mHistoryDetail = HistoryDetail
                 };
-                GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
             }
             else if (mObjectMsg.body.gameId == SuperDragonGameDef.GameId)
             {
@@ -232,7 +232,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     iCmd = 17,
                     mHistoryDetail = HistoryDetail
                 };
-                GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
             }
             else if (mObjectMsg.body.gameId == SuperDragonDeluxeGameDef.GameId)
             {
@@ -242,7 +242,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 					iCmd = 17,
 					mHistoryDetail = HistoryDetail
 				};
-				GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg);
+				GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
             }
             else if (mObjectMsg.body.gameId == BirdsPartyGameDef.GameId)
             {
@@ -252,7 +252,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     iCmd = 17,
                     mHistoryDetail = HistoryDetail
                 };
-                GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
 
             }
             else if (mObjectMsg.body.gameId == NostrumSuveniroGameDef.GameId)
@@ -263,7 +263,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     iCmd = 17,
                     mHistoryDetail = HistoryDetail
                 };
-                GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
             }
             else if (mObjectMsg.body.gameId == SpecialGameDef.GameId)
             {
@@ -300,7 +300,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             };
             // Room-list results use a per-game event id, so only that game's lobby listener
             // receives them.
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.RequestInRoom_Game17, Msg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME17, Msg);
         }
 
 
@@ -325,7 +325,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_START,
                 mStart = mGameStart
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_START,
                 mFreeGame = mSmallGameStart
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -361,7 +361,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_UPDATE_JACKPOT_POOL,
                 mUpdateJackpotPool = _subs_update_jackpot_pool
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -378,7 +378,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_START_JACKPOT,
                 mStartJackpot = _subs_start_jackpot
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -395,7 +395,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_JACKPOT_TURNOVER,
                 mJackpotTurnover = _subs_turnover_jackpot
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -412,7 +412,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_SELECT_DRAGON,
                 mChoiceDragon = _subs_choice_dragon
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -429,7 +429,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_LEAVE,
                 mLeave = _subs_leave
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -446,7 +446,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_BROAD_CHANGE_BET,
                 mChangeBet = _subs_broad_change_bet
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -463,7 +463,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT_START,
                 mGambleStart = _subs_gamble_start
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -480,7 +480,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT,
                 mGambleSelect = _subs_gamble_select
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -496,7 +496,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             iCmd = Dragons5Proto.SCCMD.SC_CMD_GAMBLE_LEAVE,
             mGambleSelect = null
         };
-        GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
     }
 
     void HandleSetAutoTimes_Game17(JsonMessage jsonMsg)
@@ -512,7 +512,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_SET_AUTO_TIMES,
                 mAutoTimes = _subs_set_auto_times
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -529,7 +529,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_BALANCE,
                 mRefreshBalance = _subs_update_info
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -545,7 +545,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 iCmd = Dragons5Proto.SCCMD.SC_CMD_SKIP_USER_RESULT
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
 
@@ -605,7 +605,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 mQueryRoomListRes = _subs_query_roomList
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.RequestInRoom_Game18, Msg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME18, Msg);
         }
     }
 
@@ -626,7 +626,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = CashCoveProto.SCCMD.SC_CMD_GAME_START,
                 mStart = mGameStart
             };
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEvents.SlotGameMsgReport, Msg_In);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
     }
     #endregion

@@ -25,7 +25,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             // Every game handler publishes under the one EventType_GameMsg. Listeners tell the
             // games apart by the args class and the iCmd value.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -39,7 +39,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_LEAVE rls = JsonUtility.FromJson<CashCoveProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_LEAVE, mLeave = rls };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -54,7 +54,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             CashCoveProto.SC_SUBS_BROAD_CHANGE_BET cs = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_BROAD_CHANGE_BET, mChangeBet = cs };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -70,7 +70,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             CashCoveProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_PLAY1, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -89,7 +89,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 mRefreshBalance = args
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -104,7 +104,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_STOPSHOW };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -123,7 +123,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             EventArgs_QueryRoomList_Game19 obj = new EventArgs_QueryRoomList_Game19() { mQueryRoomListRes = res };
             // This event type also carries the Game20 and Game21 room lists. Listeners must check
             // the args class to know which game the list is for.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_QueryRoomList_Game19, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, obj);
         }
     }
 
@@ -138,7 +138,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(body.body.privatedata);
             Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_START, mStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -155,7 +155,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_LEAVE, mLeave = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -171,7 +171,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_BROAD_CHANGE_BET, mChangeBet = argv };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -187,7 +187,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_PLAY1, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -206,7 +206,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 mRefreshBalance = args
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -222,7 +222,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
             Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_STOPSHOW, mHoldReel = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -240,7 +240,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             EventArgs_QueryRoomList_Game20 obj = new EventArgs_QueryRoomList_Game20() { mQueryRoomListRes = res };
             // Published under the Game19 room-list event type with an
             // EventArgs_QueryRoomList_Game20 payload. Listeners on that type receive both.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_QueryRoomList_Game19, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, obj);
         }
     }
 
@@ -255,7 +255,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(body.body.privatedata);
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_START, mStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -270,7 +270,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_LEAVE, mLeave = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -286,7 +286,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_BROAD_CHANGE_BET, mChangeBet = argv };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -304,7 +304,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_PLAY1, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
     /// <summary>
@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 mRefreshBalance = args
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -336,7 +336,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_STOPSHOW, mHoldReel = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -354,7 +354,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             EventArgs_QueryRoomList_Game21 obj = new EventArgs_QueryRoomList_Game21() { mQueryRoomListRes = res };
             // Shares the Game19 room-list event type. The payload class
             // EventArgs_QueryRoomList_Game21 marks it as Game21.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_QueryRoomList_Game19, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, obj);
         }
     }
 
@@ -369,7 +369,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BirdsPartyProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_START, mStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -385,7 +385,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd= BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_FREE_START, mFreeStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -400,7 +400,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_LEAVE, mLeave = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -415,7 +415,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_BROAD_CHANGE_BET, mChangeBet = argv };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -432,7 +432,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_PLAY1, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -450,7 +450,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -465,7 +465,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_STOPSHOW};
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -483,7 +483,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
             obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_START;
             obj.mStart = res;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
     /// <summary>
@@ -498,7 +498,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
             obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_LEAVE;
             obj.mLeave = res;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
     /// <summary>
@@ -513,7 +513,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             NostrumProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<NostrumProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
 
             EventArgs_QueryRoomList_Game25 obj = new EventArgs_QueryRoomList_Game25() { mQueryRoomListRes = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_QueryRoomList_Game25, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME25, obj);
         }
     }
     /// <summary>
@@ -529,7 +529,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
             obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_STOPSHOW;
             obj.mHoldReel = res;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
 
@@ -546,7 +546,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // res.body.soltList is passed on as the same reference. Listeners that change it
             // change the parsed reply.
             EventArgs_QueryGameList_Slot obj = new EventArgs_QueryGameList_Slot() { mSlotGameList = res.body.soltList };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_QueryGameList_Slot, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, obj);//执行监听
         }
     }
 

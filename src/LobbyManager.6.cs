@@ -29,7 +29,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.iCmd = 16;
 		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -70,7 +70,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			list.Add(roomMember);
 		}
 		this.mRoomEnterBody.memberlist = list.ToArray();
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_EnterRoom, null);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, null);
 	}
 
 	/// <summary>
@@ -84,7 +84,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_StandUp.iChairID = iChair;
 		eventArgs_StandUp.standUpInfo = standUpInfo;
 		EventArgs_StandUp userDataObject = eventArgs_StandUp;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.EventArgs_StandUpSuccessful, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, userDataObject);
 	}
 
 	/// <summary>
@@ -98,7 +98,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_SitDown.iChairID = iChair;
 		eventArgs_SitDown.sitdownInfo = sitdownInfo;
 		EventArgs_SitDown userDataObject = eventArgs_SitDown;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.EventArgs_SitDownSuccessful, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, userDataObject);
 	}
 
 	/// <summary>
@@ -116,7 +116,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mQueryBank = sc_CMD_QUERY_BANK;
 		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
 	}
 
 	private void HandQueryBankBonusEvent(JsonMessage jsonMsg)
@@ -130,7 +130,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankBonus = sc_CMD_QUERY_BANK_BONUS;
 		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
 	}
 
 	private void HandQueryBankDepositEvent(JsonMessage jsonMsg)
@@ -144,7 +144,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankDesposit = sc_CMD_QUERY_BANK_DEPOSIT;
 		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
 	}
 
 	private void HandQueryBankWithdrowEvent(JsonMessage jsonMsg)
@@ -158,7 +158,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankWithDraw = sc_CMD_QUERY_BANK_WITHDRAW;
 		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
 	}
 
 	private void HandQueryBankStatusEvent(JsonMessage jsonMsg)
@@ -172,7 +172,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankHistory = sc_CMD_QUERY_BANK_STATUS;
 		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
 	}
 
 	private void HandleQueryBankNameLength(JsonMessage jsonMsg)
@@ -185,7 +185,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankNameLength = sc_CMD_QUERY_BANK_NAME_LENGTH;
 		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -203,7 +203,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mInsertBank = sc_CMD_INSERT_BANK;
 		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_DoingBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
 	}
 
 	private void HandBankDoingDepositEvent(JsonMessage jsonMsg)
@@ -217,7 +217,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankDesposit = sc_CMD_DOING_BANK_DEPOSIT;
 		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_DoingBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
 	}
 
 	private void HandBankDoingWithdrawEvent(JsonMessage jsonMsg)
@@ -231,7 +231,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankWithDraw = sc_CMD_DOING_BANK_WITHDRAW;
 		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_DoingBank, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
 	}
 
 	private void HandQueryTransEvent(JsonMessage jsonMsg)
@@ -245,7 +245,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
 		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTrans, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -263,7 +263,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
 		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTransNumbergame, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, userDataObject);
 	}
 
 	private void HandQueryTransWlEvent(JsonMessage jsonMsg)
@@ -277,7 +277,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
 		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTrans, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -295,7 +295,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
 		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryTransNumbergame, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, userDataObject);
 	}
 
 	/// <summary>
@@ -311,7 +311,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_CHECK_BALANCE sc_CMD_CHECK_BALANCE = jsonMsg.Parse<SC_CMD_CHECK_BALANCE>();
 		LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(sc_CMD_CHECK_BALANCE.body.balance);
 		Debug.LogError("balanceGet:" + sc_CMD_CHECK_BALANCE.body.balance);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_ChectBalanceEvent, null);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
 	}
 
 	private void HandleQueryMailIsRead(JsonMessage jsonMsg)
@@ -325,7 +325,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			mMailIsRead = sc_SUBS_QUERY_MAIL_ISREAD
 		};
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryMailIsRead, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, userDataObject);
 	}
 
 	private void HandleQueryBankRules(JsonMessage jsonMsg)
@@ -339,7 +339,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			m_BankRule = sc_CMD_BANK_RULE
 		};
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.ProcEventArgs_QueryBankRules, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, userDataObject);
 	}
 
 	/// <summary>
@@ -367,7 +367,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// ProcessLogicSeq runs before the event is raised, so listeners of the event see the
 		// sequence already processed.
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandSendPublicCardsEvent_Game4(JsonMessage jsonMsg)
@@ -384,7 +384,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandNoticeBetEvent_Game4(JsonMessage jsonMsg)
@@ -401,7 +401,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandSendBetEvent_Game4(JsonMessage jsonMsg)
@@ -418,7 +418,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.mSendBet = mSendBet;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandCompCardsResEvent_Game4(JsonMessage jsonMsg)
@@ -435,7 +435,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandGameStartEvent_Game4(JsonMessage jsonMsg)
@@ -452,7 +452,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The sequence is read from the event object's mGameStart, which was parsed straight into
 		// it above; a payload that gives no object there fails here before any event is raised.
 		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandGameStatusEvent_Game4(JsonMessage jsonMsg)
@@ -469,7 +469,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.iCmd = 8;
 		game4_EventArgs_GameMsg.mGameStatus = mGameStatus;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandPreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -485,7 +485,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.iCmd = 9;
 		game4_EventArgs_GameMsg.mPreSelection = mPreSelection;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -501,7 +501,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.iCmd = 10;
 		game4_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandUpdatePotListEvent_Game4(JsonMessage jsonMsg)
@@ -518,7 +518,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandAddChipsEvent_Game4(JsonMessage jsonMsg)
@@ -535,7 +535,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg.mAddChips = mAddChips;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game4_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -577,7 +577,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandSendPublicCardsEvent_Game5(JsonMessage jsonMsg)
@@ -593,7 +593,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandNoticeBetEvent_Game5(JsonMessage jsonMsg)
@@ -609,7 +609,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandSendBetEvent_Game5(JsonMessage jsonMsg)
@@ -625,7 +625,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mSendBet = mSendBet;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandCompCardsResEvent_Game5(JsonMessage jsonMsg)
@@ -642,7 +642,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandGameStartEvent_Game5(JsonMessage jsonMsg)
@@ -657,7 +657,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandGameStatusEvent_Game5(JsonMessage jsonMsg)
@@ -672,7 +672,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.iCmd = 8;
 		game5_EventArgs_GameMsg.mGameStatus = mGameStatus;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandPreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -688,7 +688,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.iCmd = 9;
 		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -704,7 +704,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.iCmd = 10;
 		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandUpdatePotListEvent_Game5(JsonMessage jsonMsg)
@@ -721,7 +721,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandAddChipsEvent_Game5(JsonMessage jsonMsg)
@@ -738,7 +738,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg.mAddChips = mAddChips;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game5_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	private void HandIsOnlineEvent_Game5(JsonMessage jsonMsg)
@@ -774,7 +774,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
 		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game6_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -795,7 +795,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
 		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game6_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 
 	/// <summary>
@@ -815,6 +815,6 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg.mSendFull = mSendFull;
 		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendFull.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventArg.Game6_EventArgs_GameMsg, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
 	}
 }

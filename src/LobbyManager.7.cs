@@ -33,7 +33,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // All game messages share the single Games_DigDig event and are told apart only by the
             // args type and iCmd. A new handler must set both, or the game screens cannot route
             // the message.
-            GlobalEventNotify.GetInstance ().SetEvent (Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     ///////////////GAME6///////////
@@ -47,7 +47,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_BET_FOLD;
             mGame1_EventArgs_GameMsg.mSendBet = bet;
             ProcessLogicSeq(bet.logicSeq); 
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -67,7 +67,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_HAND_CARD;
             mGame1_EventArgs_GameMsg.mSendHandCard = bet;
              ProcessLogicSeq (bet.logicSeq);
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -88,7 +88,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_COMP_CARDS_RES;
 			mGame1_EventArgs_GameMsg.mCompCardsRes = bet;
 			ProcessLogicSeq (bet.logicSeq);
-			GlobalEventNotify.GetInstance ().SetEvent (Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+			GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 		}
 
 	}
@@ -110,7 +110,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// can be told apart by the reader.
 			mGame1_EventArgs_GameMsg.mCompCardsRes2 = bet;
 			ProcessLogicSeq (bet.logicSeq);
-			GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+			GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 		}
 
 	}
@@ -128,7 +128,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mGameStart = bet;
             ProcessLogicSeq (bet.logicSeq);
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -147,7 +147,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mBackLobby = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -164,7 +164,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_REFRESH_BALANCE;
             mGame1_EventArgs_GameMsg.mRefreshBalance = re;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 
         }
 
@@ -182,7 +182,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -196,7 +196,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -213,7 +213,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_DOUBLE;
             mGame1_EventArgs_GameMsg.m2xBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleUndoBet_Game7(JsonMessage jsonMsg)
@@ -226,7 +226,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -242,7 +242,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_SAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -256,7 +256,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -270,7 +270,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -284,7 +284,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -298,7 +298,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_RESULT;
             mGame1_EventArgs_GameMsg.mGameRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -314,7 +314,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_HANDLING;
             mGame1_EventArgs_GameMsg.mDealing = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -328,7 +328,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -345,7 +345,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_EVENT;
             mGame1_EventArgs_GameMsg.mHistory = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -366,7 +366,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mEventArgs_QueryRoomList_Game1.mQueryRoomListRes = game;
             // The room list does not go to Games_DigDig. It goes to a dedicated per-game event, so
             // a subscriber only needs to listen for that one list.
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_QUERY_ROOMLIST_FOR_GAME_7, (object)mEventArgs_QueryRoomList_Game1);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, (object)mEventArgs_QueryRoomList_Game1);
         }
     }
     void HandleHistoryRowEvent_Game7(JsonMessage jsonMsg)
@@ -379,7 +379,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_ROW_HISTORY_EVENT;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleHistoryDetailEvent_Game7(JsonMessage jsonMsg)
@@ -392,7 +392,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_DETAIL_EVENT;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -409,7 +409,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_BET_ERROR_EVENT;
             mGame1_EventArgs_GameMsg.m_BetError = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     ///////////////end game 7 
@@ -429,7 +429,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_QUERY_ROOMLIST game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             EventArgs_QueryRoomList_Game12 mEventArgs_QueryRoomList_Game2 = new EventArgs_QueryRoomList_Game12();
             mEventArgs_QueryRoomList_Game2.mQueryRoomListRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_QUERY_ROOMLIST_FOR_GAME_12, (object)mEventArgs_QueryRoomList_Game2);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, (object)mEventArgs_QueryRoomList_Game2);
         }
     }
     /// <summary>
@@ -448,7 +448,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_ROOMLIST game = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             EventArgs_QueryRoomList_Game13 mEventArgs_QueryRoomList_Game2 = new EventArgs_QueryRoomList_Game13();
             mEventArgs_QueryRoomList_Game2.mQueryRoomListRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_QUERY_ROOMLIST_FOR_GAME_13, (object)mEventArgs_QueryRoomList_Game2);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, (object)mEventArgs_QueryRoomList_Game2);
         }
     }
 
@@ -467,7 +467,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY readdata = jsonMsg.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
             EventArgs_LeaveRoulette mEventArgs_LevealobbyData1 = new EventArgs_LeaveRoulette();
             mEventArgs_LevealobbyData1.mLeaveLobby = readdata;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_ROULETTE_LEAVEGAME, (object)mEventArgs_LevealobbyData1);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, (object)mEventArgs_LevealobbyData1);
 
         }
 
@@ -487,7 +487,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -501,7 +501,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleUndoBet_Game12(JsonMessage jsonMsg)
@@ -514,7 +514,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleClearBet_Game12(JsonMessage jsonMsg)
@@ -527,7 +527,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleSameBet_Game12(JsonMessage jsonMsg)
@@ -540,7 +540,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_SAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void Handle2xBet_Game12(JsonMessage jsonMsg)
@@ -553,7 +553,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_DOUBLE;
             mGame1_EventArgs_GameMsg.m2xBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleCompGameRes_Game12(JsonMessage jsonMsg)
@@ -566,7 +566,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameStart_Game12(JsonMessage jsonMsg)
@@ -579,7 +579,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameStopBet_Game12(JsonMessage jsonMsg)
@@ -592,7 +592,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameDealing_Game12(JsonMessage jsonMsg)
@@ -605,7 +605,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleLeave_Game12(JsonMessage jsonMsg)
@@ -618,7 +618,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -635,7 +635,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_QUERY_BALL_LIST;
             mGame1_EventArgs_GameMsg.mHistory = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -656,7 +656,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_ROW_HISTORY_EVENT;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -673,7 +673,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_DETAIL_EVENT;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -692,7 +692,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Game12_Cmds value. The args type alone does not settle which command this is.
             mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_BET_ERROR_EVENT;
             mGame1_EventArgs_GameMsg.m_BetError = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     //game 12 end//
@@ -708,7 +708,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game13_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game13_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Game13_Cmds.SC_SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }

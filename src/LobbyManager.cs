@@ -68,7 +68,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       // The sequence is passed on before the event is raised, so listeners already see it when
       // they run. Keep this order in every handler that calls it.
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -87,7 +87,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.mCompCardsRes = bandarData;
 
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -106,7 +106,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.mGameStart = bandarData;
       // Reads the sequence through eventArgs, but this is the same object as bandarData.
       ProcessLogicSeq(eventArgs.mGameStart.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -124,7 +124,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 8;
       eventArgs.mGameStatus = bandarData;
 
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -142,7 +142,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 11;
       eventArgs.mAddChips = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -160,7 +160,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 2;
       eventArgs.mSendBet = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -178,7 +178,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 3;
       eventArgs.mSameGame = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -196,7 +196,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 4;
       eventArgs.mBackLobby = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -216,7 +216,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 5;
       eventArgs.mStandUp = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -233,7 +233,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 9;
       eventArgs.mStopBet = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -251,7 +251,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 10;
       eventArgs.mDealing = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -300,7 +300,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
           result.historyList.Add(msg.body.hisList[i]);
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAMEHISTORY_SYNC, result);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, result);
       }
     }
   }
@@ -321,7 +321,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 1;
       eventArgs.mSendHandCard = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -337,7 +337,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.mCompCardsRes = bandarData;
 
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -353,7 +353,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.mGameStart = bandarData;
       // Reads the sequence through eventArgs, but this is the same object as bandarData.
       ProcessLogicSeq(eventArgs.mGameStart.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -370,7 +370,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 8;
       eventArgs.mGameStatus = bandarData;
 
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -385,7 +385,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 11;
       eventArgs.mAddChips = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -400,7 +400,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 2;
       eventArgs.mSendBet = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -415,7 +415,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 3;
       eventArgs.mSameGame = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -430,7 +430,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 4;
       eventArgs.mBackLobby = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -447,7 +447,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 5;
       eventArgs.mStandUp = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -461,7 +461,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 9;
       eventArgs.mStopBet = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -476,7 +476,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 10;
       eventArgs.mDealing = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -513,7 +513,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 13;
       eventArgs.mHitCard = bandarData;
 
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
   /// <summary>
@@ -534,7 +534,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
           result.historyList.Add(msg.body.hisList[i]);
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAMEHISTORY_SYNC, result);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, result);
       }
     }
   }
@@ -556,7 +556,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 1;
       eventArgs.mSendHandCard = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -572,7 +572,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.mCompCardsRes = bandarData;
 
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -588,7 +588,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.mGameStart = bandarData;
       // Reads the sequence through eventArgs, but this is the same object as bandarData.
       ProcessLogicSeq(eventArgs.mGameStart.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -605,7 +605,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 8;
       eventArgs.mGameStatus = bandarData;
 
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -620,7 +620,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 11;
       eventArgs.mAddChips = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -635,7 +635,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 2;
       eventArgs.mSendBet = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -650,7 +650,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 3;
       eventArgs.mSameGame = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -665,7 +665,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 4;
       eventArgs.mBackLobby = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -682,7 +682,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 5;
       eventArgs.mStandUp = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 
@@ -696,7 +696,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 9;
       eventArgs.mStopBet = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 
     }
   }
@@ -711,7 +711,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
       eventArgs.iCmd = 10;
       eventArgs.mDealing = bandarData;
       ProcessLogicSeq(bandarData.logicSeq);
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventID.EVENT_GAME_MESSAGE, eventArgs);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
     }
   }
 

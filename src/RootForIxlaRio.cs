@@ -359,14 +359,14 @@ public class RootForIxlaRio : MonoBehaviour
 
         // Each subscription here has a matching unsubscribe in OnDestroy. Add and remove them in
         // pairs, or handlers will run on a destroyed screen.
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_UPDATE_ROOM_DATE, HandleUpdateRoomDataEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_GAME_MESSAGE, HandleGameMessageEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_SITDOWN, HandleUpdateSitdownEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_STANDUP, HandleUpdateStandUpEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_REVERT, HandleRoomRevertEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_FAIL, HandleJackpotPushEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_SUCCESSFULLY, HandleJackpotPushEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
         mGameResultControl.OnShowPlayerCard += ShowPlayerCard;
         mGameResultControl.OnShowPot += ShowPot;
@@ -488,14 +488,14 @@ public class RootForIxlaRio : MonoBehaviour
         // The without-create accessor is used so teardown does not build a new notifier.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_UPDATE_ROOM_DATE, HandleUpdateRoomDataEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_GAME_MESSAGE, HandleGameMessageEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_SITDOWN, HandleUpdateSitdownEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_STANDUP, HandleUpdateStandUpEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_REVERT, HandleRoomRevertEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_FAIL, HandleJackpotPushEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_SUCCESSFULLY, HandleJackpotPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
         }
         if (mGameResultControl != null)

@@ -358,9 +358,9 @@ public class UIBankPageForVertical : MonoBehaviour
         m_BankTapArrayH = null;
         m_BankTapArrayV = null;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(Event_Type.EVENT_BANK_QUERY, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(Event_Type.EVENT_BANK_DOING, HandleDoingBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(Event_Type.EVENT_BANK_RULE, HandleQueryBankRule);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, HandleQueryBankRule);
     }
 
     /// <summary>
@@ -458,9 +458,9 @@ public class UIBankPageForVertical : MonoBehaviour
 
         // Subscribes on every call but only unsubscribes in OnDestroy, so calling OpenBankPage
         // twice on one instance gives duplicate handlers.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Event_Type.EVENT_BANK_QUERY, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Event_Type.EVENT_BANK_DOING, HandleDoingBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Event_Type.EVENT_BANK_RULE, HandleQueryBankRule);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, HandleQueryBankRule);
 
 
 

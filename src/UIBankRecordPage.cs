@@ -110,11 +110,11 @@ public class UIBankRecordPage : MonoBehaviour
         mTransforTitleText.text = tranforTo;
 
         // 订阅事件
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEventId.EVENT_QUERY_TRANS,
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG,
             HandleQueryTransEvent);
         // Both the transaction reply and the win/loss reply go to the same handler, which decides
         // what to do by checking which payload is set.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEventId.EVENT_QUERY_TRANS_WINLOSE,
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7,
             HandleQueryTransEvent);
 
         //邦邦机环境
@@ -201,9 +201,9 @@ public class UIBankRecordPage : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             // 取消订阅事件
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEventId.EVENT_QUERY_TRANS,
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG,
                 HandleQueryTransEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEventId.EVENT_QUERY_TRANS_WINLOSE,
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7,
                 HandleQueryTransEvent);
         }
     }

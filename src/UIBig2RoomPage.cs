@@ -265,19 +265,19 @@ public class UIBig2RoomPage : MonoBehaviour
         roomType = roomTypeIndex;
         // Each event is unsubscribed before subscribing, so calling OpenRoomPage repeatedly does
         // not register the handlers twice.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUERY_ROOMLIST, HandleQueryRoomListEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
 
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUICK_ROOMLIST, HandQuickRoomListEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUICK_ROOMLIST, HandQuickRoomListEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
 
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_JACKPOTANDPLAYERCNT, 
+        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, 
             HandleJackpotAndPlayerCountPushEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)EventNotifyDefineID.S2C_JACKPOTANDPLAYERCNT, 
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, 
             HandleJackpotAndPlayerCountPushEvent);
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_SUBS_LOBBY_WORD_UPDATE,
+        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
             HandleLobbyBoxShowEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)EventNotifyDefineID.S2C_SUBS_LOBBY_WORD_UPDATE,
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
             HandleLobbyBoxShowEvent);
 
 
@@ -292,12 +292,12 @@ public class UIBig2RoomPage : MonoBehaviour
         // unsubscribe from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUERY_ROOMLIST, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUICK_ROOMLIST, HandQuickRoomListEvent);
+            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
 
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)EventNotifyDefineID.S2C_JACKPOTANDPLAYERCNT,
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT,
                 HandleJackpotAndPlayerCountPushEvent);
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)EventNotifyDefineID.S2C_SUBS_LOBBY_WORD_UPDATE,
+            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
                 HandleLobbyBoxShowEvent);
         }
         mHomeButton = null;
@@ -1125,11 +1125,9 @@ public class UIBig2RoomPage : MonoBehaviour
         SoundManager.GetInstance().PlaySound(SoundConfig.CLICK);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            // This unsubscribes from S2C_SUBGAME_QUERY_ROOMLIST, while OpenRoomPage subscribes
-            // HandleQueryRoomListEvent to S2C_BIG2_QUERY_ROOMLIST.
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)EventNotifyDefineID.S2C_SUBGAME_QUERY_ROOMLIST, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)EventNotifyDefineID.S2C_BIG2_QUICK_ROOMLIST, HandQuickRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)EventNotifyDefineID.S2C_JACKPOTANDPLAYERCNT, HandleJackpotAndPlayerCountPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         UILobbyForVerticalReal.GetInstance().CloseRoomPage();
     }

@@ -124,15 +124,15 @@ public class UIGame10Root : MonoBehaviour
         //设置游戏基本参数
         LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_BanderADuQ;
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventNotifyEnum.EventsID_GAME_Room_data_update, HandleUpdateRoomDataEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventNotifyEnum.EventsID_GAME_MESSAGE_Game10, HandleGameMessageEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventNotifyEnum.EventsID_Sitdown, HandleUpdateSitdownEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventNotifyEnum.EventsID_StandUp, HandleUpdateStandUpEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventNotifyEnum.EventsID_Netease_Connect_OK, HandleRoomRevertEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 
         m_LiveStream.MyStart();
         UpdateRoomInfo();
@@ -336,15 +336,15 @@ public class UIGame10Root : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventNotifyEnum.EventsID_GAME_Room_data_update, HandleUpdateRoomDataEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventNotifyEnum.EventsID_GAME_MESSAGE_Game10, HandleGameMessageEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventNotifyEnum.EventsID_Sitdown, HandleUpdateSitdownEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventNotifyEnum.EventsID_StandUp, HandleUpdateStandUpEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventNotifyEnum.EventsID_Netease_Connect_OK, HandleRoomRevertEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         }
     }
 

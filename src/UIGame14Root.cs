@@ -294,12 +294,12 @@ public class UIGame14Root : MonoBehaviour
         }
 
         LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BigTwo.BigTwo_LOST_BG), true);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enGameEvent.enGameEvent_RoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enGameEvent.enGameEvent_GameMsg, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enGameEvent.enGameEvent_RoomCountdown, HandleRoomCountdownEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enGameEvent.enGameEvent_SitDown, HandleUpdateSitdownEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enGameEvent.enGameEvent_StandUp, HandleUpdateStandUpEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enGameEvent.enGameEvent_RoomRevertEvent, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         UpdateRoomData();
     }
 
@@ -355,12 +355,12 @@ public class UIGame14Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enGameEvent.enGameEvent_RoomData, HandleUpdateRoomDataEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enGameEvent.enGameEvent_GameMsg, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enGameEvent.enGameEvent_SitDown, HandleUpdateSitdownEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enGameEvent.enGameEvent_StandUp, HandleUpdateStandUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enGameEvent.enGameEvent_RoomRevertEvent, HandleRoomRevertEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enGameEvent.enGameEvent_RoomCountdown, HandleRoomCountdownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
         }
     }
     #endregion

@@ -154,7 +154,7 @@ public class UIGame25RecordPage : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)Game25_EventID.EventID_GameMsg, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         winRect.Clear();
         allImg.Clear();
     }
@@ -176,7 +176,7 @@ public class UIGame25RecordPage : MonoBehaviour
             m_WhirlScp.onWhirlChange += HandleWhirlChangeEvent;
         }
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)Game25_EventID.EventID_GameMsg, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
         NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
         {

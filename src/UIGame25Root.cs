@@ -302,9 +302,9 @@ public class UIGame25Root : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().LoadNostrumGemsSoundFromAssetBundle();
         LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_BG), true);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_UpdateRoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_GameMessage, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         UpdateRoom();
     }
 
@@ -360,9 +360,9 @@ public class UIGame25Root : MonoBehaviour
 
     void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_UpdateRoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_GameMessage, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
     }
 
     void HandleUpdateRoomDataEvent(int iEventID, object args)

@@ -160,7 +160,7 @@ public class UIGame40HisBetList : MonoBehaviour
 
     void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EVENTS_ENUM.HISTORY_LOTTERY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
 
 
@@ -176,8 +176,8 @@ public class UIGame40HisBetList : MonoBehaviour
 
         // Unsubscribing before subscribing keeps exactly one handler, however often this is
         // called.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EVENTS_ENUM.HISTORY_LOTTERY, HandleQueryHistoryEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EVENTS_ENUM.HISTORY_LOTTERY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
 
         // The cell lists, the row positions, the spawned rows and the pool are cleared before the
         // reply rebuilds them.

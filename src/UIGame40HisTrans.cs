@@ -76,7 +76,7 @@ public class UIGame40HisTrans : MonoBehaviour
 
     void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EVENTS_ENUM.HISTORY_LOTTERY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
 
     void OnClickLastBtn()
@@ -130,8 +130,8 @@ public class UIGame40HisTrans : MonoBehaviour
         NetworkManager.Send(json, false);
 
         //取消订阅
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EVENTS_ENUM.HISTORY_LOTTERY, HandleQueryHistoryEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EVENTS_ENUM.HISTORY_LOTTERY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
     void HandleQueryHistoryEvent(int iEventID, object args)
     {

@@ -157,14 +157,14 @@ public class UIGame40Root : MonoBehaviour
         imageMaskS.GetComponent<Button>().onClick.AddListener(EndLucklyLastAmount);
         // Subscriptions made here are removed in OnDestroy, but only if the notifier still exists
         // at that point.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GameDefine.EVENT_ROOM_UPDATROOMDATA,
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA,
             HandleUpdateRoomDataEvent);
         //消息监听游戏中断线重新
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GameDefine.EVENT_GAME_MESSAGE, HandleGameMessageEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         //消息监听 收到Rever游戏请求
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GameDefine.EVENT_ROOM_REVERT, HandleRoomRevertEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         btnReturnScend.gameObject.SetActive(false);
         btnReturnScendS.gameObject.SetActive(false);
         UpdateRoomInfo();
@@ -268,12 +268,12 @@ public class UIGame40Root : MonoBehaviour
     {
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameDefine.EVENT_ROOM_UPDATROOMDATA,
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA,
                 HandleUpdateRoomDataEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GameDefine.EVENT_GAME_MESSAGE, HandleGameMessageEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GameDefine.EVENT_ROOM_REVERT, HandleRoomRevertEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         }
 
 

@@ -344,9 +344,9 @@ public class UIGame5Root : MonoBehaviour
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.SCMD_ROOM_STAND_UP, HandleUpdateStandUpEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.ROOM_REVERT, HandleRoomRevertEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Enums.EventID.EVENT_ACTIVITY_JACKPOT_PUSH, HandleJackpotPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Enums.EventID.EVENT_GET_PLAYER_BALANCE_VALUE, HandleJackpotPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
         mGameResultControl.OnShowPlayerCard += ShowPlayerCard;
         mGameResultControl.OnShowPot += ShowPot;
         mGameResultControl.OnEnd += EndShow;
@@ -573,9 +573,9 @@ public class UIGame5Root : MonoBehaviour
 
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventNotify.ROOM_REVERT, HandleRoomRevertEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(Enums.EventID.EVENT_ACTIVITY_JACKPOT_PUSH, HandleJackpotPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(Enums.EventID.EVENT_GET_PLAYER_BALANCE_VALUE, HandleJackpotPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
         }
         if (mGameResultControl != null)
         {

@@ -120,12 +120,12 @@ public class UIGame8Root : MonoBehaviour
 
         LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_BanderDaDu;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_UpdateRoomData, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_GameMessageSrv, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_SitDown, HandleUpdateSitdownEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_StandUp, HandleUpdateStandUpEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         // The leave button starts in its normal (btnDelay[1]) look. ProcessLobby and BoolLobby
         // switch it to btnDelay[2] while a leave request is pending.
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -350,11 +350,11 @@ public class UIGame8Root : MonoBehaviour
         m_LiveStream = null;
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_UpdateRoomData, HandleUpdateRoomDataEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_GameMessageSrv, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_SitDown, HandleUpdateSitdownEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_StandUp, HandleUpdateStandUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_RoomRevert, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         }
     }
 

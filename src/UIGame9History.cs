@@ -62,7 +62,7 @@ public class UIGame9History : MonoBehaviour
 
     private void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EventID.ID_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
         closrBtn = null;
     }
 
@@ -76,8 +76,8 @@ public class UIGame9History : MonoBehaviour
         NetworkManager.Send(jetsonStr, false);
 
         // Unsubscribing first means repeated opens leave a single history handler.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EventID.ID_HISTORY, HandleQueryHistoryEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EventID.ID_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
 
     private void HistoryData(BandarQProto.GameHistory his, int index)

@@ -146,11 +146,11 @@ public class UIIxlaRioHallPage : MonoBehaviour
         Screen.autorotateToPortraitUpsideDown = false;
 
         // Unsubscribing first means a repeated Start never leaves two handlers registered.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EventDefine.QueryRoomListResult, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EventDefine.QueryRoomListResult, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EventDefine.QueryJackpotResComing, HandleJackpotAndPlayerCountPushEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EventDefine.QueryJackpotResComing, HandleJackpotAndPlayerCountPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 
         //是否显示钱包
         if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
@@ -242,9 +242,9 @@ public class UIIxlaRioHallPage : MonoBehaviour
         // new notifier.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(EventDefine.QueryRoomListResult, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(EventDefine.QueryJackpotResComing, HandleJackpotAndPlayerCountPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
 
         mHomeButton = null;
@@ -1032,7 +1032,7 @@ public class UIIxlaRioHallPage : MonoBehaviour
             //设置玩家的钱
             LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(pushRes.allCoin);
             //通知钱改变
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventDefine.MyCoinChanged, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
         }
         else
         {
@@ -1056,9 +1056,9 @@ public class UIIxlaRioHallPage : MonoBehaviour
         // are not handled here.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(EventDefine.QueryRoomListResult, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(EventDefine.QueryJackpotResComing, HandleJackpotAndPlayerCountPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
 
         if (UILobbyForVerticalReal.GetInstance() != null)

@@ -484,8 +484,8 @@ public class UILobbyForVerticalReal : MonoBehaviour
             }
         }
         AccountBaseInfo mAccountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
-        GlobalEventNotify.GetInstance().SubscribeEvent(enEventID.JACKPOT_PUSH, HandleJackpotPushEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent(enEventID.QUERY_MAIL_READ, HandleQueryMailReadEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
 
         // The balance poll is offset by one second from the jackpot poll, 11 s against 10 s. The
         // two requests therefore usually leave on different frames. The first jackpot query is
@@ -1501,8 +1501,8 @@ public class UILobbyForVerticalReal : MonoBehaviour
         
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(enEventID.JACKPOT_PUSH, HandleJackpotPushEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(enEventID.QUERY_MAIL_READ, HandleQueryMailReadEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
         }
 
         // The button fields are nulled after teardown. If OnDisable runs after this, its null

@@ -266,8 +266,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         // from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GLOBAL_EVENT.QUERYROOMLIST, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GLOBAL_EVENT.JACKPOT_AND_PLAYER_COUNT_PUSH, HandleJackpotAndPlayerCountPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
     }
     //设置gameid 并打开房间界面
@@ -276,10 +276,10 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         mGameID = strGameID;
         // Unsubscribing first keeps a handler from being added twice when the page is opened
         // again.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GLOBAL_EVENT.QUERYROOMLIST, HandleQueryRoomListEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GLOBAL_EVENT.QUERYROOMLIST, HandleQueryRoomListEvent);          
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GLOBAL_EVENT.JACKPOT_AND_PLAYER_COUNT_PUSH, HandleJackpotAndPlayerCountPushEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GLOBAL_EVENT.JACKPOT_AND_PLAYER_COUNT_PUSH, HandleJackpotAndPlayerCountPushEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);          
+        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 
         // -10 gives room type -8. That highlights tab 0 through the clamp in SetTapBar and holds
         // off the timed query until the server reply sets the real room type.
@@ -432,7 +432,7 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
             // here.
             LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GLOBAL_EVENT.USER_COIN_CHANGE, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
         }
         else
         {
@@ -716,8 +716,8 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         // page.
         if(GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GLOBAL_EVENT.QUERYROOMLIST, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GLOBAL_EVENT.JACKPOT_AND_PLAYER_COUNT_PUSH, HandleJackpotAndPlayerCountPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         
         // Whichever lobby, landscape or portrait, is present closes the page.

@@ -208,8 +208,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         // notifier, for example during scene unload.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(EEventID.QueryRoomList_Game7, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(EEventID.Game7_Leave_RoulatteRoomRes, HandleLeaveRouletteEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, HandleLeaveRouletteEvent);
         }
 
         // RemoveAllListeners also removes any listener added to these buttons elsewhere, not only
@@ -247,8 +247,8 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         // OnEnable, and the object can be destroyed without passing through OnDisable.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(EEventID.QueryRoomList_Game7, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(EEventID.Game7_Leave_RoulatteRoomRes, HandleLeaveRouletteEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, HandleLeaveRouletteEvent);
         }
 
         mHomeBtn = null;
@@ -754,10 +754,10 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         GameID = strGameID;
         // Unsubscribing before subscribing keeps a second OpenRoomPage call from registering the
         // handlers twice.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(EEventID.QueryRoomList_Game7, HandleQueryRoomListEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent(EEventID.QueryRoomList_Game7, HandleQueryRoomListEvent);
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(EEventID.Game7_Leave_RoulatteRoomRes, HandleLeaveRouletteEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent(EEventID.Game7_Leave_RoulatteRoomRes, HandleLeaveRouletteEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, HandleLeaveRouletteEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, HandleLeaveRouletteEvent);
         // The first query is sent right away, and the 5 s deadline then acts as its retry timer.
         LobbyManager.GetInstance().SendQueryRoomList(strGameID, -10);
         _nextRequireTime = Time.time + _waitServerTime;

@@ -158,8 +158,8 @@ public class UIRoomFivePage : MonoBehaviour
 
         // The handler is removed before it is added so repeated OnEnable calls never register it
         // twice.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.enGameMessageEvent, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GameEvent.enGameMessageEvent, HandleGameMessageEvent);//接受酷吉星池消息
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);//接受酷吉星池消息
 
         if (GetComponent<UIWhirlScp>() != null)
         {
@@ -177,7 +177,7 @@ public class UIRoomFivePage : MonoBehaviour
         //横向、竖屏 注销回调
         mHomeButton.onClick.RemoveListener(HandleHomeEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.enLobbyBoxShowEvent, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
 
         if (GetComponent<UIWhirlScp>() != null)
         {
@@ -218,13 +218,13 @@ public class UIRoomFivePage : MonoBehaviour
         mHomeButtonS = null;
         mSearchInputS = null;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.enGameMessageEvent, HandleGameMessageEvent);//接受酷吉星池消息
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);//接受酷吉星池消息
 
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             // The subscription is removed only while the notifier singleton still exists, so
             // teardown does not create it again.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.EnQueryRoomListEvent, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME30, HandleQueryRoomListEvent);
         }
     }
 
@@ -248,9 +248,9 @@ public class UIRoomFivePage : MonoBehaviour
     #region 横屏
     private void HandleGameMessageEvent(int iEventID, object args)
     {
-        // 19 is the same message ID that SendJokerpotScore sends, so this handles the reply with
-        // the refreshed online jackpot.
-        if (iEventID == 19)
+        // Sub-command 19 is the one SendJokerpotScore sends, so this handles the reply with the
+        // refreshed online jackpot.
+        if (args is Game30_EventArgs_GameMsg && ((Game30_EventArgs_GameMsg)args).iCmd == 19)
         {
             Debug.Log("接收到刷新jokerpot的协议");
             //刷新奖池信息
@@ -576,8 +576,8 @@ public class UIRoomFivePage : MonoBehaviour
 
         // The handler is removed and then added again, so opening the page twice still handles
         // each room list response once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.EnQueryRoomListEvent, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GameEvent.EnQueryRoomListEvent, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME30, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME30, HandleQueryRoomListEvent);
 
         Debug.Log("向服务器发送进入房间消息：" + Time.realtimeSinceStartup);
         // 1001 is group 1 with room ID 1, so the first query on opening always asks for the first
@@ -596,8 +596,8 @@ public class UIRoomFivePage : MonoBehaviour
 
         // The lobby notice box handler is registered before the request is sent, so the reply
         // cannot arrive with no listener.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.enLobbyBoxShowEvent, HandleLobbyBoxShowEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GameEvent.enLobbyBoxShowEvent, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
         SendBoxShowRequest();
     }
 
@@ -1143,7 +1143,7 @@ public class UIRoomFivePage : MonoBehaviour
         }
 
         // The finish event is raised only after both layouts are filled and highlighted.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GameEvent.enQueryRoomListFinishEvent, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
     }
     #endregion
 
@@ -1820,7 +1820,7 @@ public class UIRoomFivePage : MonoBehaviour
         // closed page.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GameEvent.EnQueryRoomListEvent, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME30, HandleQueryRoomListEvent);
 
         }
 

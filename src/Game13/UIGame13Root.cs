@@ -143,8 +143,8 @@ namespace Game13
 
             LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SICBO.SICBO_BG), true);
             HandleSpecialOpen();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)NET_EVENT.GAME_MESSAGE, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)NET_EVENT.REVERT_UPDATE_EVENT, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             CurErrorOddsIndex = -1;
 
             IsFirst = true;
@@ -213,8 +213,8 @@ namespace Game13
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)NET_EVENT.GAME_MESSAGE, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)NET_EVENT.REVERT_UPDATE_EVENT, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             _instances = null;
             mTextInfoScp = null;

@@ -193,7 +193,7 @@ namespace Game17
 
       //Query the room list
       SendQueryRoomListBySeletTab();
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventType.EventQueryRoomList_Game17, HandleQueryRoomListEvent);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME17, HandleQueryRoomListEvent);
       // This arms periodic polling. Update compares against Time.time, and -1 means polling is
       // off.
       _nextQueryRoomList = Time.time + UIGame17Config._ROOM_LIST_QUERY_CD_;
@@ -215,7 +215,7 @@ namespace Game17
       // create the notifier only to unsubscribe.
       if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
       {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventType.EventQueryRoomList_Game17, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME17, HandleQueryRoomListEvent);
       }
       RemoveListener();
     }
@@ -1720,7 +1720,7 @@ namespace Game17
 
       // This is raised only after the tabs, totals, list and balance have been updated, so
       // listeners see the finished page.
-      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventType.EventQueryRoomListFinish_Game17, null);
+      LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
       if (!string.IsNullOrEmpty(queryRes.willShowMessage))
       {
         var ins = UGUITools.Push(UGUITools.S_TIPSPAGE, false);

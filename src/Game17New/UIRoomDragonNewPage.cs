@@ -447,7 +447,7 @@ namespace Game17New
             // The first query goes out at once; the timer in Update repeats it every cooldown.
             SendQueryRoomListBySeletTab();
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(ENUM_GlobalEventNotify.QueryRoomList, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME17, HandleQueryRoomListEvent);
 
             // Arms the periodic refresh. A value of -1 means the timer is off.
             _nextQueryRoomList = Time.time + UIGame17NewConfig._ROOM_LIST_QUERY_CD_;
@@ -468,7 +468,7 @@ namespace Game17New
             // a new singleton.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(ENUM_GlobalEventNotify.QueryRoomList, HandleQueryRoomListEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME17, HandleQueryRoomListEvent);
             }
 
             //All listeners remove.
@@ -2016,7 +2016,7 @@ namespace Game17New
             }
 
             // Notifies global listeners after each list reply, including the periodic ones.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(ENUM_GlobalEventNotify.IntoNewScene, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
 
             if (!string.IsNullOrEmpty(res.willShowMessage))
             {

@@ -169,7 +169,7 @@ namespace Game18
                 m_WhirlScp.onWhirlChange += HandleWhirlChangeEvent;
             }
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EventID.EVENTID_GAME18, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL sendStatusMsg = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
                 cmd = (int)CashCoveCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL,
@@ -219,7 +219,7 @@ namespace Game18
             // down.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(EventID.EVENTID_GAME18, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             }
         }
 

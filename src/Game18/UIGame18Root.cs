@@ -281,8 +281,8 @@ namespace Game18
             // is read as a game message.
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
             //事件
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEventDefine.enEvent_ReceiveGameMsg, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEventDefine.enEvent_EnterRoomSucceed, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             //默认关闭规则页面
             CloseRulePage();
             //加载房间消息数据
@@ -335,8 +335,8 @@ namespace Game18
             // example when the application quits and the singleton is already gone.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(enEventDefine.enEvent_ReceiveGameMsg, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(enEventDefine.enEvent_EnterRoomSucceed, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             // The exit box is only referenced here, not popped. Popping it is left to the page
             // stack.

@@ -291,8 +291,8 @@ namespace Game19
             // Queued lobby messages are dropped before subscribing, so nothing from before entry
             // gets handled here.
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enGlobalEventID.enGameMessage_Event, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enGlobalEventID.enRoomRevert_Event, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             CloseRulePage();
             UpdateRoom();
             this.m_GameTextScp.SetSpecialText(string.Empty);
@@ -343,8 +343,8 @@ namespace Game19
             // torn down.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(enGlobalEventID.enGameMessage_Event, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(enGlobalEventID.enRoomRevert_Event, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             this._gTuichuBox = null;
             _instance = null;

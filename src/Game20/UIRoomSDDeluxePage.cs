@@ -269,9 +269,9 @@ namespace Game20
             SetTabButtonStatusByIndex();
             SendQueryRoomListBySeletTab();
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.enEventType.QueryRoomList_Game20.GetEventId(),
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19,
                 new EventNotify(HandleQueryRoomListEvent));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.enEventType.ReqMessageBox_Slot.GetEventId(),
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
                 HandleMessageboxEvent);
 
             // The periodic re-query starts one cooldown after opening; Update then repeats it
@@ -299,9 +299,9 @@ namespace Game20
             {
                 // Unsubscribing passes a new EventNotify built from the same method, which matches
                 // the subscribed delegate because delegate equality compares target and method.
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventNotify.enEventType.QueryRoomList_Game20.GetEventId(),
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19,
                     new EventNotify(HandleQueryRoomListEvent));
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventNotify.enEventType.ReqMessageBox_Slot.GetEventId(),
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
                         HandleMessageboxEvent);
             }
 
@@ -1451,7 +1451,7 @@ namespace Game20
                 m_PlayerChipsTextV.text = MoneyConvert.GetThousandsSeparator(arg.mQueryRoomListRes.showJetton);
             }
             // The finish event is raised only after the list, tabs and balance are updated.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventNotify.enEventType.Game20QueryRoomListFinish);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH);
             if (!string.IsNullOrEmpty(rsp.willShowMessage))
             {
                 var messagePage = UGUITools.Push(UGUITools.S_TIPSPAGE, false);

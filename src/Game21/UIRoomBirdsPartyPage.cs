@@ -38,7 +38,7 @@ namespace Game21
             this.SetPlayerChipsShow(queryRoomListEventArgs.mQueryRoomListRes.showJetton);
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(
-                (int) GlobalEventNotify.EventType.LobbyHallQueryRoomListUpdateFinish, null);
+                (int) GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
 
             if (!string.IsNullOrEmpty(queryRoomListRes.willShowMessage))
             {

@@ -33,7 +33,7 @@ namespace Game5
             mRightRoot = null;
 
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
-                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventNotify.EVENT_QUERY_GAMEHISTORY,
+                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                     new EventNotify(HandleQueryHistoryEvent));
 
             mHistoryPageItemArray = null;
@@ -95,9 +95,9 @@ namespace Game5
             mRightRoot.SetActive(false);
             // Unsubscribing first keeps repeated opens from registering the handler twice and
             // firing it more than once per reply.
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)enEventNotify.EVENT_QUERY_GAMEHISTORY,
+            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
-            GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventNotify.EVENT_QUERY_GAMEHISTORY,
+            GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
 
             // The network page is pushed here; the handler later pops S_WAITPAGE, not this one.

@@ -60,7 +60,7 @@ namespace IxlaRio
             mRightRoot = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(EGlobalEvent.enGameEvent_GetHistory, HandleQueryHistoryEvent);
+                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
             }
 
             mHistoryPageItemArray = null;
@@ -118,8 +118,8 @@ namespace IxlaRio
             mRightRoot.SetActive(false);
             // Unsubscribing first keeps repeated opens from registering the handler twice, so one
             // server reply is handled once.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EGlobalEvent.enGameEvent_GetHistory, HandleQueryHistoryEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EGlobalEvent.enGameEvent_GetHistory, HandleQueryHistoryEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
 
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
