@@ -226,7 +226,7 @@ public class Game1 : GameIDManager
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         //如果点击OK按钮
-                        if (enBoxType.enBoxType_OK == x)
+                        if (enBoxType.OK == x)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -254,7 +254,7 @@ public class Game1 : GameIDManager
                     page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", (enBoxType x) =>
                     {
                         //如果点击OK按钮
-                        if (enBoxType.enBoxType_OK == x)
+                        if (enBoxType.OK == x)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

@@ -147,7 +147,7 @@ public class Game11Dasar : GameIDManager
                         // The box is closed whichever button is chosen; only OK sends.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         //确认的话 发送
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -169,7 +169,7 @@ public class Game11Dasar : GameIDManager
                     messageData.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", delegate (enBoxType x)
                     {
 
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

@@ -189,7 +189,7 @@ public class Game13SilangHomo : GameIDManager
                         // The box is popped before sending so the network page pushed by SendBet
                         // sits on top.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (x == enBoxType.enConfirm)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             this.SendBet();
@@ -208,7 +208,7 @@ public class Game13SilangHomo : GameIDManager
                 {
                     mbox2.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
                     {
-                        if (x == enBoxType.enConfirm)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

@@ -204,7 +204,7 @@ public class Game14KembangKempis : GameIDManager
                     _uibox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate (enBoxType x)
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -226,7 +226,7 @@ public class Game14KembangKempis : GameIDManager
                 {
                     _uibox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", delegate (enBoxType x)
                     {
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

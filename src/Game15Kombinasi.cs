@@ -180,7 +180,7 @@ public class Game15Kombinasi : GameIDManager
                     msgeBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (enBoxType x) =>
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (x == enBoxType.REQUEST_OK)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             // bets is only filled by the validation pass just above, so the
@@ -204,7 +204,7 @@ public class Game15Kombinasi : GameIDManager
 
 					msgeBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", (enBoxType x) =>
 					{
-						if (x == enBoxType.REQUEST_OK)
+						if (x == enBoxType.OK)
 						{
 							UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 						}

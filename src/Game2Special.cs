@@ -341,7 +341,7 @@ public class Game2Special : GameIDManager
                 {
                     msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", delegate (enBoxType x)
                     {
-                        if (x == enBoxType.Confirm)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }
@@ -366,7 +366,7 @@ public class Game2Special : GameIDManager
                         // The box is closed on any answer. Bets are sent only on Confirm.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 
-                        if (x == enBoxType.Confirm)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();

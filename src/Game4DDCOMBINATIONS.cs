@@ -259,7 +259,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
                 messageBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate (enBoxType x)
                 {
                     UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                    if (x == enBoxType.enBoxTypeOK)
+                    if (x == enBoxType.OK)
                     {
                         UnityEngine.Debug.Log("向服务器发送 赌注信息");
                         SendBet();

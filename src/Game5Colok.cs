@@ -252,7 +252,7 @@ public class Game5Colok : GameIDManager
 					component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
 					{
 						UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-						if (x == enBoxType.enBoxType_Ok)
+						if (x == enBoxType.OK)
 						{
 							UnityEngine.Debug.Log("向服务器发送 赌注信息");
 							this.SendBet();
@@ -271,7 +271,7 @@ public class Game5Colok : GameIDManager
 				{
 					component2.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", delegate(enBoxType x)
 					{
-						if (x == enBoxType.enBoxType_Ok)
+						if (x == enBoxType.OK)
 						{
 							UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 						}

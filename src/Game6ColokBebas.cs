@@ -183,7 +183,7 @@ public class Game6ColokBebas : GameIDManager
                     page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (enBoxType x) =>
                       {
                           UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                          if (x == enBoxType.enBoxType_OK)
+                          if (x == enBoxType.OK)
                           {
                               Debug.Log("向服务器发送 赌注信息");
                               SendBet();
@@ -203,7 +203,7 @@ public class Game6ColokBebas : GameIDManager
                 if(page != null)
                 page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail?", (enBoxType x) =>
                 {
-                    if (x == enBoxType.enBoxType_OK)
+                    if (x == enBoxType.OK)
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                     }

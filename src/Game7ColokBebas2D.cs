@@ -231,7 +231,7 @@ public class Game7ColokBebas2D : GameIDManager
                     page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, (enBoxType x) =>
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -251,7 +251,7 @@ public class Game7ColokBebas2D : GameIDManager
                 if(page != null)
                     page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", (enBoxType x) =>
                     {
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

@@ -205,7 +205,7 @@ public class Game8Naga : GameIDManager
                     c.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate (enBoxType type)
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (type == enBoxType.enBoxType_Yes)
+                        if (type == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -233,7 +233,7 @@ public class Game8Naga : GameIDManager
                 {
                     c.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", delegate (enBoxType type)
                     {
-                        if (type == enBoxType.enBoxType_Yes)
+                        if (type == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

@@ -145,7 +145,7 @@ public class Game9ColokShio : GameIDManager {
                     {
                         // The box is popped on either button; only OK sends.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -164,7 +164,7 @@ public class Game9ColokShio : GameIDManager {
                 {
                     msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", (enBoxType x) =>
                     {
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

@@ -590,7 +590,7 @@ public class RootForIxlaRio : MonoBehaviour
     private void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_Ok)
+        if (eType == enBoxType.OK)
         {
             GameManager.GetInstance().func = enFunc.enFunc_DominoPage;
             GameManager.GetInstance().gameID = mGameID;

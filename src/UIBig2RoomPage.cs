@@ -402,7 +402,7 @@ public class UIBig2RoomPage : MonoBehaviour
             {
                 escMessageBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), message, (enBoxType eType) =>
                 {
-                    if (eType == enBoxType.enBoxType_OK)
+                    if (eType == enBoxType.OK)
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                     }

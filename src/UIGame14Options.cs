@@ -386,7 +386,7 @@ public class UIGame14Options : MonoBehaviour
 	private void SendBackMsg(enBoxType eType)
 	{
 		UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-		if (eType == enBoxType.enBoxType_OK)
+		if (eType == enBoxType.OK)
 		{
 			UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 			Big2Proto.CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new Big2Proto.CS_SUBS_SEND_BET();

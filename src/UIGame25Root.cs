@@ -1364,7 +1364,7 @@ public class UIGame25Root : MonoBehaviour
     private void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 

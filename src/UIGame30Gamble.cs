@@ -262,7 +262,7 @@ public class UIGame30Gamble : MonoBehaviour {
     private void SendBackMsg(enBoxType eType) {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
         //往回走，发线程，置游戏标志
-        if (eType == enBoxType.enBoxType_OK) {
+        if (eType == enBoxType.OK) {
             UGUITools.Push(UGUITools.S_NETWORKPAGE);
             LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_5Joker;
             LMMonoSingleton<GameManager>.GetInstance().gameID = "30";

@@ -1693,7 +1693,7 @@ public class UIGame30Root : MonoBehaviour
     void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (enBoxType.enBoxType_OK == eType)
+        if (enBoxType.OK == eType)
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_5Joker;

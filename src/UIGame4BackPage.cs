@@ -318,7 +318,7 @@ public class UIGame4BackPage : MonoBehaviour
     void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY pack = new ClientProto.CS_CMD_ROOM_BACKLOBBY();

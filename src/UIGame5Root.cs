@@ -677,7 +677,7 @@ public class UIGame5Root : MonoBehaviour
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
         // Only OK leaves: it records the page and game for the return, shows the network page,
         // then sends the lobby request.
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_DominoPage;
             LMMonoSingleton<GameManager>.GetInstance().gameID = mGameID;

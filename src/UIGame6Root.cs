@@ -775,7 +775,7 @@ public class UIGame6Root : MonoBehaviour
 	private void SendCoinOutMessage(enBoxType type)
 	{
 		UGUITools.Pop(UIGame6Config.S_GAME6_TISHIPAGE);
-		if (type == enBoxType.enBoxType_OK)
+		if (type == enBoxType.OK)
 		{
 			SendCoinOut(1);
 		}
@@ -1119,7 +1119,7 @@ public class UIGame6Root : MonoBehaviour
 	private void SendBackMsg(enBoxType eType)
 	{
 		UGUITools.Pop(UIGame6Config.S_GAME6_TISHIPAGE);
-		if (eType == enBoxType.enBoxType_OK)
+		if (eType == enBoxType.OK)
 		{
 			LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_SevenPage;
 			LMMonoSingleton<GameManager>.GetInstance().gameID = mGameId;

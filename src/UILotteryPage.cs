@@ -907,7 +907,7 @@ public class UILotteryPage : MonoBehaviour
                     LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE),
                     str1, delegate (enBoxType eType)
                     {
-                        if (eType == enBoxType.enBoxType_OK)
+                        if (eType == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

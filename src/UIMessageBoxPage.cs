@@ -70,7 +70,7 @@ public class UIMessageBoxPage : MonoBehaviour
             mCancelButton.gameObject.SetActive(false);
             mSingleOkButton.gameObject.SetActive(true);
         }
-        else if (messageboxType == enMessageBoxType.enMessageboxType_Cancel_Ok)
+        else if (messageboxType == enMessageBoxType.enMessageBoxType_OK_CACNEL)
         {
             mOkButton.gameObject.SetActive(true);
             mOkButton.GetComponentInChildren<UGUILocText>().enabled = true;

@@ -1188,7 +1188,7 @@ public class UIRoom25Page : MonoBehaviour
             if (comp != null)
             {
                 comp.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), sLobbyBoxShow,
-                    (evt) => { if (evt == enBoxType.enBoxType_OKay) { UGUITools.Pop(UGUITools.S_MESSAGEBOX); } });
+                    (evt) => { if (evt == enBoxType.OK) { UGUITools.Pop(UGUITools.S_MESSAGEBOX); } });
             }
         }
     }

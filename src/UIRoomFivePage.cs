@@ -1876,7 +1876,7 @@ public class UIRoomFivePage : MonoBehaviour
                     LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), str, delegate (enBoxType eType)
                     {
                         // Only the OK result closes the box.
-                        if (eType == enBoxType.enBoxType_OK)
+                        if (eType == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }

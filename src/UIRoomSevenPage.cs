@@ -1020,7 +1020,7 @@ public class UIRoomSevenPage : MonoBehaviour
                     willShowMessage, 
                     (enBoxType eType) =>
                 {
-                    if (eType == enBoxType.enBoxType_OK)
+                    if (eType == enBoxType.OK)
                     {
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                     }

@@ -226,7 +226,7 @@ public class UISettingGame40Page : MonoBehaviour
     private void HandleMessageBoxEvent(enBoxType eType)
     {
         // Only OK logs out and returns to the login state; both answers close the box.
-        if (eType == enBoxType.enOK)
+        if (eType == enBoxType.OK)
         {
             LobbyManager.GetInstance().SendLoginOut();
             com.CalriTia.StateMachine.CStateMachine.ChangeState("CStateLogin", false);

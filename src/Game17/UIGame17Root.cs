@@ -2585,7 +2585,7 @@ namespace Game17
             {
                 mesbox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), x =>
                 {
-                    if (enBoxType.enBoxType_OK == x)
+                    if (enBoxType.OK == x)
                     {
                         SendLeaveGame();
                     }

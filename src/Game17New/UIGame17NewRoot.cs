@@ -2350,7 +2350,7 @@ namespace Game17New
                     page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE),
                         LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), (x) =>
                         {
-                            if (enBoxType.enBoxType_OK == x)
+                            if (enBoxType.OK == x)
                             {
                                 SendLeaveGame();
                             }

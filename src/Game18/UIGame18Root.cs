@@ -2283,9 +2283,9 @@ namespace Game18
                     mp.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL
                         , LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE)
                         , LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE)
-                        , delegate (UIMessageBoxPage.enBoxType x)
+                        , delegate (enBoxType x)
                         {
-                            if (x == UIMessageBoxPage.enBoxType.enBoxType_OK)
+                            if (x == enBoxType.OK)
                             {
                                 SendLeaveGame();
                             }

@@ -953,7 +953,7 @@ namespace Game21
                     LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE),
                     (x) =>
                     {
-                        if (x == enBoxType.enBoxType_OK) { SendLeaveGame(); }
+                        if (x == enBoxType.OK) { SendLeaveGame(); }
                         else
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);

@@ -400,7 +400,7 @@ namespace Game5
             // The box is popped on every choice. Only OK sends the leave request, with the network
             // page shown first.
             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-            if (eType == enBoxType.enBoxType_OK)
+            if (eType == enBoxType.OK)
             {
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
                 ClientProto.CS_CMD_ROOM_BACKLOBBY postData = new ClientProto.CS_CMD_ROOM_BACKLOBBY

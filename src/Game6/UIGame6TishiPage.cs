@@ -90,7 +90,7 @@ namespace Game6
                 mCancelButton.gameObject.SetActive(false);
                 mSingleOkButton.gameObject.SetActive(true);
             }
-            else if(messageboxType == enMessageBoxType.enMessageBoxType_OKCANCEL)
+            else if(messageboxType == enMessageBoxType.enMessageBoxType_OK_CACNEL)
             {
                 mOkButton.gameObject.SetActive(true);
                 mCancelButton.gameObject.SetActive(true);

@@ -410,7 +410,7 @@ namespace IxlaRio
         {
             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 
-            if (eType == enBoxType.BOXTYPE_OK)
+            if (eType == enBoxType.OK)
             {
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
                 string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)enCmdOP.CS_CMD_ROOM_BACKLOBBY });
