@@ -125,6 +125,10 @@ namespace ClientProto
 		/// The value jumps to 301, so CMD_SINGLG_GAME_GLOBAL_MSG is 302.
 		/// </summary>
 		CMD_LOBBY_QUERY_SOLTINFO = 301,
-		CMD_SINGLG_GAME_GLOBAL_MSG
+		CMD_SINGLG_GAME_GLOBAL_MSG,
+		/// <summary>
+		/// Game-server messages arrive under this command and are routed on gameid and subcmd.
+		/// </summary>
+		CMD_GP_GSCENTER = 333
 	}
 }
