@@ -323,7 +323,7 @@ public class AddToSlipJituGame : GameIDManager
         string ss = JsonUtility.ToJson(b);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // The whole slip goes out as JSON in one message. An empty list sends an empty array.
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", (int)enLottery.LOTTERY_SUBS_SEND_BET, ss);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, ss);
     }
 
     /// <summary>

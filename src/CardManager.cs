@@ -783,7 +783,7 @@ public class CardManager : MonoBehaviour
             cardList = null
         });
 
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 3, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
     }
 
     /// <summary>
@@ -828,7 +828,7 @@ public class CardManager : MonoBehaviour
         data.cardList = arrToPlayCards;
 
         string str = JsonUtility.ToJson(data);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 3, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
 
         foreach (var item in arrToPlayCards)
         {

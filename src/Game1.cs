@@ -326,7 +326,7 @@ public class Game1 : GameIDManager
         string datagram = JsonUtility.ToJson(guessData);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // Sent as game "40" with the bet list serialized by JsonUtility.
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", 1, datagram);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, datagram);
     }
 
 

@@ -280,7 +280,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         guessData.betLists = bets.ToArray();
         string datagram = JsonUtility.ToJson(guessData);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", 1, datagram);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, datagram);
     }
 
 }

@@ -278,7 +278,7 @@ public class Game13SilangHomo : GameIDManager
             });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // Shows the network page until the server's reply arrives.
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", 1, jsonData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, jsonData);
     }
 
     private void WriteDownAllMoney()

@@ -459,7 +459,7 @@ public class Game2Special : GameIDManager
         string sendContent = JsonUtility.ToJson(sendBet);
         // The network page is pushed before the request, as a waiting screen.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)enGameMessageBodyType.SEND_BET, sendContent);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, sendContent);
     }
     #endregion
 

@@ -21,21 +21,21 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         string gameId = DragonsGameDef.GameId;
         // Game-server listeners are keyed by both game id and command, so each game's protocol can
         // reuse the same command names without the handlers colliding.
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_START, HandleSmallGameStart_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_UPDATE_JACKPOT_POOL, HandleUpdateJackpotPool_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_START_JACKPOT, HandleStartJackpot_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_JACKPOT_TURNOVER, HandleJackpotTurnover_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_SELECT_DRAGON, HandleChoiceDragon_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT_START, HandleGambleStart_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT, HandleGambleSelect_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAMBLE_LEAVE, HandleGambleLeave_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game17);
-        NetworkManager.AddGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleWhileSkipEvent_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_START, HandleGameStart_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_START, HandleSmallGameStart_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL, HandleUpdateJackpotPool_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT, HandleStartJackpot_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON, HandleJackpotTurnover_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON, HandleChoiceDragon_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_LEAVE, HandleGameLeave_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START, HandleGambleStart_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT, HandleGambleSelect_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, HandleGambleLeave_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game17);
+        NetworkManager.AddGSListerner(gameId, (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT, HandleWhileSkipEvent_Game17);
 
         // These two are plain lobby commands, not game-server commands, so they use AddListerner
         // without a game id.
@@ -45,61 +45,61 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         //18
         gameId = CashCoveGameDef.GameId;
-        NetworkManager.AddGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game18);
-        NetworkManager.AddGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game18);
-        NetworkManager.AddGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_GAME_SMALLGAME_START, HandleSmallGameStart_Game18);
+        NetworkManager.AddGSListerner(gameId, (int)CashCoveProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game18);
+        NetworkManager.AddGSListerner(gameId, (int)CashCoveProto.command.SUBS_GAME_START, HandleGameStart_Game18);
+        NetworkManager.AddGSListerner(gameId, (int)CashCoveProto.command.SUBS_GAME_SMALLGAME_START, HandleSmallGameStart_Game18);
 
-        NetworkManager.AddGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game18);
-        NetworkManager.AddGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game18);
-        NetworkManager.AddGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game18);
+        NetworkManager.AddGSListerner(gameId, (int)CashCoveProto.command.SUBS_LEAVE, HandleGameLeave_Game18);
+        NetworkManager.AddGSListerner(gameId, (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game18);
+        NetworkManager.AddGSListerner(gameId, (int)CashCoveProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game18);
         NetworkManager.AddGSListerner(gameId, 17, HandleRefreshBalance_Game18);
         NetworkManager.AddGSListerner(gameId, 18, HandleWhileSkipEvent_Game18);
 
         //19
         gameId = SuperDragonGameDef.GameId;
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game19);
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_GAME_START, HandleGameStart_Game19);
 
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game19);
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game19);
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game19);
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game19);
-        NetworkManager.AddGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleWhileSkipEvent_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_LEAVE, HandleGameLeave_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game19);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonProto.command.SUBS_HOLD_REEL, HandleWhileSkipEvent_Game19);
 
         //20
         gameId = SuperDragonDeluxeGameDef.GameId;
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game20);
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_GAME_START, HandleGameStart_Game20);
 
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game20);
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game20);
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game20);
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game20);
-        NetworkManager.AddGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleWhileSkipEvent_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_LEAVE, HandleGameLeave_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game20);
+        NetworkManager.AddGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL, HandleWhileSkipEvent_Game20);
 
 
         //21
         gameId = BirdsPartyGameDef.GameId;
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game21);
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game21);
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_GAME_FREEGAME_START, HandleFreeGameStart_Game21);
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game21);
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game21);
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game21);
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_GAME_START, HandleGameStart_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_GAME_SMALLGAME_START, HandleFreeGameStart_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_LEAVE, HandleGameLeave_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game21);
         // For this game the skip-result command goes to HandleStopShowResult_Game21 instead of a
         // HandleWhileSkipEvent handler. The removal call must name the same method.
-        NetworkManager.AddGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleStopShowResult_Game21);
+        NetworkManager.AddGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_STOP_SHOWRESULT, HandleStopShowResult_Game21);
 
 
         //25 - nostrum
         gameId = NostrumSuveniroGameDef.GameId;
         // This game uses its own handler names and a different command set: a bet start and a
         // country-style room list, with no start, bet-change or balance handlers.
-        NetworkManager.AddGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_BETSTART, HandSendBetEvent_Game25);
-        NetworkManager.AddGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_LEAVE, HandLeaveGameEvent_Game25);
-        NetworkManager.AddGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandRoomCountryList_Game25);
-        NetworkManager.AddGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandSendSkipCardAni_Game25);
+        NetworkManager.AddGSListerner(gameId, (int)NostrumProto.command.SUBS_GAME_START, HandSendBetEvent_Game25);
+        NetworkManager.AddGSListerner(gameId, (int)NostrumProto.command.SUBS_LEAVE, HandLeaveGameEvent_Game25);
+        NetworkManager.AddGSListerner(gameId, (int)NostrumProto.command.SUBS_QUERY_ROOMLIST, HandRoomCountryList_Game25);
+        NetworkManager.AddGSListerner(gameId, (int)NostrumProto.command.SUBS_HOLD_REEL, HandSendSkipCardAni_Game25);
     }
 
     /// <summary>
@@ -111,21 +111,21 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         NetworkManager.RemoveListerner(ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG, HandleSingleGameGlobalMSGEvent);
         //17
         string gameId = DragonsGameDef.GameId;
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_START, HandleSmallGameStart_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_UPDATE_JACKPOT_POOL, HandleUpdateJackpotPool_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_START_JACKPOT, HandleStartJackpot_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_JACKPOT_TURNOVER, HandleJackpotTurnover_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_SELECT_DRAGON, HandleChoiceDragon_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT_START, HandleGambleStart_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT, HandleGambleSelect_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_GAMBLE_LEAVE, HandleGambleLeave_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game17);
-        NetworkManager.RemoveGSListerner(gameId, Dragons5Proto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleWhileSkipEvent_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_START, HandleGameStart_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_START, HandleSmallGameStart_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL, HandleUpdateJackpotPool_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT, HandleStartJackpot_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON, HandleJackpotTurnover_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON, HandleChoiceDragon_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_LEAVE, HandleGameLeave_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START, HandleGambleStart_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT, HandleGambleSelect_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, HandleGambleLeave_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game17);
+        NetworkManager.RemoveGSListerner(gameId, (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT, HandleWhileSkipEvent_Game17);
 
         NetworkManager.RemoveListerner(ClientProto.command.CMD_LOBBY_QUERY_SOLTINFO, HandleQueryGameList_Slot);
         NetworkManager.RemoveListerner(ClientProto.command.CMD_LOBBY_WORD_DRAGONS5, HandQueryRoomMessageBoxEvent_Game17);
@@ -133,57 +133,57 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
         //18
         gameId = CashCoveGameDef.GameId;
-        NetworkManager.RemoveGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game18);
-        NetworkManager.RemoveGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game18);
-        NetworkManager.RemoveGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_GAME_SMALLGAME_START, HandleSmallGameStart_Game18);
+        NetworkManager.RemoveGSListerner(gameId, (int)CashCoveProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game18);
+        NetworkManager.RemoveGSListerner(gameId, (int)CashCoveProto.command.SUBS_GAME_START, HandleGameStart_Game18);
+        NetworkManager.RemoveGSListerner(gameId, (int)CashCoveProto.command.SUBS_GAME_SMALLGAME_START, HandleSmallGameStart_Game18);
 
-        NetworkManager.RemoveGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game18);
-        NetworkManager.RemoveGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game18);
-        NetworkManager.RemoveGSListerner(gameId, CashCoveProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game18);
+        NetworkManager.RemoveGSListerner(gameId, (int)CashCoveProto.command.SUBS_LEAVE, HandleGameLeave_Game18);
+        NetworkManager.RemoveGSListerner(gameId, (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game18);
+        NetworkManager.RemoveGSListerner(gameId, (int)CashCoveProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game18);
         NetworkManager.RemoveGSListerner(gameId, 17, HandleRefreshBalance_Game18);
         NetworkManager.RemoveGSListerner(gameId, 18, HandleWhileSkipEvent_Game18);
 
         //19
         gameId = SuperDragonGameDef.GameId;
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game19);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_GAME_START, HandleGameStart_Game19);
 
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game19);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game19);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game19);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game19);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleWhileSkipEvent_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_LEAVE, HandleGameLeave_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game19);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonProto.command.SUBS_HOLD_REEL, HandleWhileSkipEvent_Game19);
 
         //20
         gameId = SuperDragonDeluxeGameDef.GameId;
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game20);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_GAME_START, HandleGameStart_Game20);
 
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game20);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game20);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game20);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game20);
-        NetworkManager.RemoveGSListerner(gameId, SuperDragonDeluxeProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleWhileSkipEvent_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_LEAVE, HandleGameLeave_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game20);
+        NetworkManager.RemoveGSListerner(gameId, (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL, HandleWhileSkipEvent_Game20);
 
 
         //21
         gameId = BirdsPartyGameDef.GameId;
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandQueryRoomListEvent_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_GAME_START, HandleGameStart_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_GAME_FREEGAME_START, HandleFreeGameStart_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_LEAVE, HandleGameLeave_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_BROAD_CHANGE_BET, HandleBetChange_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_SET_AUTO_TIMES, HandleSetAutoTimes_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_BALANCE, HandleRefreshBalance_Game21);
-        NetworkManager.RemoveGSListerner(gameId, BirdsPartyProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandleStopShowResult_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_QUERY_ROOMLIST, HandQueryRoomListEvent_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_GAME_START, HandleGameStart_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_GAME_SMALLGAME_START, HandleFreeGameStart_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_LEAVE, HandleGameLeave_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_BROAD_CHANGE_BET, HandleBetChange_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_SET_AUTO_TIMES, HandleSetAutoTimes_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_REFRESH_BALANCE, HandleRefreshBalance_Game21);
+        NetworkManager.RemoveGSListerner(gameId, (int)BirdsPartyProto.command.SUBS_STOP_SHOWRESULT, HandleStopShowResult_Game21);
 
 
         //25 - nostrum
         gameId = NostrumSuveniroGameDef.GameId;
-        NetworkManager.RemoveGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_BETSTART, HandSendBetEvent_Game25);
-        NetworkManager.RemoveGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_LEAVE, HandLeaveGameEvent_Game25);
-        NetworkManager.RemoveGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_QUERY_ROOM_LIST, HandRoomCountryList_Game25);
-        NetworkManager.RemoveGSListerner(gameId, NostrumProto.SCCMD.SC_CMD_SKIP_USER_RESULT, HandSendSkipCardAni_Game25);
+        NetworkManager.RemoveGSListerner(gameId, (int)NostrumProto.command.SUBS_GAME_START, HandSendBetEvent_Game25);
+        NetworkManager.RemoveGSListerner(gameId, (int)NostrumProto.command.SUBS_LEAVE, HandLeaveGameEvent_Game25);
+        NetworkManager.RemoveGSListerner(gameId, (int)NostrumProto.command.SUBS_QUERY_ROOMLIST, HandRoomCountryList_Game25);
+        NetworkManager.RemoveGSListerner(gameId, (int)NostrumProto.command.SUBS_HOLD_REEL, HandSendSkipCardAni_Game25);
     }
 
     /// <summary>
@@ -322,7 +322,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // field would give listeners a null payload for that command.
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_START,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAME_START,
                 mStart = mGameStart
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -341,7 +341,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // SC_CMD_GAME_SMALLGAME_START must read that field.
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_START,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_START,
                 mFreeGame = mSmallGameStart
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -358,7 +358,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_UPDATE_JACKPOT_POOL,
+                iCmd = (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL,
                 mUpdateJackpotPool = _subs_update_jackpot_pool
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -375,7 +375,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_START_JACKPOT,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT,
                 mStartJackpot = _subs_start_jackpot
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -392,7 +392,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_JACKPOT_TURNOVER,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON,
                 mJackpotTurnover = _subs_turnover_jackpot
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -409,7 +409,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAME_SMALLGAME_SELECT_DRAGON,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON,
                 mChoiceDragon = _subs_choice_dragon
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -426,7 +426,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_LEAVE,
+                iCmd = (int)Dragons5Proto.command.SUBS_LEAVE,
                 mLeave = _subs_leave
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -443,7 +443,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_BROAD_CHANGE_BET,
+                iCmd = (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET,
                 mChangeBet = _subs_broad_change_bet
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -460,7 +460,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT_START,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START,
                 mGambleStart = _subs_gamble_start
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -477,7 +477,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_GAMBLE_SELECT,
+                iCmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT,
                 mGambleSelect = _subs_gamble_select
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -493,7 +493,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
         {
-            iCmd = Dragons5Proto.SCCMD.SC_CMD_GAMBLE_LEAVE,
+            iCmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW,
             mGambleSelect = null
         };
         GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -509,7 +509,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_SET_AUTO_TIMES,
+                iCmd = (int)Dragons5Proto.command.SUBS_SET_AUTO_TIMES,
                 mAutoTimes = _subs_set_auto_times
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -526,7 +526,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_BALANCE,
+                iCmd = (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = _subs_update_info
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
@@ -543,7 +543,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
-                iCmd = Dragons5Proto.SCCMD.SC_CMD_SKIP_USER_RESULT
+                iCmd = (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);
         }
@@ -623,7 +623,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Game18_EventArgs_GameMsg Msg_In = new Game18_EventArgs_GameMsg()
             {
-                iCmd = CashCoveProto.SCCMD.SC_CMD_GAME_START,
+                iCmd = (int)CashCoveProto.command.SUBS_GAME_START,
                 mStart = mGameStart
             };
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg_In);

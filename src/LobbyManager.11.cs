@@ -21,7 +21,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // privatedata is a JSON string nested inside the outer message, so it is parsed a
             // second time into the game-specific type.
             CashCoveProto.SC_SUBS_GAME_SMALLGAME_START cs = JsonUtility.FromJson<CashCoveProto.SC_SUBS_GAME_SMALLGAME_START>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_SMALLGAME_START, mFreeGame = cs };
+            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_GAME_SMALLGAME_START, mFreeGame = cs };
 
             // Every game handler publishes under the one EventType_GameMsg. Listeners tell the
             // games apart by the args class and the iCmd value.
@@ -38,7 +38,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_LEAVE rls = JsonUtility.FromJson<CashCoveProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_LEAVE, mLeave = rls };
+            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_LEAVE, mLeave = rls };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
@@ -52,7 +52,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_BROAD_CHANGE_BET cs = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_BROAD_CHANGE_BET, mChangeBet = cs };
+            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = cs };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -68,7 +68,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_PLAY1, mAutoTimes = autoTimes };
+            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -85,7 +85,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             CashCoveProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<CashCoveProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() {
-                iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_REFRESH_BALANCE,
+                iCmd = (int)CashCoveProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
 
@@ -102,7 +102,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         if (jsonMsg != null)
         {
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_STOPSHOW };
+            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -136,7 +136,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_START, mStart = res };
+            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_GAME_START, mStart = res };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -154,7 +154,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_LEAVE, mLeave = res };
+            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_LEAVE, mLeave = res };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
@@ -169,7 +169,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
 
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_BROAD_CHANGE_BET, mChangeBet = argv };
+            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -185,7 +185,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_PLAY1, mAutoTimes = autoTimes };
+            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -202,7 +202,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() {
-                iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_REFRESH_BALANCE,
+                iCmd = (int)SuperDragonProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
 
@@ -220,7 +220,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = SuperDragonProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGON_STOPSHOW, mHoldReel = res };
+            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_HOLD_REEL, mHoldReel = res };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -253,7 +253,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_START, mStart = res };
+            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_GAME_START, mStart = res };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -269,7 +269,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_LEAVE, mLeave = res };
+            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_LEAVE, mLeave = res };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
@@ -284,7 +284,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
 
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_BROAD_CHANGE_BET, mChangeBet = argv };
+            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -302,7 +302,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_PLAY1, mAutoTimes = autoTimes };
+            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -317,7 +317,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() {
-                iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_REFRESH_BALANCE,
+                iCmd = (int)SuperDragonDeluxeProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
 
@@ -334,7 +334,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_STOPSHOW, mHoldReel = res };
+            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL, mHoldReel = res };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -367,7 +367,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_START, mStart = res };
+            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_GAME_START, mStart = res };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -383,7 +383,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd= BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_FREE_START, mFreeStart = res };
+            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd= (int)BirdsPartyProto.command.SUBS_GAME_SMALLGAME_START, mFreeStart = res };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -399,7 +399,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_LEAVE, mLeave = res };
+            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_LEAVE, mLeave = res };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
     }
@@ -413,7 +413,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_BROAD_CHANGE_BET, mChangeBet = argv };
+            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -430,7 +430,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_PLAY1, mAutoTimes = autoTimes };
+            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -447,7 +447,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() {
-                iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_REFRESH_BALANCE,
+                iCmd = (int)BirdsPartyProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
@@ -463,7 +463,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_STOPSHOW};
+            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_STOP_SHOWRESULT};
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -481,7 +481,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             NostrumProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<NostrumProto.SC_SUBS_GAME_START>(body.body.privatedata);
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
-            obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_START;
+            obj.iCmd = (int)NostrumProto.command.SUBS_GAME_START;
             obj.mStart = res;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -496,7 +496,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             NostrumProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<NostrumProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
-            obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_LEAVE;
+            obj.iCmd = (int)NostrumProto.command.SUBS_LEAVE;
             obj.mLeave = res;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -527,7 +527,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             NostrumProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<NostrumProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
-            obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_STOPSHOW;
+            obj.iCmd = (int)NostrumProto.command.SUBS_HOLD_REEL;
             obj.mHoldReel = res;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
         }
@@ -558,7 +558,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         ClientProto.CS_CMD_LOBBY_QUERY_SOLTINFO reqBody = new ClientProto.CS_CMD_LOBBY_QUERY_SOLTINFO() {
 
-            cmd = ClientProto.CS_COMMAND.CMD_LOBBY_QUERY_SOLTINFO
+            cmd = (int)ClientProto.command.CMD_LOBBY_QUERY_SOLTINFO
         };
         // Only the cmd field is set. The request serializes to just that command.
         string jsonReq = JsonUtility.ToJson(reqBody);

@@ -18,7 +18,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // parse. No logic sequence is processed for Game10.
             var hitCard =  JsonUtility.FromJson<AduQProto.SC_SUBS_SHOW_CARD>(msg.body.privatedata);
             var args = new Game10_EventArgs_GameMsg();
-            args.iCmd = Game10CommandsCode.SC_SUBS_SHOW_CARD;
+            args.iCmd = (int)AduQProto.command.SUBS_SHOW_CARD;
             args.mHitCard = hitCard;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -58,7 +58,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var handCard = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_SEND_HAND_CARD;
+            args.iCmd = (int)SAKONGProto.command.SUBS_SEND_HAND_CARD;
             args.mSendHandCard = handCard;
             // The logic sequence is processed before the event is raised, so it is already handled
             // when the screen reacts to the hand.
@@ -74,7 +74,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var compCardRes = JsonUtility.FromJson<SAKONGProto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_COMP_CARDS_RES;
+            args.iCmd = (int)SAKONGProto.command.SUBS_COMP_CARDS_RES;
             args.mCompCardsRes = compCardRes;
             // ProcessLogicSeq runs before SetEvent, so listeners always see the sequence already
             // processed.
@@ -90,7 +90,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var start = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_START>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_GAME_START;
+            args.iCmd = (int)SAKONGProto.command.SUBS_GAME_START;
             args.mGameStart = start;
             // The sequence is read back through args, which holds the same start object just
             // parsed.
@@ -107,7 +107,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var gameStatus = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STATUS>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_GAME_STATUS;
+            args.iCmd = (int)SAKONGProto.command.SUBS_GAME_STATUS;
             args.mGameStatus = gameStatus;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -120,7 +120,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var addChips = JsonUtility.FromJson<SAKONGProto.SC_SUBS_ADD_CHIPS>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_ADD_CHIPS;
+            args.iCmd = (int)SAKONGProto.command.SUBS_ADD_CHIPS;
             args.mAddChips = addChips;
             ProcessLogicSeq(addChips.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -134,7 +134,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var sendBet = JsonUtility.FromJson<SAKONGProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_SEND_BET;
+            args.iCmd = (int)SAKONGProto.command.SUBS_SEND_BET;
             args.mSendBet = sendBet;
             ProcessLogicSeq(sendBet.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -148,7 +148,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var sameGame = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_SAME_GAME>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_WILL_SAME_GAME;
+            args.iCmd = (int)SAKONGProto.command.SUBS_WILL_SAME_GAME;
             args.mSameGame = sameGame;
             ProcessLogicSeq(sameGame.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -163,7 +163,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // iCmd, not on the payload type.
             var backLobby = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_LOBBY>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_BACK_LOBBY;
+            args.iCmd = (int)SAKONGProto.command.SUBS_WILL_LOBBY;
             args.mBackLobby = backLobby;
             ProcessLogicSeq(backLobby.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -179,7 +179,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var standUp = JsonUtility.FromJson<SAKONGProto.SC_SUBS_WILL_STANDUP>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_WILL_STANDUP;
+            args.iCmd = (int)SAKONGProto.command.SUBS_WILL_STANDUP;
             args.mStandUp = standUp;
             ProcessLogicSeq(standUp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -192,7 +192,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var stopBet = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_GAME_STOP_BET;
+            args.iCmd = (int)SAKONGProto.command.SUBS_GAME_STOP_BET;
             args.mStopBet = stopBet;
             ProcessLogicSeq(stopBet.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -206,7 +206,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var dealing = JsonUtility.FromJson<SAKONGProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
             var args = new Game11_EventArgs_GameMsg();
-            args.iCmd = Game11CommandsCode.SC_SUBS_GAME_DEALING;
+            args.iCmd = (int)SAKONGProto.command.SUBS_GAME_DEALING;
             args.mDealing = dealing;
             ProcessLogicSeq(dealing.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -230,7 +230,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             string data = JsonUtility.ToJson(sendIsOnline);
             // The reply goes to the gameid the check came from, under the client-to-server command
             // code.
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, msg.gameid, Game11CommandsCode.CS_SUBS_IS_ONLINE, data);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, msg.gameid, (int)SAKONGProto.command.SUBS_IS_ONLINE, data);
         }
     }
 
@@ -269,7 +269,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var handCard = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_SEND_HAND_CARD;
+            args.iCmd = (int)Big2Proto.command.SUBS_SEND_HAND_CARD;
             args.mSendHandCard = handCard;
             ProcessLogicSeq(handCard.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -285,7 +285,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var compCardRes = JsonUtility.FromJson<Big2Proto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_COMP_CARDS_RES;
+            args.iCmd = (int)Big2Proto.command.SUBS_COMP_CARDS_RES;
             args.mCompCardsRes = compCardRes;
             ProcessLogicSeq(compCardRes.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -299,7 +299,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var start = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_START>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_GAME_START;
+            args.iCmd = (int)Big2Proto.command.SUBS_GAME_START;
             args.mGameStart = start;
             ProcessLogicSeq(args.mGameStart.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -314,7 +314,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Like Game11, a Game14 status update does not call ProcessLogicSeq.
             var gameStatus = JsonUtility.FromJson<Big2Proto.SC_SUBS_GAME_STATUS>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_GAME_STATUS;
+            args.iCmd = (int)Big2Proto.command.SUBS_GAME_STATUS;
             args.mGameStatus = gameStatus;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -326,7 +326,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var sendBet = JsonUtility.FromJson<Big2Proto.SC_SUBS_SEND_BET>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_SEND_BET;
+            args.iCmd = (int)Big2Proto.command.SUBS_SEND_BET;
             args.mSendBet = sendBet;
             ProcessLogicSeq(sendBet.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -340,7 +340,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var noticeBet = JsonUtility.FromJson<Big2Proto.SC_SUBS_NOTICE_BET>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_NOTICE_BET;
+            args.iCmd = (int)Big2Proto.command.SUBS_NOTICE_BET;
             args.mNoticeBet = noticeBet;
             ProcessLogicSeq(noticeBet.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -361,7 +361,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var sendIsOnline = new Big2Proto.SC_SUBS_IS_ONLINE();
             sendIsOnline.uniqueId = isOnline.uniqueId;
             string data = JsonUtility.ToJson(sendIsOnline);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, msg.gameid, Game14CommandsCode.CS_SUBS_IS_ONLINE, data);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, msg.gameid, (int)Big2Proto.command.SUBS_IS_ONLINE, data);
         }
     }
 
@@ -397,7 +397,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var standUp = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_STANDUP>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_WILL_STANDUP;
+            args.iCmd = (int)Big2Proto.command.SUBS_WILL_STAND_UP;
             args.mStandUp = standUp;
             ProcessLogicSeq(standUp.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -413,7 +413,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var lobby = JsonUtility.FromJson<Big2Proto.SC_SUBS_WILL_LOBBY>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_BACK_LOBBY;
+            args.iCmd = (int)Big2Proto.command.SUBS_WILL_LOBBY;
             args.mLobby = lobby;
             ProcessLogicSeq(lobby.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -429,7 +429,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var autoPlay = JsonUtility.FromJson<Big2Proto.SC_SUBS_CANCEL_AUTOPLAY>(msg.body.privatedata);
             var args = new Game14_EventArgs_GameMsg();
-            args.iCmd = Game14CommandsCode.SC_SUBS_CANCEL_AUTOPLAY;
+            args.iCmd = (int)Big2Proto.command.SUBS_CANCEL_AUTOPLAY;
             args.mAutoPlay = autoPlay;
             ProcessLogicSeq(autoPlay.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -449,7 +449,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var star = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAME_START>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_GAME_START;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_GAME_START;
             args.mGameStart = star;
             ProcessLogicSeq(args.mGameStart.logicSeq);
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
@@ -464,7 +464,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Hold-card updates raise the event without processing a logic sequence.
             var hold = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_HOLD_CARD>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_HOLD_CARD;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_HOLD_CARD;
             args.mHoldCard = hold;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -485,7 +485,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var select = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_GAMBLE_SELECT;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT;
             args.mSelect = select;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -498,7 +498,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var selectStart = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_GAMBLE_SELECT_START;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START;
             args.mSelectStart = selectStart;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -512,7 +512,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_ANIMATION_TYPE;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
@@ -524,7 +524,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_SAVECOIN;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
@@ -536,7 +536,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var gmMessage = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_GM_MESSAGE>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_GM_MESSAGE;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_GM_MESSAGE;
             args.mGmMessage = gmMessage;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -550,7 +550,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The SC_SUBS_LEAVE payload is raised under the BACK_LOBBY command code.
             var leave = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_BACK_LOBBY;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_LEAVE;
             args.mLeave = leave;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -572,11 +572,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             {
                 // Only the room game log goes out as Game30 args on GameGlobalN. Every other
                 // subMsgId is read as a history detail and raised on HistoryNotice.
-                if (msg.body.subMsgId == JokerPokerProto.SC_QUERY_ROOM_GAME_LOG)// 游戏记录特殊处理
+                if (msg.body.subMsgId == (int)JokerPokerProto.command.SUBS_QUERY_ROOM_GAME_LOG)// 游戏记录特殊处理
                 {
                     var json = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(msg.body.subMsg);
                     var args = new Game30_EventArgs_GameMsg();
-                    args.iCmd = Game30CommandsCode.SC_QUERY_ROOM_GAME_LOG;
+                    args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_ROOM_GAME_LOG;
                     args.mRoomGameLog = json;
                     LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
                 }
@@ -603,7 +603,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             var refreshMsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_REFRESH_BALANCE;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_REFRESH_BALANCE;
             args.mRefreshCoin = refreshMsg;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -618,7 +618,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // changes it.
             var refreshmsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_JACKPOT>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_QUERY_JACKPOT;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_JACKPOT;
             args.mRefreshJackpot = refreshmsg;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -629,12 +629,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            // Uses the same payload type as the log branch of HandQueryHistoryEvent_GameAll, but
-            // raises it under SC_SUBS_QUERY_ROOM_GAME_LOG instead of SC_QUERY_ROOM_GAME_LOG.
-            // Screens must listen for both codes to see every log.
+            // Uses the same payload type and code as the log branch of HandQueryHistoryEvent_GameAll.
             var refreshmsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_GAME_LOG>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
-            args.iCmd = Game30CommandsCode.SC_SUBS_QUERY_ROOM_GAME_LOG;
+            args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_ROOM_GAME_LOG;
             args.mRoomGameLog = refreshmsg;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -651,7 +649,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Game40 handlers raise events without processing a logic sequence.
             var back = JsonUtility.FromJson<LotteryProto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
             var args = new Game40_EventArgs_GameMsg();
-            args.iCmd = Game40CommandsCode.SC_SUBS_ROOM_BACKLOBBY;
+            args.iCmd = (int)LotteryProto.command.SUBS_LEAVE;
             args.mBackLobby = back;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
@@ -666,7 +664,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // is passed on as it is.
             var roomList = JsonUtility.FromJson<LotteryProto.SC_SUBS_QUERY_COUNTRYLIST>(msg.body.privatedata);
             var args = new Game40_EventArgs_GameMsg();
-            args.iCmd = Game40CommandsCode.SC_SUBS_QUERY_COUNTRYLIST;
+            args.iCmd = (int)LotteryProto.command.SUBS_QUERY_COUNTRYLISTS;
             args.mRoomList = roomList;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }

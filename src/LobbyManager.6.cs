@@ -558,7 +558,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The reply goes back as sub-command 15 under the same gameid the check arrived with,
 		// carrying only the uniqueId echoed from the request, so the server can pair the answer
 		// with its check.
-		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
 	}
 
 	private void HandSendHandCardEvent_Game5(JsonMessage jsonMsg)
@@ -757,7 +757,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		string text = JsonUtility.ToJson(sc_SUBS_IS_ONLINE2);
 		// Same reply shape as the Game4 online check: sub-command 15, the incoming gameid, and the
 		// echoed uniqueId as the only field set.
-		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
 	}
 
 	private void HandCallIn_Game6(JsonMessage jsonMsg)

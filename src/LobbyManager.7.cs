@@ -23,7 +23,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mSendBet = bet;
             // Only the Game6 card-poker handlers call ProcessLogicSeq, and they do so before the
             // event is raised. Any subscriber therefore runs after the sequence number has been
@@ -44,7 +44,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(msg.body.privatedata);
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_BET_FOLD;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_BET_FOLD;
             mGame1_EventArgs_GameMsg.mSendBet = bet;
             ProcessLogicSeq(bet.logicSeq); 
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
@@ -64,7 +64,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_HAND_CARD bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_HAND_CARD;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_HAND_CARD;
             mGame1_EventArgs_GameMsg.mSendHandCard = bet;
              ProcessLogicSeq (bet.logicSeq);
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
@@ -85,7 +85,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
 
 			Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_COMP_CARDS_RES;
+			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_COMP_CARDS_RES;
 			mGame1_EventArgs_GameMsg.mCompCardsRes = bet;
 			ProcessLogicSeq (bet.logicSeq);
 			GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
@@ -105,7 +105,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
 
 			Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_COMP_CARDS_SAVE;
+			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE;
 			// A different field from the one the compare-result handler fills, so both payloads
 			// can be told apart by the reader.
 			mGame1_EventArgs_GameMsg.mCompCardsRes2 = bet;
@@ -125,7 +125,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_GAME_START bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_START>(msg.body.privatedata);
 
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_GAME_START;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mGameStart = bet;
             ProcessLogicSeq (bet.logicSeq);
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
@@ -145,7 +145,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_ROOM_BACKLOBBY game = JsonUtility.FromJson<Poker7Proto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
 
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_ROOM_BACKLOBBY;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mBackLobby = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -162,7 +162,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Poker7Proto.SC_SUBS_REFRESH_BALANCE re = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(msg.body.privatedata);
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_REFRESH_BALANCE;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_REFRESH_BALANCE;
             mGame1_EventArgs_GameMsg.mRefreshBalance = re;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 
@@ -180,7 +180,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -194,7 +194,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_ROOM_BACKLOBBY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
            
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.ROOM_BACKLOBBY;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -211,7 +211,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_2X game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(msg.body.privatedata);
            
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_DOUBLE;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_2X;
             mGame1_EventArgs_GameMsg.m2xBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -224,7 +224,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_UNDO game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(msg.body.privatedata);
           
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_UNDO;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -240,7 +240,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_SAME_GAME game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_SAME_GAME>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_SAME;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_SAME_GAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -254,7 +254,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CLEAR game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_CLEAR;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -268,7 +268,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_START game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_START>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_START;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -282,7 +282,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CONFIRM game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_CONFIRM;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -296,7 +296,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_RESULET game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_RESULT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -312,7 +312,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_DEALING game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_HANDLING;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -326,7 +326,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_STOP_BET game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_STOP_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -343,7 +343,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY;
             mGame1_EventArgs_GameMsg.mHistory = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -377,7 +377,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_ROW_HISTORY_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -390,7 +390,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_DETAIL_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -407,7 +407,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_BET_ERROR game = JsonUtility.FromJson<RouletteProto.SC_SUBS_BET_ERROR>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_BET_ERROR_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_BET_ERROR;
             mGame1_EventArgs_GameMsg.m_BetError = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -485,7 +485,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -499,7 +499,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_CONFIRM game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CONFIRM>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_CONFIRM;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -512,7 +512,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_UNDO game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_UNDO>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_UNDO;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -525,7 +525,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_CLEAR game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_CLEAR;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -538,7 +538,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_SAME_GAME game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_SAME_GAME>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_SAME;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_SAME_GAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -551,7 +551,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_2X game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_2X>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_DOUBLE;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_2X;
             mGame1_EventArgs_GameMsg.m2xBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -564,7 +564,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_RESULET game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_RESULET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -577,7 +577,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_START game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_START>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_START;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -590,7 +590,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_STOP_BET game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_STOP_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -603,7 +603,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_DEALING game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_DEALING;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -616,7 +616,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_ROOM_BACKLOBBY game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_ROOM_BACKLOBBY;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -633,7 +633,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_QUERY_BALL_LIST game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_BALL_LIST>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_QUERY_BALL_LIST;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_QUERY_BALL_LIST;
             mGame1_EventArgs_GameMsg.mHistory = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -642,7 +642,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     /// <summary>
     /// Game12 row history reuses the roulette payload type and the Request_Cmds command value
     /// rather than Game12_Cmds. Subscribers have to match it against
-    /// Request_Cmds.QUERY_ROW_HISTORY_EVENT.
+    /// (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY.
     /// </summary>
     void HandleHistoryRowEvent_Game12(JsonMessage jsonMsg)
     {
@@ -654,7 +654,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_ROW_HISTORY_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -671,7 +671,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_DETAIL_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -690,7 +690,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             // This value comes from Request_Cmds, not Game12_Cmds, so it could equal an unrelated
             // Game12_Cmds value. The args type alone does not settle which command this is.
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_BET_ERROR_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_BET_ERROR;
             mGame1_EventArgs_GameMsg.m_BetError = game;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
@@ -706,7 +706,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game13_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game13_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game13_Cmds.SC_SUBS_SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }

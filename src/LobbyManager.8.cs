@@ -20,7 +20,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // iCmd tells listeners which member of gameMsg is filled. It must match the member set
             // on the next line, because the other members stay unset.
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_CONFIRMGAME;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_CONFIRM;
             gameMsg.mConfirmBet = confirmBet;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -37,7 +37,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_UNDO;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_UNDO;
             gameMsg.mUndoBet = undoBet;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -54,7 +54,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_CLEAR;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_CLEAR;
             gameMsg.mClearBet = clearBet;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -71,7 +71,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_SAME_GAME;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_SAME_GAME;
             gameMsg.mSameBet = sameBet;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -88,7 +88,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_2X;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_2X;
             gameMsg.m2xBet = setBet_2x;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -105,7 +105,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_RESULET;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_RESULET;
             gameMsg.mGameRes = gameRes;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -122,7 +122,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_START;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_START;
             gameMsg.mStart = startBet;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -139,7 +139,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_STOP_BET;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_STOP_BET;
             gameMsg.mStopBet = stopBet;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -156,7 +156,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_DEALING;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_DEALING;
             gameMsg.mDealing = dealing;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -170,7 +170,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_ROOM_BACKLOBBY;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_ROOM_BACKLOBBY;
             gameMsg.mLeaveGame = leaveGame;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -188,7 +188,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_QUERY_HISTORY;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_QUERY_HISTORY;
             gameMsg.mHistory = history_game;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -204,7 +204,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // The command is SC_SUBS_QUERY_BALLBOX even though the payload type is
             // SC_SUBS_QUERY_BALL_HISTORY. Listeners switch on this value.
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_QUERY_BALLBOX;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_QUERY_BALL_HISTORY;
             gameMsg.mRowHistoy = rowHistoy_game;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -224,7 +224,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)RouletteProto.ROULETTE_S_CMD.SC_SUBS_QUERY_ROW_HISTORY;
+            gameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             gameMsg.mRowsHistoy = rowsHistoy_game;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -240,7 +240,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)RouletteProto.ROULETTE_S_CMD.SC_SUBS_QUERY_HISTORY_Detail;
+            gameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             gameMsg.mHistoyDetail = historyDetail_game;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -258,7 +258,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // Bet errors are tagged SC_SUBS_BET_MAX, so listeners look for that value to find
             // m_BetError.
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_BET_MAX;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_BET_ERROR;
             gameMsg.m_BetError = gameBetError;
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
@@ -643,7 +643,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     public void SendCheckBalance()
     {
         ClientProto.CS_CMD_CHECK_BALANCE tmpCmd = new ClientProto.CS_CMD_CHECK_BALANCE();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_GET_PLAYER_BALANCE;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_CHECK_BALANCE;
 
         string strSend = JsonUtility.ToJson(tmpCmd);
 
@@ -736,7 +736,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_ALL tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_ALLTRANS;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_ALL;
         string strSend = JsonUtility.ToJson(tmpCmd);
 
         NetworkManager.Send(strSend, false);
@@ -750,7 +750,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_ALL tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_ALLSUMTRANS;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_ALL_NUMBERGAME;
         string strSend = JsonUtility.ToJson(tmpCmd);
 
         NetworkManager.Send(strSend, false);
@@ -768,7 +768,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_WINLOSE tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_WINLOSE_LOG;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_WINLOSE;
         tmpCmd.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
         tmpCmd.body.queryDate = date;
         tmpCmd.body.hal = page;
@@ -784,7 +784,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
         ClientProto.CS_CMD_QUERY_TRANS_WINLOSE tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_WINLOSE_SUMLOG;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME;
         tmpCmd.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
         tmpCmd.body.queryDate = date;
         tmpCmd.body.hal = page;
@@ -830,7 +830,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_DOING_BANK_WITHDRAW tmpCmd = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_DOING_BANK_WITHDRAW;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_DOING_BANK_WTIHDRAW;
         tmpCmd.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
         tmpCmd.body.withdrawAmount = amonut;
 
@@ -842,7 +842,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     public void SendQueryQuickSeatInfo(string gameId)
     {
         ClientProto.CS_CMD_QUICKSEAT_INFO tmpCmd = new ClientProto.CS_CMD_QUICKSEAT_INFO();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUICKSEAT_INFO;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_QUICKSEAT_INFO;
         tmpCmd.body = new ClientProto.CS_CMD_QUICKSEAT_INFO_body();
         tmpCmd.body.gameid = gameId;
         string strSend = JsonUtility.ToJson(tmpCmd);
@@ -982,7 +982,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         cmd.betType = iType;
         string strSend = JsonUtility.ToJson(cmd);
 
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "4", (int)TexaspokerProto.Texaspoker_C_CMD.CS_SEND_BET, strSend);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "4", (int)TexaspokerProto.command.SUBS_SEND_BET, strSend);
     }
     public void SendSendBet_Game5(int iType, long iBetCount)
     {
@@ -991,7 +991,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         cmd.betType = iType;
         string strSend = JsonUtility.ToJson(cmd);
 
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "5", (int)DominoProto.Domino_C_CMD.CS_SEND_BET, strSend);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "5", (int)DominoProto.command.SUBS_SEND_BET, strSend);
     }
 
 

@@ -15,7 +15,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     /// </summary>
     public void SendQueryPlayerCountAndJackPot(string strGameID, enRoomType roomType) {
         ClientProto.CS_CMD_QUERY_ROOM_PLAYER_COUNT cs = new ClientProto.CS_CMD_QUERY_ROOM_PLAYER_COUNT();
-        cs.cmd = (int)ENUM_PROTOCOL_ID.CS_CMD_QUERY_ROOM_PLAYER_COUNT;
+        cs.cmd = (int)ClientProto.command.CMD_QUERY_ROOMPLAYERCOUNT;
         cs.body = new ClientProto.CS_CMD_QUERY_ROOM_PLAYER_COUNT_body();
         cs.body.gameid = strGameID;
         cs.body.roomtype = (int)roomType;
@@ -505,7 +505,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             // The query reply is reshaped into a jackpot push. The same JackpotPush listeners then
             // handle both queried and pushed values.
             eventArgs.mJackpotPushRes = new SC_CMD_JACKPOT_PUSH();
-            eventArgs.mJackpotPushRes.cmd = (int)ENUM_PROTOCOL_ID.SC_CMD_JACKPOT_PUSH;
+            eventArgs.mJackpotPushRes.cmd = (int)ClientProto.command.CMD_JACKPOT_PUSH;
             eventArgs.mJackpotPushRes.body = new SC_CMD_JACKPOT_PUSH_body();
             eventArgs.mJackpotPushRes.body.coin = info.body.jackpot;
             eventArgs.mJackpotPushRes.body.name = info.body.name;

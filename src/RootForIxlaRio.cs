@@ -595,7 +595,7 @@ public class RootForIxlaRio : MonoBehaviour
             GameManager.GetInstance().func = enFunc.enFunc_DominoPage;
             GameManager.GetInstance().gameID = mGameID;
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-            string json = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)enCommand.CMD_CS_ROOM_BACKLOBBY });
+            string json = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY });
             NetworkManager.Send(json, false);
         }
     }
@@ -2624,32 +2624,32 @@ public class RootForIxlaRio : MonoBehaviour
     private void HandleGameMessageEvent(int iEventID, System.Object args)
     {
         Game5_EventArgs_GameMsg gameMsgArgs = (Game5_EventArgs_GameMsg)args;
-        enCommand enCmd = (enCommand)gameMsgArgs.iCmd;
+        DominoProto.command enCmd = (DominoProto.command)gameMsgArgs.iCmd;
         bool isUpdateRoom = false;
         switch (enCmd)
         {
-            case enCommand.CMD_SC_ADD_CHIPS:
+            case DominoProto.command.SUBS_ADD_CHIPS:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mAddChips.logicSeq);
                 break;
-            case enCommand.CMD_SC_GAME_START:
+            case DominoProto.command.SUBS_GAME_START:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mGameStart.logicSeq);
                 break;
-            case enCommand.CMD_SC_SEND_HAND_CARD:
+            case DominoProto.command.SUBS_SEND_HAND_CARD:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mSendHandCard.logicSeq);
                 break;
-            case enCommand.CMD_SC_SEND_PUBLIC_CARD:
+            case DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mSendPublicCard.logicSeq);
                 break;
-            case enCommand.CMD_SC_NOTICE_BET:
+            case DominoProto.command.SUBS_NOTICE_BET:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mNoticeBet.logicSeq);
                 break;
-            case enCommand.CMD_SC_SEND_BET:
+            case DominoProto.command.SUBS_SEND_BET:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mSendBet.logicSeq);
                 break;
-            case enCommand.CMD_SC_COMP_CARDS_RES:
+            case DominoProto.command.SUBS_COMP_CARDS_RES:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mCompCardsRes.logicSeq);
                 break;
-            case enCommand.CMD_SC_UPDATE_POTLIST:
+            case DominoProto.command.SUBS_UPDATE_POTLIST:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mUpdatePotlist.logicSeq);
                 break;
         }
@@ -2660,34 +2660,34 @@ public class RootForIxlaRio : MonoBehaviour
 
         switch (enCmd)
         {
-            case enCommand.CMD_SC_ADD_CHIPS:
+            case DominoProto.command.SUBS_ADD_CHIPS:
                 ProcessAddChips(gameMsgArgs.mAddChips);
                 break;
-            case enCommand.CMD_SC_GAME_START://开始游戏
+            case DominoProto.command.SUBS_GAME_START://开始游戏
                 ProcessGameStart(gameMsgArgs.mGameStart);
                 break;
-            case enCommand.CMD_SC_SEND_HAND_CARD:
+            case DominoProto.command.SUBS_SEND_HAND_CARD:
                 ProcessSendHandCard(gameMsgArgs.mSendHandCard);
                 break;
-            case enCommand.CMD_SC_SEND_PUBLIC_CARD:
+            case DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 break;
-            case enCommand.CMD_SC_NOTICE_BET:
+            case DominoProto.command.SUBS_NOTICE_BET:
                 ProcessNoticeBet(gameMsgArgs.mNoticeBet);
                 break;
-            case enCommand.CMD_SC_SEND_BET:
+            case DominoProto.command.SUBS_SEND_BET:
                 ProcessSendBet(gameMsgArgs.mSendBet);
                 break;
-            case enCommand.CMD_SC_COMP_CARDS_RES:
+            case DominoProto.command.SUBS_COMP_CARDS_RES:
                 ProcessCompCardsRes(gameMsgArgs.mCompCardsRes);
                 break;
-            case enCommand.CMD_SC_GAME_MUTE:
+            case DominoProto.command.SUBS_GAME_MUTE:
                 break;
-            case enCommand.CMD_SC_GAME_STATUS:
+            case DominoProto.command.SUBS_GAME_STATUS:
                 break;
-            case enCommand.CMD_SC_UPDATE_POTLIST:
+            case DominoProto.command.SUBS_UPDATE_POTLIST:
                 ProcessUpdatePotList(gameMsgArgs.mUpdatePotlist);
                 break;
-            case enCommand.CMD_SC_SHOW_LAST_CARD://个人消息
+            case DominoProto.command.SUBS_SHOW_LAST_CARD://个人消息
                 ProcessCardFly(gameMsgArgs.mShowLastCard);
                 break;
         }

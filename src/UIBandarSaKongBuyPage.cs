@@ -291,7 +291,7 @@ public class UIBandarSaKongBuyPage : MonoBehaviour
             chips.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string jsoNmSg_Game11 = JsonUtility.ToJson(chips);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", (int)SAKONGProto.subid.CS_SUBS_ADD_CHIPS, jsoNmSg_Game11);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", (int)SAKONGProto.command.SUBS_ADD_CHIPS, jsoNmSg_Game11);
 
         } else {
             ClientProto.CS_CMD_ROOM_SITDOWN sitDownData = new ClientProto.CS_CMD_ROOM_SITDOWN();

@@ -476,7 +476,7 @@ public class UIBankPageForVertical : MonoBehaviour
         // ruleType 0 requests the general rule. The reply arrives as EVENT_BANK_RULE.
         CS_CMD_BANK_RULE cs_cmd_bank_rule = new CS_CMD_BANK_RULE
         {
-            cmd = (int)Command._CMD_BANK_RULE_,
+            cmd = (int)ClientProto.command.CMD_QUERY_BANK_RULES,
             body = new CS_CMD_BANK_RULE_body
             {
                 ruleType = 0

@@ -874,7 +874,7 @@ public class UIBankRecordPage : MonoBehaviour
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL query = new CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL
             {
-                cmd = (int) NetGame.enGameCommand.SUBS_QUERY_LOTTERY_TRANSATION_DETAIL,
+                cmd = (int) ClientProto.command.CMD_QUERY_TRANSATION_DETAIL_LOTTERY,
                 refStr = periodeStr
             };
             // The request is serialized with JsonUtility, so only the public serializable fields

@@ -340,7 +340,7 @@ public class UIBdDaDuBuyPage : MonoBehaviour
             msg.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string sendMsg = JsonUtility.ToJson(msg);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)ClientProto.CMD_GAME_MESSAGE_BUSINESS.BDB_CMD_CONTINUE_SUBSCRIBE,
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_ADD_CHIPS,
                     sendMsg);
         }
         else

@@ -329,7 +329,7 @@ public class UIBdQBuyPage : MonoBehaviour
             chips.addToJetton = mCurMoney;
             Debug.Log("发送二次添加的钱为" + mCurMoney);
             string sendInfo = JsonUtility.ToJson(chips);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "9", (int)BanderQ.C2S_1v9Players_OpCode.C2S_1V9_PLAYERSADDCHIPS, sendInfo);
+            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "9", (int)BandarQProto.command.SUBS_ADD_CHIPS, sendInfo);
         }
         else
         {

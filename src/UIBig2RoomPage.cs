@@ -384,7 +384,7 @@ public class UIBig2RoomPage : MonoBehaviour
     void SendBoxShowRequest()
     {
         CS_SUBS_LOBBY_WORD_7POKER req = new CS_SUBS_LOBBY_WORD_7POKER();
-        req.cmd = (int)EventNotifyDefineID.C2S_SUBS_LOBBY_WORD;
+        req.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_BIG2;
         string jsonString = JsonUtility.ToJson(req);
         NetworkManager.Send(jsonString, false);
     }

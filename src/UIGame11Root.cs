@@ -1615,7 +1615,7 @@ public class UIGame11Root : MonoBehaviour
 		string gameMsg = JsonUtility.ToJson(send);
 		// The network page blocks input until the matching reply closes it.
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, addMask: false);
-		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "11", 3, gameMsg);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 3, gameMsg);
 	}
 
 	private void StandUp()
@@ -1627,7 +1627,7 @@ public class UIGame11Root : MonoBehaviour
 		};
 		string gameMsg = JsonUtility.ToJson(send);
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, addMask: false);
-		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "11", 5, gameMsg);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 5, gameMsg);
 	}
 
 	private void HandleBackRoomEvent()
@@ -1649,7 +1649,7 @@ public class UIGame11Root : MonoBehaviour
 		};
 		string gameMsg = JsonUtility.ToJson(send);
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, addMask: false);
-		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "11", 4, gameMsg);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 4, gameMsg);
 	}
 
 	/// <summary>

@@ -285,7 +285,7 @@ public class UIGame14BuyIn : MonoBehaviour {
         }
 
         ClientProto.CS_CMD_ROOM_SITDOWN downGame = new ClientProto.CS_CMD_ROOM_SITDOWN();
-        downGame.cmd = (int)ClientProto.enCmdValue.enCmd_RoomSitDown;
+        downGame.cmd = (int)ClientProto.command.CMD_ROOM_SITDOWN;
         downGame.body = new ClientProto.CS_CMD_ROOM_SITDOWN_body();
         downGame.body.chair          = mChairId;
         downGame.body.roomid         = this.mRoomId.ToString() ;

@@ -161,7 +161,7 @@ public class UIGame14HistoryPage : MonoBehaviour
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 	    var req = new CS_CMD_QUERY_GAMEHISTORY
 	    {
-		    cmd = (int)BigtwoCmd.CS_CMD_QUERY_GAMEHISTORY,
+		    cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY,
 		    gameid = ((int)GameId.GAME_BIG2).ToString()
 	    };
 	    var text = JsonUtility.ToJson(req);

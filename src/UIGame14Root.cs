@@ -398,34 +398,34 @@ public class UIGame14Root : MonoBehaviour
 
         switch (Game14GameMsg.iCmd)
         {
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_GAME_START:
+            case (int)Big2Proto.command.SUBS_GAME_START:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mGameStart.logicSeq);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_SEND_HAND_CARD:
+            case (int)Big2Proto.command.SUBS_SEND_HAND_CARD:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mSendHandCard.logicSeq);
                 break;
             // This command carries no sequence check here and is not handled in either pass.
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_NOTICE_BET:
+            case (int)Big2Proto.command.SUBS_GAME_STATUS:
 
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_COMP_CARDS_RES:
+            case (int)Big2Proto.command.SUBS_COMP_CARDS_RES:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mCompCardsRes.logicSeq);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_SEND_BET:
+            case (int)Big2Proto.command.SUBS_SEND_BET:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mSendBet.logicSeq);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_SHOW_CARD_TYPE:
+            case (int)Big2Proto.command.SUBS_NOTICE_BET:
                 // The card type display command reads its sequence from the same field its handler
                 // receives.
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mNoticeBet.logicSeq);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_STANDUP:
+            case (int)Big2Proto.command.SUBS_WILL_STAND_UP:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mStandUp.logicSeq);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_RETURN_HALL:
+            case (int)Big2Proto.command.SUBS_WILL_LOBBY:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mLobby.logicSeq);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_CANCEL_AUTOPLAY:
+            case (int)Big2Proto.command.SUBS_CANCEL_AUTOPLAY:
                 needRevert = ProcessNeedRevertGame(Game14GameMsg.mAutoPlay.logicSeq);
                 break;
         }
@@ -439,31 +439,31 @@ public class UIGame14Root : MonoBehaviour
 
         switch (Game14GameMsg.iCmd)
         {
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_GAME_START:
+            case (int)Big2Proto.command.SUBS_GAME_START:
                 ProcessGameStart(Game14GameMsg.mGameStart);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_SEND_HAND_CARD:
+            case (int)Big2Proto.command.SUBS_SEND_HAND_CARD:
                 ProcessSendHandCard(Game14GameMsg.mSendHandCard);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_NOTICE_BET:
+            case (int)Big2Proto.command.SUBS_GAME_STATUS:
   
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_COMP_CARDS_RES:
+            case (int)Big2Proto.command.SUBS_COMP_CARDS_RES:
                 ProcessCompCardsRes(Game14GameMsg.mCompCardsRes);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_SEND_BET:
+            case (int)Big2Proto.command.SUBS_SEND_BET:
                 ProcessSendBet(Game14GameMsg.mSendBet);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_SHOW_CARD_TYPE:
+            case (int)Big2Proto.command.SUBS_NOTICE_BET:
                 ProcessNoticeCard(Game14GameMsg.mNoticeBet);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_RETURN_HALL:
+            case (int)Big2Proto.command.SUBS_WILL_LOBBY:
                 Debug.Log("返回大厅");
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_STANDUP:
+            case (int)Big2Proto.command.SUBS_WILL_STAND_UP:
                 ProcessStandUp(Game14GameMsg.mStandUp);
                 break;
-            case (int)Big2Proto.sc_big2_cmds.SC_SUBS_CANCEL_AUTOPLAY:
+            case (int)Big2Proto.command.SUBS_CANCEL_AUTOPLAY:
                 ProcessAutoPlayCard(Game14GameMsg.mAutoPlay);
                 break;
         }
@@ -1911,7 +1911,7 @@ public class UIGame14Root : MonoBehaviour
 
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)cs_big2_cmds.CS_SUBS_CANCEL_AUTOPLAY, value);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_CANCEL_AUTOPLAY, value);
     }
 
 
@@ -2012,7 +2012,7 @@ public class UIGame14Root : MonoBehaviour
 
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)cs_big2_cmds.CS_SUBS_STANDUP, strBetJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_STAND_UP, strBetJson);
         }
 
         else if (isRoomEmpty)

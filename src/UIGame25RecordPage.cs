@@ -180,7 +180,7 @@ public class UIGame25RecordPage : MonoBehaviour
 
         NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
         {
-            cmd = (int)NostrumProto.SubHallCS_Cmd.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL,
+            cmd = (int)NostrumProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
             body = new NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
         };
         // On a parse failure TryParse leaves 0, and the request is still sent.
@@ -197,7 +197,7 @@ public class UIGame25RecordPage : MonoBehaviour
             body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body()
             {
                 gameId = "25",
-                subMsgId = (int)NostrumProto.SubHallCS_Cmd.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL,
+                subMsgId = (int)NostrumProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                 subMsg = subMsgStr,
             }
         };
@@ -222,7 +222,7 @@ public class UIGame25RecordPage : MonoBehaviour
         if (args.GetType() != typeof(Game25_EventArgs_GameMsg))
             return;
         Game25_EventArgs_GameMsg msg = (Game25_EventArgs_GameMsg)args;
-        if (msg.iCmd == (int)NostrumProto.SubHallCS_Cmd.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL)
+        if (msg.iCmd == (int)NostrumProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
         {
             NostrumProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body = msg.mHistoryDetail.body;
             NostrumProto.BaseGameRecord pGameRecord = JsonUtility.FromJson<NostrumProto.BaseGameRecord>(body.recode.be);

@@ -380,15 +380,15 @@ public class UIGame25Root : MonoBehaviour
         bool needRevert = false;
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageCode.SC_SUBS_GAME_START:
+            case (int)NostrumProto.command.SUBS_GAME_START:
                 needRevert = ProcessNeedRevertGame(mArgs.mStart.logicSeq);
                 break;
-            case (int)GameMessageCode.SC_SUBS_REFRESH_BALANCE:
+            case (int)NostrumProto.command.SUBS_REFRESH_BALANCE:
                 needRevert = ProcessNeedRevertGame(mArgs.mRefreshBalance.logicSeq);
                 break;
-            case (int)GameMessageCode.Leave:
+            case (int)NostrumProto.command.SUBS_LEAVE:
                 break;
-            case (int)GameMessageCode.SC_SUBS_HOLD_REEL:
+            case (int)NostrumProto.command.SUBS_HOLD_REEL:
                 needRevert = ProcessNeedRevertGame(mArgs.mHoldReel.logicSeq);
                 break;
              
@@ -399,13 +399,13 @@ public class UIGame25Root : MonoBehaviour
         }
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageCode.SC_SUBS_GAME_START:
+            case (int)NostrumProto.command.SUBS_GAME_START:
                 ProcessGameStart(mArgs.mStart);
                 break;
-            case (int)GameMessageCode.Leave:
+            case (int)NostrumProto.command.SUBS_LEAVE:
                 ProcessBackLobby(mArgs.mLeave);
                 break;
-            case (int)GameMessageCode.SC_SUBS_HOLD_REEL:
+            case (int)NostrumProto.command.SUBS_HOLD_REEL:
                 ProcessSkipCardAni();
                 break;
         }
@@ -1374,7 +1374,7 @@ public class UIGame25Root : MonoBehaviour
 
             CS_CMD_ROOM_BACKLOBBY mBackLobby = new CS_CMD_ROOM_BACKLOBBY();
 
-            mBackLobby.cmd = (int)command.CS_CMD_ROOM_BACKLOBBY;
+            mBackLobby.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string JsonString = JsonUtility.ToJson(mBackLobby);
 
             NetworkManager.Send(JsonString, false);
@@ -1411,7 +1411,7 @@ public class UIGame25Root : MonoBehaviour
         CS_SUBS_GAME_START tempStart = new CS_SUBS_GAME_START();
         tempStart.iBet = (int)totelBetN;
         string msg = JsonUtility.ToJson(tempStart);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, mGameId, (int)GameMessageCode.CS_SUBS_GAME_START, msg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)NostrumProto.command.SUBS_GAME_START, msg);
         mLogicSeq++;
     }
 
@@ -1424,7 +1424,7 @@ public class UIGame25Root : MonoBehaviour
         CS_SUBS_HOLD_REEL tempHold = new CS_SUBS_HOLD_REEL();
         tempHold.reel = 0;
         string msg = JsonUtility.ToJson(tempHold);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "25", (int)GameMessageCode.CS_SUBS_HOLD_REEL, msg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "25", (int)NostrumProto.command.SUBS_HOLD_REEL, msg);
         mLogicSeq++;
     }
 

@@ -268,7 +268,7 @@ public class UIGame30Gamble : MonoBehaviour {
             LMMonoSingleton<GameManager>.GetInstance().gameID = "30";
             ClientProto.CS_CMD_ROOM_BACKLOBBY Msg = new CS_CMD_ROOM_BACKLOBBY
             {
-                cmd = (int)command.CMD_ROOM_BACKLOBBY
+                cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY
             };
             string strJson = JsonUtility.ToJson(Msg);
             NetworkManager.Send(strJson);
@@ -443,7 +443,7 @@ public class UIGame30Gamble : MonoBehaviour {
         };
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string strJson = JsonUtility.ToJson(msg);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_END, strJson);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, strJson);
     }
 
     private void OnClickSmall() {
@@ -465,7 +465,7 @@ public class UIGame30Gamble : MonoBehaviour {
         Debug.Log("发送小的 当前type为" + betType);
         //可以翻牌
         mask.SetActive(true);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_SELECT, strJson);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT, strJson);
     }
 
     private void OnClickBig() {
@@ -483,7 +483,7 @@ public class UIGame30Gamble : MonoBehaviour {
         Debug.Log("发送大的 当前type为" + betType);
         //可以翻牌
         mask.SetActive(true);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_SELECT, strJson);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT, strJson);
     }
 
     /// <summary>
@@ -632,7 +632,7 @@ public class UIGame30Gamble : MonoBehaviour {
         nullMsg.iBet = (int)myWinCoin;
         Debug.Log("退出GAMBLE  " + myWinCoin);
         string reqMsg = JsonUtility.ToJson(nullMsg);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_END, reqMsg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, reqMsg);
     }
 
     /// <summary>

@@ -492,7 +492,7 @@ public class UIGame30Root : MonoBehaviour
         JokerPokerProto.CS_SUBS_GM_MESSAGE sGamble = new JokerPokerProto.CS_SUBS_GM_MESSAGE();
         sGamble.wantCardList = sendCard.ToArray();
         string sParam = JsonUtility.ToJson(sGamble);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_GM_MESSAGE, sParam);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GM_MESSAGE, sParam);
     }
     void UpdateRoomData()
     {
@@ -758,7 +758,7 @@ public class UIGame30Root : MonoBehaviour
 
                     // If the last message was a save, the win has already been banked. The choice
                     // buttons are hidden and the winning row is zeroed.
-                    if (SGameM.subcmd == (int)JokerPokerProto.command.SC_SUBS_SAVE_BANKER_CARD)
+                    if (SGameM.subcmd == (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE)
                     {
                         animMask.SetActive(false);
                         btnGmable.gameObject.SetActive(false);
@@ -981,7 +981,7 @@ public class UIGame30Root : MonoBehaviour
                 }
                 sGamble.holdCardIndexList = myCard.ToArray();
                 string sParam2 = JsonUtility.ToJson(sGamble);
-                UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_HOLD_CARD, sParam2);
+                UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_HOLD_CARD, sParam2);
                 judge5joker = false;
             }
             else { animMask.SetActive(false); animMaskS.SetActive(false); }
@@ -1038,24 +1038,24 @@ public class UIGame30Root : MonoBehaviour
         switch (gameMsg.iCmd)
         {
             //先判断序列包是否一致一致就处理 不一致就重连
-            case (int)JokerPokerProto.command.SC_SUBS_GAME_START:
+            case (int)JokerPokerProto.command.SUBS_GAME_START:
                 // This first switch only decides whether to resync. When it returns true, the
                 // handling switch below never runs for this message.
                 bNeedRevertGame = ProcessNeedRevertGame((int)gameMsg.mGameStart.logicSeq);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_HOLD_CARD:
+            case (int)JokerPokerProto.command.SUBS_HOLD_CARD:
                 bNeedRevertGame = ProcessNeedRevertGame((int)gameMsg.mHoldCard.logicSeq);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_GAMBLE_SELECT_START:
+            case (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START:
                 bNeedRevertGame = ProcessNeedRevertGame((int)gameMsg.mSelectStart.logicSeq);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_GAMBLE_SELECT:
+            case (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT:
                 bNeedRevertGame = ProcessNeedRevertGame((int)gameMsg.mSelect.logicSeq);
                 break;
             // Gamble-close messages carry no sequence check and always reach ProcessGambleClose.
-            case (int)JokerPokerProto.command.SC_SUBS_GAMBLE_CLOSE:
+            case (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_REFRESH_BALANCE:
+            case (int)JokerPokerProto.command.SUBS_REFRESH_BALANCE:
                 bNeedRevertGame = ProcessNeedRevertGame((int)gameMsg.mRefreshCoin.logicSeq);
                 break;
             default:
@@ -1066,34 +1066,34 @@ public class UIGame30Root : MonoBehaviour
         //此处对任何消息均作处理
         switch (gameMsg.iCmd)
         {
-            case (int)JokerPokerProto.command.SC_SUBS_GAME_START:
+            case (int)JokerPokerProto.command.SUBS_GAME_START:
                 ProcessGameStart(gameMsg.mGameStart);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_HOLD_CARD:
+            case (int)JokerPokerProto.command.SUBS_HOLD_CARD:
                 ProcessHoldCard(gameMsg.mHoldCard);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_GAMBLE_SELECT_START:
+            case (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START:
                 ProcessGambleStart(gameMsg.mSelectStart);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_GAMBLE_SELECT:
+            case (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT:
                 ProcessGambleSelect(gameMsg.mSelect);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_GAMBLE_CLOSE:
+            case (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                 ProcessGambleClose();
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_LEAVE:
+            case (int)JokerPokerProto.command.SUBS_LEAVE:
                 ProcessBackLobbyEvent(gameMsg.mLeave);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_GM_MESSAGE:
+            case (int)JokerPokerProto.command.SUBS_GM_MESSAGE:
                 ProcessGmMessageEvent(gameMsg.mGmMessage);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_SAVE_BANKER_CARD:
+            case (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE:
                 ProvessSaveCore();
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_REFRESH_BALANCE:
+            case (int)JokerPokerProto.command.SUBS_REFRESH_BALANCE:
                 ProcessRefreshBalanceEvent(gameMsg.mRefreshCoin);
                 break;
-            case (int)JokerPokerProto.command.SC_SUBS_QUERY_JACKPOT:
+            case (int)JokerPokerProto.command.SUBS_QUERY_JACKPOT:
                 HandleResfershJokerpotEvent(gameMsg.mRefreshJackpot);
                 break;
             default:
@@ -1836,7 +1836,7 @@ public class UIGame30Root : MonoBehaviour
             JokerPokerProto.CS_SUBS_GAME_START sGamble = new JokerPokerProto.CS_SUBS_GAME_START();
             sGamble.iBet = myOdds;
             string sParam = JsonUtility.ToJson(sGamble);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_GAME_START, sParam);
+            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAME_START, sParam);
         }
         else
         {//发送手牌选择
@@ -1851,7 +1851,7 @@ public class UIGame30Root : MonoBehaviour
             }
             Debug.Log("一共Hold了" + myCard.Count);
             string sParam = JsonUtility.ToJson(sGamble);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_HOLD_CARD, sParam);
+            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_HOLD_CARD, sParam);
         }
     }
     void SendJokerpotScore()
@@ -1862,7 +1862,7 @@ public class UIGame30Root : MonoBehaviour
         jokerpotScore.iBet = 0;
         string sParam = JsonUtility.ToJson(jokerpotScore);
         //发送查询jokerpot大奖命令
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_QUERY_JACKPOT, sParam);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_QUERY_JACKPOT, sParam);
     }
     void BtnOpenGmable()
     {
@@ -1872,7 +1872,7 @@ public class UIGame30Root : MonoBehaviour
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string sParam = JsonUtility.ToJson(sGamble);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_GAMBLE_SELECT_START, sParam);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START, sParam);
     }
     void BtnCloseGmable()
     {
@@ -1881,7 +1881,7 @@ public class UIGame30Root : MonoBehaviour
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string sParam = JsonUtility.ToJson(sGamble);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_GAMBLE_SELECT_CANCEL, sParam);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, sParam);
     }
     void ProcessOddsBtnEvent(bool isBind)
     {
@@ -1970,7 +1970,7 @@ public class UIGame30Root : MonoBehaviour
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("发送保存钱币的消息:" + myWinCoin);
         string sParam = JsonUtility.ToJson(sGamble);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_SAVE_BANKER_CARD, sParam);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE, sParam);
     }
 
 
@@ -2361,7 +2361,7 @@ public class UIGame30Root : MonoBehaviour
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string sParam = JsonUtility.ToJson(sGamble);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_REFRESH_BALANCE, sParam);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_REFRESH_BALANCE, sParam);
     }
     long WriteCurCoin(long allCoin)
     {
@@ -2572,7 +2572,7 @@ public class UIGame30Root : MonoBehaviour
                     }
 
 
-                    if (SGameM.subcmd == (int)JokerPokerProto.command.SC_SUBS_SAVE_BANKER_CARD)
+                    if (SGameM.subcmd == (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE)
                     {
                         animMaskS.SetActive(false);
                         btnGmableS.gameObject.SetActive(false);

@@ -106,7 +106,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
         tableTxtS.text = "1/1";
 
         CS_WIN_NUMBER_LOTTERY getWinnerList = new CS_WIN_NUMBER_LOTTERY();
-        getWinnerList.cmd = (int)CommandType.CMD_PROTO_COUNTRY_WINNER;
+        getWinnerList.cmd = (int)ClientProto.command.CMD_QUERY_WINNUMBER_LOTTERY;
         ShowItem(false);
         UGUITools.Push(UGUITools.S_NETWORKPAGE);
 

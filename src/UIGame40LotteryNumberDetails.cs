@@ -60,7 +60,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         UGUITools.Push(UGUITools.S_NETWORKPAGE);
 
         CS_WIN_WINNER_Lottery curSendData = new CS_WIN_WINNER_Lottery();
-        curSendData.cmd = (int)CommandType.CMD_PROTO_WIN_WINNER;
+        curSendData.cmd = (int)ClientProto.command.CMD_QUERY_WINNUMBER_WINNER_LOTTERY;
         curSendData.periode = pId;
         curSendData.countryType = country;
         string sendData = JsonUtility.ToJson(curSendData);

@@ -479,12 +479,12 @@ public class UIGame40Root : MonoBehaviour
         // handled.
         switch (gameMsg.iCmd)
         {
-            case (int) gameCmd.SUBC_SEND_BET:
+            case (int) LotteryProto.command.SUBS_BET:
                 res = ProcessNeedRevertGame(gameMsg.mSendBet.logicSeq);
                 break;
-            case (int) gameCmd.SUBC_LEAVE_ROOM:
+            case (int) LotteryProto.command.SUBS_LEAVE:
                 break;
-            case (int) gameCmd.SUBC_REFRESH_BALANCE:
+            case (int) LotteryProto.command.SUBS_REFRESH_BALANCE:
                 res = ProcessNeedRevertGame(gameMsg.mRefreshCoin.logicSeq);
                 break;
         }
@@ -497,13 +497,13 @@ public class UIGame40Root : MonoBehaviour
         // Second pass runs only when the sequence check did not start a revert.
         switch (gameMsg.iCmd)
         {
-            case (int) gameCmd.SUBC_SEND_BET:
+            case (int) LotteryProto.command.SUBS_BET:
                 ProvessSendBet(gameMsg.mSendBet);
                 break;
-            case (int) gameCmd.SUBC_LEAVE_ROOM:
+            case (int) LotteryProto.command.SUBS_LEAVE:
                 ProvessLeaveCountry(gameMsg.mBackLobby);
                 break;
-            case (int) gameCmd.SUBC_REFRESH_BALANCE:
+            case (int) LotteryProto.command.SUBS_REFRESH_BALANCE:
                 ProcessRefreshBalanceEvent(gameMsg.mRefreshCoin);
                 break;
         }
@@ -1298,7 +1298,7 @@ public class UIGame40Root : MonoBehaviour
         SC_SUBS_REFRESH_BALANCE refreshBalance = new SC_SUBS_REFRESH_BALANCE();
         string ISendMsg = JsonUtility.ToJson(refreshBalance);
         UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40",
-            (int) gameCmd.SUBC_REFRESH_BALANCE, ISendMsg);
+            (int) LotteryProto.command.SUBS_REFRESH_BALANCE, ISendMsg);
     }
 
     private void SendBet()
@@ -1310,7 +1310,7 @@ public class UIGame40Root : MonoBehaviour
         // The network page stays up until ProvessSendBet pops it.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40",
-            (int) gameCmd.SUBC_SEND_BET, ISendMsg);
+            (int) LotteryProto.command.SUBS_BET, ISendMsg);
     }
 
     public void WriteAllJetton(GameObject allJetton, List<oneBet> bets)

@@ -222,7 +222,7 @@ public class UIGame4BackPage : MonoBehaviour
         if (isSeat)
         {
             ClientProto.CS_CMD_ROOM_STANDUP standUpPack = new ClientProto.CS_CMD_ROOM_STANDUP();
-            standUpPack.cmd = (int)NetworkCmd.CS_CMD_ROOM_STANDUP;
+            standUpPack.cmd = (int)ClientProto.command.CMD_ROOM_STANDUP;
             sendJs = JsonUtility.ToJson(standUpPack);
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             NetworkManager.Send(sendJs, false);
@@ -322,7 +322,7 @@ public class UIGame4BackPage : MonoBehaviour
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY pack = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            pack.cmd = (int)NetworkCmd.CS_CMD_ROOM_BACKLOBBY;
+            pack.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string serializeJson = JsonUtility.ToJson(pack);
             NetworkManager.Send(serializeJson, false);
         }

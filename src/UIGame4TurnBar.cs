@@ -284,7 +284,7 @@ public class UIGame4TurnBar : MonoBehaviour
             // CS_SUBS_OPEN_RAISE body.
             CS_SUBS_OPEN_RAISE svrMessageOrg = new CS_SUBS_OPEN_RAISE();
             string svrMessage = JsonUtility.ToJson(svrMessageOrg);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "4", 11, svrMessage);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "4", 11, svrMessage);
         }
     }
 

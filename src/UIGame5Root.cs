@@ -684,7 +684,7 @@ public class UIGame5Root : MonoBehaviour
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             //向服务器发送退出游戏消息
             ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            request.cmd = ClientProtoCmd.CS_CMD_ROOM_BACKLOBBY;
+            request.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string json = JsonUtility.ToJson(request);
             NetworkManager.Send(json, false);
         }
@@ -3028,28 +3028,28 @@ public class UIGame5Root : MonoBehaviour
         // applied without a sequence check.
         switch (tGameMessageArgs.iCmd)
         {
-            case DominoProtoCmd.SC_SUBS_ADD_CHIPS:
+            case (int)DominoProto.command.SUBS_ADD_CHIPS:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mAddChips.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_GAME_START:
+            case (int)DominoProto.command.SUBS_GAME_START:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mGameStart.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_HAND_CARD:
+            case (int)DominoProto.command.SUBS_SEND_HAND_CARD:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendHandCard.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_PUBLIC_CARD:
+            case (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendPublicCard.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_NOTICE_BET:
+            case (int)DominoProto.command.SUBS_NOTICE_BET:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mNoticeBet.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_BET:
+            case (int)DominoProto.command.SUBS_SEND_BET:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendBet.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_COMP_CARDS_RES:
+            case (int)DominoProto.command.SUBS_COMP_CARDS_RES:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mCompCardsRes.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_UPDATE_POTLIST:
+            case (int)DominoProto.command.SUBS_UPDATE_POTLIST:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mUpdatePotlist.logicSeq);
                 break;
             default:
@@ -3063,28 +3063,28 @@ public class UIGame5Root : MonoBehaviour
         // Reached only when the sequence check above passed or the command has no sequence.
         switch (tGameMessageArgs.iCmd)
         {
-            case DominoProtoCmd.SC_SUBS_ADD_CHIPS:
+            case (int)DominoProto.command.SUBS_ADD_CHIPS:
                 ProcessAddChips(tGameMessageArgs.mAddChips);
                 break;
-            case DominoProtoCmd.SC_SUBS_GAME_START:
+            case (int)DominoProto.command.SUBS_GAME_START:
                 ProcessGameStart(tGameMessageArgs.mGameStart);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_HAND_CARD:
+            case (int)DominoProto.command.SUBS_SEND_HAND_CARD:
                 ProcessSendHandCard(tGameMessageArgs.mSendHandCard);
                 break;
-            case DominoProtoCmd.SC_SUBS_NOTICE_BET:
+            case (int)DominoProto.command.SUBS_NOTICE_BET:
                 ProcessNoticeBet(tGameMessageArgs.mNoticeBet);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_BET:
+            case (int)DominoProto.command.SUBS_SEND_BET:
                 ProcessSendBet(tGameMessageArgs.mSendBet);
                 break;
-            case DominoProtoCmd.SC_SUBS_COMP_CARDS_RES:
+            case (int)DominoProto.command.SUBS_COMP_CARDS_RES:
                 ProcessCompCardsRes(tGameMessageArgs.mCompCardsRes);
                 break;
-            case DominoProtoCmd.SC_SUBS_UPDATE_POTLIST:
+            case (int)DominoProto.command.SUBS_UPDATE_POTLIST:
                 ProcessUpdatePotList(tGameMessageArgs.mUpdatePotlist);
                 break;
-            case DominoProtoCmd.SC_SUBS_SHOW_LAST_CARD:
+            case (int)DominoProto.command.SUBS_SHOW_LAST_CARD:
                 ProcessCardFly(tGameMessageArgs.mShowLastCard);
                 break;
         }

@@ -1831,7 +1831,7 @@ public class UIGame8Root : MonoBehaviour
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_SAMEGAME_REQ, d);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_SAME_GAME, d);
 
     }
     /// <summary>
@@ -1845,7 +1845,7 @@ public class UIGame8Root : MonoBehaviour
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_STANDUP_REQ, d);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_STAND_UP, d);
     }
     bool breakRoom = false;
     /// <summary>
@@ -1872,7 +1872,7 @@ public class UIGame8Root : MonoBehaviour
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_BACK_LOBBY_REQ, body);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_LOBBY, body);
     }
     /// <summary>
     /// 停止骰子
@@ -1883,7 +1883,7 @@ public class UIGame8Root : MonoBehaviour
         {
             betCount = 0,
         });
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_GAME_AT_ONCE, body);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_STOP_DICE, body);
         Debug.Log("发送筛子暂停协议");
     }
 

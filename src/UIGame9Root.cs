@@ -484,37 +484,37 @@ public class UIGame9Root : MonoBehaviour
         switch (msg.iCmd)
         {
 
-            case (int)BandarQProto.GSubMsgType.SUB_S_ADD_CHIPS://接收我新添加的筹码
+            case (int)BandarQProto.command.SUBS_ADD_CHIPS://接收我新添加的筹码
                 bRevert = ProcessNeedRevertGame(msg.mAddChips.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_START://游戏开始
+            case (int)BandarQProto.command.SUBS_GAME_START://游戏开始
                 bRevert = ProcessNeedRevertGame(msg.mGameStart.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_SEND_HAND_CARD://发送手牌
+            case (int)BandarQProto.command.SUBS_SEND_HAND_CARD://发送手牌
                 bRevert = ProcessNeedRevertGame(msg.mSendHandCard.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_CONCLUDE:
+            case (int)BandarQProto.command.SUBS_GAME_STATUS:
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WHOSWIN://所有牌比较结果
+            case (int)BandarQProto.command.SUBS_COMP_CARDS_RES://所有牌比较结果
                 bRevert = ProcessNeedRevertGame(msg.mCompCardsRes.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WILL_LOBBY://是否返回大厅
+            case (int)BandarQProto.command.SUBS_WILL_LOBBY://是否返回大厅
                 bRevert = ProcessNeedRevertGame(msg.mBackLobby.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WILL_SAME_GAME://自动投注
+            case (int)BandarQProto.command.SUBS_WILL_SAME_GAME://自动投注
                 bRevert = ProcessNeedRevertGame(msg.mSameGame.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WILL_STANDUP://是否站起
+            case (int)BandarQProto.command.SUBS_WILL_STAND_UP://是否站起
                 bRevert = ProcessNeedRevertGame(msg.mStandUp.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_SEND_BET://发送赌注
+            case (int)BandarQProto.command.SUBS_SEND_BET://发送赌注
                 bRevert = ProcessNeedRevertGame(msg.mSendBet.logicSeq);
                 Debug.Log("发送赌注后接收赌注" + bRevert);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_STOP_BET://停止赌注
+            case (int)BandarQProto.command.SUBS_GAME_STOP_BET://停止赌注
                 bRevert = ProcessNeedRevertGame(msg.mStopBet.logicSeq);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_DEALING://发牌中 转筛子页面
+            case (int)BandarQProto.command.SUBS_GAME_DEALING://发牌中 转筛子页面
                 bRevert = ProcessNeedRevertGame(msg.mDealing.logicSeq);
                 break;
         }
@@ -524,39 +524,39 @@ public class UIGame9Root : MonoBehaviour
         if (bRevert) { return; }
         switch (msg.iCmd)
         {
-            case (int)BandarQProto.GSubMsgType.SUB_S_ADD_CHIPS://接收我新添加的筹码
+            case (int)BandarQProto.command.SUBS_ADD_CHIPS://接收我新添加的筹码
                 ProcessAddChips(msg.mAddChips);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_START://游戏开始
+            case (int)BandarQProto.command.SUBS_GAME_START://游戏开始
                 ProcessGameStart(msg.mGameStart);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_SEND_HAND_CARD://发送手牌
+            case (int)BandarQProto.command.SUBS_SEND_HAND_CARD://发送手牌
                 ProcessSendHandCard(msg.mSendHandCard);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_DEALING://发牌中 转筛子页面
+            case (int)BandarQProto.command.SUBS_GAME_DEALING://发牌中 转筛子页面
                 ProcessSieveDealing(msg.mDealing);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WHOSWIN://所有牌比较结果
+            case (int)BandarQProto.command.SUBS_COMP_CARDS_RES://所有牌比较结果
                 ProcessCompCardsRes(msg.mCompCardsRes);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_CONCLUDE:
+            case (int)BandarQProto.command.SUBS_GAME_STATUS:
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WILL_LOBBY://是否返回大厅
+            case (int)BandarQProto.command.SUBS_WILL_LOBBY://是否返回大厅
                 ProcessLobby(msg.mBackLobby);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WILL_SAME_GAME://自动投注
+            case (int)BandarQProto.command.SUBS_WILL_SAME_GAME://自动投注
                 ProcessSameGame(msg.mSameGame);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_WILL_STANDUP://是否站起
+            case (int)BandarQProto.command.SUBS_WILL_STAND_UP://是否站起
                 ProcessStandUp(msg.mStandUp);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_SEND_BET://发送赌注
+            case (int)BandarQProto.command.SUBS_SEND_BET://发送赌注
                 ProcessSendBet(msg.mSendBet);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_GAME_STOP_BET://停止赌注
+            case (int)BandarQProto.command.SUBS_GAME_STOP_BET://停止赌注
                 ProcessShowOtherBet(msg.mStopBet);
                 break;
-            case (int)BandarQProto.GSubMsgType.SUB_S_SHOW_CARD:
+            case (int)BandarQProto.command.SUBS_SHOW_CARD:
                 ProcessHitCard(msg.mHitCard);//砸牌
                 break;
         }

@@ -92,7 +92,7 @@ public class UIHistoryPage : MonoBehaviour
         
         // The reply arrives later through the QueryHistory event, not as a return value of Send.
         CS_CMD_QUERY_GAMEHISTORY query = new CS_CMD_QUERY_GAMEHISTORY();
-        query.cmd = (int)MainCmdID.CMD_QUERY_GAMEHISTORY;
+        query.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY;
         query.gameid = "4";
         string strJson = JsonUtility.ToJson(query);
 

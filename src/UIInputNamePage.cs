@@ -205,7 +205,7 @@ public class UIInputNamePage : MonoBehaviour
         if(!LMMonoSingleton<LoginManager>.GetInstance().IsShowStore)
         {
             CS_SUBS_QUERY_MAIL_ISREAD allMainIsRead = new CS_SUBS_QUERY_MAIL_ISREAD();
-            allMainIsRead.cmd = (int)MailsCmd.CMD_SUBS_QUERY_MAIL_ISREAD;
+            allMainIsRead.cmd = (int)ClientProto.command.CMD_LOBBY_QUERY_MAIL_ISREAD;
             string strData = JsonUtility.ToJson(allMainIsRead);
             NetworkManager.Send(strData, false);
         }

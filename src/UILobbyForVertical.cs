@@ -266,7 +266,7 @@ public class UILobbyForVertical : MonoBehaviour
         if (!LoginManager.GetInstance().IsShowStore)
         {
             ClientProto.CS_SUBS_QUERY_MAIL_ISREAD msg = new ClientProto.CS_SUBS_QUERY_MAIL_ISREAD();
-            msg.cmd = (int)ClientProto.CSCMD.CMD_SUBS_QUERY_MAIL_ISREAD;
+            msg.cmd = (int)ClientProto.command.CMD_LOBBY_QUERY_MAIL_ISREAD;
 
             string jsonMsg = JsonUtility.ToJson(msg);
             NetworkManager.Send(jsonMsg, false);

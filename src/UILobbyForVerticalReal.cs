@@ -701,7 +701,7 @@ public class UILobbyForVerticalReal : MonoBehaviour
     {
         if (!LoginManager.GetInstance().IsShowStore)
         {
-            CS_SUBS_QUERY_MAIL_ISREAD req = new CS_SUBS_QUERY_MAIL_ISREAD() { cmd = (int)ClientProto.enSID.CS_SUBS_QUERY_MAIL_ISREAD };
+            CS_SUBS_QUERY_MAIL_ISREAD req = new CS_SUBS_QUERY_MAIL_ISREAD() { cmd = (int)ClientProto.command.CMD_LOBBY_QUERY_MAIL_ISREAD };
             string msg = JsonUtility.ToJson(req);
             NetworkManager.Send(msg);
         }

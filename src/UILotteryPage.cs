@@ -338,9 +338,9 @@ public class UILotteryPage : MonoBehaviour
         Debug.Log("显示当前的CMD" + mArgs.iCmd);
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageDefine.GAME40_CMD.SC_QUERY_ROOM_LIST:
+            case (int)LotteryProto.command.SUBS_QUERY_ROOMLIST:
                 break;
-            case (int)GameMessageDefine.GAME40_CMD.SC_SUBS_QUERY_COUNTRYLIST:
+            case (int)LotteryProto.command.SUBS_QUERY_COUNTRYLISTS:
                 break;
         }
 
@@ -348,7 +348,7 @@ public class UILotteryPage : MonoBehaviour
         if (bIsClose) return;
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageDefine.GAME40_CMD.SC_SUBS_QUERY_COUNTRYLIST:
+            case (int)LotteryProto.command.SUBS_QUERY_COUNTRYLISTS:
                 ProvessCountryList(mArgs.mRoomList);
                 break;
         }

@@ -429,7 +429,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
     private void SendLeaveCasinoLobbyPage()
     {
         ClientProto.CS_SUBS_LEAVE_NUMBERGAME_LOBBY req = new CS_SUBS_LEAVE_NUMBERGAME_LOBBY();
-        req.cmd = (int)EProtoCommand.Subs_leave_NumberGame_Lobby;
+        req.cmd = (int)ClientProto.command.CMD_LEAVE_NUMBERGAME_LOBBY;
         string sCmd = JsonUtility.ToJson(req);
         // The server's answer comes back as Game7_Leave_RoulatteRoomRes and is handled in
         // HandleLeaveRouletteEvent.

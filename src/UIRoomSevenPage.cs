@@ -838,7 +838,7 @@ public class UIRoomSevenPage : MonoBehaviour
     void SendBoxShowRequest()
     {
         CS_SUBS_LOBBY_WORD_7POKER sendMsg = new CS_SUBS_LOBBY_WORD_7POKER ();
-        sendMsg.cmd = (int)SUBGAME_CMD.SUBS_LOBBY_WORD_7POKER;
+        sendMsg.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_7POKER;
         string strMsg = JsonUtility.ToJson(sendMsg);
         NetworkManager.Send(strMsg, false);
     }

@@ -285,7 +285,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         
         var request = new CS_SUBS_ADD_CHIPS
         {
-            cmd = (int)command.CMD_SUBS_ADD_CHIPS,
+            cmd = (int)command.CMD_ADD_CHIPS,
             productId = e.purchasedProduct.definition.id,
             receipt = e.purchasedProduct.receipt,
             transactionID = e.purchasedProduct.transactionID,

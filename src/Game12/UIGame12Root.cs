@@ -90,7 +90,7 @@ public class UIGame12Root : MonoBehaviour {
 
         OGLOKProto.SC_SUBS_QUERY_ROW_HISTORY paymentHistory = new OGLOKProto.SC_SUBS_QUERY_ROW_HISTORY();
         string content = JsonUtility.ToJson(paymentHistory);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.Cmd.CMD_ROW_GAME_HISTORY,
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY,
             content);
         LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
     }
@@ -812,7 +812,7 @@ public class UIGame12Root : MonoBehaviour {
             betCount = this.CurOneChips
         };
         string content = UnityEngine.JsonUtility.ToJson(bet);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_sendBet, content);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_SEND_BET, content);
     }
 
     /// <summary>
@@ -823,7 +823,7 @@ public class UIGame12Root : MonoBehaviour {
             OGLOKProto.SC_SUBS_SEND_BET_CONFIRM bet = new OGLOKProto.SC_SUBS_SEND_BET_CONFIRM {
             };
             var jsonContent = UnityEngine.JsonUtility.ToJson(bet);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int) OGLOKProto.enGameCmd.enGameCmd_confimBet,
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int) OGLOKProto.command.SUBS_SEND_BET_CONFIRM,
                 jsonContent);
         }
         else {
@@ -837,7 +837,7 @@ public class UIGame12Root : MonoBehaviour {
         OGLOKProto.SC_SUBS_SEND_BET_CLEAR bet = new OGLOKProto.SC_SUBS_SEND_BET_CLEAR {
         };
         string content = JsonUtility.ToJson(bet);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_clearBet,
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_SEND_BET_CLEAR,
             content);
     }
 
@@ -846,7 +846,7 @@ public class UIGame12Root : MonoBehaviour {
         OGLOKProto.SC_SUBS_SEND_BET_UNDO bet = new OGLOKProto.SC_SUBS_SEND_BET_UNDO {
         };
         string content = JsonUtility.ToJson(bet);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_undoBet,
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_SEND_BET_UNDO,
             content);
     }
 
@@ -855,7 +855,7 @@ public class UIGame12Root : MonoBehaviour {
         OGLOKProto.SC_SUBS_SEND_SAME_GAME same = new OGLOKProto.SC_SUBS_SEND_SAME_GAME {
         };
         string content = JsonUtility.ToJson(same);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_sameBet,
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_SEND_SAME_GAME,
             content);
     }
     //2倍投注
@@ -875,7 +875,7 @@ public class UIGame12Root : MonoBehaviour {
         OGLOKProto.SC_SUBS_SEND_BET_2X bet = new OGLOKProto.SC_SUBS_SEND_BET_2X {
         };
         string content = JsonUtility.ToJson(bet);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_2xBet,
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_SEND_BET_2X,
             content);
     }
 
@@ -890,7 +890,7 @@ public class UIGame12Root : MonoBehaviour {
             };
 
             string content = JsonUtility.ToJson(bet);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_rowGameHistory,
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_QUERY_ROW_HISTORY,
                 content);
         }
         else if (type == enButtonType.Rule) {
@@ -900,7 +900,7 @@ public class UIGame12Root : MonoBehaviour {
             OGLOKProto.CS_SUBS_QUERY_BALL_LIST bet = new OGLOKProto.CS_SUBS_QUERY_BALL_LIST {
             };
             string content = JsonUtility.ToJson(bet);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_getBallHistory, content);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_QUERY_BALL_LIST, content);
         }
     }
 
@@ -917,7 +917,7 @@ public class UIGame12Root : MonoBehaviour {
             historyUniqueId = roomid
         };
         var content = JsonUtility.ToJson(history);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.enGameCmd.enGameCmd_getHistoryDetail, content);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)OGLOKProto.command.SUBS_QUERY_HISTORY_Detail, content);
     }
 
     /// <summary>
@@ -942,45 +942,45 @@ public class UIGame12Root : MonoBehaviour {
         bool retMes = false;
         switch (eventArgs.iCmd) {
             //投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_sendBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mBet.logicSeq);
                 break;
             //2倍投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_2xBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_2X:
                 retMes = this.ProcessNeedRevertGame(eventArgs.m2xBet.logicSeq);
                 break;
             //游戏开始通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameStart:
+            case (int)OGLOKProto.command.SUBS_GAME_START:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mStart.logicSeq);
                 break;
             //重复投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_sameBet:
+            case (int)OGLOKProto.command.SUBS_SEND_SAME_GAME:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mSameBet.logicSeq);
                 break;
             //撤销投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_undoBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_UNDO:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mUndoBet.logicSeq);
                 break;
             //中奖结果通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameResult:
+            case (int)OGLOKProto.command.SUBS_GAME_RESULET:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mGameRes.logicSeq);
                 break;
             //清空投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_clearBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_CLEAR:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mClearBet.logicSeq);
                 break;
             //结算中
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameStopBet:
+            case (int)OGLOKProto.command.SUBS_GAME_STOP_BET:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mStopBet.logicSeq);
                 break;
             //开牌中
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameDealing:
+            case (int)OGLOKProto.command.SUBS_GAME_DEALING:
                 retMes = this.ProcessNeedRevertGame(eventArgs.mDealing.logicSeq);
                 break;
-            case (int)OGLOKProto.enGameCmd.enGameCmd_confimBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_CONFIRM:
                 retMes = this.ProcessNeedRevertGameForConfirm(eventArgs.mConfirmBet.logicSeq, eventArgs.mConfirmBet.playerid);
                 break;
-            case (int)OGLOKProto.enGameCmd.enGameCmd_betError:
+            case (int)OGLOKProto.command.SUBS_BET_ERROR:
                 retMes = this.ProcessNeedRevertGame(eventArgs.m_BetError.logicSeq);
                 break;
         }
@@ -992,62 +992,62 @@ public class UIGame12Root : MonoBehaviour {
 
         switch (eventArgs.iCmd) {
             //投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_sendBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET:
                 this.ProcessBet(eventArgs.mBet);
                 break;
             //2倍投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_2xBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_2X:
                 this.Process2xBet(eventArgs.m2xBet);
                 break;
             //撤销投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_undoBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_UNDO:
                 this.ProcessUndoBet(eventArgs.mUndoBet);
                 break;
             //清空投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_clearBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_CLEAR:
                 this.ProcessClearBet(eventArgs.mClearBet);
                 break;
             //重复投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_sameBet:
+            case (int)OGLOKProto.command.SUBS_SEND_SAME_GAME:
                 this.ProcessSameBet(eventArgs.mSameBet);
                 break;
             //游戏开始通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameStart:
+            case (int)OGLOKProto.command.SUBS_GAME_START:
                 this.ProcessGameStart(eventArgs.mStart);
                 break;
             //停止投注通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameStopBet:
+            case (int)OGLOKProto.command.SUBS_GAME_STOP_BET:
                 this.ProcessGameStopBet(eventArgs.mStopBet);
                 break;
             //开牌中通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameDealing:
+            case (int)OGLOKProto.command.SUBS_GAME_DEALING:
                 this.ProcessGameDealing(eventArgs.mDealing);
                 break;
             //确认投注
-            case (int)OGLOKProto.enGameCmd.enGameCmd_confimBet:
+            case (int)OGLOKProto.command.SUBS_SEND_BET_CONFIRM:
                 this.ProcessConfirmBet(eventArgs.mConfirmBet);
                 break;
             //中奖结果通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_gameResult:
+            case (int)OGLOKProto.command.SUBS_GAME_RESULET:
                 this.ProcessGameRes(eventArgs.mGameRes);
                 break;
             //退出游戏
-            case (int)OGLOKProto.enGameCmd.enGameCmd_roomBackLobby:
+            case (int)OGLOKProto.command.SUBS_ROOM_BACKLOBBY:
                 this.ProcessLeaveGame(eventArgs.mLeaveGame);
                 break;
             ///支付一览	
-            case (int)OGLOKProto.enGameCmd.enGameCmd_rowGameHistory:
+            case (int)OGLOKProto.command.SUBS_QUERY_ROW_HISTORY:
                 this.ProcessPaymentHistory(eventArgs.mRowHistoy);
                 break;
             //历史详情请求
-            case (int)OGLOKProto.enGameCmd.enGameCmd_getHistoryDetail:
+            case (int)OGLOKProto.command.SUBS_QUERY_HISTORY_Detail:
                 this.ProcessHistoryDetail(eventArgs.mHistoyDetail);
                 break;
             //游戏中奖历史列表通知
-            case (int)OGLOKProto.enGameCmd.enGameCmd_getBallHistory:
+            case (int)OGLOKProto.command.SUBS_QUERY_BALL_LIST:
                 this.ProcessGameHistory(eventArgs.mHistory);
                 break;
-            case (int)OGLOKProto.enGameCmd.enGameCmd_betError:
+            case (int)OGLOKProto.command.SUBS_BET_ERROR:
                 this.ProcessBetError(eventArgs.m_BetError);
                 break;
         }

@@ -152,7 +152,7 @@ namespace Game13
 
             SC_SUBS_QUERY_BALL_HISTORY tData = new SC_SUBS_QUERY_BALL_HISTORY();
             string strJson = JsonUtility.ToJson(tData);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)GAME_CMD.QUERY_HISTORY_BALL, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_QUERY_BALL_HISTORY, strJson);
 
 
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
@@ -1246,7 +1246,7 @@ namespace Game13
             };
             string strJson = JsonUtility.ToJson(betBody);
 
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)GAME_CMD.BET, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_SEND_BET, strJson);
         }
 
         internal void SendConfirmBet()
@@ -1255,7 +1255,7 @@ namespace Game13
             {
                 SC_SUBS_SEND_BET_CONFIRM confirmBody = new SC_SUBS_SEND_BET_CONFIRM();
                 string strJson = JsonUtility.ToJson(confirmBody);
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)GAME_CMD.BET_CONFIRM, strJson);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_SEND_BET_CONFIRM, strJson);
             }
             else
             {
@@ -1269,7 +1269,7 @@ namespace Game13
         {
             SC_SUBS_SEND_BET_CLEAR clearBody = new SC_SUBS_SEND_BET_CLEAR();
             string strJson = JsonUtility.ToJson(clearBody);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)GAME_CMD.BET_CLEAR, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_SEND_BET_CLEAR, strJson);
         }
 
         internal void SendUndoBet()
@@ -1283,7 +1283,7 @@ namespace Game13
         {
             SC_SUBS_SEND_SAME_GAME sameBody = new SC_SUBS_SEND_SAME_GAME();
             string strJson = JsonUtility.ToJson(sameBody);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)GAME_CMD.SAME_GAME, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_SEND_SAME_GAME, strJson);
         }
 
         internal void Send2XBet()
@@ -1362,7 +1362,7 @@ namespace Game13
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
             CS_CMD_ROOM_BACKLOBBY tCS_CMD_ROOM_BACKLOBBY = new CS_CMD_ROOM_BACKLOBBY();
-            tCS_CMD_ROOM_BACKLOBBY.cmd = (int)command.CMD_ROOM_BACKLOBBY;
+            tCS_CMD_ROOM_BACKLOBBY.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string msg = JsonUtility.ToJson(tCS_CMD_ROOM_BACKLOBBY);
             NetworkManager.Send(msg, false);
 
@@ -1393,37 +1393,37 @@ namespace Game13
             bool bNeedRevertGame = false;
             switch (eventGameMsg.iCmd)
             {
-                case (int)GAME_CMD.BET:
+                case (int)SICBOProto.command.SUBS_SEND_BET:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mBet.logicSeq);
                     break;
-                case (int)GAME_CMD.BET_2X:
+                case (int)SICBOProto.command.SUBS_SEND_BET_2X:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.m2xBet.logicSeq);
                     break;
-                case (int)GAME_CMD.GAME_START:
+                case (int)SICBOProto.command.SUBS_GAME_START:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mStart.logicSeq);
                     break;
-                case (int)GAME_CMD.SAME_GAME:
+                case (int)SICBOProto.command.SUBS_SEND_SAME_GAME:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mSameBet.logicSeq);
                     break;
-                case (int)GAME_CMD.BET_UNDO:
+                case (int)SICBOProto.command.SUBS_SEND_BET_UNDO:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mUndoBet.logicSeq);
                     break;
-                case (int)GAME_CMD.GAME_RESULT:
+                case (int)SICBOProto.command.SUBS_GAME_RESULET:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mGameRes.logicSeq);
                     break;
-                case (int)GAME_CMD.BET_CLEAR:
+                case (int)SICBOProto.command.SUBS_SEND_BET_CLEAR:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mClearBet.logicSeq);
                     break;
-                case (int)GAME_CMD.GAME_STOP_BET:
+                case (int)SICBOProto.command.SUBS_GAME_STOP_BET:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mStopBet.logicSeq);
                     break;
-                case (int)GAME_CMD.GAME_DEALING:
+                case (int)SICBOProto.command.SUBS_GAME_DEALING:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.mDealing.logicSeq);
                     break;
-                case (int)GAME_CMD.BET_CONFIRM:
+                case (int)SICBOProto.command.SUBS_SEND_BET_CONFIRM:
                     bNeedRevertGame = ProcessNeedRevertGameForConfirm(eventGameMsg.mConfirmBet.logicSeq,eventGameMsg.mConfirmBet.playerid);
                     break;
-                case (int)GAME_CMD.BET_ERROR:
+                case (int)SICBOProto.command.SUBS_BET_ERROR:
                     bNeedRevertGame = ProcessNeedRevertGame(eventGameMsg.m_BetError.logicSeq);
                     break;
                 default:
@@ -1437,53 +1437,53 @@ namespace Game13
 
             switch (eventGameMsg.iCmd)
             {
-                case (int)GAME_CMD.BET:
+                case (int)SICBOProto.command.SUBS_SEND_BET:
                     ProcessBet(eventGameMsg.mBet);
                     break;
-                case (int)GAME_CMD.BET_2X:
+                case (int)SICBOProto.command.SUBS_SEND_BET_2X:
                     Process2xBet(eventGameMsg.m2xBet);
                     break;
-                case (int)GAME_CMD.BET_UNDO:
+                case (int)SICBOProto.command.SUBS_SEND_BET_UNDO:
                     ProcessUndoBet(eventGameMsg.mUndoBet);
                     break;
-                case (int)GAME_CMD.BET_CLEAR:
+                case (int)SICBOProto.command.SUBS_SEND_BET_CLEAR:
                     ProcessClearBet(eventGameMsg.mClearBet);
                     break;
-                case (int)GAME_CMD.SAME_GAME:
+                case (int)SICBOProto.command.SUBS_SEND_SAME_GAME:
                     ProcessSameBet(eventGameMsg.mSameBet);
                     break;
-                case (int)GAME_CMD.GAME_START:
+                case (int)SICBOProto.command.SUBS_GAME_START:
                     ProcessGameStart(eventGameMsg.mStart);
                     break;
-                case (int)GAME_CMD.GAME_STOP_BET:
+                case (int)SICBOProto.command.SUBS_GAME_STOP_BET:
                     ProcessGameStopBet(eventGameMsg.mStopBet);
                     break;
-                case (int)GAME_CMD.GAME_DEALING:
+                case (int)SICBOProto.command.SUBS_GAME_DEALING:
                     ProcessGameDealing(eventGameMsg.mDealing);
                     break;
-                case (int)GAME_CMD.BET_CONFIRM:
+                case (int)SICBOProto.command.SUBS_SEND_BET_CONFIRM:
                     ProcessConfirmBet(eventGameMsg.mConfirmBet);
                     break;
-                case (int)GAME_CMD.GAME_RESULT:
+                case (int)SICBOProto.command.SUBS_GAME_RESULET:
                     ProcessGameRes(eventGameMsg.mGameRes);
                     break;
-                case (int)GAME_CMD.QUERY_HISTORY_BALL:
+                case (int)SICBOProto.command.SUBS_QUERY_BALL_HISTORY:
                     ProcessHistory(eventGameMsg.mRowHistoy);
                     break;
-                case (int)GAME_CMD.QUERY_HISTORY_DETAIL:
+                case (int)SICBOProto.command.SUBS_QUERY_HISTORY_Detail:
                     ProcessHistoryDetail(eventGameMsg.mHistoyDetail);
                     break;
-                case (int)GAME_CMD.BACK_LOBBY:
+                case (int)SICBOProto.command.SUBS_ROOM_BACKLOBBY:
                     ProcessLeaveGame(eventGameMsg.mLeaveGame);
                     break;
-                case (int)GAME_CMD.QUERY_ROW_HISTORY:
+                case (int)SICBOProto.command.SUBS_QUERY_ROW_HISTORY:
                     ProcessPaymentHistory(eventGameMsg.mRowsHistoy);
                     break;
-                case (int)GAME_CMD.QUERY_HISTORY:
+                case (int)SICBOProto.command.SUBS_QUERY_HISTORY:
                     ProcessRecord(eventGameMsg.mHistory);
 
                     break;
-                case (int)GAME_CMD.BET_ERROR:
+                case (int)SICBOProto.command.SUBS_BET_ERROR:
                     ProcessBetError(eventGameMsg.m_BetError);
 
                     break;

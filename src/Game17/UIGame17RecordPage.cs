@@ -172,7 +172,7 @@ namespace Game17
             #region 发起请求
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
-                cmd = (uint)GameCmd.QueryRoomHistroyDetail,
+                cmd = (uint)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                 body = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body()
             };
             // A string that fails to parse leaves the id at 0, and the request is still sent.
@@ -182,11 +182,11 @@ namespace Game17
             string subJsonStr = JsonUtility.ToJson(mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL);
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG mCS_CMD_SINGLG_GAME_GLOBAL_MSG = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG()
             {
-                cmd = (int)ClientProto.MessageId.CS_CMD_SINGLG_GAME_GLOBAL_MSG_ID,
+                cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG,
                 body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body()
                 {
                     gameId = "17",
-                    subMsgId = (int)GameCmd.QueryRoomHistroyDetail,
+                    subMsgId = (int)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     subMsg = subJsonStr
                 }
             };
@@ -270,7 +270,7 @@ namespace Game17
             if (args.GetType() == typeof(Game17_EventArgs_GameMsg))
             {
                 Game17_EventArgs_GameMsg mGame17_EventArgs_GameMsg = (Game17_EventArgs_GameMsg)args;
-                if (mGame17_EventArgs_GameMsg.iCmd == (int)GameCmd.QueryRoomHistroyDetail)
+                if (mGame17_EventArgs_GameMsg.iCmd == (int)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
                 {
                     SetData(mGame17_EventArgs_GameMsg.mHistoryDetail.body.roomId,
                         mGame17_EventArgs_GameMsg.mHistoryDetail.body.periode,

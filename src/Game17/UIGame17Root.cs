@@ -633,46 +633,46 @@ namespace Game17
         {
             switch (gameMsg.iCmd)
             {
-                case (int)command.SUBS_GAME_START:
+                case (int)Dragons5Proto.command.SUBS_GAME_START:
                     this.ProcessGameStart(gameMsg.mStart, isRevert);
                     break;
-                case (int)command.SUBS_GAME_SMALLGAME_START:
+                case (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_START:
                     this.ProcessFreeStart(gameMsg.mFreeGame, isRevert);
                     break;
-                case (int)command.SUBS_UPDATE_JACKPOT_POOL:
+                case (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL:
                     this.ProcessUpdateJackpotPool(gameMsg.mUpdateJackpotPool);
                     break;
-                case (int)command.SUBS_GAME_START_JACKPOT:
+                case (int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT:
                     this.ProcessStartJackpot(gameMsg.mStartJackpot);
                     break;
-                case (int)command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                case (int)Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                     this.ProcessJackpotTurnover(gameMsg.mJackpotTurnover);
                     break;
-                case (int)command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                case (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     this.ProcessChoiceDragon(gameMsg.mChoiceDragon);
                     break;
-                case (int)command.SUBS_LEAVE:
+                case (int)Dragons5Proto.command.SUBS_LEAVE:
                     this.ProcessLeave(gameMsg.mLeave);
                     break;
-                case (int)command.SUBS_BROAD_CHANGE_BET:
+                case (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET:
                     this.ProcessChangeBet(gameMsg.mChangeBet);
                     break;
-                case (int)command.SUBS_GAMBLE_SELECT_START:
+                case (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START:
                     this.ProcessGambleStart(gameMsg.mGambleStart);
                     break;
-                case (int)command.SUBS_GAMBLE_SELECT:
+                case (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT:
                     this.ProcessGambleSelect(gameMsg.mGambleSelect);
                     break;
-                case (int)command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                case (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
                     this.ProcessGambleLeave();
                     break;
-                case (int)command.SUBS_SET_AUTO_TIMES:
+                case (int)Dragons5Proto.command.SUBS_SET_AUTO_TIMES:
                     this.ProcessSetAutoTimes(gameMsg.mAutoTimes);
                     break;
-                case (int)command.SUBS_REFRESH_BALANCE:
+                case (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE:
                     this.ProcessRefreshBalance(gameMsg.mRefreshBalance);
                     break;
-                case (int)command.SUBS_WHEEL_SKIP: ProgressWhrilSkip(); break;
+                case (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT: ProgressWhrilSkip(); break;
                 default:
                     break;
             }
@@ -687,37 +687,37 @@ namespace Game17
             bool isNeedRevert = false;
             switch (gameMsg.iCmd)
             {
-                case (int)command.SUBS_GAME_START:
+                case (int)Dragons5Proto.command.SUBS_GAME_START:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mStart.logicSeq);
                     break;
-                case (int)command.SUBS_GAME_SMALLGAME_START:
+                case (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_START:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mFreeGame.logicSeq);
                     break;
-                case (int)command.SUBS_GAME_START_JACKPOT:
+                case (int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mStartJackpot.logicSeq);
                     break;
-                case (int)command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                case (int)Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mJackpotTurnover.logicSeq);
                     break;
-                case (int)command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                case (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mChoiceDragon.logicSeq);
                     break;
-                case (int)command.SUBS_BROAD_CHANGE_BET:
+                case (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mChangeBet.logicSeq);
                     break;
-                case (int)command.SUBS_SET_AUTO_TIMES:
+                case (int)Dragons5Proto.command.SUBS_SET_AUTO_TIMES:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mAutoTimes.logicSeq);
                     break;
-                case (int)command.SUBS_GAMBLE_SELECT_START:
+                case (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mGambleStart.logicSeq);
                     break;
-                case (int)command.SUBS_GAMBLE_SELECT:
+                case (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mGambleSelect.logicSeq);
                     break;
-                case (int)command.SUBS_UPDATE_JACKPOT_POOL:
+                case (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL:
                     isNeedRevert = this.ProcessNeedRevertGame(gameMsg.mUpdateJackpotPool.logicSeq);
                     break;
-                case (int)command.SUBS_REFRESH_BALANCE: break;
+                case (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE: break;
                 default:
                     break;
             }
@@ -1505,7 +1505,7 @@ namespace Game17
                 switch ((command)subscmd.subcmd)
                 {
 
-                    case command.SUBS_GAME_START:
+                    case Dragons5Proto.command.SUBS_GAME_START:
                         msgArgs.mStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(subscmd.body.privatedata);
                         // A plain spin with no feature is redrawn without win lines, so its payout
                         // animation is not shown again.
@@ -1520,7 +1520,7 @@ namespace Game17
                         m_PlayerInfoScp.ReduceChips(msgArgs.mStart.iTotalWinScore);
                         m_PlayerInfoScp.SetPlayerRealChipsFromServer(msgArgs.mStart.curJetton);
                         break;
-                    case command.SUBS_GAME_SMALLGAME_START:
+                    case Dragons5Proto.command.SUBS_GAME_SMALLGAME_START:
                         msgArgs.mFreeGame = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_START>(subscmd.body.privatedata);
                         msgArgs.mFreeGame.winPayLineInfo = null;
                         m_GameTextScp.SetTotalWInForGame(UIGame17Config.FloatToLong(msgArgs.mFreeGame.iTotalWinScore / RoomType));
@@ -1539,13 +1539,13 @@ namespace Game17
                             m_PlayerInfoScp.ReduceChips(msgArgs.mFreeGame.iTotalWinScore);
                         }
                         break;
-                    case command.SUBS_UPDATE_JACKPOT_POOL:
+                    case Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL:
                         msgArgs.mUpdateJackpotPool = JsonUtility.FromJson<SC_SUBS_UPDATE_JACKPOT_POOL>(subscmd.body.privatedata);
                         break;
-                    case command.SUBS_GAME_START_JACKPOT:
+                    case Dragons5Proto.command.SUBS_GAME_START_JACKPOT:
                         msgArgs.mStartJackpot = JsonUtility.FromJson<SC_SUBS_GAME_START_JACKPOT>(subscmd.body.privatedata);
                         break;
-                    case command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
+                    case Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON:
                         // A turnover message is only replayed while the player is still in the
                         // dragon turnover state; otherwise the card it reveals no longer belongs
                         // to the current screen.
@@ -1558,7 +1558,7 @@ namespace Game17
                             msgArgs.mJackpotTurnover = JsonUtility.FromJson<SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON>(subscmd.body.privatedata);
                         }
                         break;
-                    case command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
+                    case Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
                         msgArgs.mChoiceDragon = JsonUtility.FromJson<SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON>(subscmd.body.privatedata);
                         // The replayed pick message already counts the pick it reports; adding one
                         // back leaves the select page with the number of picks it had before that
@@ -1568,22 +1568,22 @@ namespace Game17
                             msgArgs.mChoiceDragon.rmaindSelectDragonTimes++;
                         }
                         break;
-                    case command.SUBS_LEAVE:
+                    case Dragons5Proto.command.SUBS_LEAVE:
                         msgArgs.mLeave = JsonUtility.FromJson<SC_SUBS_LEAVE>(subscmd.body.privatedata);
                         break;
-                    case command.SUBS_BROAD_CHANGE_BET:
+                    case Dragons5Proto.command.SUBS_BROAD_CHANGE_BET:
                         msgArgs.mChangeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(subscmd.body.privatedata);
                         break;
-                    case command.SUBS_BROAD_CHANGE_LINE:
+                    case Dragons5Proto.command.SUBS_BROAD_CHANGE_LINE:
                         canPlay = false;
                         break;
-                    case command.SUBS_GAMBLE_SELECT_START:
+                    case Dragons5Proto.command.SUBS_GAMBLE_SELECT_START:
                     // Gamble steps are not replayed; the gamble scene data in the snapshot
                     // restores that page instead.
-                    case command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
-                    case command.SUBS_GAMBLE_SELECT:
+                    case Dragons5Proto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+                    case Dragons5Proto.command.SUBS_GAMBLE_SELECT:
                         return;
-                    case command.SUBS_SET_AUTO_TIMES:
+                    case Dragons5Proto.command.SUBS_SET_AUTO_TIMES:
                         msgArgs.mAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(subscmd.body.privatedata);
                         break;
                     default:
@@ -2231,7 +2231,7 @@ namespace Game17
             // The bet goes back to server units in tenths. Example: 2.5 becomes 25.
             CS_SUBS_GAME_START start = new CS_SUBS_GAME_START { LineCount = this._iLineCount, iBet = Convert.ToInt32(_iBetCount * 10), bIsAuto = this._bIsAuto };
             string str_msgbody = JsonUtility.ToJson(start);
-            int i_gamecmd = (int)command.SUBS_GAME_START;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAME_START;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
             if (!_bIsAuto)
@@ -2265,7 +2265,7 @@ namespace Game17
             }
             CS_SUBS_GAME_START freeStart = new CS_SUBS_GAME_START();
             string str_msgbody = JsonUtility.ToJson(freeStart);
-            int i_gamecmd = (int)command.SUBS_GAME_SMALLGAME_START;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_START;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
             _fLocalResendOrRecetStartTime = Time.realtimeSinceStartup + UIGame17Config._TIME_NETWORK_BUFFER_;
@@ -2279,7 +2279,7 @@ namespace Game17
             }
             CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON start = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON();
             string str_msgbody = JsonUtility.ToJson(start);
-            int i_gamecmd = (int)command.SUBS_GAME_START_JACKPOT;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2292,7 +2292,7 @@ namespace Game17
             }
             CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON start = new CS_SUBS_GAME_JACKPOT_TURNOVER_DRAGON { dragonSeqIndex = willTurnIndex, posX = btnIndex, posY = 0 };
             string str_msgbody = JsonUtility.ToJson(start);
-            int i_gamecmd = (int)command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAME_JACKPOT_TURNOVER_DRAGON;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
             return true;
@@ -2306,7 +2306,7 @@ namespace Game17
             }
             CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON select = new CS_SUBS_GAME_SMALLGAME_SELECT_DRAGON { SelectWildName = dragonName };
             string str_msgbody = JsonUtility.ToJson(select);
-            int i_gamecmd = (int)command.SUBS_GAME_SMALLGAME_SELECT_DRAGON;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2366,7 +2366,7 @@ namespace Game17
             }
             CS_SUBS_BROAD_CHANGE_BET broadBet = new CS_SUBS_BROAD_CHANGE_BET() { bet = _iBetAray[nextBetIndex] };
             string str_msgbody = JsonUtility.ToJson(broadBet);
-            int i_gamecmd = (int)command.SUBS_BROAD_CHANGE_BET;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2394,7 +2394,7 @@ namespace Game17
             // index must be within the server's bet list; it is not range-checked here.
             CS_SUBS_BROAD_CHANGE_BET broadBet = new CS_SUBS_BROAD_CHANGE_BET { bet = this._iBetAray[index] };
             string str_msgbody = JsonUtility.ToJson(broadBet);
-            int i_gamecmd = (int)command.SUBS_BROAD_CHANGE_BET;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2412,7 +2412,7 @@ namespace Game17
             }
             CS_SUBS_GAMBLE_SELECT gambleRes = new CS_SUBS_GAMBLE_SELECT { selectNextCardSuit = (int)select };
             string str_msgbody = JsonUtility.ToJson(gambleRes);
-            int i_gamecmd = (int)command.SUBS_GAMBLE_SELECT;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2426,7 +2426,7 @@ namespace Game17
             // The close request carries an empty select body; only the command id matters.
             CS_SUBS_GAMBLE_SELECT broadSelectWindowEnd = new CS_SUBS_GAMBLE_SELECT();
             string str_msgbody = JsonUtility.ToJson(broadSelectWindowEnd);
-            int i_gamecmd = (int)command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
         }
 
@@ -2438,7 +2438,7 @@ namespace Game17
             }
             CS_SUBS_SET_AUTO_TIMES set = new CS_SUBS_SET_AUTO_TIMES { autoTimes = times };
             string str_msgbody = JsonUtility.ToJson(set);
-            int i_gamecmd = (int)command.SUBS_SET_AUTO_TIMES;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_SET_AUTO_TIMES;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2451,7 +2451,7 @@ namespace Game17
             }
             CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
             string str_msgbody = JsonUtility.ToJson(req);
-            int i_gamecmd = (int)command.SUBS_GAMBLE_SELECT_START;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2464,7 +2464,7 @@ namespace Game17
         {
             CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
             string str_msgbody = JsonUtility.ToJson(req);
-            int i_gamecmd = (int)command.SUBS_UPDATE_JACKPOT_POOL;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
             AddHeartIfHaveLogicInMessage();
         }
@@ -2473,7 +2473,7 @@ namespace Game17
         {
             SC_SUBS_REFRESH_BALANCE req = new SC_SUBS_REFRESH_BALANCE();
             string str_msgbody = JsonUtility.ToJson(req);
-            int i_gamecmd =(int)command.SUBS_REFRESH_BALANCE;
+            int i_gamecmd =(int)Dragons5Proto.command.SUBS_REFRESH_BALANCE;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
         }
 
@@ -2481,7 +2481,7 @@ namespace Game17
         {
             CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
             string str_msgbody = JsonUtility.ToJson(req);
-            int i_gamecmd = (int)command.SUBS_WHEEL_SKIP;
+            int i_gamecmd = (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
         }
         #endregion

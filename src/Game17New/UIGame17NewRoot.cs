@@ -680,7 +680,7 @@ namespace Game17New
                 case (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE:
                     ProcessRefreshBalance(gameMsg.mRefreshBalance);
                     break;
-                case (int)Dragons5Proto.command.SUBS_WHIR_OVER:
+                case (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT:
                     ProgressWhrilSkip();
                     break;
             }
@@ -2287,7 +2287,7 @@ namespace Game17New
         {
             Dragons5Proto.CS_SUBS_SET_AUTO_TIMES reqAS = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
             string message = JsonUtility.ToJson(reqAS);
-            int cmd = (int)Dragons5Proto.command.SUBS_WHIR_OVER;
+            int cmd = (int)Dragons5Proto.command.SUBS_STOP_SHOWRESULT;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, message);
         }
 

@@ -172,7 +172,7 @@ namespace Game18
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             CS_SUBS_QUERY_ROOM_HISTROY_DETAIL sendStatusMsg = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
-                cmd = (int)CashCoveCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL,
+                cmd = (int)CashCoveProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                 body = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
             };
             // A parse failure leaves 0 in roomId or periode, and the request is still sent.
@@ -184,11 +184,11 @@ namespace Game18
 
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG cmdMsg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG
             {
-                cmd = (int)ClientProto.Command.CMD_SINGLG_GAME_GLOBAL_MSG,
+                cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG,
                 body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
                 {
                     gameId = UIRoomSlotMachine.GameCashCoveId,
-                    subMsgId = (int)CashCoveCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL,
+                    subMsgId = (int)CashCoveProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     subMsg = sendMsgStr,
                 },
             };
@@ -276,7 +276,7 @@ namespace Game18
                 return;
             }
             Game18_EventArgs_GameMsg realArgs = (Game18_EventArgs_GameMsg)args;
-            if (realArgs.iCmd == (int)CashCoveCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL)
+            if (realArgs.iCmd == (int)CashCoveProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
             {
                 // Every history reply is taken, with no check that it matches the room and period
                 // this page asked for.

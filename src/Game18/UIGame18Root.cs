@@ -633,7 +633,7 @@ namespace Game18
                     ProcessRefreshBalance(gameMsg.mRefreshBalance);
                     break;
                 //跳过滚动
-                case (int)CashCoveProto.command.SUBS_GAME_SURE_SCROLLCARD:
+                case (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT:
                     ProgressWhrilSkip();
                     break;
             }
@@ -2179,7 +2179,7 @@ namespace Game18
         {
             CashCoveProto.CS_SUBS_SET_AUTO_TIMES skip = new CashCoveProto.CS_SUBS_SET_AUTO_TIMES();
             string sendMsg = JsonUtility.ToJson(skip);
-            int cmd = (int)CashCoveProto.command.SUBS_GAME_SURE_SCROLLCARD;
+            int cmd = (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, sendMsg);
         }
         #endregion

@@ -90,7 +90,7 @@ namespace Game19
 
             SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL reqDetail = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
-                cmd = (int)SuperDragonProto.eSubsCmd.eCSubs_QueryHistoryDetail,
+                cmd = (int)SuperDragonProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                 body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
             };
             // A roomId or periode string that does not parse is sent as 0.
@@ -101,7 +101,7 @@ namespace Game19
             // message for game "19".
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG cmdReq = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG()
             {
-                cmd = (int)CommandID.COMMAND_SINGLGAME_GLOBAL_TO_SERVER,
+                cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG,
                 body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body()
                 {
                     gameId = "19",
@@ -165,7 +165,7 @@ namespace Game19
                 return;
 
             Game19_EventArgs_GameMsg gameMsg = (Game19_EventArgs_GameMsg)args;
-            if(gameMsg.iCmd == (int)SuperDragonProto.eSubsCmd.eCSubs_QueryHistoryDetail)
+            if(gameMsg.iCmd == (int)SuperDragonProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
             {
                 SetData(gameMsg.mHistoryDetail.body.roomId, gameMsg.mHistoryDetail.body.periode, gameMsg.mHistoryDetail.body.recode);
             }

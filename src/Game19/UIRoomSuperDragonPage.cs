@@ -120,7 +120,7 @@ namespace Game19
             // send lobby word request
             ClientProto.CS_CMD_LOBBY_WORD_GAME cmdReq = new ClientProto.CS_CMD_LOBBY_WORD_GAME()
             {
-                cmd = (int)CommandID.COMMAND_UNCLE_LOBBY_WORD_REQ,
+                cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME,
                 body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body()
                 {
                     gameId = UIRoomSlotMachine.GameSuperDragonId,

@@ -98,7 +98,7 @@ namespace Game20
             GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
             SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msg_logic = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
-            msg_logic.cmd = (int)SuperDragonDeluxeProto.ProtoBuff.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_ID;
+            msg_logic.cmd = (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL;
             msg_logic.body = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body();
 
             // If a string does not parse, TryParse leaves 0 in the field and the request is still
@@ -108,12 +108,12 @@ namespace Game20
 
             string msg_logic_json = JsonUtility.ToJson(msg_logic);
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG cmd = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
-            cmd.cmd = (int)ClientProto.ProtoBuff.CS_CMD_SINGLG_GAME_GLOBAL_MSG_ID;
+            cmd.cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG;
             cmd.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
             // The detail query travels as a JSON string wrapped inside the global single-game
             // message, addressed to game "20".
             cmd.body.gameId = "20";
-            cmd.body.subMsgId = (int)SuperDragonDeluxeProto.ProtoBuff.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_ID;
+            cmd.body.subMsgId = (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL;
             cmd.body.subMsg = msg_logic_json;
             string json = JsonUtility.ToJson(cmd);
 
@@ -186,7 +186,7 @@ namespace Game20
             }
 
             Game20_EventArgs_GameMsg gameArgs = (Game20_EventArgs_GameMsg)args;
-            if (gameArgs.iCmd == (int)SuperDragonDeluxeProto.ProtoBuff.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_ID)
+            if (gameArgs.iCmd == (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
             {
                 SetData(gameArgs.mHistoryDetail.body.roomId, gameArgs.mHistoryDetail.body.periode, gameArgs.mHistoryDetail.body.recode);
             }

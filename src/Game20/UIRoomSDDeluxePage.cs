@@ -1396,7 +1396,7 @@ namespace Game20
             // Requests the lobby notice for this game; the reply is shown by
             // HandleMessageboxEvent.
             var req = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-            req.cmd = (uint)ClientProto.COMMOND_ID.CMD_LOBBY_WORD_GAME;
+            req.cmd = (uint)ClientProto.command.CMD_LOBBY_WORD_GAME;
             req.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             req.body.gameId = UIRoomSlotMachine.GameSuperDragonDeluxeId;
 

@@ -137,7 +137,7 @@ namespace Game21
         protected override void SendLobbyWordRequest()
         {
             ClientProto.CS_CMD_LOBBY_WORD_GAME data = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-            data.cmd = (int) ENUM_CLIENT_COMMAND2.CC2_LOBBY_WORD_GAME;
+            data.cmd = (int) ClientProto.command.CMD_LOBBY_WORD_GAME;
             data.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             data.body.gameId = ((int) enGameID.GAMEID_BIRDSPARTY).ToString();
 

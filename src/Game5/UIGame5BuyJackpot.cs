@@ -153,7 +153,7 @@ namespace Game5
             sendMsg.jackpotVal = iCoin;
             string globalData = JsonUtility.ToJson(sendMsg);
             // The body is sent as JSON for the game id kept on UIGame5Root.
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, BUY_JACKPOT_MESSAGE_ID, globalData);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, BUY_JACKPOT_MESSAGE_ID, globalData);
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace Game5
             // The network page is pushed here; the handler later pops S_WAITPAGE, not this one.
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY pak = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
-            pak.cmd = (int)ClientProto.enPkgCmdType.enPkgCmdType_Query_GameHistory;
+            pak.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY;
             pak.gameid = ((int)EnGameNameType.NAME_TYPE_FIVE).ToString();
             string sendContent = JsonUtility.ToJson(pak);
             NetworkManager.Send(sendContent, false);

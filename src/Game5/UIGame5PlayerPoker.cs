@@ -1781,7 +1781,7 @@ namespace Game5
                     string data = JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                     print("send message :" + data);
                     // Tapping sends the same last-card request in both phases.
-                    UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
                 }
             }
             else if(enCurHandleType == ECurHandleType.paizhuozi)
@@ -1790,7 +1790,7 @@ namespace Game5
                 CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new CS_SUBS_SHOW_LAST_CARD();
                 string data = JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                 print("send message :" + data);
-                UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
             }
             // The time of every tap is recorded, even when the state matched nothing, so the next
             // tap measures from it.

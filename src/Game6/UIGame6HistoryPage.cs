@@ -102,7 +102,7 @@ namespace Game6
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 cs_query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
-            cs_query.cmd = (int)ProtocolCmd.QUERY_GAMEHISTORY;
+            cs_query.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY_POKER7;
             cs_query.gameid = gameId.ToString();
             cs_query.roomid = roomId;
             string strJson = JsonUtility.ToJson(cs_query);

@@ -1185,7 +1185,7 @@ namespace Game7
             bet.betCount = CurOneChips;
 
             string str = JsonUtility.ToJson(bet);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_bet, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_BET, str);
         }
 
         /// <summary>
@@ -1224,7 +1224,7 @@ namespace Game7
             //序列化数据
             string str = JsonUtility.ToJson(bet);
             //发送
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_bet, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_BET, str);
         }
 
         /// <summary>
@@ -1238,7 +1238,7 @@ namespace Game7
                 SC_SUBS_SEND_BET_CONFIRM confirmData = new SC_SUBS_SEND_BET_CONFIRM();
                 //序列化消息
                 string str = JsonUtility.ToJson(confirmData);
-                UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_confirmbet, str);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_BET_CONFIRM, str);
             }
             else
             {
@@ -1258,7 +1258,7 @@ namespace Game7
             SC_SUBS_SEND_BET_CLEAR confirmData = new SC_SUBS_SEND_BET_CLEAR();
             //序列化消息
             string str = JsonUtility.ToJson(confirmData);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_BetClear, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_BET_CLEAR, str);
         }
 
         /// <summary>
@@ -1270,7 +1270,7 @@ namespace Game7
             SC_SUBS_SEND_BET_UNDO confirmData = new SC_SUBS_SEND_BET_UNDO();
             //序列化消息
             string str = JsonUtility.ToJson(confirmData);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_BetUndo, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_BET_UNDO, str);
         }
 
 
@@ -1283,7 +1283,7 @@ namespace Game7
             SC_SUBS_SEND_SAME_GAME confirmData = new SC_SUBS_SEND_SAME_GAME();
             //序列化消息
             string str = JsonUtility.ToJson(confirmData);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_BetSame, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_SAME_GAME, str);
         }
 
         /// <summary>
@@ -1307,7 +1307,7 @@ namespace Game7
             SC_SUBS_SEND_BET_2X confirmData = new SC_SUBS_SEND_BET_2X();
             //序列化消息
             string str = JsonUtility.ToJson(confirmData);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_Bet2x, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_SEND_BET_2X, str);
         }
         #endregion
 
@@ -1329,7 +1329,7 @@ namespace Game7
                     {
                         SC_SUBS_QUERY_ROW_HISTORY mData = new SC_SUBS_QUERY_ROW_HISTORY();
                         string str = JsonUtility.ToJson(mData);
-                        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_RowHistory, str);
+                        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY, str);
                         break;
                     }
             }
@@ -1380,7 +1380,7 @@ namespace Game7
             data.historyUniqueId = roomid;
 
             string str = JsonUtility.ToJson(data);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, CurGameId, (int)enSubCmd.enSubCmd_HistoryDetail, str);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail, str);
         }
         #endregion
 
@@ -1394,7 +1394,7 @@ namespace Game7
 
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             var req = new CS_CMD_ROOM_BACKLOBBY();
-            req.cmd = (int)command.CMD_ROOM_BACKLOBBY;
+            req.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string str2 = JsonUtility.ToJson(req);
             NetworkManager.Send(str2);
         }
@@ -1415,37 +1415,37 @@ namespace Game7
             bool revertRes = false;
             switch (data.iCmd)
             {
-                case (int)enSubCmd.enSubCmd_bet:
+                case (int)RouletteProto.command.SUBS_SEND_BET:
                     revertRes = ProcessNeedRevertGame(data.mBet.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_Bet2x:
+                case (int)RouletteProto.command.SUBS_SEND_BET_2X:
                     revertRes = ProcessNeedRevertGame(data.m2xBet.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_GameStart:
+                case (int)RouletteProto.command.SUBS_GAME_START:
                     revertRes = ProcessNeedRevertGame(data.mStart.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_BetSame:
+                case (int)RouletteProto.command.SUBS_SEND_SAME_GAME:
                     revertRes = ProcessNeedRevertGame(data.mSameBet.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_BetUndo:
+                case (int)RouletteProto.command.SUBS_SEND_BET_UNDO:
                     revertRes = ProcessNeedRevertGame(data.mUndoBet.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_Result:
+                case (int)RouletteProto.command.SUBS_GAME_RESULET:
                     revertRes = ProcessNeedRevertGame(data.mGameRes.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_BetClear:
+                case (int)RouletteProto.command.SUBS_SEND_BET_CLEAR:
                     revertRes = ProcessNeedRevertGame(data.mClearBet.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_GameStop:
+                case (int)RouletteProto.command.SUBS_GAME_STOP_BET:
                     revertRes = ProcessNeedRevertGame(data.mStopBet.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_GameDealing:
+                case (int)RouletteProto.command.SUBS_GAME_DEALING:
                     revertRes = ProcessNeedRevertGame(data.mDealing.logicSeq);
                     break;
-                case (int)enSubCmd.enSubCmd_confirmbet:
+                case (int)RouletteProto.command.SUBS_SEND_BET_CONFIRM:
                     revertRes = ProcessNeedRevertGameForConfirm(data.mConfirmBet.logicSeq, data.mConfirmBet.playerid);
                     break;
-                case (int)enSubCmd.enSubCmd_BetError:
+                case (int)RouletteProto.command.SUBS_BET_ERROR:
                     revertRes = ProcessNeedRevertGame(data.m_BetError.logicSeq);
                     break;
                 default:
@@ -1456,83 +1456,83 @@ namespace Game7
 
             switch (data.iCmd)
             {
-                case (int)enSubCmd.enSubCmd_bet:
+                case (int)RouletteProto.command.SUBS_SEND_BET:
                     {
                         ProcessBet(data.mBet);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_Bet2x:
+                case (int)RouletteProto.command.SUBS_SEND_BET_2X:
                     {
                         Process2xBet(data.m2xBet);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_BetUndo:
+                case (int)RouletteProto.command.SUBS_SEND_BET_UNDO:
                     {
                         ProcessUndoBet(data.mUndoBet);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_BetClear:
+                case (int)RouletteProto.command.SUBS_SEND_BET_CLEAR:
                     {
                         ProcessClearBet(data.mClearBet);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_BetSame:
+                case (int)RouletteProto.command.SUBS_SEND_SAME_GAME:
                     {
                         ProcessSameBet(data.mSameBet);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_GameStart:
+                case (int)RouletteProto.command.SUBS_GAME_START:
                     {
                         ProcessGameStart(data.mStart);
                         break;
                     }
 
-                case (int)enSubCmd.enSubCmd_GameStop:
+                case (int)RouletteProto.command.SUBS_GAME_STOP_BET:
                     {
                         ProcessGameStopBet(data.mStopBet);
                         break;
                     }
 
-                case (int)enSubCmd.enSubCmd_GameDealing:
+                case (int)RouletteProto.command.SUBS_GAME_DEALING:
                     {
                         ProcessGameDealing(data.mDealing);
                         break;
                     }
 
-                case (int)enSubCmd.enSubCmd_confirmbet:
+                case (int)RouletteProto.command.SUBS_SEND_BET_CONFIRM:
                     {
                         ProcessConfirmBet(data.mConfirmBet);
                         break;
                     }
 
-                case (int)enSubCmd.enSubCmd_Result:
+                case (int)RouletteProto.command.SUBS_GAME_RESULET:
                     {
                         ProcessGameRes(data.mGameRes);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_History:
+                case (int)RouletteProto.command.SUBS_QUERY_HISTORY:
                     {
 
 
                         ProcessHistory(data.mHistory);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_LeaveGame:
+                case (int)RouletteProto.command.SUBS_ROOM_BACKLOBBY:
                     {
                         ProcessLeaveGame(data.mLeaveGame);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_RowHistory:
+                case (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY:
                     {
                         ProcessRowHistory(data.mRowHistoy);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_HistoryDetail:
+                case (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail:
                     {
                         ProcessHistoryDetail(data.mHistoyDetail);
                         break;
                     }
-                case (int)enSubCmd.enSubCmd_BetError:
+                case (int)RouletteProto.command.SUBS_BET_ERROR:
                     {
                         ProcessBetError(data.m_BetError);
                         break;

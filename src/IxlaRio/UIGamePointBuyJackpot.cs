@@ -79,7 +79,7 @@ namespace IxlaRio
         {
             // The server reply is received only while this panel is enabled; replies that arrive
             // while it is disabled are missed.
-            NetworkManager.AddGSListerner("5", (int)DOMINO_SUBS_ACTION_DEFINE.SUBS_BUY_JACKPOT, HandBuyJackpotEvent);
+            NetworkManager.AddGSListerner("5", (int)DominoProto.command.SUBS_BUY_JACKPOT, HandBuyJackpotEvent);
 
             m500Button.onClick.AddListener(Handle500Event);
             m1000Button.onClick.AddListener(Handle1000Event);
@@ -88,7 +88,7 @@ namespace IxlaRio
 
         void OnDisable()
         {
-            NetworkManager.RemoveGSListerner("5", (int)DOMINO_SUBS_ACTION_DEFINE.SUBS_BUY_JACKPOT, HandBuyJackpotEvent);
+            NetworkManager.RemoveGSListerner("5", (int)DominoProto.command.SUBS_BUY_JACKPOT, HandBuyJackpotEvent);
 
             m500Button.onClick.RemoveListener(Handle500Event);
             m1000Button.onClick.RemoveListener(Handle1000Event);
@@ -143,7 +143,7 @@ namespace IxlaRio
             buyJackpot.jackpotVal = iCoin;
 
             var jsonStr = JsonUtility.ToJson(buyJackpot);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DOMINO_SUBS_ACTION_DEFINE.SUBS_BUY_JACKPOT, jsonStr);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_BUY_JACKPOT, jsonStr);
         }
 
         /// <summary>

@@ -298,7 +298,7 @@ namespace IxlaRio
             string message = string.Empty;
             if (isSitDown)
             {
-                message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_STANDUP { cmd = (int)enCmdOP.CS_CMD_ROOM_STANDUP });
+                message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_STANDUP { cmd = (int)ClientProto.command.CMD_ROOM_STANDUP });
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
                 NetworkManager.Send(message, false);
             }
@@ -413,7 +413,7 @@ namespace IxlaRio
             if (eType == enBoxType.OK)
             {
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-                string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)enCmdOP.CS_CMD_ROOM_BACKLOBBY });
+                string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY });
                 NetworkManager.Send(message, false);
             }
         }

@@ -124,7 +124,7 @@ namespace IxlaRio
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY cmd = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
-            cmd.cmd = (int)ClientProto.enCommand.CS_CMD_QUERY_GAMEHISTORY;
+            cmd.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY;
             // The query is sent as JSON text through the network manager; the reply arrives later
             // through the GetHistory event, not as a return value.
             cmd.gameid = "5";

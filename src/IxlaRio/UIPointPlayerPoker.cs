@@ -1797,7 +1797,7 @@ namespace IxlaRio
                         DominoProto.CS_SUBS_SHOW_LAST_CARD cS_SUBS_SHOW_LAST_CARD = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                         string str = JsonUtility.ToJson(cS_SUBS_SHOW_LAST_CARD);
                         print("send message :" + str);
-                        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)CommonCommand.CS_SUBS_SHOW_LAST_CARD, str);
+                        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, str);
                     }
                     mOnclickTimeFirst = mOnclickTimeSecond;
                     break;
@@ -1806,7 +1806,7 @@ namespace IxlaRio
                     DominoProto.CS_SUBS_SHOW_LAST_CARD cS_SUBS_SHOW_LAST_CARD2 = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
                     string str2 = JsonUtility.ToJson(cS_SUBS_SHOW_LAST_CARD2);
                     print("send message :" + str2);
-                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)CommonCommand.CS_SUBS_SHOW_LAST_CARD, str2);
+                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, str2);
                     break;
                 default:
                     break;
