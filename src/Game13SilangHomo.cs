@@ -186,7 +186,7 @@ public class Game13SilangHomo : GameIDManager
                         // The box is popped before sending so the network page pushed by SendBet
                         // sits on top.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                        if (x == enBoxType.enConfirm)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             this.SendBet();
@@ -205,7 +205,7 @@ public class Game13SilangHomo : GameIDManager
                 {
                     mbox2.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
                     {
-                        if (x == enBoxType.enConfirm)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }
@@ -275,7 +275,7 @@ public class Game13SilangHomo : GameIDManager
             });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // Shows the network page until the server's reply arrives.
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", 1, jsonData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, jsonData);
     }
 
     private void WriteDownAllMoney()

@@ -22,7 +22,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mSendBet = bet;
             // Only the Game6 card-poker handlers call ProcessLogicSeq, and they do so before the
             // event is raised. Any subscriber therefore runs after the sequence number has been
@@ -32,7 +32,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // All game messages share the single Games_DigDig event and are told apart only by the
             // args type and iCmd. A new handler must set both, or the game screens cannot route
             // the message.
-            GlobalEventNotify.GetInstance ().SetEvent (Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     ///////////////GAME6///////////
@@ -43,10 +43,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_BET>(msg.body.privatedata);
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_BET_FOLD;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_BET_FOLD;
             mGame1_EventArgs_GameMsg.mSendBet = bet;
             ProcessLogicSeq(bet.logicSeq); 
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -63,10 +63,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             Poker7Proto.SC_SUBS_SEND_HAND_CARD bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_SEND_HAND_CARD;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_HAND_CARD;
             mGame1_EventArgs_GameMsg.mSendHandCard = bet;
              ProcessLogicSeq (bet.logicSeq);
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -84,10 +84,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
 
 			Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_COMP_CARDS_RES;
+			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_COMP_CARDS_RES;
 			mGame1_EventArgs_GameMsg.mCompCardsRes = bet;
 			ProcessLogicSeq (bet.logicSeq);
-			GlobalEventNotify.GetInstance ().SetEvent (Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+			GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 		}
 
 	}
@@ -104,12 +104,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			Poker7Proto.SC_SUBS_COMP_CARDS_RES bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
 
 			Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_COMP_CARDS_SAVE;
+			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE;
 			// A different field from the one the compare-result handler fills, so both payloads
 			// can be told apart by the reader.
 			mGame1_EventArgs_GameMsg.mCompCardsRes2 = bet;
 			ProcessLogicSeq (bet.logicSeq);
-			GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+			GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 		}
 
 	}
@@ -124,10 +124,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_GAME_START bet = JsonUtility.FromJson<Poker7Proto.SC_SUBS_GAME_START>(msg.body.privatedata);
 
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg ();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_GAME_START;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mGameStart = bet;
             ProcessLogicSeq (bet.logicSeq);
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -144,9 +144,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Poker7Proto.SC_SUBS_ROOM_BACKLOBBY game = JsonUtility.FromJson<Poker7Proto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
 
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_ROOM_BACKLOBBY;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mBackLobby = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -161,9 +161,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             Poker7Proto.SC_SUBS_REFRESH_BALANCE re = JsonUtility.FromJson<Poker7Proto.SC_SUBS_REFRESH_BALANCE>(msg.body.privatedata);
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7_Cmds.POKER_SUBS_REFRESH_BALANCE;
+            mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_REFRESH_BALANCE;
             mGame1_EventArgs_GameMsg.mRefreshBalance = re;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
 
         }
 
@@ -179,9 +179,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -193,9 +193,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_ROOM_BACKLOBBY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
            
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.ROOM_BACKLOBBY;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -210,9 +210,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_2X game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_2X>(msg.body.privatedata);
            
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_DOUBLE;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_2X;
             mGame1_EventArgs_GameMsg.m2xBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleUndoBet_Game7(JsonMessage jsonMsg)
@@ -223,9 +223,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_UNDO game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_UNDO>(msg.body.privatedata);
           
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_UNDO;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -239,9 +239,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_SAME_GAME game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_SAME_GAME>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_SAME;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_SAME_GAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -253,9 +253,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CLEAR game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CLEAR>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_CLEAR;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -267,9 +267,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_START game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_START>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_START;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -281,9 +281,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_SEND_BET_CONFIRM game = JsonUtility.FromJson<RouletteProto.SC_SUBS_SEND_BET_CONFIRM>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.SEND_BET_CONFIRM;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -295,9 +295,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_RESULET game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_RESULET>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_RESULT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -311,9 +311,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_DEALING game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_HANDLING;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -325,9 +325,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_GAME_STOP_BET game = JsonUtility.FromJson<RouletteProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.GAME_STOP_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -342,9 +342,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY;
             mGame1_EventArgs_GameMsg.mHistory = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -365,7 +365,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mEventArgs_QueryRoomList_Game1.mQueryRoomListRes = game;
             // The room list does not go to Games_DigDig. It goes to a dedicated per-game event, so
             // a subscriber only needs to listen for that one list.
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_QUERY_ROOMLIST_FOR_GAME_7, (object)mEventArgs_QueryRoomList_Game1);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, (object)mEventArgs_QueryRoomList_Game1);
         }
     }
     void HandleHistoryRowEvent_Game7(JsonMessage jsonMsg)
@@ -376,9 +376,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_ROW_HISTORY_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleHistoryDetailEvent_Game7(JsonMessage jsonMsg)
@@ -389,9 +389,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_DETAIL_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -406,9 +406,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_BET_ERROR game = JsonUtility.FromJson<RouletteProto.SC_SUBS_BET_ERROR>(msg.body.privatedata);
 
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_BET_ERROR_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_BET_ERROR;
             mGame1_EventArgs_GameMsg.m_BetError = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     ///////////////end game 7 
@@ -428,7 +428,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_QUERY_ROOMLIST game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             EventArgs_QueryRoomList_Game12 mEventArgs_QueryRoomList_Game2 = new EventArgs_QueryRoomList_Game12();
             mEventArgs_QueryRoomList_Game2.mQueryRoomListRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_QUERY_ROOMLIST_FOR_GAME_12, (object)mEventArgs_QueryRoomList_Game2);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, (object)mEventArgs_QueryRoomList_Game2);
         }
     }
     /// <summary>
@@ -447,7 +447,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_ROOMLIST game = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             EventArgs_QueryRoomList_Game13 mEventArgs_QueryRoomList_Game2 = new EventArgs_QueryRoomList_Game13();
             mEventArgs_QueryRoomList_Game2.mQueryRoomListRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_QUERY_ROOMLIST_FOR_GAME_13, (object)mEventArgs_QueryRoomList_Game2);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, (object)mEventArgs_QueryRoomList_Game2);
         }
     }
 
@@ -466,7 +466,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY readdata = jsonMsg.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
             EventArgs_LeaveRoulette mEventArgs_LevealobbyData1 = new EventArgs_LeaveRoulette();
             mEventArgs_LevealobbyData1.mLeaveLobby = readdata;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.EVENT_ROULETTE_LEAVEGAME, (object)mEventArgs_LevealobbyData1);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, (object)mEventArgs_LevealobbyData1);
 
         }
 
@@ -484,9 +484,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -498,9 +498,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_CONFIRM game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CONFIRM>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_CONFIRM;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleUndoBet_Game12(JsonMessage jsonMsg)
@@ -511,9 +511,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_UNDO game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_UNDO>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_UNDO;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleClearBet_Game12(JsonMessage jsonMsg)
@@ -524,9 +524,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_CLEAR game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_CLEAR>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_CLEAR;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleSameBet_Game12(JsonMessage jsonMsg)
@@ -537,9 +537,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_SAME_GAME game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_SAME_GAME>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_SAME;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_SAME_GAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void Handle2xBet_Game12(JsonMessage jsonMsg)
@@ -550,9 +550,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_SEND_BET_2X game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_SEND_BET_2X>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_SEND_BET_DOUBLE;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_2X;
             mGame1_EventArgs_GameMsg.m2xBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleCompGameRes_Game12(JsonMessage jsonMsg)
@@ -563,9 +563,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_RESULET game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_RESULET>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_RESULET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameStart_Game12(JsonMessage jsonMsg)
@@ -576,9 +576,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_START game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_START>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_START;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameStopBet_Game12(JsonMessage jsonMsg)
@@ -589,9 +589,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_STOP_BET game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_STOP_BET>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_STOP_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameDealing_Game12(JsonMessage jsonMsg)
@@ -602,9 +602,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_GAME_DEALING game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_GAME_DEALING>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_GAME_DEALING;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     void HandleLeave_Game12(JsonMessage jsonMsg)
@@ -615,9 +615,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_ROOM_BACKLOBBY game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_ROOM_BACKLOBBY>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_ROOM_BACKLOBBY;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -632,16 +632,16 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_QUERY_BALL_LIST game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_BALL_LIST>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game12_Cmds.SC_SUBS_QUERY_BALL_LIST;
+            mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_QUERY_BALL_LIST;
             mGame1_EventArgs_GameMsg.mHistory = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
 
     /// <summary>
     /// Game12 row history reuses the roulette payload type and the Request_Cmds command value
     /// rather than Game12_Cmds. Subscribers have to match it against
-    /// Request_Cmds.QUERY_ROW_HISTORY_EVENT.
+    /// (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY.
     /// </summary>
     void HandleHistoryRowEvent_Game12(JsonMessage jsonMsg)
     {
@@ -653,9 +653,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_ROW_HISTORY game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_ROW_HISTORY>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_ROW_HISTORY_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -670,9 +670,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             RouletteProto.SC_SUBS_QUERY_HISTORY_Detail game = JsonUtility.FromJson<RouletteProto.SC_SUBS_QUERY_HISTORY_Detail>(msg.body.privatedata);
 
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_HISTORY_DETAIL_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -689,9 +689,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             // This value comes from Request_Cmds, not Game12_Cmds, so it could equal an unrelated
             // Game12_Cmds value. The args type alone does not settle which command this is.
-            mGame1_EventArgs_GameMsg.iCmd = (int)Request_Cmds.QUERY_BET_ERROR_EVENT;
+            mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_BET_ERROR;
             mGame1_EventArgs_GameMsg.m_BetError = game;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
     }
     //game 12 end//
@@ -705,9 +705,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_SEND_BET bet = JsonUtility.FromJson<SICBOProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
 
             Game13_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game13_EventArgs_GameMsg();
-            mGame1_EventArgs_GameMsg.iCmd = (int)Game13_Cmds.SC_SUBS_SEND_BET;
+            mGame1_EventArgs_GameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
-            GlobalEventNotify.GetInstance().SetEvent(Global_GameEvents.Games_DigDig, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
         }
 
     }

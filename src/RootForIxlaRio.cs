@@ -358,14 +358,14 @@ public class RootForIxlaRio : MonoBehaviour
 
         // Each subscription here has a matching unsubscribe in OnDestroy. Add and remove them in
         // pairs, or handlers will run on a destroyed screen.
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_UPDATE_ROOM_DATE, HandleUpdateRoomDataEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_GAME_MESSAGE, HandleGameMessageEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_SITDOWN, HandleUpdateSitdownEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_STANDUP, HandleUpdateStandUpEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_ROOM_REVERT, HandleRoomRevertEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_FAIL, HandleJackpotPushEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_SUCCESSFULLY, HandleJackpotPushEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
         mGameResultControl.OnShowPlayerCard += ShowPlayerCard;
         mGameResultControl.OnShowPot += ShowPot;
@@ -487,14 +487,14 @@ public class RootForIxlaRio : MonoBehaviour
         // The without-create accessor is used so teardown does not build a new notifier.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_UPDATE_ROOM_DATE, HandleUpdateRoomDataEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_GAME_MESSAGE, HandleGameMessageEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_SITDOWN, HandleUpdateSitdownEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_STANDUP, HandleUpdateStandUpEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_ROOM_REVERT, HandleRoomRevertEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_FAIL, HandleJackpotPushEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventId.EVENT_BUY_JACKPOT_SUCCESSFULLY, HandleJackpotPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, HandleRoomCountdownEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
         }
         if (mGameResultControl != null)
@@ -589,12 +589,12 @@ public class RootForIxlaRio : MonoBehaviour
     private void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_Ok)
+        if (eType == enBoxType.OK)
         {
             GameManager.GetInstance().func = enFunc.enFunc_DominoPage;
             GameManager.GetInstance().gameID = mGameID;
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-            string json = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)enCommand.CMD_CS_ROOM_BACKLOBBY });
+            string json = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY() { cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY });
             NetworkManager.Send(json, false);
         }
     }
@@ -2623,32 +2623,32 @@ public class RootForIxlaRio : MonoBehaviour
     private void HandleGameMessageEvent(int iEventID, System.Object args)
     {
         Game5_EventArgs_GameMsg gameMsgArgs = (Game5_EventArgs_GameMsg)args;
-        enCommand enCmd = (enCommand)gameMsgArgs.iCmd;
+        DominoProto.command enCmd = (DominoProto.command)gameMsgArgs.iCmd;
         bool isUpdateRoom = false;
         switch (enCmd)
         {
-            case enCommand.CMD_SC_ADD_CHIPS:
+            case DominoProto.command.SUBS_ADD_CHIPS:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mAddChips.logicSeq);
                 break;
-            case enCommand.CMD_SC_GAME_START:
+            case DominoProto.command.SUBS_GAME_START:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mGameStart.logicSeq);
                 break;
-            case enCommand.CMD_SC_SEND_HAND_CARD:
+            case DominoProto.command.SUBS_SEND_HAND_CARD:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mSendHandCard.logicSeq);
                 break;
-            case enCommand.CMD_SC_SEND_PUBLIC_CARD:
+            case DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mSendPublicCard.logicSeq);
                 break;
-            case enCommand.CMD_SC_NOTICE_BET:
+            case DominoProto.command.SUBS_NOTICE_BET:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mNoticeBet.logicSeq);
                 break;
-            case enCommand.CMD_SC_SEND_BET:
+            case DominoProto.command.SUBS_SEND_BET:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mSendBet.logicSeq);
                 break;
-            case enCommand.CMD_SC_COMP_CARDS_RES:
+            case DominoProto.command.SUBS_COMP_CARDS_RES:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mCompCardsRes.logicSeq);
                 break;
-            case enCommand.CMD_SC_UPDATE_POTLIST:
+            case DominoProto.command.SUBS_UPDATE_POTLIST:
                 isUpdateRoom = ProcessNeedRevertGame(gameMsgArgs.mUpdatePotlist.logicSeq);
                 break;
         }
@@ -2659,34 +2659,34 @@ public class RootForIxlaRio : MonoBehaviour
 
         switch (enCmd)
         {
-            case enCommand.CMD_SC_ADD_CHIPS:
+            case DominoProto.command.SUBS_ADD_CHIPS:
                 ProcessAddChips(gameMsgArgs.mAddChips);
                 break;
-            case enCommand.CMD_SC_GAME_START://开始游戏
+            case DominoProto.command.SUBS_GAME_START://开始游戏
                 ProcessGameStart(gameMsgArgs.mGameStart);
                 break;
-            case enCommand.CMD_SC_SEND_HAND_CARD:
+            case DominoProto.command.SUBS_SEND_HAND_CARD:
                 ProcessSendHandCard(gameMsgArgs.mSendHandCard);
                 break;
-            case enCommand.CMD_SC_SEND_PUBLIC_CARD:
+            case DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 break;
-            case enCommand.CMD_SC_NOTICE_BET:
+            case DominoProto.command.SUBS_NOTICE_BET:
                 ProcessNoticeBet(gameMsgArgs.mNoticeBet);
                 break;
-            case enCommand.CMD_SC_SEND_BET:
+            case DominoProto.command.SUBS_SEND_BET:
                 ProcessSendBet(gameMsgArgs.mSendBet);
                 break;
-            case enCommand.CMD_SC_COMP_CARDS_RES:
+            case DominoProto.command.SUBS_COMP_CARDS_RES:
                 ProcessCompCardsRes(gameMsgArgs.mCompCardsRes);
                 break;
-            case enCommand.CMD_SC_GAME_MUTE:
+            case DominoProto.command.SUBS_GAME_MUTE:
                 break;
-            case enCommand.CMD_SC_GAME_STATUS:
+            case DominoProto.command.SUBS_GAME_STATUS:
                 break;
-            case enCommand.CMD_SC_UPDATE_POTLIST:
+            case DominoProto.command.SUBS_UPDATE_POTLIST:
                 ProcessUpdatePotList(gameMsgArgs.mUpdatePotlist);
                 break;
-            case enCommand.CMD_SC_SHOW_LAST_CARD://个人消息
+            case DominoProto.command.SUBS_SHOW_LAST_CARD://个人消息
                 ProcessCardFly(gameMsgArgs.mShowLastCard);
                 break;
         }

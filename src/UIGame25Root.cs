@@ -302,9 +302,9 @@ public class UIGame25Root : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().LoadNostrumGemsSoundFromAssetBundle();
         LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_BG), true);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_UpdateRoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_GameMessage, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         UpdateRoom();
     }
 
@@ -360,9 +360,9 @@ public class UIGame25Root : MonoBehaviour
 
     void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_UpdateRoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_GameMessage, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
     }
 
     void HandleUpdateRoomDataEvent(int iEventID, object args)
@@ -380,15 +380,15 @@ public class UIGame25Root : MonoBehaviour
         bool needRevert = false;
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageCode.SC_SUBS_GAME_START:
+            case (int)NostrumProto.command.SUBS_GAME_START:
                 needRevert = ProcessNeedRevertGame(mArgs.mStart.logicSeq);
                 break;
-            case (int)GameMessageCode.SC_SUBS_REFRESH_BALANCE:
+            case (int)NostrumProto.command.SUBS_REFRESH_BALANCE:
                 needRevert = ProcessNeedRevertGame(mArgs.mRefreshBalance.logicSeq);
                 break;
-            case (int)GameMessageCode.Leave:
+            case (int)NostrumProto.command.SUBS_LEAVE:
                 break;
-            case (int)GameMessageCode.SC_SUBS_HOLD_REEL:
+            case (int)NostrumProto.command.SUBS_HOLD_REEL:
                 needRevert = ProcessNeedRevertGame(mArgs.mHoldReel.logicSeq);
                 break;
              
@@ -399,13 +399,13 @@ public class UIGame25Root : MonoBehaviour
         }
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageCode.SC_SUBS_GAME_START:
+            case (int)NostrumProto.command.SUBS_GAME_START:
                 ProcessGameStart(mArgs.mStart);
                 break;
-            case (int)GameMessageCode.Leave:
+            case (int)NostrumProto.command.SUBS_LEAVE:
                 ProcessBackLobby(mArgs.mLeave);
                 break;
-            case (int)GameMessageCode.SC_SUBS_HOLD_REEL:
+            case (int)NostrumProto.command.SUBS_HOLD_REEL:
                 ProcessSkipCardAni();
                 break;
         }
@@ -1364,7 +1364,7 @@ public class UIGame25Root : MonoBehaviour
     private void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
@@ -1374,7 +1374,7 @@ public class UIGame25Root : MonoBehaviour
 
             CS_CMD_ROOM_BACKLOBBY mBackLobby = new CS_CMD_ROOM_BACKLOBBY();
 
-            mBackLobby.cmd = (int)command.CS_CMD_ROOM_BACKLOBBY;
+            mBackLobby.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string JsonString = JsonUtility.ToJson(mBackLobby);
 
             NetworkManager.Send(JsonString, false);
@@ -1411,7 +1411,7 @@ public class UIGame25Root : MonoBehaviour
         CS_SUBS_GAME_START tempStart = new CS_SUBS_GAME_START();
         tempStart.iBet = (int)totelBetN;
         string msg = JsonUtility.ToJson(tempStart);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, mGameId, (int)GameMessageCode.CS_SUBS_GAME_START, msg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)NostrumProto.command.SUBS_GAME_START, msg);
         mLogicSeq++;
     }
 
@@ -1424,7 +1424,7 @@ public class UIGame25Root : MonoBehaviour
         CS_SUBS_HOLD_REEL tempHold = new CS_SUBS_HOLD_REEL();
         tempHold.reel = 0;
         string msg = JsonUtility.ToJson(tempHold);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "25", (int)GameMessageCode.CS_SUBS_HOLD_REEL, msg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "25", (int)NostrumProto.command.SUBS_HOLD_REEL, msg);
         mLogicSeq++;
     }
 

@@ -281,8 +281,8 @@ namespace Game18
             // is read as a game message.
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
             //事件
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEventDefine.enEvent_ReceiveGameMsg, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEventDefine.enEvent_EnterRoomSucceed, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             //默认关闭规则页面
             CloseRulePage();
             //加载房间消息数据
@@ -335,8 +335,8 @@ namespace Game18
             // example when the application quits and the singleton is already gone.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(enEventDefine.enEvent_ReceiveGameMsg, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(enEventDefine.enEvent_EnterRoomSucceed, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             // The exit box is only referenced here, not popped. Popping it is left to the page
             // stack.
@@ -633,7 +633,7 @@ namespace Game18
                     ProcessRefreshBalance(gameMsg.mRefreshBalance);
                     break;
                 //跳过滚动
-                case (int)CashCoveProto.command.SUBS_GAME_SURE_SCROLLCARD:
+                case (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT:
                     ProgressWhrilSkip();
                     break;
             }
@@ -2179,7 +2179,7 @@ namespace Game18
         {
             CashCoveProto.CS_SUBS_SET_AUTO_TIMES skip = new CashCoveProto.CS_SUBS_SET_AUTO_TIMES();
             string sendMsg = JsonUtility.ToJson(skip);
-            int cmd = (int)CashCoveProto.command.SUBS_GAME_SURE_SCROLLCARD;
+            int cmd = (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, sendMsg);
         }
         #endregion
@@ -2283,9 +2283,9 @@ namespace Game18
                     mp.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL
                         , LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE)
                         , LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE)
-                        , delegate (UIMessageBoxPage.enBoxType x)
+                        , delegate (enBoxType x)
                         {
-                            if (x == UIMessageBoxPage.enBoxType.enBoxType_OK)
+                            if (x == enBoxType.OK)
                             {
                                 SendLeaveGame();
                             }

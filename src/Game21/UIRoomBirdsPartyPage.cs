@@ -37,7 +37,7 @@ namespace Game21
             this.SetPlayerChipsShow(queryRoomListEventArgs.mQueryRoomListRes.showJetton);
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(
-                (int) GlobalEventNotify.EventType.LobbyHallQueryRoomListUpdateFinish, null);
+                (int) GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
 
             if (!string.IsNullOrEmpty(queryRoomListRes.willShowMessage))
             {
@@ -136,7 +136,7 @@ namespace Game21
         protected override void SendLobbyWordRequest()
         {
             ClientProto.CS_CMD_LOBBY_WORD_GAME data = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-            data.cmd = (int) ENUM_CLIENT_COMMAND2.CC2_LOBBY_WORD_GAME;
+            data.cmd = (int) ClientProto.command.CMD_LOBBY_WORD_GAME;
             data.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             data.body.gameId = ((int) enGameID.GAMEID_BIRDSPARTY).ToString();
 
