@@ -1,0 +1,10 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class SC_CMD_JACKPOT_BUY_FALSE
+	{
+		public int cmd;
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class CS_CMD_LOGIN_OUT
+	{
+		public int cmd;
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class CS_LANGUAGE_CHOOSE
+	{
+		public int cmd;
+		public int language;
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class Dragon5SoltInfo
+	{
+		public long grandJackpot;
+		public long majorJackPot;
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class GameDefineInfo
+	{
+		public string gameid;
+		public string name;
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class RoomPlayerCount
+	{
+		public string startRoomId;
+		public string count;
+	}
+}

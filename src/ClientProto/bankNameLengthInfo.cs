@@ -1,0 +1,11 @@
+using System;
+
+namespace ClientProto
+{
+	[Serializable]
+	public class bankNameLengthInfo
+	{
+		public string bankName;
+		public int accNumberLength;
+	}
+}
