@@ -55,14 +55,13 @@ namespace GameServer
 			map[(int)command.CMD_QUERY_GAMEHISTORY_SAKONG] = History;
 			map[(int)command.CMD_CHAT] = Chat;
 			// Rooms: the game of the request's gameid answers (Games/Game.cs).
-			map[(int)command.CMD_QUERY_ROOMLIST] = (w, s, m) => Game.Get((string)m["body"]?["gameid"] ?? "4").QueryRoomList(w, s, (int?)m["body"]?["roomtype"] ?? 0);
-			map[(int)command.CMD_ROOM_ENTER] = (w, s, m) => Game.Get((string)m["body"]?["gameid"]).Enter(w, s, (string)m["body"]?["roomid"], (long?)m["body"]?["takeInJetton"] ?? 0);
+			map[(int)command.CMD_QUERY_ROOMLIST] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"] ?? "4").QueryRoomList(w, s, (int?)m["body"]?["roomtype"] ?? 0);
+			map[(int)command.CMD_ROOM_ENTER] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"]).Enter(w, s, (string)m["body"]?["roomid"], (long?)m["body"]?["takeInJetton"] ?? 0);
 			map[(int)command.CMD_AUTO_SITDOWN] = AutoSitDown;
 			map[(int)command.CMD_QUICKSEAT_INFO] = QuickSeatInfo;
-			map[(int)command.CMD_ROOM_SITDOWN] = (w, s, m) => InRoom(s)?.SitDown(w, s, (long?)m["body"]?["takeInJetton"] ?? 0);
-			map[(int)command.CMD_ROOM_STANDUP] = (w, s, m) => InRoom(s)?.StandUp(w, s);
-			map[(int)command.CMD_ROOM_BACKLOBBY] = (w, s, m) => (InRoom(s) ?? Game.Get("4")).Leave(w, s);
-			map[(int)command.CMD_GAME_MESSAGE] = GameMessage;
+			map[(int)command.CMD_ROOM_SITDOWN] = (w, s, m) => InRoom(w, s)?.SitDown(w, s, (long?)m["body"]?["takeInJetton"] ?? 0);
+			map[(int)command.CMD_ROOM_STANDUP] = (w, s, m) => InRoom(w, s)?.StandUp(w, s);
+			map[(int)command.CMD_ROOM_BACKLOBBY] = (w, s, m) => (InRoom(w, s) ?? w.Games.Get("4")).Leave(w, s);
 			// Bank
 			map[(int)command.CMD_QUERY_BANK_RULES] = BankRules;
 			map[(int)command.CMD_QUERY_BANK] = QueryBank;
@@ -89,6 +88,11 @@ namespace GameServer
 			{
 				return false;
 			}
+			if (cmd == (int)command.CMD_GAME_MESSAGE)
+			{
+				Game game = world.Games.Get((string)msg["gameid"]);
+				return game != null && game.Message(world, session, (int?)msg["subcmd"] ?? 0, (string)msg["body"]?["privatedata"]);
+			}
 			Handler handler;
 			if (handlers.TryGetValue(cmd, out handler))
 			{
@@ -96,21 +100,12 @@ namespace GameServer
 				return true;
 			}
 			// Lobby commands of one game (its history, its lobby notice, ...) are answered by that game.
-			return Game.All.Any(game => game.Command(world, session, cmd, msg));
+			return world.Games.All.Any(game => game.Command(world, session, cmd, msg));
 		}
 
-		static Game InRoom(Session session)
+		static Game InRoom(World world, Session session)
 		{
-			return session.GameId == null ? null : Game.Get(session.GameId);
-		}
-
-		static void GameMessage(World world, Session session, JObject msg)
-		{
-			Game game = Game.Get((string)msg["gameid"]);
-			if (game == null || !game.Message(world, session, (int?)msg["subcmd"] ?? 0, (string)msg["body"]?["privatedata"]))
-			{
-				Console.WriteLine("game " + (string)msg["gameid"] + " has no answer for subcmd " + msg["subcmd"]);
-			}
+			return world.Games.Get(session.GameId);
 		}
 
 		static void Heartbeat(World world, Session session, JObject msg)
@@ -160,7 +155,7 @@ namespace GameServer
 				reply.body.isShowChat = true;
 				reply.body.isShowChat_game5 = true;
 				reply.body.isChips = false;
-				reply.body.gameId = Game.All.Select(g => int.Parse(g.Id)).ToArray();
+				reply.body.gameId = world.Games.All.Select(g => int.Parse(g.Id)).ToArray();
 			}
 			session.Send(reply);
 			if (reply.body.result)
@@ -168,7 +163,7 @@ namespace GameServer
 				SC_CMD_GAMELIST list = new SC_CMD_GAMELIST();
 				list.cmd = (int)command.CMD_GAMELIST;
 				list.body = new SC_CMD_GAMELIST_body();
-				list.body.gamelist = Game.All.Select(g => new GameDefineInfo { gameid = g.Id, name = g.Id }).ToArray();
+				list.body.gamelist = world.Games.All.Select(g => new GameDefineInfo { gameid = g.Id, name = g.Id }).ToArray();
 				session.Send(list);
 			}
 		}
@@ -326,7 +321,7 @@ namespace GameServer
 
 		static void PlayerCount(World world, Session session, JObject msg)
 		{
-			Game game = Game.Get((string)msg["body"]?["gameid"] ?? "4");
+			Game game = world.Games.Get((string)msg["body"]?["gameid"] ?? "4");
 			SC_CMD_QUERY_ROOM_PLAYER_COUNT reply = new SC_CMD_QUERY_ROOM_PLAYER_COUNT();
 			reply.cmd = (int)command.CMD_QUERY_ROOMPLAYERCOUNT;
 			reply.body = new SC_CMD_QUERY_ROOM_PLAYER_COUNT_body();
@@ -379,7 +374,7 @@ namespace GameServer
 		/// <summary>Seats the player in the first room of the game with a free chair: the seat arrives as the room's enter reply.</summary>
 		static void AutoSitDown(World world, Session session, JObject msg)
 		{
-			Game game = Game.Get((string)msg["body"]?["gameid"] ?? "4");
+			Game game = world.Games.Get((string)msg["body"]?["gameid"] ?? "4");
 			string roomId = game.RoomIds.FirstOrDefault(r => world.InRoom(game.Id, r).Count() < game.MaxMembers);
 			SC_CMD_AUTO_SITDOWN reply = new SC_CMD_AUTO_SITDOWN();
 			reply.cmd = (int)command.CMD_AUTO_SITDOWN;
@@ -395,7 +390,7 @@ namespace GameServer
 
 		static void QuickSeatInfo(World world, Session session, JObject msg)
 		{
-			Game game = Game.Get((string)msg["body"]?["gameid"] ?? "4");
+			Game game = world.Games.Get((string)msg["body"]?["gameid"] ?? "4");
 			SC_CMD_QUICKSEAT_INFO reply = new SC_CMD_QUICKSEAT_INFO();
 			reply.cmd = (int)command.CMD_QUERY_QUICKSEAT_INFO;
 			reply.body = game.QuickSeat(world);

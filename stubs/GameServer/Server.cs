@@ -24,6 +24,7 @@ namespace GameServer
 		readonly List<Session> sessions = new List<Session>();
 		readonly List<string> received = new List<string>();
 		readonly CancellationTokenSource stopping = new CancellationTokenSource();
+		Timer clock;
 
 		/// <summary>Raised on the connection's thread for each message that arrives, before it is answered.</summary>
 		public event Action<string> MessageReceived;
@@ -43,6 +44,7 @@ namespace GameServer
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			Task.Run(AcceptLoop);
+			clock = new Timer(_ => Tick(), null, 1000, 1000);
 			return this;
 		}
 
@@ -71,6 +73,7 @@ namespace GameServer
 		public void Dispose()
 		{
 			stopping.Cancel();
+			clock?.Dispose();
 			listener.Stop();
 			Session[] all;
 			lock (sessions) all = sessions.ToArray();
@@ -177,6 +180,25 @@ namespace GameServer
 				catch (Exception ex)
 				{
 					Console.WriteLine("cmd " + cmd + " failed: " + ex);
+				}
+			}
+		}
+
+		/// <summary>Each second, every game may move its rounds on (Game.Tick).</summary>
+		void Tick()
+		{
+			lock (World)
+			{
+				foreach (Games.Game game in World.Games.All)
+				{
+					try
+					{
+						game.Tick(World);
+					}
+					catch (Exception ex)
+					{
+						Console.WriteLine("game " + game.Id + " tick failed: " + ex);
+					}
 				}
 			}
 		}

@@ -58,6 +58,7 @@ namespace GameServer
 		public readonly List<Mail> Mails = new List<Mail>();
 		/// <summary>Sessions inside a game room (GameId and RoomId set).</summary>
 		public readonly List<Session> InRooms = new List<Session>();
+		public readonly Games.Registry Games = new Games.Registry();
 		int nextId = 10000;
 
 		public World()

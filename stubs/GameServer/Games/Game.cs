@@ -10,15 +10,11 @@ namespace GameServer.Games
 	/// One game of the server. The generic part answers the lobby's room list, entering, sitting,
 	/// standing and leaving for any gameid. A game that needs more (its own room list reply, the
 	/// room state in fixRoomPrivate, the messages of a round) is a subclass in Games/GameNN.cs with
-	/// a parameterless constructor: the registry finds it by reflection, nothing else is edited.
+	/// a parameterless constructor: the registry (Games) finds it by reflection, nothing else is
+	/// edited. Each server has its own instances, so a game may keep its rounds in fields.
 	/// </summary>
 	public class Game
 	{
-		/// <summary>The games the client has scenes for; each is offered in the game list.</summary>
-		static readonly string[] Offered = { "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "17", "18", "19", "20", "21", "25", "30", "40" };
-
-		static readonly Dictionary<string, Game> registry = Build();
-
 		protected static readonly Random Random = new Random();
 
 		public readonly string Id;
@@ -31,38 +27,6 @@ namespace GameServer.Games
 		public Game(string id)
 		{
 			Id = id;
-		}
-
-		public static IEnumerable<Game> All
-		{
-			get { return registry.Values.OrderBy(g => int.Parse(g.Id)); }
-		}
-
-		/// <summary>The game of that id: its own subclass, or the generic part.</summary>
-		public static Game Get(string id)
-		{
-			Game game;
-			if (id != null && !registry.TryGetValue(id, out game))
-			{
-				game = new Game(id);
-				registry[id] = game;
-			}
-			return id == null ? null : registry[id];
-		}
-
-		static Dictionary<string, Game> Build()
-		{
-			Dictionary<string, Game> games = new Dictionary<string, Game>();
-			foreach (string id in Offered)
-			{
-				games[id] = new Game(id);
-			}
-			foreach (Type type in typeof(Game).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Game)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null))
-			{
-				Game game = (Game)Activator.CreateInstance(type);
-				games[game.Id] = game;
-			}
-			return games;
 		}
 
 		public string[] RoomIds
@@ -228,6 +192,11 @@ namespace GameServer.Games
 			session.Send(reply);
 		}
 
+		/// <summary>Called once a second: a game whose rounds run on the server's clock pushes their phases from here.</summary>
+		public virtual void Tick(World world)
+		{
+		}
+
 		/// <summary>
 		/// Answers a game message (cmd CMD_GAME_MESSAGE) with the game's subcmd and its payload, the
 		/// JSON string the client put in body.privatedata. False when this game has no answer for it.
@@ -281,6 +250,50 @@ namespace GameServer.Games
 			member.jetton = session.Account.Balance;
 			member.chair = session.Chair;
 			return member;
+		}
+	}
+}
+
+namespace GameServer.Games
+{
+	/// <summary>The games of one server, by gameid: each game's own subclass, or the generic part.</summary>
+	public sealed class Registry
+	{
+		/// <summary>The games the client has scenes for; each is offered in the game list.</summary>
+		static readonly string[] Offered = { "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "17", "18", "19", "20", "21", "25", "30", "40" };
+
+		static readonly Type[] Subclasses = typeof(Game).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Game)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).ToArray();
+
+		readonly Dictionary<string, Game> games = new Dictionary<string, Game>();
+
+		public Registry()
+		{
+			foreach (string id in Offered)
+			{
+				games[id] = new Game(id);
+			}
+			foreach (Type type in Subclasses)
+			{
+				Game game = (Game)Activator.CreateInstance(type);
+				games[game.Id] = game;
+			}
+		}
+
+		public IEnumerable<Game> All
+		{
+			get { return games.Values.OrderBy(g => int.Parse(g.Id)); }
+		}
+
+		/// <summary>The game of that id; an id no game has gets the generic part.</summary>
+		public Game Get(string id)
+		{
+			Game game = null;
+			if (id != null && !games.TryGetValue(id, out game))
+			{
+				game = new Game(id);
+				games[id] = game;
+			}
+			return game;
 		}
 	}
 }
