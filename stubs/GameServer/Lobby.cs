@@ -61,6 +61,7 @@ namespace GameServer
 			map[(int)command.CMD_QUICKSEAT_INFO] = QuickSeatInfo;
 			map[(int)command.CMD_ROOM_SITDOWN] = (w, s, m) => InRoom(w, s)?.SitDown(w, s, (long?)m["body"]?["takeInJetton"] ?? 0);
 			map[(int)command.CMD_ROOM_STANDUP] = (w, s, m) => InRoom(w, s)?.StandUp(w, s);
+			map[(int)command.CMD_REVERT_GAME] = (w, s, m) => InRoom(w, s)?.Revert(w, s);
 			map[(int)command.CMD_ROOM_BACKLOBBY] = (w, s, m) => (InRoom(w, s) ?? w.Games.Get("4")).Leave(w, s);
 			// Bank
 			map[(int)command.CMD_QUERY_BANK_RULES] = BankRules;

@@ -59,6 +59,12 @@ namespace GameServer
 			get { lock (sessions) return sessions.Count; }
 		}
 
+		/// <summary>Creates an account that the client can log in to; null when the name is taken.</summary>
+		public Account AddAccount(string name, string password)
+		{
+			lock (World) return World.Register(name, password);
+		}
+
 		/// <summary>Sends a JSON text frame to every connected client.</summary>
 		public void Push(string json)
 		{

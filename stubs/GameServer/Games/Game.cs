@@ -116,14 +116,30 @@ namespace GameServer.Games
 			session.GameId = Id;
 			session.RoomId = roomId;
 			world.InRooms.Add(session);
+			SendRoom(world, session, false);
+		}
+
+		/// <summary>Answers CMD_REVERT_GAME, a client out of step with the room: the room is sent again, as on a reconnect.</summary>
+		public virtual void Revert(World world, Session session)
+		{
+			SendRoom(world, session, true);
+		}
+
+		/// <summary>The room enter reply: the room with its members, and the game's room state.</summary>
+		protected void SendRoom(World world, Session session, bool reconnect)
+		{
+			SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
+			reply.cmd = (int)command.CMD_ROOM_ENTER;
+			reply.body = new SC_CMD_ROOM_ENTER_body();
 			reply.body.result = true;
+			reply.body.isReconnect = reconnect;
 			reply.body.gameid = Id;
-			reply.body.roomid = roomId;
+			reply.body.roomid = session.RoomId;
 			reply.body.roomInfo = new RoomInfo();
-			reply.body.roomInfo.roomId = roomId;
+			reply.body.roomInfo.roomId = session.RoomId;
 			reply.body.roomInfo.maxmember = MaxMembers;
 			reply.body.roomInfo.fixRoomPrivate = Json.Write(RoomPrivate(world, session));
-			reply.body.memberlist = world.InRoom(Id, roomId).Where(s => s.Chair >= 0).Select(Member).ToArray();
+			reply.body.memberlist = world.InRoom(Id, session.RoomId).Where(s => s.Chair >= 0).Select(Member).ToArray();
 			session.Send(reply);
 		}
 
