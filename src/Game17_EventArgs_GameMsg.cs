@@ -12,11 +12,11 @@ public struct Game17_EventArgs_GameMsg
     public SC_SUBS_GAME_START_JACKPOT mStartJackpot;
     public SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON mJackpotTurnover;
     public SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON mChoiceDragon;
-    public SC_SUBS_LEAVE mLeave;
-    public SC_SUBS_BROAD_CHANGE_BET mChangeBet;
+    public SuperDragonProto.SC_SUBS_LEAVE mLeave;
+    public SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET mChangeBet;
     public SC_SUBS_GAMBLE_SELECT_START mGambleStart;
     public SC_SUBS_GAMBLE_SELECT mGambleSelect;
-    public SC_SUBS_SET_AUTO_TIMES mAutoTimes;
+    public SuperDragonProto.SC_SUBS_SET_AUTO_TIMES mAutoTimes;
     public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mHistoryDetail;
-    public SC_SUBS_REFRESH_BALANCE mRefreshBalance;
+    public SuperDragonProto.SC_SUBS_REFRESH_BALANCE mRefreshBalance;
 }

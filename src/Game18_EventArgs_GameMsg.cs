@@ -8,9 +8,9 @@ public struct Game18_EventArgs_GameMsg
     public int iCmd;
     public SC_SUBS_GAME_START mStart;
     public SC_SUBS_GAME_SMALLGAME_START mFreeGame;
-    public SC_SUBS_LEAVE mLeave;
-    public SC_SUBS_BROAD_CHANGE_BET mChangeBet;
-    public SC_SUBS_SET_AUTO_TIMES mAutoTimes;
+    public SuperDragonProto.SC_SUBS_LEAVE mLeave;
+    public SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET mChangeBet;
+    public SuperDragonProto.SC_SUBS_SET_AUTO_TIMES mAutoTimes;
     public SC_SUBS_QUERY_ROOM_HISTROY_DETAIL mHistoryDetail;
-    public SC_SUBS_REFRESH_BALANCE mRefreshBalance;
+    public SuperDragonProto.SC_SUBS_REFRESH_BALANCE mRefreshBalance;
 }

@@ -9,8 +9,8 @@ public struct Game20_EventArgs_GameMsg
     public SC_SUBS_GAME_START mStart;
     public SC_SUBS_LEAVE mLeave;
     public SC_SUBS_BROAD_CHANGE_BET mChangeBet;
-    public SC_SUBS_SET_AUTO_TIMES mAutoTimes;
+    public SuperDragonProto.SC_SUBS_SET_AUTO_TIMES mAutoTimes;
     public SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mHistoryDetail;
-    public SC_SUBS_REFRESH_BALANCE mRefreshBalance;
+    public SuperDragonProto.SC_SUBS_REFRESH_BALANCE mRefreshBalance;
     public SC_SUBS_HOLD_REEL mHoldReel;
 }

@@ -10,9 +10,9 @@ public struct Game30_EventArgs_GameMsg
     public SC_SUBS_HOLD_CARD mHoldCard;
     public SC_SUBS_GAMBLE_SELECT mSelect;
     public SC_SUBS_GAMBLE_SELECT_START mSelectStart;
-    public SC_SUBS_LEAVE mLeave;
+    public SuperDragonProto.SC_SUBS_LEAVE mLeave;
     public SC_SUBS_GM_MESSAGE mGmMessage;
-    public SC_SUBS_REFRESH_BALANCE mRefreshCoin;
+    public SuperDragonProto.SC_SUBS_REFRESH_BALANCE mRefreshCoin;
     public SC_SUBS_QUERY_JACKPOT mRefreshJackpot;
     public SC_SUBS_QUERY_ROOM_GAME_LOG mRoomGameLog;
 }

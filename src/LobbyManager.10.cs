@@ -257,7 +257,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             }
             else if (mObjectMsg.body.gameId == NostrumSuveniroGameDef.GameId)
             {
-                NostrumProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<NostrumProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
+                SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
                 Game25_EventArgs_GameMsg Msg = new Game25_EventArgs_GameMsg()
                 {
                     iCmd = 17,
@@ -422,7 +422,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE mObjectMsg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 
-            Dragons5Proto.SC_SUBS_LEAVE _subs_leave = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(mObjectMsg.body.privatedata);
+            SuperDragonProto.SC_SUBS_LEAVE _subs_leave = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(mObjectMsg.body.privatedata);
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
@@ -439,7 +439,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE mObjectMsg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 
-            Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET _subs_broad_change_bet = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(mObjectMsg.body.privatedata);
+            SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET _subs_broad_change_bet = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(mObjectMsg.body.privatedata);
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
@@ -505,7 +505,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE mObjectMsg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 
-            Dragons5Proto.SC_SUBS_SET_AUTO_TIMES _subs_set_auto_times = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(mObjectMsg.body.privatedata);
+            SuperDragonProto.SC_SUBS_SET_AUTO_TIMES _subs_set_auto_times = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(mObjectMsg.body.privatedata);
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {
@@ -522,7 +522,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE mObjectMsg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
 
-            Dragons5Proto.SC_SUBS_REFRESH_BALANCE _subs_update_info = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_REFRESH_BALANCE>(mObjectMsg.body.privatedata);
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE _subs_update_info = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(mObjectMsg.body.privatedata);
 
             Game17_EventArgs_GameMsg Msg_In = new Game17_EventArgs_GameMsg()
             {

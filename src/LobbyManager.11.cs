@@ -37,7 +37,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            CashCoveProto.SC_SUBS_LEAVE rls = JsonUtility.FromJson<CashCoveProto.SC_SUBS_LEAVE>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_LEAVE rls = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_LEAVE, mLeave = rls };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
         }
@@ -51,7 +51,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            CashCoveProto.SC_SUBS_BROAD_CHANGE_BET cs = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET cs = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_BROAD_CHANGE_BET, mChangeBet = cs };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
@@ -67,7 +67,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            CashCoveProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_PLAY1, mAutoTimes = autoTimes };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
@@ -83,7 +83,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            CashCoveProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<CashCoveProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() {
                 iCmd = CashCoveProto.SC_SUBS_COMMAND.CMD_GAMECASHCOVE_REFRESH_BALANCE,
                 mRefreshBalance = args
@@ -236,7 +236,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
             EventArgs_QueryRoomList_Game20 obj = new EventArgs_QueryRoomList_Game20() { mQueryRoomListRes = res };
             // Published under the Game19 room-list event type with an
             // EventArgs_QueryRoomList_Game20 payload. Listeners on that type receive both.
@@ -300,7 +300,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_PLAY1, mAutoTimes = autoTimes };
 
@@ -315,7 +315,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() {
                 iCmd = SuperDragonDeluxeProto.SC_SUBS_COMMAND.CMD_GAMESUPERDRAGONDELUXE_REFRESH_BALANCE,
                 mRefreshBalance = args
@@ -350,7 +350,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
             EventArgs_QueryRoomList_Game21 obj = new EventArgs_QueryRoomList_Game21() { mQueryRoomListRes = res };
             // Shares the Game19 room-list event type. The payload class
             // EventArgs_QueryRoomList_Game21 marks it as Game21.
@@ -398,7 +398,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            BirdsPartyProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_LEAVE, mLeave = res };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
         }
@@ -412,7 +412,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_BROAD_CHANGE_BET, mChangeBet = argv };
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_GameMsg, obj);//执行监听
@@ -428,7 +428,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_PLAY1, mAutoTimes = autoTimes };
 
@@ -445,7 +445,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            BirdsPartyProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
             Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() {
                 iCmd = BirdsPartyProto.SC_SUBS_COMMAND.CMD_GAMEBIRDSPARTY_REFRESH_BALANCE,
                 mRefreshBalance = args
@@ -494,7 +494,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            NostrumProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<NostrumProto.SC_SUBS_LEAVE>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
             obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_LEAVE;
             obj.mLeave = res;
@@ -510,7 +510,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            NostrumProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<NostrumProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
 
             EventArgs_QueryRoomList_Game25 obj = new EventArgs_QueryRoomList_Game25() { mQueryRoomListRes = res };
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(EventType.EventType_QueryRoomList_Game25, obj);
@@ -525,7 +525,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            NostrumProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<NostrumProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
+            SuperDragonProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
             Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
             obj.iCmd = NostrumProto.SC_SUBS_COMMAND.CMD_GAMENOSTRUM_STOPSHOW;
             obj.mHoldReel = res;

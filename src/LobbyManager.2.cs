@@ -548,7 +548,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             // The SC_SUBS_LEAVE payload is raised under the BACK_LOBBY command code.
-            var leave = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_LEAVE>(msg.body.privatedata);
+            var leave = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = Game30CommandsCode.SC_SUBS_BACK_LOBBY;
             args.mLeave = leave;
@@ -601,7 +601,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             var msg = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            var refreshMsg = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_REFRESH_BALANCE>(msg.body.privatedata);
+            var refreshMsg = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(msg.body.privatedata);
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = Game30CommandsCode.SC_SUBS_REFRESH_BALANCE;
             args.mRefreshCoin = refreshMsg;

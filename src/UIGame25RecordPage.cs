@@ -178,10 +178,10 @@ public class UIGame25RecordPage : MonoBehaviour
 
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)Game25_EventID.EventID_GameMsg, HandleGameMessageEvent);
 
-        NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
+        SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
         {
             cmd = (int)NostrumProto.SubHallCS_Cmd.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL,
-            body = new NostrumProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
+            body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
         };
         // On a parse failure TryParse leaves 0, and the request is still sent.
         int.TryParse(roomIdStr, out cs.body.roomId);
@@ -224,8 +224,8 @@ public class UIGame25RecordPage : MonoBehaviour
         Game25_EventArgs_GameMsg msg = (Game25_EventArgs_GameMsg)args;
         if (msg.iCmd == (int)NostrumProto.SubHallCS_Cmd.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL)
         {
-            NostrumProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body = msg.mHistoryDetail.body;
-            NostrumProto.BaseGameRecord pGameRecord = JsonUtility.FromJson<NostrumProto.BaseGameRecord>(body.recode.be);
+            SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body = msg.mHistoryDetail.body;
+            SuperDragonProto.BaseGameRecord pGameRecord = JsonUtility.FromJson<SuperDragonProto.BaseGameRecord>(body.recode.be);
             #region 横
             m_UniqueIdText.text = body.periode.ToString();
             m_GameIdText.text = "25";

@@ -189,7 +189,7 @@ public class UIGame25Root : MonoBehaviour
     private int mLogicSeq = 0;
     private float betArryintH = 0.0f;
     private float betArryintS = 0.0f;
-    private GameOddsUnit[] oddUnit = null;
+    private SuperDragonProto.GameOddsUnit[] oddUnit = null;
     private LineBase[] winLine = null;
     private Dictionary<int, int[]> winRecord = new Dictionary<int, int[]>();
     private Dictionary<int, int[]> winLins = new Dictionary<int, int[]>();
@@ -936,7 +936,7 @@ public class UIGame25Root : MonoBehaviour
     /// each entry's first symbol, key 1 the second and key 2 the third. Only up to three entries
     /// and three symbols each fit the fixed arrays.
     /// </summary>
-    public void SetWinRecord(SymbolList[] win, enMultipleType mulN)
+    public void SetWinRecord(SuperDragonProto.SymbolList[] win, enMultipleType mulN)
     {
         winRecord.Clear();
         int[] a = new int[3];
@@ -1010,7 +1010,7 @@ public class UIGame25Root : MonoBehaviour
     /// local account stores the returned coins, but only when they are above -999999999, and
     /// returns home if a game is showing.
     /// </summary>
-    private void ProcessBackLobby(SC_SUBS_LEAVE backLobby)
+    private void ProcessBackLobby(SuperDragonProto.SC_SUBS_LEAVE backLobby)
     {
         if (!backLobby.result)
         {
@@ -1408,7 +1408,7 @@ public class UIGame25Root : MonoBehaviour
             return;
 
         _isHavenSendGameStart = true;
-        CS_SUBS_GAME_START tempStart = new CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START tempStart = new SuperDragonProto.CS_SUBS_GAME_START();
         tempStart.iBet = (int)totelBetN;
         string msg = JsonUtility.ToJson(tempStart);
         UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, mGameId, (int)GameMessageCode.CS_SUBS_GAME_START, msg);
@@ -1421,7 +1421,7 @@ public class UIGame25Root : MonoBehaviour
     public void SendBtnStop()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_GAME_BTN));
-        CS_SUBS_HOLD_REEL tempHold = new CS_SUBS_HOLD_REEL();
+        SuperDragonProto.CS_SUBS_HOLD_REEL tempHold = new SuperDragonProto.CS_SUBS_HOLD_REEL();
         tempHold.reel = 0;
         string msg = JsonUtility.ToJson(tempHold);
         UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "25", (int)GameMessageCode.CS_SUBS_HOLD_REEL, msg);

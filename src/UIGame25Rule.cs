@@ -99,7 +99,7 @@ public class UIGame25Rule : MonoBehaviour
         pageTxtS.text = pageN + "/2";
         pageTxt.text = pageN + "/2";
     }
-    public void WriteData(NostrumProto.GameOddsUnit[] oddsUnits)
+    public void WriteData(SuperDragonProto.GameOddsUnit[] oddsUnits)
     { 
         for (int i = 0; i < oddsUnits.Length; i++)
         {

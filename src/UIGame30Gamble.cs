@@ -438,7 +438,7 @@ public class UIGame30Gamble : MonoBehaviour {
     /// Ends the gamble and sends the current stake, cast to int, as the bet.
     /// </summary>
     private void CloseGamble() {
-        CS_SUBS_GAME_START msg = new CS_SUBS_GAME_START {
+        SuperDragonProto.CS_SUBS_GAME_START msg = new SuperDragonProto.CS_SUBS_GAME_START {
             iBet = (int) myWinCoin
         };
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
@@ -628,7 +628,7 @@ public class UIGame30Gamble : MonoBehaviour {
     private IEnumerator SendBackBet(float time) {
         yield return new WaitForSeconds(time);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
-        JokerPokerProto.CS_SUBS_GAME_START nullMsg = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START nullMsg = new SuperDragonProto.CS_SUBS_GAME_START();
         nullMsg.iBet = (int)myWinCoin;
         Debug.Log("退出GAMBLE  " + myWinCoin);
         string reqMsg = JsonUtility.ToJson(nullMsg);

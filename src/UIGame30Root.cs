@@ -1537,7 +1537,7 @@ public class UIGame30Root : MonoBehaviour
         textMoney.text = MoneyConvert.GetThousandsSeparator(myMoney);
         textMoneyS.text = MoneyConvert.GetThousandsSeparator(myMoney);
     }
-    void ProcessBackLobbyEvent(JokerPokerProto.SC_SUBS_LEAVE gameStart)
+    void ProcessBackLobbyEvent(SuperDragonProto.SC_SUBS_LEAVE gameStart)
     {
         Debug.Log("收到返回房间的消息");
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
@@ -1623,7 +1623,7 @@ public class UIGame30Root : MonoBehaviour
         SetBounsNum((int)abc.localJackpotScore, (int)abc.onlineJackpotScore);
         SetBounsNumS((int)abc.localJackpotScore, (int)abc.onlineJackpotScore);
     }
-    void ProcessRefreshBalanceEvent(JokerPokerProto.SC_SUBS_REFRESH_BALANCE resBalance)
+    void ProcessRefreshBalanceEvent(SuperDragonProto.SC_SUBS_REFRESH_BALANCE resBalance)
     {
         UGUITools.Pop(UGUITools.S_NETWORKPAGE);
         SetMyMoney(resBalance.allPacketJetton);
@@ -1646,7 +1646,7 @@ public class UIGame30Root : MonoBehaviour
     /// <summary>
     /// Replaces the default pay ratios with the server's list for this table.
     /// </summary>
-    void SetOdds(JokerPokerProto.GameOddsUnit[] a)
+    void SetOdds(SuperDragonProto.GameOddsUnit[] a)
     {
         // The loop always runs 12 times. The server list must therefore have at least 12 entries,
         // and entries past 12 are ignored.
@@ -1833,7 +1833,7 @@ public class UIGame30Root : MonoBehaviour
             if (openOdd) { (oddsScroll.transform as RectTransform).DOSizeDelta(new Vector2(143, 0), 0.2f, false); openOdd = false; }
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_GAME_START));
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_GAME_BET));
-            JokerPokerProto.CS_SUBS_GAME_START sGamble = new JokerPokerProto.CS_SUBS_GAME_START();
+            SuperDragonProto.CS_SUBS_GAME_START sGamble = new SuperDragonProto.CS_SUBS_GAME_START();
             sGamble.iBet = myOdds;
             string sParam = JsonUtility.ToJson(sGamble);
             UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.CS_SUBS_GAME_START, sParam);
@@ -1857,7 +1857,7 @@ public class UIGame30Root : MonoBehaviour
     void SendJokerpotScore()
     {
         Debug.Log("发送查询jokerpot的消息");
-        JokerPokerProto.CS_SUBS_GAME_START jokerpotScore = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START jokerpotScore = new SuperDragonProto.CS_SUBS_GAME_START();
         // A bet of 0 in a game-start body is used as an empty payload for the jackpot query.
         jokerpotScore.iBet = 0;
         string sParam = JsonUtility.ToJson(jokerpotScore);
@@ -1868,7 +1868,7 @@ public class UIGame30Root : MonoBehaviour
     {
 
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
-        JokerPokerProto.CS_SUBS_GAME_START sGamble = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START sGamble = new SuperDragonProto.CS_SUBS_GAME_START();
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string sParam = JsonUtility.ToJson(sGamble);
@@ -1877,7 +1877,7 @@ public class UIGame30Root : MonoBehaviour
     void BtnCloseGmable()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
-        JokerPokerProto.CS_SUBS_GAME_START sGamble = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START sGamble = new SuperDragonProto.CS_SUBS_GAME_START();
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string sParam = JsonUtility.ToJson(sGamble);
@@ -1966,7 +1966,7 @@ public class UIGame30Root : MonoBehaviour
     void BtnSave()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
-        JokerPokerProto.CS_SUBS_GAME_START sGamble = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START sGamble = new SuperDragonProto.CS_SUBS_GAME_START();
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("发送保存钱币的消息:" + myWinCoin);
         string sParam = JsonUtility.ToJson(sGamble);
@@ -2357,7 +2357,7 @@ public class UIGame30Root : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        JokerPokerProto.CS_SUBS_GAME_START sGamble = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START sGamble = new SuperDragonProto.CS_SUBS_GAME_START();
         sGamble.iBet = (int)myWinCoin;
         Debug.Log("发送刷新钱币的消息");
         string sParam = JsonUtility.ToJson(sGamble);

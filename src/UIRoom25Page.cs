@@ -333,7 +333,7 @@ public class UIRoom25Page : MonoBehaviour
     /// Rebuilds the room-type buttons and the room lists from a server reply. A reply with a null
     /// roomList is ignored and the current screen stays as it is.
     /// </summary>
-    private void SetData(NostrumProto.SC_SUBS_QUERY_ROOMLIST roomList)
+    private void SetData(SuperDragonProto.SC_SUBS_QUERY_ROOMLIST roomList)
     {
         if (roomList.roomList == null)
         {
@@ -1115,7 +1115,7 @@ public class UIRoom25Page : MonoBehaviour
     void HandleQueryRoomListEvent(int iEventID, System.Object args)
     {
         EventArgs_QueryRoomList_Game25 eArgs = (EventArgs_QueryRoomList_Game25)args;
-        NostrumProto.SC_SUBS_QUERY_ROOMLIST roomList = eArgs.mQueryRoomListRes;
+        SuperDragonProto.SC_SUBS_QUERY_ROOMLIST roomList = eArgs.mQueryRoomListRes;
 
         UGUITools.Pop(UGUITools.S_WAITPAGE);
         if (roomList.willShowMessage != null && roomList.willShowMessage.Length > 0)

@@ -1,4 +1,3 @@
-using Protocol;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -289,7 +289,7 @@ public class UIRoomFivePage : MonoBehaviour
     {
         Debug.Log("发送查询jokerpot的消息");
         //发送jokerpot更新
-        JokerPokerProto.CS_SUBS_GAME_START Tei = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START Tei = new SuperDragonProto.CS_SUBS_GAME_START();
         Tei.iBet = 0;
         string iParam = JsonUtility.ToJson(Tei);
         UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", 19, iParam);

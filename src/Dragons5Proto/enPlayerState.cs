@@ -13,6 +13,8 @@ namespace Dragons5Proto
 		enPlayerState_TurnOver_Dragon,
 		enPlayerState_Gamble,
 		enPlayerState_OffLine,
-		enPlayerState_Select_Dragon
+		enPlayerState_Select_Dragon,
+		enPlayerState_Inited,
+		enPlayerState_None = 0
 	}
 }

@@ -170,10 +170,10 @@ namespace Game17
 
             //发起请求游戏详细记录的请求
             #region 发起请求
-            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
+            SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
                 cmd = (uint)GameCmd.QueryRoomHistroyDetail,
-                body = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body()
+                body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body()
             };
             // A string that fails to parse leaves the id at 0, and the request is still sent.
             int.TryParse(roomIdStr, out mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL.body.roomId);
@@ -282,7 +282,7 @@ namespace Game17
         /// <summary>
         /// 给具体界面赋值显示
         /// </summary>
-        private void SetData(int roomId,long periode, GameRecord recordData)
+        private void SetData(int roomId,long periode, Dragons5Proto.GameRecord recordData)
         {
             if (recordData == null)
                 return;

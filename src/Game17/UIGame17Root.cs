@@ -1006,7 +1006,7 @@ namespace Game17
         /// When someone other than this account leaves, the seat is cleared and this client is set
         /// to control the game, with empty bet and win totals.
         /// </summary>
-        void ProcessLeave(SC_SUBS_LEAVE leave)
+        void ProcessLeave(SuperDragonProto.SC_SUBS_LEAVE leave)
         {
             if (leave.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
@@ -1051,7 +1051,7 @@ namespace Game17
             }
         }
 
-        void ProcessChangeBet(SC_SUBS_BROAD_CHANGE_BET bet)
+        void ProcessChangeBet(SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET bet)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FiveDragon.FIVEDRAGON_CREDIT_CHANGE));
             this._iBetCount = bet.bet / 10f;
@@ -1099,7 +1099,7 @@ namespace Game17
             this._lGambleAmount = select.GambleAmount;
         }
 
-        void ProcessSetAutoTimes(SC_SUBS_SET_AUTO_TIMES auto)
+        void ProcessSetAutoTimes(SuperDragonProto.SC_SUBS_SET_AUTO_TIMES auto)
         {
             SetForAutoStatus(auto.autoTimes);
             m_GameButtonScp.SetAutoStatus(_bIsAuto, auto.autoTimes, false);
@@ -1121,7 +1121,7 @@ namespace Game17
             DoThingsEndOfWhirlAndWin(_lGambleAmount, _lGambleAmount);
         }
 
-        void ProcessRefreshBalance(SC_SUBS_REFRESH_BALANCE rb)
+        void ProcessRefreshBalance(SuperDragonProto.SC_SUBS_REFRESH_BALANCE rb)
         {
             this.m_PlayerInfoScp.SetPlayerRealChipsFromServer(rb.allPacketJetton);
             this.m_PlayerInfoScp.RefreshPlayerChipsByServer(false);
@@ -1141,7 +1141,7 @@ namespace Game17
 
         private void ViewHandleMainGameScene(string sceneInfo)
         {
-            CommonGame_Show_Scene mainGame = JsonUtility.FromJson<CommonGame_Show_Scene>(sceneInfo);
+            SuperDragonProto.CommonGame_Show_Scene mainGame = JsonUtility.FromJson<SuperDragonProto.CommonGame_Show_Scene>(sceneInfo);
             SetForAutoStatus(mainGame.remaindAutoTimes);
             RestartAuto(false);
             m_GameButtonScp.SetAutoStatus(_bIsAuto, mainGame.remaindAutoTimes, false);
@@ -1569,10 +1569,10 @@ namespace Game17
                         }
                         break;
                     case command.SUBS_LEAVE:
-                        msgArgs.mLeave = JsonUtility.FromJson<SC_SUBS_LEAVE>(subscmd.body.privatedata);
+                        msgArgs.mLeave = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(subscmd.body.privatedata);
                         break;
                     case command.SUBS_BROAD_CHANGE_BET:
-                        msgArgs.mChangeBet = JsonUtility.FromJson<SC_SUBS_BROAD_CHANGE_BET>(subscmd.body.privatedata);
+                        msgArgs.mChangeBet = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(subscmd.body.privatedata);
                         break;
                     case command.SUBS_BROAD_CHANGE_LINE:
                         canPlay = false;
@@ -1584,7 +1584,7 @@ namespace Game17
                     case command.SUBS_GAMBLE_SELECT:
                         return;
                     case command.SUBS_SET_AUTO_TIMES:
-                        msgArgs.mAutoTimes = JsonUtility.FromJson<SC_SUBS_SET_AUTO_TIMES>(subscmd.body.privatedata);
+                        msgArgs.mAutoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(subscmd.body.privatedata);
                         break;
                     default:
                         canPlay = false;
@@ -2364,7 +2364,7 @@ namespace Game17
             {
                 nextBetIndex = 0;
             }
-            CS_SUBS_BROAD_CHANGE_BET broadBet = new CS_SUBS_BROAD_CHANGE_BET() { bet = _iBetAray[nextBetIndex] };
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET broadBet = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET() { bet = _iBetAray[nextBetIndex] };
             string str_msgbody = JsonUtility.ToJson(broadBet);
             int i_gamecmd = (int)command.SUBS_BROAD_CHANGE_BET;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
@@ -2392,7 +2392,7 @@ namespace Game17
             }
 
             // index must be within the server's bet list; it is not range-checked here.
-            CS_SUBS_BROAD_CHANGE_BET broadBet = new CS_SUBS_BROAD_CHANGE_BET { bet = this._iBetAray[index] };
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET broadBet = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET { bet = this._iBetAray[index] };
             string str_msgbody = JsonUtility.ToJson(broadBet);
             int i_gamecmd = (int)command.SUBS_BROAD_CHANGE_BET;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
@@ -2436,7 +2436,7 @@ namespace Game17
             {
                 return;
             }
-            CS_SUBS_SET_AUTO_TIMES set = new CS_SUBS_SET_AUTO_TIMES { autoTimes = times };
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES set = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES { autoTimes = times };
             string str_msgbody = JsonUtility.ToJson(set);
             int i_gamecmd = (int)command.SUBS_SET_AUTO_TIMES;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
@@ -2449,7 +2449,7 @@ namespace Game17
             {
                 return;
             }
-            CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES req = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string str_msgbody = JsonUtility.ToJson(req);
             int i_gamecmd = (int)command.SUBS_GAMBLE_SELECT_START;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
@@ -2462,7 +2462,7 @@ namespace Game17
         /// </summary>
         internal void SendJackpotPoolReq()
         {
-            CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES req = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string str_msgbody = JsonUtility.ToJson(req);
             int i_gamecmd = (int)command.SUBS_UPDATE_JACKPOT_POOL;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
@@ -2471,7 +2471,7 @@ namespace Game17
 
         internal void SendRefreshBalanceReq()
         {
-            SC_SUBS_REFRESH_BALANCE req = new SC_SUBS_REFRESH_BALANCE();
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE req = new SuperDragonProto.SC_SUBS_REFRESH_BALANCE();
             string str_msgbody = JsonUtility.ToJson(req);
             int i_gamecmd =(int)command.SUBS_REFRESH_BALANCE;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);
@@ -2479,7 +2479,7 @@ namespace Game17
 
         internal void SendWhirlSkip()
         {
-            CS_SUBS_SET_AUTO_TIMES req = new CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES req = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string str_msgbody = JsonUtility.ToJson(req);
             int i_gamecmd = (int)command.SUBS_WHEEL_SKIP;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, i_gamecmd, str_msgbody);

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using FenbeNex;
-using LMHotFixAssembly;
 using System;
 using System.Collections;
 using System.Collections.Generic;

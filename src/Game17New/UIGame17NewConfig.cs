@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Game17;
-using Game17.TW;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

@@ -146,9 +146,9 @@ namespace Game17New
             cs.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
             cs.body.gameId = GAME_ID;
 
-            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs_s = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
+            SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs_s = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             cs_s.cmd = CMD_QUERY_ROOM_HISTORY_DETAIL;
-            cs_s.body = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body();
+            cs_s.body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body();
             // A string that cannot be parsed sends 0 instead of failing.
             int.TryParse(roomIdStr, out cs_s.body.roomId);
             long.TryParse(periodeStr, out cs_s.body.periode);
@@ -249,7 +249,7 @@ namespace Game17New
         /// <param name="roomId">房间Id</param>
         /// <param name="periode">局号</param>
         /// <param name="recordData">记录数据</param>
-        private void SetData(int roomId, long periode, GameRecord recordData)
+        private void SetData(int roomId, long periode, Dragons5Proto.GameRecord recordData)
         {
             if (recordData == null) return;
             if (m_UniqueIdText != null) m_UniqueIdText.text = periode.ToString();

@@ -967,7 +967,7 @@ namespace Game17New
             _iFreeGameAllowTimes = choice.rmaindSelectDragonTimes;
             _bOpenGamble = choice.bOpenGamble;
         }
-        private void ProcessLeave(Dragons5Proto.SC_SUBS_LEAVE leave)
+        private void ProcessLeave(SuperDragonProto.SC_SUBS_LEAVE leave)
         {
             //其他玩家离开
             if (leave.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
@@ -1013,7 +1013,7 @@ namespace Game17New
                 GameManager.ShowReasonType(leave.reason, GameManager.enMessageType.enType_Tip, string.Empty);
             }
         }
-        private void ProcessChangeBet(Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET bet)
+        private void ProcessChangeBet(SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET bet)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound<enSound_FiveDragonNew>(enSound_FiveDragonNew.FIVEDRAGON_CREDIT_CHANGE);
             _iBetCount = bet.bet / 10f;
@@ -1053,7 +1053,7 @@ namespace Game17New
             }
             _lGambleAmount = select.GambleAmount;
         }
-        private void ProcessSetAutoTimes(Dragons5Proto.SC_SUBS_SET_AUTO_TIMES auto)
+        private void ProcessSetAutoTimes(SuperDragonProto.SC_SUBS_SET_AUTO_TIMES auto)
         {
             SetForAutoStatus(auto.autoTimes);
             m_GameButtonScp.SetSpinStatus(_bIsMyPlayNow, _bIsWhirlingNow, _bIsTurbo, _bIsAuto, _iAutoTimes, true);
@@ -1068,7 +1068,7 @@ namespace Game17New
             // win.
             DoThingsEndOfWhirlAndWin(_lGambleAmount, _lGambleAmount);
         }
-        private void ProcessRefreshBalance(Dragons5Proto.SC_SUBS_REFRESH_BALANCE rb)
+        private void ProcessRefreshBalance(SuperDragonProto.SC_SUBS_REFRESH_BALANCE rb)
         {
             m_PlayerInfoScp.SetPlayerRealChipsFromServer(rb.allPacketJetton);
             m_PlayerInfoScp.RefreshPlayerChipsByServer(false);
@@ -1086,7 +1086,7 @@ namespace Game17New
 
         private void ViewHandleMainGameScene(string sceneInfo)
         {
-            Dragons5Proto.CommonGame_Show_Scene scene = JsonUtility.FromJson<Dragons5Proto.CommonGame_Show_Scene>(sceneInfo);
+            SuperDragonProto.CommonGame_Show_Scene scene = JsonUtility.FromJson<SuperDragonProto.CommonGame_Show_Scene>(sceneInfo);
             // Reopening during a main game spin just resumes auto after the usual delay.
             RestartAuto(false);
         }
@@ -1442,10 +1442,10 @@ namespace Game17New
                         }
                         break;
                     case Dragons5Proto.command.SUBS_LEAVE:
-                        dragonMsg.mLeave = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_LEAVE>(gameMsg.body.privatedata);
+                        dragonMsg.mLeave = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(gameMsg.body.privatedata);
                         break;
                     case Dragons5Proto.command.SUBS_BROAD_CHANGE_BET:
-                        dragonMsg.mChangeBet = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_BROAD_CHANGE_BET>(gameMsg.body.privatedata);
+                        dragonMsg.mChangeBet = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(gameMsg.body.privatedata);
                         break;
                     case Dragons5Proto.command.SUBS_BROAD_CHANGE_LINE:
                         isNeedDeal = false;
@@ -1459,7 +1459,7 @@ namespace Game17New
                         isNeedDeal = false;
                         break;
                     case Dragons5Proto.command.SUBS_SET_AUTO_TIMES:
-                        dragonMsg.mAutoTimes = JsonUtility.FromJson<Dragons5Proto.SC_SUBS_SET_AUTO_TIMES>(gameMsg.body.privatedata);
+                        dragonMsg.mAutoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(gameMsg.body.privatedata);
                         break;
                     default:
                         isNeedDeal = false;
@@ -2179,7 +2179,7 @@ namespace Game17New
                 idx = 0;
             }
             //发送bet改变
-            Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET reqChange = new Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET();
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET reqChange = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET();
             reqChange.bet = _iBetAray[idx];
             string message = JsonUtility.ToJson(reqChange);
             int cmd = (int)Dragons5Proto.command.SUBS_BROAD_CHANGE_BET;
@@ -2213,7 +2213,7 @@ namespace Game17New
             }
 
             //发送bet改变
-            Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET reqChange = new Dragons5Proto.CS_SUBS_BROAD_CHANGE_BET();
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET reqChange = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET();
             // index is used as given, so it must be within the bet table.
             reqChange.bet = _iBetAray[index];
             string message = JsonUtility.ToJson(reqChange);
@@ -2259,7 +2259,7 @@ namespace Game17New
             {
                 return;
             }
-            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES reqAS = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES reqAS = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string message = JsonUtility.ToJson(reqAS);
             int cmd = (int)Dragons5Proto.command.SUBS_GAMBLE_SELECT_START;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, message);
@@ -2268,7 +2268,7 @@ namespace Game17New
 
         internal void SendJackpotPoolReq()
         {
-            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES reqJackpotPool = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES reqJackpotPool = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string message = JsonUtility.ToJson(reqJackpotPool);
             int cmd = (int)Dragons5Proto.command.SUBS_UPDATE_JACKPOT_POOL;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, message);
@@ -2277,7 +2277,7 @@ namespace Game17New
 
         internal void SendRefreshBalanceReq()
         {
-            Dragons5Proto.SC_SUBS_REFRESH_BALANCE reqReBalance = new Dragons5Proto.SC_SUBS_REFRESH_BALANCE();
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE reqReBalance = new SuperDragonProto.SC_SUBS_REFRESH_BALANCE();
             string message = JsonUtility.ToJson(reqReBalance);
             int cmd = (int)Dragons5Proto.command.SUBS_REFRESH_BALANCE;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, message);
@@ -2285,7 +2285,7 @@ namespace Game17New
 
         internal void SendWhirlSkip()
         {
-            Dragons5Proto.CS_SUBS_SET_AUTO_TIMES reqAS = new Dragons5Proto.CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES reqAS = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string message = JsonUtility.ToJson(reqAS);
             int cmd = (int)Dragons5Proto.command.SUBS_WHIR_OVER;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, message);

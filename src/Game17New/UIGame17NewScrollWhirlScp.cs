@@ -5,7 +5,6 @@ using DG.Tweening;
 using FenbeNex;
 using UnityEngine;
 using UnityEngine.UI;
-using MideZa.Tools;
 
 namespace Game17New
 {

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using System;
-using prefab;
-using NetWork;
 using Dragons5Proto;
 using Game17;
 

@@ -170,10 +170,10 @@ namespace Game18
             }
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EventID.EVENTID_GAME18, HandleGameMessageEvent);
-            CS_SUBS_QUERY_ROOM_HISTROY_DETAIL sendStatusMsg = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
+            SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL sendStatusMsg = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL
             {
                 cmd = (int)CashCoveCmd.SUBS_QUERY_ROOM_HISTROY_DETAIL,
-                body = new CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
+                body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body(),
             };
             // A parse failure leaves 0 in roomId or periode, and the request is still sent.
             int.TryParse(roomIdStr, out sendStatusMsg.body.roomId);
@@ -284,7 +284,7 @@ namespace Game18
             }
         }
 
-        private void SetData(int roomId, long periode, GameRecord recordData)
+        private void SetData(int roomId, long periode, CashCoveProto.GameRecord recordData)
         {
             if(recordData == null)
             {

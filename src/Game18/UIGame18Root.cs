@@ -864,7 +864,7 @@ namespace Game18
         }
 
         //处理离开游戏消息
-        private void ProcessLeave(CashCoveProto.SC_SUBS_LEAVE leave)
+        private void ProcessLeave(SuperDragonProto.SC_SUBS_LEAVE leave)
         {
             if (leave.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id) != 0)
             {
@@ -920,7 +920,7 @@ namespace Game18
         }
 
         //处理改变下注命令
-        private void ProcessChangeBet(CashCoveProto.SC_SUBS_BROAD_CHANGE_BET bet)
+        private void ProcessChangeBet(SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET bet)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_CashCove.CASHCOVE_BET_CHANGE));
             // Bets arrive scaled by 10, as in UpdateRoom.
@@ -937,7 +937,7 @@ namespace Game18
         }
 
         //改变自动时处理逻辑
-        private void ProcessSetAutoTimes(CashCoveProto.SC_SUBS_SET_AUTO_TIMES auto)
+        private void ProcessSetAutoTimes(SuperDragonProto.SC_SUBS_SET_AUTO_TIMES auto)
         {
             //更新滚轴状态
             SetForAutoStatus(auto.autoTimes);
@@ -956,7 +956,7 @@ namespace Game18
         }
 
         //游戏中刷新自己的余额
-        private void ProcessRefreshBalance(CashCoveProto.SC_SUBS_REFRESH_BALANCE rb)
+        private void ProcessRefreshBalance(SuperDragonProto.SC_SUBS_REFRESH_BALANCE rb)
         {
             // The balance is taken from the server. The false argument is passed through to the
             // player info script without a local refresh animation.
@@ -977,7 +977,7 @@ namespace Game18
         //观察者主游戏游戏场景
         private void ViewHandleMainGameScene(string sceneInfo)
         {
-            CashCoveProto.CommonGame_Show_Scene scene = JsonUtility.FromJson<CashCoveProto.CommonGame_Show_Scene>(sceneInfo);
+            SuperDragonProto.CommonGame_Show_Scene scene = JsonUtility.FromJson<SuperDragonProto.CommonGame_Show_Scene>(sceneInfo);
             //设置自动滚动的次数
             SetForAutoStatus(scene.remaindAutoTimes);
             //重置自动状态
@@ -1334,17 +1334,17 @@ namespace Game18
                         }
                         break;
                     case CashCoveProto.command.SUBS_LEAVE:
-                        progressMsg.mLeave = JsonUtility.FromJson<CashCoveProto.SC_SUBS_LEAVE>(gdm.body.privatedata);
+                        progressMsg.mLeave = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(gdm.body.privatedata);
                         break;
                     case CashCoveProto.command.SUBS_BROAD_CHANGE_BET:
-                        progressMsg.mChangeBet = JsonUtility.FromJson<CashCoveProto.SC_SUBS_BROAD_CHANGE_BET>(gdm.body.privatedata);
+                        progressMsg.mChangeBet = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(gdm.body.privatedata);
                         break;
                     // Line changes are never replayed, because the line count is fixed at 1.
                     case CashCoveProto.command.SUBS_BROAD_CHANGE_LINE:
                         needRevert = false;
                         break;   
                     case CashCoveProto.command.SUBS_SET_AUTO_TIMES:
-                        progressMsg.mAutoTimes = JsonUtility.FromJson<CashCoveProto.SC_SUBS_SET_AUTO_TIMES>(gdm.body.privatedata);
+                        progressMsg.mAutoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(gdm.body.privatedata);
                         break;
                     default:
                         needRevert = false;
@@ -2010,7 +2010,7 @@ namespace Game18
             }
 
 
-            CashCoveProto.CS_SUBS_GAME_START gameStart = new CashCoveProto.CS_SUBS_GAME_START();
+            SuperDragonProto.CS_SUBS_GAME_START gameStart = new SuperDragonProto.CS_SUBS_GAME_START();
             //投注量
             gameStart.iBet = System.Convert.ToInt32(_iBetCount * _betMultiple);
             gameStart.bIsAuto = _bIsAuto;
@@ -2055,7 +2055,7 @@ namespace Game18
                 return;
             }
 
-            CashCoveProto.CS_SUBS_GAME_START gameStart = new CashCoveProto.CS_SUBS_GAME_START();
+            SuperDragonProto.CS_SUBS_GAME_START gameStart = new SuperDragonProto.CS_SUBS_GAME_START();
             string sendMsg = JsonUtility.ToJson(gameStart);
             int cmd = (int)CashCoveProto.command.SUBS_GAME_SMALLGAME_START;
 
@@ -2106,7 +2106,7 @@ namespace Game18
                 index = 0;
             }
 
-            CashCoveProto.CS_SUBS_BROAD_CHANGE_BET bet = new CashCoveProto.CS_SUBS_BROAD_CHANGE_BET();
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET bet = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET();
             bet.bet = _iBetAray[index];
             string sendMsg = JsonUtility.ToJson(bet);
             int cmd = (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET;
@@ -2140,7 +2140,7 @@ namespace Game18
                 return;
             }
 
-            CashCoveProto.CS_SUBS_BROAD_CHANGE_BET bet = new CashCoveProto.CS_SUBS_BROAD_CHANGE_BET();
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET bet = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET();
             bet.bet = _iBetAray[index];
             string sendMsg = JsonUtility.ToJson(bet);
             int cmd = (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET;
@@ -2157,7 +2157,7 @@ namespace Game18
                 return;
             }
 
-            CashCoveProto.CS_SUBS_SET_AUTO_TIMES auto = new CashCoveProto.CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES auto = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             auto.autoTimes = times;
             string sendMsg = JsonUtility.ToJson(auto);
             int cmd = (int)CashCoveProto.command.SUBS_SET_AUTO_TIMES;
@@ -2168,7 +2168,7 @@ namespace Game18
         //发送刷新余额请求
         internal void SendRefreshBalanceReq()
         {
-            CashCoveProto.SC_SUBS_REFRESH_BALANCE refreshBalance = new CashCoveProto.SC_SUBS_REFRESH_BALANCE();
+            SuperDragonProto.SC_SUBS_REFRESH_BALANCE refreshBalance = new SuperDragonProto.SC_SUBS_REFRESH_BALANCE();
             string sendMsg = JsonUtility.ToJson(refreshBalance);
             int cmd = (int)CashCoveProto.command.SUBS_REFRESH_BALANCE;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, sendMsg);
@@ -2177,7 +2177,7 @@ namespace Game18
         //发送发送玩家自己跳过舞阶段
         internal void SendWhirlSkip()
         {
-            CashCoveProto.CS_SUBS_SET_AUTO_TIMES skip = new CashCoveProto.CS_SUBS_SET_AUTO_TIMES();
+            SuperDragonProto.CS_SUBS_SET_AUTO_TIMES skip = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES();
             string sendMsg = JsonUtility.ToJson(skip);
             int cmd = (int)CashCoveProto.command.SUBS_GAME_SURE_SCROLLCARD;
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, cmd, sendMsg);

@@ -1,7 +1,5 @@
 using UnityEngine;
-using LuckyMap;
 using UnityEngine.UI;
-using LoyaltyRewards;
 namespace Game18 {
     /// <summary>
     /// Rule page holding one paged view per layout, horizontal and vertical, that keep the same

@@ -253,7 +253,7 @@ namespace Game18
         /// Rebuilds both room lists from a server reply. null gives empty lists, and the row pools
         /// are built only on the first call.
         /// </summary>
-        private void InitData(RoomUnit[] roomLst)
+        private void InitData(SuperDragonProto.RoomUnit[] roomLst)
         {
             if(_roomInfoShowLst == null)
             {

@@ -90,8 +90,9 @@ namespace Game19
 
         internal enum EnWhirlStatus              //  All comps status in this scene , use to invoke by listener .
         {
-            None, Scrolling, ScrollEnd, Settlement
+            None, Scrolling, ScrollEnd, Settlement, Idle = None
         }
+        internal enum EnScroll { Left, Middle, Right, Max }
         internal EnWhirlStatus CurWhirlStatus
         {
             get

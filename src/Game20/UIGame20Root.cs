@@ -871,13 +871,13 @@ namespace Game20 {
             return false;
         }
 
-        private void ProcessRefreshBalance(SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE rb)
+        private void ProcessRefreshBalance(SuperDragonProto.SC_SUBS_REFRESH_BALANCE rb)
         {
             this.m_PlayerInfoScp.SetPlayerRealChipsFromServer(rb.allPacketJetton);
             this.m_PlayerInfoScp.RefreshPlayerChipsByServer(false);
         }
 
-        private void ProcessSetAutoTimes(SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES auto)
+        private void ProcessSetAutoTimes(SuperDragonProto.SC_SUBS_SET_AUTO_TIMES auto)
         {
             this.SetForAutoStatus(auto.autoTimes);
             this.m_GameButtonScp.SetAutoStatus(this._bIsAuto, auto.autoTimes, false);
@@ -913,7 +913,7 @@ namespace Game20 {
         {
             if (this._bIsMyPlayNow)
             {
-                SuperDragonDeluxeProto.CS_SUBS_SET_AUTO_TIMES cs_subs_set_auto_times = new SuperDragonDeluxeProto.CS_SUBS_SET_AUTO_TIMES {
+                SuperDragonProto.CS_SUBS_SET_AUTO_TIMES cs_subs_set_auto_times = new SuperDragonProto.CS_SUBS_SET_AUTO_TIMES {
                     autoTimes = times
                 };
                 string message = JsonUtility.ToJson(cs_subs_set_auto_times);
@@ -1447,7 +1447,7 @@ namespace Game20 {
                                 break;
 
                             case SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES:
-                                gameMsg.mAutoTimes = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_SET_AUTO_TIMES>(sc_cmd_game_message.body.privatedata);
+                                gameMsg.mAutoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(sc_cmd_game_message.body.privatedata);
                                 break;
 
                             // Other sub-commands, such as hold-reel or refresh-balance, are not
@@ -1530,7 +1530,7 @@ namespace Game20 {
             {
                 // The request body reuses the server-to-client type, with all of its fields left
                 // at their defaults.
-                SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE sc_subs_refresh_balance = new SuperDragonDeluxeProto.SC_SUBS_REFRESH_BALANCE();
+                SuperDragonProto.SC_SUBS_REFRESH_BALANCE sc_subs_refresh_balance = new SuperDragonProto.SC_SUBS_REFRESH_BALANCE();
                 string message = JsonUtility.ToJson(sc_subs_refresh_balance);
                 int num = 0x12;
                 UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num, message);

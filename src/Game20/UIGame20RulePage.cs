@@ -1,7 +1,6 @@
 namespace Game20 {
 using UnityEngine;
 using UnityEngine.UI;
-using Effect;
 using DG.Tweening;
 /// <summary>
 /// Rule page for the bonus round; each result type's odds text is indexed by the type value sent

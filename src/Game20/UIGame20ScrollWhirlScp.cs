@@ -16,7 +16,7 @@ namespace Game20
     {
         internal enum EnWhirlStatus
         {
-            None, Scrolling, ScrollEnd, Settlement
+            None, Scrolling, ScrollEnd, Settlement, Waiting = None
         }
         internal delegate bool OnPlayScrollAni(int index, UIGame20FrameAnimation.enFrameAni frameAni);
         internal delegate void OnPlaySound(enSound_SDDeluxe soundName, bool needLoop = false);
@@ -703,7 +703,7 @@ namespace Game20
             }
             catch (Exception ex)
             {
-                UnityEngine.Debug.Log(GameConfig.GetColorContent(enColorType.Red, string.Format("{0} {1} {2}", ex.Message, count, targetScroll.name)));
+                UnityEngine.Debug.Log(GameConfig.GetColorContent(GameConfig.ColorID.Red, string.Format("{0} {1} {2}", ex.Message, count, targetScroll.name)));
             }
         }
 

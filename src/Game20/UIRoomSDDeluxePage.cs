@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using LinkProto;
 using SuperDragonDeluxeProto;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -346,7 +345,7 @@ namespace Game20
         /// Rebuilds both room lists from the server rows; null input yields empty lists. The pooled
         /// item lists are built only once and hook every item's enter click to SendRoomEnter.
         /// </summary>
-        private void InitData(SuperDragonDeluxeProto.RoomUnit[] roomLst)
+        private void InitData(SuperDragonProto.RoomUnit[] roomLst)
         {
             if (_roomInfoShowLst == null)
             {

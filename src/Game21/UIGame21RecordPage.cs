@@ -114,7 +114,7 @@ namespace Game21
             // subscription is made before the request is sent.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, (HandleGameMessageEvent));
             //请求数据
-            BirdsPartyProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msgBody = new BirdsPartyProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = 17, body = new BirdsPartyProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body() };
+            SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msgBody = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = 17, body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body() };
             // If either id does not parse, TryParse leaves it at 0 and the request is still sent.
             int.TryParse(roomIdStr, out msgBody.body.roomId);
             long.TryParse(periodeStr, out msgBody.body.periode);

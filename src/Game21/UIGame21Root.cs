@@ -501,7 +501,7 @@ namespace Game21
         /// 离开
         /// </summary>
         /// <param name="leave"></param>
-        void ProcessLeave(BirdsPartyProto.SC_SUBS_LEAVE leave)
+        void ProcessLeave(SuperDragonProto.SC_SUBS_LEAVE leave)
         {
             //如果这个人不是自己,则认为有人退出，设置未初始化
             if (leave.levelPlayerId.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)!=0)
@@ -554,7 +554,7 @@ namespace Game21
         /// 更改bet，虽然是bet改变，但是UI还是需要通过上面这几个变量来设定UI，因为小游戏状态下同样的bet，level，对应的UI也是不一样的
         /// </summary>
         /// <param name="bet"></param>
-        void ProcessChangeBet(BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET bet)
+        void ProcessChangeBet(SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET bet)
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BirdsParty.BIRDSPARTY_BET));
             _curBetCount = bet.bet;
@@ -565,7 +565,7 @@ namespace Game21
         /// Process balance
         /// </summary>
         /// <param name="rb"></param>
-        void ProcessRefreshBalance(BirdsPartyProto.SC_SUBS_REFRESH_BALANCE rb)
+        void ProcessRefreshBalance(SuperDragonProto.SC_SUBS_REFRESH_BALANCE rb)
         {
             m_PlayerInfoScp.SetPlayerRealChipsFromServer(rb.allPacketJetton);
             m_PlayerInfoScp.RefreshPlayerChipsByServer(false);
@@ -589,7 +589,7 @@ namespace Game21
         {
             //必须是玩家自身操作才能启动游戏
             if (_bIsPlayByMyself == false) { return false; }
-            BirdsPartyProto.CS_SUBS_GAME_START gameStart = new BirdsPartyProto.CS_SUBS_GAME_START();
+            Dragons5Proto.CS_SUBS_GAME_START gameStart = new Dragons5Proto.CS_SUBS_GAME_START();
             gameStart.LineCount = 0;
             gameStart.iBet = _curBetCount;
             gameStart.bIsAuto = false;
@@ -608,7 +608,7 @@ namespace Game21
         {
             //必须是玩家自身操作才能启动游戏
             if(_bIsPlayByMyself == false) { return; }
-            BirdsPartyProto.CS_SUBS_GAME_START gameStart = new BirdsPartyProto.CS_SUBS_GAME_START();
+            Dragons5Proto.CS_SUBS_GAME_START gameStart = new Dragons5Proto.CS_SUBS_GAME_START();
             int iMessageCmd = (int)BirdsPartyProto.command.SUBS_GAME_SMALLGAME_START;
             string jsonMsg = JsonUtility.ToJson(gameStart);
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, GameId, (UInt16)iMessageCmd, jsonMsg);
@@ -633,7 +633,7 @@ namespace Game21
         /// <param name="changeIndex"></param>
         internal void SendBetChange(int changeIndex)
         {
-            BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET bet = new BirdsPartyProto.CS_SUBS_BROAD_CHANGE_BET();
+            SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET bet = new SuperDragonProto.CS_SUBS_BROAD_CHANGE_BET();
             // changeIndex must already be inside _iBetArray; both callers check or wrap it.
             bet.bet = _iBetArray[changeIndex];
             string jsonMsg = JsonUtility.ToJson(bet);
@@ -1157,11 +1157,11 @@ namespace Game21
                         }
                         break;
                     case BirdsPartyProto.command.SUBS_LEAVE:
-                        gameMessage.mLeave = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_LEAVE
+                        gameMessage.mLeave = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE
                             >(messageContent.body.privatedata);
                         break;
                     case BirdsPartyProto.command.SUBS_BROAD_CHANGE_BET:
-                        gameMessage.mChangeBet = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_BROAD_CHANGE_BET
+                        gameMessage.mChangeBet = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET
                             >(messageContent.body.privatedata);
                         break;
                     default:

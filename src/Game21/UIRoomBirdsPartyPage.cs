@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Game20;
-using enCompareType = Game17.enCompareType;
 using UIRoomBirdsParPageItem = Game20.UIRoomSDDeluxePageItem;
 
 namespace Game21
@@ -15,7 +14,7 @@ namespace Game21
         protected override void HandleQueryRoomListEvent(int iEventID, object args)
         {
             EventArgs_QueryRoomList_Game21 queryRoomListEventArgs = (EventArgs_QueryRoomList_Game21) args;
-            BirdsPartyProto.SC_SUBS_QUERY_ROOMLIST queryRoomListRes = queryRoomListEventArgs.mQueryRoomListRes;
+            SuperDragonProto.SC_SUBS_QUERY_ROOMLIST queryRoomListRes = queryRoomListEventArgs.mQueryRoomListRes;
 
             // Sort arrows and the search field are reset, because the reply replaces the whole
             // list shown.
@@ -60,7 +59,7 @@ namespace Game21
         /// Rebuilds both room lists from the reply. A null array gives an empty list. The item
         /// lists are filled from the serialized items only on the first call.
         /// </summary>
-        private void InitData(BirdsPartyProto.RoomUnit[] roomLst)
+        private void InitData(SuperDragonProto.RoomUnit[] roomLst)
         {
             if (this._roomInfoShowLst == null)
             {
@@ -122,7 +121,7 @@ namespace Game21
         protected override void SendQueryRoomListBySeletTab()
         {
             LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(
-                ((int) enGameID.GAMEID_BIRDSPARTY).ToString(), this._iRoomTypeIndex);
+                ((int) GameConfig.enGameName.BirdsParty).ToString(), this._iRoomTypeIndex);
         }
 
         /// <summary>
@@ -131,7 +130,7 @@ namespace Game21
         protected override void SendRoomEnter(int roomIndex)
         {
             LMMonoSingleton<LobbyManager>.GetInstance()
-                .SendRoomEnter(((int) enGameID.GAMEID_BIRDSPARTY).ToString(), roomIndex.ToString(), -1L);
+                .SendRoomEnter(((int) GameConfig.enGameName.BirdsParty).ToString(), roomIndex.ToString(), -1L);
         }
 
         protected override void SendLobbyWordRequest()
@@ -139,7 +138,7 @@ namespace Game21
             ClientProto.CS_CMD_LOBBY_WORD_GAME data = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
             data.cmd = (int) ENUM_CLIENT_COMMAND2.CC2_LOBBY_WORD_GAME;
             data.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
-            data.body.gameId = ((int) enGameID.GAMEID_BIRDSPARTY).ToString();
+            data.body.gameId = ((int) GameConfig.enGameName.BirdsParty).ToString();
 
             // The request is sent as JSON built by JsonUtility, so only its serializable fields
             // are included.

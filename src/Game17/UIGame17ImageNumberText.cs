@@ -4,13 +4,13 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-namespace Game17New
+namespace Game17
 {
     /// <summary>
     /// Shows a non-negative number with one Image per digit slot, picking each digit's sprite from
     /// m_TextImageSpts by its numeric value.
     /// </summary>
-    internal sealed class UIGame17NewImageNumberText : MonoBehaviour
+    internal sealed class UIGame17ImageNumberText : MonoBehaviour
     {
         [SerializeField] private Image[] m_TextImgChilds;
         [SerializeField] private Sprite[] m_TextImageSpts;
