@@ -1,0 +1,183 @@
+// A stand-in for the Unity engine: AsyncOperation, and WWW and UnityWebRequest over HttpClient
+// (file:// URLs read the file), yieldable from coroutines.
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        internal float progressValue;
+        internal Func<bool> poll;
+        bool done;
+        Action<AsyncOperation> completedHandlers;
+        public bool isDone { get { if (!done && poll != null && poll()) Finish(); return done; } }
+        public float progress { get { return done ? 1f : progressValue; } }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+        public event Action<AsyncOperation> completed
+        {
+            add { if (done) value(this); else completedHandlers += value; }
+            remove { completedHandlers -= value; }
+        }
+        internal void Finish()
+        {
+            done = true;
+            completedHandlers?.Invoke(this);
+        }
+    }
+
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient client = new HttpClient();
+        readonly Task<byte[]> task;
+        string failure;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            task = Fetch(url);
+        }
+
+        async Task<byte[]> Fetch(string address)
+        {
+            try
+            {
+                var uri = new Uri(address);
+                if (uri.IsFile) return await File.ReadAllBytesAsync(uri.LocalPath);
+                using (HttpResponseMessage response = await client.GetAsync(uri))
+                {
+                    byte[] data = await response.Content.ReadAsByteArrayAsync();
+                    if (!response.IsSuccessStatusCode) failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+                    return data;
+                }
+            }
+            catch (Exception e)
+            {
+                failure = e.Message;
+                return new byte[0];
+            }
+        }
+
+        public string url { get; }
+        public bool isDone { get { return task.IsCompleted; } }
+        public override bool keepWaiting { get { return !task.IsCompleted; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public string error { get { return isDone ? failure : null; } }
+        public byte[] bytes { get { return isDone ? task.Result : new byte[0]; } }
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+        public Texture2D texture
+        {
+            get
+            {
+                var t = new Texture2D(2, 2);
+                t.LoadImage(bytes);
+                return t;
+            }
+        }
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        internal byte[] bytes = new byte[0];
+        public byte[] data { get { return bytes; } }
+        public string text { get { return Encoding.UTF8.GetString(bytes); } }
+    }
+    public class DownloadHandlerBuffer : DownloadHandler { }
+    public class UploadHandlerRaw
+    {
+        public UploadHandlerRaw(byte[] data) { this.data = data; }
+        public byte[] data { get; }
+        public string contentType { get; set; }
+    }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        public UnityWebRequest webRequest { get; internal set; }
+    }
+
+    public class UnityWebRequest : IDisposable
+    {
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        static readonly HttpClient client = new HttpClient();
+        readonly Dictionary<string, string> headers = new Dictionary<string, string>();
+        Task task;
+
+        public UnityWebRequest(string url, string method)
+        {
+            this.url = url;
+            this.method = method;
+            downloadHandler = new DownloadHandlerBuffer();
+        }
+        public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
+        public static UnityWebRequest Post(string uri, string postData)
+        {
+            var r = new UnityWebRequest(uri, "POST");
+            r.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" };
+            return r;
+        }
+
+        public string url { get; set; }
+        public string method { get; set; }
+        public int timeout { get; set; }
+        public DownloadHandler downloadHandler { get; set; }
+        public UploadHandlerRaw uploadHandler { get; set; }
+        public long responseCode { get; private set; }
+        public string error { get; private set; }
+        public Result result { get; private set; }
+        public bool isDone { get { return task != null && task.IsCompleted; } }
+        public bool isNetworkError { get { return result == Result.ConnectionError; } }
+        public bool isHttpError { get { return result == Result.ProtocolError; } }
+        public void SetRequestHeader(string name, string value) { headers[name] = value; }
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            task = Send();
+            return new UnityWebRequestAsyncOperation { webRequest = this, poll = () => task.IsCompleted };
+        }
+
+        async Task Send()
+        {
+            try
+            {
+                var request = new HttpRequestMessage(new HttpMethod(method), url);
+                if (uploadHandler != null)
+                {
+                    request.Content = new ByteArrayContent(uploadHandler.data);
+                    if (uploadHandler.contentType != null) request.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
+                }
+                foreach (var h in headers)
+                    if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value)) request.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                using (var cts = new System.Threading.CancellationTokenSource(timeout > 0 ? timeout * 1000 : System.Threading.Timeout.Infinite))
+                using (HttpResponseMessage response = await client.SendAsync(request, cts.Token))
+                {
+                    responseCode = (int)response.StatusCode;
+                    if (downloadHandler != null) downloadHandler.bytes = await response.Content.ReadAsByteArrayAsync();
+                    if (response.IsSuccessStatusCode) result = Result.Success;
+                    else { result = Result.ProtocolError; error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase; }
+                }
+            }
+            catch (Exception e)
+            {
+                result = Result.ConnectionError;
+                error = e.Message;
+            }
+        }
+
+        public void Abort() { }
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ISocialPlatform { }
+}
