@@ -163,7 +163,13 @@ namespace UnityEngine
         {
             while (!co.done)
             {
-                if (co.stack.Count == 0) { co.Stop(); return; }
+                if (co.stack.Count == 0)
+                {
+                    co.Stop();
+                    foreach (Coroutine waiting in coroutines.ToArray())
+                        if (!waiting.done && waiting.wait == co) Advance(waiting);
+                    return;
+                }
                 IEnumerator top = co.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }

@@ -117,8 +117,9 @@ namespace UnityEngine.SceneManagement
         static void Unload(Scene s)
         {
             foreach (GameObject go in s.GetRootGameObjects()) EngineLoop.DestroyNow(go);
-            scenes.Remove(s.handleValue);
+            scenes[s.handleValue].loaded = false;
             sceneUnloaded?.Invoke(s);
+            scenes.Remove(s.handleValue);
         }
 
         static void Load(string sceneName, int buildIndex, LoadSceneMode mode)
