@@ -92,7 +92,6 @@ namespace UnityEngine
         public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), companyName, productName); } }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); quitRequested = true; }
-        public static bool isQuitting { get { return quitRequested; } }
     }
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }

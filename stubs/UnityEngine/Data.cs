@@ -2,7 +2,6 @@
 // Resources folder beside the program (text assets only; other assets are absent), TextAsset,
 // and JsonUtility with Unity's rules over Newtonsoft.Json.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -124,7 +123,7 @@ namespace UnityEngine
                 for (Type t = objectType; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType) chain.Insert(0, t);
                 foreach (Type t in chain)
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if ((f.Attributes & FieldAttributes.NotSerialized) == 0 && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType, 0))
+                        if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType, 0))
                             list.Add(f);
                 return list;
             }
@@ -148,8 +147,8 @@ namespace UnityEngine
                 if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return depth == 0 && Serializable(t.GetGenericArguments()[0], 1);
                 if (typeof(Object).IsAssignableFrom(t)) return true;
                 if (t.Assembly == typeof(Object).Assembly && t.IsValueType) return true;
-                if (t.IsAbstract || t.IsInterface || typeof(Delegate).IsAssignableFrom(t) || t.IsGenericType) return false;
-                return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(IDictionary).IsAssignableFrom(t);
+                if (t.IsAbstract || t.IsInterface || t.IsGenericType || t.Assembly == typeof(object).Assembly) return false;
+                return t.IsDefined(typeof(SerializableAttribute), false);
             }
         }
 
@@ -174,12 +173,14 @@ namespace UnityEngine
             ContractResolver = new UnityRules(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            NullValueHandling = NullValueHandling.Ignore,
         };
         static readonly JsonSerializerSettings pretty = new JsonSerializerSettings
         {
             ContractResolver = settings.ContractResolver,
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            NullValueHandling = NullValueHandling.Ignore,
             Formatting = Formatting.Indented,
         };
 

@@ -23,6 +23,8 @@ namespace UnityEngine
         internal static readonly List<Action> nextFrame = new List<Action>();
         internal static float levelLoadTime;
 
+        public static bool QuitRequested { get { return Application.quitRequested; } }
+
         public static void Step(float deltaTime = 1f / 60f)
         {
             Time.frameCount++;
@@ -97,6 +99,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             Time.frameCount = 0;
             levelLoadTime = 0f;
+            Application.quitRequested = false;
         }
 
         static void Broadcast(string message)

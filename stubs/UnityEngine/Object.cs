@@ -155,7 +155,7 @@ namespace UnityEngine
                     bool engine = t.Assembly == typeof(Object).Assembly;
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly) continue;
+                        if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly) continue;
                         if (engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false)) list.Add(f);
                     }
                 }
