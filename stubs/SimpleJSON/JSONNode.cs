@@ -9,52 +9,52 @@ using Newtonsoft.Json.Linq;
 
 namespace SimpleJSON
 {
-	public class JSONNode
-	{
-		readonly JToken mToken;
+    public class JSONNode
+    {
+        readonly JToken mToken;
 
-		JSONNode(JToken token)
-		{
-			mToken = token;
-		}
+        JSONNode(JToken token)
+        {
+            mToken = token;
+        }
 
-		// Parses a whole message; strings stay as written (no date conversion).
-		public static JSONNode Parse_11_Game40(string aJSON)
-		{
-			using (JsonTextReader reader = new JsonTextReader(new StringReader(aJSON)))
-			{
-				reader.DateParseHandling = DateParseHandling.None;
-				reader.FloatParseHandling = FloatParseHandling.Decimal;
-				return new JSONNode(JToken.ReadFrom(reader));
-			}
-		}
+        // Parses a whole message; strings stay as written (no date conversion).
+        public static JSONNode Parse_11_Game40(string aJSON)
+        {
+            using (JsonTextReader reader = new JsonTextReader(new StringReader(aJSON)))
+            {
+                reader.DateParseHandling = DateParseHandling.None;
+                reader.FloatParseHandling = FloatParseHandling.Decimal;
+                return new JSONNode(JToken.ReadFrom(reader));
+            }
+        }
 
-		public JSONNode this[string aKey]
-		{
-			get
-			{
-				JObject obj = mToken as JObject;
-				return new JSONNode(obj != null ? obj[aKey] : null);
-			}
-		}
+        public JSONNode this[string aKey]
+        {
+            get
+            {
+                JObject obj = mToken as JObject;
+                return new JSONNode(obj != null ? obj[aKey] : null);
+            }
+        }
 
-		// The text of a string, number or boolean; "" for a missing key, null, an object or an array.
-		public string Value
-		{
-			get
-			{
-				JValue value = mToken as JValue;
-				if (value == null || value.Value == null)
-					return "";
-				if (value.Type == JTokenType.Boolean)
-					return (bool)value.Value ? "true" : "false";
-				return Convert.ToString(value.Value, CultureInfo.InvariantCulture);
-			}
-		}
+        // The text of a string, number or boolean; "" for a missing key, null, an object or an array.
+        public string Value
+        {
+            get
+            {
+                JValue value = mToken as JValue;
+                if (value == null || value.Value == null)
+                    return "";
+                if (value.Type == JTokenType.Boolean)
+                    return (bool)value.Value ? "true" : "false";
+                return Convert.ToString(value.Value, CultureInfo.InvariantCulture);
+            }
+        }
 
-		public static implicit operator string(JSONNode d)
-		{
-			return d == null ? null : d.Value;
-		}
-	}
+        public static implicit operator string(JSONNode d)
+        {
+            return d == null ? null : d.Value;
+        }
+    }
 }

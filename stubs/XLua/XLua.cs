@@ -4,29 +4,29 @@ using System;
 
 namespace XLua
 {
-	public enum OptimizeFlag
-	{
-		Default,
-		PackAsTable
-	}
+    public enum OptimizeFlag
+    {
+        Default,
+        PackAsTable
+    }
 
-	// Marks a value type that XLua passes to Lua without boxing.
-	[AttributeUsage(AttributeTargets.Enum | AttributeTargets.Struct)]
-	public class GCOptimizeAttribute : Attribute
-	{
-		public OptimizeFlag Flag { get; private set; }
+    // Marks a value type that XLua passes to Lua without boxing.
+    [AttributeUsage(AttributeTargets.Enum | AttributeTargets.Struct)]
+    public class GCOptimizeAttribute : Attribute
+    {
+        public OptimizeFlag Flag { get; private set; }
 
-		public GCOptimizeAttribute(OptimizeFlag flag = OptimizeFlag.Default)
-		{
-			Flag = flag;
-		}
-	}
+        public GCOptimizeAttribute(OptimizeFlag flag = OptimizeFlag.Default)
+        {
+            Flag = flag;
+        }
+    }
 
-	// Marks a delegate or interface that a Lua function may be bound to.
-	[AttributeUsage(AttributeTargets.Delegate | AttributeTargets.Interface)]
-	public class CSharpCallLuaAttribute : Attribute
-	{
-	}
+    // Marks a delegate or interface that a Lua function may be bound to.
+    [AttributeUsage(AttributeTargets.Delegate | AttributeTargets.Interface)]
+    public class CSharpCallLuaAttribute : Attribute
+    {
+    }
 }
 
 // XLua's hotfix sample class, named by the TestOutDelegate sample in CS.cs.
