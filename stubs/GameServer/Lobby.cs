@@ -42,7 +42,6 @@ namespace GameServer
 			map[(int)command.CMD_CHANGE_NICKNAME] = ChangeNickName;
 			map[(int)command.CMD_CHANGE_HEAD] = ChangeHead;
 			map[(int)command.CMD_CHANGE_PASSWD] = ChangePassword;
-			map[(int)command.CMD_GET_PLAYER_BALANCE] = Balance;
 			map[(int)command.CMD_CHECK_BALANCE] = Balance;
 			map[(int)command.CMD_QUERY_JACKPOT] = Jackpot;
 			map[(int)command.CMD_QUERY_JACKPOT_WINLIST] = JackpotWinList;
@@ -54,11 +53,20 @@ namespace GameServer
 			map[(int)command.CMD_QUERY_GAMEHISTORY_ADUQ] = History;
 			map[(int)command.CMD_QUERY_GAMEHISTORY_SAKONG] = History;
 			map[(int)command.CMD_CHAT] = Chat;
+			map[(int)command.CMD_LOBBY_QUERY_SOLTINFO] = SlotList;
+			map[(int)command.CMD_LOBBY_WORD_7POKER] = Notice;
+			map[(int)command.CMD_LOBBY_WORD_BIG2] = Notice;
+			map[(int)command.CMD_LOBBY_WORD_DRAGONS5] = Notice;
+			map[(int)command.CMD_LOBBY_WORD_GAME] = Notice;
+			map[(int)command.CMD_LEAVE_NUMBERGAME_LOBBY] = LeaveNumberGameLobby;
+			// The client tells that it opened the take-in dialog of a seat; no handler of its reads a reply.
+			map[(int)command.CMD_OPEN_INPUT_MONEY] = (w, s, m) => { };
+			map[(int)command.CMD_ADD_CHIPS] = (w, s, m) => Console.WriteLine("a store purchase is not verified by this stand-in: no chips added");
 			// Rooms: the game of the request's gameid answers (Games/Game.cs).
 			map[(int)command.CMD_QUERY_ROOMLIST] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"] ?? "4").QueryRoomList(w, s, (int?)m["body"]?["roomtype"] ?? 0);
 			map[(int)command.CMD_ROOM_ENTER] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"]).Enter(w, s, (string)m["body"]?["roomid"], (long?)m["body"]?["takeInJetton"] ?? 0);
 			map[(int)command.CMD_AUTO_SITDOWN] = AutoSitDown;
-			map[(int)command.CMD_QUICKSEAT_INFO] = QuickSeatInfo;
+			map[(int)command.CMD_QUERY_QUICKSEAT_INFO] = QuickSeatInfo;
 			map[(int)command.CMD_ROOM_SITDOWN] = (w, s, m) => InRoom(w, s)?.SitDown(w, s, (long?)m["body"]?["takeInJetton"] ?? 0);
 			map[(int)command.CMD_ROOM_STANDUP] = (w, s, m) => InRoom(w, s)?.StandUp(w, s);
 			map[(int)command.CMD_REVERT_GAME] = (w, s, m) => InRoom(w, s)?.Revert(w, s);
@@ -69,11 +77,11 @@ namespace GameServer
 			map[(int)command.CMD_QUERY_BANK_NAME_LENGTH] = BankNameLength;
 			map[(int)command.CMD_INSERT_BANK] = InsertBank;
 			map[(int)command.CMD_DOING_BANK_DEPOSIT] = Deposit;
-			map[(int)command.CMD_DOING_BANK_WITHDRAW] = Withdraw;
-			map[(int)command.CMD_QUERY_ALLTRANS] = (w, s, m) => Transactions(s, command.CMD_QUERY_TRANS_ALL);
-			map[(int)command.CMD_QUERY_ALLSUMTRANS] = (w, s, m) => Transactions(s, command.CMD_QUERY_TRANS_ALL_NUMBERGAME);
-			map[(int)command.CMD_QUERY_WINLOSE_LOG] = (w, s, m) => WinLose(s, m, command.CMD_QUERY_TRANS_WINLOSE);
-			map[(int)command.CMD_QUERY_WINLOSE_SUMLOG] = (w, s, m) => WinLose(s, m, command.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME);
+			map[(int)command.CMD_DOING_BANK_WTIHDRAW] = Withdraw;
+			map[(int)command.CMD_QUERY_TRANS_ALL] = (w, s, m) => Transactions(s, command.CMD_QUERY_TRANS_ALL);
+			map[(int)command.CMD_QUERY_TRANS_ALL_NUMBERGAME] = (w, s, m) => Transactions(s, command.CMD_QUERY_TRANS_ALL_NUMBERGAME);
+			map[(int)command.CMD_QUERY_TRANS_WINLOSE] = (w, s, m) => WinLose(s, m, command.CMD_QUERY_TRANS_WINLOSE);
+			map[(int)command.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME] = (w, s, m) => WinLose(s, m, command.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME);
 			// Mail
 			map[(int)command.CMD_QUERY_MAILBOX] = MailBox;
 			map[(int)command.CMD_READ_MAIL] = ReadMail;
@@ -259,8 +267,7 @@ namespace GameServer
 			SC_CMD_CHANGE_HEAD reply = new SC_CMD_CHANGE_HEAD();
 			reply.cmd = (int)command.CMD_CHANGE_HEAD;
 			reply.body = new SC_CMD_CHANGE_HEAD_body();
-			reply.body.result = !string.IsNullOrEmpty(icon);
-			if (reply.body.result)
+			if (!string.IsNullOrEmpty(icon))
 			{
 				session.Account.Icon = icon;
 			}
@@ -316,7 +323,7 @@ namespace GameServer
 			SC_CMD_QUERY_JACKPOT_WINLIST reply = new SC_CMD_QUERY_JACKPOT_WINLIST();
 			reply.cmd = (int)command.CMD_QUERY_JACKPOT_WINLIST;
 			reply.body = new SC_CMD_QUERY_JACKPOT_WINLIST_body();
-			reply.body.jackpotGroupList = new JackpotGroup[0];
+			reply.body.jackpotGroupList = new JackPotGroup[0];
 			session.Send(reply);
 		}
 
@@ -362,7 +369,6 @@ namespace GameServer
 			SC_CMD_CHAT reply = new SC_CMD_CHAT();
 			reply.cmd = (int)command.CMD_CHAT;
 			reply.body = new SC_CMD_CHAT_body();
-			reply.body.chair = session.Chair;
 			reply.body.playerId = session.Account.Id;
 			reply.body.content = Json.Read<chatContent>(msg["body"]?["content"]?.ToString(Newtonsoft.Json.Formatting.None));
 			IEnumerable<Session> room = session.GameId == null ? new[] { session } : world.InRoom(session.GameId, session.RoomId);
@@ -370,6 +376,59 @@ namespace GameServer
 			{
 				member.Send(reply);
 			}
+		}
+
+		/// <summary>The slot games with their players and the game's lobby data (jackpots).</summary>
+		static void SlotList(World world, Session session, JObject msg)
+		{
+			SC_CMD_LOBBY_QUERY_SOLTINFO reply = new SC_CMD_LOBBY_QUERY_SOLTINFO();
+			reply.cmd = (int)command.CMD_LOBBY_QUERY_SOLTINFO;
+			reply.body = new SC_CMD_LOBBY_QUERY_SOLTINFO_body();
+			reply.body.soltList = world.Games.All.Where(g => g.IsSlot).Select(g => new SoltUnitInfo
+			{
+				gameId = g.Id,
+				playerCnt = world.InRooms.Count(s => s.GameId == g.Id),
+				privateData = Json.Write(g.SlotInfo(world)),
+			}).ToArray();
+			session.Send(reply);
+		}
+
+		/// <summary>The lobby notice of a room page (World.Notice; empty shows none), in the reply class of the command asked.</summary>
+		static void Notice(World world, Session session, JObject msg)
+		{
+			int cmd = (int)msg["cmd"];
+			if (cmd == (int)command.CMD_LOBBY_WORD_GAME)
+			{
+				SC_CMD_LOBBY_WORD_GAME reply = new SC_CMD_LOBBY_WORD_GAME();
+				reply.cmd = cmd;
+				reply.body = new SC_CMD_LOBBY_WORD_GAME_body();
+				reply.body.word = world.Notice;
+				session.Send(reply);
+			}
+			else
+			{
+				SC_SUBS_LOBBY_WORD_7POKER reply = new SC_SUBS_LOBBY_WORD_7POKER();
+				reply.cmd = cmd;
+				reply.word = world.Notice;
+				session.Send(reply);
+			}
+		}
+
+		/// <summary>Leaving the number games' lobby page is refused while the player is still in a room.</summary>
+		static void LeaveNumberGameLobby(World world, Session session, JObject msg)
+		{
+			SC_SUBS_LEAVE_NUMBERGAME_LOBBY reply = new SC_SUBS_LEAVE_NUMBERGAME_LOBBY();
+			reply.cmd = (int)command.CMD_LEAVE_NUMBERGAME_LOBBY;
+			reply.isOk = session.GameId == null;
+			if (!reply.isOk)
+			{
+				Game game = world.Games.Get(session.GameId);
+				reply.inGameId = game.Id;
+				reply.inRoomId = int.Parse(session.RoomId);
+				reply.blindMin = game.MinGold;
+				reply.blindMax = game.MaxGold;
+			}
+			session.Send(reply);
 		}
 
 		/// <summary>Seats the player in the first room of the game with a free chair: the seat arrives as the room's enter reply.</summary>
@@ -434,7 +493,6 @@ namespace GameServer
 				SC_CMD_QUERY_BANK_DEPOSIT reply = new SC_CMD_QUERY_BANK_DEPOSIT();
 				reply.cmd = (int)command.CMD_QUERY_BANK_DEPOSIT;
 				reply.body = new SC_CMD_QUERY_BANK_DEPOSIT_body();
-				reply.body.result = true;
 				reply.body.yourBank = bank;
 				reply.body.transToBan = TransferTo;
 				reply.body.date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
@@ -446,7 +504,6 @@ namespace GameServer
 				SC_CMD_QUERY_BANK_WITHDRAW reply = new SC_CMD_QUERY_BANK_WITHDRAW();
 				reply.cmd = (int)command.CMD_QUERY_BANK_WITHDRAW;
 				reply.body = new SC_CMD_QUERY_BANK_WITHDRAW_body();
-				reply.body.result = true;
 				reply.body.bank = bank;
 				reply.body.balance = account.Balance;
 				session.Send(reply);
@@ -456,9 +513,8 @@ namespace GameServer
 				SC_CMD_QUERY_BANK_STATUS reply = new SC_CMD_QUERY_BANK_STATUS();
 				reply.cmd = (int)command.CMD_QUERY_BANK_STATUS;
 				reply.body = new SC_CMD_QUERY_BANK_STATUS_body();
-				reply.body.result = true;
 				reply.body.trans = account.Records.Where(r => r.Kind == "deposit" || r.Kind == "withdraw").Reverse()
-					.Select(r => new bankTrans { time = r.Time.ToString("yyyy-MM-dd HH:mm:ss"), ket = r.Kind, nominal = Math.Abs(r.Amount).ToString(), status = "done" }).ToArray();
+					.Select(r => new bankStatusInfo { time = r.Time.ToString("yyyy-MM-dd HH:mm:ss"), ket = r.Kind, nominal = Math.Abs(r.Amount).ToString(), status = "done" }).ToArray();
 				session.Send(reply);
 			}
 		}
@@ -469,7 +525,7 @@ namespace GameServer
 			reply.cmd = (int)command.CMD_QUERY_BANK_NAME_LENGTH;
 			reply.body = new SC_CMD_QUERY_BANK_NAME_LENGTH_body();
 			reply.body.result = true;
-			reply.body.bank = BankNames.Select(b => new bankNameLengthInfo { bankName = b.name, length = b.length }).ToArray();
+			reply.body.bank = BankNames.Select(b => new bankNameLengthInfo { bankName = b.name, accNumberLength = b.length }).ToArray();
 			session.Send(reply);
 		}
 
@@ -534,7 +590,7 @@ namespace GameServer
 			SC_CMD_QUERY_TRANS_ALL reply = new SC_CMD_QUERY_TRANS_ALL();
 			reply.cmd = (int)replyCommand;
 			reply.body = new SC_CMD_QUERY_TRANS_ALL_body();
-			reply.body.info = session.Account.Records.GroupBy(r => r.Time.Date).OrderByDescending(g => g.Key).Select(day => new transInfo
+			reply.body.info = session.Account.Records.GroupBy(r => r.Time.Date).OrderByDescending(g => g.Key).Select(day => new transAllInfo
 			{
 				transdate = day.Key.ToString("yyyy-MM-dd"),
 				dep = day.Where(r => r.Kind == "deposit").Sum(r => r.Amount).ToString(),
@@ -558,8 +614,9 @@ namespace GameServer
 			reply.body = new SC_CMD_QUERY_TRANS_WINLOSE_body();
 			reply.body.hal = page;
 			reply.body.queryDate = date;
-			reply.body.info = session.Account.Records.Where(r => (r.Kind == "bet" || r.Kind == "win") && (anyDay || r.Time.Date == day.Date))
-				.Reverse().Skip((page - 1) * WinLosePageSize).Take(WinLosePageSize).Select(r => new winloseInfo
+			Record[] records = session.Account.Records.Where(r => (r.Kind == "bet" || r.Kind == "win") && (anyDay || r.Time.Date == day.Date)).Reverse().ToArray();
+			reply.body.totalrec = records.Length;
+			reply.body.info = records.Skip((page - 1) * WinLosePageSize).Take(WinLosePageSize).Select(r => new transWinloseInfo
 				{
 					time = r.Time.ToString("yyyy-MM-dd HH:mm:ss"),
 					table = r.GameId,

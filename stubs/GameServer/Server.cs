@@ -117,7 +117,7 @@ namespace GameServer
 					client.Close();
 					return;
 				}
-				WebSocket socket = WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
+				System.Net.WebSockets.WebSocket socket = System.Net.WebSockets.WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
 				session = new Session(socket);
 				lock (sessions) sessions.Add(session);
 				Console.WriteLine("client connected");

@@ -8,7 +8,7 @@ namespace GameServer
 {
 	public sealed class Session
 	{
-		readonly WebSocket socket;
+		readonly System.Net.WebSockets.WebSocket socket;
 		readonly object sending = new object();
 
 		public Account Account;
@@ -18,7 +18,7 @@ namespace GameServer
 		/// <summary>Counts up by two with each seat or round reply, as the client's ProcessLogicSeq expects.</summary>
 		public int LogicSeq;
 
-		public Session(WebSocket socket)
+		public Session(System.Net.WebSockets.WebSocket socket)
 		{
 			this.socket = socket;
 		}

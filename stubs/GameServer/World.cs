@@ -49,6 +49,8 @@ namespace GameServer
 		public string ServiceAccount = "service";
 		public long Jackpot = 500000;
 		public string JackpotWinner = "";
+		/// <summary>The notice the room pages ask for (CMD_LOBBY_WORD_*); empty shows none.</summary>
+		public string Notice = "";
 		/// <summary>Bank rules text sent with CMD_QUERY_BANK_RULES, and the deposit limits.</summary>
 		public string BankRule = "Deposit and withdraw between 10000 and 100000000.";
 		public long BankMin = 10000;

@@ -27,6 +27,16 @@ namespace GameServer.Games
 		public Game(string id)
 		{
 			Id = id;
+			IsSlot = Array.IndexOf(Registry.Slots, id) >= 0;
+		}
+
+		/// <summary>Listed in the slot machine lobby (CMD_LOBBY_QUERY_SOLTINFO).</summary>
+		public bool IsSlot;
+
+		/// <summary>A slot game's lobby data (its jackpots), sent as privateData of its slot list entry.</summary>
+		public virtual object SlotInfo(World world)
+		{
+			return new object();
 		}
 
 		public string[] RoomIds
@@ -52,8 +62,8 @@ namespace GameServer.Games
 			reply.body.roomList.fastRoom = rooms;
 			// The index of an entry is the seat count of the rooms it lists.
 			reply.body.roomList.maxMemberRoomId = Enumerable.Range(0, MaxMembers + 1).Select(i => i == MaxMembers ? rooms : "").ToArray();
-			reply.body.roomList.minMax = new[] { new MinMax { room = rooms, min = MinGold, max = MaxGold } };
-			reply.body.roomList.blind = new[] { new Blind { room = rooms, small = MinGold / 100, big = MinGold / 50 } };
+			reply.body.roomList.minMax = new[] { new RoomMinMax { room = rooms, min = MinGold, max = MaxGold } };
+			reply.body.roomList.blind = new[] { new RoomBlind { room = rooms, small = (int)(MinGold / 100), big = (int)(MinGold / 50) } };
 			reply.body.playerCount = PlayerCounts(world);
 			session.Send(reply);
 		}
@@ -71,7 +81,7 @@ namespace GameServer.Games
 		public SC_CMD_QUICKSEAT_INFO_body QuickSeat(World world)
 		{
 			SC_CMD_QUICKSEAT_INFO_body body = new SC_CMD_QUICKSEAT_INFO_body();
-			body.openThings = Enumerable.Range((int)enRoomType.enRoomType_Smallest, 5).Select(t => new QuickSeatThing { roomType = t, maxPlayer = MaxMembers, isFast = false }).ToArray();
+			body.openThings = Enumerable.Range((int)enRoomType.enRoomType_Smallest, 5).Select(t => new QuickSeatOpenThing { roomType = t, maxPlayer = MaxMembers, isFast = false }).ToArray();
 			return body;
 		}
 
@@ -135,9 +145,11 @@ namespace GameServer.Games
 			reply.body.isReconnect = reconnect;
 			reply.body.gameid = Id;
 			reply.body.roomid = session.RoomId;
-			reply.body.roomInfo = new RoomInfo();
+			reply.body.roomInfo = new FixRoomInfo();
 			reply.body.roomInfo.roomId = session.RoomId;
 			reply.body.roomInfo.maxmember = MaxMembers;
+			reply.body.roomInfo.minGold = MinGold;
+			reply.body.roomInfo.maxGold = MaxGold;
 			reply.body.roomInfo.fixRoomPrivate = Json.Write(RoomPrivate(world, session));
 			reply.body.memberlist = world.InRoom(Id, session.RoomId).Where(s => s.Chair >= 0).Select(Member).ToArray();
 			session.Send(reply);
@@ -277,6 +289,9 @@ namespace GameServer.Games
 	{
 		/// <summary>The games the client has scenes for; each is offered in the game list.</summary>
 		static readonly string[] Offered = { "4", "5", "6", "7", "8", "9", "10", "11", "12", "13", "14", "17", "18", "19", "20", "21", "25", "30", "40" };
+
+		/// <summary>The slot games among them, listed in the slot machine lobby.</summary>
+		public static readonly string[] Slots = { "17", "18", "19", "20", "21", "25" };
 
 		static readonly Type[] Subclasses = typeof(Game).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Game)) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null).ToArray();
 
