@@ -147,7 +147,11 @@ namespace GameServer
 				if (session != null)
 				{
 					lock (sessions) sessions.Remove(session);
-					lock (World) World.Leave(session);
+					lock (World)
+					{
+						// A player who drops out leaves the room; the others see the seat freed.
+						World.Games.Get(session.GameId)?.Leave(World, session);
+					}
 					session.Close();
 					Console.WriteLine("client left");
 				}

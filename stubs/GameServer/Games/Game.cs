@@ -11,7 +11,18 @@ namespace GameServer.Games
 	/// standing and leaving for any gameid. A game that needs more (its own room list reply, the
 	/// room state in fixRoomPrivate, the messages of a round) is a subclass in Games/GameNN.cs with
 	/// a parameterless constructor: the registry (Games) finds it by reflection, nothing else is
-	/// edited. Each server has its own instances, so a game may keep its rounds in fields.
+	/// edited. Each server has its own instances, so a game may keep its rounds in fields. Handlers
+	/// run one at a time (under the World lock). For example, Games/Game17.cs:
+	///
+	///   public sealed class Game17 : Game
+	///   {
+	///       public Game17() : base("17") { }
+	///       public override bool Message(World world, Session session, int subcmd, string payload)
+	///       {
+	///           // read Read&lt;CS_...&gt;(payload), take Bet(...), Win(...), then Reply(session, subcmd, sc);
+	///           return true;
+	///       }
+	///   }
 	/// </summary>
 	public class Game
 	{
