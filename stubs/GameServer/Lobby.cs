@@ -157,6 +157,13 @@ namespace GameServer
 			else
 			{
 				account.Token = Guid.NewGuid().ToString("N");
+				// The account's other connection is sent back to its login page.
+				foreach (Session other in world.Sessions.Where(o => o != session && o.Account == account).ToArray())
+				{
+					world.Games.Get(other.GameId)?.Leave(world, other);
+					other.Account = null;
+					other.Send(new SC_CMD_KICK_RELOGIN { cmd = (int)command.CMD_KICK_RELOGIN, reasonStr = "logged in elsewhere" });
+				}
 				session.Account = account;
 				reply.body.result = true;
 				reply.body.data = BaseInfo(account);

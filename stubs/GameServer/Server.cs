@@ -21,7 +21,6 @@ namespace GameServer
 	public sealed class Server : IDisposable
 	{
 		readonly TcpListener listener;
-		readonly List<Session> sessions = new List<Session>();
 		readonly List<string> received = new List<string>();
 		readonly CancellationTokenSource stopping = new CancellationTokenSource();
 		Timer clock;
@@ -56,7 +55,7 @@ namespace GameServer
 
 		public int ClientCount
 		{
-			get { lock (sessions) return sessions.Count; }
+			get { lock (World) return World.Sessions.Count; }
 		}
 
 		/// <summary>Creates an account that the client can log in to; null when the name is taken.</summary>
@@ -69,7 +68,7 @@ namespace GameServer
 		public void Push(string json)
 		{
 			Session[] all;
-			lock (sessions) all = sessions.ToArray();
+			lock (World) all = World.Sessions.ToArray();
 			foreach (Session session in all)
 			{
 				session.Send(json);
@@ -82,7 +81,7 @@ namespace GameServer
 			clock?.Dispose();
 			listener.Stop();
 			Session[] all;
-			lock (sessions) all = sessions.ToArray();
+			lock (World) all = World.Sessions.ToArray();
 			foreach (Session session in all)
 			{
 				session.Close();
@@ -119,7 +118,7 @@ namespace GameServer
 				}
 				System.Net.WebSockets.WebSocket socket = System.Net.WebSockets.WebSocket.CreateFromStream(stream, true, null, TimeSpan.FromSeconds(30));
 				session = new Session(socket);
-				lock (sessions) sessions.Add(session);
+				lock (World) World.Sessions.Add(session);
 				Console.WriteLine("client connected");
 				byte[] buffer = new byte[64 * 1024];
 				MemoryStream message = new MemoryStream();
@@ -146,9 +145,9 @@ namespace GameServer
 			{
 				if (session != null)
 				{
-					lock (sessions) sessions.Remove(session);
 					lock (World)
 					{
+						World.Sessions.Remove(session);
 						// A player who drops out leaves the room; the others see the seat freed.
 						World.Games.Get(session.GameId)?.Leave(World, session);
 					}

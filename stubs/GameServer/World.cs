@@ -58,6 +58,8 @@ namespace GameServer
 
 		public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
 		public readonly List<Mail> Mails = new List<Mail>();
+		/// <summary>Every connected client.</summary>
+		public readonly List<Session> Sessions = new List<Session>();
 		/// <summary>Sessions inside a game room (GameId and RoomId set).</summary>
 		public readonly List<Session> InRooms = new List<Session>();
 		public readonly Games.Registry Games = new Games.Registry();
