@@ -34,7 +34,7 @@ namespace GameServer
 			map[(int)command.CMD_LOGIN] = Login;
 			map[(int)command.CMD_REGISTER] = Register;
 			map[(int)command.CMD_RECONNECT_LOGIN] = Reconnect;
-			map[(int)command.CMD_LOGIN_OUT] = (w, s, m) => { if (s.GameId != null) w.Leave(s); s.Account = null; };
+			map[(int)command.CMD_LOGIN_OUT] = (w, s, m) => { InRoom(w, s)?.Leave(w, s); s.Account = null; };
 			map[(int)command.CMD_QUERY_CHOOSE_LANGUAGE] = (w, s, m) => { };
 			map[(int)command.CMD_GET_URL_AD] = UrlAd;
 			map[(int)command.CMD_QUERY_RULES_NEWS] = Rules;
@@ -102,14 +102,18 @@ namespace GameServer
 				Game game = world.Games.Get((string)msg["gameid"]);
 				return game != null && game.Message(world, session, (int?)msg["subcmd"] ?? 0, (string)msg["body"]?["privatedata"]);
 			}
-			Handler handler;
-			if (handlers.TryGetValue(cmd, out handler))
+			// A lobby command of one game (its history, its lobby notice, ...) is answered by that game first.
+			if (world.Games.All.Any(game => game.Command(world, session, cmd, msg)))
 			{
-				handler(world, session, msg);
 				return true;
 			}
-			// Lobby commands of one game (its history, its lobby notice, ...) are answered by that game.
-			return world.Games.All.Any(game => game.Command(world, session, cmd, msg));
+			Handler handler;
+			if (!handlers.TryGetValue(cmd, out handler))
+			{
+				return false;
+			}
+			handler(world, session, msg);
+			return true;
 		}
 
 		static Game InRoom(World world, Session session)
@@ -238,7 +242,7 @@ namespace GameServer
 			reply.body = new SC_CMD_RULES_NEWS_body();
 			reply.body.result = true;
 			reply.body.isRules = (bool?)msg["body"]?["isRules"] ?? true;
-			reply.body.content = world.BankRule;
+			reply.body.content = world.Announcement;
 			session.Send(reply);
 		}
 

@@ -49,6 +49,8 @@ namespace GameServer
 		public string ServiceAccount = "service";
 		public long Jackpot = 500000;
 		public string JackpotWinner = "";
+		/// <summary>The rules and news shown after logging in (CMD_QUERY_RULES_NEWS).</summary>
+		public string Announcement = "";
 		/// <summary>The notice the room pages ask for (CMD_LOBBY_WORD_*); empty shows none.</summary>
 		public string Notice = "";
 		/// <summary>Bank rules text sent with CMD_QUERY_BANK_RULES, and the deposit limits.</summary>

@@ -98,7 +98,7 @@ namespace GameServer.Games
 
 		/// <summary>
 		/// Answers a lobby command that belongs to this game (its own history, lobby notice, ...);
-		/// false when it is not one of this game's.
+		/// false when it is not one of this game's. Asked before the lobby's own handler.
 		/// </summary>
 		public virtual bool Command(World world, Session session, int cmd, Newtonsoft.Json.Linq.JObject msg)
 		{
