@@ -605,7 +605,7 @@ public class CardManager : MonoBehaviour
         {
             // On re-entry mid-round, the seat's last action is restored: shown cards, or the pass
             // image when it played none.
-            if (data.playerAction != Big2Proto.enTPBetState.enTPBetState_UNDEFINE)
+            if (data.playerAction != Big2Proto.enTPBetState.enTPBetState_WAIT)
             {
                 if (data.playCardList.Length > 0)
                 {

@@ -1,3 +1,4 @@
+using TexaspokerProto;
 using DominoProto;
 
 public struct Game5_EventArgs_GameMsg

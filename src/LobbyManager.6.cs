@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 using JsonFx.Json;
 using UnityEngine;

@@ -963,7 +963,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         else
         {
 
-            DominoProto.CS_SUBS_ADD_CHIPS addChipsReq = new DominoProto.CS_SUBS_ADD_CHIPS();
+            TexaspokerProto.CS_SUBS_ADD_CHIPS addChipsReq = new TexaspokerProto.CS_SUBS_ADD_CHIPS();
             addChipsReq.addToJetton = lAddToJetton;
             string strSend = JsonUtility.ToJson(addChipsReq);
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, gameId, 14, strSend);
@@ -986,7 +986,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     }
     public void SendSendBet_Game5(int iType, long iBetCount)
     {
-        DominoProto.CS_SUBS_SEND_BET cmd = new DominoProto.CS_SUBS_SEND_BET();
+        TexaspokerProto.CS_SUBS_SEND_BET cmd = new TexaspokerProto.CS_SUBS_SEND_BET();
         cmd.betCount = iBetCount;
         cmd.betType = iType;
         string strSend = JsonUtility.ToJson(cmd);

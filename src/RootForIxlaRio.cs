@@ -1,4 +1,5 @@
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 using LocalMessagePB;
 using IxlaRio;
@@ -1817,7 +1818,7 @@ public class RootForIxlaRio : MonoBehaviour
     /// and chips fly to the seat. Hands are only revealed when the pot was not won by a single
     /// direct finish.
     /// </summary>
-    private void PlayResultAnimation(DominoProto.PotCmpRes potCmpRes, float fAnimationTime, bool isLastOne)
+    private void PlayResultAnimation(TexaspokerProto.PotCmpRes potCmpRes, float fAnimationTime, bool isLastOne)
     {
         if (potCmpRes == null)
         {
@@ -2029,7 +2030,7 @@ public class RootForIxlaRio : MonoBehaviour
         m_3DController.SetDShow(gameStatus.button, false);
         mIsGameStart = false;
 
-        if (gameStatus.gameStatus == (int)DominoProto.enTPGameStatus.enTPGameStatus_START_GAME)
+        if (gameStatus.gameStatus == (int)DominoProto.enGameState.enGameState_playing)
         {
             for (int i = 0; i < gameStatus.chairStatusList.Length; ++i)
             {
@@ -2541,7 +2542,7 @@ public class RootForIxlaRio : MonoBehaviour
     //侦听玩家牌
     public void ShowPlayerCard(SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
-        DominoProto.CmpPlayer[] playerRes = compCardsRes.AllPlayerCmpRes;
+        TexaspokerProto.CmpPlayer[] playerRes = compCardsRes.AllPlayerCmpRes;
         int iMaster = LobbyManager.GetInstance().GetMasterChairIDReal();
         for (int i = 0; i < mGamePlayerList.Count; ++i)
         {
@@ -2559,7 +2560,7 @@ public class RootForIxlaRio : MonoBehaviour
     /// Plays one pot's result and logs its first listed player. Key 75 is used for the last pot and
     /// 74 for the others, cast to a text key.
     /// </summary>
-    public void ShowPot(DominoProto.PotCmpRes potCmpRes, bool isLastOne)
+    public void ShowPot(TexaspokerProto.PotCmpRes potCmpRes, bool isLastOne)
     {
         PlayResultAnimation(potCmpRes, 4, isLastOne);
         int winType = isLastOne == true ? 75 : 74;
@@ -2578,7 +2579,7 @@ public class RootForIxlaRio : MonoBehaviour
             m_3DController.CollectBothCard(true);
         }
     }
-    public void ShowJackPotWin(DominoProto.JackpotRes jackpotRes)
+    public void ShowJackPotWin(TexaspokerProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
         GameObject obj = UGUITools.Push(UGUITools.S_GAME5_JACKPOTPAGE, false);
@@ -2592,7 +2593,7 @@ public class RootForIxlaRio : MonoBehaviour
             }
         }
     }
-    public void SetResultFinalJetton(DominoProto.CmpPlayer[] AllPlayerCmpRes)
+    public void SetResultFinalJetton(TexaspokerProto.CmpPlayer[] AllPlayerCmpRes)
     {
         if (AllPlayerCmpRes != null)
         {
@@ -2896,7 +2897,7 @@ public class RootForIxlaRio : MonoBehaviour
         {
             return;
         }
-        if (cardType == (int)IxlaRio.enCardType.enCardType_Normal)
+        if (cardType == (int)DominoProto.enTPCardType.CT_SINGLE)
         {
             int curChairScore1 = 0;
             int curChairScore2 = 0;
@@ -2920,20 +2921,20 @@ public class RootForIxlaRio : MonoBehaviour
 
         switch (cardType)
         {
-            case (int)IxlaRio.enCardType.enCardType_BigSeries:
+            case (int)DominoProto.enTPCardType.CT_BIG_CARDS:
                 tempStr += LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                 break;
-            case (int)IxlaRio.enCardType.enCardType_SixGod:
+            case (int)DominoProto.enTPCardType.CT_SIX_DEVIL:
                 tempStr += LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SIX_GOD);
                 break;
-            case (int)IxlaRio.enCardType.enCardType_SmallSeries:
+            case (int)DominoProto.enTPCardType.CT_SMALL_CARDS:
                 tempStr += LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                 break;
-            case (int)IxlaRio.enCardType.enCardType_TwinSeries:
+            case (int)DominoProto.enTPCardType.CT_TWIN_CARDS:
                 tempStr += LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                 break;
         }
-        if (cardType != (int)IxlaRio.enCardType.enCardType_BigCard)
+        if (cardType != (int)DominoProto.enTPCardType.CT_INVALID)
         {
             AddMoveHistoryStr(tempStr);
         }

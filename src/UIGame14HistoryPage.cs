@@ -162,7 +162,7 @@ public class UIGame14HistoryPage : MonoBehaviour
 	    var req = new CS_CMD_QUERY_GAMEHISTORY
 	    {
 		    cmd = (int)BigtwoCmd.CS_CMD_QUERY_GAMEHISTORY,
-		    gameid = ((int)GameId.GAME_BIG2).ToString()
+		    gameid = ((int)GameConfig.enGameName.Big2).ToString()
 	    };
 	    var text = JsonUtility.ToJson(req);
 	    NetworkManager.Send(text, false);

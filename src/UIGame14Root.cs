@@ -1514,14 +1514,14 @@ public class UIGame14Root : MonoBehaviour
 
         switch (Big2Status.gameStatus)
         {
-            case (int)Big2GameStatus.GAME_INITING:
+            case (int)Big2Proto.enGameState.enGameState_normal:
                 for (int i = 0; i < 4; i++)
                 {
                     mGame14PlayerArray[i].OnlyHeadCoin();
                     mGame14PlayerArrayS[i].OnlyHeadCoin();
                 }
                 break;
-            case (int)Big2GameStatus.GAME_CUTCARD_READY:
+            case (int)Big2Proto.enGameState.enGameState_shuffleCard:
                 mGame14CutdownRoot.SetActive(true);
                 gameStartCd.gameObject.SetActive(true);
 
@@ -1543,7 +1543,7 @@ public class UIGame14Root : MonoBehaviour
                     cardManager.ShuffleCardState();
                 }
                 break;
-            case (int)Big2GameStatus.GAME_CUTCARD_END:
+            case (int)Big2Proto.enGameState.enGameState_sendHandCard:
                 for (int i = 0; i < 4; i++)
                 {
                     if (Big2Status.chairStatusList[i].charId == mCurSitNum && Big2Status.chairStatusList[i].isPlaying)
@@ -1568,7 +1568,7 @@ public class UIGame14Root : MonoBehaviour
                     }
                 }
                 break;
-            case (int)Big2GameStatus.GAME_START:
+            case (int)Big2Proto.enGameState.enGameState_playing:
                 for (int i = 0; i < 4; i++)
                 {
                     if (Big2Status.chairStatusList[i].charId == mCurSitNum&& Big2Status.chairStatusList[i].isPlaying)
@@ -1655,7 +1655,7 @@ public class UIGame14Root : MonoBehaviour
                     }
                 }
                 break;
-            case (int)Big2GameStatus.GAME_CLEAR:
+            case (int)Big2Proto.enGameState.enGameState_result:
                 // A short delay lets the reset run after this frame's layout work.
                 StartCoroutine(ResetSitData(0.1f));
                 break;

@@ -246,7 +246,7 @@ public class UIGame4BackPage : MonoBehaviour
             {
                 ClientProto.SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
                 // Buy-in limits come from a JSON string inside the room info.
-                ClientProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<ClientProto.FixRoomTexasInfo>(roomEnterBody.roomInfo.fixRoomPrivate);
+                DominoProto.FixRoomTexasInfo fixRoomInfo = JsonUtility.FromJson<DominoProto.FixRoomTexasInfo>(roomEnterBody.roomInfo.fixRoomPrivate);
                 // Below the room minimum, only a tip is shown and the menu stays open.
                 if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < fixRoomInfo.minGold)
                 {
@@ -264,7 +264,7 @@ public class UIGame4BackPage : MonoBehaviour
                     UITakeCoinPage tips = takeCoinPage.GetComponent<UITakeCoinPage>();
                     if (tips != null)
                     {
-                        tips.OpenTakeCoinPage(myCoin, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomEnterBody.gameid, roomEnterBody.roomid);
+                        tips.OpenTakeCoinPage(myCoin, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomEnterBody.gameid, roomEnterBody.roomid, UITakeCoinPage.OPENTYPE_SITDOWN);
                     }
                 }
             }

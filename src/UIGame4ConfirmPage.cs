@@ -571,21 +571,21 @@ public class UIGame4ConfirmPage : MonoBehaviour
     void HandleFoldEvent()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-        LMMonoSingleton<LobbyManager>.GetInstance().SendSendBet_Game4((int)TexaspokerProto.enBetType.BET_TYPE_FOLD, 0);
+        LMMonoSingleton<LobbyManager>.GetInstance().SendSendBet_Game4((int)DominoProto.enTPBetState.enTPBetState_FOLD, 0);
         Close();
     }
 
     void HandleCheckEvent()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-        LMMonoSingleton<LobbyManager>.GetInstance().SendSendBet_Game4((int)TexaspokerProto.enBetType.BET_TYPE_CHECK, 0);
+        LMMonoSingleton<LobbyManager>.GetInstance().SendSendBet_Game4((int)DominoProto.enTPBetState.enTPBetState_CHECK, 0);
         Close();
     }
 
     void HandleCallEvent()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-        LMMonoSingleton<LobbyManager>.GetInstance().SendSendBet_Game4((int)TexaspokerProto.enBetType.BET_TYPE_CALL, mCallValue);
+        LMMonoSingleton<LobbyManager>.GetInstance().SendSendBet_Game4((int)DominoProto.enTPBetState.enTPBetState_CALL, mCallValue);
         Close();
     }
 
@@ -596,11 +596,11 @@ public class UIGame4ConfirmPage : MonoBehaviour
         int iOrder = 0;
         if (mNoticeBet.bShowBet)
         {
-            iOrder = (int)TexaspokerProto.enBetType.BET_TYPE_BET;
+            iOrder = (int)DominoProto.enTPBetState.enTPBetState_BET;
         }
         else
         {
-            iOrder = (int)TexaspokerProto.enBetType.BET_TYPE_RAISE;
+            iOrder = (int)DominoProto.enTPBetState.enTPBetState_RAISE;
         }
 
         // Sends only the increment over mTurnBet. For example, a 600 total with 200 already in

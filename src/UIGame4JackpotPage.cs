@@ -31,7 +31,7 @@ public class UIGame4JackpotPage : MonoBehaviour
         mCloseButton.onClick.RemoveListener(HandleCloseEvent);
     }
 
-    public void OpenJackpotPage(ClientProto.FixRoomTexasInfo fixRoomInfo)
+    public void OpenJackpotPage(DominoProto.FixRoomTexasInfo fixRoomInfo)
     {
         if (fixRoomInfo == null)
             return;

@@ -3,6 +3,7 @@ using DG.Tweening;
 using LM;
 using LM.Event;
 using TexaspokerProto;
+using DominoProto;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,6 +2,7 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using TexaspokerProto;
+using DominoProto;
 using ClientProto;
 
 /// <summary>

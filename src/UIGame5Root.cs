@@ -237,7 +237,7 @@ public class UIGame5Root : MonoBehaviour
     private UIGame5JackpotWin m5JackpotWin;
     private int textNum;
     private int mSmallBlind;
-    private DominoProto.SC_SUBS_SEND_HAND_CARD mSendHandCard;
+    private TexaspokerProto.SC_SUBS_SEND_HAND_CARD mSendHandCard;
     private int valueIndex;
     private int mCurFrame;
     private int mCurTestIndex;
@@ -1243,7 +1243,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ShowOtherPlayerCardImmediately(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
+    private void ShowOtherPlayerCardImmediately(TexaspokerProto.SC_SUBS_GAME_STATUS gameStatus)
     {
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
 
@@ -1512,7 +1512,7 @@ public class UIGame5Root : MonoBehaviour
         return false;
     }
 
-    private void ProcessAddChips(DominoProto.SC_SUBS_ADD_CHIPS addChips)
+    private void ProcessAddChips(TexaspokerProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int tChairID = addChips.iCharId;
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
@@ -1537,7 +1537,7 @@ public class UIGame5Root : MonoBehaviour
         mGamePlayerList[tChairID].SetGoldDisplay(addChips.addToJetton, false);
     }
 
-    private void ProcessGameStart(DominoProto.SC_SUBS_GAME_START gameStart)
+    private void ProcessGameStart(TexaspokerProto.SC_SUBS_GAME_START gameStart)
     {
         //游戏开始,关闭计时条
         if (mUserBar != null)
@@ -1652,7 +1652,7 @@ public class UIGame5Root : MonoBehaviour
             }
         }
 
-        DominoProto.SC_SUBS_SEND_BET tSendBet = new DominoProto.SC_SUBS_SEND_BET();
+        TexaspokerProto.SC_SUBS_SEND_BET tSendBet = new TexaspokerProto.SC_SUBS_SEND_BET();
         int addCount = 0;
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
         {
@@ -1720,7 +1720,7 @@ public class UIGame5Root : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_GAME_START));
     }
 
-    private void ProcessSendHandCard(DominoProto.SC_SUBS_SEND_HAND_CARD sendHandCard)
+    private void ProcessSendHandCard(TexaspokerProto.SC_SUBS_SEND_HAND_CARD sendHandCard)
     {
         StopPkCor();
         StartXipaiAnimation(false);
@@ -1755,7 +1755,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ProcessNoticeBet(DominoProto.SC_SUBS_NOTICE_BET noticeBet)
+    private void ProcessNoticeBet(TexaspokerProto.SC_SUBS_NOTICE_BET noticeBet)
     {
         StopPkCor();
         for (int i = 0; i < mGamePlayerList.Count; i++)
@@ -1818,7 +1818,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private string GetTipsContent(DominoProto.SC_SUBS_NOTICE_BET noticeBet)
+    private string GetTipsContent(TexaspokerProto.SC_SUBS_NOTICE_BET noticeBet)
     {
         bool isCheck = noticeBet.bShowCheck;
         bool isBet = noticeBet.bShowBet;
@@ -1842,7 +1842,7 @@ public class UIGame5Root : MonoBehaviour
         return tipsContent;
     }
 
-    private void ProcessSendBet(DominoProto.SC_SUBS_SEND_BET sendBet, bool isAddHistory = true)
+    private void ProcessSendBet(TexaspokerProto.SC_SUBS_SEND_BET sendBet, bool isAddHistory = true)
     {
         StopPkCor();
         UGUITools.Pop(UGUITools.S_GAME5_CONFIRMPAGE);
@@ -1989,7 +1989,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ProcessCompCardsRes(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
+    private void ProcessCompCardsRes(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
         Debug.LogError("====ProcessCompCardsRes==" + compCardsRes.GameResult.Length);
         mIsStartPlayResult = true;
@@ -2020,7 +2020,7 @@ public class UIGame5Root : MonoBehaviour
 
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
 
-        DominoProto.PotCmpRes[] tCmpRes = compCardsRes.GameResult;
+        TexaspokerProto.PotCmpRes[] tCmpRes = compCardsRes.GameResult;
         if (tCmpRes == null)
         {
             Debug.LogError("2.后台数据错误！！！");
@@ -2043,7 +2043,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private IEnumerator WaitTimeShowPK(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
+    private IEnumerator WaitTimeShowPK(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
         mTablePKGo.SetActive(true);
         mTablePkTxt.SetActive(true);
@@ -2110,14 +2110,14 @@ public class UIGame5Root : MonoBehaviour
         mGameResultControl.Stop();
     }
 
-    private void PlayResultAnimation(DominoProto.PotCmpRes potCmpRes, float fAnimationTime, bool isLastOne)
+    private void PlayResultAnimation(TexaspokerProto.PotCmpRes potCmpRes, float fAnimationTime, bool isLastOne)
     {
         if (potCmpRes == null)
         {
             Debug.LogError("3.后台数据错误！！！");
         }
 
-        DominoProto.CmpPlayer[] tCmpPlayerList = potCmpRes.CmpPlayerList;
+        TexaspokerProto.CmpPlayer[] tCmpPlayerList = potCmpRes.CmpPlayerList;
         if (tCmpPlayerList == null)
         {
             Debug.LogError("4.后台数据错误！！！");
@@ -2271,7 +2271,7 @@ public class UIGame5Root : MonoBehaviour
         return null;
     }
 
-    private void ProcessGameStatus(DominoProto.SC_SUBS_GAME_STATUS gameStatus, bool isStartCheckCountDown)
+    private void ProcessGameStatus(TexaspokerProto.SC_SUBS_GAME_STATUS gameStatus, bool isStartCheckCountDown)
     {
         mSendHandCard = null;
         mZhuangJiaChair = gameStatus.button;
@@ -2509,7 +2509,7 @@ public class UIGame5Root : MonoBehaviour
 
 
                         //自己的钱，牌，等数据
-                        mSendHandCard = new DominoProto.SC_SUBS_SEND_HAND_CARD();
+                        mSendHandCard = new TexaspokerProto.SC_SUBS_SEND_HAND_CARD();
                         mSendHandCard.cardList = gameStatus.chairStatusList[i].holeCards;
                         Debug.LogError("isShowCard:" + gameStatus.leftSendCardTime + "isShowCard :" + isShowCard + " gameStatus.gamePlayingStatus: " + gameStatus.gamePlayingStatus);
                         // The own hand is dealt with animation only while dealing is still in
@@ -2637,7 +2637,7 @@ public class UIGame5Root : MonoBehaviour
 
     private long mMaxGold = 0;
 
-    private void ProcessPreSelection(DominoProto.SC_SUBS_PRE_SELECTION preSelection)
+    private void ProcessPreSelection(TexaspokerProto.SC_SUBS_PRE_SELECTION preSelection)
     {
         Debug.Log("==== ProcessPreSelection ====");
         if (mUserBar != null)
@@ -2645,7 +2645,7 @@ public class UIGame5Root : MonoBehaviour
             mUserBar.ProcessSelect(preSelection);
         }
     }
-    private void ProcessUpdatePotList(DominoProto.SC_SUBS_UPDATE_POTLIST updatePotlist)
+    private void ProcessUpdatePotList(TexaspokerProto.SC_SUBS_UPDATE_POTLIST updatePotlist)
     {
         if (updatePotlist.potShow.Length <= 0)
         {
@@ -2932,9 +2932,9 @@ public class UIGame5Root : MonoBehaviour
         chipsCoroutine = null;
     }
 
-    public void ShowPlayerCard(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
+    public void ShowPlayerCard(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
-        DominoProto.CmpPlayer[] tCmpPlayerList = compCardsRes.AllPlayerCmpRes;
+        TexaspokerProto.CmpPlayer[] tCmpPlayerList = compCardsRes.AllPlayerCmpRes;
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
@@ -2952,7 +2952,7 @@ public class UIGame5Root : MonoBehaviour
 
     }
 
-    public void ShowPot(DominoProto.PotCmpRes potCmpRes, bool isLastOne)
+    public void ShowPot(TexaspokerProto.PotCmpRes potCmpRes, bool isLastOne)
     {
         // Animates the pot's winners first, then logs the first listed player as the winner.
         PlayResultAnimation(potCmpRes, 4, isLastOne);
@@ -2972,7 +2972,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    public void ShowJackPotWin(DominoProto.JackpotRes jackpotRes)
+    public void ShowJackPotWin(TexaspokerProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
         GameObject tPaoMaDengPage = UGUITools.Push(UGUITools.S_GAME5_WINJACKPOTPAGE, false);
@@ -2987,7 +2987,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    public void SetResultFinalJetton(DominoProto.CmpPlayer[] AllPlayerCmpRes)
+    public void SetResultFinalJetton(TexaspokerProto.CmpPlayer[] AllPlayerCmpRes)
     {
         Debug.LogError("SetResultFinalJetton");
         if (AllPlayerCmpRes != null)
@@ -3267,7 +3267,7 @@ public class UIGame5Root : MonoBehaviour
         {
             return;
         }
-        if (cardType == (int)DominoProto.enCardType.enCardType_Highest)
+        if (cardType == (int)DominoProto.enTPCardType.CT_SINGLE)
         {
             int countOne = 0;
             int countTwo = 0;
@@ -3294,16 +3294,16 @@ public class UIGame5Root : MonoBehaviour
             tStr = "<color=#ffffff>  " + playerName + " : </color>";
             switch (cardType)
             {
-                case (int)DominoProto.enCardType.enCardType_613Shaped:
+                case (int)DominoProto.enTPCardType.CT_BIG_CARDS:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
-                case (int)DominoProto.enCardType.enCardType_Six:
+                case (int)DominoProto.enTPCardType.CT_SIX_DEVIL:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
-                case (int)DominoProto.enCardType.enCardType_MeiHua:
+                case (int)DominoProto.enTPCardType.CT_SMALL_CARDS:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
-                case (int)DominoProto.enCardType.enCardType_TongHua:
+                case (int)DominoProto.enTPCardType.CT_TWIN_CARDS:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }

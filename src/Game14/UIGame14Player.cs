@@ -709,7 +709,7 @@ namespace Game14
             // A player still thinking shows nothing, and an empty play list means a pass.
             if (playInfo.isPlaying)
             {
-                if (playInfo.playerAction != (int)PLAYER_ACTION.PLAYER_ACTION_THINKING)
+                if (playInfo.playerAction != Big2Proto.enTPBetState.enTPBetState_WAIT)
                 {
                     if (cardCount > 0)
                     {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using AssetBundles;
+using TexaspokerProto;
 using DominoProto;
 using ClientProto;
 
@@ -149,7 +150,7 @@ namespace Game5
         /// </summary>
         private void SendBuyJackpot(int iCoin)
         {
-            CS_SUBS_BUY_JACKPOT sendMsg = new DominoProto.CS_SUBS_BUY_JACKPOT();
+            CS_SUBS_BUY_JACKPOT sendMsg = new TexaspokerProto.CS_SUBS_BUY_JACKPOT();
             sendMsg.jackpotVal = iCoin;
             string globalData = JsonUtility.ToJson(sendMsg);
             // The body is sent as JSON for the game id kept on UIGame5Root.
@@ -168,7 +169,7 @@ namespace Game5
             string strTips = string.Empty;
             SC_CMD_GAME_MESSAGE gameMsg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
             // The reply carries its own JSON in the private data field, parsed a second time here.
-            DominoProto.SC_SUBS_BUY_JACKPOT selectMsg = JsonUtility.FromJson<DominoProto.SC_SUBS_BUY_JACKPOT>(gameMsg.body.privatedata);
+            TexaspokerProto.SC_SUBS_BUY_JACKPOT selectMsg = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_BUY_JACKPOT>(gameMsg.body.privatedata);
             if (selectMsg.result)
             {
                 // A successful result with value 0 gets its own tip, and SetBuyChoose then clears

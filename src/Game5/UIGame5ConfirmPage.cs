@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System;
 using UnityEngine.EventSystems;
 using DG.Tweening;
+using TexaspokerProto;
 using DominoProto;
 using Object = UnityEngine.Object;
 

@@ -1,3 +1,4 @@
+using TexaspokerProto;
 using DominoProto;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 using LM;
 using System.Collections;
@@ -1101,7 +1102,7 @@ namespace Game5
             }
         }
 
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 using DG.Tweening;
 using System;
@@ -1547,7 +1548,7 @@ namespace Game5
 
         }
 
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (mPlayerResult != null)
             {
@@ -1668,7 +1669,7 @@ namespace Game5
         /// Hole cards missing from the winning cardList are grayed, and those in showKeyCard get
         /// the selection frame. holeCards must have at least as many entries as the hand row.
         /// </summary>
-        public void ProcessResultPokerInfo(DominoProto.CmpPlayer cmpPlayer, int[] showKeyCard)
+        public void ProcessResultPokerInfo(TexaspokerProto.CmpPlayer cmpPlayer, int[] showKeyCard)
         {
             int[] handCardList = cmpPlayer.cardList;
 

@@ -1,3 +1,4 @@
+using TexaspokerProto;
 using DominoProto;
 using UnityEngine;
 

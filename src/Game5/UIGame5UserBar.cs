@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using AssetBundles;
+using TexaspokerProto;
 using DominoProto;
 using ClientProto;
 using UnityEngine.EventSystems;
@@ -11,7 +12,7 @@ namespace Game5
 {
     /// <summary>
     /// Pre-selection bar for the player's next action; each slot of mUserBarItemArray is indexed by
-    /// an enGame5UserBarType value, so slot order in the inspector must match that enum.
+    /// an enPreSelection value, so slot order in the inspector must match that enum.
     /// </summary>
     public class UIGame5UserBar : MonoBehaviour
     {
@@ -121,48 +122,48 @@ namespace Game5
             // 先隐藏
             if (iType == TYPE_OPEN_BET)
             {
-                pBtnShowStatus[(int)enGame5UserBarType.CHECK] = true;
-                pBtnShowStatus[(int)enGame5UserBarType.FOLD] = true;
-                pBtnShowStatus[(int)enGame5UserBarType.CHECK_FOLD] = true;
-                pBtnShowStatus[(int)enGame5UserBarType.CALL_ANY] = true;
+                pBtnShowStatus[(int)enPreSelection.enCheck] = true;
+                pBtnShowStatus[(int)enPreSelection.enFold] = true;
+                pBtnShowStatus[(int)enPreSelection.enCheckAndFold] = true;
+                pBtnShowStatus[(int)enPreSelection.enCallAny] = true;
             }
             else if (iType == TYPE_OPEN_CALL)
             {
-                pBtnShowStatus[(int)enGame5UserBarType.FOLD] = true;
-                pBtnShowStatus[(int)enGame5UserBarType.CALL_ANY] = true;
-                pBtnShowStatus[(int)enGame5UserBarType.CALL] = true;
+                pBtnShowStatus[(int)enPreSelection.enFold] = true;
+                pBtnShowStatus[(int)enPreSelection.enCallAny] = true;
+                pBtnShowStatus[(int)enPreSelection.enCall] = true;
                 // Once a bet must be called, check-or-fold turns into a plain fold and a bare
                 // check is dropped.
-                if (iSaveBtnStatus == (int)enGame5UserBarType.CHECK_FOLD)
+                if (iSaveBtnStatus == (int)enPreSelection.enCheckAndFold)
                 {
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.FOLD);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enFold);
                 }
-                if (iSaveBtnStatus == (int)enGame5UserBarType.CHECK)
+                if (iSaveBtnStatus == (int)enPreSelection.enCheck)
                 {
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.NONE);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enSelectNull);
                 }
             }
             else if (iType == TYPE_OPEN_ALLIN)
             {
-                pBtnShowStatus[(int)enGame5UserBarType.FOLD] = true;
-                pBtnShowStatus[(int)enGame5UserBarType.ALLIN] = true;
+                pBtnShowStatus[(int)enPreSelection.enFold] = true;
+                pBtnShowStatus[(int)enPreSelection.enAllIn] = true;
                 // Same remap as call mode, and call-any becomes all-in, since all-in is the only
                 // way left to stay in.
-                if (iSaveBtnStatus == (int)enGame5UserBarType.CHECK_FOLD)
+                if (iSaveBtnStatus == (int)enPreSelection.enCheckAndFold)
                 {
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.FOLD);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enFold);
                 }
-                if (iSaveBtnStatus == (int)enGame5UserBarType.CHECK)
+                if (iSaveBtnStatus == (int)enPreSelection.enCheck)
                 {
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.NONE);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enSelectNull);
                 }
-                if (iSaveBtnStatus == (int)enGame5UserBarType.CALL_ANY)
+                if (iSaveBtnStatus == (int)enPreSelection.enCallAny)
                 {
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.ALLIN);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enAllIn);
                 }
-                if (iSaveBtnStatus == (int)enGame5UserBarType.CALL)
+                if (iSaveBtnStatus == (int)enPreSelection.enCall)
                 {
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.NONE);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enSelectNull);
                 }
             }
 
@@ -235,10 +236,10 @@ namespace Game5
         public void UnSelectCallBtn()
         {
             // Only a pending call pre-selection is cleared; any other choice stays.
-            if (UIGame5Root.GetInstance().GetPreSelectIndex() == (int)enGame5UserBarType.CALL)
+            if (UIGame5Root.GetInstance().GetPreSelectIndex() == (int)enPreSelection.enCall)
             {
-                UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.NONE);
-                mUserBarItemArray[(int)enGame5UserBarType.CALL].UnSelcet();
+                UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enSelectNull);
+                mUserBarItemArray[(int)enPreSelection.enCall].UnSelcet();
             }
         }
 
@@ -257,34 +258,34 @@ namespace Game5
             string tempName = obj.name;
 
             // Buttons are matched by GameObject name; an unmatched name leaves index at NONE.
-            int index = (int)enGame5UserBarType.NONE;
+            int index = (int)enPreSelection.enSelectNull;
             if (tempName.Equals("FoldButton"))
             {
-                index = (int)enGame5UserBarType.FOLD;
+                index = (int)enPreSelection.enFold;
             }
             else if (tempName.Equals("CheckFoldButton"))
             {
-                index = (int)enGame5UserBarType.CHECK_FOLD;
+                index = (int)enPreSelection.enCheckAndFold;
             }
             else if (tempName.Equals("CheckButton"))
             {
-                index = (int)enGame5UserBarType.CHECK;
+                index = (int)enPreSelection.enCheck;
             }
             else if (tempName.Equals("CallAnyButton"))
             {
-                index = (int)enGame5UserBarType.CALL_ANY;
+                index = (int)enPreSelection.enCallAny;
             }
             else if (tempName.Equals("CallButton"))
             {
-                index = (int)enGame5UserBarType.CALL;
+                index = (int)enPreSelection.enCall;
             }
             else if (tempName.Equals("AllInButton"))
             {
-                index = (int)enGame5UserBarType.ALLIN;
+                index = (int)enPreSelection.enAllIn;
             }
 
             // Starts at FOLD, so slots below it are never cleared here.
-            for (int i = (int)enGame5UserBarType.FOLD; i < mUserBarItemArray.Length; i++)
+            for (int i = (int)enPreSelection.enFold; i < mUserBarItemArray.Length; i++)
             {
                 if (i != index && mUserBarItemArray[i] != null)
                 {
@@ -300,7 +301,7 @@ namespace Game5
                 {
                     Debug.Log("UnSelcet:" + index);
                     mUserBarItemArray[index].UnSelcet();
-                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enGame5UserBarType.NONE);
+                    UIGame5Root.GetInstance().SetPreSelectIndex((int)enPreSelection.enSelectNull);
                 }
                 else
                 {

@@ -300,7 +300,7 @@ namespace IxlaRio
             Debug.Log(iInfoStr);
         }
 
-        internal void SetChairStatus(int chairId, DominoProto.ChairStatus chairStatus)
+        internal void SetChairStatus(int chairId, TexaspokerProto.ChairStatus chairStatus)
         {
             if (!CheckForChairID(ref chairId))
             {
@@ -785,7 +785,7 @@ namespace IxlaRio
         /// A member with no hand cards, or with betState 1, has its cards pulled to the middle.
         /// Otherwise the hand is laid out without animation.
         /// </summary>
-        internal void SetChairHistoryInfo(DominoProto.hisMemberInfo hisInfo)
+        internal void SetChairHistoryInfo(TexaspokerProto.hisMemberInfo hisInfo)
         {
             if (hisInfo == null)
             {

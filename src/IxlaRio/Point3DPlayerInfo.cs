@@ -186,7 +186,7 @@ namespace IxlaRio
             }
         }
 
-        internal void SetHistoryInfo(DominoProto.hisMemberInfo hisInfo)
+        internal void SetHistoryInfo(TexaspokerProto.hisMemberInfo hisInfo)
         {
             ClearShow();
             if (m_ChairText != null)
@@ -266,7 +266,7 @@ namespace IxlaRio
             }
         }
 
-        internal void SetChairStatus(DominoProto.ChairStatus chairStatus)
+        internal void SetChairStatus(TexaspokerProto.ChairStatus chairStatus)
         {
             if (chairStatus == null)
             {

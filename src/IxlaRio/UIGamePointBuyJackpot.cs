@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 
 namespace IxlaRio

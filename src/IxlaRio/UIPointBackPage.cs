@@ -348,7 +348,7 @@ namespace IxlaRio
                         {
                             // The player's whole balance is passed as the upper bound available,
                             // together with the room's min and max gold for the amount to bring.
-                            page.OpenTakeCoinPage(coinNum, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomInfo.gameid, roomInfo.roomid, (int)enSeatType.ST_SITDOWN, -1, true, 0L);
+                            page.OpenTakeCoinPage(coinNum, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomInfo.gameid, roomInfo.roomid, UITakeCoinPage.OPENTYPE_SITDOWN, -1, true, 0L);
                         }
                     }
                 }

@@ -1,4 +1,5 @@
 using DG.Tweening;
+using TexaspokerProto;
 using DominoProto;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -490,7 +491,7 @@ namespace IxlaRio
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().
                GetSoundName(enDominoSound.DOMINO_CLICK));
-            LobbyManager.GetInstance().SendSendBet_Game5((int)enBetType.BET_GIVEUP, 0);
+            LobbyManager.GetInstance().SendSendBet_Game5((int)enTPBetState.enTPBetState_FOLD, 0);
             Close();
         }
         /// <summary>
@@ -500,7 +501,7 @@ namespace IxlaRio
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().
                GetSoundName(enDominoSound.DOMINO_CLICK));
-            LobbyManager.GetInstance().SendSendBet_Game5((int)enBetType.BET_CHECK, 0);
+            LobbyManager.GetInstance().SendSendBet_Game5((int)enTPBetState.enTPBetState_CHECK, 0);
             Close();
         }
         /// <summary>
@@ -510,7 +511,7 @@ namespace IxlaRio
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().
                 GetSoundName(enDominoSound.DOMINO_CLICK));
-            LobbyManager.GetInstance().SendSendBet_Game5((int)enBetType.BET_CALL, mCallValue);
+            LobbyManager.GetInstance().SendSendBet_Game5((int)enTPBetState.enTPBetState_CALL, mCallValue);
             Close();
         }
         /// <summary>
@@ -525,11 +526,11 @@ namespace IxlaRio
             // two can be set independently.
             if (mNoticeBet.bShowBet)
             {
-                nAcType = (int)enBetType.BET_BET;       // 未下过注确认为下注
+                nAcType = (int)enTPBetState.enTPBetState_BET;       // 未下过注确认为下注
             }
             else
             {
-                nAcType = (int)enBetType.BET_ADD;       // 已下注为加注
+                nAcType = (int)enTPBetState.enTPBetState_RAISE;       // 已下注为加注
             }
             // A raise sends only the extra chips beyond what was already put in this turn
             // (mTurnBet), while a first bet sends the full amount. Example: total 400 with 100

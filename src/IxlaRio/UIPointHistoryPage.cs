@@ -156,7 +156,7 @@ namespace IxlaRio
 
             // Index must be within mHistoryList; callers pass 0 only after checking the list is
             // non-empty, or a clicked item index.
-            DominoProto.GameHistory gameHistory = JsonUtility.FromJson<DominoProto.GameHistory>(mHistoryList[index]);
+            TexaspokerProto.GameHistory gameHistory = JsonUtility.FromJson<TexaspokerProto.GameHistory>(mHistoryList[index]);
             int iMaxPlayer = gameHistory.mxPlayer;
             int selfChair = gameHistory.selfChair;
 

@@ -31,7 +31,7 @@ namespace IxlaRio
         /// </summary>
         public void SetDisplay(string strData)
         {
-            DominoProto.GameHistory gameHistory = JsonUtility.FromJson<DominoProto.GameHistory>(strData);
+            TexaspokerProto.GameHistory gameHistory = JsonUtility.FromJson<TexaspokerProto.GameHistory>(strData);
 
             mPlayer.SetHistoryItem(gameHistory.memList[gameHistory.selfChair], gameHistory.memList[gameHistory.selfChair].iChairId == gameHistory.Button, false);
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;
+using TexaspokerProto;
 using DominoProto;
 using UnityEngine;
 using UnityEngine.UI;

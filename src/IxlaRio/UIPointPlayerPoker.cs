@@ -721,7 +721,7 @@ namespace IxlaRio
         /// <param name="memberInfo"></param>
         /// <param name="isZhuang"></param>
         /// <param name="isSetWin"></param>
-        public void SetHistoryItem(DominoProto.hisMemberInfo memberInfo, bool isZhuang, bool isSetWin = true)
+        public void SetHistoryItem(TexaspokerProto.hisMemberInfo memberInfo, bool isZhuang, bool isSetWin = true)
         {
             int[] cardInfo = memberInfo.handCards;
             string icon = memberInfo.icon;
@@ -1571,7 +1571,7 @@ namespace IxlaRio
         /// 播放牌局所有玩家的特效
         /// </summary>
         /// <param name="potCmpRes"></param>
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (null != mPlayerResult)
             {
@@ -1664,7 +1664,7 @@ namespace IxlaRio
             }
         }
 
-        public void ProcessResultPokerInfo(DominoProto.CmpPlayer cmpPlayer, int[] showKeyCard)
+        public void ProcessResultPokerInfo(TexaspokerProto.CmpPlayer cmpPlayer, int[] showKeyCard)
         {
             int[] holeCards = cmpPlayer.cardList;
 

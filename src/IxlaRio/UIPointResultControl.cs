@@ -7,7 +7,7 @@ namespace IxlaRio
 {
     public class UIPointResultControl : MonoBehaviour
     {
-        private DominoProto.SC_SUBS_COMP_CARDS_RES mResultData;
+        private TexaspokerProto.SC_SUBS_COMP_CARDS_RES mResultData;
         private RootForIxlaRio mGameRoot;
 
         private bool mIsDoTing = false;
@@ -21,17 +21,17 @@ namespace IxlaRio
         public VoidDelegate OnEnd;
         public JACKPOT_RES_Delegate OnShowJackPotWin;
         public FinalJetton_Delegate OnSetFinalJetton;
-        public delegate void COMP_RES_Delegate(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes);
-        public delegate void POT_RES_Delegate(DominoProto.PotCmpRes potCmpRes, bool isLastOne);
+        public delegate void COMP_RES_Delegate(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes);
+        public delegate void POT_RES_Delegate(TexaspokerProto.PotCmpRes potCmpRes, bool isLastOne);
         public delegate void VoidDelegate();
-        public delegate void JACKPOT_RES_Delegate(DominoProto.JackpotRes jackpotRes);
-        public delegate void FinalJetton_Delegate(DominoProto.CmpPlayer[] AllPlayerCmpRes);
+        public delegate void JACKPOT_RES_Delegate(TexaspokerProto.JackpotRes jackpotRes);
+        public delegate void FinalJetton_Delegate(TexaspokerProto.CmpPlayer[] AllPlayerCmpRes);
         long mBigWinCount = 100000;
         /// <summary>
         /// Common wins wait; other results show player cards at once. Either way the first pot
         /// shows about 4 s later, since the 4 s assignment overrides the 1.5 s one.
         /// </summary>
-        public void SetResultData(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes, RootForIxlaRio uiGameRoot)
+        public void SetResultData(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes, RootForIxlaRio uiGameRoot)
         {
             mResultData = compCardsRes;
             mGameRoot = uiGameRoot;

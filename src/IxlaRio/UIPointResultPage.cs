@@ -32,9 +32,9 @@ namespace IxlaRio
         }
 
         #region Public methods
-        public void OpenResultPage(DominoProto.PotCmpRes potCmpRes, float fAnimationTime)
+        public void OpenResultPage(TexaspokerProto.PotCmpRes potCmpRes, float fAnimationTime)
         {
-            DominoProto.CmpPlayer[] mComPlayer = potCmpRes.CmpPlayerList;
+            TexaspokerProto.CmpPlayer[] mComPlayer = potCmpRes.CmpPlayerList;
             int[] key = potCmpRes.ShowKeyCard;
             int noticeType = potCmpRes.winNoticeType;
             if (mComPlayer[0].cardType == 0)
@@ -45,19 +45,19 @@ namespace IxlaRio
             {
                 mResultItemArray[i].gameObject.SetActive(false);
             }
-            if (mComPlayer[0].cardType == (int)enDominoType.WHITE)
+            if (mComPlayer[0].cardType == (int)enTPCardType.CT_BIG_CARDS)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_BI_SERIES));
             }
-            else if (mComPlayer[0].cardType == (int)enDominoType.RED)
+            else if (mComPlayer[0].cardType == (int)enTPCardType.CT_SMALL_CARDS)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_SMALL_SERIES));
             }
-            else if (mComPlayer[0].cardType == (int)enDominoType.GODS)
+            else if (mComPlayer[0].cardType == (int)enTPCardType.CT_TWIN_CARDS)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_TWIN_SERIES));
             }
-            else if (mComPlayer[0].cardType == (int)enDominoType.GODS_GOD)
+            else if (mComPlayer[0].cardType == (int)enTPCardType.CT_SIX_DEVIL)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_SIX_GOD));
             }

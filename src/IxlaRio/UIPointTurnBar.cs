@@ -1,4 +1,5 @@
 using DG.Tweening;
+using TexaspokerProto;
 using DominoProto;
 using UnityEngine;
 using UnityEngine.EventSystems;

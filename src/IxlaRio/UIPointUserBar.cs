@@ -1,12 +1,13 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
+using TexaspokerProto;
 using DominoProto;
 
 namespace IxlaRio
 {
     /// <summary>
-    /// Bar of pre-selected actions; slot i of mUserBarItemArray must be the item for Operate value
+    /// Bar of pre-selected actions; slot i of mUserBarItemArray must be the item for enPreSelection value
     /// i, since Open, ProcessSelect and the tap handler all index the array by that enum.
     /// </summary>
     public class UIPointUserBar : MonoBehaviour
@@ -91,7 +92,7 @@ namespace IxlaRio
     public void Open(int iType)
     {
         int iCurSelect = RootForIxlaRio.GetInstance().GetPreSelectIndex();
-        // Eight slots, one per Operate index; the display loop below reads mUserBarItemArray up to
+        // Eight slots, one per enPreSelection index; the display loop below reads mUserBarItemArray up to
         // index 7, so the array needs at least eight entries.
         bool[] bValidate = new bool[8];
 
@@ -99,24 +100,24 @@ namespace IxlaRio
         {
             case TYPE_OPEN_BET:
             {
-                bValidate[(int)Operate.FOLD] = true;
-                bValidate[(int)Operate.CHECK_FOLD] = true;
-                bValidate[(int)Operate.CHECK] = true;
-                bValidate[(int)Operate.CALL_ANY] = true;
+                bValidate[(int)enPreSelection.enFold] = true;
+                bValidate[(int)enPreSelection.enCheckAndFold] = true;
+                bValidate[(int)enPreSelection.enCheck] = true;
+                bValidate[(int)enPreSelection.enCallAny] = true;
                 break;
             }
             case TYPE_OPEN_CALL:
             {
-                bValidate[(int)Operate.FOLD] = true;
-                bValidate[(int)Operate.CALL_ANY] = true;
-                bValidate[(int)Operate.CALL] = true;
+                bValidate[(int)enPreSelection.enFold] = true;
+                bValidate[(int)enPreSelection.enCallAny] = true;
+                bValidate[(int)enPreSelection.enCall] = true;
 
                 // 过渡变化
-                if (iCurSelect == (int)Operate.CHECK_FOLD)
+                if (iCurSelect == (int)enPreSelection.enCheckAndFold)
                 {
-                    RootForIxlaRio.GetInstance().SetPreSelectIndex((int)Operate.FOLD);
+                    RootForIxlaRio.GetInstance().SetPreSelectIndex((int)enPreSelection.enFold);
                 }
-                if (iCurSelect == (int)Operate.CHECK)
+                if (iCurSelect == (int)enPreSelection.enCheck)
                 {
                     RootForIxlaRio.GetInstance().SetPreSelectIndex(0);
                 }
@@ -125,23 +126,23 @@ namespace IxlaRio
             case TYPE_OPEN_ALLIN:
             {
                 // 判断以前操作
-                bValidate[(int)Operate.FOLD] = true;
-                bValidate[(int)Operate.ALL_IN] = true;
+                bValidate[(int)enPreSelection.enFold] = true;
+                bValidate[(int)enPreSelection.enAllIn] = true;
 
                 // 过渡变化
-                if (iCurSelect == (int)Operate.CHECK_FOLD)
+                if (iCurSelect == (int)enPreSelection.enCheckAndFold)
                 {
-                    RootForIxlaRio.GetInstance().SetPreSelectIndex((int)Operate.FOLD);
+                    RootForIxlaRio.GetInstance().SetPreSelectIndex((int)enPreSelection.enFold);
                 }
-                if (iCurSelect == (int)Operate.CHECK)
+                if (iCurSelect == (int)enPreSelection.enCheck)
                 {
                     RootForIxlaRio.GetInstance().SetPreSelectIndex(0);
                 }
-                if (iCurSelect == (int)Operate.CALL_ANY)
+                if (iCurSelect == (int)enPreSelection.enCallAny)
                 {
-                    RootForIxlaRio.GetInstance().SetPreSelectIndex((int)Operate.ALL_IN);
+                    RootForIxlaRio.GetInstance().SetPreSelectIndex((int)enPreSelection.enAllIn);
                 }
-                if (iCurSelect == (int)Operate.CALL)
+                if (iCurSelect == (int)enPreSelection.enCall)
                 {
                     RootForIxlaRio.GetInstance().SetPreSelectIndex(0);
                 }
@@ -217,10 +218,10 @@ namespace IxlaRio
     /// </summary>
     public void UnSelectCallBtn()
     {
-        if (RootForIxlaRio.GetInstance().GetPreSelectIndex() == (int)Operate.CALL)
+        if (RootForIxlaRio.GetInstance().GetPreSelectIndex() == (int)enPreSelection.enCall)
         {
             RootForIxlaRio.GetInstance().SetPreSelectIndex(0);
-            mUserBarItemArray[(int)Operate.CALL].UnSelcet();
+            mUserBarItemArray[(int)enPreSelection.enCall].UnSelcet();
         }
     }
 
@@ -245,27 +246,27 @@ namespace IxlaRio
         int iIndex = 0;
         if (strObjName.Equals("FoldButton"))
         {
-            iIndex = (int)Operate.FOLD;
+            iIndex = (int)enPreSelection.enFold;
         }
         else if (strObjName.Equals("CheckFoldButton"))
         {
-            iIndex = (int)Operate.CHECK_FOLD;
+            iIndex = (int)enPreSelection.enCheckAndFold;
         }
         else if (strObjName.Equals("CheckButton"))
         {
-            iIndex = (int)Operate.CHECK;
+            iIndex = (int)enPreSelection.enCheck;
         }
         else if (strObjName.Equals("CallAnyButton"))
         {
-            iIndex = (int)Operate.CALL_ANY;
+            iIndex = (int)enPreSelection.enCallAny;
         }
         else if (strObjName.Equals("CallButton"))
         {
-            iIndex = (int)Operate.CALL;
+            iIndex = (int)enPreSelection.enCall;
         }
         else if (strObjName.Equals("AllInButton"))
         {
-            iIndex = (int)Operate.ALL_IN;
+            iIndex = (int)enPreSelection.enAllIn;
         }
 
         // 其他按钮复位

@@ -36,6 +36,7 @@ namespace TexaspokerProto
     {
         public int[] cardList;
         public int logicSeq;
+        public bool isFirstTurn; //Domino: the first three cards, not the last one
     }
 
     //下发公共牌
@@ -76,6 +77,12 @@ namespace TexaspokerProto
         public long iMyJetton;        //当前玩家可用筹码数
 
         public int logicSeq;
+
+        //Domino: the pot and whether a bet of 1, 3 or 5 pots is allowed
+        public long iPot;
+        public bool bCanPot1;
+        public bool bCanPot3;
+        public bool bCanPot5;
     }
 
     //下注
@@ -226,6 +233,8 @@ namespace TexaspokerProto
         //jackpot
         public int thisTurnBuyJackpot; //当局购买的mask -1表示不能买我的牌
         public int lastTurnBuyJackpot; //上局购买的mask -1表示不能买我的牌
+
+        public int throughCardShow; //Domino: the shown last card, -1 for none
     }
 
     //游戏状态，断线数据极简 只有桌面的基本状态
@@ -262,6 +271,10 @@ namespace TexaspokerProto
         /// the view only after it turns non-negative.
         /// </summary>
         public long myAllPackageMoney = -1000;//当前玩家要重连时,如果这个值负数说明库存还未返回,这个值客户端用于在重连库存返回时做界面刷新
+
+        //Domino: the pots as shown and the time left to check the cards
+        public long[] potShow;
+        public int leftCheckCardTime4;
     }
 
     //预选择
@@ -308,6 +321,7 @@ namespace TexaspokerProto
     public class SC_SUBS_UPDATE_POTLIST
     {
         public long[] potList;
+        public long[] potShow; //Domino
         public int logicSeq;
     }
     
