@@ -147,7 +147,7 @@ public class Game11Dasar : GameIDManager
                         // The box is closed whichever button is chosen; only OK sends.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         //确认的话 发送
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -169,7 +169,7 @@ public class Game11Dasar : GameIDManager
                     messageData.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", delegate (enBoxType x)
                     {
 
-                        if (x == enBoxType.enBoxType_OK)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }
@@ -257,7 +257,7 @@ public class Game11Dasar : GameIDManager
         // The bets are sent as JSON text under game id "40".
         string str = JsonUtility.ToJson(send);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", 1, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, str);
     }
     //计算总钱数
     private void WriteDownAllMoney()

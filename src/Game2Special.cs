@@ -341,7 +341,7 @@ public class Game2Special : GameIDManager
                 {
                     msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", delegate (enBoxType x)
                     {
-                        if (x == enBoxType.Confirm)
+                        if (x == enBoxType.OK)
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         }
@@ -366,7 +366,7 @@ public class Game2Special : GameIDManager
                         // The box is closed on any answer. Bets are sent only on Confirm.
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 
-                        if (x == enBoxType.Confirm)
+                        if (x == enBoxType.OK)
                         {
                             Debug.Log("向服务器发送 赌注信息");
                             SendBet();
@@ -459,7 +459,7 @@ public class Game2Special : GameIDManager
         string sendContent = JsonUtility.ToJson(sendBet);
         // The network page is pushed before the request, as a waiting screen.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)enGameMessageBodyType.SEND_BET, sendContent);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, sendContent);
     }
     #endregion
 

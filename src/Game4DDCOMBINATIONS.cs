@@ -259,7 +259,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
                 messageBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate (enBoxType x)
                 {
                     UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-                    if (x == enBoxType.enBoxTypeOK)
+                    if (x == enBoxType.OK)
                     {
                         UnityEngine.Debug.Log("向服务器发送 赌注信息");
                         SendBet();
@@ -739,7 +739,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
         proto.betLists = onebtes.ToArray();
         string JSON = JsonUtility.ToJson(proto);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "40", 1, JSON);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JSON);
     }
 
     private void HiddenConbetBtn(bool isShow)

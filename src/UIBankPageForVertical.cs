@@ -1,6 +1,5 @@
 using System;
 using System.Text.RegularExpressions;
-using LM_Enum;
 using ClientProto;
 using UnityEngine;
 using UnityEngine.Events;
@@ -358,9 +357,9 @@ public class UIBankPageForVertical : MonoBehaviour
         m_BankTapArrayH = null;
         m_BankTapArrayV = null;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(Event_Type.EVENT_BANK_QUERY, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(Event_Type.EVENT_BANK_DOING, HandleDoingBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(Event_Type.EVENT_BANK_RULE, HandleQueryBankRule);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, HandleQueryBankRule);
     }
 
     /// <summary>
@@ -458,9 +457,9 @@ public class UIBankPageForVertical : MonoBehaviour
 
         // Subscribes on every call but only unsubscribes in OnDestroy, so calling OpenBankPage
         // twice on one instance gives duplicate handlers.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Event_Type.EVENT_BANK_QUERY, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Event_Type.EVENT_BANK_DOING, HandleDoingBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Event_Type.EVENT_BANK_RULE, HandleQueryBankRule);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, HandleQueryBankRule);
 
 
 
@@ -476,7 +475,7 @@ public class UIBankPageForVertical : MonoBehaviour
         // ruleType 0 requests the general rule. The reply arrives as EVENT_BANK_RULE.
         CS_CMD_BANK_RULE cs_cmd_bank_rule = new CS_CMD_BANK_RULE
         {
-            cmd = (int)Command._CMD_BANK_RULE_,
+            cmd = (int)ClientProto.command.CMD_QUERY_BANK_RULES,
             body = new CS_CMD_BANK_RULE_body
             {
                 ruleType = 0

@@ -34,8 +34,8 @@ public class UIGame4BackPage : MonoBehaviour
     void Start()
     {
         // Stand-up closes the menu; the sit-down handler is empty.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEvent.ROOM_EVENT_STANUP, HandleStanUpEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEvent.ROOM_EVENT_SITDOWN, HandleSitDownEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
     }
 
     void OnDestroy()
@@ -43,8 +43,8 @@ public class UIGame4BackPage : MonoBehaviour
         // GetInstanceWithoutCreate avoids creating the notifier while the scene tears down.
         if(LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()!=null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEvent.ROOM_EVENT_STANUP, HandleStanUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEvent.ROOM_EVENT_SITDOWN, HandleSitDownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
         }
         mCloseMask = null;
         mRootImage = null;
@@ -222,7 +222,7 @@ public class UIGame4BackPage : MonoBehaviour
         if (isSeat)
         {
             ClientProto.CS_CMD_ROOM_STANDUP standUpPack = new ClientProto.CS_CMD_ROOM_STANDUP();
-            standUpPack.cmd = (int)NetworkCmd.CS_CMD_ROOM_STANDUP;
+            standUpPack.cmd = (int)ClientProto.command.CMD_ROOM_STANDUP;
             sendJs = JsonUtility.ToJson(standUpPack);
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             NetworkManager.Send(sendJs, false);
@@ -318,11 +318,11 @@ public class UIGame4BackPage : MonoBehaviour
     void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             ClientProto.CS_CMD_ROOM_BACKLOBBY pack = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            pack.cmd = (int)NetworkCmd.CS_CMD_ROOM_BACKLOBBY;
+            pack.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string serializeJson = JsonUtility.ToJson(pack);
             NetworkManager.Send(serializeJson, false);
         }

@@ -1,7 +1,6 @@
 using ClientProto;
 using TexaspokerProto;
 using DominoProto;
-using LM;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

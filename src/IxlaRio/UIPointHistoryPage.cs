@@ -5,7 +5,6 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 
 using ClientProto;
-using CircleCardProto;
 using DominoProto;
 
 namespace IxlaRio
@@ -60,7 +59,7 @@ namespace IxlaRio
             mRightRoot = null;
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(EGlobalEvent.enGameEvent_GetHistory, HandleQueryHistoryEvent);
+                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
             }
 
             mHistoryPageItemArray = null;
@@ -118,13 +117,13 @@ namespace IxlaRio
             mRightRoot.SetActive(false);
             // Unsubscribing first keeps repeated opens from registering the handler twice, so one
             // server reply is handled once.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(EGlobalEvent.enGameEvent_GetHistory, HandleQueryHistoryEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(EGlobalEvent.enGameEvent_GetHistory, HandleQueryHistoryEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
 
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY cmd = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
-            cmd.cmd = (int)ClientProto.enCommand.CS_CMD_QUERY_GAMEHISTORY;
+            cmd.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY;
             // The query is sent as JSON text through the network manager; the reply arrives later
             // through the GetHistory event, not as a return value.
             cmd.gameid = "5";
