@@ -1,6 +1,7 @@
 using ClientProto;
 using DG.Tweening;
 using TexaspokerProto;
+using DominoProto;
 using UnityEngine;
 using UnityEngine.UI;
 
