@@ -141,7 +141,7 @@ public class UIGame5Root : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
     [SerializeField]
-    private UIBroadcast mBroadcast;
+    private UIBroadcastForVertical mBroadcast;
     [SerializeField]
     private UIGame5BuyJackpot mGame4BuyJackpot;
     [SerializeField]
@@ -344,9 +344,9 @@ public class UIGame5Root : MonoBehaviour
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.SCMD_ROOM_STAND_UP, HandleUpdateStandUpEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.ROOM_REVERT, HandleRoomRevertEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Enums.EventID.EVENT_ACTIVITY_JACKPOT_PUSH, HandleJackpotPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Enums.EventID.EVENT_GET_PLAYER_BALANCE_VALUE, HandleJackpotPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
         mGameResultControl.OnShowPlayerCard += ShowPlayerCard;
         mGameResultControl.OnShowPot += ShowPot;
         mGameResultControl.OnEnd += EndShow;
@@ -573,9 +573,9 @@ public class UIGame5Root : MonoBehaviour
 
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventNotify.ROOM_REVERT, HandleRoomRevertEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(Enums.EventID.EVENT_ACTIVITY_JACKPOT_PUSH, HandleJackpotPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(Enums.EventID.EVENT_GET_PLAYER_BALANCE_VALUE, HandleJackpotPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
         }
         if (mGameResultControl != null)
         {
@@ -677,14 +677,14 @@ public class UIGame5Root : MonoBehaviour
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
         // Only OK leaves: it records the page and game for the return, shows the network page,
         // then sends the lobby request.
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_DominoPage;
             LMMonoSingleton<GameManager>.GetInstance().gameID = mGameID;
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             //向服务器发送退出游戏消息
             ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            request.cmd = ClientProtoCmd.CS_CMD_ROOM_BACKLOBBY;
+            request.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string json = JsonUtility.ToJson(request);
             NetworkManager.Send(json, false);
         }
@@ -3028,28 +3028,28 @@ public class UIGame5Root : MonoBehaviour
         // applied without a sequence check.
         switch (tGameMessageArgs.iCmd)
         {
-            case DominoProtoCmd.SC_SUBS_ADD_CHIPS:
+            case (int)DominoProto.command.SUBS_ADD_CHIPS:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mAddChips.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_GAME_START:
+            case (int)DominoProto.command.SUBS_GAME_START:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mGameStart.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_HAND_CARD:
+            case (int)DominoProto.command.SUBS_SEND_HAND_CARD:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendHandCard.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_PUBLIC_CARD:
+            case (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendPublicCard.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_NOTICE_BET:
+            case (int)DominoProto.command.SUBS_NOTICE_BET:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mNoticeBet.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_BET:
+            case (int)DominoProto.command.SUBS_SEND_BET:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendBet.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_COMP_CARDS_RES:
+            case (int)DominoProto.command.SUBS_COMP_CARDS_RES:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mCompCardsRes.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_UPDATE_POTLIST:
+            case (int)DominoProto.command.SUBS_UPDATE_POTLIST:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mUpdatePotlist.logicSeq);
                 break;
             default:
@@ -3063,28 +3063,28 @@ public class UIGame5Root : MonoBehaviour
         // Reached only when the sequence check above passed or the command has no sequence.
         switch (tGameMessageArgs.iCmd)
         {
-            case DominoProtoCmd.SC_SUBS_ADD_CHIPS:
+            case (int)DominoProto.command.SUBS_ADD_CHIPS:
                 ProcessAddChips(tGameMessageArgs.mAddChips);
                 break;
-            case DominoProtoCmd.SC_SUBS_GAME_START:
+            case (int)DominoProto.command.SUBS_GAME_START:
                 ProcessGameStart(tGameMessageArgs.mGameStart);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_HAND_CARD:
+            case (int)DominoProto.command.SUBS_SEND_HAND_CARD:
                 ProcessSendHandCard(tGameMessageArgs.mSendHandCard);
                 break;
-            case DominoProtoCmd.SC_SUBS_NOTICE_BET:
+            case (int)DominoProto.command.SUBS_NOTICE_BET:
                 ProcessNoticeBet(tGameMessageArgs.mNoticeBet);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_BET:
+            case (int)DominoProto.command.SUBS_SEND_BET:
                 ProcessSendBet(tGameMessageArgs.mSendBet);
                 break;
-            case DominoProtoCmd.SC_SUBS_COMP_CARDS_RES:
+            case (int)DominoProto.command.SUBS_COMP_CARDS_RES:
                 ProcessCompCardsRes(tGameMessageArgs.mCompCardsRes);
                 break;
-            case DominoProtoCmd.SC_SUBS_UPDATE_POTLIST:
+            case (int)DominoProto.command.SUBS_UPDATE_POTLIST:
                 ProcessUpdatePotList(tGameMessageArgs.mUpdatePotlist);
                 break;
-            case DominoProtoCmd.SC_SUBS_SHOW_LAST_CARD:
+            case (int)DominoProto.command.SUBS_SHOW_LAST_CARD:
                 ProcessCardFly(tGameMessageArgs.mShowLastCard);
                 break;
         }

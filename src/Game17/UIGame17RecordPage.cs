@@ -166,13 +166,13 @@ namespace Game17
 
             // The handler must be subscribed before the request is sent, so the reply cannot
             // arrive unheard.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EventType.GAME_MESSAGE, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
             //发起请求游戏详细记录的请求
             #region 发起请求
             SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
-                cmd = (uint)GameCmd.QueryRoomHistroyDetail,
+                cmd = (uint)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                 body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body()
             };
             // A string that fails to parse leaves the id at 0, and the request is still sent.
@@ -182,11 +182,11 @@ namespace Game17
             string subJsonStr = JsonUtility.ToJson(mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL);
             ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG mCS_CMD_SINGLG_GAME_GLOBAL_MSG = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG()
             {
-                cmd = (int)ClientProto.MessageId.CS_CMD_SINGLG_GAME_GLOBAL_MSG_ID,
+                cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG,
                 body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body()
                 {
                     gameId = "17",
-                    subMsgId = (int)GameCmd.QueryRoomHistroyDetail,
+                    subMsgId = (int)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     subMsg = subJsonStr
                 }
             };
@@ -212,7 +212,7 @@ namespace Game17
 
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)EventType.GAME_MESSAGE, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             }
         }
 
@@ -229,7 +229,7 @@ namespace Game17
             {
                 // Only the layout that is currently visible is resized. The other one waits for
                 // the next whirl change.
-                if (m_WhirlScp.GetCurSceenStatus() == UIWhirlScp.enCurSceenStatus.Horizontal)
+                if (m_WhirlScp.GetCurSceenStatus() == UIWhirlScp.enForwardType.Horizontal)
                 {
                     if (m_ScrollContent != null)
                     {
@@ -270,7 +270,7 @@ namespace Game17
             if (args.GetType() == typeof(Game17_EventArgs_GameMsg))
             {
                 Game17_EventArgs_GameMsg mGame17_EventArgs_GameMsg = (Game17_EventArgs_GameMsg)args;
-                if (mGame17_EventArgs_GameMsg.iCmd == (int)GameCmd.QueryRoomHistroyDetail)
+                if (mGame17_EventArgs_GameMsg.iCmd == (int)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
                 {
                     SetData(mGame17_EventArgs_GameMsg.mHistoryDetail.body.roomId,
                         mGame17_EventArgs_GameMsg.mHistoryDetail.body.periode,
