@@ -3,20 +3,6 @@ using System;
 namespace NostrumProto
 {
 	/// <summary>
-	/// Shares its numbers with the SuperDragon commands: HOLD_REEL is 19.
-	/// </summary>
-	public enum command
-	{
-		SUBS_GAME_START = 1,
-		SUBS_QUERY_ROOMLIST = 7,
-		SUBS_LEAVE = 8,
-		SUBS_IS_ONLINE = 9,
-		SUBS_QUERY_ROOM_HISTROY_DETAIL = 17,
-		SUBS_REFRESH_BALANCE = 18,
-		SUBS_HOLD_REEL = 19
-	}
-
-	/// <summary>
 	/// The value is the multiple itself.
 	/// </summary>
 	public enum enMultipleType
