@@ -31,7 +31,7 @@ namespace GameServer
 		static IEnumerable<FieldInfo> Fields(Type type)
 		{
 			return type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.Where(f => (f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")) && !f.IsNotSerialized && !f.IsInitOnly);
+				.Where(f => (f.IsPublic || f.GetCustomAttributes().Any(a => a.GetType().Name == "SerializeField")) && !f.IsNotSerialized && !f.IsInitOnly && f.FieldType != typeof(object));
 		}
 
 		static void FillNulls(object target, int depth)
@@ -66,7 +66,7 @@ namespace GameServer
 					{
 						value = Activator.CreateInstance(type);
 					}
-					else if (type.IsClass && type.IsSerializable && type.GetConstructor(Type.EmptyTypes) != null && depth < 7)
+					else if (type.IsClass && type.IsSerializable && type.Namespace != "System" && type.GetConstructor(Type.EmptyTypes) != null && depth < 7)
 					{
 						value = Activator.CreateInstance(type);
 					}
