@@ -1,6 +1,7 @@
 // A stand-in for DOTween (DG.Tweening): the tween itself. A tween waits its delay, reads its start
 // value, then renders its value at each frame's position through its ease, loop by loop (Restart
-// or Yoyo), and calls OnStart, OnUpdate, OnStepComplete, OnComplete and OnKill as it goes.
+// or Yoyo), and calls OnStart, OnComplete and OnKill as it goes. A completed tween is killed,
+// unless it is nested in a sequence, which kills it with itself.
 using System.Collections.Generic;
 
 namespace DG.Tweening
@@ -16,26 +17,22 @@ namespace DG.Tweening
     public abstract class Tween
     {
         public object id;
-        public object target;
+        internal object target;
         public float timeScale = 1f;
 
         internal TweenCallback onStart;
-        internal TweenCallback onUpdate;
-        internal TweenCallback onStepComplete;
         internal TweenCallback onComplete;
         internal TweenCallback onKill;
         internal float delay;
         internal int loops = 1;
         internal LoopType loopType;
         internal Ease easeType;
-        internal bool autoKill = true;
         internal bool active = true;
         internal bool isPlaying = true;
         internal bool isSequenced;
         internal bool startupDone;
         internal bool isComplete;
         internal float elapsed;
-        internal int completedLoops;
         int renderedLoop = -1;
 
         internal Tween()
@@ -63,8 +60,9 @@ namespace DG.Tweening
             Goto(elapsed + deltaTime * timeScale);
         }
 
-        // Moves the tween to a time counted from its start, delay included, firing the callbacks of
-        // what is passed. A time before the delay shows a started tween at its start again.
+        // Moves the tween to a time counted from its start, delay included, calling OnStart when it
+        // first passes the delay and OnComplete when it reaches the end of its last loop. A time
+        // before the delay shows a started tween at its start again.
         internal void Goto(float time)
         {
             elapsed = time;
@@ -72,7 +70,6 @@ namespace DG.Tweening
             {
                 if (startupDone)
                 {
-                    completedLoops = 0;
                     isComplete = false;
                     RenderLoop(0, 0f);
                 }
@@ -92,7 +89,7 @@ namespace DG.Tweening
             float position;
             if (length <= 0f)
             {
-                loop = loops < 0 ? completedLoops + 1 : loops;
+                loop = loops < 0 ? 0 : loops;
                 position = 0f;
             }
             else
@@ -106,30 +103,18 @@ namespace DG.Tweening
                 loop = loops - 1;
                 position = length;
             }
-            if (loop < completedLoops)
-            {
-                completedLoops = loop;
+            if (!finished)
                 isComplete = false;
-            }
             if (renderedLoop >= 0 && loop > renderedLoop)
                 RenderLoop(renderedLoop, length);
             RenderLoop(loop, position);
-            if (onUpdate != null)
-                onUpdate();
-            int done = finished ? loops : loop;
-            while (completedLoops < done && active)
-            {
-                completedLoops++;
-                if (onStepComplete != null)
-                    onStepComplete();
-            }
             if (finished && !isComplete && active)
             {
                 isComplete = true;
                 isPlaying = false;
                 if (onComplete != null)
                     onComplete();
-                if (autoKill && !isSequenced)
+                if (!isSequenced)
                     Kill(false);
             }
         }
