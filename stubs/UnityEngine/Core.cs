@@ -8,32 +8,22 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    enum LogType { Error, Log, Exception }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         static void Write(LogType type, object message)
         {
             string text = message == null ? "Null" : message.ToString();
             (type == LogType.Log ? Console.Out : Console.Error).WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Application.RaiseLog(text, type);
         }
         public static void Log(object message) { Write(LogType.Log, message); }
         public static void Log(object message, Object context) { Write(LogType.Log, message); }
         public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
-        public static void LogWarning(object message) { Write(LogType.Warning, message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
         public static void LogError(object message) { Write(LogType.Error, message); }
         public static void LogError(object message, Object context) { Write(LogType.Error, message); }
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        internal static void LogException(Exception exception) { Write(LogType.Exception, exception); }
     }
 
     public enum RuntimePlatform
@@ -42,13 +32,9 @@ namespace UnityEngine
         LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
     }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { English = 10, Chinese = 6, Indonesian = 20, Thai = 39, Unknown = 42 }
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        internal static void RaiseLog(string text, LogType type) { logMessageReceived?.Invoke(text, "", type); }
         internal static bool quitRequested;
 
         public static RuntimePlatform platform
@@ -60,20 +46,12 @@ namespace UnityEngine
                 return RuntimePlatform.LinuxPlayer;
             }
         }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
         public static string identifier { get { return "com.DefaultCompany.Program"; } }
         public static string productName { get { return "Program"; } }
-        public static string companyName { get { return "DefaultCompany"; } }
         public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "2019.4.0f1"; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
+        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
         public static string persistentDataPath
         {
             get
@@ -83,13 +61,12 @@ namespace UnityEngine
                 {
                     string root = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                     if (string.IsNullOrEmpty(root)) root = Path.GetTempPath();
-                    path = Path.Combine(root, companyName, productName);
+                    path = Path.Combine(root, "DefaultCompany", productName);
                 }
                 Directory.CreateDirectory(path);
                 return path;
             }
         }
-        public static string temporaryCachePath { get { return Path.Combine(Path.GetTempPath(), companyName, productName); } }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); quitRequested = true; }
     }
@@ -97,26 +74,15 @@ namespace UnityEngine
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, Landscape = 3, LandscapeRight = 4, AutoRotation = 5 }
     public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
 
-    public struct Resolution
-    {
-        public int width, height, refreshRate;
-    }
-
     public static class Screen
     {
-        public static int width { get; private set; } = 1280;
-        public static int height { get; private set; } = 720;
-        public static float dpi { get { return 96f; } }
-        public static bool fullScreen { get; set; }
-        public static int sleepTimeout { get; set; }
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-        public static Rect safeArea { get { return new Rect(0, 0, width, height); } }
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, Q = 113, R = 114, W = 119, Mouse0 = 323 }
@@ -124,25 +90,17 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return false; }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonDown(int button) { return false; }
         public static bool GetMouseButtonUp(int button) { return false; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static Vector3 acceleration { get { return Vector3.zero; } }
         public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.Unknown; } }
-        public static bool multiTouchEnabled { get; set; } = true;
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
         public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
@@ -157,12 +115,10 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { throw new Exception("AndroidJavaObject: Java is not available on this platform"); }
         internal AndroidJavaObject() { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
         public void Call(string methodName, params object[] args) { }
+        public T Call<T>(string methodName, params object[] args) { return default(T); }
         public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-        public void CallStatic(string methodName, params object[] args) { }
         public T GetStatic<T>(string fieldName) { return default(T); }
-        public T Get<T>(string fieldName) { return default(T); }
         public void Dispose() { }
     }
     public class AndroidJavaClass : AndroidJavaObject
@@ -192,7 +148,6 @@ namespace UnityEngine
         public string ip { get; }
         public bool isDone { get { return task.IsCompleted; } }
         public int time { get { return task.IsCompleted ? (int)task.Result : -1; } }
-        public void DestroyPing() { }
     }
 
     public sealed class SerializeField : Attribute { }
@@ -226,10 +181,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        internal readonly Type m_Type0, m_Type1;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute
@@ -237,8 +191,4 @@ namespace UnityEngine
         public AddComponentMenu(string menuName) { }
         public AddComponentMenu(string menuName, int order) { }
     }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ExecuteInEditMode : Attribute { }
 }

@@ -38,30 +38,20 @@ namespace UnityEngine
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Prefs)); }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key, int defaultValue = 0)
         {
             return Prefs.TryGetValue(key, out JToken v) && v.Type == JTokenType.Integer ? (int)v : defaultValue;
         }
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Prefs.TryGetValue(key, out JToken v) && v.Type == JTokenType.Float ? (float)v : defaultValue;
-        }
         public static string GetString(string key, string defaultValue = "")
         {
             return Prefs.TryGetValue(key, out JToken v) && v.Type == JTokenType.String ? (string)v : defaultValue;
         }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
     }
 
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
         public string text { get { return Encoding.UTF8.GetString(data); } }
         public byte[] bytes { get { return data; } }
@@ -78,7 +68,6 @@ namespace UnityEngine
             return new TextAsset(File.ReadAllBytes(file)) { name = name };
         }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
@@ -89,27 +78,15 @@ namespace UnityEngine
             }
             return null;
         }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        public static T[] LoadAll<T>(string path) where T : Object
         {
             string dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir) || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return new Object[0];
+            if (!Directory.Exists(dir) || !typeof(T).IsAssignableFrom(typeof(TextAsset))) return new T[0];
             return Directory.GetFiles(dir)
                 .Where(f => textExtensions.Contains(Path.GetExtension(f)))
-                .Select(f => (Object)LoadText(f, Path.GetFileNameWithoutExtension(f))).ToArray();
+                .Select(f => (T)(Object)LoadText(f, Path.GetFileNameWithoutExtension(f))).ToArray();
         }
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest(Load(path, type)); }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Finish(); return op; }
-        public static void UnloadAsset(Object assetToUnload) { }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object asset) { this.asset = asset; Finish(); }
-        public Object asset { get; }
     }
 
     public static class JsonUtility
@@ -175,26 +152,10 @@ namespace UnityEngine
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
             NullValueHandling = NullValueHandling.Ignore,
         };
-        static readonly JsonSerializerSettings pretty = new JsonSerializerSettings
+        public static string ToJson(object obj) { return obj == null ? "" : JsonConvert.SerializeObject(obj, settings); }
+        public static T FromJson<T>(string json)
         {
-            ContractResolver = settings.ContractResolver,
-            ObjectCreationHandling = ObjectCreationHandling.Replace,
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
-            NullValueHandling = NullValueHandling.Ignore,
-            Formatting = Formatting.Indented,
-        };
-
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return "";
-            return JsonConvert.SerializeObject(obj, prettyPrint ? pretty : settings);
-        }
-        public static T FromJson<T>(string json) { object o = FromJson(json, typeof(T)); return o == null ? default(T) : (T)o; }
-        public static object FromJson(string json, Type type)
-        {
-            if (string.IsNullOrEmpty(json)) return null;
-            return JsonConvert.DeserializeObject(json, type, settings);
+            return string.IsNullOrEmpty(json) ? default(T) : JsonConvert.DeserializeObject<T>(json, settings);
         }
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {

@@ -21,17 +21,14 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Action> nextFrame = new List<Action>();
-        internal static float levelLoadTime;
 
         public static bool QuitRequested { get { return Application.quitRequested; } }
 
         public static void Step(float deltaTime = 1f / 60f)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += deltaTime;
             Time.realtimeSinceStartup += deltaTime;
 
             Action[] actions = nextFrame.ToArray();
@@ -94,11 +91,10 @@ namespace UnityEngine
             delayedDestroy.Clear();
             nextFrame.Clear();
             SceneManager.ResetScenes();
-            Time.time = Time.unscaledTime = Time.realtimeSinceStartup = Time.fixedTime = 0f;
-            Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.realtimeSinceStartup = Time.fixedTime = 0f;
+            Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
-            levelLoadTime = 0f;
             Application.quitRequested = false;
         }
 
@@ -141,11 +137,11 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
         }
 
-        internal static bool CallMessage(MonoBehaviour mb, string message, object value)
+        internal static bool CallMessage(MonoBehaviour mb, string message)
         {
-            MethodInfo m = FindMethod(mb.GetType(), message, 1) ?? FindMethod(mb.GetType(), message, 0);
+            MethodInfo m = FindMethod(mb.GetType(), message, 0);
             if (m == null) return false;
-            Guard(() => m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { value }));
+            Guard(() => m.Invoke(mb, null));
             return true;
         }
 

@@ -8,19 +8,16 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
     public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized] List<Delegate> calls;
         internal List<Delegate> Calls { get { return calls ?? (calls = new List<Delegate>()); } }
-        protected void Add(Delegate d) { if (d != null) Calls.Add(d); }
-        protected void Remove(Delegate d) { Calls.Remove(d); }
-        protected Delegate[] Snapshot() { return Calls.ToArray(); }
+        internal void Add(Delegate d) { if (d != null) Calls.Add(d); }
+        internal void Remove(Delegate d) { Calls.Remove(d); }
+        internal Delegate[] Snapshot() { return Calls.ToArray(); }
         public void RemoveAllListeners() { Calls.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
     }
 
     [Serializable]
@@ -37,21 +34,5 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) { Add(call); }
         public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { foreach (Delegate d in Snapshot()) ((UnityAction<T0>)d)(arg0); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1) { foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1>)d)(arg0, arg1); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (Delegate d in Snapshot()) ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2); }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool awoken, started, onEnableCalled;
         [NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
-        public bool useGUILayout { get; set; } = true;
 
         internal void Activate()
         {
@@ -76,10 +75,7 @@ namespace UnityEngine
         {
             EngineLoop.timers.Add(new EngineLoop.Timer { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
         }
-        public void CancelInvoke() { EngineLoop.timers.RemoveAll(t => t.owner == (object)this); }
         public void CancelInvoke(string methodName) { EngineLoop.timers.RemoveAll(t => t.owner == (object)this && t.method == methodName); }
-        public bool IsInvoking() { return EngineLoop.timers.Any(t => t.owner == (object)this); }
-        public bool IsInvoking(string methodName) { return EngineLoop.timers.Any(t => t.owner == (object)this && t.method == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -117,7 +113,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -132,32 +127,15 @@ namespace UnityEngine
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
         public override bool keepWaiting { get { return !predicate(); } }
     }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
     public static class Time
     {
         internal static bool inFixedUpdate;
         static float deltaTimeValue;
         public static float time { get; internal set; }
         public static float deltaTime { get { return inFixedUpdate ? fixedDeltaTime : deltaTimeValue; } internal set { deltaTimeValue = value; } }
-        public static float unscaledTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad { get { return time - EngineLoop.levelLoadTime; } }
-        public static float fixedTime { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float smoothDeltaTime { get { return deltaTime; } }
+        internal static float fixedTime;
+        internal const float fixedDeltaTime = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }

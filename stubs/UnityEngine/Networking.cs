@@ -74,9 +74,9 @@ namespace UnityEngine
         {
             get
             {
-                var t = new Texture2D(2, 2);
-                t.LoadImage(bytes);
-                return t;
+                byte[] b = bytes;
+                bool png = b.Length >= 24 && b[1] == 'P' && b[2] == 'N' && b[3] == 'G';
+                return png ? new Texture2D(b[16] << 24 | b[17] << 16 | b[18] << 8 | b[19], b[20] << 24 | b[21] << 16 | b[22] << 8 | b[23]) : new Texture2D(8, 8);
             }
         }
         public void Dispose() { }
@@ -91,13 +91,6 @@ namespace UnityEngine.Networking
         public byte[] data { get { return bytes; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
     }
-    public class DownloadHandlerBuffer : DownloadHandler { }
-    public class UploadHandlerRaw
-    {
-        public UploadHandlerRaw(byte[] data) { this.data = data; }
-        public byte[] data { get; }
-        public string contentType { get; set; }
-    }
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
@@ -106,36 +99,25 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
         static readonly HttpClient client = new HttpClient();
         readonly Dictionary<string, string> headers = new Dictionary<string, string>();
+        readonly string url, method;
+        byte[] upload;
         Task task;
 
-        public UnityWebRequest(string url, string method)
-        {
-            this.url = url;
-            this.method = method;
-            downloadHandler = new DownloadHandlerBuffer();
-        }
+        UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
         public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET"); }
         public static UnityWebRequest Post(string uri, string postData)
         {
-            var r = new UnityWebRequest(uri, "POST");
-            r.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(postData ?? "")) { contentType = "application/x-www-form-urlencoded" };
+            var r = new UnityWebRequest(uri, "POST") { upload = Encoding.UTF8.GetBytes(postData ?? "") };
+            r.headers["Content-Type"] = "application/x-www-form-urlencoded";
             return r;
         }
 
-        public string url { get; set; }
-        public string method { get; set; }
-        public int timeout { get; set; }
-        public DownloadHandler downloadHandler { get; set; }
-        public UploadHandlerRaw uploadHandler { get; set; }
+        public DownloadHandler downloadHandler { get; } = new DownloadHandler();
         public long responseCode { get; private set; }
         public string error { get; private set; }
-        public Result result { get; private set; }
         public bool isDone { get { return task != null && task.IsCompleted; } }
-        public bool isNetworkError { get { return result == Result.ConnectionError; } }
-        public bool isHttpError { get { return result == Result.ProtocolError; } }
         public void SetRequestHeader(string name, string value) { headers[name] = value; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
@@ -149,30 +131,22 @@ namespace UnityEngine.Networking
             try
             {
                 var request = new HttpRequestMessage(new HttpMethod(method), url);
-                if (uploadHandler != null)
-                {
-                    request.Content = new ByteArrayContent(uploadHandler.data);
-                    if (uploadHandler.contentType != null) request.Content.Headers.TryAddWithoutValidation("Content-Type", uploadHandler.contentType);
-                }
+                if (upload != null) request.Content = new ByteArrayContent(upload);
                 foreach (var h in headers)
                     if (!request.Headers.TryAddWithoutValidation(h.Key, h.Value)) request.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
-                using (var cts = new System.Threading.CancellationTokenSource(timeout > 0 ? timeout * 1000 : System.Threading.Timeout.Infinite))
-                using (HttpResponseMessage response = await client.SendAsync(request, cts.Token))
+                using (HttpResponseMessage response = await client.SendAsync(request))
                 {
                     responseCode = (int)response.StatusCode;
-                    if (downloadHandler != null) downloadHandler.bytes = await response.Content.ReadAsByteArrayAsync();
-                    if (response.IsSuccessStatusCode) result = Result.Success;
-                    else { result = Result.ProtocolError; error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase; }
+                    downloadHandler.bytes = await response.Content.ReadAsByteArrayAsync();
+                    if (!response.IsSuccessStatusCode) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
                 }
             }
             catch (Exception e)
             {
-                result = Result.ConnectionError;
                 error = e.Message;
             }
         }
 
-        public void Abort() { }
         public void Dispose() { }
     }
 }

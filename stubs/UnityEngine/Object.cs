@@ -18,8 +18,6 @@ namespace UnityEngine
         string objectName = "";
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return instanceId; }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -47,49 +45,35 @@ namespace UnityEngine
             EngineLoop.pendingDestroy.Add(obj);
         }
         public static void DestroyObject(Object obj) { Destroy(obj); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
         public static void DestroyImmediate(Object obj) { EngineLoop.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineLoop.DestroyNow(obj); }
         internal virtual void OnDestroyObject() { destroyed = true; }
 
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go == null) return;
-            go.transform.root.gameObject.SetSceneRecursive(SceneManagement.SceneManager.dontDestroyScene);
+            go.transform.root.gameObject.sceneValue = SceneManagement.SceneManager.dontDestroyScene;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfType(Type type)
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+        public static T[] FindObjectsOfType<T>() where T : Object
         {
-            var found = new List<Object>();
+            Type type = typeof(T);
+            var found = new List<T>();
             foreach (GameObject go in EngineLoop.gameObjects.ToArray())
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) found.Add(go);
+                if (go is T g) found.Add(g);
                 foreach (Component c in go.components)
-                    if (type.IsInstanceOfType(c) && !c.destroyed && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+                    if (c is T t && !c.destroyed && (!(c is Behaviour b) || b.enabled)) found.Add(t);
             }
             return found.ToArray();
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone(original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Instantiate(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Clone(original, parent, false);
-            Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
-        public static Object Instantiate(Object original) { return Clone(original, null, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
 
-        static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        static Object Clone(Object original, Transform parent)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -106,18 +90,16 @@ namespace UnityEngine
             GameObject copy = CloneHierarchy(source, map, pairs);
             copy.name = source.name + "(Clone)";
             foreach (var pair in pairs) CopyFields(pair.Key, pair.Value, map);
-            if (parent != null) copy.transform.SetParent(parent, worldPositionStays);
+            if (parent != null) copy.transform.SetParent(parent, false);
             copy.RunActivation();
             return original is GameObject ? copy : (Object)map[original];
         }
 
         static GameObject CloneHierarchy(GameObject source, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
-            var copy = new GameObject(source.name, true);
+            var copy = new GameObject(source.name);
             map[source] = copy;
             copy.activeSelfValue = source.activeSelfValue;
-            copy.tag = source.tag;
-            copy.layer = source.layer;
             map[source.transform] = copy.transform;
             source.transform.CopyTo(copy.transform);
             foreach (Component c in source.components)
@@ -202,6 +184,4 @@ namespace UnityEngine
             return value;
         }
     }
-
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -29,7 +29,6 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product product, string payload);
-        void InitiatePurchase(string productId);
         void ConfirmPendingPurchase(Product product);
     }
     public interface IStoreListener
@@ -83,7 +82,6 @@ namespace UnityEngine.Purchasing
         public bool availableToPurchase { get { return true; } }
         public string transactionID { get; internal set; }
         public string receipt { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
     }
 
     public class ProductCollection
@@ -144,7 +142,6 @@ namespace UnityEngine.Purchasing
             public T GetExtension<T>() where T : IStoreExtension { return this is T t ? t : default(T); }
             public PurchaseFailureDescription GetLastPurchaseFailureDescription() { return lastFailure; }
             public StoreSpecificPurchaseErrorCode GetLastStoreSpecificPurchaseErrorCode() { return StoreSpecificPurchaseErrorCode.Unknown; }
-            public void InitiatePurchase(string productId) { InitiatePurchase(products.WithID(productId), ""); }
             public void InitiatePurchase(Product product, string payload)
             {
                 EngineLoop.nextFrame.Add(() =>

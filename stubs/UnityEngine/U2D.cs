@@ -9,11 +9,5 @@ namespace UnityEngine.U2D
         readonly List<Sprite> sprites = new List<Sprite>();
         public int spriteCount { get { return sprites.Count; } }
         public Sprite GetSprite(string name) { return sprites.FirstOrDefault(s => s.name == name || s.name == name + "(Clone)"); }
-        public int GetSprites(Sprite[] result)
-        {
-            int n = System.Math.Min(result.Length, sprites.Count);
-            for (int i = 0; i < n; i++) result[i] = sprites[i];
-            return n;
-        }
     }
 }
