@@ -605,7 +605,7 @@ public class CardManager : MonoBehaviour
         {
             // On re-entry mid-round, the seat's last action is restored: shown cards, or the pass
             // image when it played none.
-            if (data.playerAction != Big2Proto.enTPBetState.enTPBetState_UNDEFINE)
+            if (data.playerAction != Big2Proto.enTPBetState.enTPBetState_WAIT)
             {
                 if (data.playCardList.Length > 0)
                 {
@@ -783,7 +783,7 @@ public class CardManager : MonoBehaviour
             cardList = null
         });
 
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 3, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
     }
 
     /// <summary>
@@ -828,7 +828,7 @@ public class CardManager : MonoBehaviour
         data.cardList = arrToPlayCards;
 
         string str = JsonUtility.ToJson(data);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 3, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
 
         foreach (var item in arrToPlayCards)
         {

@@ -20,10 +20,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // iCmd tells listeners which member of gameMsg is filled. It must match the member set
             // on the next line, because the other members stay unset.
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_CONFIRMGAME;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_CONFIRM;
             gameMsg.mConfirmBet = confirmBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -37,10 +37,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_UNDO;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_UNDO;
             gameMsg.mUndoBet = undoBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -54,10 +54,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_CLEAR;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_CLEAR;
             gameMsg.mClearBet = clearBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -71,10 +71,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_SAME_GAME;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_SAME_GAME;
             gameMsg.mSameBet = sameBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -88,10 +88,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SEND_BET_2X;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_2X;
             gameMsg.m2xBet = setBet_2x;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -105,10 +105,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_RESULET;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_RESULET;
             gameMsg.mGameRes = gameRes;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -122,10 +122,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_START;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_START;
             gameMsg.mStart = startBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -139,10 +139,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_STOP_BET;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_STOP_BET;
             gameMsg.mStopBet = stopBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -156,10 +156,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_GAME_DEALING;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_DEALING;
             gameMsg.mDealing = dealing;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleLeave_Game13(JsonMessage jsonMsg) {
@@ -170,10 +170,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_ROOM_BACKLOBBY;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_ROOM_BACKLOBBY;
             gameMsg.mLeaveGame = leaveGame;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     /// <summary>
@@ -188,10 +188,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_QUERY_HISTORY;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_QUERY_HISTORY;
             gameMsg.mHistory = history_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleHistoryBallEvent_Game13(JsonMessage jsonMsg) {
@@ -204,10 +204,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // The command is SC_SUBS_QUERY_BALLBOX even though the payload type is
             // SC_SUBS_QUERY_BALL_HISTORY. Listeners switch on this value.
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_QUERY_BALLBOX;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_QUERY_BALL_HISTORY;
             gameMsg.mRowHistoy = rowHistoy_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     /// <summary>
@@ -224,10 +224,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)RouletteProto.ROULETTE_S_CMD.SC_SUBS_QUERY_ROW_HISTORY;
+            gameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             gameMsg.mRowsHistoy = rowsHistoy_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleHistoryDetailEvent_Game13(JsonMessage jsonMsg)
@@ -240,10 +240,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             Game13_EventArgs_GameMsg gameMsg = new Game13_EventArgs_GameMsg();
 
-            gameMsg.iCmd = (int)RouletteProto.ROULETTE_S_CMD.SC_SUBS_QUERY_HISTORY_Detail;
+            gameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             gameMsg.mHistoyDetail = historyDetail_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleBetErrorEvent_Game13(JsonMessage jsonMsg)
@@ -258,10 +258,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
             // Bet errors are tagged SC_SUBS_BET_MAX, so listeners look for that value to find
             // m_BetError.
-            gameMsg.iCmd = (int)SICBOProto.SICBO_S_CMD.SC_SUBS_BET_MAX;
+            gameMsg.iCmd = (int)SICBOProto.command.SUBS_BET_ERROR;
             gameMsg.m_BetError = gameBetError;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventNotify.GlobalEvent.EVENT_GAME_UPDATE_MESSAGE, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -643,7 +643,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     public void SendCheckBalance()
     {
         ClientProto.CS_CMD_CHECK_BALANCE tmpCmd = new ClientProto.CS_CMD_CHECK_BALANCE();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_GET_PLAYER_BALANCE;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_CHECK_BALANCE;
 
         string strSend = JsonUtility.ToJson(tmpCmd);
 
@@ -736,7 +736,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_ALL tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_ALLTRANS;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_ALL;
         string strSend = JsonUtility.ToJson(tmpCmd);
 
         NetworkManager.Send(strSend, false);
@@ -750,7 +750,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_ALL tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_ALL();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_ALLSUMTRANS;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_ALL_NUMBERGAME;
         string strSend = JsonUtility.ToJson(tmpCmd);
 
         NetworkManager.Send(strSend, false);
@@ -768,7 +768,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_QUERY_TRANS_WINLOSE tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_WINLOSE_LOG;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_WINLOSE;
         tmpCmd.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
         tmpCmd.body.queryDate = date;
         tmpCmd.body.hal = page;
@@ -784,7 +784,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
         ClientProto.CS_CMD_QUERY_TRANS_WINLOSE tmpCmd = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_WINLOSE_SUMLOG;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_TRANS_WINLOSE_NUMBERGAME;
         tmpCmd.body = new ClientProto.CS_CMD_QUERY_TRANS_WINLOSE_body();
         tmpCmd.body.queryDate = date;
         tmpCmd.body.hal = page;
@@ -830,7 +830,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
         ClientProto.CS_CMD_DOING_BANK_WITHDRAW tmpCmd = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_DOING_BANK_WITHDRAW;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_DOING_BANK_WTIHDRAW;
         tmpCmd.body = new ClientProto.CS_CMD_DOING_BANK_WITHDRAW_body();
         tmpCmd.body.withdrawAmount = amonut;
 
@@ -842,7 +842,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
     public void SendQueryQuickSeatInfo(string gameId)
     {
         ClientProto.CS_CMD_QUICKSEAT_INFO tmpCmd = new ClientProto.CS_CMD_QUICKSEAT_INFO();
-        tmpCmd.cmd = (int)ClientProto.command.CMD_QUICKSEAT_INFO;
+        tmpCmd.cmd = (int)ClientProto.command.CMD_QUERY_QUICKSEAT_INFO;
         tmpCmd.body = new ClientProto.CS_CMD_QUICKSEAT_INFO_body();
         tmpCmd.body.gameid = gameId;
         string strSend = JsonUtility.ToJson(tmpCmd);
@@ -963,7 +963,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         else
         {
 
-            DominoProto.CS_SUBS_ADD_CHIPS addChipsReq = new DominoProto.CS_SUBS_ADD_CHIPS();
+            TexaspokerProto.CS_SUBS_ADD_CHIPS addChipsReq = new TexaspokerProto.CS_SUBS_ADD_CHIPS();
             addChipsReq.addToJetton = lAddToJetton;
             string strSend = JsonUtility.ToJson(addChipsReq);
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, gameId, 14, strSend);
@@ -982,16 +982,16 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         cmd.betType = iType;
         string strSend = JsonUtility.ToJson(cmd);
 
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "4", (int)TexaspokerProto.Texaspoker_C_CMD.CS_SEND_BET, strSend);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "4", (int)TexaspokerProto.command.SUBS_SEND_BET, strSend);
     }
     public void SendSendBet_Game5(int iType, long iBetCount)
     {
-        DominoProto.CS_SUBS_SEND_BET cmd = new DominoProto.CS_SUBS_SEND_BET();
+        TexaspokerProto.CS_SUBS_SEND_BET cmd = new TexaspokerProto.CS_SUBS_SEND_BET();
         cmd.betCount = iBetCount;
         cmd.betType = iType;
         string strSend = JsonUtility.ToJson(cmd);
 
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "5", (int)DominoProto.Domino_C_CMD.CS_SEND_BET, strSend);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "5", (int)DominoProto.command.SUBS_SEND_BET, strSend);
     }
 
 

@@ -189,7 +189,7 @@ public class UIGame25Root : MonoBehaviour
     private int mLogicSeq = 0;
     private float betArryintH = 0.0f;
     private float betArryintS = 0.0f;
-    private GameOddsUnit[] oddUnit = null;
+    private SuperDragonProto.GameOddsUnit[] oddUnit = null;
     private LineBase[] winLine = null;
     private Dictionary<int, int[]> winRecord = new Dictionary<int, int[]>();
     private Dictionary<int, int[]> winLins = new Dictionary<int, int[]>();
@@ -302,9 +302,9 @@ public class UIGame25Root : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().LoadNostrumGemsSoundFromAssetBundle();
         LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_BG), true);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_UpdateRoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_GameMessage, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EnumEventDef.EnumEventDef_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         UpdateRoom();
     }
 
@@ -360,9 +360,9 @@ public class UIGame25Root : MonoBehaviour
 
     void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_UpdateRoomData, HandleUpdateRoomDataEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_GameMessage, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EnumEventDef.EnumEventDef_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
     }
 
     void HandleUpdateRoomDataEvent(int iEventID, object args)
@@ -380,15 +380,15 @@ public class UIGame25Root : MonoBehaviour
         bool needRevert = false;
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageCode.SC_SUBS_GAME_START:
+            case (int)NostrumProto.command.SUBS_GAME_START:
                 needRevert = ProcessNeedRevertGame(mArgs.mStart.logicSeq);
                 break;
-            case (int)GameMessageCode.SC_SUBS_REFRESH_BALANCE:
+            case (int)NostrumProto.command.SUBS_REFRESH_BALANCE:
                 needRevert = ProcessNeedRevertGame(mArgs.mRefreshBalance.logicSeq);
                 break;
-            case (int)GameMessageCode.Leave:
+            case (int)NostrumProto.command.SUBS_LEAVE:
                 break;
-            case (int)GameMessageCode.SC_SUBS_HOLD_REEL:
+            case (int)NostrumProto.command.SUBS_HOLD_REEL:
                 needRevert = ProcessNeedRevertGame(mArgs.mHoldReel.logicSeq);
                 break;
              
@@ -399,13 +399,13 @@ public class UIGame25Root : MonoBehaviour
         }
         switch (mArgs.iCmd)
         {
-            case (int)GameMessageCode.SC_SUBS_GAME_START:
+            case (int)NostrumProto.command.SUBS_GAME_START:
                 ProcessGameStart(mArgs.mStart);
                 break;
-            case (int)GameMessageCode.Leave:
+            case (int)NostrumProto.command.SUBS_LEAVE:
                 ProcessBackLobby(mArgs.mLeave);
                 break;
-            case (int)GameMessageCode.SC_SUBS_HOLD_REEL:
+            case (int)NostrumProto.command.SUBS_HOLD_REEL:
                 ProcessSkipCardAni();
                 break;
         }
@@ -936,7 +936,7 @@ public class UIGame25Root : MonoBehaviour
     /// each entry's first symbol, key 1 the second and key 2 the third. Only up to three entries
     /// and three symbols each fit the fixed arrays.
     /// </summary>
-    public void SetWinRecord(SymbolList[] win, enMultipleType mulN)
+    public void SetWinRecord(SuperDragonProto.SymbolList[] win, enMultipleType mulN)
     {
         winRecord.Clear();
         int[] a = new int[3];
@@ -1010,7 +1010,7 @@ public class UIGame25Root : MonoBehaviour
     /// local account stores the returned coins, but only when they are above -999999999, and
     /// returns home if a game is showing.
     /// </summary>
-    private void ProcessBackLobby(SC_SUBS_LEAVE backLobby)
+    private void ProcessBackLobby(SuperDragonProto.SC_SUBS_LEAVE backLobby)
     {
         if (!backLobby.result)
         {
@@ -1364,7 +1364,7 @@ public class UIGame25Root : MonoBehaviour
     private void SendBackMsg(enBoxType eType)
     {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
@@ -1374,7 +1374,7 @@ public class UIGame25Root : MonoBehaviour
 
             CS_CMD_ROOM_BACKLOBBY mBackLobby = new CS_CMD_ROOM_BACKLOBBY();
 
-            mBackLobby.cmd = (int)command.CS_CMD_ROOM_BACKLOBBY;
+            mBackLobby.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string JsonString = JsonUtility.ToJson(mBackLobby);
 
             NetworkManager.Send(JsonString, false);
@@ -1408,10 +1408,10 @@ public class UIGame25Root : MonoBehaviour
             return;
 
         _isHavenSendGameStart = true;
-        CS_SUBS_GAME_START tempStart = new CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START tempStart = new SuperDragonProto.CS_SUBS_GAME_START();
         tempStart.iBet = (int)totelBetN;
         string msg = JsonUtility.ToJson(tempStart);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, mGameId, (int)GameMessageCode.CS_SUBS_GAME_START, msg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)NostrumProto.command.SUBS_GAME_START, msg);
         mLogicSeq++;
     }
 
@@ -1421,10 +1421,10 @@ public class UIGame25Root : MonoBehaviour
     public void SendBtnStop()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_GAME_BTN));
-        CS_SUBS_HOLD_REEL tempHold = new CS_SUBS_HOLD_REEL();
+        SuperDragonProto.CS_SUBS_HOLD_REEL tempHold = new SuperDragonProto.CS_SUBS_HOLD_REEL();
         tempHold.reel = 0;
         string msg = JsonUtility.ToJson(tempHold);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "25", (int)GameMessageCode.CS_SUBS_HOLD_REEL, msg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "25", (int)NostrumProto.command.SUBS_HOLD_REEL, msg);
         mLogicSeq++;
     }
 

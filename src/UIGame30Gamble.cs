@@ -262,13 +262,13 @@ public class UIGame30Gamble : MonoBehaviour {
     private void SendBackMsg(enBoxType eType) {
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
         //往回走，发线程，置游戏标志
-        if (eType == enBoxType.enBoxType_OK) {
+        if (eType == enBoxType.OK) {
             UGUITools.Push(UGUITools.S_NETWORKPAGE);
             LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_5Joker;
             LMMonoSingleton<GameManager>.GetInstance().gameID = "30";
             ClientProto.CS_CMD_ROOM_BACKLOBBY Msg = new CS_CMD_ROOM_BACKLOBBY
             {
-                cmd = (int)command.CMD_ROOM_BACKLOBBY
+                cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY
             };
             string strJson = JsonUtility.ToJson(Msg);
             NetworkManager.Send(strJson);
@@ -438,12 +438,12 @@ public class UIGame30Gamble : MonoBehaviour {
     /// Ends the gamble and sends the current stake, cast to int, as the bet.
     /// </summary>
     private void CloseGamble() {
-        CS_SUBS_GAME_START msg = new CS_SUBS_GAME_START {
+        SuperDragonProto.CS_SUBS_GAME_START msg = new SuperDragonProto.CS_SUBS_GAME_START {
             iBet = (int) myWinCoin
         };
         Debug.Log("进入GAMBLE 发送的钱为:" + myWinCoin);
         string strJson = JsonUtility.ToJson(msg);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_END, strJson);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, strJson);
     }
 
     private void OnClickSmall() {
@@ -465,7 +465,7 @@ public class UIGame30Gamble : MonoBehaviour {
         Debug.Log("发送小的 当前type为" + betType);
         //可以翻牌
         mask.SetActive(true);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_SELECT, strJson);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT, strJson);
     }
 
     private void OnClickBig() {
@@ -483,7 +483,7 @@ public class UIGame30Gamble : MonoBehaviour {
         Debug.Log("发送大的 当前type为" + betType);
         //可以翻牌
         mask.SetActive(true);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_SELECT, strJson);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT, strJson);
     }
 
     /// <summary>
@@ -628,11 +628,11 @@ public class UIGame30Gamble : MonoBehaviour {
     private IEnumerator SendBackBet(float time) {
         yield return new WaitForSeconds(time);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
-        JokerPokerProto.CS_SUBS_GAME_START nullMsg = new JokerPokerProto.CS_SUBS_GAME_START();
+        SuperDragonProto.CS_SUBS_GAME_START nullMsg = new SuperDragonProto.CS_SUBS_GAME_START();
         nullMsg.iBet = (int)myWinCoin;
         Debug.Log("退出GAMBLE  " + myWinCoin);
         string reqMsg = JsonUtility.ToJson(nullMsg);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.Cmd.CMD_GAMBLE_END, reqMsg);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW, reqMsg);
     }
 
     /// <summary>

@@ -52,7 +52,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     }
     private void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EventNotifyDefine.SC_WIN_WINNER_LOTTERY, ReceiveDetailData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
     }
     public void SendDetailProto(string pId, int country)
     {
@@ -60,15 +60,15 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         UGUITools.Push(UGUITools.S_NETWORKPAGE);
 
         CS_WIN_WINNER_Lottery curSendData = new CS_WIN_WINNER_Lottery();
-        curSendData.cmd = (int)CommandType.CMD_PROTO_WIN_WINNER;
+        curSendData.cmd = (int)ClientProto.command.CMD_QUERY_WINNUMBER_WINNER_LOTTERY;
         curSendData.periode = pId;
         curSendData.countryType = country;
         string sendData = JsonUtility.ToJson(curSendData);
         NetworkManager.Send(sendData);
 
         // Unsubscribe before subscribe so repeated requests register the handler once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EventNotifyDefine.SC_WIN_WINNER_LOTTERY, ReceiveDetailData);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EventNotifyDefine.SC_WIN_WINNER_LOTTERY, ReceiveDetailData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
     }
     void ReceiveDetailData(Int32 iEventID, System.Object args)
     {

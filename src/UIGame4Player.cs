@@ -1,8 +1,7 @@
 using ClientProto;
 using DG.Tweening;
-using LM;
-using LM.Event;
 using TexaspokerProto;
+using DominoProto;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -141,7 +141,7 @@ public class UIGame5Root : MonoBehaviour
     [SerializeField]
     private Button mHistoryButton;
     [SerializeField]
-    private UIBroadcast mBroadcast;
+    private UIBroadcastForVertical mBroadcast;
     [SerializeField]
     private UIGame5BuyJackpot mGame4BuyJackpot;
     [SerializeField]
@@ -237,7 +237,7 @@ public class UIGame5Root : MonoBehaviour
     private UIGame5JackpotWin m5JackpotWin;
     private int textNum;
     private int mSmallBlind;
-    private DominoProto.SC_SUBS_SEND_HAND_CARD mSendHandCard;
+    private TexaspokerProto.SC_SUBS_SEND_HAND_CARD mSendHandCard;
     private int valueIndex;
     private int mCurFrame;
     private int mCurTestIndex;
@@ -344,9 +344,9 @@ public class UIGame5Root : MonoBehaviour
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.SCMD_ROOM_STAND_UP, HandleUpdateStandUpEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventNotify.ROOM_REVERT, HandleRoomRevertEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Enums.EventID.EVENT_ACTIVITY_JACKPOT_PUSH, HandleJackpotPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(Enums.EventID.EVENT_GET_PLAYER_BALANCE_VALUE, HandleJackpotPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
         mGameResultControl.OnShowPlayerCard += ShowPlayerCard;
         mGameResultControl.OnShowPot += ShowPot;
         mGameResultControl.OnEnd += EndShow;
@@ -573,9 +573,9 @@ public class UIGame5Root : MonoBehaviour
 
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventNotify.ROOM_REVERT, HandleRoomRevertEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(Enums.EventID.EVENT_ACTIVITY_JACKPOT_PUSH, HandleJackpotPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(Enums.EventID.EVENT_GET_PLAYER_BALANCE_VALUE, HandleJackpotPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, HandleJackpotPushEvent);
         }
         if (mGameResultControl != null)
         {
@@ -677,14 +677,14 @@ public class UIGame5Root : MonoBehaviour
         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
         // Only OK leaves: it records the page and game for the return, shows the network page,
         // then sends the lobby request.
-        if (eType == enBoxType.enBoxType_OK)
+        if (eType == enBoxType.OK)
         {
             LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_DominoPage;
             LMMonoSingleton<GameManager>.GetInstance().gameID = mGameID;
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             //向服务器发送退出游戏消息
             ClientProto.CS_CMD_ROOM_BACKLOBBY request = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
-            request.cmd = ClientProtoCmd.CS_CMD_ROOM_BACKLOBBY;
+            request.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
             string json = JsonUtility.ToJson(request);
             NetworkManager.Send(json, false);
         }
@@ -1243,7 +1243,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ShowOtherPlayerCardImmediately(DominoProto.SC_SUBS_GAME_STATUS gameStatus)
+    private void ShowOtherPlayerCardImmediately(TexaspokerProto.SC_SUBS_GAME_STATUS gameStatus)
     {
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
 
@@ -1512,7 +1512,7 @@ public class UIGame5Root : MonoBehaviour
         return false;
     }
 
-    private void ProcessAddChips(DominoProto.SC_SUBS_ADD_CHIPS addChips)
+    private void ProcessAddChips(TexaspokerProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int tChairID = addChips.iCharId;
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
@@ -1537,7 +1537,7 @@ public class UIGame5Root : MonoBehaviour
         mGamePlayerList[tChairID].SetGoldDisplay(addChips.addToJetton, false);
     }
 
-    private void ProcessGameStart(DominoProto.SC_SUBS_GAME_START gameStart)
+    private void ProcessGameStart(TexaspokerProto.SC_SUBS_GAME_START gameStart)
     {
         //游戏开始,关闭计时条
         if (mUserBar != null)
@@ -1652,7 +1652,7 @@ public class UIGame5Root : MonoBehaviour
             }
         }
 
-        DominoProto.SC_SUBS_SEND_BET tSendBet = new DominoProto.SC_SUBS_SEND_BET();
+        TexaspokerProto.SC_SUBS_SEND_BET tSendBet = new TexaspokerProto.SC_SUBS_SEND_BET();
         int addCount = 0;
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
         {
@@ -1720,7 +1720,7 @@ public class UIGame5Root : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_GAME_START));
     }
 
-    private void ProcessSendHandCard(DominoProto.SC_SUBS_SEND_HAND_CARD sendHandCard)
+    private void ProcessSendHandCard(TexaspokerProto.SC_SUBS_SEND_HAND_CARD sendHandCard)
     {
         StopPkCor();
         StartXipaiAnimation(false);
@@ -1755,7 +1755,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ProcessNoticeBet(DominoProto.SC_SUBS_NOTICE_BET noticeBet)
+    private void ProcessNoticeBet(TexaspokerProto.SC_SUBS_NOTICE_BET noticeBet)
     {
         StopPkCor();
         for (int i = 0; i < mGamePlayerList.Count; i++)
@@ -1818,7 +1818,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private string GetTipsContent(DominoProto.SC_SUBS_NOTICE_BET noticeBet)
+    private string GetTipsContent(TexaspokerProto.SC_SUBS_NOTICE_BET noticeBet)
     {
         bool isCheck = noticeBet.bShowCheck;
         bool isBet = noticeBet.bShowBet;
@@ -1842,7 +1842,7 @@ public class UIGame5Root : MonoBehaviour
         return tipsContent;
     }
 
-    private void ProcessSendBet(DominoProto.SC_SUBS_SEND_BET sendBet, bool isAddHistory = true)
+    private void ProcessSendBet(TexaspokerProto.SC_SUBS_SEND_BET sendBet, bool isAddHistory = true)
     {
         StopPkCor();
         UGUITools.Pop(UGUITools.S_GAME5_CONFIRMPAGE);
@@ -1989,7 +1989,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private void ProcessCompCardsRes(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
+    private void ProcessCompCardsRes(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
         Debug.LogError("====ProcessCompCardsRes==" + compCardsRes.GameResult.Length);
         mIsStartPlayResult = true;
@@ -2020,7 +2020,7 @@ public class UIGame5Root : MonoBehaviour
 
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
 
-        DominoProto.PotCmpRes[] tCmpRes = compCardsRes.GameResult;
+        TexaspokerProto.PotCmpRes[] tCmpRes = compCardsRes.GameResult;
         if (tCmpRes == null)
         {
             Debug.LogError("2.后台数据错误！！！");
@@ -2043,7 +2043,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    private IEnumerator WaitTimeShowPK(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
+    private IEnumerator WaitTimeShowPK(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
         mTablePKGo.SetActive(true);
         mTablePkTxt.SetActive(true);
@@ -2110,14 +2110,14 @@ public class UIGame5Root : MonoBehaviour
         mGameResultControl.Stop();
     }
 
-    private void PlayResultAnimation(DominoProto.PotCmpRes potCmpRes, float fAnimationTime, bool isLastOne)
+    private void PlayResultAnimation(TexaspokerProto.PotCmpRes potCmpRes, float fAnimationTime, bool isLastOne)
     {
         if (potCmpRes == null)
         {
             Debug.LogError("3.后台数据错误！！！");
         }
 
-        DominoProto.CmpPlayer[] tCmpPlayerList = potCmpRes.CmpPlayerList;
+        TexaspokerProto.CmpPlayer[] tCmpPlayerList = potCmpRes.CmpPlayerList;
         if (tCmpPlayerList == null)
         {
             Debug.LogError("4.后台数据错误！！！");
@@ -2271,7 +2271,7 @@ public class UIGame5Root : MonoBehaviour
         return null;
     }
 
-    private void ProcessGameStatus(DominoProto.SC_SUBS_GAME_STATUS gameStatus, bool isStartCheckCountDown)
+    private void ProcessGameStatus(TexaspokerProto.SC_SUBS_GAME_STATUS gameStatus, bool isStartCheckCountDown)
     {
         mSendHandCard = null;
         mZhuangJiaChair = gameStatus.button;
@@ -2509,7 +2509,7 @@ public class UIGame5Root : MonoBehaviour
 
 
                         //自己的钱，牌，等数据
-                        mSendHandCard = new DominoProto.SC_SUBS_SEND_HAND_CARD();
+                        mSendHandCard = new TexaspokerProto.SC_SUBS_SEND_HAND_CARD();
                         mSendHandCard.cardList = gameStatus.chairStatusList[i].holeCards;
                         Debug.LogError("isShowCard:" + gameStatus.leftSendCardTime + "isShowCard :" + isShowCard + " gameStatus.gamePlayingStatus: " + gameStatus.gamePlayingStatus);
                         // The own hand is dealt with animation only while dealing is still in
@@ -2637,7 +2637,7 @@ public class UIGame5Root : MonoBehaviour
 
     private long mMaxGold = 0;
 
-    private void ProcessPreSelection(DominoProto.SC_SUBS_PRE_SELECTION preSelection)
+    private void ProcessPreSelection(TexaspokerProto.SC_SUBS_PRE_SELECTION preSelection)
     {
         Debug.Log("==== ProcessPreSelection ====");
         if (mUserBar != null)
@@ -2645,7 +2645,7 @@ public class UIGame5Root : MonoBehaviour
             mUserBar.ProcessSelect(preSelection);
         }
     }
-    private void ProcessUpdatePotList(DominoProto.SC_SUBS_UPDATE_POTLIST updatePotlist)
+    private void ProcessUpdatePotList(TexaspokerProto.SC_SUBS_UPDATE_POTLIST updatePotlist)
     {
         if (updatePotlist.potShow.Length <= 0)
         {
@@ -2932,9 +2932,9 @@ public class UIGame5Root : MonoBehaviour
         chipsCoroutine = null;
     }
 
-    public void ShowPlayerCard(DominoProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
+    public void ShowPlayerCard(TexaspokerProto.SC_SUBS_COMP_CARDS_RES compCardsRes)
     {
-        DominoProto.CmpPlayer[] tCmpPlayerList = compCardsRes.AllPlayerCmpRes;
+        TexaspokerProto.CmpPlayer[] tCmpPlayerList = compCardsRes.AllPlayerCmpRes;
         int tMasterChairID = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
         for (int i = 0; i < mGamePlayerList.Count; i++)
         {
@@ -2952,7 +2952,7 @@ public class UIGame5Root : MonoBehaviour
 
     }
 
-    public void ShowPot(DominoProto.PotCmpRes potCmpRes, bool isLastOne)
+    public void ShowPot(TexaspokerProto.PotCmpRes potCmpRes, bool isLastOne)
     {
         // Animates the pot's winners first, then logs the first listed player as the winner.
         PlayResultAnimation(potCmpRes, 4, isLastOne);
@@ -2972,7 +2972,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    public void ShowJackPotWin(DominoProto.JackpotRes jackpotRes)
+    public void ShowJackPotWin(TexaspokerProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
         GameObject tPaoMaDengPage = UGUITools.Push(UGUITools.S_GAME5_WINJACKPOTPAGE, false);
@@ -2987,7 +2987,7 @@ public class UIGame5Root : MonoBehaviour
         }
     }
 
-    public void SetResultFinalJetton(DominoProto.CmpPlayer[] AllPlayerCmpRes)
+    public void SetResultFinalJetton(TexaspokerProto.CmpPlayer[] AllPlayerCmpRes)
     {
         Debug.LogError("SetResultFinalJetton");
         if (AllPlayerCmpRes != null)
@@ -3028,28 +3028,28 @@ public class UIGame5Root : MonoBehaviour
         // applied without a sequence check.
         switch (tGameMessageArgs.iCmd)
         {
-            case DominoProtoCmd.SC_SUBS_ADD_CHIPS:
+            case (int)DominoProto.command.SUBS_ADD_CHIPS:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mAddChips.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_GAME_START:
+            case (int)DominoProto.command.SUBS_GAME_START:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mGameStart.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_HAND_CARD:
+            case (int)DominoProto.command.SUBS_SEND_HAND_CARD:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendHandCard.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_PUBLIC_CARD:
+            case (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendPublicCard.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_NOTICE_BET:
+            case (int)DominoProto.command.SUBS_NOTICE_BET:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mNoticeBet.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_BET:
+            case (int)DominoProto.command.SUBS_SEND_BET:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mSendBet.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_COMP_CARDS_RES:
+            case (int)DominoProto.command.SUBS_COMP_CARDS_RES:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mCompCardsRes.logicSeq);
                 break;
-            case DominoProtoCmd.SC_SUBS_UPDATE_POTLIST:
+            case (int)DominoProto.command.SUBS_UPDATE_POTLIST:
                 tNeedRevertGame = ProcessNeedRevertGame(tGameMessageArgs.mUpdatePotlist.logicSeq);
                 break;
             default:
@@ -3063,28 +3063,28 @@ public class UIGame5Root : MonoBehaviour
         // Reached only when the sequence check above passed or the command has no sequence.
         switch (tGameMessageArgs.iCmd)
         {
-            case DominoProtoCmd.SC_SUBS_ADD_CHIPS:
+            case (int)DominoProto.command.SUBS_ADD_CHIPS:
                 ProcessAddChips(tGameMessageArgs.mAddChips);
                 break;
-            case DominoProtoCmd.SC_SUBS_GAME_START:
+            case (int)DominoProto.command.SUBS_GAME_START:
                 ProcessGameStart(tGameMessageArgs.mGameStart);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_HAND_CARD:
+            case (int)DominoProto.command.SUBS_SEND_HAND_CARD:
                 ProcessSendHandCard(tGameMessageArgs.mSendHandCard);
                 break;
-            case DominoProtoCmd.SC_SUBS_NOTICE_BET:
+            case (int)DominoProto.command.SUBS_NOTICE_BET:
                 ProcessNoticeBet(tGameMessageArgs.mNoticeBet);
                 break;
-            case DominoProtoCmd.SC_SUBS_SEND_BET:
+            case (int)DominoProto.command.SUBS_SEND_BET:
                 ProcessSendBet(tGameMessageArgs.mSendBet);
                 break;
-            case DominoProtoCmd.SC_SUBS_COMP_CARDS_RES:
+            case (int)DominoProto.command.SUBS_COMP_CARDS_RES:
                 ProcessCompCardsRes(tGameMessageArgs.mCompCardsRes);
                 break;
-            case DominoProtoCmd.SC_SUBS_UPDATE_POTLIST:
+            case (int)DominoProto.command.SUBS_UPDATE_POTLIST:
                 ProcessUpdatePotList(tGameMessageArgs.mUpdatePotlist);
                 break;
-            case DominoProtoCmd.SC_SUBS_SHOW_LAST_CARD:
+            case (int)DominoProto.command.SUBS_SHOW_LAST_CARD:
                 ProcessCardFly(tGameMessageArgs.mShowLastCard);
                 break;
         }
@@ -3267,7 +3267,7 @@ public class UIGame5Root : MonoBehaviour
         {
             return;
         }
-        if (cardType == (int)DominoProto.enCardType.enCardType_Highest)
+        if (cardType == (int)DominoProto.enTPCardType.CT_SINGLE)
         {
             int countOne = 0;
             int countTwo = 0;
@@ -3294,16 +3294,16 @@ public class UIGame5Root : MonoBehaviour
             tStr = "<color=#ffffff>  " + playerName + " : </color>";
             switch (cardType)
             {
-                case (int)DominoProto.enCardType.enCardType_613Shaped:
+                case (int)DominoProto.enTPCardType.CT_BIG_CARDS:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
                     break;
-                case (int)DominoProto.enCardType.enCardType_Six:
+                case (int)DominoProto.enTPCardType.CT_SIX_DEVIL:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SIX_GOD);
                     break;
-                case (int)DominoProto.enCardType.enCardType_MeiHua:
+                case (int)DominoProto.enTPCardType.CT_SMALL_CARDS:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
                     break;
-                case (int)DominoProto.enCardType.enCardType_TongHua:
+                case (int)DominoProto.enTPCardType.CT_TWIN_CARDS:
                     tStr += LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
                     break;
             }

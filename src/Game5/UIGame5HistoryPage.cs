@@ -1,3 +1,4 @@
+using TexaspokerProto;
 using DominoProto;
 using System.Collections.Generic;
 using UnityEngine;
@@ -33,7 +34,7 @@ namespace Game5
             mRightRoot = null;
 
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
-                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventNotify.EVENT_QUERY_GAMEHISTORY,
+                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                     new EventNotify(HandleQueryHistoryEvent));
 
             mHistoryPageItemArray = null;
@@ -95,15 +96,15 @@ namespace Game5
             mRightRoot.SetActive(false);
             // Unsubscribing first keeps repeated opens from registering the handler twice and
             // firing it more than once per reply.
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)enEventNotify.EVENT_QUERY_GAMEHISTORY,
+            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
-            GlobalEventNotify.GetInstance().SubscribeEvent((int)enEventNotify.EVENT_QUERY_GAMEHISTORY,
+            GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
 
             // The network page is pushed here; the handler later pops S_WAITPAGE, not this one.
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY pak = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
-            pak.cmd = (int)ClientProto.enPkgCmdType.enPkgCmdType_Query_GameHistory;
+            pak.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY;
             pak.gameid = ((int)EnGameNameType.NAME_TYPE_FIVE).ToString();
             string sendContent = JsonUtility.ToJson(pak);
             NetworkManager.Send(sendContent, false);

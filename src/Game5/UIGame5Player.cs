@@ -1,6 +1,6 @@
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
-using LM;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -1101,7 +1101,7 @@ namespace Game5
             }
         }
 
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {

@@ -3,11 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 using DG.Tweening;
 using System;
-using cn.sharesdk.unity3d;
-using UnityStandardAssets.ImageEffects;
 
 namespace Game5
 {
@@ -1547,7 +1546,7 @@ namespace Game5
 
         }
 
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (mPlayerResult != null)
             {
@@ -1668,7 +1667,7 @@ namespace Game5
         /// Hole cards missing from the winning cardList are grayed, and those in showKeyCard get
         /// the selection frame. holeCards must have at least as many entries as the hand row.
         /// </summary>
-        public void ProcessResultPokerInfo(DominoProto.CmpPlayer cmpPlayer, int[] showKeyCard)
+        public void ProcessResultPokerInfo(TexaspokerProto.CmpPlayer cmpPlayer, int[] showKeyCard)
         {
             int[] handCardList = cmpPlayer.cardList;
 
@@ -1781,7 +1780,7 @@ namespace Game5
                     string data = JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                     print("send message :" + data);
                     // Tapping sends the same last-card request in both phases.
-                    UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
                 }
             }
             else if(enCurHandleType == ECurHandleType.paizhuozi)
@@ -1790,7 +1789,7 @@ namespace Game5
                 CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new CS_SUBS_SHOW_LAST_CARD();
                 string data = JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                 print("send message :" + data);
-                UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
             }
             // The time of every tap is recorded, even when the state matched nothing, so the next
             // tap measures from it.

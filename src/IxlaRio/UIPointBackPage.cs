@@ -48,8 +48,8 @@ namespace IxlaRio
         {
             // Subscribed in Start and released in OnDestroy, so the handlers stay live while the
             // page is disabled; a stand-up reply from the server closes the menu.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enEventOP.SC_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)enEventOP.SC_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
         }
 
         private void OnDestroy()
@@ -58,8 +58,8 @@ namespace IxlaRio
             // create a new notifier only to unsubscribe from it.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventOP.SC_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)enEventOP.SC_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
             }
 
             mCloseMask = null;
@@ -298,7 +298,7 @@ namespace IxlaRio
             string message = string.Empty;
             if (isSitDown)
             {
-                message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_STANDUP { cmd = (int)enCmdOP.CS_CMD_ROOM_STANDUP });
+                message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_STANDUP { cmd = (int)ClientProto.command.CMD_ROOM_STANDUP });
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
                 NetworkManager.Send(message, false);
             }
@@ -348,7 +348,7 @@ namespace IxlaRio
                         {
                             // The player's whole balance is passed as the upper bound available,
                             // together with the room's min and max gold for the amount to bring.
-                            page.OpenTakeCoinPage(coinNum, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomInfo.gameid, roomInfo.roomid, (int)enSeatType.ST_SITDOWN, -1, true, 0L);
+                            page.OpenTakeCoinPage(coinNum, fixRoomInfo.minGold, fixRoomInfo.maxGold, roomInfo.gameid, roomInfo.roomid, UITakeCoinPage.OPENTYPE_SITDOWN, -1, true, 0L);
                         }
                     }
                 }
@@ -410,10 +410,10 @@ namespace IxlaRio
         {
             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 
-            if (eType == enBoxType.BOXTYPE_OK)
+            if (eType == enBoxType.OK)
             {
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-                string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)enCmdOP.CS_CMD_ROOM_BACKLOBBY });
+                string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY });
                 NetworkManager.Send(message, false);
             }
         }
