@@ -3,11 +3,12 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// Passes clicks and presses on its GameObject to assignable callbacks, which receive that
-/// GameObject. An event with no callback set is ignored.
+/// GameObject and the pointer event, as every handler in the game takes them. An event with no
+/// callback set is ignored.
 /// </summary>
 public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointerDownHandler
 {
-    public delegate void VoidDelegate(GameObject go);
+    public delegate void VoidDelegate(GameObject go, PointerEventData eventData);
 
     public VoidDelegate onClick;
     public VoidDelegate onDown;
@@ -29,7 +30,7 @@ public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointe
     {
         if (onClick != null)
         {
-            onClick(gameObject);
+            onClick(gameObject, eventData);
         }
     }
 
@@ -37,7 +38,7 @@ public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointe
     {
         if (onDown != null)
         {
-            onDown(gameObject);
+            onDown(gameObject, eventData);
         }
     }
 }
