@@ -148,7 +148,9 @@ public enum enChipType
 	CALL,
 	FOLD,
 	CHECK,
-	RIASE
+	RIASE,
+	ALLIN,
+	NONE
 }
 public enum enConnectStatus
 {

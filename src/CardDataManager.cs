@@ -746,7 +746,7 @@ public class CardDataManager : MonoBehaviour
     /// Slots past origCard.Count are hidden. It ends with AOr2Add13, so every redraw also refreshes
     /// originalCopy unless screening is active.
     /// </summary>
-    public void WirteNormalData(List<int> origCard)
+    public void WirteNormalData(List<int> origCard = null)
     {
         //影藏组合和普通数组的值
         if (origCard==null)

@@ -1458,7 +1458,7 @@ public class CardManager : MonoBehaviour
         {
             if (a >= pokerType.straight)
             {
-                if (CardDataManager.GetInstance().BtnlistWhetherClick1(a))
+                if (CardDataManager.GetInstance().BtnlistWhetherClick1((int)a))
                 {
                     Debug.Log("当前a为" + a + "这个状态存在");
                     // Five-card pokerType values start at straight, mapped to button index 0, so

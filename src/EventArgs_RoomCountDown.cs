@@ -6,4 +6,5 @@ public struct EventArgs_RoomCountDown
     public bool bIsCancel;
     public int iTime;
     public int iLogicSeq;
+    public DominoProto.CountDownInfo countdownInfo;
 }

@@ -730,7 +730,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = 14;

@@ -1048,7 +1048,7 @@ public class RootForIxlaRio : MonoBehaviour
         {
             if (mGamePlayerList[i].gameObject.activeSelf == true && mGamePlayerList[i].GetPlayerId() == chat.body.playerId)
             {
-                mGamePlayerList[i].SetChatShow(((int)enChatType.enChatType_Emoji == chat.body.content.type) ? true : false, chat.body.content.tent, mEmojAllSpriteLists);
+                mGamePlayerList[i].SetChatShow(((int)chatType.CHAT_TYPE_EMOTION == chat.body.content.type) ? true : false, chat.body.content.tent, mEmojAllSpriteLists);
             }
         }
     }
@@ -1216,7 +1216,7 @@ public class RootForIxlaRio : MonoBehaviour
     /// The local player's add-chips button is disabled once the new amount reaches the room's
     /// maxGold.
     /// </summary>
-    private void ProcessAddChips(SC_SUBS_ADD_CHIPS addChips)
+    private void ProcessAddChips(TexaspokerProto.SC_SUBS_ADD_CHIPS addChips)
     {
         int iCharID = addChips.iCharId;
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
@@ -1672,17 +1672,17 @@ public class RootForIxlaRio : MonoBehaviour
             {
                 if ((mGamePlayerList[iMasterChair].GetPlayerJetton() + mGamePlayerList[iMasterChair].GetTurnBet()) <= allJetton)
                 {
-                    mUserBar.Open((int)UIPointUserBar.enUserBarMode.UserBarMode_ALLIN);
+                    mUserBar.Open(UIPointUserBar.TYPE_OPEN_ALLIN);
                 }
                 else
                 {
                     if (mGamePlayerList[iMasterChair].GetTurnBet() < allJetton)
                     {
-                        mUserBar.Open((int)UIPointUserBar.enUserBarMode.UserBarMode_CALL);
+                        mUserBar.Open(UIPointUserBar.TYPE_OPEN_CALL);
                     }
                     else
                     {
-                        mUserBar.Open((int)UIPointUserBar.enUserBarMode.UserBarMode_CHECK);
+                        mUserBar.Open(UIPointUserBar.TYPE_OPEN_BET);
                     }
                 }
             }

@@ -124,7 +124,7 @@ public class UIBig2RoomPage : MonoBehaviour
     /// <summary>
     /// 当前玩的房间类型
     /// </summary>
-    private int mNowRoomType = (int)enRoomType.NORMAL;
+    private int mNowRoomType = (int)enRoomType.enRoomType_Smallest;
 
     /// <summary>
     /// Button 正常颜色
@@ -418,10 +418,10 @@ public class UIBig2RoomPage : MonoBehaviour
             return;
         }
         this.SetTapBar(iIndex);
-        // The tab index is offset by enRoomType.NORMAL to get the room type that is sent to the
+        // The tab index is offset by enRoomType.enRoomType_Smallest to get the room type that is sent to the
         // server and used for the periodic query.
-        mNowRoomType = iIndex + (int)enRoomType.NORMAL;
-        LobbyManager.GetInstance().SendQueryRoomList(strGameID, iIndex + (int)enRoomType.NORMAL);
+        mNowRoomType = iIndex + (int)enRoomType.enRoomType_Smallest;
+        LobbyManager.GetInstance().SendQueryRoomList(strGameID, iIndex + (int)enRoomType.enRoomType_Smallest);
     }
 
     private void SetTapBar(int iIndex)
@@ -1286,8 +1286,8 @@ public class UIBig2RoomPage : MonoBehaviour
         // The sort is reset when switching type. The reply handler then applies player-count
         // descending anyway.
         this.mNowSortType = UIBig2RoomPage.TYPE_SORT_NORMAL;
-        this.mNowRoomType = iIndex + (int)enRoomType.NORMAL;
-        LobbyManager.GetInstance().SendQueryRoomList(mGameID, iIndex + (int)enRoomType.NORMAL);
+        this.mNowRoomType = iIndex + (int)enRoomType.enRoomType_Smallest;
+        LobbyManager.GetInstance().SendQueryRoomList(mGameID, iIndex + (int)enRoomType.enRoomType_Smallest);
     }
     #endregion
 

@@ -1285,8 +1285,8 @@ public class UIGame14Root : MonoBehaviour
             winSlefS.SetActive(false);
             for (int i = 0; i < mGame14PlayerArray.Length; i++)
             {
-                mGame14PlayerArray[i].InitSitDBtn(enPlayerMode.enPlayerMode_Watch);
-                mGame14PlayerArrayS[i].InitSitDBtn(enPlayerMode.enPlayerMode_Watch);
+                mGame14PlayerArray[i].InitSitDBtn(Game14.enPlayerMode.enPlayerMode_Watch);
+                mGame14PlayerArrayS[i].InitSitDBtn(Game14.enPlayerMode.enPlayerMode_Watch);
             }
             InitStandUPBth();
             mCurSitNum = -1;
@@ -1489,8 +1489,8 @@ public class UIGame14Root : MonoBehaviour
             for (int i = 0; i < mGame14PlayerArray.Length; i++)
             {
 
-                mGame14PlayerArray[i].InitSitDBtn(enPlayerMode.enPlayerMode_Watch);
-                mGame14PlayerArrayS[i].InitSitDBtn(enPlayerMode.enPlayerMode_Watch);
+                mGame14PlayerArray[i].InitSitDBtn(Game14.enPlayerMode.enPlayerMode_Watch);
+                mGame14PlayerArrayS[i].InitSitDBtn(Game14.enPlayerMode.enPlayerMode_Watch);
             }
             InitStandUPBth();
 
@@ -1499,8 +1499,8 @@ public class UIGame14Root : MonoBehaviour
         {
             for (int i = 0; i < mGame14PlayerArray.Length; i++)
             {
-                mGame14PlayerArray[i].InitSitDBtn(enPlayerMode.enPlayerMode_Game);
-                mGame14PlayerArrayS[i].InitSitDBtn(enPlayerMode.enPlayerMode_Game);
+                mGame14PlayerArray[i].InitSitDBtn(Game14.enPlayerMode.enPlayerMode_Game);
+                mGame14PlayerArrayS[i].InitSitDBtn(Game14.enPlayerMode.enPlayerMode_Game);
             }
 
             Debug.Log("玩家已经在座位上了");

@@ -1009,7 +1009,7 @@ public class UIGame5Root : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].InitMode(enPlayerMode.enPlayerMode_Default, false);
+                    mGame4PlayerArray[i].InitMode(Game5.enPlayerMode.enPlayerMode_Default, false);
                 }
             }
 
@@ -1039,7 +1039,7 @@ public class UIGame5Root : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].InitMode(enPlayerMode.enPlayerMode_Watch, true);
+                    mGame4PlayerArray[i].InitMode(Game5.enPlayerMode.enPlayerMode_Watch, true);
                 }
             }
             SetChair();
@@ -1052,7 +1052,7 @@ public class UIGame5Root : MonoBehaviour
             {
                 if (mSetOpenSet[mMaxPlayer, i] == 1)
                 {
-                    mGame4PlayerArray[i].InitMode(enPlayerMode.enPlayerMode_Game, true);
+                    mGame4PlayerArray[i].InitMode(Game5.enPlayerMode.enPlayerMode_Game, true);
                 }
             }
             SetChair();
@@ -3105,7 +3105,7 @@ public class UIGame5Root : MonoBehaviour
         long tCurBet = mGamePlayerList[chairID].GetTurnBet();
         if (mGamePlayerList[chairID].IsZeroPlayer())
         {
-            mGamePlayerList[chairID].InitMode(enPlayerMode.enPlayerMode_Watch, true);
+            mGamePlayerList[chairID].InitMode(Game5.enPlayerMode.enPlayerMode_Watch, true);
             CloseTakeInCoinPage();
             mAddChipsButton.gameObject.SetActive(false);
         }
@@ -3789,7 +3789,7 @@ public class UIGame5Root : MonoBehaviour
                     DominoProto.CountDownSection tCountdown = tEventArgs.countdownInfo.countDownSectionList[i];
                     // Countdown times arrive in hundredths of a second. Example: 1500 gives 15 s.
                     // Only the betting round is handled.
-                    mGamePlayerList[tCountdown.chairId].StartCountdownBet(tCountdown.countDownTime / 100f);
+                    mGamePlayerList[tCountdown.chairId].PlayTimeCutDown(tCountdown.countDownTime / 100, tCountdown.countDownTime / 100);
                 }
 
                 break;

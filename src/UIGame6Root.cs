@@ -1520,7 +1520,7 @@ public class UIGame6Root : MonoBehaviour
 		if (!backLobby.result)
 		{
 			UGUITools.Pop(UGUITools.S_NETWORKPAGE);
-			GameManager.ShowReasonType(backLobby.reason);
+			GameManager.ShowReasonType(backLobby.reason, GameManager.enMessageType.enType_Tip);
 		}
 		else
 		{

@@ -1182,7 +1182,7 @@ public class UIIxlaRioHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(GameConfig.GetColorContent(GameConfig.EnumColor.Pink, "send message to another script is error " + e.Message));
+            Debug.Log(GameConfig.GetColorContent(LMColor.PINK_COLOR, "send message to another script is error " + e.Message));
         }
     }
 
@@ -1198,7 +1198,7 @@ public class UIIxlaRioHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(GameConfig.GetColorContent(GameConfig.EnumColor.Pink, "send message to another script is error " + e.Message));
+            Debug.Log(GameConfig.GetColorContent(LMColor.PINK_COLOR, "send message to another script is error " + e.Message));
         }
     }
 
@@ -1214,7 +1214,7 @@ public class UIIxlaRioHallPage : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debug.Log(GameConfig.GetColorContent(GameConfig.EnumColor.Pink, "send message to another script is error " + e.Message));
+            Debug.Log(GameConfig.GetColorContent(LMColor.PINK_COLOR, "send message to another script is error " + e.Message));
         }
     }
 

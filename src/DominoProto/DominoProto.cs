@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace DominoProto
 {
@@ -32,6 +33,15 @@ namespace DominoProto
 	{
 		public int iCharId;
 		public int card;
+	}
+
+	//the seats' countdowns of one step of the round; a struct, so a room countdown that carries
+	//none reads as type 0 with no sections
+	[Serializable]
+	public struct CountDownInfo
+	{
+		public int countDownType; //an enTPGameState
+		public List<CountDownSection> countDownSectionList;
 	}
 
 	//one seat's countdown

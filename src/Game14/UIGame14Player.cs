@@ -851,7 +851,7 @@ namespace Game14
         }
 
         //显示牌专用
-        public void HandleFiveCard(bool show, int[] myCard)
+        public void HandleFiveCard(bool show, int[] myCard = null)
         {
             // With a card array, only the first myCard.Length children are touched, and the array
             // must hold at most 5 cards. With null, all five are toggled.

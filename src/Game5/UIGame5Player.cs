@@ -809,7 +809,7 @@ namespace Game5
         /// When setting the dealer, only the active mode's view receives the marker and the tween
         /// is returned. When clearing, both views are cleared and null is returned.
         /// </summary>
-        public Tween SetDPlayer(bool isDPlayer, UnityEngine.Transform oldDTra, bool isImmediately = false)
+        public Tween SetDPlayer(bool isDPlayer, UnityEngine.Transform oldDTra = null, bool isImmediately = false)
         {
             if (isDPlayer == true)
             {

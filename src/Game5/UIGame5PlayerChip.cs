@@ -269,7 +269,7 @@ namespace Game5
         private void ChangeChipsType(enChipType type, long iChips, bool isImmediately = false)
         {
             //第一次下注，筹码大于零是更新玩家筹码，否则不改变一次换行的属性字段
-            if (type == enChipType.BIG_BLIND || type == enChipType.RAISE)//最开始
+            if (type == enChipType.BIG_BLIND || type == enChipType.RIASE)//最开始
             {
                 // A big blind or raise of 0 leaves the current label untouched.
                 if (iChips == 0)//刚开始

@@ -587,7 +587,7 @@ namespace Game6
         /// <summary>
         /// 设置Cash值
         /// </summary>
-        public void SetCash(long cash, bool isPlayTween)
+        public void SetCash(long cash, bool isPlayTween = true)
         {
             SetPlayerCash(cash, isPlayTween);
         }
@@ -1044,7 +1044,7 @@ namespace Game6
             }
         }
 
-        public void SetTFCrditValue(long value, bool isPlayAni, bool isShow, bool isAdd = false, float delayTime = 0f, float jumpTime = -1f, bool isPlayAni2 = false)
+        public void SetTFCrditValue(long value, bool isPlayAni = true, bool isShow = true, bool isAdd = false, float delayTime = 0f, float jumpTime = -1f, bool isPlayAni2 = false)
         {
             if (isAdd)
             {

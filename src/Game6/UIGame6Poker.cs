@@ -324,7 +324,7 @@ namespace Game6
 				}
 				else
 				{
-					if (this.mCurGameType == UIGame6Root.enGameType.CLASSICAL)
+					if (this.mCurGameType == UIGame6Root.enGameType.CARD)
 					{
 						Sprite pokerSprite = UIGame6Config.GetPokerSprite(pokers[k]);
 						if (pokerSprite != null)
@@ -520,7 +520,7 @@ namespace Game6
 				while (i < pokers.Length)
 				{
 					this.mPokerHandImg[i].transform.parent.gameObject.SetActive(true);
-					if (this.mCurGameType == UIGame6Root.enGameType.CLASSICAL)
+					if (this.mCurGameType == UIGame6Root.enGameType.CARD)
 					{
 						Sprite pokerSprite = UIGame6Config.GetPokerSprite(pokers[i]);
 						if (pokerSprite != null)

@@ -314,7 +314,7 @@ namespace Game6
         /// Always strips bet, fold and card listeners first, then rebinds only what is shown, so a
         /// hidden or dimmed button cannot fire.
         /// </summary>
-        public void ShowBetFoldButton(bool isHide, bool isTweening,bool isShowBetBtn = true, bool isShowFoldBtn = true)
+        public void ShowBetFoldButton(bool isHide, bool isTweening = true, bool isShowBetBtn = true, bool isShowFoldBtn = true)
         {
             mBetButton.onClick.RemoveAllListeners();
             mFoldButton.onClick.RemoveAllListeners();

@@ -561,7 +561,7 @@ namespace IxlaRio
         /// Only turning the marker on returns a tween, from the view for the current mode. Turning
         /// it off clears it on both views and returns null, as does a mode with no view.
         /// </summary>
-        public Tween SetDPlayer(bool isDPlayer, Transform oldDTra, bool isImmediately = false)
+        public Tween SetDPlayer(bool isDPlayer, Transform oldDTra = null, bool isImmediately = false)
         {
             if (isDPlayer)
             {

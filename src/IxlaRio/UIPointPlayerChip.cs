@@ -232,7 +232,7 @@ namespace IxlaRio
         void ChangeChipsType(enChipType type, long iChips , bool isImmediately = false)
         {
             // A blind of 0 changes nothing, so the current icon stays in place.
-            if (type == enChipType.BIG_BLIND || type == enChipType.SMALL_BLIND)
+            if (type == enChipType.BIG_BLIND || type == enChipType.MIN_BLIND)
             {
                 if (iChips == 0)
                 {
