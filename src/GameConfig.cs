@@ -269,11 +269,4 @@ public class NetworkConfig
     public static bool UN_LOCAL_NET = false;
     /// <summary> 測試環境的Json格式 記載IP和ServerPort(連結至伺服器) </summary>
     public static string LOCAL_JSON_CONFIG = "alpha";
-
-    /// <summary> Colour indices of Get16Color for log text: 8 is red. </summary>
-    internal static class ColorID
-    {
-        internal const int Red = 8;
-        internal const int Severe_Error = Red;
-    }
 }

@@ -225,7 +225,7 @@ public class UIGame25RecordPage : MonoBehaviour
         if (msg.iCmd == (int)NostrumProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL)
         {
             SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body body = msg.mHistoryDetail.body;
-            SuperDragonProto.BaseGameRecord pGameRecord = JsonUtility.FromJson<SuperDragonProto.BaseGameRecord>(body.recode.be);
+            NostrumProto.BaseGameRecord pGameRecord = JsonUtility.FromJson<NostrumProto.BaseGameRecord>(body.recode.be);
             #region 横
             m_UniqueIdText.text = body.periode.ToString();
             m_GameIdText.text = "25";

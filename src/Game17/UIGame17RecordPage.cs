@@ -172,7 +172,7 @@ namespace Game17
             #region 发起请求
             SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL mCS_SUBS_QUERY_ROOM_HISTROY_DETAIL = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
-                cmd = (uint)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
+                cmd = (int)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                 body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body()
             };
             // A string that fails to parse leaves the id at 0, and the request is still sent.

@@ -509,7 +509,7 @@ namespace Game17
 
                     showType = m_WinLineItem[preIndex].GetCurWinLineType();
                     m_WinLineItem[preIndex].
-                        SetWinLineItemShow(col, showType, (UIGame17WinLineItem.EnWinLineStatus)(UIGame17WinLineItem.EnWinLineStatus.MidRight - diff), -1);
+                        SetWinLineItemShow(col, showType, (UIGame17WinLineItem.EnWinLineStatus)(UIGame17WinLineItem.EnWinLineStatus.RightMid - diff), -1);
 
                     m_WinLineItem[preIndex].HideSortLineWinNextIsLongLine();
                 }

@@ -11,6 +11,7 @@ namespace Game17
 
     internal sealed class UIGame17Root : MonoBehaviour
     {
+        internal enum enWildDragonName { DRAGONWHITE, DRAGONRED, DRAGONBLACK, DRAGONBLUE, DRAGONYELLOW }
         private bool _bIsMyPlayNow;
         [SerializeField]
         private UIWhirlScp m_WhrilScp;

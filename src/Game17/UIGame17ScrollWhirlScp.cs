@@ -32,7 +32,8 @@ namespace Game17
             None = 0,
             Scrolling = 1,
             ScrollEnd = 2,
-            Settlement = 3
+            Settlement = 3,
+            ScrollToPosition = None
         }
 
         private enum EnWinType
@@ -391,7 +392,7 @@ namespace Game17
         /// Stores the server result and writes it into the first three children of each reel, which
         /// scroll into view as the reel stops. winSymbol must be at least [5, 3].
         /// </summary>
-        internal void SetWinSpriteBySymbolDefault(string[,] winSymbol, bool isHaveRedBag)
+        internal void SetWinSpriteBySymbolDefault(string[,] winSymbol, bool isHaveRedBag = false)
         {
             int num = 0;
             int num2 = 0;

@@ -566,7 +566,7 @@ namespace Game17New
         /// while auto is on or reels are idle, so auto can be cancelled mid-spin. Turbo can only be
         /// toggled while reels are idle.
         /// </summary>
-        internal void SetSpinStatus(bool isClick, bool isSpin, bool isTurbo, bool isAuto, int autoTimes, bool isTurnIcon) 
+        internal void SetSpinStatus(bool isClick, bool isSpin, bool isTurbo, bool isAuto, int autoTimes, bool isTurnIcon = false) 
         {
             SetSpinButton(isClick, isSpin, isTurbo, isAuto, autoTimes, isTurnIcon);
             SetAutoButton(isAuto, autoTimes);

@@ -21,7 +21,8 @@ namespace Game17New
             None = 0,
             Scrolling,
             ScrollEnd,
-            Settlement
+            Settlement,
+            Init = None
         }
 
         private enum EnWinType

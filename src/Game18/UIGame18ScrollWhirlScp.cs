@@ -23,7 +23,8 @@ namespace Game18
             None,
             Scrolling,
             ScrollEnd,
-            Settlement
+            Settlement,
+            Defalut = None
         }
         /// <summary>
         /// Win type.

@@ -117,7 +117,7 @@ namespace Game18
             }
             else
             {
-                Debug.Log(GameConfig.GetColorContent(GameConfig.E_OUT_PUT_COLOR_TYPE.Green, "on point down  but can't do"));
+                Debug.Log(GameConfig.GetColorContent(4, "on point down  but can't do"));
             }
         }
 

@@ -121,7 +121,7 @@ namespace Game19
                 new DOSetter<float>((value) =>
                 {
                     long tempValue = (long)Mathf.Floor(value);
-                    target.text = tempValue.GetThousandsSeparator();
+                    target.text = MoneyConvert.GetThousandsSeparator(tempValue);
                 }), startValue, endValue, jumpTime);
             return tw;
         }
@@ -157,7 +157,7 @@ namespace Game19
                 new DOSetter<float>((value) =>
                 {
                     long tempValue = (long)Mathf.Floor(value);
-                    target.text = tempValue.GetThousandsSeparator();
+                    target.text = MoneyConvert.GetThousandsSeparator(tempValue);
                     // If the parent or the named sibling is missing, the error is logged on every
                     // tween step. The label still updates, because the text is set before the
                     // lookup.

@@ -201,20 +201,20 @@ namespace Game19
         //游戏中一个玩家头上分数变化
         internal void AddChipsWithoutRefreshUI(long count)
         {
-            Debug.Log(GameConfig.GetColorContent(TDColorType.Blue, "before add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(GameConfig.GetColorContent(1, "before add chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FiveDragon.FIVEDRAGON_CREDIT_WIN));
                 _curChipsCount += count;
             }
-            Debug.Log(GameConfig.GetColorContent(TDColorType.Green, "after add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(GameConfig.GetColorContent(2, "after add chips count is " + count + " total is " + _curChipsCount));
         }
 
 
         //玩家加筹码
         internal void AddChips(long count)
         {
-            Debug.Log(GameConfig.GetColorContent(TDColorType.Blue, "before add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(GameConfig.GetColorContent(1, "before add chips count is " + count + " total is " + _curChipsCount));
             // Only positive amounts are credited, animated and sounded. Zero or negative counts
             // are ignored.
             if (count > 0)
@@ -225,13 +225,13 @@ namespace Game19
 
                 RefreshPlayerChipsWithAni();
             }
-            Debug.Log(GameConfig.GetColorContent(TDColorType.Green, "after add chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(GameConfig.GetColorContent(2, "after add chips count is " + count + " total is " + _curChipsCount));
         }
 
         //玩家扣筹码
         internal void ReduceChips(long count)
         {
-            Debug.Log(GameConfig.GetColorContent(TDColorType.Blue, "before reduce chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(GameConfig.GetColorContent(1, "before reduce chips count is " + count + " total is " + _curChipsCount));
             if (count > 0)
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FiveDragon.FIVEDRAGON_CREDIT_CHANGE));
@@ -247,7 +247,7 @@ namespace Game19
 
                 RefreshPlayerChipsWithAni();
             }
-            Debug.Log(GameConfig.GetColorContent(TDColorType.Green, "after reduce chips count is " + count + " total is " + _curChipsCount));
+            Debug.Log(GameConfig.GetColorContent(2, "after reduce chips count is " + count + " total is " + _curChipsCount));
         }
 
         //检测是否可以扣分

@@ -13,7 +13,7 @@ namespace Game19
     {
         protected override void HandleQueryRoomListEvent(int iEventID, object args)
         {
-            Game19.EventArgs_QueryRoomList_Game19 param = (Game19.EventArgs_QueryRoomList_Game19)args;
+            EventArgs_QueryRoomList_Game19 param = (EventArgs_QueryRoomList_Game19)args;
             SuperDragonProto.SC_SUBS_QUERY_ROOMLIST resp = param.mQueryRoomListRes;
             
             SetSortArrowToDefault();

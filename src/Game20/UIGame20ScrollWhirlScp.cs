@@ -703,7 +703,7 @@ namespace Game20
             }
             catch (Exception ex)
             {
-                UnityEngine.Debug.Log(GameConfig.GetColorContent(GameConfig.ColorID.Red, string.Format("{0} {1} {2}", ex.Message, count, targetScroll.name)));
+                UnityEngine.Debug.Log(GameConfig.GetColorContent(LMColor.RED_COLOR, string.Format("{0} {1} {2}", ex.Message, count, targetScroll.name)));
             }
         }
 

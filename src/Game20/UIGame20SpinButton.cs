@@ -133,7 +133,7 @@ namespace Game20
             }
             else
             {
-                Debug.Log(GameConfig.GetColorContent(GameConfig.ColorID.Red, "on point down  but can't do"));
+                Debug.Log(GameConfig.GetColorContent(LMColor.RED_COLOR, "on point down  but can't do"));
             }
         }
 

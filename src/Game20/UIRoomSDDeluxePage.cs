@@ -545,7 +545,7 @@ namespace Game20
         {
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SDDeluxe.SDDELUXE_CLICK));
 
-            UIGame20Config.OpenBankPage();
+            UIGame20Config.OpenBankPage(false);
         }
 
         /// <summary>
@@ -1395,7 +1395,7 @@ namespace Game20
             // Requests the lobby notice for this game; the reply is shown by
             // HandleMessageboxEvent.
             var req = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-            req.cmd = (uint)ClientProto.command.CMD_LOBBY_WORD_GAME;
+            req.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME;
             req.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
             req.body.gameId = UIRoomSlotMachine.GameSuperDragonDeluxeId;
 

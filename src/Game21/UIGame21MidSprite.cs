@@ -503,7 +503,7 @@ namespace Game21
             {
                 onDropStatusChange(_curSpriteStatus);
             }
-            Debug.Log(GameConfig.GetColorContent(GameConfig.ColorID.Severe_Error, " --------------- Odds is " + _curRoundWinOdds.ToString()));
+            Debug.Log(GameConfig.GetColorContent(LMColor.RED_COLOR, " --------------- Odds is " + _curRoundWinOdds.ToString()));
             // Big win is chosen on the largest single-group odds from the explosion pass, not on
             // the round total.
             if (_curRoundWinOdds >= UIGame21Config._BIG_WIN_ODDS_)

@@ -39,6 +39,16 @@ namespace NostrumProto
 		public long winScore;
 	}
 
+	//游戏记录的主游戏
+	[System.Serializable]
+	public class BaseGameRecord
+	{
+		public string[] lb;  // 輪盤停留
+		public PayLineData[] wo;  // 贏分
+		public int te;  // 倍數
+		public int bet;  // 投注
+	}
+
 	[System.Serializable]
 	public class TableInfo
 	{
