@@ -1,4 +1,5 @@
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
 using System.Collections;
 using System.Collections.Generic;
@@ -1100,7 +1101,7 @@ namespace Game5
             }
         }
 
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {

@@ -49,6 +49,10 @@ namespace GameServer
 		public string ServiceAccount = "service";
 		public long Jackpot = 500000;
 		public string JackpotWinner = "";
+		/// <summary>The rules and news shown after logging in (CMD_QUERY_RULES_NEWS).</summary>
+		public string Announcement = "";
+		/// <summary>The notice the room pages ask for (CMD_LOBBY_WORD_*); empty shows none.</summary>
+		public string Notice = "";
 		/// <summary>Bank rules text sent with CMD_QUERY_BANK_RULES, and the deposit limits.</summary>
 		public string BankRule = "Deposit and withdraw between 10000 and 100000000.";
 		public long BankMin = 10000;
@@ -56,6 +60,8 @@ namespace GameServer
 
 		public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
 		public readonly List<Mail> Mails = new List<Mail>();
+		/// <summary>Every connected client.</summary>
+		public readonly List<Session> Sessions = new List<Session>();
 		/// <summary>Sessions inside a game room (GameId and RoomId set).</summary>
 		public readonly List<Session> InRooms = new List<Session>();
 		public readonly Games.Registry Games = new Games.Registry();
