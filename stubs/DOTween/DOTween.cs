@@ -52,7 +52,7 @@ namespace DG.Tweening
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e);
+                    Debug.LogError(e);
                     tween.Kill(false);
                 }
             }
@@ -129,7 +129,7 @@ namespace DG.Tweening
                 {
                     UnityEngine.Vector2 v = t.startValue + (t.endValue - t.startValue) * e;
                     if (t.plugOptions.snapping)
-                        v = new UnityEngine.Vector2(Mathf.Round(v.x), Mathf.Round(v.y));
+                        v = new UnityEngine.Vector2((float)System.Math.Round(v.x), (float)System.Math.Round(v.y));
                     if (t.plugOptions.axisConstraint == AxisConstraint.None)
                         return v;
                     UnityEngine.Vector2 current = t.getter();
@@ -151,7 +151,7 @@ namespace DG.Tweening
                 {
                     UnityEngine.Vector3 v = t.startValue + (t.endValue - t.startValue) * e;
                     if (t.plugOptions.snapping)
-                        v = new UnityEngine.Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z));
+                        v = new UnityEngine.Vector3((float)System.Math.Round(v.x), (float)System.Math.Round(v.y), (float)System.Math.Round(v.z));
                     if (t.plugOptions.axisConstraint == AxisConstraint.None)
                         return v;
                     UnityEngine.Vector3 current = t.getter();
@@ -174,7 +174,7 @@ namespace DG.Tweening
                 (t, e) =>
                 {
                     if (!t.plugOptions.alphaOnly)
-                        return t.startValue + (t.endValue - t.startValue) * e;
+                        return new UnityEngine.Color(t.startValue.r + (t.endValue.r - t.startValue.r) * e, t.startValue.g + (t.endValue.g - t.startValue.g) * e, t.startValue.b + (t.endValue.b - t.startValue.b) * e, t.startValue.a + (t.endValue.a - t.startValue.a) * e);
                     UnityEngine.Color current = t.getter();
                     current.a = t.startValue.a + (t.endValue.a - t.startValue.a) * e;
                     return current;
@@ -211,7 +211,7 @@ namespace DG.Tweening
         internal static TweenerCore<Quaternion, Quaternion, NoOptions> Quaternion(DOGetter<Quaternion> getter, DOSetter<Quaternion> setter, Quaternion endValue, float duration)
         {
             return new TweenerCore<Quaternion, Quaternion, NoOptions>(getter, setter, endValue, duration, q => q,
-                (t, e) => UnityEngine.Quaternion.SlerpUnclamped(t.startValue, t.endValue, e));
+                (t, e) => UnityEngine.Quaternion.Lerp(t.startValue, t.endValue, e));
         }
     }
 }
