@@ -30,7 +30,7 @@ public class GameRes : LMMonoSingleton<GameRes>
     public void LoadData<TTable, TItem>(string strFileName, bool bFromAssetBundle, bool bReload)
     {
         List<TItem> rows = new List<TItem>();
-        TextAsset asset = Resources.Load<TextAsset>(strFileName);
+        TextAsset asset = Resources.Load(strFileName) as TextAsset;
         if (asset != null)
         {
             using (MemoryStream stream = new MemoryStream(asset.bytes))
