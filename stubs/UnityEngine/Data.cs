@@ -68,6 +68,7 @@ namespace UnityEngine
             return new TextAsset(File.ReadAllBytes(file)) { name = name };
         }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
