@@ -42,6 +42,7 @@ namespace UnityEngine
                 Call(mb, "Start");
             }
 
+            Time.fixedTime = Math.Max(Time.fixedTime, Time.time - 0.34f);
             while (Time.fixedTime + Time.fixedDeltaTime <= Time.time)
             {
                 Time.fixedTime += Time.fixedDeltaTime;
@@ -81,9 +82,14 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            for (int pass = 0; pass < 5 && gameObjects.Count > 0; pass++)
+                foreach (GameObject go in gameObjects.ToArray())
+                    if (go.transform.parentValue == null) DestroyNow(go);
             foreach (GameObject go in gameObjects.ToArray())
-                if (go.transform.parentValue == null) DestroyNow(go);
-            gameObjects.Clear();
+            {
+                foreach (Component c in go.components) c.OnDestroyObject();
+                go.OnDestroyObject();
+            }
             behaviours.Clear();
             coroutines.Clear();
             timers.Clear();
