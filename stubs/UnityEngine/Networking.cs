@@ -1,5 +1,5 @@
 // A stand-in for the Unity engine: AsyncOperation, and WWW and UnityWebRequest over HttpClient
-// (file:// URLs read the file), yieldable from coroutines.
+// (file:// URLs read the file), yieldable from coroutines; and the UnityEngine.SocialPlatforms namespace that a using line names.
 using System;
 using System.IO;
 using System.Collections.Generic;
