@@ -106,7 +106,7 @@ public class GameManager : LMMonoSingleton<GameManager>
     /// Closes a message box or tip already on top of the UI stack before showing the new one, so
     /// notices of the same kind replace rather than stack.
     /// </summary>
-    public static void ShowReasonType(string reason, GameManager.enMessageType messageType, string prefix = "")
+    public static void ShowReasonType(string reason, GameManager.enMessageType messageType = GameManager.enMessageType.enType_Box, string prefix = "")
     {
         switch (messageType)
         {

@@ -594,7 +594,7 @@ public class UILobbyForVerticalReal : MonoBehaviour
         {
             OpenSlotMachineRoomPage(GameManager.GetInstance().backRoomType - 2);
         }
-        else if(GameManager.GetInstance().func >= enFunc.enFunc_SpringFestival && GameManager.GetInstance().func <= enFunc.enFunc_LuckyCharms)
+        else if(GameManager.GetInstance().func >= enFunc.enFunc_SlotMachineStart && GameManager.GetInstance().func <= enFunc.enFunc_SlotMachineEnd)
         {
             OpenSlotMachineRoomPage(GameManager.GetInstance().backRoomType - 2);
         }

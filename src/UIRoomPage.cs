@@ -67,7 +67,7 @@ public class UIRoomPage : MonoBehaviour
 
     [SerializeField]
     public UIRoomPageItem[] mItemCache;
-    private int mNowRoomType = (int)ClientProto.enRoomType.RoomType_Low;
+    private int mNowRoomType = (int)ClientProto.enRoomType.enRoomType_Smallest;
 
     private float mNextQueryJeackPotTime;
     private string mGameID;
@@ -113,7 +113,7 @@ public class UIRoomPage : MonoBehaviour
         // only for tiers at or above RoomType_Normal. This avoids sending the request twice, once
         // from each page copy.
         if (this.gameObject.name.EndsWith("H") && Time.time > mNextQueryJeackPotTime
-            && mNowRoomType >= (int)ClientProto.enRoomType.RoomType_Normal)
+            && mNowRoomType >= (int)ClientProto.enRoomType.enRoomType_Smallest)
         {
             mNextQueryJeackPotTime = Time.time + 10;
             LMMonoSingleton<LobbyManager>.GetInstance().SendQueryPlayerCountAndJackPot(mGameID, (ClientProto.enRoomType)mNowRoomType);
@@ -208,8 +208,8 @@ public class UIRoomPage : MonoBehaviour
             return;
         }
         SetTapBar(iIndex);
-        mNowRoomType = iIndex + (int)ClientProto.enRoomType.RoomType_Low;
-        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(strGameID, iIndex + (int)ClientProto.enRoomType.RoomType_Low);
+        mNowRoomType = iIndex + (int)ClientProto.enRoomType.enRoomType_Smallest;
+        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(strGameID, iIndex + (int)ClientProto.enRoomType.enRoomType_Smallest);
     }
     private void SetTapBar(int iIndex)
     {
@@ -876,7 +876,7 @@ public class UIRoomPage : MonoBehaviour
 
             // The tab bar follows the tier the server replied with, not the tab that was last
             // clicked.
-            SetTapBar(queryRoomListRes.body.roomType - (int)ClientProto.enRoomType.RoomType_Low);
+            SetTapBar(queryRoomListRes.body.roomType - (int)ClientProto.enRoomType.enRoomType_Smallest);
 
             // Every fresh list starts sorted by player count, highest first.
             SetData(TYPE_SORT_PLAYER_DOWN);
@@ -1123,8 +1123,8 @@ public class UIRoomPage : MonoBehaviour
         // HandleQueryRoomListEvent.
         this.mRoomList = null;
         // Tab index 0 maps to RoomType_Low, and each further tab is the next room type.
-        mNowRoomType = index + (int)ClientProto.enRoomType.RoomType_Low;
-        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(mGameID, index + (int)ClientProto.enRoomType.RoomType_Low);
+        mNowRoomType = index + (int)ClientProto.enRoomType.enRoomType_Smallest;
+        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(mGameID, index + (int)ClientProto.enRoomType.enRoomType_Smallest);
     }
 
     private void SearchRoom()

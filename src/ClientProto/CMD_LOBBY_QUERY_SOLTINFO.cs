@@ -5,7 +5,7 @@ namespace ClientProto
 	[Serializable]
 	public class CS_CMD_LOBBY_QUERY_SOLTINFO
 	{
-		public command cmd;
+		public int cmd;
 	}
 
 	[Serializable]
