@@ -49,6 +49,7 @@ public enum GlobalEventDef
 	EVENT_CMD_QUERY_ROOMLIST_GAME30,
 	EVENT_CMD_LOTTERY_WINNER_GAME40,
 	EVENT_CMD_LOTTERY_WINNERPEOP_GAME40,
+	EVENT_CMD_QUERY_ROOMLIST_FINISH,
 	EVENT_GLOBAL_END
 }
 /// <summary>
@@ -147,7 +148,9 @@ public enum enChipType
 	CALL,
 	FOLD,
 	CHECK,
-	RIASE
+	RIASE,
+	ALLIN,
+	NONE
 }
 public enum enConnectStatus
 {

@@ -120,12 +120,12 @@ public class UIGame8Root : MonoBehaviour
 
         LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_BanderDaDu;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_UpdateRoomData, HandleUpdateRoomDataEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_GameMessageSrv, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_SitDown, HandleUpdateSitdownEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_StandUp, HandleUpdateStandUpEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(enEvent.enEvent_RoomRevert, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         // The leave button starts in its normal (btnDelay[1]) look. ProcessLobby and BoolLobby
         // switch it to btnDelay[2] while a leave request is pending.
         renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -350,11 +350,11 @@ public class UIGame8Root : MonoBehaviour
         m_LiveStream = null;
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_UpdateRoomData, HandleUpdateRoomDataEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_GameMessageSrv, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_SitDown, HandleUpdateSitdownEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_StandUp, HandleUpdateStandUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(enEvent.enEvent_RoomRevert, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         }
     }
 
@@ -1831,7 +1831,7 @@ public class UIGame8Root : MonoBehaviour
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_SAMEGAME_REQ, d);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_SAME_GAME, d);
 
     }
     /// <summary>
@@ -1845,7 +1845,7 @@ public class UIGame8Root : MonoBehaviour
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_STANDUP_REQ, d);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_STAND_UP, d);
     }
     bool breakRoom = false;
     /// <summary>
@@ -1872,7 +1872,7 @@ public class UIGame8Root : MonoBehaviour
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_BACK_LOBBY_REQ, body);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_LOBBY, body);
     }
     /// <summary>
     /// 停止骰子
@@ -1883,7 +1883,7 @@ public class UIGame8Root : MonoBehaviour
         {
             betCount = 0,
         });
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "8", (int)CmdSubs.CMD_GAME_AT_ONCE, body);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_STOP_DICE, body);
         Debug.Log("发送筛子暂停协议");
     }
 

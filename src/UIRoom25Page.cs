@@ -307,8 +307,8 @@ public class UIRoom25Page : MonoBehaviour
         // scene is shutting down.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EGlobalEvent.QueryRoomList, HandleQueryRoomListEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EGlobalEvent.LobbyBoxShow, HandleLobbyBoxShowEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME25, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
         }
     }
 
@@ -333,7 +333,7 @@ public class UIRoom25Page : MonoBehaviour
     /// Rebuilds the room-type buttons and the room lists from a server reply. A reply with a null
     /// roomList is ignored and the current screen stays as it is.
     /// </summary>
-    private void SetData(NostrumProto.SC_SUBS_QUERY_ROOMLIST roomList)
+    private void SetData(SuperDragonProto.SC_SUBS_QUERY_ROOMLIST roomList)
     {
         if (roomList.roomList == null)
         {
@@ -689,10 +689,10 @@ public class UIRoom25Page : MonoBehaviour
         mGameId = int.Parse(strGameID);
         // Unsubscribing before subscribing keeps a single handler when this page is opened more
         // than once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EGlobalEvent.QueryRoomList, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EGlobalEvent.QueryRoomList, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)EGlobalEvent.LobbyBoxShow, HandleLobbyBoxShowEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)EGlobalEvent.LobbyBoxShow, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME25, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME25, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
 
         if (isSendMsg == true)
         {
@@ -1115,7 +1115,7 @@ public class UIRoom25Page : MonoBehaviour
     void HandleQueryRoomListEvent(int iEventID, System.Object args)
     {
         EventArgs_QueryRoomList_Game25 eArgs = (EventArgs_QueryRoomList_Game25)args;
-        NostrumProto.SC_SUBS_QUERY_ROOMLIST roomList = eArgs.mQueryRoomListRes;
+        SuperDragonProto.SC_SUBS_QUERY_ROOMLIST roomList = eArgs.mQueryRoomListRes;
 
         UGUITools.Pop(UGUITools.S_WAITPAGE);
         if (roomList.willShowMessage != null && roomList.willShowMessage.Length > 0)
@@ -1151,7 +1151,7 @@ public class UIRoom25Page : MonoBehaviour
         ChangeChipTextDisplay(roomList.showJetton);
         SetData(roomList);
         SetDefaultSort();
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)EGlobalEvent.RaceTitle, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
     }
     //MessageBox
     private void HandleMessageBoxEvent(enBoxType eType)
@@ -1188,7 +1188,7 @@ public class UIRoom25Page : MonoBehaviour
             if (comp != null)
             {
                 comp.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), sLobbyBoxShow,
-                    (evt) => { if (evt == enBoxType.enBoxType_OKay) { UGUITools.Pop(UGUITools.S_MESSAGEBOX); } });
+                    (evt) => { if (evt == enBoxType.OK) { UGUITools.Pop(UGUITools.S_MESSAGEBOX); } });
             }
         }
     }

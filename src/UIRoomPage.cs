@@ -76,13 +76,13 @@ public class UIRoomPage : MonoBehaviour
     {
         // Unsubscribing first means a repeated Start never registers the handler twice.
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .UnSubscribeEvent((int)enEventCode.QueryRoomList_EVENT, HandleQueryRoomListEvent);
+            .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent((int)enEventCode.QueryRoomList_EVENT, HandleQueryRoomListEvent);
+            .SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .UnSubscribeEvent((int)enEventCode.JackpotAndPlayerCountPush_EVENT, HandleJackpotAndPlayerCountPushEvent);
+            .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent((int)enEventCode.JackpotAndPlayerCountPush_EVENT, HandleJackpotAndPlayerCountPushEvent);
+            .SubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         if(LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
@@ -110,7 +110,7 @@ public class UIRoomPage : MonoBehaviour
             SearchRoom();
         }
         // Only the landscape copy requests jackpot and player counts, once every 10 seconds, and
-        // only for tiers at or above RoomType_Normal. This avoids sending the request twice, once
+        // only for tiers at or above enRoomType_Smallest. This avoids sending the request twice, once
         // from each page copy.
         if (this.gameObject.name.EndsWith("H") && Time.time > mNextQueryJeackPotTime
             && mNowRoomType >= (int)ClientProto.enRoomType.enRoomType_Smallest)
@@ -149,9 +149,9 @@ public class UIRoomPage : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)enEventCode.QueryRoomList_EVENT, HandleQueryRoomListEvent);
+                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)enEventCode.JackpotAndPlayerCountPush_EVENT, HandleJackpotAndPlayerCountPushEvent);
+                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         mHomeButton = null;
         mQuickStartButton = null;
@@ -899,7 +899,7 @@ public class UIRoomPage : MonoBehaviour
             // The reply also carries the player's coin total. The chip-update event tells other
             // views to redraw it.
             LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
-            GlobalEventNotify.GetInstance().SetEvent((int)enEventCode.MyChipUpdate_EVENT, null);
+            GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
             
         }
         else
@@ -918,9 +918,9 @@ public class UIRoomPage : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)enEventCode.QueryRoomList_EVENT, HandleQueryRoomListEvent);
+                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)enEventCode.JackpotAndPlayerCountPush_EVENT, HandleJackpotAndPlayerCountPushEvent);
+                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         if (UILobby.GetInstance() != null)
         {
@@ -1122,7 +1122,7 @@ public class UIRoomPage : MonoBehaviour
         // Clearing the list blocks search and sort until the new tier's reply arrives through
         // HandleQueryRoomListEvent.
         this.mRoomList = null;
-        // Tab index 0 maps to RoomType_Low, and each further tab is the next room type.
+        // Tab index 0 maps to enRoomType_Smallest, and each further tab is the next room type.
         mNowRoomType = index + (int)ClientProto.enRoomType.enRoomType_Smallest;
         LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(mGameID, index + (int)ClientProto.enRoomType.enRoomType_Smallest);
     }

@@ -1,8 +1,8 @@
 /// <summary>
-/// Colour indexes of GameConfig.GetColorContent for log text; ENTER_QUICK marks the failures of
-/// the quick-enter path in red.
+/// Colour indices for GameConfig.GetColorContent used by the room pages' logs. ENTER_QUICK tints
+/// the errors of mirroring a tap to the other layout red, like LMColor.RED_COLOR.
 /// </summary>
 public enum enTextColorType
 {
-    ENTER_QUICK = 8,
+    ENTER_QUICK = LMColor.RED_COLOR
 }

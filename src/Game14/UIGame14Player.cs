@@ -709,7 +709,7 @@ namespace Game14
             // A player still thinking shows nothing, and an empty play list means a pass.
             if (playInfo.isPlaying)
             {
-                if (playInfo.playerAction != (int)PLAYER_ACTION.PLAYER_ACTION_THINKING)
+                if (playInfo.playerAction != Big2Proto.enTPBetState.enTPBetState_WAIT)
                 {
                     if (cardCount > 0)
                     {
@@ -851,7 +851,7 @@ namespace Game14
         }
 
         //显示牌专用
-        public void HandleFiveCard(bool show, int[] myCard)
+        public void HandleFiveCard(bool show, int[] myCard = null)
         {
             // With a card array, only the first myCard.Length children are touched, and the array
             // must hold at most 5 cards. With null, all five are toggled.

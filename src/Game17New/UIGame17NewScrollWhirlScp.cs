@@ -5,7 +5,6 @@ using DG.Tweening;
 using FenbeNex;
 using UnityEngine;
 using UnityEngine.UI;
-using MideZa.Tools;
 
 namespace Game17New
 {
@@ -22,7 +21,8 @@ namespace Game17New
             None = 0,
             Scrolling,
             ScrollEnd,
-            Settlement
+            Settlement,
+            Init = None
         }
 
         private enum EnWinType

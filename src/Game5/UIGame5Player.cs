@@ -1,6 +1,6 @@
 using ClientProto;
+using TexaspokerProto;
 using DominoProto;
-using LM;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -809,7 +809,7 @@ namespace Game5
         /// When setting the dealer, only the active mode's view receives the marker and the tween
         /// is returned. When clearing, both views are cleared and null is returned.
         /// </summary>
-        public Tween SetDPlayer(bool isDPlayer, UnityEngine.Transform oldDTra, bool isImmediately = false)
+        public Tween SetDPlayer(bool isDPlayer, UnityEngine.Transform oldDTra = null, bool isImmediately = false)
         {
             if (isDPlayer == true)
             {
@@ -1101,7 +1101,7 @@ namespace Game5
             }
         }
 
-        public void ResultShowWinAnimation(DominoProto.PotCmpRes potCmpRes)
+        public void ResultShowWinAnimation(TexaspokerProto.PotCmpRes potCmpRes)
         {
             if (mMode == enPlayerMode.enPlayerMode_Game)
             {
