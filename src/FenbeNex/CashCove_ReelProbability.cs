@@ -83,6 +83,15 @@ namespace FenbeNex
             set { _mTwoSameSymbol = value; }
         }
 
+        private float _mFourSameSymbol;
+        [ProtoMember(9, IsRequired = false, Name = @"mFourSameSymbol", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(float))]
+        public float mFourSameSymbol
+        {
+            get { return _mFourSameSymbol; }
+            set { _mFourSameSymbol = value; }
+        }
+
         private IExtension extensionObject;
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -101,6 +101,15 @@ namespace FenbeNex
             set { _mFreeReel5 = value; }
         }
 
+        private string _mSymbol = string.Empty;
+        [ProtoMember(11, IsRequired = false, Name = @"mSymbol", DataFormat = DataFormat.Default)]
+        [DefaultValue("")]
+        public string mSymbol
+        {
+            get { return _mSymbol; }
+            set { _mSymbol = value; }
+        }
+
         private IExtension extensionObject;
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -11,6 +11,60 @@ namespace FenbeNex
     [Serializable, ProtoContract(Name = @"NostrumGems_ReelProbabilityItem")]
     public class NostrumGems_ReelProbabilityItem : IExtensible
     {
+        private float _mProbability0;
+        [ProtoMember(1, IsRequired = false, Name = @"mProbability0", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(float))]
+        public float mProbability0
+        {
+            get { return _mProbability0; }
+            set { _mProbability0 = value; }
+        }
+
+        private float _mProbability1;
+        [ProtoMember(2, IsRequired = false, Name = @"mProbability1", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(float))]
+        public float mProbability1
+        {
+            get { return _mProbability1; }
+            set { _mProbability1 = value; }
+        }
+
+        private float _mProbability2;
+        [ProtoMember(3, IsRequired = false, Name = @"mProbability2", DataFormat = DataFormat.Default)]
+        [DefaultValue(default(float))]
+        public float mProbability2
+        {
+            get { return _mProbability2; }
+            set { _mProbability2 = value; }
+        }
+
+        private int _mFakeSymbol0;
+        [ProtoMember(4, IsRequired = false, Name = @"mFakeSymbol0", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int mFakeSymbol0
+        {
+            get { return _mFakeSymbol0; }
+            set { _mFakeSymbol0 = value; }
+        }
+
+        private int _mFakeSymbol1;
+        [ProtoMember(5, IsRequired = false, Name = @"mFakeSymbol1", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int mFakeSymbol1
+        {
+            get { return _mFakeSymbol1; }
+            set { _mFakeSymbol1 = value; }
+        }
+
+        private int _mFakeSymbol2;
+        [ProtoMember(6, IsRequired = false, Name = @"mFakeSymbol2", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int mFakeSymbol2
+        {
+            get { return _mFakeSymbol2; }
+            set { _mFakeSymbol2 = value; }
+        }
+
         private IExtension extensionObject;
 
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
