@@ -558,7 +558,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         ClientProto.CS_CMD_LOBBY_QUERY_SOLTINFO reqBody = new ClientProto.CS_CMD_LOBBY_QUERY_SOLTINFO() {
 
-            cmd = ClientProto.command.CMD_LOBBY_QUERY_SOLTINFO
+            cmd = (int)ClientProto.command.CMD_LOBBY_QUERY_SOLTINFO
         };
         // Only the cmd field is set. The request serializes to just that command.
         string jsonReq = JsonUtility.ToJson(reqBody);
