@@ -1,0 +1,66 @@
+// A stand-in for the game's server: Nostrum Gems (game "25"). Spins are drawn at random with the multiple 1 and pay nothing; the stop button is answered at once.
+using System.Linq;
+using NostrumProto;
+
+namespace GameServer.Games
+{
+	/// <summary>
+	/// Sub-commands: 1 spin, 19 stop the reels; and the shared ones of Slot.
+	/// </summary>
+	public sealed class Game25 : Slot
+	{
+		/// <summary>Three reels of three rows; the symbols are 1 to 5.</summary>
+		const int Symbols = 5;
+
+		public Game25() : base("25")
+		{
+		}
+
+		/// <summary>The five lines of the three by three board: the middle, top and bottom rows and the two diagonals.</summary>
+		static LineBase[] Lines()
+		{
+			int[][] rows = { new[] { 1, 1, 1 }, new[] { 0, 0, 0 }, new[] { 2, 2, 2 }, new[] { 0, 1, 2 }, new[] { 2, 1, 0 } };
+			return rows.Select((r, i) => new LineBase { lineNum = i + 1, lineDetail = r.Select((c, reel) => new LinePoint { reel = reel, Column = c }).ToArray() }).ToArray();
+		}
+
+		protected override object RoomPrivate(World world, Session session)
+		{
+			return new TableInfo
+			{
+				gameUniqueId = NextPeriode(), logicSeq = session.LogicSeq, roomType = RoomType, betCnt = Of(session).Bet, betArry = BetSteps,
+				gameOddsList = Enumerable.Range(1, Symbols).Select(t => new SuperDragonProto.GameOddsUnit { type = t, odds = t * 5 }).ToArray(),
+				lineInfo = Lines(),
+			};
+		}
+
+		protected override bool Round(World world, Session session, Seat seat, int subcmd, string payload)
+		{
+			if (subcmd == Spin)
+			{
+				SuperDragonProto.CS_SUBS_GAME_START req = Read<SuperDragonProto.CS_SUBS_GAME_START>(payload);
+				seat.Bet = req.iBet;
+				if (!Bet(world, session, (long)req.iBet * RoomType / 10))
+				{
+					return false;
+				}
+				long periode = NextPeriode();
+				SuperDragonProto.SymbolList[] board = Enumerable.Range(0, 3).Select(r => new SuperDragonProto.SymbolList { Symbol = Enumerable.Range(0, 3).Select(c => Random.Next(1, Symbols + 1)).ToArray() }).ToArray();
+				BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(reel => string.Join("-", board.Select(row => row.Symbol[reel]))).ToArray(), wo = new PayLineData[0], te = 1, bet = req.iBet };
+				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = Now(), be = Json.Write(baseGame) };
+				Reply(session, subcmd, new SC_SUBS_GAME_START { iLineBolck = board, iTotalWinScore = 0, iBet = req.iBet, periode = periode, multipleType = enMultipleType.enMultiple_1, logicSeq = session.NextLogicSeq() });
+				return true;
+			}
+			if (subcmd == (int)command.SUBS_HOLD_REEL)
+			{
+				Reply(session, subcmd, new SuperDragonProto.SC_SUBS_HOLD_REEL { haveHoldReel = new[] { 0, 1, 2 }, logicSeq = session.NextLogicSeq() });
+				return true;
+			}
+			return false;
+		}
+
+		protected override object Detail(int roomId, long periode, object record)
+		{
+			return new SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as SuperDragonProto.GameRecord } };
+		}
+	}
+}

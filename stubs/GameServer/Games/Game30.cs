@@ -1,0 +1,217 @@
+// A stand-in for the game's server: Five Joker video poker (game "30"). It deals five cards from a shuffled deck and replaces the ones not held; it ranks no hand, so a round pays nothing. The gamble draws a card: high (8 to K) or low (A to 7) as guessed doubles the stake.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JokerPokerProto;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer.Games
+{
+	/// <summary>
+	/// Sub-commands: 1 deal, 2 hold, 12 gamble start, 13 gamble guess, 14 gamble end, 17 save,
+	/// 18 balance, 19 jackpot; lobby command 302 answers the history (15) and the round log (20).
+	/// </summary>
+	public sealed class Game30 : Game
+	{
+		/// <summary>A room type travels as type * 1000 + jackpot.</summary>
+		const int RoomTypeKey = 1000;
+		static readonly int[] BetSteps = { 1, 2, 5, 10 };
+
+		sealed class Seat
+		{
+			public int Bet = BetSteps[0];
+			public long Periode;
+			public List<int> Deck = new List<int>();
+			public int[] Cards = new int[0];
+			public long Gamble;
+			public readonly List<int> CardHistory = new List<int>();
+		}
+
+		readonly Dictionary<Session, Seat> seats = new Dictionary<Session, Seat>();
+		/// <summary>Each round's log (the steps the record page lists) by its periode.</summary>
+		readonly Dictionary<long, JArray> logs = new Dictionary<long, JArray>();
+		long nextPeriode = 1000;
+		long local = 10000, online = 100000;
+
+		public Game30() : base("30")
+		{
+			MaxMembers = 1;
+		}
+
+		Seat Of(Session session)
+		{
+			Seat seat;
+			if (!seats.TryGetValue(session, out seat))
+			{
+				seat = new Seat();
+				seats[session] = seat;
+			}
+			return seat;
+		}
+
+		static long Now()
+		{
+			return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		public override void QueryRoomList(World world, Session session, int roomType)
+		{
+			SC_SUBS_QUERY_ROOMLIST list = new SC_SUBS_QUERY_ROOMLIST();
+			list.roomType = roomType == 0 ? RoomTypeKey + 1 : roomType;
+			list.roomTypeList = new[] { 1 };
+			list.jackpotRoomType = new[] { new RoomTyJackPot { roomType = 1, jackpotList = new[] { 1 } } };
+			list.roomList = RoomIds.Select(r => new RoomUnit { roomId = int.Parse(r), playerName = world.InRoom(Id, r).Select(s => s.Account.NickName).FirstOrDefault() ?? "", localJackPotScore = local, history = new HistorySnapshotNew[0] }).ToArray();
+			list.OnlineJackPotScore = online;
+			list.willShowMessage = "";
+			Reply(session, (int)command.SUBS_QUERY_ROOMLIST, list);
+		}
+
+		public override void Enter(World world, Session session, string roomId, long takeIn)
+		{
+			if (!RoomIds.Contains(roomId) || world.InRoom(Id, roomId).Any())
+			{
+				base.Enter(world, session, roomId, takeIn);
+				return;
+			}
+			if (session.GameId != null)
+			{
+				world.Leave(session);
+			}
+			session.GameId = Id;
+			session.RoomId = roomId;
+			session.Chair = 0;
+			world.InRooms.Add(session);
+			SendRoom(world, session, false);
+		}
+
+		public override void Leave(World world, Session session)
+		{
+			session.Chair = -1;
+			base.Leave(world, session);
+		}
+
+		protected override object RoomPrivate(World world, Session session)
+		{
+			return new TableInfo
+			{
+				gameUniqueId = Of(session).Periode, gameStatus = enGameState.enGameState_Init, logicSeq = session.LogicSeq, roomType = 1,
+				betCnt = Of(session).Bet, betArry = BetSteps, localJackpotScore = local, onlineJackpotScore = online,
+				gameOddsList = new SuperDragonProto.GameOddsUnit[0], sceneInfo = "", lastSubMessage = "", mLastHoldMsg = "",
+			};
+		}
+
+		void Log(Session session, Seat seat, string type, int winScore)
+		{
+			JArray log;
+			if (!logs.TryGetValue(seat.Periode, out log))
+			{
+				log = new JArray();
+				logs[seat.Periode] = log;
+			}
+			string cards = string.Join(",", seat.Cards);
+			log.Add(new JObject { ["type"] = type, ["name"] = session.Account.NickName, ["savetime"] = (int)Now(), ["bet"] = -seat.Bet, ["winscore"] = winScore, ["dealcardlist"] = cards, ["holdcardlist"] = cards });
+		}
+
+		public override bool Message(World world, Session session, int subcmd, string payload)
+		{
+			Seat seat = Of(session);
+			switch ((command)subcmd)
+			{
+				case command.SUBS_GAME_START:
+					{
+						int bet = Read<SuperDragonProto.CS_SUBS_GAME_START>(payload).iBet;
+						if (!BetSteps.Contains(bet) || !Bet(world, session, bet))
+						{
+							return false;
+						}
+						seat.Bet = bet;
+						seat.Periode = ++nextPeriode;
+						// Cards are suit * 16 + rank, rank 1 (A) to 13 (K).
+						seat.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(rank => suit * 16 + rank)).OrderBy(c => Random.Next()).ToList();
+						seat.Cards = Take(seat, 5);
+						Log(session, seat, "deal", 0);
+						Reply(session, subcmd, new SC_SUBS_GAME_START { cardList = seat.Cards, iBet = bet, allPacketJetton = session.Account.Balance, periode = seat.Periode, localJackpotScore = local, onlineJackpotScore = online, logicSeq = session.NextLogicSeq() });
+						return true;
+					}
+				case command.SUBS_HOLD_CARD:
+					{
+						int[] hold = Read<CS_SUBS_HOLD_CARD>(payload).holdCardIndexList ?? new int[0];
+						if (seat.Cards.Length != 5)
+						{
+							return false;
+						}
+						for (int i = 0; i < 5; i++)
+						{
+							if (!hold.Contains(i))
+							{
+								seat.Cards[i] = Take(seat, 1)[0];
+							}
+						}
+						Log(session, seat, "hold", 0);
+						Reply(session, subcmd, new SC_SUBS_HOLD_CARD { cardList = seat.Cards, clientHoldSeq = hold, winCardList = new int[0], gambleButton = new int[0], iBet = seat.Bet, allPacketJetton = session.Account.Balance, periode = seat.Periode, localJackpotScore = local, onlineJackpotScore = online, logicSeq = session.NextLogicSeq() });
+						seat.Cards = new int[0];
+						return true;
+					}
+				case command.SUBS_GAMBLE_SELECT_START:
+					Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = seat.Gamble, cardHistory = seat.CardHistory.ToArray(), logicSeq = session.NextLogicSeq() });
+					return true;
+				case command.SUBS_GAMBLE_SELECT:
+					{
+						int card = Random.Next(4) * 16 + Random.Next(1, 14);
+						bool big = card % 16 >= 8;
+						seat.Gamble = big == Read<CS_SUBS_GAMBLE_SELECT>(payload).IsBig ? seat.Gamble * 2 : 0;
+						seat.CardHistory.Add(card);
+						Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT { cardValue = card, cardHistory = seat.CardHistory.ToArray(), GambleAmount = seat.Gamble, curWin = seat.Gamble, gambolWin = seat.Gamble, allPacketJetton = session.Account.Balance, bPlayNext = seat.Gamble > 0, gambleButton = new int[0], logicSeq = session.NextLogicSeq() });
+						return true;
+					}
+				case command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+				case command.SUBS_QUERY_SAVE_SCORE:
+					Win(world, session, seat.Gamble);
+					seat.Gamble = 0;
+					Reply(session, subcmd, new object());
+					return true;
+				case command.SUBS_REFRESH_BALANCE:
+					Reply(session, subcmd, new SuperDragonProto.SC_SUBS_REFRESH_BALANCE { allPacketJetton = session.Account.Balance, logicSeq = session.NextLogicSeq() });
+					return true;
+				case command.SUBS_QUERY_JACKPOT:
+					Reply(session, subcmd, new SC_SUBS_QUERY_JACKPOT { localJackpotScore = local, onlineJackpotScore = online });
+					return true;
+			}
+			return false;
+		}
+
+		static int[] Take(Seat seat, int count)
+		{
+			int[] cards = seat.Deck.Take(count).ToArray();
+			seat.Deck.RemoveRange(0, cards.Length);
+			return cards;
+		}
+
+		public override bool Command(World world, Session session, int cmd, JObject msg)
+		{
+			if (cmd != (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG || (string)msg["body"]?["gameId"] != Id)
+			{
+				return false;
+			}
+			int subMsgId = (int?)msg["body"]?["subMsgId"] ?? 0;
+			object answer;
+			if (subMsgId == (int)command.SUBS_QUERY_ROOM_GAME_LOG)
+			{
+				CS_SUBS_QUERY_ROOM_GAME_LOG req = Read<CS_SUBS_QUERY_ROOM_GAME_LOG>((string)msg["body"]?["subMsg"]);
+				JArray log;
+				logs.TryGetValue(req.periode, out log);
+				answer = new SC_SUBS_QUERY_ROOM_GAME_LOG { room_id = req.room_id, periode = req.periode, detail = (log ?? new JArray()).ToString(Newtonsoft.Json.Formatting.None) };
+			}
+			else
+			{
+				// The room history lists the winning hands; no hand is ranked here, so it is empty.
+				answer = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { roomId = Read<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>((string)msg["body"]?["subMsg"]).roomId, histroyList = new HistoryDetail[0] };
+			}
+			ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG();
+			reply.cmd = cmd;
+			reply.body = new ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = Id, subMsgId = subMsgId, subMsg = Json.Write(answer) };
+			session.Send(reply);
+			return true;
+		}
+	}
+}
