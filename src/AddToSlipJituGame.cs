@@ -430,7 +430,7 @@ public class AddToSlipJituGame : GameIDManager
         if (numType > 0 && myCoin != string.Empty)
         {
             //倍率这里隐藏所以不用显示
-            roomOdds x = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(numType, (int)enumGameDatils.game4D);
+            roomOdds x = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(numType, (int)gameType.colokJitu);
             WriteAllCoinData.WirteOddsNum(odds[0], x.odds);
             //特殊赔率判断 这里显示的数据往后移动了10000倍
             double x1 = UIGame40Root.GetInstance().WriteCurGameSpecialOdds(numType, betNum);
@@ -479,7 +479,7 @@ public class AddToSlipJituGame : GameIDManager
                 // The bet is built twice, once for the list sent to the server and once for the
                 // visible item, so both must come out the same for the slip to match what is sent.
                 bets.Add(UIGame40Root.GetInstance().CurBetData(roomDatas, betNum, curBet, numType, 0));
-                objSlip[i].GetComponent<GameSlipItem>().WriteAllData(UIGame40Root.GetInstance().CurBetData(roomDatas, betNum, curBet, numType, 0),(int)enumGameDatils.game4D);
+                objSlip[i].GetComponent<GameSlipItem>().WriteAllData(UIGame40Root.GetInstance().CurBetData(roomDatas, betNum, curBet, numType, 0),(int)gameType.colokJitu);
                 break;
             }
         }
@@ -590,7 +590,7 @@ public class AddToSlipJituGame : GameIDManager
             }
             for (int j = 0; j < bets.Count; j++)
             {
-                objSlip[j].GetComponent<GameSlipItem>().WriteAllData(bets[j],(int)enumGameDatils.game4D);
+                objSlip[j].GetComponent<GameSlipItem>().WriteAllData(bets[j],(int)gameType.colokJitu);
             }
             UIGame40Root.GetInstance().WriteAllJetton(allJetton, bets);
         }

@@ -319,6 +319,7 @@ public class Game1 : GameIDManager
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
 
         CS_SUBS_SEND_BET guessData = new CS_SUBS_SEND_BET();
+        guessData.betLists = new oneBet[bets.Count];
         for (int i = 0; i < bets.Count; i++)
         {
             guessData.betLists[i] = bets[i];

@@ -4,9 +4,9 @@ using System;
 /// Amounts are shown either in full with separators or shortened with k, m or b at 1000, 1000000
 /// and 1000000000. Negative values always fall in the first branch and are printed in full.
 /// </summary>
-public class MoneyConvert
+public static class MoneyConvert
 {
-    public static string GetThousandsSeparator(int iValue)
+    public static string GetThousandsSeparator(this int iValue)
     {
         // "N0" uses the current culture's group separator, so 1234567 becomes "1,234,567" under
         // en-US.
@@ -14,7 +14,7 @@ public class MoneyConvert
         return strResult;
     }
 
-    public static string GetThousandsSeparator(long iValue)
+    public static string GetThousandsSeparator(this long iValue)
     {
         string strResult = iValue.ToString("N0");
         return strResult;

@@ -77,32 +77,32 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         // A country type not listed here leaves the title prefix empty.
         switch (curDetailData.countryType)
         {
-            case (int)COUNTRY_TYPE.COUNTRY_TYPE_INDOLOTERE1130:
+            case (int)enCountryType.INDO1130:
                 {
                     gameType = "INDOLOTERE 11.30";
                     break;
                 }
-            case (int)COUNTRY_TYPE.COUNTRY_TYPE_CHINA:
+            case (int)enCountryType.CHINA4D:
                 {
                     gameType = "CHINA4D";
                     break;
                 }
-            case (int)COUNTRY_TYPE.COUNTRY_TYPE_KOREA:
+            case (int)enCountryType.KOREA:
                 {
                     gameType = "KOREA";
                     break;
                 }
-            case (int)COUNTRY_TYPE.COUNTRY_TYPE_SINGAPORE:
+            case (int)enCountryType.SINGAPORE:
                 {
                     gameType = "SINGAPORE";
                     break;
                 }
-            case (int)COUNTRY_TYPE.COUNTRY_TYPE_SINGAPORE49:
+            case (int)enCountryType.SINGAPORE49:
                 {
                     gameType = "SINGAPORE49";
                     break;
                 }
-            case (int)COUNTRY_TYPE.COUNTRY_TYPE_INDOLOTER1730:
+            case (int)enCountryType.INDO1730:
                 {
                     gameType = "INDOLOTERE 17.30";
                     break;

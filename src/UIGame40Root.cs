@@ -627,15 +627,15 @@ public class UIGame40Root : MonoBehaviour
             // item setup below read speace4D.
             if (gameStatus.isPlayModeA)
             {
-                PlayerPrefs.SetInt("1and2", (int) Game40Type.zOnePlay);
-                PlayerPrefs.SetInt("Special4D", (int) Game40Type.zOnePlay);
-                speace4D = (int) Game40Type.zOnePlay;
+                PlayerPrefs.SetInt("1and2", (int) gameType.zOnePlay);
+                PlayerPrefs.SetInt("Special4D", (int) gameType.zOnePlay);
+                speace4D = (int) gameType.zOnePlay;
             }
             else
             {
-                PlayerPrefs.SetInt("1and2", (int) Game40Type.TwoPlay);
-                PlayerPrefs.SetInt("Special4D", (int) Game40Type.TwoPlay);
-                speace4D = (int) Game40Type.TwoPlay;
+                PlayerPrefs.SetInt("1and2", (int) gameType.TwoPlay);
+                PlayerPrefs.SetInt("Special4D", (int) gameType.TwoPlay);
+                speace4D = (int) gameType.TwoPlay;
             }
 
             mLogicSeq = gameStatus.logicSeq;
@@ -994,13 +994,13 @@ public class UIGame40Root : MonoBehaviour
 
             // The first entry's label depends on speace4D, so UpdateRoomInfo sets speace4D before
             // any names are written.
-            if (speace4D == (int) Game40Type.zOnePlay)
+            if (speace4D == (int) gameType.zOnePlay)
             {
                 options.Add("4D/3D/2D");
                 record.Add(speace4D);
                 Debug.Log("11111111111");
             }
-            else if (speace4D == (int) Game40Type.TwoPlay)
+            else if (speace4D == (int) gameType.TwoPlay)
             {
                 options.Add("4D/3D/2D SPECIAL");
                 record.Add(speace4D);

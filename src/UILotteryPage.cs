@@ -773,7 +773,7 @@ public class UILotteryPage : MonoBehaviour
                 //优先级放在第一位
                 china4Dimag.SetActive(false);
                 indoImage.SetActive(false);
-                if (gameMsg1[index].countryType == (int)country.KEY_CNTYPE_CHINA_4D)
+                if (gameMsg1[index].countryType == (int)enCountryType.CHINA4D)
                 {
                     titleChina4D.SetActive(true);
                     titleIndo.SetActive(false);
@@ -788,7 +788,7 @@ public class UILotteryPage : MonoBehaviour
             }
             else if (gameMsg1[index].videoStatus == enVedioButtonType.haveImage)
             {
-                if (gameMsg1[index].countryType == (int)country.KEY_CNTYPE_CHINA_4D)
+                if (gameMsg1[index].countryType == (int)enCountryType.CHINA4D)
                 {
                     china4Dimag.SetActive(true);
                     indoImage.SetActive(false);
@@ -824,7 +824,7 @@ public class UILotteryPage : MonoBehaviour
                 //优先级放在第一位
                 china4DimagS.SetActive(false);
                 indoImageS.SetActive(false);
-                if (gameMsg1[index].countryType == (int)country.KEY_CNTYPE_CHINA_4D)
+                if (gameMsg1[index].countryType == (int)enCountryType.CHINA4D)
                 {
                     titleChina4DS.SetActive(true);
                     titleIndoS.SetActive(false);
@@ -838,7 +838,7 @@ public class UILotteryPage : MonoBehaviour
             }
             else if (gameMsg1[index].videoStatus == enVedioButtonType.haveImage)
             {
-                if (gameMsg1[index].countryType == (int)country.KEY_CNTYPE_CHINA_4D)
+                if (gameMsg1[index].countryType == (int)enCountryType.CHINA4D)
                 {
                     china4DimagS.SetActive(true);
                     indoImageS.SetActive(false);

@@ -74,56 +74,56 @@ public class WriteAllCoinData : MonoBehaviour
 
     }
     /// <summary>
-    /// Unknown codes and ORDINARY both yield "4D/3D/2D"; DANGERPAGA shows as "TENGAH TEPI" and
-    /// TWO_BOLAK_BALIK as "SILANG HOMO".
+    /// Unknown codes and comMontuh both yield "4D/3D/2D"; tailMiddle shows as "TENGAH TEPI" and
+    /// homoSilang as "SILANG HOMO".
     /// </summary>
     public static string GetGameType(int a)
     {
         string result = "4D/3D/2D";
         switch (a)
         {
-            case (int)GameOperationType.ORDINARY:
+            case (int)gameType.comMontuh:
                 break;
-            case (int)GameOperationType.FOURD_THREED_TWOD:
+            case (int)gameType.zOnePlay:
                 result = "4D/3D/2D";
                 break;
-            case (int)GameOperationType.FOURD_THREED_TWOD_SPECIAL:
+            case (int)gameType.TwoPlay:
                 result = "4D/3D/2D SPECIAL";
                 break;
-            case (int)GameOperationType.COLOK_JITU:
+            case (int)gameType.colokJitu:
                 result = "COLOK JITU";
                 break;
-            case (int)GameOperationType.COLOK_BEBAS:
+            case (int)gameType.colokFree:
                 result = "COLOK BEBAS";
                 break;
-            case (int)GameOperationType.COLOK_BEBAS_2D:
+            case (int)gameType.colok2DFree:
                 result = "COLOK BEBAS 2D";
                 break;
-            case (int)GameOperationType.COLOK_NAGA:
+            case (int)gameType.colokNaga:
                 result = "COLOK NAGA";
                 break;
-            case (int)GameOperationType.SHIO:
+            case (int)gameType.animalBook:
                 result = "SHIO";
                 break;
-            case (int)GameOperationType.DANGERPAGA:
+            case (int)gameType.tailMiddle:
                 result = "TENGAH TEPI";
                 break;
-            case (int)GameOperationType.DASAR:
+            case (int)gameType.tailSide:
                 result = "DASAR";
                 break;
-            case (int)GameOperationType.FIFTYFIFTY:
+            case (int)gameType.lookLow:
                 result = "50-50";
                 break;
-            case (int)GameOperationType.TWO_BOLAK_BALIK:
+            case (int)gameType.homoSilang:
                 result = "SILANG HOMO";
                 break;
-            case (int)GameOperationType.KEMBANG_KEMPIS:
+            case (int)gameType.tailUpdown:
                 result = "KEMBANG KEMPIS";
                 break;
-            case (int)GameOperationType.KOMBINASI:
+            case (int)gameType.mix2D:
                 result = "KOMBINASI";
                 break;
-            case (int)GameOperationType.QUICKBET:
+            case (int)gameType.quickBet:
                 result = "QUICK BET";
                 break;
             default:

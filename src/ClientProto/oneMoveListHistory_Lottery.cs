@@ -10,7 +10,7 @@ namespace ClientProto
 		public string periode;
 		public int countryType;
 		public int roomType;
-		public long balance;
+		public int balance;
 		public string resultNumber_1;
 		public string resultNumber_2;
 		public string resultNumber_3;
