@@ -172,15 +172,15 @@ namespace GameServer.Games
 			return false;
 		}
 
-		static GameRecord Record(long periode, int bet, SymbolList[] grid, bool free, bool jackpot)
+		static Dragons5Proto.GameRecord Record(long periode, int bet, SymbolList[] grid, bool free, bool jackpot)
 		{
 			BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], te = 0, bet = bet, pm = Lines, hsg = free, hj = jackpot };
-			return new GameRecord { gi = "17", pe = periode.ToString(), we = 0, tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
+			return new Dragons5Proto.GameRecord { gi = "17", pe = periode.ToString(), we = 0, tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
 		}
 
 		protected override object Detail(int roomId, long periode, object record)
 		{
-			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as GameRecord } };
+			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as Dragons5Proto.GameRecord } };
 		}
 	}
 }

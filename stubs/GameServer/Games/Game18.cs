@@ -73,7 +73,7 @@ namespace GameServer.Games
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
 						}
 						BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(r => string.Join("-", grid.Where(s => s.posY == r).Select(s => s.Symbol))).ToArray(), wo = new string[0], bet = req.iBet, hsg = free };
-						Records[periode] = new GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
+						Records[periode] = new CashCoveProto.GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
 						Reply(session, subcmd, new SC_SUBS_GAME_START
 						{
 							iLineBolck = grid, iTotalWinScore = 0, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet, periode = periode,
@@ -102,7 +102,7 @@ namespace GameServer.Games
 
 		protected override object Detail(int roomId, long periode, object record)
 		{
-			return new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = DetailCmd, body = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as GameRecord } };
+			return new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = DetailCmd, body = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as CashCoveProto.GameRecord } };
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace GameServer.Games
 				long periode = NextPeriode();
 				SymbolList[] grid = Enumerable.Range(0, 3).Select(r => new SymbolList { Symbol = Enumerable.Range(0, 3).Select(c => Random.Next(Symbols)).ToArray() }).ToArray();
 				BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], bet = req.iBet };
-				Records[periode] = new GameRecord { gi = Id, pe = periode.ToString(), ee = (int)Now(), tp = 0, be = Json.Write(baseGame) };
+				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = (int)Now(), tp = 0, be = Json.Write(baseGame) };
 				Reply(session, subcmd, new SC_SUBS_GAME_START
 				{
 					iLineBolck = grid, winPayLineInfo = grid[1].Symbol, iTotalWinScore = 0, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet,
@@ -66,7 +66,7 @@ namespace GameServer.Games
 
 		protected override object Detail(int roomId, long periode, object record)
 		{
-			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as GameRecord } };
+			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as SuperDragonProto.GameRecord } };
 		}
 	}
 }

@@ -55,7 +55,7 @@ namespace GameServer.Games
 						{
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
 						}
-						Records[periode] = new GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), bet = req.iBet, be = GraphOf(board, free), ft = new string[0] };
+						Records[periode] = new BirdsPartyProto.GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), bet = req.iBet, be = GraphOf(board, free), ft = new string[0] };
 						Reply(session, subcmd, new SC_SUBS_GAME_START
 						{
 							allSymbol = board, iTotalWinScore = 0, iBet = req.iBet, periode = periode, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(),
@@ -93,7 +93,7 @@ namespace GameServer.Games
 
 		protected override object Detail(int roomId, long periode, object record)
 		{
-			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as GameRecord } };
+			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as BirdsPartyProto.GameRecord } };
 		}
 	}
 }
