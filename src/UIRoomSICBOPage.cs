@@ -230,7 +230,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
             }
             if (text != null && text != string.Empty)
             {
-                GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, isBackground: false);
+                GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
                 if (gameObject != null)
                 {
                     UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();

@@ -10,6 +10,10 @@ namespace ClientProto
 		enRoomType_Small,
 		enRoomType_Medium,
 		enRoomType_Large,
-		enRoomType_VIP
+		enRoomType_VIP,
+		//the roulette tables, numbered as the payment history reads them (2, 3, 4)
+		enRoomType_24ball = 2,
+		enRoomType_36ball,
+		enRoomType_50ball
 	}
 }

@@ -635,9 +635,9 @@ namespace Game12
 
         internal void ShowDataClickImg(enButtonType type)
         {
-            // In the NoLiveStream scene the Rule button does not get the highlight, and the other
+            // In the horizontal scene, where the rule page opens over the side panel, the Rule button does not get the highlight, and the other
             // highlights are left as they are.
-            if (UIGame12Root.Instance.GetCurScenceStatus() == enSceneStatus.NoLiveStream && type == enButtonType.Rule)
+            if (UIGame12Root.Instance.GetCurScenceStatus() == enSceneStatus.HorizontalScreen && type == enButtonType.Rule)
             {
                 return;
             }

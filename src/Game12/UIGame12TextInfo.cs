@@ -423,7 +423,7 @@ namespace Game12
         }
 
         /// <summary> 設定玩家資料文字 </summary>
-        public void SetPlayerInfoText(string name, long chips, bool isTween, float delayTime)
+        public void SetPlayerInfoText(string name, long chips, bool isTween = true, float delayTime = 0f)
         {
             if (mPlayerInfoTextH)
             {

@@ -69,7 +69,7 @@ namespace Game12
             StopAllTween();
             // Slot 0 of hengShuTf and hengShuImg is landscape and slot 1 is portrait, matching the
             // TFData tooltip.
-            int index = (this.CurSceneStaus == enSceneStatus.hengPing) ? 0 : 1;
+            int index = (this.CurSceneStaus == enSceneStatus.HorizontalScreen) ? 0 : 1;
             for (int i = 0; i < this.mTargetWhirl.Count; i++)
             {
                 if (this.mTargetWhirl[i].TargetTf)
@@ -130,7 +130,7 @@ namespace Game12
         private void TestClick()
         {
             // Flips between the two orientations with animation. Used by the optional test button.
-            this.CurSceneStaus = (this.CurSceneStaus == enSceneStatus.shuPing) ? enSceneStatus.hengPing : enSceneStatus.shuPing;
+            this.CurSceneStaus = (this.CurSceneStaus == enSceneStatus.VerticalScreen) ? enSceneStatus.HorizontalScreen : enSceneStatus.VerticalScreen;
             DoWhirl();
         }
 
@@ -159,7 +159,7 @@ namespace Game12
         public void InitWhirl(enSceneStatus status)
         {
             this.CurSceneStaus = status;
-            int index = (this.CurSceneStaus == enSceneStatus.hengPing) ? 0 : 1;
+            int index = (this.CurSceneStaus == enSceneStatus.HorizontalScreen) ? 0 : 1;
             for (int i = 0; i < this.mTargetWhirl.Count; i++)
             {
                 if (this.mTargetWhirl[i].TargetTf)

@@ -117,5 +117,33 @@ namespace Game13
 
         }
 
+        /// <summary>
+        /// Bet kinds as a history row shows them: the OGLOK kinds (values of OGLOKProto.enOddsType)
+        /// and the SICBO kinds (values of SICBOProto.enOddsType), which share the first four.
+        /// </summary>
+        internal enum enBetType
+        {
+            single = 0,
+            AnyTriple,
+            Triple,
+            Double,
+            FourNumber,
+            DoubleNumber,
+            total,
+            Sum4,
+            Sum17 = 20,
+            BigSmall = 4,
+            oddEven = 5
+        }
+
+        //the betStart of a SICBO big/small or odd/even bet
+        internal enum enBetType13
+        {
+            small = 4,
+            odd = 5,
+            even = 6,
+            big = 17
+        }
+
     }
 }

@@ -1371,7 +1371,7 @@ namespace Game13
         internal void SendHistoryDetail(int proide, string type, int roomid)
         {
             mHistoryDetail.OpenHistroyItem(proide, type);
-            PRISALIXProto.CS_SUBS_QUERY_HISTORY_Detail history = new PRISALIXProto.CS_SUBS_QUERY_HISTORY_Detail();
+            OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail history = new OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail();
             history.historyUniqueId = roomid;
             string strJson = JsonUtility.ToJson(history);
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 15, strJson);

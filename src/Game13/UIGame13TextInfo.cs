@@ -417,7 +417,7 @@ namespace Game13
             }
         }
 
-        public void SetPlayerInfoText(string name, long chips, bool isTween, float delayTime)
+        public void SetPlayerInfoText(string name, long chips, bool isTween = true, float delayTime = 0)
         {
             if (mPlayerInfoTextH)
             {

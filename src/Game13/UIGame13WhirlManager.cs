@@ -75,7 +75,7 @@ namespace Game13
             StopAllTween();
             // Slot 0 of each TFData is the landscape layout and slot 1 the portrait one; any state
             // other than horizontal counts as portrait.
-            int index = CurSceneStaus == enSceneStatus.enSceneHorizontal ? 0 : 1;
+            int index = CurSceneStaus == enSceneStatus.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
@@ -146,7 +146,7 @@ namespace Game13
         private void TestClick()
         {
             // Flips between landscape and portrait on each click of the test button.
-            CurSceneStaus = CurSceneStaus == enSceneStatus.enSceneHorizontal ? enSceneStatus.enSceneVertical : enSceneStatus.enSceneHorizontal;
+            CurSceneStaus = CurSceneStaus == enSceneStatus.HorizontalScreen ? enSceneStatus.VerticalScreen : enSceneStatus.HorizontalScreen;
             DoWhirl();
         }
 
@@ -175,7 +175,7 @@ namespace Game13
         public void InitWhirl(enSceneStatus status)
         {
             this.CurSceneStaus = status;
-            int index = CurSceneStaus == enSceneStatus.enSceneHorizontal ? 0 : 1;
+            int index = CurSceneStaus == enSceneStatus.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)

@@ -267,7 +267,7 @@ namespace Game7
         /// Shrinks the font by 2 at a time until the text fits its width or the size reaches 10 or
         /// below; from 25 the smallest reachable size is 9.
         /// </summary>
-        public static void AutoFixTextSize(Text target, int startSize)
+        public static void AutoFixTextSize(Text target, int startSize = 18)
         {
             target.fontSize = startSize;
 

@@ -176,11 +176,11 @@ namespace Game7
         }
 
         /// <summary>
-        /// Shows Payout only when no page is open and the scene is in the waitSimulation state.
+        /// Shows Payout only when no page is open and the scene is horizontal.
         /// </summary>
         public void OpenDefaultPage()
         {
-            if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == GameScenceStatus.waitSimulation)
+            if (CurShowingPage == null && UIGame7Root.Instance.GetCurScenceStatus() == enSceneStatus.HorizontalScreen)
             {
                 CurShowingPage = mDataPayout;
                 CurShowingPage.Show();

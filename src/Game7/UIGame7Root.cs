@@ -1803,8 +1803,8 @@ namespace Game7
             mResultScp.Show((res.nowPlayer.confirmBet != 0 && res.winBet != null && res.winBet.Length > 0));
             mDataBaseScp.SetData(UIGame7DataBase.enDataPageType.Statistic, null);
 
-            // Ball sound ids are consecutive from BALL_1. Example: ball 7 → BALL_1 + 6.
-            int tSoundId = (int)enSound_Roulette.ROULETTE_BALL_1 + (res.ball == 0 ? 50 : res.ball) - 1;
+            // Ball sound ids are consecutive from RESULET_NUMBERT_01. Example: ball 7 → NUMBERT_01 + 6.
+            int tSoundId = (int)enSound_Roulette.ROULETTE_RESULET_NUMBERT_01 + (res.ball == 0 ? 50 : res.ball) - 1;
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName((enSound_Roulette)tSoundId));
 
             if (res.nowPlayer.confirmBet != 0)

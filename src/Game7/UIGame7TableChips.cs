@@ -173,9 +173,9 @@ namespace Game7
                 }
             }
 
-            // Exactly one layout item stays active: T153 uses the 24 item, T36 the 36 item, and
+            // Exactly one layout item stays active: T24 uses the 24 item, T36 the 36 item, and
             // any other type the 50 item. The other two are hidden.
-            if (curType == enTableType.T153)
+            if (curType == enTableType.T24)
             {
                 CurTableChipsItem = mTableChipsItem24;
                 BakTableChipsItem = mTableChipsItem36;

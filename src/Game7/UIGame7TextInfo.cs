@@ -471,7 +471,7 @@ namespace Game7
             }
         }
 
-        public void SetTotalBetText(long val, bool isTween, float delayTime)
+        public void SetTotalBetText(long val, bool isTween = true, float delayTime = 0)
         {
             if (mTotalChipsTextH && mTotalChipsTextV)
             {
@@ -489,7 +489,7 @@ namespace Game7
             }
         }
 
-        public void SetPlayerInfoText(string name, long chips, bool isTween, float delayTime)
+        public void SetPlayerInfoText(string name, long chips, bool isTween = true, float delayTime = 0)
         {
             if (mPlayerInfoTextH)
             {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-namespace Obsato
+namespace Game7
 {
     public class UIGame7WhirlManager : MonoBehaviour
     {
@@ -55,9 +55,9 @@ namespace Obsato
             // Killing with complete=true snaps unfinished tweens to their end values before new
             // ones start, so a quick second toggle never starts from a half-moved transform.
             StopAllTween();
-            // Slot 0 of hengShuTf and hengShuImg is landscape (enHengShu), slot 1 is portrait; any
+            // Slot 0 of hengShuTf and hengShuImg is landscape (HorizontalScreen), slot 1 is portrait; any
             // other status maps to 1.
-            int index = CurSceneStaus == enSceneStatus.enHengShu ? 0 : 1;
+            int index = CurSceneStaus == enSceneStatus.HorizontalScreen ? 0 : 1;
 
             for (int i=0;i<mTargetWhirl.Count;i++)
             {
@@ -131,7 +131,7 @@ namespace Obsato
         void TestClick()
         {
             CurSceneStaus = 
-                CurSceneStaus == enSceneStatus.enHengShu ? enSceneStatus.enShuPing : enSceneStatus.enHengShu;
+                CurSceneStaus == enSceneStatus.HorizontalScreen ? enSceneStatus.VerticalScreen : enSceneStatus.HorizontalScreen;
 
             DoWhirl();
         }
@@ -171,7 +171,7 @@ namespace Obsato
             // Sets state without tweening so the first layout appears immediately; ChangeWhirl
             // after this animates only real changes.
             CurSceneStaus = status;
-            int index = CurSceneStaus == enSceneStatus.enHengShu ? 0 : 1;
+            int index = CurSceneStaus == enSceneStatus.HorizontalScreen ? 0 : 1;
             for (int i = 0; i < mTargetWhirl.Count; i++)
             {
                 if (mTargetWhirl[i].TargetTf)
