@@ -5,6 +5,9 @@ using ClientProto;
 using DG.Tweening;
 using GameBD;
 using SAKONGProto;
+using betSure = AduQProto.betSure;
+using enGameState = DaduProto.enGameState;
+using enHistoryWinShortType = DaduProto.enHistoryWinShortType;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -670,17 +673,17 @@ public class UIGame11Root : MonoBehaviour
 		}
 		for (int j = 0; j < curTableS.Length; j++)
 		{
-			curTableS[j].SetDPlayer(active: false);
+			curTableS[j].SetDPlayer(false, null);
 		}
 		if (num >= 0)
 		{
-			curTableS[bander].SetDPlayer(active: true, transform).OnComplete(delegate
+			curTableS[bander].SetDPlayer(true, transform).OnComplete(delegate
 			{
 			});
 		}
 		else
 		{
-			curTableS[bander].SetDPlayer(active: true).OnComplete(delegate
+			curTableS[bander].SetDPlayer(true, null).OnComplete(delegate
 			{
 			});
 		}
@@ -732,7 +735,7 @@ public class UIGame11Root : MonoBehaviour
 			}
 			else
 			{
-				curTableS[betSure.charId].ShowMoneyData(show: true, betSure.bet, betSure.totalJetton, show2: false);
+				curTableS[betSure.charId].ShowMoneyData(true, betSure.bet, betSure.totalJetton, false);
 			}
 			if (betSure.charId != myChair)
 			{
@@ -761,7 +764,7 @@ public class UIGame11Root : MonoBehaviour
 		betPeople.Clear();
 	}
 
-	private void ProcessAddChips(SC_SUBS_ADD_CHIPS addChips)
+	private void ProcessAddChips(SAKONGProto.SC_SUBS_ADD_CHIPS addChips)
 	{
 		Debug.Log("接收我新添加的筹码");
 		if (myChair == addChips.iCharId)
@@ -835,7 +838,7 @@ public class UIGame11Root : MonoBehaviour
 				Debug.Log("座位号为" + cmpPlayer.CharId + "得的人当前下了多少注" + cmpPlayer.bet + "当前赢得钱" + cmpPlayer.winJetton + "当前输的钱\u3000" + cmpPlayer.feeJetton + "当前拿上桌子的筹码" + cmpPlayer.totalJetton);
 				if (cmpPlayer.winJetton > 0)
 				{
-					curTableS[cmpPlayer.CharId].ShowWinOrLoss(show: true, cmpPlayer.winJetton, 0L, cmpPlayer.totalJetton, cmpPlayer.bet);
+					curTableS[cmpPlayer.CharId].ShowWinOrLoss(true, cmpPlayer.winJetton, 0L, cmpPlayer.totalJetton, cmpPlayer.bet);
 					if (cmpPlayer.playerid == LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 					{
 						ImgWin.SetActive(value: true);
@@ -849,13 +852,13 @@ public class UIGame11Root : MonoBehaviour
 					}
 					else
 					{
-						curTableS[cmpPlayer.CharId].ShowWin(show: true);
+						curTableS[cmpPlayer.CharId].ShowWin(true);
 					}
 				}
 				else
 				{
-					curTableS[cmpPlayer.CharId].ShowWin(show: false);
-					curTableS[cmpPlayer.CharId].ShowWinOrLoss(show: false, 0L, cmpPlayer.winJetton, cmpPlayer.totalJetton, cmpPlayer.bet);
+					curTableS[cmpPlayer.CharId].ShowWin(false);
+					curTableS[cmpPlayer.CharId].ShowWinOrLoss(false, 0L, cmpPlayer.winJetton, cmpPlayer.totalJetton, cmpPlayer.bet);
 					if (cmpPlayer.playerid == LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 					{
 						tableMoney = cmpPlayer.totalJetton;
@@ -1113,7 +1116,7 @@ public class UIGame11Root : MonoBehaviour
 		Debug.Log("当前赋值 的数字为" + mLogicSeq);
 		index = roomEnterBody.countDownTime;
 		gameStar = roomEnterBody.isCountDownStart;
-		m_LiveStream.OnPathPrepared(fixRoomTexasInfo.gameStatus.vedioAddress, force: true);
+		m_LiveStream.OnPathPrepared(fixRoomTexasInfo.gameStatus.vedioAddress, true);
 		ProcessPlayerLayout(roomEnterBody);
 		HiddenData();
 		Debug.LogError("isContDownStart:" + roomEnterBody.isCountDownStart);
@@ -1242,13 +1245,13 @@ public class UIGame11Root : MonoBehaviour
 					{
 						Debug.Log("当前 赢家筹码为" + allPlayerCmpRes[num3].feeJetton);
 						Debug.Log("当前 赢家筹码为" + allPlayerCmpRes[num3].bet);
-						curTableS[allPlayerCmpRes[num3].CharId].ShowWinOrLoss(show: true, allPlayerCmpRes[num3].winJetton, 0L, allPlayerCmpRes[num3].totalJetton, allPlayerCmpRes[num3].bet);
+						curTableS[allPlayerCmpRes[num3].CharId].ShowWinOrLoss(true, allPlayerCmpRes[num3].winJetton, 0L, allPlayerCmpRes[num3].totalJetton, allPlayerCmpRes[num3].bet);
 					}
 					else
 					{
 						Debug.Log("当前输家筹码为" + allPlayerCmpRes[num3].feeJetton);
 						Debug.Log("当前输家筹码为" + allPlayerCmpRes[num3].bet);
-						curTableS[allPlayerCmpRes[num3].CharId].ShowWinOrLoss(show: false, 0L, allPlayerCmpRes[num3].winJetton, allPlayerCmpRes[num3].totalJetton, allPlayerCmpRes[num3].bet);
+						curTableS[allPlayerCmpRes[num3].CharId].ShowWinOrLoss(false, 0L, allPlayerCmpRes[num3].winJetton, allPlayerCmpRes[num3].totalJetton, allPlayerCmpRes[num3].bet);
 					}
 					curTableS[num3].ShowSieveAni(chairStatusList[num3].cardList);
 				}
@@ -1299,7 +1302,7 @@ public class UIGame11Root : MonoBehaviour
 		// lists are left as they were.
 		if (iChairID < 0)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, addMask: false);
+			GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
 			if (gameObject != null)
 			{
 				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
@@ -1319,7 +1322,7 @@ public class UIGame11Root : MonoBehaviour
 			bool flag = eventArgs_SitDown.sitdownInfo.isPlaying;
 			curTableS[eventArgs_SitDown.iChairID].ShowWait(!flag);
 			curTableS[eventArgs_SitDown.iChairID].HiddenMask(!flag);
-			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, show: false);
+			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, false);
 		}
 		else
 		{
@@ -1334,7 +1337,7 @@ public class UIGame11Root : MonoBehaviour
 			Debug.Log("我坐下了++++++++++++++++++++");
 			UpdateSitBtn(sit: true);
 			isSite = true;
-			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, show: true);
+			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, true);
 			if (isPlay)
 			{
 				gameState = enGameState.enGameState_bet;
@@ -1421,11 +1424,11 @@ public class UIGame11Root : MonoBehaviour
 				{
 					if (accountBaseInfo.id == member[j].id)
 					{
-						curTableS[chairStatusList[i].charId].InitPlayerHead(member[j], show: true);
+						curTableS[chairStatusList[i].charId].InitPlayerHead(member[j], true);
 					}
 					else
 					{
-						curTableS[chairStatusList[i].charId].InitPlayerHead(member[j], show: false);
+						curTableS[chairStatusList[i].charId].InitPlayerHead(member[j], false);
 					}
 					break;
 				}
@@ -1614,7 +1617,7 @@ public class UIGame11Root : MonoBehaviour
 		};
 		string gameMsg = JsonUtility.ToJson(send);
 		// The network page blocks input until the matching reply closes it.
-		UGUITools.Push(UGUITools.S_NETWORKPAGE, addMask: false);
+		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 3, gameMsg);
 	}
 
@@ -1626,7 +1629,7 @@ public class UIGame11Root : MonoBehaviour
 			betCount = 0L
 		};
 		string gameMsg = JsonUtility.ToJson(send);
-		UGUITools.Push(UGUITools.S_NETWORKPAGE, addMask: false);
+		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 5, gameMsg);
 	}
 
@@ -1648,7 +1651,7 @@ public class UIGame11Root : MonoBehaviour
 			betCount = 0L
 		};
 		string gameMsg = JsonUtility.ToJson(send);
-		UGUITools.Push(UGUITools.S_NETWORKPAGE, addMask: false);
+		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 4, gameMsg);
 	}
 
@@ -1710,7 +1713,7 @@ public class UIGame11Root : MonoBehaviour
 			if (isSit)
 			{
 				Debug.Log("我是坐下的");
-				curTableS[i].HiddenOtherSit(Hide: false);
+				curTableS[i].HiddenOtherSit(false);
 				continue;
 			}
 			Debug.Log("我没有坐下");
@@ -1718,11 +1721,11 @@ public class UIGame11Root : MonoBehaviour
 			if (tablePeople.Contains(i) || tablePeople.Count >= curMaxTable)
 			{
 				Debug.Log("当前的最大人数为" + curMaxTable + "当前已经坐了" + tablePeople.Count + "人");
-				curTableS[i].HiddenOtherSit(Hide: false);
+				curTableS[i].HiddenOtherSit(false);
 			}
 			else
 			{
-				curTableS[i].HiddenOtherSit(Hide: true);
+				curTableS[i].HiddenOtherSit(true);
 			}
 		}
 	}
@@ -1803,12 +1806,12 @@ public class UIGame11Root : MonoBehaviour
 					if (j == gameStatus.button)
 					{
 						Debug.Log("当前座位" + j + "是Bander");
-						curTableS[j].ShowMoneyData(show: false, 0L, chairState[i].jetton, show2: true, isEnd);
+						curTableS[j].ShowMoneyData(false, 0L, chairState[i].jetton, true, isEnd);
 						curTableS[j].ShowBander(show: true);
 					}
 					else
 					{
-						curTableS[j].ShowMoneyData(show: true, chairState[i].bet, chairState[i].jetton, show2: true, isEnd);
+						curTableS[j].ShowMoneyData(true, chairState[i].bet, chairState[i].jetton, true, isEnd);
 						curTableS[j].ShowBander(show: false);
 					}
 					break;

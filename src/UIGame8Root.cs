@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using ClientProto;
 using DaduProto;
+using betSure = AduQProto.betSure;
 using DG.Tweening;
 public class UIGame8Root : MonoBehaviour
 {
@@ -809,7 +810,7 @@ public class UIGame8Root : MonoBehaviour
     /// 添加筹码
     /// </summary>
     /// <param name="addChips">Add chips.</param>
-    private void ProcessAddChips(SC_SUBS_ADD_CHIPS addChips)
+    private void ProcessAddChips(DaduProto.SC_SUBS_ADD_CHIPS addChips)
     {
         Debug.Log("接收我新添加的筹码");
         if (myChair == addChips.iCharId)

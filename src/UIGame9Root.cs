@@ -944,7 +944,7 @@ public class UIGame9Root : MonoBehaviour
             if (i == myChair)
             {
                 curTableS[i].ShowCardEnd();//结算时回收手牌
-                curTableS[i].HiddenCard(true);
+                curTableS[i].HiddenCard(true, false);
             }
         }
         Debug.Log("当前砸牌的人数为" + hitCardP.Count);

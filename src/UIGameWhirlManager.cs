@@ -45,8 +45,8 @@ public class UIGameWhirlManager : MonoBehaviour
         // Kill(true) completes each running tween first, so turning again mid-animation starts
         // from the previous target.
         StopAllTween();
-        // eToShuPing uses slot 0 of hengShuTf and hengShuImg; every other status uses slot 1.
-        int index = CurSceneStaus == enSceneStatus.eToShuPing ? 0 : 1;
+        // VerticalScreen uses slot 0 of hengShuTf and hengShuImg; every other status uses slot 1.
+        int index = CurSceneStaus == enSceneStatus.VerticalScreen ? 0 : 1;
         for (int i = 0; i < mTargetWhirl.Count; i++)
         {
             if (mTargetWhirl[i].TargetTf)
@@ -115,8 +115,8 @@ public class UIGameWhirlManager : MonoBehaviour
     }
     void TestClick()
     {
-        // Swaps between the two statuses, e.g. eToShuPing becomes eToHengPing.
-        CurSceneStaus = (CurSceneStaus == enSceneStatus.eToShuPing) ? enSceneStatus.eToHengPing : enSceneStatus.eToShuPing;
+        // Swaps between the two statuses, e.g. VerticalScreen becomes HorizontalScreen.
+        CurSceneStaus = (CurSceneStaus == enSceneStatus.VerticalScreen) ? enSceneStatus.HorizontalScreen : enSceneStatus.VerticalScreen;
        
         DoWhirl(-1);
     }
@@ -140,7 +140,7 @@ public class UIGameWhirlManager : MonoBehaviour
     public void InitWhirl(enSceneStatus status)
     {
         CurSceneStaus = status;
-        int index = CurSceneStaus == enSceneStatus.eToShuPing ? 0 : 1;
+        int index = CurSceneStaus == enSceneStatus.VerticalScreen ? 0 : 1;
         for (int i = 0; i < mTargetWhirl.Count; i++)
         {
             if (mTargetWhirl[i].TargetTf)

@@ -327,7 +327,7 @@ public class UIRoomBanderDaDuPage : MonoBehaviour {
             tempBackgroundObj.SetActive(true);
         }
 
-        GameObject tempTextObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
+        GameObject tempSelectedTextObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
         GameObject tempBackgroundObj1 = mRoomTapArray_v[iIndex < 0 ? 0 : iIndex].transform.Find("Image").gameObject;
         if (tempBackgroundObj1 != null)
         {
@@ -336,8 +336,8 @@ public class UIRoomBanderDaDuPage : MonoBehaviour {
 
         GameObject tempTextObj1 = mRoomTapArray_v[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
 
-        if (tempTextObj != null) {
-            Text tempObj = tempTextObj.GetComponent<Text>();
+        if (tempSelectedTextObj != null) {
+            Text tempObj = tempSelectedTextObj.GetComponent<Text>();
             if (tempObj != null) {
                 tempObj.color = Color.white;
             }

@@ -85,6 +85,10 @@ namespace BandarQProto
         enGameState_waitDealing = 2,	    // 停止下注
         enGameState_dealing = 3,		    // 开牌
         enGameState_result = 4,			    // 结算
+        enGameState_wait = enGameState_noStart,         // the names UIGame9Root reads the states by
+        enGameState_sieve = enGameState_waitDealing,
+        enGameState_showSieve = enGameState_dealing,
+        enGameState_showCard = enGameState_result,
     };
 
     public enum enHistoryWinShortType

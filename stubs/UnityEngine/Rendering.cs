@@ -128,6 +128,7 @@ namespace UnityEngine
         public void Play(string stateName) { }
         public void Play(string stateName, int layer) { }
         public void Play(string stateName, int layer, float normalizedTime) { }
+        public void Play(int stateNameHash) { }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
