@@ -540,7 +540,7 @@ namespace IxlaRio
         internal void SendFourthCardClick()
         {
             string iJsonStr = JsonUtility.ToJson(new DominoProto.CS_SUBS_SHOW_LAST_CARD());
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.mClientMsgType.CLIENT_SHOW_LAST_CARD, iJsonStr);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, iJsonStr);
         }
 
         //-----------Chips API------------
