@@ -158,12 +158,19 @@ namespace GameServer.Games
 			reply.body.roomid = session.RoomId;
 			reply.body.roomInfo = new FixRoomInfo();
 			reply.body.roomInfo.roomId = session.RoomId;
+			reply.body.roomInfo.roomtype = RoomType(session.RoomId);
 			reply.body.roomInfo.maxmember = MaxMembers;
 			reply.body.roomInfo.minGold = MinGold;
 			reply.body.roomInfo.maxGold = MaxGold;
 			reply.body.roomInfo.fixRoomPrivate = Json.Write(RoomPrivate(world, session));
 			reply.body.memberlist = world.InRoom(Id, session.RoomId).Where(s => s.Chair >= 0).Select(Member).ToArray();
 			session.Send(reply);
+		}
+
+		/// <summary>The room type (enRoomType) of a room, sent in roomInfo.roomtype; 0 where the game's rooms have none of their own.</summary>
+		protected virtual int RoomType(string roomId)
+		{
+			return 0;
 		}
 
 		/// <summary>The game's own room state, sent in roomInfo.fixRoomPrivate; a game file overrides it with its room class.</summary>
