@@ -47,6 +47,19 @@ public class GameConfig
     public static readonly string GAME_NAME_NOSTRUMGEMS = "NostrumGems";
     public static readonly string GAME_NAME_LOTTERY = "Lottery";
 
+    /// <summary> BandarDaDu 的消息 (Game8_EventArgs_GameMsg.iCmd)，即 DaduProto.command </summary>
+    public const int CMD_SEND_HAND_POKER_NOT = (int)DaduProto.command.SUBS_SEND_HAND_CARD;
+    public const int CMD_SEND_BET = (int)DaduProto.command.SUBS_SEND_BET;
+    public const int CMD_SAMEGAME_REQ = (int)DaduProto.command.SUBS_WILL_SAME_GAME;
+    public const int CMD_BACK_LOBBY_REQ = (int)DaduProto.command.SUBS_WILL_LOBBY;
+    public const int CMD_STANDUP_REQ = (int)DaduProto.command.SUBS_WILL_STAND_UP;
+    public const int CMD_GAME_END = (int)DaduProto.command.SUBS_COMP_CARDS_RES;
+    public const int CMD_GAME_START = (int)DaduProto.command.SUBS_GAME_START;
+    public const int CMD_START_BET = (int)DaduProto.command.SUBS_GAME_STATUS;
+    public const int CMD_STOP_BET = (int)DaduProto.command.SUBS_GAME_STOP_BET;
+    public const int CMD_DEALING = (int)DaduProto.command.SUBS_GAME_DEALING;
+    public const int CMD_ADDMOREJETTON_POKER_NOT = (int)DaduProto.command.SUBS_ADD_CHIPS;
+
     /// <summary>
     /// 根据游戏ID 得到游戏名字
     /// </summary>

@@ -379,7 +379,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
         var info = JsonUtility.ToJson(send);
         // The page closes right after sending; the countdown is stopped first so it cannot close
         // the page again this frame.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", 2, info);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 2, info);
         UGUITools.Pop(UGUITools.S_GAME11_UIBDSKSTAKES);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_WelmeTor.WELMETOR_UICLICK));
     }
