@@ -28,6 +28,8 @@ public class Boot : LMMonoSingleton<Boot>
 
     private bool mStarted;
 
+    private string mLastState;
+
     private void Start()
     {
         if (mStarted)
@@ -45,6 +47,12 @@ public class Boot : LMMonoSingleton<Boot>
     {
         CStateMachine.Update();
         NetworkManager.UpdateNetwork();
+        string state = CStateMachine.GetCurrentState();
+        if (state != mLastState)
+        {
+            Debug.Log("state: " + (mLastState ?? CStateLaunch.s_stateName) + " -> " + state);
+            mLastState = state;
+        }
     }
 
     private void OnDestroy()
