@@ -37,6 +37,8 @@ public class Boot : LMMonoSingleton<Boot>
             return;
         }
         mStarted = true;
+        // The launch scene is left for Logo at once; Boot drives every frame after it.
+        DontDestroyOnLoad(gameObject);
         GameManager.GetInstance().Init();
         NetworkManager.Init();
         NetworkManager.mConnectEvent += OnConnectResult;
