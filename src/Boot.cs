@@ -28,6 +28,8 @@ public class Boot : LMMonoSingleton<Boot>
 
     private bool mStarted;
 
+    private string mLastState;
+
     private void Start()
     {
         if (mStarted)
@@ -35,6 +37,8 @@ public class Boot : LMMonoSingleton<Boot>
             return;
         }
         mStarted = true;
+        // The launch scene is left for Logo at once; Boot drives every frame after it.
+        DontDestroyOnLoad(gameObject);
         GameManager.GetInstance().Init();
         NetworkManager.Init();
         NetworkManager.mConnectEvent += OnConnectResult;
@@ -45,6 +49,12 @@ public class Boot : LMMonoSingleton<Boot>
     {
         CStateMachine.Update();
         NetworkManager.UpdateNetwork();
+        string state = CStateMachine.GetCurrentState();
+        if (state != mLastState)
+        {
+            Debug.Log("state: " + (mLastState ?? CStateLaunch.s_stateName) + " -> " + state);
+            mLastState = state;
+        }
     }
 
     private void OnDestroy()
