@@ -39,6 +39,15 @@ public class Boot : LMMonoSingleton<Boot>
         mStarted = true;
         // The launch scene is left for Logo at once; Boot drives every frame after it.
         DontDestroyOnLoad(gameObject);
+        // The first scene's sound object: SoundManager plays music on the first of its channels
+        // and effects on the other two.
+        GameObject sound = new GameObject("SoundManager");
+        for (int i = 0; i < 3; i++)
+        {
+            sound.AddComponent<AudioSource>();
+        }
+        sound.AddComponent<SoundManager>();
+        DontDestroyOnLoad(sound);
         GameManager.GetInstance().Init();
         NetworkManager.Init();
         NetworkManager.mConnectEvent += OnConnectResult;

@@ -70,6 +70,7 @@ public class GameManager : LMMonoSingleton<GameManager>
     public void Init()
     {
         LocManager.GetInstance().Init(); //多语言	
+        SoundManager.GetInstance().Init();
         LoginManager.GetInstance().Init();//登录
         LobbyManager.GetInstance().Init();//大厅
         CalcLocalGameSceneHave();

@@ -1,5 +1,5 @@
 using System;
-using System.Collections;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json.Linq;
@@ -18,45 +18,111 @@ sealed class SlotClient : IDisposable
     public SlotClient(string gameId)
     {
         GameId = gameId;
-        EngineLoop.Reset();
-        Server = new GameServer.Server().Start();
-        Server.AddAccount("slots", "pw");
-        GameManager.GetInstance().Init();
-        LoginManager.GetInstance().Init();
-        NetworkManager.Init();
-        NetworkManager.Connect("127.0.0.1", Server.Port);
-        Until(() => Server.ClientCount > 0);
-        LoginManager.GetInstance().SendLoginReq("slots", "pw");
-        Until(() => LoginManager.GetInstance().mAccountBaseInfo != null);
-        LobbyManager.GetInstance().SendRoomEnter(gameId, "1", 0);
-        Until(() => LobbyManager.GetInstance().roomEnterBody != null);
+        Server = Online.Start();
+        // The players' heads, art that is not here: a blank atlas.
+        UGUITools.headSpriteAtlas = new UnityEngine.U2D.SpriteAtlas();
+        Online.LogIn(Server);
+        // The game's bundle counts as downloaded, so entering its room loads its scene.
+        Directory.CreateDirectory(BundleDir);
+        File.WriteAllText(Path.Combine(BundleDir, gameId), "");
+        LMMonoSingleton<Boot>.GetInstance().LoadAssetBundle();
+        LMMonoSingleton<LobbyManager>.GetInstance().SendRoomEnter(gameId, "1", 0);
+        // The game's scene is loaded; the root is built into it.
+        Until(() => LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody != null && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == gameId);
     }
 
-    /// <summary>Runs frames, the network's included, until done holds; fails the test when it does not.</summary>
+    /// <summary>Runs frames until done holds; fails the test when it does not.</summary>
     public void Until(Func<bool> done, float seconds = 10f)
     {
-        if (!Frames.Until(() => { NetworkManager.UpdateNetwork(); return done(); }, seconds))
+        if (!Frames.Until(done, seconds))
         {
             throw new Xunit.Sdk.XunitException("timed out waiting");
         }
     }
 
-    /// <summary>The game messages of this game the server received with that subcmd.</summary>
+    /// <summary>The payloads of the game messages with that subcmd that the server received.</summary>
     public JObject[] Sent(int subcmd)
     {
-        return Server.Received.Select(JObject.Parse).Where(m => (string)m["gameid"] == GameId && (int?)m["subcmd"] == subcmd).ToArray();
+        return Server.Received.Select(JObject.Parse).Where(m => (string)m["gameid"] == GameId && (int?)m["subcmd"] == subcmd)
+            .Select(m => JObject.Parse((string)m["body"]["privatedata"])).ToArray();
     }
 
     /// <summary>
     /// The game root as its prefab would hold it: each serialized field that the prefab fills gets
-    /// an object of its type (components on child objects, filled the same way, arrays of five),
-    /// and a scroll rect a content of nine cells, each with an image.
+    /// an object of its type (components on child objects, filled the same way, arrays of five;
+    /// objects as a button with a text, an image and the named children), and a scroll rect a
+    /// content of nine cells of the given kind, each an image (its frame) holding an image (its symbol).
     /// </summary>
-    public static Component Build(Type type)
+    public static Component Build(Type type, Type cell, string[] without, params (string name, Type type)[] children)
     {
         Component root = Add(new GameObject(type.Name), type);
+        cellType = cell;
+        leftEmpty = without;
+        named = children;
         Fill(root, 0);
         return root;
+    }
+
+    /// <summary>Starts the root as UILoadGameRoot does once it has instantiated the game's prefab.</summary>
+    public static void Start(Component root)
+    {
+        root.gameObject.SendMessage("MyStart", SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>A class of the game's own by its full name (most of the game's classes are internal).</summary>
+    public static Type Class(string name)
+    {
+        return typeof(LobbyManager).Assembly.GetType(name, true);
+    }
+
+    public static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, args);
+    }
+
+    /// <summary>Sets a field reached by a dotted path of field names, as the prefab sets it.</summary>
+    public static void Set(object target, string path, object value)
+    {
+        string[] names = path.Split('.');
+        for (int i = 0; i < names.Length - 1; i++)
+        {
+            target = FieldOf(target, names[i]).GetValue(target);
+        }
+        FieldOf(target, names[names.Length - 1]).SetValue(target, value);
+    }
+
+    public static object Get(object target, string path)
+    {
+        foreach (string name in path.Split('.'))
+        {
+            target = FieldOf(target, name).GetValue(target);
+        }
+        return target;
+    }
+
+    static FieldInfo FieldOf(object target, string name)
+    {
+        for (Type type = target.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (field != null)
+            {
+                return field;
+            }
+        }
+        throw new MissingFieldException(target.GetType().Name, name);
+    }
+
+    /// <summary>The symbols' art, a placeholder sprite for each name.</summary>
+    public static Sprite[] Sprites(params string[] names)
+    {
+        return names.Select(n => Named(Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero), n)).ToArray();
+    }
+
+    static Sprite Named(Sprite sprite, string name)
+    {
+        sprite.name = name;
+        return sprite;
     }
 
     static Component Add(GameObject go, Type type)
@@ -71,13 +137,19 @@ sealed class SlotClient : IDisposable
         return go;
     }
 
+    /// <summary>Fields (by name, anywhere in the root) that this prefab leaves empty.</summary>
+    static string[] leftEmpty;
+    /// <summary>The component of a reel's cells, and the children its objects are looked up by.</summary>
+    static Type cellType;
+    static (string name, Type type)[] named;
+
     static void Fill(Component target, int depth)
     {
         for (Type type = target.GetType(); type != null && type.Assembly != typeof(GameObject).Assembly; type = type.BaseType)
         {
             foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsInitOnly && field.GetValue(target) == null)
+                if ((field.IsPublic || field.IsDefined(typeof(SerializeField), false)) && !field.IsInitOnly && field.GetValue(target) == null && !leftEmpty.Contains(field.Name))
                 {
                     object value = Make(field.FieldType, field.Name, target.transform, depth);
                     if (value != null)
@@ -93,7 +165,10 @@ sealed class SlotClient : IDisposable
             scroll.content = (RectTransform)Child("content", scroll.transform).transform;
             for (int i = 0; i < 9; i++)
             {
-                Child("Image", Child("cell" + i, scroll.content).transform).AddComponent<Image>();
+                GameObject cell = Child("cell" + i, scroll.content);
+                cell.AddComponent<Image>();
+                Child("Image", cell.transform).AddComponent<Image>();
+                Add(cell, cellType);
             }
         }
     }
@@ -112,15 +187,29 @@ sealed class SlotClient : IDisposable
         }
         if (type == typeof(GameObject))
         {
-            return Child(name, parent);
+            // A prefab's object: a button on an image, with a text and an image inside.
+            GameObject go = Child(name, parent);
+            go.AddComponent<Image>();
+            go.AddComponent<Button>();
+            Child("Text", go.transform).AddComponent<Text>();
+            Child("Image", go.transform).AddComponent<Image>();
+            foreach ((string name, Type type) child in named)
+            {
+                Add(Child(child.name, go.transform), child.type);
+            }
+            return go;
         }
         if (type == typeof(Sprite))
         {
-            return Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero);
+            return Named(Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero), name);
         }
         if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && depth < 4)
         {
             GameObject go = Child(name, parent);
+            if (typeof(Selectable).IsAssignableFrom(type))
+            {
+                go.AddComponent<Image>();
+            }
             Component component = typeof(Transform).IsAssignableFrom(type) ? go.transform : Add(go, type);
             Fill(component, depth + 1);
             return component;
@@ -128,9 +217,14 @@ sealed class SlotClient : IDisposable
         return null;
     }
 
+    static string BundleDir
+    {
+        get { return Path.Combine(Application.persistentDataPath, "AssetBundles"); }
+    }
+
     public void Dispose()
     {
-        NetworkManager.Close();
+        File.Delete(Path.Combine(BundleDir, GameId));
         Server.Dispose();
         EngineLoop.Reset();
     }
