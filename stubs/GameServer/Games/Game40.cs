@@ -1,6 +1,7 @@
 // A stand-in for the game's server: the lottery (game 40), its countries and rooms, bets, balance, leaving, and its lobby queries (bet history, winning numbers, winners, a bet's detail).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using ClientProto;
 using LotteryProto;
@@ -50,7 +51,7 @@ namespace GameServer.Games
 				winNumber_Lottery draw = new winNumber_Lottery();
 				draw.countryType = country.Key;
 				draw.periode = (Periode(country.Key) - 1).ToString();
-				draw.time = DateTime.Today.AddDays(-1).ToString("yyyy/MM/dd");
+				draw.time = DateTime.Today.AddDays(-1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
 				draw.number1st = Random.Next(10000).ToString("0000");
 				draw.number2st = Random.Next(10000).ToString("0000");
 				draw.number3st = Random.Next(10000).ToString("0000");
@@ -178,7 +179,7 @@ namespace GameServer.Games
 				countryType = c,
 				countryName = Names[c],
 				videoStatus = enVedioButtonType.haveImage,
-				timeVedioTime = new[] { DateTime.Today.Add(Closes[c]).ToString("HH:mm") },
+				timeVedioTime = new[] { DateTime.Today.Add(Closes[c]).ToString("HH:mm", CultureInfo.InvariantCulture) },
 			}).ToArray();
 			Reply(session, (int)LotteryProto.command.SUBS_QUERY_COUNTRYLISTS, list);
 		}
@@ -218,7 +219,7 @@ namespace GameServer.Games
 			status.countryType = country;
 			status.isPlayModeA = modeA[session];
 			status.gameUniqueId = Periode(country).ToString();
-			status.dateStr = DateTime.Today.ToString("yyyy-MM-dd");
+			status.dateStr = DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 			status.roomLists = RoomTypes(session).Select(Room).ToArray();
 			SC_CMD_ROOM_ENTER reply = new SC_CMD_ROOM_ENTER();
 			reply.cmd = (int)ClientProto.command.CMD_ROOM_ENTER;
@@ -281,7 +282,7 @@ namespace GameServer.Games
 			int[] types = RoomTypes(session);
 			oneBet[] lines = request.betLists ?? new oneBet[0];
 			string periode = Periode(country).ToString();
-			string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+			string now = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			foreach (oneBet line in lines)
 			{
 				oneRoom room = types.Contains(line.roomType) ? Room(line.roomType) : null;
@@ -357,6 +358,10 @@ namespace GameServer.Games
 		public override bool Command(World world, Session session, int cmd, Newtonsoft.Json.Linq.JObject msg)
 		{
 			List<oneMoveListHistory_Lottery> mine;
+			if (session.Account == null)
+			{
+				return false;
+			}
 			if (!bets.TryGetValue(session.Account.Id, out mine))
 			{
 				mine = new List<oneMoveListHistory_Lottery>();
