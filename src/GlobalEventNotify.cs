@@ -9,8 +9,8 @@ public class GlobalEventNotify : LMMonoSingleton<GlobalEventNotify>
 	public const int SCMD_ROOM_EVENT_UPDATEROOMDATA = (int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA;
 	public const int GAME_MESSAGE_EVENT = (int)GlobalEventDef.EVENT_CMD_GAME_MSG;
 	public const int ROOM_COUNTDOWN = (int)GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN;
-	public const int SCMD_ROOM_SIT_DOWN = (int)GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN;
-	public const int SCMD_ROOM_STAND_UP = (int)GlobalEventDef.EVENT_CMD_UPDATE_STANDUP;
+	public const int SCMD_ROOM_SIT_DOWN = (int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN;
+	public const int SCMD_ROOM_STAND_UP = (int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP;
 	public const int ROOM_REVERT = (int)GlobalEventDef.EVENT_CMD_ROOM_ENTER;
 
 	private readonly Dictionary<int, EventNotify> mEventMap = new Dictionary<int, EventNotify>();
