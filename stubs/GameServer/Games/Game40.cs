@@ -83,7 +83,7 @@ namespace GameServer.Games
 		static int SecondsToClose(int country)
 		{
 			TimeSpan left = Closes[country] - DateTime.Now.TimeOfDay;
-			return (int)(left < TimeSpan.Zero ? left + TimeSpan.FromDays(1) : left).TotalSeconds;
+			return (int)Math.Ceiling((left <= TimeSpan.Zero ? left + TimeSpan.FromDays(1) : left).TotalSeconds);
 		}
 
 		/// <summary>The odds (scaled by 10000) of each bet type of a room type; types 21 to 25 of mode B also pay the 3D and 2D odds.</summary>

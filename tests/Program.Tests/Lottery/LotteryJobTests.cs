@@ -87,6 +87,11 @@ public class LotteryJobTests
             // 5000 + 5000 staked less the room's 10% discount.
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(root, "myCoin").text == "91,000"));
             Assert.Equal(91000, client.Balance);
+
+            // The refresh button asks for the balance, changed meanwhile by the bank.
+            client.Server.World.Accounts["lottery"].Balance = 50000;
+            LotteryUi.Get<Button>(root, "refershCoin").onClick.Invoke();
+            Assert.True(Frames.Until(() => LotteryUi.Get<Text>(root, "myCoin").text == "50,000"));
         }
     }
 
