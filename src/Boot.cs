@@ -37,6 +37,16 @@ public class Boot : LMMonoSingleton<Boot>
             return;
         }
         mStarted = true;
+        // The launch scene's sound object: the music channel and the two effect channels, then its clips.
+        SoundManager sound = SoundManager.GetInstance();
+        if (sound.GetComponent<AudioSource>() == null)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                sound.gameObject.AddComponent<AudioSource>();
+            }
+        }
+        sound.Init();
         GameManager.GetInstance().Init();
         NetworkManager.Init();
         NetworkManager.mConnectEvent += OnConnectResult;

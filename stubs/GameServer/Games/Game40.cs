@@ -357,6 +357,10 @@ namespace GameServer.Games
 		public override bool Command(World world, Session session, int cmd, Newtonsoft.Json.Linq.JObject msg)
 		{
 			List<oneMoveListHistory_Lottery> mine;
+			if (session.Account == null)
+			{
+				return false;
+			}
 			if (!bets.TryGetValue(session.Account.Id, out mine))
 			{
 				mine = new List<oneMoveListHistory_Lottery>();

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using com.CalriTia.StateMachine;
+using GameServer;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// One test's lobby: the game server stand-in on a free loopback port, and the client started as
+/// the program starts it. Boot initialises the managers, the network and the state machine, the
+/// Login scene is entered, and its UILogin connects from the config.
+/// </summary>
+sealed class LobbyWorld : IDisposable
+{
+    public readonly Server Server = new Server().Start();
+
+    public LobbyWorld()
+    {
+        EngineLoop.Reset();
+        NetworkManager.Close();
+        NetworkManager.mStrServerIp = string.Empty;
+        CStateMachine.Clear();
+        GameManager.GetInstance().josnConfigData = new JosnConfigData { ip_data = new List<IPData> { new IPData { ip = "127.0.0.1", port = Server.Port } } };
+        Boot.GetInstance();
+        Frames.Run(1);
+        Enter("CStateLogin", "Login");
+        Page<UILogin>("showTestWord", Add<Text>());
+        Assert.True(Frames.Until(() => NetworkManager.GetNetStatus() == enConnectStatus.enConnectStatus_Connected));
+    }
+
+    public void Dispose()
+    {
+        NetworkManager.Close();
+        Server.Dispose();
+    }
+
+    /// <summary>Changes the state as the game does and waits for its scene.</summary>
+    public static void Enter(string state, string scene)
+    {
+        CStateMachine.ChangeState(state);
+        Assert.True(Frames.Until(() => CStateMachine.GetCurrentState() == state && SceneManager.GetActiveScene().name == scene));
+    }
+
+    /// <summary>Logs the account in through LoginManager and waits for the lobby.</summary>
+    public void LogIn(string name, string password = "pw")
+    {
+        Server.AddAccount(name, password);
+        LoginManager.GetInstance().SendLoginReq(name, password);
+        Assert.True(Frames.Until(() => LoginManager.GetInstance().GetGameListBody() != null));
+        LoginManager.GetInstance().GoToLobby();
+        Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+    }
+
+    public static T Add<T>(string name = null) where T : Component
+    {
+        return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
+    }
+
+    /// <summary>A page component whose serialized fields are given the stand-in UI objects.</summary>
+    public static T Page<T>(params object[] fields) where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T page = go.AddComponent<T>();
+        for (int i = 0; i < fields.Length; i += 2)
+        {
+            Field(typeof(T), (string)fields[i]).SetValue(page, fields[i + 1]);
+        }
+        go.SetActive(true);
+        return page;
+    }
+
+    public static object Call(object target, string method, params object[] args)
+    {
+        return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+    }
+
+    static FieldInfo Field(Type type, string name)
+    {
+        for (; type != null; type = type.BaseType)
+        {
+            FieldInfo f = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            if (f != null) return f;
+        }
+        throw new ArgumentException(name);
+    }
+
+    /// <summary>The messages of one command that reached the server.</summary>
+    public JObject[] Sent(int cmd)
+    {
+        return Server.Received.Select(JObject.Parse).Where(m => (int)m["cmd"] == cmd).ToArray();
+    }
+
+    /// <summary>Waits for the next message of a command, counted from now.</summary>
+    public JObject Await(int cmd, Action send)
+    {
+        int before = Sent(cmd).Length;
+        send();
+        Assert.True(Frames.Until(() => Sent(cmd).Length > before));
+        return Sent(cmd)[before];
+    }
+
+    /// <summary>The argument of the next event of the key, raised while the frames run.</summary>
+    public static object Event(GlobalEventDef key, Action start)
+    {
+        object got = null;
+        bool raised = false;
+        EventNotify handler = (id, args) => { got = args; raised = true; };
+        GlobalEventNotify.GetInstance().SubscribeEvent(key, handler);
+        start();
+        Assert.True(Frames.Until(() => raised));
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(key, handler);
+        return got;
+    }
+}
