@@ -22,6 +22,9 @@ sealed class LobbyWorld : IDisposable
     public LobbyWorld()
     {
         EngineLoop.Reset();
+        PlayerPrefs.SetInt(GameConfig.SETTING_MUSIC, 0);
+        PlayerPrefs.SetInt(GameConfig.SETTING_SOUND, 0);
+        PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, "EN");
         NetworkManager.Close();
         NetworkManager.mStrServerIp = string.Empty;
         CStateMachine.Clear();
@@ -61,18 +64,52 @@ sealed class LobbyWorld : IDisposable
         return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
     }
 
-    /// <summary>A page component whose serialized fields are given the stand-in UI objects.</summary>
+    /// <summary>
+    /// A page component whose serialized fields are given stand-in UI objects: the named ones take
+    /// the values passed, every other one a new object of its type (arrays four of them; a field of
+    /// one of the game's own components gets that component, filled the same way one level down).
+    /// </summary>
     public static T Page<T>(params object[] fields) where T : MonoBehaviour
     {
-        GameObject go = new GameObject(typeof(T).Name);
+        return (T)Fill(typeof(T), typeof(T).Name, 0, fields);
+    }
+
+    static Component Fill(Type type, string name, int depth, object[] fields)
+    {
+        GameObject go = new GameObject(name);
         go.SetActive(false);
-        T page = go.AddComponent<T>();
+        Component page = (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
         for (int i = 0; i < fields.Length; i += 2)
         {
-            Field(typeof(T), (string)fields[i]).SetValue(page, fields[i + 1]);
+            Field(type, (string)fields[i]).SetValue(page, fields[i + 1]);
+        }
+        for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+        {
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Array.IndexOf(fields, f.Name) < 0 && f.GetValue(page) == null)
+                {
+                    f.SetValue(page, Make(f.FieldType, f.Name, depth));
+                }
+            }
         }
         go.SetActive(true);
         return page;
+    }
+
+    static object Make(Type type, string name, int depth)
+    {
+        if (type.IsArray && Make(type.GetElementType(), name, depth) != null)
+        {
+            Array array = Array.CreateInstance(type.GetElementType(), 4);
+            for (int i = 0; i < 4; i++) array.SetValue(Make(type.GetElementType(), name + i, depth), i);
+            return array;
+        }
+        if (type == typeof(GameObject)) return new GameObject(name);
+        if (type == typeof(Transform)) return new GameObject(name).transform;
+        if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
+        if (type.Assembly == typeof(GameObject).Assembly) return Fill(type, name, depth, new object[0]);
+        return depth == 0 ? Fill(type, name, depth + 1, new object[0]) : null;
     }
 
     public static object Call(object target, string method, params object[] args)
