@@ -39,6 +39,16 @@ public class Boot : LMMonoSingleton<Boot>
         mStarted = true;
         // The launch scene is left for Logo at once; Boot drives every frame after it.
         DontDestroyOnLoad(gameObject);
+        // The launch scene's sound object: the music channel and the two effect channels, then its clips.
+        SoundManager sound = SoundManager.GetInstance();
+        if (sound.GetComponent<AudioSource>() == null)
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                sound.gameObject.AddComponent<AudioSource>();
+            }
+        }
+        sound.Init();
         GameManager.GetInstance().Init();
         NetworkManager.Init();
         NetworkManager.mConnectEvent += OnConnectResult;
