@@ -71,7 +71,11 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
-            if (path == null || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+            if (path == null) return null;
+            string atlas = Path.Combine(Root, path + ".spriteatlas");
+            if (systemTypeInstance.IsAssignableFrom(typeof(U2D.SpriteAtlas)) && File.Exists(atlas))
+                return new U2D.SpriteAtlas(File.ReadAllLines(atlas).Where(l => l.Trim().Length > 0).Select(l => l.Trim())) { name = Path.GetFileName(path) };
+            if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
             foreach (string ext in textExtensions)
             {
                 string file = Path.Combine(Root, path + ext);
