@@ -1,0 +1,60 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>
+/// The rules the number tables rest on: a bet is placed only within the table's limits for its
+/// cell, undo takes back the last chip and double doubles the unconfirmed bets as the server
+/// answers them, unless doubling leaves a limit; and the OGLOK history page's share of each face.
+/// </summary>
+public class NumberRulesTests
+{
+    [Fact]
+    public void BetsKeepToTheLimitsAndUndoAndDoubleFollowTheServer()
+    {
+        using (NumberTable table = NumberRoundTests.Roulette(10000, 30))
+        {
+            NumberTable.Until(() => !string.IsNullOrEmpty(table.Value<string>("CurUniqueId")));
+            object[] eight = { "mTableChipsScp", "CurTableChipsItem", "mTableNumberChipsBtnHorizontal", 8 };
+            object[] nine = { "mTableChipsScp", "CurTableChipsItem", "mTableNumberChipsBtnHorizontal", 9 };
+            table.Click("mTableButtonsScp", "mBetChipsButtonsK", 1);
+            table.Click(eight);
+            table.Click(eight);
+            NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 10000);
+            // A third 5000 would take the cell over its 10000.
+            table.Click(eight);
+            table.Click("mTableButtonsScp", "mBetChipsButtonsK", 0);
+            table.Click(nine);
+            NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 11000);
+            Assert.Equal(3, table.Sent(1));
+
+            table.Click("mTableButtonsScp", "mUndoButtonH");
+            NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 10000);
+            // Doubling the 10000 on eight would leave its limit: nothing is sent.
+            table.Click("mTableButtonsScp", "mBet2xButtonH");
+            table.Click("mTableButtonsScp", "mClearButtonH");
+            NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 0);
+            Assert.Equal(0, table.Sent(6));
+
+            table.Click(nine);
+            table.Click(nine);
+            table.Click("mTableButtonsScp", "mBet2xButtonH");
+            NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 4000);
+            Assert.Equal(1, table.Sent(6));
+            Assert.Equal(100000, table.Value<long>("CurTotalJotten"));
+        }
+    }
+
+    [Fact]
+    public void OglokHistoryShowsTheShareOfEachFace()
+    {
+        using (NumberTable table = NumberRoundTests.Oglok())
+        {
+            // The room's own ball list (none yet) comes first; the pushed one follows it.
+            UnityEngine.UI.Text[] shares = NumberTable.Get<UnityEngine.UI.Text[]>(NumberTable.Get<object>(table.Started, "m_DataTableHistoryScp"), "m_PercentageTextH");
+            NumberTable.Until(() => shares[0].text == "0%");
+            table.Server.Push("{\"cmd\":333,\"gameid\":\"12\",\"subcmd\":13,\"body\":{\"privatedata\":\"{\\\"his\\\":[{\\\"ball\\\":[1,1,2]},{\\\"ball\\\":[6,5,4]}]}\"}}");
+            NumberTable.Until(() => shares[0].text != "0%");
+            Assert.Equal(new[] { "33%", "16%", "0%", "16%", "16%", "16%" }, shares.Take(6).Select(t => t.text).ToArray());
+        }
+    }
+}
