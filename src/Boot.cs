@@ -39,15 +39,16 @@ public class Boot : LMMonoSingleton<Boot>
         mStarted = true;
         // The launch scene is left for Logo at once; Boot drives every frame after it.
         DontDestroyOnLoad(gameObject);
-        // The first scene's sound object: SoundManager plays music on the first of its channels
-        // and effects on the other two.
-        GameObject sound = new GameObject("SoundManager");
-        for (int i = 0; i < 3; i++)
+        // The launch scene's sound object: the music channel and the two effect channels, then its clips.
+        SoundManager sound = SoundManager.GetInstance();
+        if (sound.GetComponent<AudioSource>() == null)
         {
-            sound.AddComponent<AudioSource>();
+            for (int i = 0; i < 3; i++)
+            {
+                sound.gameObject.AddComponent<AudioSource>();
+            }
         }
-        sound.AddComponent<SoundManager>();
-        DontDestroyOnLoad(sound);
+        sound.Init();
         GameManager.GetInstance().Init();
         NetworkManager.Init();
         NetworkManager.mConnectEvent += OnConnectResult;

@@ -70,9 +70,9 @@ public class GameManager : LMMonoSingleton<GameManager>
     public void Init()
     {
         LocManager.GetInstance().Init(); //多语言	
-        SoundManager.GetInstance().Init();
         LoginManager.GetInstance().Init();//登录
         LobbyManager.GetInstance().Init();//大厅
+        SoundManager.GetInstance().Init();
         CalcLocalGameSceneHave();
 
     }
