@@ -19,8 +19,6 @@ sealed class SlotClient : IDisposable
     {
         GameId = gameId;
         Server = Online.Start();
-        // The players' heads, art that is not here: a blank atlas.
-        UGUITools.headSpriteAtlas = new UnityEngine.U2D.SpriteAtlas();
         Online.LogIn(Server);
         // The game's bundle counts as downloaded, so entering its room loads its scene.
         Directory.CreateDirectory(BundleDir);
