@@ -53,11 +53,15 @@ sealed class SlotClient : IDisposable
     /// </summary>
     public static Component Build(Type type, Type cell, string[] without, params (string name, Type type)[] children)
     {
-        Component root = Add(new GameObject(type.Name), type);
+        // Built inactive, so it wakes with its fields set, as a prefab's instance does.
+        GameObject go = new GameObject(type.Name);
+        go.SetActive(false);
+        Component root = Add(go, type);
         cellType = cell;
         leftEmpty = without;
         named = children;
         Fill(root, 0);
+        go.SetActive(true);
         return root;
     }
 
