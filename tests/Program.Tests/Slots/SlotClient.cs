@@ -38,6 +38,19 @@ sealed class SlotClient : IDisposable
         }
     }
 
+    /// <summary>Plays the game's own time (tenths of a second, no network) until done holds.</summary>
+    public static void Play(Func<bool> done, float seconds = 60f)
+    {
+        for (float t = 0; !done(); t += 0.1f)
+        {
+            if (t > seconds)
+            {
+                throw new Xunit.Sdk.XunitException("timed out playing");
+            }
+            EngineLoop.Step(0.1f);
+        }
+    }
+
     /// <summary>The payloads of the game messages with that subcmd that the server received.</summary>
     public JObject[] Sent(int subcmd)
     {
@@ -93,6 +106,15 @@ sealed class SlotClient : IDisposable
         FieldOf(target, names[names.Length - 1]).SetValue(target, value);
     }
 
+    /// <summary>Shortens an array field that Build filled with five to the count the prefab holds.</summary>
+    public static void Take(object target, string path, int count)
+    {
+        Array array = (Array)Get(target, path);
+        Array shorter = Array.CreateInstance(array.GetType().GetElementType(), count);
+        Array.Copy(array, shorter, count);
+        Set(target, path, shorter);
+    }
+
     public static object Get(object target, string path)
     {
         foreach (string name in path.Split('.'))
@@ -119,6 +141,12 @@ sealed class SlotClient : IDisposable
     public static Sprite[] Sprites(params string[] names)
     {
         return names.Select(n => Named(Sprite.Create(null, new Rect(0, 0, 1, 1), Vector2.zero), n)).ToArray();
+    }
+
+    /// <summary>Components of a kind, each on its own object, for fields that hold more than five.</summary>
+    public static T[] Many<T>(int count) where T : Component
+    {
+        return Enumerable.Range(0, count).Select(i => new GameObject(typeof(T).Name + i).AddComponent<T>()).ToArray();
     }
 
     static Sprite Named(Sprite sprite, string name)

@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Super Dragon (game 19) and SD Deluxe (game 20): three reels of dragons, drawn as frames of each dragon's art.</summary>
+public class DragonReelsTests
+{
+    static readonly string[] Dragons = { null, "m_DragonSptBlue", "m_DragonSptGray", "m_DragonSptRed", "m_DragonSptGold" };
+
+    [Theory]
+    [InlineData("19")]
+    [InlineData("20")]
+    public void A_spin_reaches_the_server_and_its_reply_sets_the_reels(string game)
+    {
+        using (SlotClient client = new SlotClient(game))
+        {
+            Component root = SlotClient.Build(SlotClient.Class($"Game{game}.UIGame{game}Root"), SlotClient.Class($"Game{game}.UIGame{game}ScrollWhirlItem"), new string[0]);
+            Image[] tiles = SlotClient.Many<Image>(9);
+            SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImg", tiles);
+            SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImgV", SlotClient.Many<Image>(9));
+            SlotClient.Take(root, "m_ScrollWhirlScp.m_Scroll", 3);
+            SlotClient.Take(root, "m_ScrollWhirlScp.m_ScrollV", 3);
+            SlotClient.Start(root);
+            object reply = null;
+            Type args = SlotClient.Class($"Game{game}_EventArgs_GameMsg");
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
+            {
+                if (msg.GetType() == args) reply = reply ?? SlotClient.Get(msg, "mStart");
+            });
+
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null);
+            Array status = (Array)SlotClient.Get(root, "m_ScrollWhirlScp.m_NewAniForScroll2._curRealStatus");
+            SlotClient.Play(() => status.Cast<object>().All(s => s.ToString() == "ScrollEnd"));
+
+            Assert.True((int)client.Sent(1).Single()["iBet"] > 0);
+            Array lines = (Array)SlotClient.Get(reply, "iLineBolck");
+            for (int reel = 0; reel < 3; reel++)
+            {
+                for (int row = 0; row < 3; row++)
+                {
+                    // The tiles of a reel run bottom to top; an empty cell off the middle row is drawn as any dragon.
+                    int symbol = ((int[])SlotClient.Get(lines.GetValue(row), "Symbol"))[reel];
+                    Image tile = tiles[3 * reel + 2 - row];
+                    if (symbol != 0)
+                    {
+                        Assert.StartsWith(Dragons[symbol], tile.sprite.name);
+                    }
+                    else if (row != 1)
+                    {
+                        Assert.True(tile.enabled);
+                    }
+                }
+            }
+        }
+    }
+}
