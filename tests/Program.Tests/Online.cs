@@ -15,6 +15,8 @@ static class Online
         Frames.Run(1);
         // NetworkManager keeps the first address it was given; each test's server has its own port.
         NetworkManager.mStrServerIp = string.Empty;
+        // Its heartbeat clock too: the engine's time starts again at 0 in each test.
+        NetworkManager.SetSendHeartBeatTime(-1);
         LMMonoSingleton<Boot>.GetInstance().Connect("127.0.0.1", server.Port);
         Assert.True(Frames.Until(() => NetworkManager.GetNetStatus() == enConnectStatus.enConnectStatus_Connected));
         return server;

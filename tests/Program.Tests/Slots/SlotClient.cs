@@ -38,12 +38,16 @@ sealed class SlotClient : IDisposable
         }
     }
 
-    /// <summary>Plays the game's own time (tenths of a second, no network) until done holds.</summary>
+    /// <summary>
+    /// Plays the game's own time (tenths of a second) until done holds, waiting for the server's
+    /// answer to the game's heartbeat whenever the game has not heard from it for four seconds.
+    /// </summary>
     public static void Play(Func<bool> done, float seconds = 60f)
     {
+        FieldInfo heard = typeof(NetworkManager).GetField("lastGetHeartBeatTime", BindingFlags.Static | BindingFlags.NonPublic);
         for (float t = 0; !done(); t += 0.1f)
         {
-            if (t > seconds)
+            if (t > seconds || !Frames.Until(() => Time.realtimeSinceStartup < (float)heard.GetValue(null) + 4f))
             {
                 throw new Xunit.Sdk.XunitException("timed out playing");
             }
