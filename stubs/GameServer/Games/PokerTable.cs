@@ -286,7 +286,7 @@ namespace GameServer.Games
 			ToRoomInStep(world, roomId, 4, m => new SC_SUBS_SEND_BET { iCharId = seat.Chair, betType = betType, betCount = put, totalJetton = Stacks[seat], allPacketJetton = seat.Account.Balance, logicSeq = m.NextLogicSeq() });
 
 			List<Session> live = round.Seats.Where(s => !round.Folded.Contains(s)).ToList();
-			if (live.Count <= 1 && round.Seats.Count > 1)
+			if (live.Count == 0 || (live.Count <= 1 && round.Seats.Count > 1))
 			{
 				CollectPot(world, roomId, round);
 				Result(world, roomId, round, true);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using com.CalriTia.StateMachine;
@@ -19,8 +20,12 @@ sealed class LobbyWorld : IDisposable
 {
     public readonly Server Server = new Server().Start();
 
+    /// <summary>The device's data folder of this test: downloaded bundles and the preferences.</summary>
+    public readonly string DataPath = Path.Combine(Path.GetTempPath(), "lobby-" + Guid.NewGuid().ToString("N"));
+
     public LobbyWorld()
     {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
         EngineLoop.Reset();
         PlayerPrefs.SetInt(GameConfig.SETTING_MUSIC, 0);
         PlayerPrefs.SetInt(GameConfig.SETTING_SOUND, 0);
@@ -40,6 +45,18 @@ sealed class LobbyWorld : IDisposable
     {
         NetworkManager.Close();
         Server.Dispose();
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+        if (Directory.Exists(DataPath))
+        {
+            Directory.Delete(DataPath, true);
+        }
+    }
+
+    /// <summary>A game's bundle as if downloaded before.</summary>
+    public void Install(string gameId)
+    {
+        Directory.CreateDirectory(Path.Combine(DataPath, "AssetBundles"));
+        File.WriteAllBytes(Path.Combine(DataPath, "AssetBundles", gameId), new byte[] { 1 });
     }
 
     /// <summary>Changes the state as the game does and waits for its scene.</summary>
@@ -68,10 +85,13 @@ sealed class LobbyWorld : IDisposable
     /// A page component whose serialized fields are given stand-in UI objects: the named ones take
     /// the values passed, every other one a new object of its type (arrays four of them; a field of
     /// one of the game's own components gets that component, filled the same way one level down).
+    /// A frame runs, so the page has started.
     /// </summary>
     public static T Page<T>(params object[] fields) where T : MonoBehaviour
     {
-        return (T)Fill(typeof(T), typeof(T).Name, 0, fields);
+        T page = (T)Fill(typeof(T), typeof(T).Name, 0, fields);
+        Frames.Run(1);
+        return page;
     }
 
     static Component Fill(Type type, string name, int depth, object[] fields)
@@ -83,7 +103,7 @@ sealed class LobbyWorld : IDisposable
         {
             Field(type, (string)fields[i]).SetValue(page, fields[i + 1]);
         }
-        for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+        for (Type t = type; t.Assembly != typeof(GameObject).Assembly; t = t.BaseType)
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
@@ -108,8 +128,32 @@ sealed class LobbyWorld : IDisposable
         if (type == typeof(GameObject)) return new GameObject(name);
         if (type == typeof(Transform)) return new GameObject(name).transform;
         if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
-        if (type.Assembly == typeof(GameObject).Assembly) return Fill(type, name, depth, new object[0]);
+        if (type.Assembly == typeof(GameObject).Assembly)
+        {
+            // A UI button or toggle is drawn by an Image on its object, as Unity's own are.
+            Component c = Fill(type, name, depth, new object[0]);
+            if (c is Selectable && c.GetComponent<Image>() == null) c.gameObject.AddComponent<Image>();
+            return c;
+        }
         return depth == 0 ? Fill(type, name, depth + 1, new object[0]) : null;
+    }
+
+    /// <summary>Stand-in tab buttons, each with the "Image" and "Text" children the pages look for.</summary>
+    public static T[] Tabs<T>(int count) where T : Component
+    {
+        T[] tabs = new T[count];
+        for (int i = 0; i < count; i++)
+        {
+            tabs[i] = Add<T>(i.ToString());
+            new GameObject("Image").transform.SetParent(tabs[i].transform);
+            Add<Text>("Text").transform.SetParent(tabs[i].transform);
+        }
+        return tabs;
+    }
+
+    public static object Get(object target, string field)
+    {
+        return Field(target.GetType(), field).GetValue(target);
     }
 
     public static object Call(object target, string method, params object[] args)

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using com.CalriTia.StateMachine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using command = ClientProto.command;
+
+public class LobbyTests
+{
+    // The Texas room page asks for its lowest tier's rooms and lists the rooms of the reply.
+    [Fact]
+    public void TheRoomPageListsTheRoomsOfItsTier()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("fay");
+            UIRoomPage page = LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5));
+            Frames.Run(1);
+            var query = world.Await((int)command.CMD_QUERY_ROOMLIST, () => page.OpenRoomPage("4", 0));
+            Assert.Equal(2, (int)query["body"]["roomtype"]);
+            Assert.True(Frames.Until(() => LobbyWorld.Get(page, "mRoomList") != null));
+            Assert.NotEmpty((System.Collections.IList)LobbyWorld.Get(page, "mRoomList"));
+        }
+    }
+
+    // Entering a room changes to the game with the room's body; sitting down and standing up are
+    // raised to the game's root, and going back to the lobby returns to the lobby.
+    [Fact]
+    public void EnteringSittingStandingAndLeavingARoom()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("gus");
+            LobbyManager lobby = LobbyManager.GetInstance();
+            lobby.SendRoomEnter("4", "1", 0);
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            Assert.Equal("CStateGame", CStateMachine.GetCurrentState());
+            Assert.Equal("1", lobby.roomEnterBody.roomid);
+
+            UITakeCoinPage take = LobbyWorld.Page<UITakeCoinPage>();
+            take.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 100, 10000, "4", "1", UITakeCoinPage.OPENTYPE_SITDOWN, 0);
+            var sit = (EventArgs_SitDown)LobbyWorld.Event(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, () => ((UnityEngine.UI.Button)LobbyWorld.Get(take, "mBuyBtn")).onClick.Invoke());
+            Assert.Equal("gus", sit.sitdownInfo.member.name);
+            var stand = (EventArgs_StandUp)LobbyWorld.Event(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, () => NetworkManager.Send("{\"cmd\":30}"));
+            Assert.Equal(sit.sitdownInfo.chair, stand.standUpInfo.chair);
+
+            world.Await((int)command.CMD_ROOM_BACKLOBBY, () => NetworkManager.Send("{\"cmd\":32}"));
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+        }
+    }
+}
