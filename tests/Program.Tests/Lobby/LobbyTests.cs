@@ -48,4 +48,25 @@ public class LobbyTests
             Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
         }
     }
+
+    // The lobby page shows the jackpot at once and polls it every 10 s, polls the balance every
+    // 11 s, and asks whether mail is unread.
+    [Fact]
+    public void TheLobbyPageTicksTheJackpotAndPollsTheBalance()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("hal");
+            world.Server.World.Jackpot = 1234567;
+            UILobbyForVerticalReal lobby = LobbyWorld.Page<UILobbyForVerticalReal>("mRoomPage", null, "mDuononoRoomPage", null);
+            UnityEngine.UI.Text jackpot = (UnityEngine.UI.Text)LobbyWorld.Get(lobby, "mJackpotVlaueText");
+            Assert.True(Frames.Until(() => jackpot.text == "1,234,567"));
+            Assert.Single(world.Sent((int)command.CMD_LOBBY_QUERY_MAIL_ISREAD));
+
+            world.Server.World.Accounts["hal"].Balance = 777;
+            Frames.Run(11 * 60 + 5);
+            Assert.Equal(2, world.Sent((int)command.CMD_QUERY_JACKPOT).Length);
+            Assert.True(Frames.Until(() => LoginManager.GetInstance().GetAccountBaseInfo().coin == 777));
+        }
+    }
 }

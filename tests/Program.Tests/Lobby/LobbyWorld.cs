@@ -96,7 +96,7 @@ sealed class LobbyWorld : IDisposable
 
     static Component Fill(Type type, string name, int depth, object[] fields)
     {
-        GameObject go = new GameObject(name);
+        GameObject go = Child(name);
         go.SetActive(false);
         Component page = (Component)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
         for (int i = 0; i < fields.Length; i += 2)
@@ -117,6 +117,14 @@ sealed class LobbyWorld : IDisposable
         return page;
     }
 
+    /// <summary>A new object under a holder of its own, as a prefab's parts have parents.</summary>
+    static GameObject Child(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.SetParent(new GameObject(name + "Holder").transform);
+        return go;
+    }
+
     static object Make(Type type, string name, int depth)
     {
         if (type.IsArray && Make(type.GetElementType(), name, depth) != null)
@@ -125,8 +133,8 @@ sealed class LobbyWorld : IDisposable
             for (int i = 0; i < 4; i++) array.SetValue(Make(type.GetElementType(), name + i, depth), i);
             return array;
         }
-        if (type == typeof(GameObject)) return new GameObject(name);
-        if (type == typeof(Transform)) return new GameObject(name).transform;
+        if (type == typeof(GameObject)) return Child(name);
+        if (type == typeof(Transform)) return Child(name).transform;
         if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract) return null;
         if (type.Assembly == typeof(GameObject).Assembly)
         {
