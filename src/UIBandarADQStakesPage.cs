@@ -181,7 +181,7 @@ public class UIBandarADQStakesPage : MonoBehaviour {
         index = UIGame10Root.GetInstance().index;
         if (index <= 3)
         {
-            mTime.sprite = UIGame11Root.GetInstance().redTimeCD[index % 10];
+            mTime.sprite = UIGame10Root.GetInstance().redTimeCD[index % 10];
         }
         else {
             mTime.sprite = mTimeNums[index % 10];

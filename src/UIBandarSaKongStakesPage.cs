@@ -215,9 +215,9 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
         mCloseBtn.onClick.AddListener(ClosePage);
         mClear.onClick.AddListener(ClearData);
         mConfirm.onClick.AddListener(ConfirmButton);
-        // Only the landscape layout wires up the subtract button.
         mScrollbar.onValueChanged.AddListener(HandleScorllBarEvent);
         mAddBtn.onClick.AddListener(HandleAddEvent);
+        mSubBtn.onClick.AddListener(HandleSubEvent);
 
         mCloseBtn_v.onClick.AddListener(ClosePage);
         mClear_v.onClick.AddListener(ClearData);

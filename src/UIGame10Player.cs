@@ -692,7 +692,7 @@ public class UIGame10Player : MonoBehaviour
         {
             Debug.Log("钱数太少坐不下去");
 
-            UIGame8Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame10Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
         }
         else
         {

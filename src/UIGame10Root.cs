@@ -67,7 +67,7 @@ public class UIGame10Root : MonoBehaviour
     [SerializeField] private GameObject FeeCoin;
     [SerializeField] private GameObject ImgChip;
     [SerializeField] private Sprite[] CD;
-    [SerializeField] private Sprite[] redTimeCD;
+    [SerializeField] public Sprite[] redTimeCD;
     [SerializeField] private Image TimeCD;
     [SerializeField] private Button ShowCard;
     [SerializeField] private Sprite[] See;
@@ -128,9 +128,9 @@ public class UIGame10Root : MonoBehaviour
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
             .SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
             .SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 
@@ -340,9 +340,9 @@ public class UIGame10Root : MonoBehaviour
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
                 .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, HandleUpdateSitdownEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
-                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, HandleUpdateStandUpEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstance()
                 .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         }

@@ -511,7 +511,7 @@ public class UIGame11Player : MonoBehaviour {
         if (LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin < texasInfo.minGold)
         {
             Debug.Log("钱数太少坐不下去");
-            UIGame8Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
+            UIGame11Root.GetInstance().ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_MONEY_NOT_ENOUGH));
             return;
         }
 
