@@ -67,7 +67,7 @@ public class UIGame10Root : MonoBehaviour
     [SerializeField] private GameObject FeeCoin;
     [SerializeField] private GameObject ImgChip;
     [SerializeField] private Sprite[] CD;
-    [SerializeField] private Sprite[] redTimeCD;
+    [SerializeField] public Sprite[] redTimeCD;
     [SerializeField] private Image TimeCD;
     [SerializeField] private Button ShowCard;
     [SerializeField] private Sprite[] See;
