@@ -72,6 +72,7 @@ public class GameManager : LMMonoSingleton<GameManager>
         LocManager.GetInstance().Init(); //多语言	
         LoginManager.GetInstance().Init();//登录
         LobbyManager.GetInstance().Init();//大厅
+        SoundManager.GetInstance().Init();
         CalcLocalGameSceneHave();
 
     }

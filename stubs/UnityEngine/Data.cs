@@ -1,5 +1,6 @@
 // A stand-in for the Unity engine: PlayerPrefs kept in a JSON file, Resources read from the
-// Resources folder beside the program (text assets only; other assets are absent), TextAsset,
+// Resources folder beside the program (text assets, and an empty sprite atlas where a .spriteatlas file
+// stands; other assets are absent), TextAsset,
 // and JsonUtility with Unity's rules over Newtonsoft.Json.
 using System;
 using System.Collections.Generic;
@@ -71,6 +72,7 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
+            if (path != null && systemTypeInstance.IsAssignableFrom(typeof(U2D.SpriteAtlas)) && File.Exists(Path.Combine(Root, path + ".spriteatlas"))) return new U2D.SpriteAtlas { name = Path.GetFileName(path) };
             if (path == null || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
             foreach (string ext in textExtensions)
             {

@@ -1,0 +1,178 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using com.CalriTia.StateMachine;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// A card game's room for the tests: the game server stand-in, the client started by Boot,
+/// logged in and entered in room 1 through LobbyManager as the program does it; the game's root
+/// and pages built as their scene and prefabs would hold them (each serialized reference a plain
+/// object holding the named children).
+/// </summary>
+sealed class CardTable : IDisposable
+{
+    public readonly GameServer.Server Server;
+    public readonly string GameId;
+    readonly string bundle;
+
+    public CardTable(string gameId)
+    {
+        GameId = gameId;
+        if (Environment.GetEnvironmentVariable("CARDS_LOG") != null) { StreamWriter w = new StreamWriter(Environment.GetEnvironmentVariable("CARDS_LOG")) { AutoFlush = true }; Console.SetOut(w); Console.SetError(w); } // DEBUG
+        Server = Online.Start();
+        // The game counts as downloaded once its bundle file is there.
+        bundle = Path.Combine(Application.persistentDataPath, "AssetBundles", gameId);
+        Directory.CreateDirectory(Path.GetDirectoryName(bundle));
+        File.WriteAllBytes(bundle, new byte[0]);
+        LMMonoSingleton<Boot>.GetInstance().LoadAssetBundle();
+        Online.LogIn(Server, "player", "secret");
+        LobbyManager.GetInstance().SendRoomEnter(gameId, "1", -1);
+        Until(() => CStateMachine.GetCurrentState() == CStateGame.s_stateName && SceneManager.GetActiveScene().name == gameId);
+    }
+
+    public GameServer.Account Account
+    {
+        get { return Server.World.Accounts["player"]; }
+    }
+
+    public static void Until(Func<bool> done)
+    {
+        if (!Frames.Until(done, 15f))
+        {
+            throw new TimeoutException();
+        }
+    }
+
+    /// <summary>The client's game messages with that subcmd that reached the server, for this game.</summary>
+    public int Sent(int subcmd)
+    {
+        return Server.Received.Count(m => m.Contains("\"gameid\":\"" + GameId + "\"") && m.Contains("\"subcmd\":" + subcmd + ","));
+    }
+
+    /// <summary>The client's messages of that lobby command that reached the server.</summary>
+    public int SentCmd(int cmd)
+    {
+        return Server.Received.Count(m => m.StartsWith("{\"cmd\":" + cmd + ","));
+    }
+
+    public void Dispose()
+    {
+        Server.Dispose();
+        NetworkManager.Close();
+        File.Delete(bundle);
+        EngineLoop.Reset();
+    }
+
+    public static T Field<T>(object target, string name)
+    {
+        for (Type type = target.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (field != null)
+            {
+                return (T)field.GetValue(target);
+            }
+        }
+        throw new MissingFieldException(target.GetType().Name, name);
+    }
+
+    public static void Click(object page, string button)
+    {
+        Field<Button>(page, button).onClick.Invoke();
+    }
+
+    /// <summary>
+    /// A root or page in a new object, its references filled (arrays with one entry for each of
+    /// count), each object holding the named children (paths with '/').
+    /// </summary>
+    public static T Build<T>(int count, params string[] children) where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T built = go.AddComponent<T>();
+        Fill(built, 0, count, children);
+        go.SetActive(true);
+        return built;
+    }
+
+    static void Fill(MonoBehaviour target, int depth, int count, string[] children)
+    {
+        for (Type type = target.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                Type fieldType = field.FieldType;
+                if ((!field.IsPublic && !field.IsDefined(typeof(SerializeField))) || field.IsStatic || field.GetValue(target) != null && !fieldType.IsArray)
+                {
+                    continue;
+                }
+                if (fieldType.IsArray && Plain(fieldType.GetElementType()))
+                {
+                    int length = fieldType.GetElementType() == typeof(Sprite) ? 64 : count;
+                    Array items = Array.CreateInstance(fieldType.GetElementType(), length);
+                    for (int i = 0; i < length; i++)
+                    {
+                        items.SetValue(Make(fieldType.GetElementType(), field.Name + i, target.transform, depth, count, children), i);
+                    }
+                    field.SetValue(target, items);
+                }
+                else if (Plain(fieldType) && (depth < 3 || fieldType.Assembly != typeof(LobbyManager).Assembly))
+                {
+                    field.SetValue(target, Make(fieldType, field.Name, target.transform, depth, count, children));
+                }
+            }
+        }
+    }
+
+    static object Generic(GameObject go, string method, Type type)
+    {
+        return typeof(GameObject).GetMethods().First(m => m.Name == method && m.IsGenericMethod && m.GetParameters().Length == 0).MakeGenericMethod(type).Invoke(go, null);
+    }
+
+    static bool Plain(Type type)
+    {
+        return type == typeof(GameObject) || type == typeof(Sprite) || typeof(Component).IsAssignableFrom(type);
+    }
+
+    static object Make(Type type, string name, Transform parent, int depth, int count, string[] children)
+    {
+        if (type == typeof(Sprite))
+        {
+            return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        }
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        go.transform.SetParent(parent, false);
+        foreach (string path in new[] { "" }.Concat(children))
+        {
+            Transform part = go.transform;
+            foreach (string step in path.Split('/').Where(s => s.Length > 0))
+            {
+                Transform next = part.Find(step) ?? new GameObject(step).transform;
+                next.SetParent(part, false);
+                part = next;
+            }
+            if (part.GetComponent<Image>() == null)
+            {
+                part.gameObject.AddComponent<Image>();
+                part.gameObject.AddComponent<Text>();
+                part.gameObject.AddComponent<Animator>();
+            }
+        }
+        object made = go;
+        if (type != typeof(GameObject))
+        {
+            made = Generic(go, "GetComponent", type) ?? Generic(go, "AddComponent", type);
+            if (made is MonoBehaviour script && type.Assembly == typeof(LobbyManager).Assembly)
+            {
+                Fill(script, depth + 1, count, children);
+            }
+        }
+        go.SetActive(true);
+        return made;
+    }
+}
