@@ -97,10 +97,9 @@ namespace UnityEngine
             delayedDestroy.Clear();
             nextFrame.Clear();
             SceneManager.ResetScenes();
-            Time.time = Time.realtimeSinceStartup = Time.fixedTime = 0f;
+            // Time goes on, as in the one process the game's static state lives in.
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
-            Time.frameCount = 0;
             Application.quitRequested = false;
         }
 

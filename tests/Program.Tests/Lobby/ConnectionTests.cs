@@ -13,8 +13,7 @@ public class ConnectionTests
         {
             world.LogIn("dan");
             int beats = world.Sent((int)ClientProto.command.CMD_HEARTBEAT).Length;
-            Frames.Run(180);
-            Assert.True(world.Sent((int)ClientProto.command.CMD_HEARTBEAT).Length > beats);
+            Assert.True(Frames.Until(() => world.Sent((int)ClientProto.command.CMD_HEARTBEAT).Length > beats));
 
             NetworkManager.ReSetIsGetData();
             var relogin = world.Await((int)ClientProto.command.CMD_RECONNECT_LOGIN, () => Frames.Run(360));
