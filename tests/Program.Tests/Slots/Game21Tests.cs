@@ -1,0 +1,74 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Birds Party (game 21): a square board of birds, six by six at most.</summary>
+public class Game21Tests
+{
+    static readonly string[] Birds = Enum.GetNames(typeof(BirdsPartyProto.enSymbolType));
+
+    [Fact]
+    public void A_spin_reaches_the_server_and_its_reply_sets_the_board()
+    {
+        using (SlotClient client = new SlotClient("21"))
+        {
+            Component root = SlotClient.Build(SlotClient.Class("Game21.UIGame21Root"), typeof(Image), new string[0]);
+            // Each bird an image in its cell; the animations of the 36 cells, then of the 30 leaves.
+            Image[] cells = InCells(36);
+            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteImg", cells);
+            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteImgV", InCells(36));
+            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScp", SlotClient.Many<UISpriteAnimation>(66));
+            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScpV", SlotClient.Many<UISpriteAnimation>(66));
+            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteRes", SlotClient.Sprites(Birds));
+            SlotClient.Set(root, "m_UIScp.m_ImageForLevel", Levels());
+            SlotClient.Set(root, "m_UIScp.m_ImageForLevelV", Levels());
+            foreach (string text in new[] { "m_SpinButtonScp.m_TopDesText", "m_SpinButtonScp.m_BotDesText", "m_SpinButtonScpV.m_TopDesText", "m_SpinButtonScpV.m_BotDesText" })
+            {
+                ((Text)SlotClient.Get(root, text)).gameObject.AddComponent<Shadow>();
+            }
+            SlotClient.Start(root);
+            BirdsPartyProto.SC_SUBS_GAME_START reply = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game21_EventArgs_GameMsg msg && msg.mStart != null) reply = msg.mStart;
+            });
+
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null);
+
+            Assert.True((int)client.Sent(1).Single()["iBet"] > 0);
+            foreach (BirdsPartyProto.SymbolInfo bird in reply.allSymbol)
+            {
+                Assert.Equal(Birds[bird.symbol - 1], cells[6 * bird.posx + bird.posy].sprite.name);
+            }
+        }
+    }
+
+    /// <summary>The backgrounds of the three levels and of the free game.</summary>
+    static IList Levels()
+    {
+        Type level = SlotClient.Class("Game21.UIGame21ForUI+ImageShowForLevel");
+        IList levels = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(level));
+        for (int i = 0; i < 4; i++)
+        {
+            object each = Activator.CreateInstance(level);
+            SlotClient.Set(each, "m_BgImg", new List<Image>());
+            levels.Add(each);
+        }
+        return levels;
+    }
+
+    static Image[] InCells(int count)
+    {
+        Image[] images = SlotClient.Many<Image>(count);
+        foreach (Image image in images)
+        {
+            image.transform.SetParent(new GameObject("cell").transform, false);
+        }
+        return images;
+    }
+}
