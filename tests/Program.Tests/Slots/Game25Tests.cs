@@ -1,0 +1,94 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Nostrum Gems (game 25): three reels of gems and a wheel of multipliers.</summary>
+public class Game25Tests
+{
+    static readonly string[] Gems = Enumerable.Range(1, 8).Select(i => "gem" + i).ToArray();
+
+    [Fact]
+    public void A_spin_and_its_stop_reach_the_server_and_the_reels_stop_on_the_reply()
+    {
+        using (SlotClient client = new SlotClient("25"))
+        {
+            UIGame25Root root = (UIGame25Root)SlotClient.Build(typeof(UIGame25Root), typeof(Image), new string[0]);
+            SlotClient.Take(root, "imgAni", 3);
+            SlotClient.Take(root, "imgAniS", 3);
+            // Each reel scrolls seven items, each an image of its gem.
+            foreach (string reels in new[] { "imgAni", "imgAniS" })
+            {
+                foreach (UIGame25ScrollItem reel in (UIGame25ScrollItem[])SlotClient.Get(root, reels))
+                {
+                    SlotClient.Set(reel, "item", Items(reel.transform, "Image"));
+                }
+            }
+            // The wheel's object is named as the prefab names it: its end tells the root that the round is over.
+            foreach (string wheel in new[] { "imgMulty", "imgMultyS" })
+            {
+                UIGame25MultyItem multy = (UIGame25MultyItem)SlotClient.Get(root, wheel);
+                multy.gameObject.name = wheel == "imgMulty" ? "SVEnd" : "SVEndS";
+                SlotClient.Set(multy, "item", Items(multy.transform, "ImageBk", "ImageBk/Image"));
+            }
+            // The bet buttons, each with its text.
+            foreach (Button coin in ((Button[])SlotClient.Get(root, "coinBtnList")).Concat((Button[])SlotClient.Get(root, "coinBtnListS")))
+            {
+                new GameObject("Text").AddComponent<Text>().transform.SetParent(coin.transform, false);
+            }
+            root.m_BothScrollIcon = SlotClient.Sprites(Gems);
+            // The wheel's six multipliers, each on its gem.
+            root.m_Gem = root.m_Multiple = SlotClient.Sprites("x1", "x2", "x3", "x5", "x10", "x20");
+            SlotClient.Start(root);
+            NostrumProto.SC_SUBS_GAME_START reply = null;
+            bool stopped = false;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game25_EventArgs_GameMsg msg)
+                {
+                    reply = reply ?? msg.mStart;
+                    stopped |= msg.iCmd == (int)NostrumProto.command.SUBS_HOLD_REEL;
+                }
+            });
+            Button screen = (Button)SlotClient.Get(root, "fullScrBtn");
+            GameObject spin = ((Component)SlotClient.Get(root, "btnSpin")).gameObject;
+
+            screen.onClick.Invoke();
+            client.Until(() => reply != null);
+            screen.onClick.Invoke();
+            client.Until(() => stopped);
+            SlotClient.Play(() => spin.activeSelf);
+
+            Assert.True((int)client.Sent(1).Single()["iBet"] > 0);
+            Assert.Single(client.Sent((int)NostrumProto.command.SUBS_HOLD_REEL));
+            UIGame25ScrollItem[] shown = (UIGame25ScrollItem[])SlotClient.Get(root, "imgAni");
+            for (int reel = 0; reel < 3; reel++)
+            {
+                // Items 2 to 4 of a reel stand in its window, top to bottom.
+                Transform[] items = (Transform[])SlotClient.Get(shown[reel], "item");
+                for (int row = 0; row < 3; row++)
+                {
+                    Assert.Equal(Gems[reply.iLineBolck[row].Symbol[reel] - 1], items[2 + row].Find("Image").GetComponent<Image>().sprite.name);
+                }
+            }
+        }
+    }
+
+    /// <summary>A reel's seven items, each holding the images at the given paths.</summary>
+    static Transform[] Items(Transform reel, params string[] images)
+    {
+        return Enumerable.Range(0, 7).Select(i =>
+        {
+            GameObject item = new GameObject("item" + i);
+            item.transform.SetParent(reel, false);
+            foreach (string path in images)
+            {
+                GameObject image = new GameObject(path.Split('/').Last());
+                image.transform.SetParent(path.Contains('/') ? item.transform.Find(path.Split('/')[0]) : item.transform, false);
+                image.AddComponent<Image>();
+            }
+            return item.transform;
+        }).ToArray();
+    }
+}
