@@ -16,6 +16,8 @@ namespace GameServer.Games
 		/// <summary>A room type travels as type * 1000 + jackpot.</summary>
 		const int RoomTypeKey = 1000;
 		static readonly int[] BetSteps = { 1, 2, 5, 10 };
+		/// <summary>What each hand pays, in bets, by its type (enTPCardType 1 to 12); the table lists all twelve.</summary>
+		static readonly int[] Pays = { 1, 1, 3, 5, 7, 10, 10, 60, 120, 200, 500, 500 };
 
 		sealed class Seat
 		{
@@ -96,7 +98,7 @@ namespace GameServer.Games
 			{
 				gameUniqueId = Of(session).Periode, gameStatus = enGameState.enGameState_Init, logicSeq = session.LogicSeq, roomType = 1,
 				betCnt = Of(session).Bet, betArry = BetSteps, localJackpotScore = local, onlineJackpotScore = online,
-				gameOddsList = new SuperDragonProto.GameOddsUnit[0], sceneInfo = "", lastSubMessage = "", mLastHoldMsg = "",
+				gameOddsList = Pays.Select((odds, i) => new SuperDragonProto.GameOddsUnit { type = i + 1, odds = odds }).ToArray(), sceneInfo = "", lastSubMessage = "", mLastHoldMsg = "",
 			};
 		}
 

@@ -70,6 +70,12 @@ sealed class SlotClient : IDisposable
     /// </summary>
     public static Component Build(Type type, Type cell, string[] without, params (string name, Type type)[] children)
     {
+        return Build(type, cell, without, null, children);
+    }
+
+    /// <summary>As Build, with what the prefab holds beyond that added by prepare before the root wakes.</summary>
+    public static Component Build(Type type, Type cell, string[] without, Action<Component> prepare, params (string name, Type type)[] children)
+    {
         // Built inactive, so it wakes with its fields set, as a prefab's instance does.
         GameObject go = new GameObject(type.Name);
         go.SetActive(false);
@@ -78,6 +84,7 @@ sealed class SlotClient : IDisposable
         leftEmpty = without;
         named = children;
         Fill(root, 0);
+        prepare?.Invoke(root);
         go.SetActive(true);
         return root;
     }

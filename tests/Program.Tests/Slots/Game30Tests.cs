@@ -1,0 +1,140 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Five Joker (game 30): video poker, its cards drawn as a fruit (the suit) under a number (the rank).</summary>
+public class Game30Tests
+{
+    static readonly string[] Fruits = { "cherry", "lemon", "plum", "melon", "joker" };
+    static readonly string[] Ranks = Enumerable.Range(1, 13).Select(r => "rank" + r).ToArray();
+
+    [Fact]
+    public void A_deal_and_the_draw_after_a_hold_reach_the_server_and_their_cards_are_shown()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_GAME_START deal = null;
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    deal = deal ?? msg.mGameStart;
+                    draw = draw ?? msg.mHoldCard;
+                }
+            });
+            Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
+            Func<bool> turned = () => !(bool)SlotClient.Get(root, "mCardR");
+
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => deal != null);
+            SlotClient.Play(turned);
+            AssertShown(cards, deal.cardList);
+            // Hold the second and fourth cards, then draw.
+            cards[1].GetComponent<Button>().onClick.Invoke();
+            cards[3].GetComponent<Button>().onClick.Invoke();
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => draw != null);
+            SlotClient.Play(turned);
+
+            Assert.Equal(new[] { 1, 3 }, client.Sent((int)JokerPokerProto.command.SUBS_HOLD_CARD).Single()["holdCardIndexList"].ToObject<int[]>());
+            Assert.Equal(deal.cardList[1], draw.cardList[1]);
+            Assert.Equal(deal.cardList[3], draw.cardList[3]);
+            AssertShown(cards, draw.cardList);
+        }
+    }
+
+    static void AssertShown(GameObject[] cards, int[] dealt)
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            // A card is its suit times 16 plus its rank (1 to 13).
+            Assert.Equal(Fruits[dealt[i] / 16], cards[i].transform.Find("poker").GetComponent<Image>().sprite.name);
+            Assert.Equal(Ranks[dealt[i] % 16 - 1], cards[i].transform.Find("ImageA").GetComponent<Image>().sprite.name);
+        }
+    }
+
+    /// <summary>
+    /// The table as its prefab holds it: the root, and the card faces' script beside it, both
+    /// over the same five cards (and five more for the other orientation).
+    /// </summary>
+    static UIGame30Root Table(out GameObject[] cards)
+    {
+        GameObject[] across = Enumerable.Range(0, 5).Select(i => Card("card" + i)).ToArray();
+        GameObject[] upright = Enumerable.Range(0, 5).Select(i => Card("cardS" + i)).ToArray();
+        Component faces = SlotClient.Build(typeof(UIGame30SitchFruits), typeof(Image), new string[0]);
+        SlotClient.Set(faces, "gameCardH", across);
+        SlotClient.Set(faces, "gameCardS", upright);
+        SlotClient.Set(faces, "animCardH", Enumerable.Range(0, 5).Select(i => Card("anim" + i)).ToArray());
+        SlotClient.Set(faces, "animCardS", Enumerable.Range(0, 5).Select(i => Card("animS" + i)).ToArray());
+        SlotClient.Set(faces, "fruits", SlotClient.Sprites(Fruits));
+        SlotClient.Set(faces, "cardNums", SlotClient.Sprites(Ranks));
+        foreach (string button in new[] { "switchPicH", "switchPicS" })
+        {
+            Thing("Image", ((Component)SlotClient.Get(faces, button)).transform);
+        }
+
+        UIGame30Root root = (UIGame30Root)SlotClient.Build(typeof(UIGame30Root), typeof(Image), new string[0], table =>
+        {
+            SlotClient.Set(table, "fiveHold", across.Select(c => c.GetComponent<Button>()).ToArray());
+            SlotClient.Set(table, "fiveHoldS", upright.Select(c => c.GetComponent<Button>()).ToArray());
+            // The pay table's twelve rows, each a name and a number.
+            foreach (string rows in new[] { "cardTypeOdds", "cardTypeOddsS" })
+            {
+                SlotClient.Set(table, rows, Enumerable.Range(0, 12).Select(i => Thing("row" + i, null, "num", "name", "Image")).ToArray());
+            }
+            Thing("TextNum", table.transform);
+            Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrw")).transform);
+            Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrwS")).transform);
+            // The periode stands on a panel of its own, which hides while there is none.
+            foreach (string periode in new[] { "roomP", "roomPS" })
+            {
+                ((Component)SlotClient.Get(table, periode)).transform.SetParent(Thing(periode + "Panel", table.transform).transform, false);
+            }
+            // The bet list holds only the bet buttons.
+            foreach (string list in new[] { "oddsContainer", "oddsContainerS" })
+            {
+                Transform container = ((GameObject)SlotClient.Get(table, list)).transform;
+                for (int i = 0; i < container.childCount; i++)
+                {
+                    container.GetChild(i).gameObject.AddComponent<Button>();
+                }
+            }
+            foreach (Image image in (Image[])SlotClient.Get(table, "clickCard"))
+            {
+                image.gameObject.AddComponent<Button>();
+            }
+        });
+        root.bigCard = SlotClient.Sprites(Enumerable.Range(0, 54).Select(i => "card" + i).ToArray());
+        SlotClient.Start(root);
+        cards = across;
+        return root;
+    }
+
+    /// <summary>A card: a button on its frame, with its face, back, number and hold mark.</summary>
+    static GameObject Card(string name)
+    {
+        GameObject card = Thing(name, null, "poker", "Card_back", "ImageA", "ImageC", "Button");
+        card.AddComponent<Button>();
+        Thing("Text", card.transform.Find("ImageC"));
+        return card;
+    }
+
+    /// <summary>An image with a text and an outline, holding others by name.</summary>
+    static GameObject Thing(string name, Transform parent, params string[] children)
+    {
+        GameObject thing = new GameObject(name);
+        thing.transform.SetParent(parent, false);
+        thing.AddComponent<Image>();
+        thing.AddComponent<Text>();
+        thing.AddComponent<Outline>();
+        foreach (string child in children)
+        {
+            Thing(child, thing.transform);
+        }
+        return thing;
+    }
+}
