@@ -1,4 +1,4 @@
-// A stand-in for the game's server: Five Joker video poker (game "30"). It deals five cards from a shuffled deck and replaces the ones not held; it ranks no hand, so a round pays nothing. The gamble draws a card: high (8 to K) or low (A to 7) as guessed doubles the stake.
+// A stand-in for the game's server: Five Joker video poker (game "30"). It deals five cards from a shuffled deck (no jokers) and replaces the ones not held; the hand then drawn pays its pay-table odds times the bet, which the player saves or gambles. The gamble draws a card: high (8 to K) or low (A to 7) as guessed doubles the stake.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,8 @@ namespace GameServer.Games
 		readonly Dictionary<long, JArray> logs = new Dictionary<long, JArray>();
 		long nextPeriode = 1000;
 		long local = 10000, online = 100000;
+		/// <summary>The shuffle and the gamble's draw; a test may seed it.</summary>
+		public Random Cards = new Random();
 
 		public Game30() : base("30")
 		{
@@ -126,10 +128,13 @@ namespace GameServer.Games
 						{
 							return false;
 						}
+						// A win left unsaved is saved when the next hand is dealt.
+						Win(world, session, seat.Gamble);
+						seat.Gamble = 0;
 						seat.Bet = bet;
 						seat.Periode = ++nextPeriode;
 						// Cards are suit * 16 + rank, rank 1 (A) to 13 (K).
-						seat.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(rank => suit * 16 + rank)).OrderBy(c => Random.Next()).ToList();
+						seat.Deck = Enumerable.Range(0, 4).SelectMany(suit => Enumerable.Range(1, 13).Select(rank => suit * 16 + rank)).OrderBy(c => Cards.Next()).ToList();
 						seat.Cards = Take(seat, 5);
 						Log(session, seat, "deal", 0);
 						Reply(session, subcmd, new SC_SUBS_GAME_START { cardList = seat.Cards, iBet = bet, allPacketJetton = session.Account.Balance, periode = seat.Periode, localJackpotScore = local, onlineJackpotScore = online, logicSeq = session.NextLogicSeq() });
@@ -149,8 +154,12 @@ namespace GameServer.Games
 								seat.Cards[i] = Take(seat, 1)[0];
 							}
 						}
-						Log(session, seat, "hold", 0);
-						Reply(session, subcmd, new SC_SUBS_HOLD_CARD { cardList = seat.Cards, clientHoldSeq = hold, winCardList = new int[0], gambleButton = new int[0], iBet = seat.Bet, allPacketJetton = session.Account.Balance, periode = seat.Periode, localJackpotScore = local, onlineJackpotScore = online, logicSeq = session.NextLogicSeq() });
+						int[] winning;
+						int type = Rank(seat.Cards, out winning);
+						seat.Gamble = type == 0 ? 0 : (long)seat.Bet * Pays[type - 1];
+						Log(session, seat, "hold", (int)seat.Gamble);
+						// A win may be gambled at the normal stake (enGambleBetType 1).
+						Reply(session, subcmd, new SC_SUBS_HOLD_CARD { cardList = seat.Cards, clientHoldSeq = hold, winCardList = winning, winCardType = type, iWinScore = seat.Gamble, gambleButton = type == 0 ? new int[0] : new[] { 1 }, iBet = seat.Bet, allPacketJetton = session.Account.Balance, periode = seat.Periode, localJackpotScore = local, onlineJackpotScore = online, logicSeq = session.NextLogicSeq() });
 						seat.Cards = new int[0];
 						return true;
 					}
@@ -159,7 +168,7 @@ namespace GameServer.Games
 					return true;
 				case command.SUBS_GAMBLE_SELECT:
 					{
-						int card = Random.Next(4) * 16 + Random.Next(1, 14);
+						int card = Cards.Next(4) * 16 + Cards.Next(1, 14);
 						bool big = card % 16 >= 8;
 						seat.Gamble = big == Read<CS_SUBS_GAMBLE_SELECT>(payload).IsBig ? seat.Gamble * 2 : 0;
 						seat.CardHistory.Add(card);
@@ -180,6 +189,45 @@ namespace GameServer.Games
 					return true;
 			}
 			return false;
+		}
+
+		/// <summary>
+		/// The hand's type (enTPCardType; 0 pays nothing) and the cards that make it. A card is
+		/// suit * 16 + rank, the ace 1; a straight runs A to 5 up to 10 to A.
+		/// </summary>
+		static int Rank(int[] cards, out int[] winning)
+		{
+			int[] ranks = cards.Select(c => c % 16).OrderBy(r => r).ToArray();
+			bool flush = cards.All(c => c / 16 == cards[0] / 16);
+			bool royal = ranks.SequenceEqual(new[] { 1, 10, 11, 12, 13 });
+			bool straight = royal || (ranks.Distinct().Count() == 5 && ranks[4] - ranks[0] == 4);
+			IGrouping<int, int>[] sets = cards.GroupBy(c => c % 16).Where(g => g.Count() > 1).OrderByDescending(g => g.Count()).ToArray();
+			int largest = sets.Length > 0 ? sets[0].Count() : 1;
+			// A hand of five cards pays with all five; a set pays with the cards of its sets.
+			winning = cards;
+			if (straight && flush)
+			{
+				return (int)(royal ? enTPCardType.CT_5STRAIGHT_FLUSH_RROYAL : enTPCardType.CT_5STRAIGHT_FLUSH);
+			}
+			if (largest == 3 && sets.Length == 2)
+			{
+				return (int)enTPCardType.CT_FULL_HOUSE;
+			}
+			if (flush || straight)
+			{
+				return (int)(flush ? enTPCardType.CT_5FLUSH : enTPCardType.CT_5STRAIGHT);
+			}
+			winning = sets.SelectMany(g => g).ToArray();
+			enTPCardType type = largest == 4 ? enTPCardType.CT_4T_SINGLE
+				: largest == 3 ? enTPCardType.CT_3T
+				: sets.Length == 2 ? enTPCardType.CT_TWO_PAIR
+				: sets.Length == 1 && sets[0].Key == 1 ? enTPCardType.CT_ACE_PAIR
+				: enTPCardType.CT_NORMAL;
+			if (type == enTPCardType.CT_NORMAL)
+			{
+				winning = new int[0];
+			}
+			return (int)type;
 		}
 
 		static int[] Take(Seat seat, int count)

@@ -47,6 +47,80 @@ public class Game30Tests
         }
     }
 
+    [Fact]
+    public void A_winning_hand_is_gambled_and_the_gamble_ends_with_its_stake_taken()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            // This shuffle draws two pair (tens and kings) when no card is held, then a nine in the gamble.
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(1);
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START start = null;
+            JokerPokerProto.SC_SUBS_GAMBLE_SELECT guess = null;
+            bool ended = false;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    draw = draw ?? msg.mHoldCard;
+                    start = start ?? msg.mSelectStart;
+                    guess = guess ?? msg.mSelect;
+                    ended |= msg.iCmd == (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
+                }
+            });
+            Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
+            Button gamble = (Button)SlotClient.Get(root, "btnGmable");
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => (bool)SlotClient.Get(root, "isDeal"));
+            SlotClient.Play(() => !(bool)SlotClient.Get(root, "mCardR"));
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => draw != null);
+            SlotClient.Play(() => gamble.gameObject.activeSelf);
+            Assert.Equal((int)JokerPokerProto.enTPCardType.CT_TWO_PAIR, draw.winCardType);
+            // The scene's page root, under which the gamble page is pushed.
+            new GameObject("DyUIRoot");
+            UIGame30Gamble page = LotteryUi.Push(GamblePage(), UGUITools.S_GAME30_5JOKERGAMBLE);
+
+            gamble.onClick.Invoke();
+            client.Until(() => start != null);
+            Assert.Equal(draw.iWinScore.ToString(), ((Text)SlotClient.Get(page, "txtGambleAmountS")).text);
+            ((Button)SlotClient.Get(page, "btnBig")).onClick.Invoke();
+            client.Until(() => guess != null);
+            SlotClient.Play(() => ((GameObject)SlotClient.Get(page, "myWin")).activeSelf);
+            Image shown = ((GameObject)SlotClient.Get(page, "myCard")).transform.Find("0").GetComponent<Image>();
+            Assert.Equal("card" + (guess.cardValue / 16 * 13 + guess.cardValue % 16), shown.sprite.name);
+            // The guess won (a nine is high), so the stake is taken with the back button.
+            Assert.True(guess.bPlayNext);
+            ((Button)SlotClient.Get(page, "btnBack")).onClick.Invoke();
+            client.Until(() => ended);
+
+            Assert.Equal(draw.iWinScore, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START).Single()["iBet"]);
+            Assert.Equal(guess.GambleAmount, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW).Single()["iBet"]);
+            Assert.NotEqual(UGUITools.S_GAME30_5JOKERGAMBLE, UGUITools.GetTopStackName());
+        }
+    }
+
+    /// <summary>The gamble page as its prefab holds it: the drawn card's face "0" over its back "1".</summary>
+    static UIGame30Gamble GamblePage()
+    {
+        return (UIGame30Gamble)SlotClient.Build(typeof(UIGame30Gamble), typeof(Image), new string[0], page =>
+        {
+            SlotClient.Set(page, "imgCard", SlotClient.Sprites(Enumerable.Range(0, 53).Select(i => "small" + i).ToArray()));
+            foreach (string card in new[] { "myCard", "myCardS" })
+            {
+                Thing("0", ((GameObject)SlotClient.Get(page, card)).transform);
+                Thing("1", ((GameObject)SlotClient.Get(page, card)).transform);
+            }
+            foreach ((string button, string text) stake in new[] { ("btnHalfBet", "TextHalf"), ("btnHalfBetS", "TextHalf"), ("btnDoubleBet", "TextDou"), ("btnDoubleBetS", "TextDou") })
+            {
+                Transform button = ((Component)SlotClient.Get(page, stake.button)).transform;
+                Thing(stake.text, button);
+                Thing("TextBet", button);
+            }
+        });
+    }
+
     static void AssertShown(GameObject[] cards, int[] dealt)
     {
         for (int i = 0; i < 5; i++)
@@ -88,6 +162,10 @@ public class Game30Tests
             }
             Thing("TextNum", table.transform);
             Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrw")).transform);
+            // The banner of the winning hand, one title for each hand type.
+            Thing("WIN", ((GameObject)SlotClient.Get(table, "winCardType")).transform);
+            Thing("WIN", ((GameObject)SlotClient.Get(table, "winCardTypeS")).transform);
+            SlotClient.Set(table, "txtType", SlotClient.Sprites(Enum.GetNames(typeof(JokerPokerProto.enTPCardType))));
             Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrwS")).transform);
             // The periode stands on a panel of its own, which hides while there is none.
             foreach (string periode in new[] { "roomP", "roomPS" })
