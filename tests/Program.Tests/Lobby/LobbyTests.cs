@@ -69,4 +69,78 @@ public class LobbyTests
             Assert.True(Frames.Until(() => LoginManager.GetInstance().GetAccountBaseInfo().coin == 777));
         }
     }
+
+    // The quick-seat page asks for the open tables and its search seats the player at one, which
+    // enters the game.
+    [Fact]
+    public void QuickSeatEntersAnOpenTable()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("ida");
+            UIQuickSeatPage page = LobbyWorld.Page<UIQuickSeatPage>("mTableLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(5),
+                "mPlayerLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(8), "mSpeedLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(2));
+            page.OpenQuickSeatPage("4");
+            Assert.True(Frames.Until(() => LobbyManager.GetInstance().mQuickSeatInfo != null));
+            ((UnityEngine.UI.Button)LobbyWorld.Get(page, "mSearchBtn")).onClick.Invoke();
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            Assert.Equal("4", LobbyManager.GetInstance().roomEnterBody.gameid);
+        }
+    }
+
+    // The winners page asks for the Texas jackpot winners; the room page's landscape copy asks
+    // for the player counts and jackpot of its tier every 10 s.
+    [Fact]
+    public void TheWinnersPageAndThePlayerCountsAreQueried()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("jim");
+            UIJackpotPage winners = LobbyWorld.Page<UIJackpotPage>("mTapBar", LobbyWorld.Tabs<UnityEngine.Transform>(4),
+                "mTexasItemButton", LobbyWorld.Tabs<UnityEngine.UI.Button>(1, "Value")[0], "mDuominoButton", LobbyWorld.Tabs<UnityEngine.UI.Button>(1, "Value")[0]);
+            winners.OpenJackpotPage();
+            Assert.True(Frames.Until(() => LobbyWorld.Get(winners, "mShowData") != null));
+
+            UIRoomPage room = LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5));
+            room.gameObject.name = "RoomPageH";
+            room.OpenRoomPage("4", 1);
+            var counts = (EventArgs_PlayerCountAndJackPot)LobbyWorld.Event(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, () => Frames.Run(11 * 60));
+            Assert.Equal(world.Server.World.Jackpot, counts.mPlayerCountAndJackpotPushRes.body.jackpotCoin);
+            Assert.Equal(3, (int)world.Sent((int)command.CMD_QUERY_ROOMPLAYERCOUNT)[0]["body"]["roomtype"]);
+        }
+    }
+
+    // A broadcast and a big-win marquee from the server are queued for the lobby's ticker, which
+    // scrolls the first.
+    [Fact]
+    public void BroadcastsAndMarqueesAreQueuedForTheTicker()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("kim");
+            world.Server.Push("{\"cmd\":48,\"body\":{\"msg\":\"0Welcome\"}}");
+            world.Server.Push("{\"cmd\":27,\"body\":{\"tmpId\":208,\"gameid\":\"0\",\"szParamList\":[\"lee\",\"7\",\"5000\"]}}");
+            Assert.True(Frames.Until(() => LobbyManager.GetInstance().msgQueue.Count == 2));
+
+            UIBroadcastForVertical ticker = LobbyWorld.Page<UIBroadcastForVertical>("mCurGameId", "0");
+            Frames.Run(10);
+            Assert.Equal("Welcome", ((UnityEngine.UI.Text)LobbyWorld.Get(ticker, "m_ValueTextH")).text);
+            Assert.Equal("0" + LocManager.GetInstance().GetText(enLanguage.KEY_MARQUEE_MSG_WINBIG) + "^", LobbyManager.GetInstance().msgQueue.Peek());
+        }
+    }
+
+    // The history page asks for the Texas rounds and lists them.
+    [Fact]
+    public void TheHistoryPageListsThePlayersRounds()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("lou");
+            world.Server.World.Accounts["lou"].History["4"] = new List<string> { "{}" };
+            UIHistoryPage page = LobbyWorld.Page<UIHistoryPage>();
+            var history = (EventArgs_GameHistory)LobbyWorld.Event(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, page.OpenHistoryPage);
+            Assert.Single(history.historyList);
+        }
+    }
 }

@@ -146,15 +146,20 @@ sealed class LobbyWorld : IDisposable
         return depth == 0 ? Fill(type, name, depth + 1, new object[0]) : null;
     }
 
-    /// <summary>Stand-in tab buttons, each with the "Image" and "Text" children the pages look for.</summary>
-    public static T[] Tabs<T>(int count) where T : Component
+    /// <summary>
+    /// Stand-in tab buttons, each with the children the pages look for ("Image" and "Text" unless
+    /// named), every child holding a Text.
+    /// </summary>
+    public static T[] Tabs<T>(int count, params string[] children) where T : Component
     {
         T[] tabs = new T[count];
         for (int i = 0; i < count; i++)
         {
-            tabs[i] = Add<T>(i.ToString());
-            new GameObject("Image").transform.SetParent(tabs[i].transform);
-            Add<Text>("Text").transform.SetParent(tabs[i].transform);
+            tabs[i] = typeof(T) == typeof(Transform) ? (T)(Component)Add<Button>(i.ToString()).transform : Add<T>(i.ToString());
+            foreach (string child in children.Length > 0 ? children : new[] { "Image", "Text" })
+            {
+                Add<Text>(child).transform.SetParent(tabs[i].transform);
+            }
         }
         return tabs;
     }
