@@ -387,6 +387,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
     #region 改变密码
     private void HandChangePasswordEvent(JsonMessage jsonMsg) {
+        // Both handlers are registered for CMD_CHANGE_PASSWD and the later one replaces the
+        // first, so the saving of the new password is run from here.
+        HandChangePWDEvent(jsonMsg);
         UGUITools.Pop(UGUITools.S_WAITPAGE);
         if ( jsonMsg != null ) {
             SC_CMD_CHANGE_PASSWD info = jsonMsg.Parse<SC_CMD_CHANGE_PASSWD>();
