@@ -30,6 +30,8 @@ sealed class LobbyWorld : IDisposable
         PlayerPrefs.SetInt(GameConfig.SETTING_MUSIC, 0);
         PlayerPrefs.SetInt(GameConfig.SETTING_SOUND, 0);
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, "EN");
+        PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
+        PlayerPrefs.SetString("TIME_CLICL_WITHDRAW", "0");
         NetworkManager.Close();
         NetworkManager.mStrServerIp = string.Empty;
         CStateMachine.Clear();
@@ -147,15 +149,17 @@ sealed class LobbyWorld : IDisposable
     }
 
     /// <summary>
-    /// Stand-in tab buttons, each with the children the pages look for ("Image" and "Text" unless
-    /// named), every child holding a Text.
+    /// Stand-in tab buttons named by their index under one bar, each with the children the pages
+    /// look for ("Image" and "Text" unless named), every child holding a Text.
     /// </summary>
     public static T[] Tabs<T>(int count, params string[] children) where T : Component
     {
         T[] tabs = new T[count];
+        Transform bar = Add<Image>("Bar").transform;
         for (int i = 0; i < count; i++)
         {
             tabs[i] = typeof(T) == typeof(Transform) ? (T)(Component)Add<Button>(i.ToString()).transform : Add<T>(i.ToString());
+            tabs[i].transform.SetParent(bar);
             foreach (string child in children.Length > 0 ? children : new[] { "Image", "Text" })
             {
                 Add<Text>(child).transform.SetParent(tabs[i].transform);
