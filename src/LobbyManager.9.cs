@@ -674,7 +674,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                     mBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.",MoneyConvert.GetThousandsSeparator(info.addMoney)), delegate (enBoxType type) {
                         // StoreBuySuccess is raised only when the player closes the success box,
                         // not when the purchase arrives.
-                        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, null);
+                        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, new EventArgs_StoreAddChips { addMoney = info.addMoney, balance = info.balance });
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                     });
                 }

@@ -168,6 +168,24 @@ sealed class LobbyWorld : IDisposable
         return tabs;
     }
 
+    /// <summary>
+    /// A message box on top of the screen stack, where UGUITools.Push(S_MESSAGEBOX) finds it as if
+    /// its prefab had been loaded; its OK and Cancel buttons hold localized labels.
+    /// </summary>
+    public static UIMessageBoxPage Box()
+    {
+        Button[] labelled = new Button[2];
+        for (int i = 0; i < 2; i++)
+        {
+            labelled[i] = Add<Button>();
+            Add<Text>("Label").gameObject.AddComponent<UGUILocText>().transform.SetParent(labelled[i].transform);
+        }
+        UIMessageBoxPage box = Page<UIMessageBoxPage>("mOkButton", labelled[0], "mCancelButton", labelled[1]);
+        box.gameObject.name = UGUITools.S_MESSAGEBOX;
+        ((List<GameObject>)typeof(UGUITools).GetField("mUIStack", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(box.gameObject);
+        return box;
+    }
+
     public static object Get(object target, string field)
     {
         return Field(target.GetType(), field).GetValue(target);
