@@ -37,6 +37,8 @@ public class Boot : LMMonoSingleton<Boot>
             return;
         }
         mStarted = true;
+        // The launch scene is left for Logo at once; Boot drives every frame after it.
+        DontDestroyOnLoad(gameObject);
         // The launch scene's sound object: the music channel and the two effect channels, then its clips.
         SoundManager sound = SoundManager.GetInstance();
         if (sound.GetComponent<AudioSource>() == null)
