@@ -60,7 +60,7 @@ namespace GameServer.Games
 			return 0;
 		}
 
-		/// <summary>The hand cards message of a step; Domino marks its first one.</summary>
+		/// <summary>The hand cards message of a step, with the whole hand dealt so far; Domino marks its first one.</summary>
 		protected virtual SC_SUBS_SEND_HAND_CARD HandCardMessage(List<int> cards, int step)
 		{
 			return new SC_SUBS_SEND_HAND_CARD { cardList = cards.ToArray() };
@@ -211,7 +211,7 @@ namespace GameServer.Games
 						}
 						round.Hands[member].AddRange(dealt);
 					}
-					SC_SUBS_SEND_HAND_CARD cards = HandCardMessage(dealt, round.Step);
+					SC_SUBS_SEND_HAND_CARD cards = HandCardMessage(round.Hands.ContainsKey(member) ? round.Hands[member] : dealt, round.Step);
 					cards.logicSeq = member.NextLogicSeq();
 					member.SendGame(Id, 1, cards);
 				}
@@ -350,7 +350,7 @@ namespace GameServer.Games
 		{
 			Round round;
 			rounds.TryGetValue(session.RoomId, out round);
-			SC_SUBS_GAME_STATUS status = new SC_SUBS_GAME_STATUS { logicSeq = session.LogicSeq, myAllPackageMoney = session.Account.Balance, curOpChair = -1, button = -1 };
+			SC_SUBS_GAME_STATUS status = new SC_SUBS_GAME_STATUS { logicSeq = session.LogicSeq, myAllPackageMoney = session.Account.Balance, curOpChair = -1, button = 0 };
 			status.chairStatusList = world.InRoom(Id, session.RoomId).Where(s => s.Chair >= 0).Select(s => new ChairStatus
 			{
 				charId = s.Chair, playerid = s.Account.Id, playerNickName = s.Account.NickName, bIsSet = true,

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -13,37 +14,62 @@ public class CardRoundTests
 {
     static readonly string[] TurnButtons = { "BetButton", "CheckButton", "CallButton", "FoldButton", "AllInButton", "RaiseButton" };
 
+    /// <summary>
+    /// Sits the player in chair 0 through the take-coin page, then, at each turn that the server
+    /// gives it, waits for the turn bar to open and checks (or calls) there, until the round is
+    /// kept in the history; returns what observe read at each turn.
+    /// </summary>
+    static List<int> CheckEveryTurn(CardTable table, MonoBehaviour turnBar, Func<int> observe)
+    {
+        Component[] items = CardTable.Field<Component[]>(turnBar, "mTurnOperTapArray");
+        for (int i = 0; i < TurnButtons.Length; i++)
+        {
+            items[i].name = TurnButtons[i];
+        }
+        Transform bar = CardTable.Field<Image>(turnBar, "mTurnRootImage").transform;
+        Frames.Run(2);
+        UITakeCoinPage take = CardTable.Build<UITakeCoinPage>(1, new string[0]);
+        Frames.Run(2);
+        take.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 1000, 1000000, table.GameId, "1", UITakeCoinPage.OPENTYPE_SITDOWN, 0, true);
+        CardTable.Click(take, "mBuyBtn");
+        List<int> seen = new List<int>();
+        while (!table.Account.History.ContainsKey(table.GameId))
+        {
+            CardTable.Until(() => table.Account.History.ContainsKey(table.GameId) || bar.localPosition.y == 0);
+            if (bar.localPosition.y == 0)
+            {
+                seen.Add(observe());
+                int sent = table.Sent(4);
+                EventTriggerListener.Get(items[1].gameObject.activeSelf ? items[1].gameObject : items[2].gameObject).OnPointerClick(null);
+                CardTable.Until(() => table.Sent(4) > sent);
+            }
+        }
+        return seen;
+    }
+
     [Fact]
     public void Texas_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
     {
         using (CardTable table = new CardTable("4"))
         {
-            UIGame4Root root = CardTable.Build<UIGame4Root>(9, "SelectPoker", "jiantou", "Text", "ImageBig", "Poker0", "Poker1", "touxiang");
-            UIGame4TurnBar turnBar = CardTable.Field<UIGame4TurnBar>(root, "mTurnBar");
-            UIGame4TurnBarItem[] items = CardTable.Field<UIGame4TurnBarItem[]>(turnBar, "mTurnOperTapArray");
-            for (int i = 0; i < TurnButtons.Length; i++)
-            {
-                items[i].name = TurnButtons[i];
-            }
-            Transform bar = CardTable.Field<Image>(turnBar, "mTurnRootImage").transform;
-            Frames.Run(2);
-            UITakeCoinPage take = CardTable.Build<UITakeCoinPage>(9);
-            Frames.Run(2);
-            take.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 1000, 1000000, "4", "1", UITakeCoinPage.OPENTYPE_SITDOWN, 0, true);
-            CardTable.Click(take, "mBuyBtn");
-            List<int> board = new List<int>();
-            while (!table.Account.History.ContainsKey("4"))
-            {
-                CardTable.Until(() => table.Account.History.ContainsKey("4") || bar.localPosition.y == 0);
-                if (bar.localPosition.y == 0)
-                {
-                    board.Add(CardTable.Field<List<int>>(root, "mPublicPokerList").Count);
-                    int sent = table.Sent(4);
-                    EventTriggerListener.Get(items[1].gameObject.activeSelf ? items[1].gameObject : items[2].gameObject).OnPointerClick(null);
-                    CardTable.Until(() => table.Sent(4) > sent);
-                }
-            }
+            UIGame4Root root = CardTable.Build<UIGame4Root>(9, new[] { "SelectPoker", "jiantou", "Text", "ImageBig", "Poker0", "Poker1", "touxiang" });
+            List<int> board = CheckEveryTurn(table, CardTable.Field<UIGame4TurnBar>(root, "mTurnBar"), () => CardTable.Field<List<int>>(root, "mPublicPokerList").Count);
             Assert.Equal(new[] { 0, 3, 4, 5 }, board);
+        }
+    }
+
+    [Fact]
+    public void Domino_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
+    {
+        using (CardTable table = new CardTable("5"))
+        {
+            UIGame5Root root = CardTable.Build<UIGame5Root>(7, new[] { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" }, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8));
+            List<int> hand = CheckEveryTurn(table, CardTable.Field<Game5.UIGame5TurnBar>(root, "mTurnBar"), () =>
+            {
+                Game5.UIGame5Player me = CardTable.Field<List<Game5.UIGame5Player>>(root, "mGamePlayerList")[0];
+                return CardTable.Field<List<int>>(CardTable.Field<Game5.UIGame5PlayerPoker>(me, "mUIGame4PlayerPokerGame"), "mCurHandCard").Count;
+            });
+            Assert.Equal(new[] { 3, 4 }, hand);
         }
     }
 }

@@ -87,17 +87,27 @@ sealed class CardTable : IDisposable
 
     /// <summary>
     /// A root or page in a new object, its references filled (arrays with one entry for each of
-    /// count), each object holding the named children (paths with '/').
+    /// count, or the length given for the field), each object holding the named children (paths
+    /// with '/').
     /// </summary>
-    public static T Build<T>(int count, params string[] children) where T : MonoBehaviour
+    public static T Build<T>(int count, string[] children, params (string field, int length)[] lengths) where T : MonoBehaviour
     {
+        CardTable.lengths = lengths.ToDictionary(l => l.field, l => l.length);
         GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
+        go.transform.SetParent(new GameObject("Canvas").transform, false);
         T built = go.AddComponent<T>();
+        root = built;
         Fill(built, 0, count, children);
         go.SetActive(true);
         return built;
     }
+
+    /// <summary>The root or page being built: its parts' references to it point at it.</summary>
+    static MonoBehaviour root;
+
+    /// <summary>The arrays (by field name) that the prefab holds with another length than count.</summary>
+    static System.Collections.Generic.Dictionary<string, int> lengths;
 
     static void Fill(MonoBehaviour target, int depth, int count, string[] children)
     {
@@ -110,17 +120,22 @@ sealed class CardTable : IDisposable
                 {
                     continue;
                 }
-                if (fieldType.IsArray && Plain(fieldType.GetElementType()))
+                Type element = fieldType.IsArray ? fieldType.GetElementType() : fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) ? fieldType.GetGenericArguments()[0] : null;
+                if (element != null && Plain(element))
                 {
-                    int length = fieldType.GetElementType() == typeof(Sprite) ? 64 : count;
-                    Array items = Array.CreateInstance(fieldType.GetElementType(), length);
+                    int length = lengths.ContainsKey(field.Name) ? lengths[field.Name] : element == typeof(Sprite) ? 64 : count;
+                    Array items = Array.CreateInstance(element, length);
                     for (int i = 0; i < length; i++)
                     {
-                        items.SetValue(Make(fieldType.GetElementType(), field.Name + i, target.transform, depth, count, children), i);
+                        items.SetValue(Make(element, field.Name + i, target.transform, depth, count, children), i);
                     }
-                    field.SetValue(target, items);
+                    field.SetValue(target, fieldType.IsArray ? items : Activator.CreateInstance(fieldType, items));
                 }
-                else if (Plain(fieldType) && (depth < 3 || fieldType.Assembly != typeof(LobbyManager).Assembly))
+                else if (fieldType != typeof(MonoBehaviour) && fieldType.IsInstanceOfType(root))
+                {
+                    field.SetValue(target, target == root ? null : root);
+                }
+                else if (Plain(fieldType) && (depth < 4 || fieldType.Assembly != typeof(LobbyManager).Assembly))
                 {
                     field.SetValue(target, Make(fieldType, field.Name, target.transform, depth, count, children));
                 }
@@ -159,8 +174,9 @@ sealed class CardTable : IDisposable
             if (part.GetComponent<Image>() == null)
             {
                 part.gameObject.AddComponent<Image>();
-                part.gameObject.AddComponent<Text>();
+                part.gameObject.AddComponent<Text>().text = "0";
                 part.gameObject.AddComponent<Animator>();
+                part.gameObject.AddComponent<ParticleSystem>();
             }
         }
         object made = go;

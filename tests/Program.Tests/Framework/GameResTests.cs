@@ -11,11 +11,11 @@ public class GameResTests
     {
         EngineLoop.Reset();
         GameRes.GetInstance().LoadData<Language, LanguageItem>("language", false, false);
-        GameRes.GetInstance().LoadData<Language_Domino, Language_DominoItem>("language_domino", false, false);
+        GameRes.GetInstance().LoadData<DominoSound, DominoSoundItem>("Domino99Sound", false, false);
 
         LanguageItem row = GameRes.GetInstance().GetData<LanguageItem>().Find(x => x.mID == (int)enLanguage.KEY_LOGIN_USENAMENULL);
         Assert.Equal("KEY_LOGIN_USENAMENULL", row.enValue);
         Assert.Equal("KEY_LOGIN_USENAMENULL", row.thValue);
-        Assert.Empty(GameRes.GetInstance().GetData<Language_DominoItem>());
+        Assert.Empty(GameRes.GetInstance().GetData<DominoSoundItem>());
     }
 }
