@@ -14,6 +14,8 @@ namespace GameServer.Games
 		const int Blind = 10;
 		/// <summary>The credit one coin of a coin in or out is worth.</summary>
 		const int CoinCredit = 100;
+		/// <summary>The jackpot of each hand from 1 to 10 (index 0 unused), for one bet: the table the client shows.</summary>
+		static readonly int[] JackpotValues = { 0, 1, 2, 3, 5, 10, 20, 50, 100, 200, 500 };
 
 		sealed class Seat
 		{
@@ -165,7 +167,7 @@ namespace GameServer.Games
 			SC_SUBS_GAME_STATUS status = new SC_SUBS_GAME_STATUS
 			{
 				logicSeq = session.LogicSeq, gameUniqueId = seat.UniqueId, gameStatus = State(seat), nowPlayer = Player(session, seat),
-				fullSet = seat.Full, mWinGet = new int[4], bBet = new int[4],
+				fullSet = seat.Full, mWinGet = JackpotValues, bBet = new int[4],
 			};
 			return new PveRoomPoker7Info { blind = Blind, coinToCash = CoinCredit, callInCoin = CoinCredit, gameStatus = status };
 		}

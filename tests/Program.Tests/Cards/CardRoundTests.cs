@@ -72,4 +72,31 @@ public class CardRoundTests
             Assert.Equal(new[] { 3, 4 }, hand);
         }
     }
+
+    [Fact]
+    public void Seven_poker_round_is_bet_card_by_card_and_its_coin_in_and_bets_reach_the_server()
+    {
+        using (CardTable table = new CardTable("6"))
+        {
+            UIGame6Root root = CardTable.Build<UIGame6Root>(10, new[] { "Text" });
+            CardTable.Cells(CardTable.Field<GameObject>(CardTable.Field<Game6.UIGame6Chips>(root, "mGameChips"), "mJackPotRoot"), 10, "Mask");
+            Frames.Run(2);
+            root.MyStart();
+            Game6.UIGame6UserBar bar = CardTable.Field<Game6.UIGame6UserBar>(root, "mUserBar");
+            Image betButton = CardTable.Field<Button>(bar, "mBetButton").GetComponent<Image>();
+            CardTable.Click(bar, "mCoinInButton");
+            CardTable.Until(() => table.Sent(1) == 1 && root.mCurChipsCount == 100);
+            List<int> hand = new List<int>();
+            for (int bet = 1; bet <= 4; bet++)
+            {
+                // The bet button is bound (shown at full alpha) once the cards of the last bet are dealt.
+                CardTable.Until(() => betButton.color.a == 1);
+                hand.Add(root.CurCard.Length);
+                CardTable.Click(bar, "mBetButton");
+                CardTable.Until(() => table.Sent(4) == bet);
+            }
+            Assert.Equal(new[] { 3, 4, 5, 6 }, hand);
+            CardTable.Until(() => table.Account.History.ContainsKey("6"));
+        }
+    }
 }

@@ -103,6 +103,19 @@ sealed class CardTable : IDisposable
         return built;
     }
 
+    /// <summary>Puts count UI objects, each holding the named children, under parent in place of its children, as a prefab holds a list.</summary>
+    public static void Cells(GameObject parent, int count, params string[] children)
+    {
+        while (parent.transform.childCount > 0)
+        {
+            parent.transform.GetChild(0).SetParent(null);
+        }
+        for (int i = 0; i < count; i++)
+        {
+            Make(typeof(GameObject), parent.name + i, parent.transform, 0, 0, children);
+        }
+    }
+
     /// <summary>The root or page being built: its parts' references to it point at it.</summary>
     static MonoBehaviour root;
 
