@@ -1044,12 +1044,16 @@ public class UIGame14Root : MonoBehaviour
 
         AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 
-        // For the local player only a flag is set. The next SEND_HAND_CARD uses it to stop the
-        // seat rotation tweens before dealing.
+        // For the local player the table is laid out again around its seat, which starts the seat
+        // rotation tweens; the flag lets the next SEND_HAND_CARD stop them before dealing. The
+        // room data is as it was at entry, so the sequence this message set is kept.
         if (accountBaseInfo.id == newMmeber.id)
         {
             Debug.Log("我坐下了++++++++++1111112222222223333");
             myIsSit = true;
+            int logicSeq = mLogicSeq;
+            UpdateRoomData();
+            mLogicSeq = logicSeq;
         }
         else
         {

@@ -83,6 +83,7 @@ namespace GameServer.Games
 			NoticeBet(world, roomId, round);
 		}
 
+		/// <summary>Gives the turn to the acting seat: to lead, or to beat the last play (no card is required of any play: -1).</summary>
 		void NoticeBet(World world, string roomId, Round round)
 		{
 			Session seat = round.Seats[round.Acting];
@@ -91,7 +92,7 @@ namespace GameServer.Games
 			{
 				iCharId = seat.Chair, turnSec = 15, selfTurnSec = 15,
 				buttonState = lead ? enButtonState.enButtonState_justPlay : enButtonState.enButtonState_passAndPlay,
-				playCardType = lead ? enTPCardType.CT_INVALID : round.LastType, bigThancardList = lead ? new int[0] : round.LastPlay,
+				playCardType = lead ? enTPCardType.CT_INVALID : round.LastType, bigThancardList = lead ? new int[0] : round.LastPlay, mustHaveCard = -1,
 				logicSeq = m.NextLogicSeq(),
 			});
 		}

@@ -99,4 +99,37 @@ public class CardRoundTests
             CardTable.Until(() => table.Account.History.ContainsKey("6"));
         }
     }
+
+    [Fact]
+    public void Big_two_round_is_dealt_to_the_hand_and_its_play_reaches_the_server()
+    {
+        using (CardTable table = new CardTable("14"))
+        {
+            UIGame14Root root = CardTable.Prepare<UIGame14Root>(4, new[] { "Image", "Image1", "ImgMask", "ImgArrow", "Card", "Single", "double", "double/Card", "ImgBtn", "Mask", "Text", "Text (1)" }, ("objButton", 5), ("objButtonS", 5));
+            CardManager hand = root.cardManager;
+            CardDataManager data = CardTable.Part<CardDataManager>(4, new string[0]);
+            foreach (string layout in new[] { "", "S" })
+            {
+                CardTable.Cells(CardTable.Field<Transform>(hand, "cardNormal" + layout).gameObject, 13, "back");
+                CardTable.Cells(CardTable.Field<Transform>(hand, "groupCard" + layout).gameObject, 6, Enumerable.Range(1, 5).Select(i => "Image" + i + "/back").ToArray());
+                CardTable.Set(data, "cardNormal" + layout, CardTable.Field<Transform>(hand, "cardNormal" + layout));
+                CardTable.Set(data, "groupCard" + layout, CardTable.Field<Transform>(hand, "groupCard" + layout));
+                CardTable.Set(data, "groupBtn" + layout, CardTable.Field<Button>(hand, "group" + layout));
+            }
+            root.gameObject.SetActive(true);
+            Frames.Run(2);
+            root.MyStart();
+            UIGame14BuyIn buy = CardTable.Build<UIGame14BuyIn>(1, new string[0]);
+            Frames.Run(2);
+            buy.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 100, "1", 0);
+            CardTable.Click(buy, "mBuyBtn");
+            CardTable.Until(() => hand.myCardNum == 13 && CardTable.Field<bool>(hand, "mySendCard"));
+            CardTable.Click(hand, "hint");
+            Assert.True(CardTable.Field<Button>(hand, "play").enabled);
+            CardTable.Click(hand, "play");
+            CardTable.Until(() => hand.myCardNum == 12);
+            Assert.Equal(1, table.Sent(3));
+            Assert.Equal(12, data.handCardCount);
+        }
+    }
 }

@@ -92,6 +92,14 @@ sealed class CardTable : IDisposable
     /// </summary>
     public static T Build<T>(int count, string[] children, params (string field, int length)[] lengths) where T : MonoBehaviour
     {
+        T built = Prepare<T>(count, children, lengths);
+        built.gameObject.SetActive(true);
+        return built;
+    }
+
+    /// <summary>As Build, but not yet started (inactive), for the test to finish its scene first.</summary>
+    public static T Prepare<T>(int count, string[] children, params (string field, int length)[] lengths) where T : MonoBehaviour
+    {
         CardTable.lengths = lengths.ToDictionary(l => l.field, l => l.length);
         GameObject go = new GameObject(typeof(T).Name);
         go.SetActive(false);
@@ -99,11 +107,21 @@ sealed class CardTable : IDisposable
         T built = go.AddComponent<T>();
         root = built;
         Fill(built, 0, count, children);
-        go.SetActive(true);
         return built;
     }
 
-    /// <summary>Puts count UI objects, each holding the named children, under parent in place of its children, as a prefab holds a list.</summary>
+    public static void Set(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
+    }
+
+    /// <summary>A part of the scene that no field holds: a new object with it, filled as Build fills.</summary>
+    public static T Part<T>(int count, string[] children) where T : MonoBehaviour
+    {
+        return (T)Make(typeof(T), typeof(T).Name, root.transform.parent, 0, count, children);
+    }
+
+    /// <summary>Puts count UI objects, each holding the named children, under parent in place of its children, as a prefab holds a list (named 1 to count).</summary>
     public static void Cells(GameObject parent, int count, params string[] children)
     {
         while (parent.transform.childCount > 0)
@@ -112,7 +130,7 @@ sealed class CardTable : IDisposable
         }
         for (int i = 0; i < count; i++)
         {
-            Make(typeof(GameObject), parent.name + i, parent.transform, 0, 0, children);
+            Make(typeof(GameObject), (i + 1).ToString(), parent.transform, 0, 0, children);
         }
     }
 
