@@ -53,7 +53,7 @@ public class NumberRoundTests
     }
 
     /// <summary>A 5000 chip on one cell, confirmed, then the result.</summary>
-    static void Round(NumberTable table, params object[] cell)
+    internal static void Round(NumberTable table, params object[] cell)
     {
         NumberTable.Until(() => !string.IsNullOrEmpty(table.Value<string>("CurUniqueId")));
         table.Click("mTableButtonsScp", "mBetChipsButtonsK", 1);

@@ -145,6 +145,20 @@ sealed class NumberTable : IDisposable
         }
     }
 
+    /// <summary>A history page's row (mItemPrefabH): a button with five texts, the round's at periode and its type next.</summary>
+    public static void Rows(object page, int periode)
+    {
+        GameObject row = new GameObject("row");
+        row.AddComponent<Button>();
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject text = new GameObject(i == periode ? "text_periode" : i == periode + 1 ? "text_type" : "text");
+            text.transform.SetParent(row.transform, false);
+            text.AddComponent<Text>();
+        }
+        page.GetType().GetField("mItemPrefabH", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, row);
+    }
+
     const int Items = 60;
     /// <summary>The root's object: the filled objects are laid out under it, so a page that closes does not hide another's parts.</summary>
     static Transform scene;
