@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class NumberJobsTests
 {
-    static void AfterARound(NumberTable table, object[] cell, string payment, object page, object detail)
+    static void AfterARound(NumberTable table, object[] cell, string payment, object page, object detail, Action pages = null)
     {
         NumberTable.Rows(page, page is Game7.UIGame7DataHistory ? 1 : 0);
         NumberRoundTests.Round(table, cell);
@@ -40,6 +40,7 @@ public class NumberJobsTests
         Text title = NumberTable.Get<Text>(detail, "mTitleText");
         rows.Find("1").GetComponent<Button>().onClick.Invoke();
         NumberTable.Until(() => title.text.Length > 0);
+        pages?.Invoke();
 
         table.Click("mTableButtonsScp", "mLeaveButton");
         table.Click("mBoxInfoScp", "mButtonOk");
@@ -72,7 +73,16 @@ public class NumberJobsTests
     {
         using (NumberTable table = NumberRoundTests.Sicbo())
         {
-            AfterARound(table, new object[] { "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 0 }, "m_PaymentButton", NumberTable.Get<object>(table.Started, "m_DataHishtorysScp"), NumberTable.Get<object>(table.Started, "mHistoryDetail"));
+            // SICBO's own pages: the dice of the last rounds (the first round, 1001, among them) and the roads of their sums.
+            Transform rounds = NumberTable.Get<GameObject>(NumberTable.Get<object>(table.Started, "m_DataHishtoryScp"), "mContentH").transform;
+            GameObject road = NumberTable.Get<GameObject[,]>(NumberTable.Get<object>(table.Started, "m_DataRecordScp"), "mKuangKuang")[0, 0];
+            AfterARound(table, new object[] { "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 0 }, "m_PaymentButton", NumberTable.Get<object>(table.Started, "m_DataHishtorysScp"), NumberTable.Get<object>(table.Started, "mHistoryDetail"), () =>
+            {
+                table.Click("mTableButtonsScp", "m_HistoryButton");
+                NumberTable.Until(() => rounds.childCount > 0 && rounds.GetChild(0).GetComponent<Text>().text == "1001");
+                table.Click("mTableButtonsScp", "m_RecordButton");
+                NumberTable.Until(() => road.activeSelf && int.Parse(road.GetComponentInChildren<Text>().text) >= 3);
+            });
         }
     }
 }
