@@ -7,11 +7,13 @@ using UnityEngine;
 /// </summary>
 static class Frames
 {
+    /// <summary>Steps frames, each with the same short real pause, so that the socket's replies keep up with the engine's time.</summary>
     public static void Run(int count, float deltaTime = 1f / 60f)
     {
         for (int i = 0; i < count; i++)
         {
             EngineLoop.Step(deltaTime);
+            Thread.Sleep(2);
         }
     }
 
