@@ -1,5 +1,5 @@
 // A stand-in for the Unity player: it creates the first scene's object (Boot) and runs frames,
-// sixty a second, until Ctrl-C or the frame count given on the command line.
+// sixty a second, until Ctrl-C, Application.Quit or the frame count given on the command line.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -18,7 +18,7 @@ public static class Player
 
         const float frameTime = 1f / 60f;
         Stopwatch clock = Stopwatch.StartNew();
-        for (long i = 0; i < frames && !stop; i++)
+        for (long i = 0; i < frames && !stop && !EngineLoop.QuitRequested; i++)
         {
             EngineLoop.Step(frameTime);
             int wait = (int)((i + 1) * frameTime * 1000 - clock.ElapsedMilliseconds);

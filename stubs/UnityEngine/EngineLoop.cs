@@ -101,6 +101,7 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Application.quitRequested = false;
+            Purchasing.StandardPurchasingModule.TestPurchaseSucceeds = false;
         }
 
         static void Broadcast(string message)
