@@ -1,3 +1,4 @@
+using System.Reflection;
 using com.CalriTia.StateMachine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -18,7 +19,9 @@ public class ConnectionTests
             NetworkManager.ReSetIsGetData();
             var relogin = world.Await((int)ClientProto.command.CMD_RECONNECT_LOGIN, () => Frames.Run(360));
             Assert.Equal(LoginManager.GetInstance().GetAccountBaseInfo().token, (string)relogin["body"]["token"]);
-            Assert.True(Frames.Until(() => NetworkManager.GetNetStatus() == enConnectStatus.enConnectStatus_Connected && !NetworkManager.mIsStartReconnect));
+            // The relogin's answer is handled before the frames below run past its 3 s time-out.
+            FieldInfo awaitingRelogin = typeof(NetworkManager).GetField("needReconnectBack", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.True(Frames.Until(() => NetworkManager.GetNetStatus() == enConnectStatus.enConnectStatus_Connected && !NetworkManager.mIsStartReconnect && !(bool)awaitingRelogin.GetValue(null)));
             Frames.Run(400);
             Assert.Equal("CStateHome", CStateMachine.GetCurrentState());
         }

@@ -199,7 +199,8 @@ public class LotteryJobTests
             LotteryUi.Path(draw, "Image2/Text2");
             page.gameObject.SetActive(true);
             page.OpenRoomPage("40");
-            Assert.True(Frames.Until(() => LotteryUi.Get<Button>(page, "openVideo").gameObject.activeSelf));
+            // The button's stand-in object starts active: the country list has come when its videos are kept.
+            Assert.True(Frames.Until(() => LotteryUi.Get<object>(page, "gameMsg1") != null && LotteryUi.Get<Button>(page, "openVideo").gameObject.activeSelf));
 
             // The live panel starts on the first draw: country 1 shows its draw time as an image.
             UILotteryLiveInit live = LotteryUi.Make<UILotteryLiveInit>();
