@@ -6,8 +6,8 @@ using Xunit;
 /// <summary>
 /// The table's other jobs after a round, each through the root's buttons to the game server
 /// stand-in and back: same bet as the last round, double, undo and clear, a confirm with nothing
-/// to confirm (the server's bet error), the payment history and the detail of its row, and leaving
-/// the table for the lobby.
+/// to confirm (the server's bet error), the payment history and the detail of its row, the table's
+/// own pages, and leaving the table for the lobby with the balance the server settled.
 /// </summary>
 public class NumberJobsTests
 {
@@ -55,7 +55,19 @@ public class NumberJobsTests
         {
             Game7.UIGame7DataHistory page = NumberTable.Get<Component>(table.Started, "mDataBaseScp").GetComponentsInChildren<Game7.UIGame7DataHistory>(true)[0];
             NumberTable.Scrolled(page, typeof(ScrollRect), "mContentH", "mContentV");
-            AfterARound(table, new object[] { "mTableChipsScp", "CurTableChipsItem", "mTableNumberChipsBtnHorizontal", 8 }, "mHistoryButton", page, NumberTable.Get<object>(table.Started, "mHistoryDetail"));
+            Component pages = NumberTable.Get<Component>(table.Started, "mDataBaseScp");
+            AfterARound(table, new object[] { "mTableChipsScp", "CurTableChipsItem", "mTableNumberChipsBtnHorizontal", 8 }, "mHistoryButton", page, NumberTable.Get<object>(table.Started, "mHistoryDetail"), () =>
+            {
+                // The statistics show the round's ball in the last balls and at the head of the odd/even road; the payout page lists the kinds that the table pays.
+                table.Click("mTableButtonsScp", "mStatisticButton");
+                Game7.UIGame7DataStatistic statistic = pages.GetComponentsInChildren<Game7.UIGame7DataStatistic>()[0];
+                string ball = NumberTable.Get<Text[]>(statistic, "mHistoryTestsH")[0].text;
+                Assert.InRange(int.Parse(ball), 1, 24);
+                Assert.Equal(ball, NumberTable.Get<GameObject[,]>(statistic, "mKuangKuang")[0, 0].GetComponentInChildren<Text>().text);
+                table.Click("mTableButtonsScp", "mPayoutButton");
+                // The 24-ball table pays on six kinds: no dozens and no heads.
+                Assert.Equal(6, NumberTable.Get<GameObject>(pages.GetComponentsInChildren<Game7.UIGame7DataPayout>()[0], "mContentH").transform.childCount);
+            });
         }
     }
 
