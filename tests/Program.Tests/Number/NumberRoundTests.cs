@@ -24,9 +24,9 @@ public class NumberRoundTests
         return table;
     }
 
-    internal static NumberTable Oglok()
+    internal static NumberTable Oglok(long maxBet = 1000000, int betSeconds = 4)
     {
-        NumberTable table = new NumberTable("12");
+        NumberTable table = new NumberTable("12", maxBet, betSeconds);
         table.Root<Game12.UIGame12Root>(root =>
         {
             NumberTable.Layouts(NumberTable.Get<UnityEngine.Component>(root, "mTableChipsScp"), "mTableChipsItem");
@@ -36,9 +36,9 @@ public class NumberRoundTests
         return table;
     }
 
-    internal static NumberTable Sicbo()
+    internal static NumberTable Sicbo(long maxBet = 1000000, int betSeconds = 4)
     {
-        NumberTable table = new NumberTable("13");
+        NumberTable table = new NumberTable("13", maxBet, betSeconds);
         table.Root<Game13.UIGame13Root>(root =>
         {
             NumberTable.Layouts(NumberTable.Get<UnityEngine.Component>(root, "mTableChipsScp"), "mTableChipsItem");

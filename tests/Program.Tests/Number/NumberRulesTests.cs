@@ -44,6 +44,35 @@ public class NumberRulesTests
         }
     }
 
+    /// <summary>Two 5000 chips fill a cell limited to 10000: a third chip and a double send nothing.</summary>
+    static void KeepsToTheCellsLimit(NumberTable table, params object[] cell)
+    {
+        NumberTable.Until(() => !string.IsNullOrEmpty(table.Value<string>("CurUniqueId")));
+        table.Click("mTableButtonsScp", "mBetChipsButtonsK", 1);
+        table.Click(cell);
+        table.Click(cell);
+        NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 10000);
+        table.Click(cell);
+        table.Click("mTableButtonsScp", "mBet2xButtonH");
+        table.Click("mTableButtonsScp", "mConfirmButtonH");
+        NumberTable.Until(() => table.Value<long>("CurConfirmBetChips") == 10000);
+        Assert.Equal(2, table.Sent(1));
+        Assert.Equal(0, table.Sent(6));
+    }
+
+    [Fact]
+    public void OglokAndSicboBetsKeepToTheCellsLimit()
+    {
+        using (NumberTable table = NumberRoundTests.Oglok(10000, 30))
+        {
+            KeepsToTheCellsLimit(table, "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 2);
+        }
+        using (NumberTable table = NumberRoundTests.Sicbo(10000, 30))
+        {
+            KeepsToTheCellsLimit(table, "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 0);
+        }
+    }
+
     [Fact]
     public void OglokHistoryShowsTheShareOfEachFace()
     {
