@@ -30,6 +30,8 @@ sealed class LobbyWorld : IDisposable
         PlayerPrefs.SetInt(GameConfig.SETTING_MUSIC, 0);
         PlayerPrefs.SetInt(GameConfig.SETTING_SOUND, 0);
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, "EN");
+        PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
+        PlayerPrefs.SetString("TIME_CLICL_WITHDRAW", "0");
         NetworkManager.Close();
         NetworkManager.mStrServerIp = string.Empty;
         CStateMachine.Clear();
@@ -146,17 +148,42 @@ sealed class LobbyWorld : IDisposable
         return depth == 0 ? Fill(type, name, depth + 1, new object[0]) : null;
     }
 
-    /// <summary>Stand-in tab buttons, each with the "Image" and "Text" children the pages look for.</summary>
-    public static T[] Tabs<T>(int count) where T : Component
+    /// <summary>
+    /// Stand-in tab buttons named by their index under one bar, each with the children the pages
+    /// look for ("Image" and "Text" unless named), every child holding a Text.
+    /// </summary>
+    public static T[] Tabs<T>(int count, params string[] children) where T : Component
     {
         T[] tabs = new T[count];
+        Transform bar = Add<Image>("Bar").transform;
         for (int i = 0; i < count; i++)
         {
-            tabs[i] = Add<T>(i.ToString());
-            new GameObject("Image").transform.SetParent(tabs[i].transform);
-            Add<Text>("Text").transform.SetParent(tabs[i].transform);
+            tabs[i] = typeof(T) == typeof(Transform) ? (T)(Component)Add<Button>(i.ToString()).transform : Add<T>(i.ToString());
+            tabs[i].transform.SetParent(bar);
+            foreach (string child in children.Length > 0 ? children : new[] { "Image", "Text" })
+            {
+                Add<Text>(child).transform.SetParent(tabs[i].transform);
+            }
         }
         return tabs;
+    }
+
+    /// <summary>
+    /// A message box on top of the screen stack, where UGUITools.Push(S_MESSAGEBOX) finds it as if
+    /// its prefab had been loaded; its OK and Cancel buttons hold localized labels.
+    /// </summary>
+    public static UIMessageBoxPage Box()
+    {
+        Button[] labelled = new Button[2];
+        for (int i = 0; i < 2; i++)
+        {
+            labelled[i] = Add<Button>();
+            Add<Text>("Label").gameObject.AddComponent<UGUILocText>().transform.SetParent(labelled[i].transform);
+        }
+        UIMessageBoxPage box = Page<UIMessageBoxPage>("mOkButton", labelled[0], "mCancelButton", labelled[1]);
+        box.gameObject.name = UGUITools.S_MESSAGEBOX;
+        ((List<GameObject>)typeof(UGUITools).GetField("mUIStack", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(box.gameObject);
+        return box;
     }
 
     public static object Get(object target, string field)
