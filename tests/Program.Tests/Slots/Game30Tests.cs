@@ -47,13 +47,18 @@ public class Game30Tests
         }
     }
 
-    [Fact]
-    public void A_winning_hand_is_gambled_and_the_gamble_ends_with_its_stake_taken()
+    /// <summary>
+    /// A won guess doubles the stake and leaves the gamble open until the stake is taken; a lost
+    /// one ends the gamble by itself.
+    /// </summary>
+    [Theory]
+    [InlineData(1, true)] // This shuffle draws two pair (tens and kings) when no card is held, then a nine (high) in the gamble.
+    [InlineData(3, false)] // Two pair (fours and sixes), then a two (low).
+    public void A_winning_hand_is_gambled_and_the_gamble_ends_with_the_stake_won(int shuffle, bool won)
     {
         using (SlotClient client = new SlotClient("30"))
         {
-            // This shuffle draws two pair (tens and kings) when no card is held, then a nine in the gamble.
-            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(1);
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(shuffle);
             UIGame30Root root = Table(out GameObject[] cards);
             JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
             JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START start = null;
@@ -87,16 +92,18 @@ public class Game30Tests
             Assert.Equal(draw.iWinScore.ToString(), ((Text)SlotClient.Get(page, "txtGambleAmountS")).text);
             ((Button)SlotClient.Get(page, "btnBig")).onClick.Invoke();
             client.Until(() => guess != null);
-            SlotClient.Play(() => ((GameObject)SlotClient.Get(page, "myWin")).activeSelf);
+            SlotClient.Play(() => ((GameObject)SlotClient.Get(page, won ? "myWin" : "myLoss")).activeSelf);
             Image shown = ((GameObject)SlotClient.Get(page, "myCard")).transform.Find("0").GetComponent<Image>();
             Assert.Equal("card" + (guess.cardValue / 16 * 13 + guess.cardValue % 16), shown.sprite.name);
-            // The guess won (a nine is high), so the stake is taken with the back button.
-            Assert.True(guess.bPlayNext);
-            ((Button)SlotClient.Get(page, "btnBack")).onClick.Invoke();
+            Assert.Equal(won, guess.bPlayNext);
+            if (won)
+            {
+                ((Button)SlotClient.Get(page, "btnBack")).onClick.Invoke();
+            }
             client.Until(() => ended);
 
             Assert.Equal(draw.iWinScore, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START).Single()["iBet"]);
-            Assert.Equal(guess.GambleAmount, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW).Single()["iBet"]);
+            Assert.Equal(won ? 2 * draw.iWinScore : 0, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW).Single()["iBet"]);
             Assert.NotEqual(UGUITools.S_GAME30_5JOKERGAMBLE, UGUITools.GetTopStackName());
         }
     }
