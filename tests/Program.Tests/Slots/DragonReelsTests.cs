@@ -9,6 +9,43 @@ public class DragonReelsTests
 {
     static readonly string[] Dragons = { null, "m_DragonSptBlue", "m_DragonSptGray", "m_DragonSptRed", "m_DragonSptGold" };
 
+    /// <summary>Auto spins set to two spin twice, each counted down by the server, and then stop.</summary>
+    [Fact]
+    public void Auto_spins_run_their_count_and_stop()
+    {
+        using (SlotClient client = new SlotClient("19"))
+        {
+            Component root = Reels("19", out Image[] tiles);
+            int left = -1;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
+            {
+                SuperDragonProto.SC_SUBS_GAME_START start = msg is Game19_EventArgs_GameMsg game ? game.mStart : null;
+                left = start != null ? start.autoTimes : left;
+            });
+
+            System.Reflection.PropertyInfo whirling = root.GetType().GetProperty("IsWhirlingNow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            SlotClient.Call(root, "SendAutoTimes", 2);
+            client.Until(() => left == 0 && !(bool)whirling.GetValue(root), 30f);
+
+            Assert.Equal(2, client.Sent((int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES).Single()["autoTimes"].ToObject<int>());
+            Assert.Equal(new[] { true, true }, client.Sent(1).Select(spin => (bool)spin["bIsAuto"]));
+            Assert.False((bool)SlotClient.Get(root, "_bIsAuto"));
+        }
+    }
+
+    /// <summary>The root of game 19 or 20 as its prefab holds it: three reels of three tiles.</summary>
+    static Component Reels(string game, out Image[] tiles)
+    {
+        Component root = SlotClient.Build(SlotClient.Class($"Game{game}.UIGame{game}Root"), SlotClient.Class($"Game{game}.UIGame{game}ScrollWhirlItem"), new string[0]);
+        tiles = SlotClient.Many<Image>(9);
+        SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImg", tiles);
+        SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImgV", SlotClient.Many<Image>(9));
+        SlotClient.Take(root, "m_ScrollWhirlScp.m_Scroll", 3);
+        SlotClient.Take(root, "m_ScrollWhirlScp.m_ScrollV", 3);
+        SlotClient.Start(root);
+        return root;
+    }
+
     [Theory]
     [InlineData("19")]
     [InlineData("20")]
@@ -16,13 +53,7 @@ public class DragonReelsTests
     {
         using (SlotClient client = new SlotClient(game))
         {
-            Component root = SlotClient.Build(SlotClient.Class($"Game{game}.UIGame{game}Root"), SlotClient.Class($"Game{game}.UIGame{game}ScrollWhirlItem"), new string[0]);
-            Image[] tiles = SlotClient.Many<Image>(9);
-            SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImg", tiles);
-            SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImgV", SlotClient.Many<Image>(9));
-            SlotClient.Take(root, "m_ScrollWhirlScp.m_Scroll", 3);
-            SlotClient.Take(root, "m_ScrollWhirlScp.m_ScrollV", 3);
-            SlotClient.Start(root);
+            Component root = Reels(game, out Image[] tiles);
             object reply = null;
             Type args = SlotClient.Class($"Game{game}_EventArgs_GameMsg");
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
