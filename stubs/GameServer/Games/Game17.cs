@@ -22,6 +22,8 @@ namespace GameServer.Games
 		int[] dragonSeq;
 		readonly List<int> turned = new List<int>();
 		readonly List<int> cardHistory = new List<int>();
+		/// <summary>The spins' and the gamble's draws; a test may seed it.</summary>
+		public Random Draws = new Random();
 
 		public Game17() : base("17")
 		{
@@ -58,9 +60,9 @@ namespace GameServer.Games
 			};
 		}
 
-		static SymbolList[] Draw()
+		SymbolList[] Draw()
 		{
-			return Enumerable.Range(0, 3).Select(row => new SymbolList { row = row, Symbol = Enumerable.Range(0, 5).Select(c => Symbols[Random.Next(Symbols.Length)]).ToArray() }).ToArray();
+			return Enumerable.Range(0, 3).Select(row => new SymbolList { row = row, Symbol = Enumerable.Range(0, 5).Select(c => Symbols[Draws.Next(Symbols.Length)]).ToArray() }).ToArray();
 		}
 
 		protected override bool Round(World world, Session session, Seat seat, int subcmd, string payload)
@@ -78,8 +80,8 @@ namespace GameServer.Games
 						long periode = NextPeriode();
 						SymbolList[] grid = Draw();
 						// One spin in twenty is followed by free spins, one in fifty by the turn-over.
-						bool free = Random.Next(20) == 0;
-						bool jackpot = !free && Random.Next(50) == 0;
+						bool free = Draws.Next(20) == 0;
+						bool jackpot = !free && Draws.Next(50) == 0;
 						if (free)
 						{
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
@@ -121,7 +123,7 @@ namespace GameServer.Games
 					return true;
 				case (int)command.SUBS_GAME_START_JACKPOT:
 					// Twelve cards, three of each of the four jackpots in a random order.
-					dragonSeq = Enumerable.Range(0, 12).Select(i => i / 3 + 1).OrderBy(i => Random.Next()).ToArray();
+					dragonSeq = Enumerable.Range(0, 12).Select(i => i / 3 + 1).OrderBy(i => Draws.Next()).ToArray();
 					turned.Clear();
 					Reply(session, subcmd, new SC_SUBS_GAME_START_JACKPOT { showDragonSeq = dragonSeq, logicSeq = session.NextLogicSeq() });
 					return true;
@@ -150,14 +152,14 @@ namespace GameServer.Games
 				case (int)command.SUBS_GAMBLE_SELECT:
 					{
 						int guess = Read<CS_SUBS_GAMBLE_SELECT>(payload).selectNextCardSuit;
-						int suit = Random.Next(1, 5);
+						int suit = Draws.Next(1, 5);
 						bool red = suit == (int)enCardSelect.enCardSelect_FANGKUAI || suit == (int)enCardSelect.enCardSelect_HONGXIN;
 						// A suit pays four times, a colour twice.
 						if (guess == suit) seat.Gamble *= 4;
 						else if (guess == (int)(red ? enCardSelect.enCardSelect_RED : enCardSelect.enCardSelect_BLACK)) seat.Gamble *= 2;
 						else seat.Gamble = 0;
 						cardHistory.Add(suit);
-						Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = suit, cardValue = Random.Next(1, 14), GambleAmount = seat.Gamble, cardHistory = cardHistory.ToArray(), logicSeq = session.NextLogicSeq() });
+						Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = suit, cardValue = Draws.Next(1, 14), GambleAmount = seat.Gamble, cardHistory = cardHistory.ToArray(), logicSeq = session.NextLogicSeq() });
 						return true;
 					}
 				case (int)command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
