@@ -33,6 +33,35 @@ public class DragonReelsTests
         }
     }
 
+    /// <summary>A reel held while the reels spin stops before the others.</summary>
+    [Theory]
+    [InlineData("19")]
+    [InlineData("20")]
+    public void A_held_reel_stops_first(string game)
+    {
+        using (SlotClient client = new SlotClient(game))
+        {
+            Component root = Reels(game, out Image[] tiles);
+            Array status = (Array)SlotClient.Get(root, "m_ScrollWhirlScp.m_NewAniForScroll2._curRealStatus");
+            Func<int, bool> stopped = reel => status.GetValue(reel).ToString() == "ScrollEnd";
+            bool held = false;
+            Type args = SlotClient.Class($"Game{game}_EventArgs_GameMsg");
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
+            {
+                held |= msg.GetType() == args && SlotClient.Get(msg, "mHoldReel") != null;
+            });
+
+            SlotClient.Call(root, "SendGameStart");
+            client.Until(() => (bool)root.GetType().GetProperty("IsWhirlingNow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(root));
+            ((Button[])SlotClient.Get(root, "m_GameButtonScp.m_HoldButton"))[1].onClick.Invoke();
+            client.Until(() => held);
+            SlotClient.Play(() => stopped(1));
+
+            Assert.Equal(1, client.Sent((int)SuperDragonProto.command.SUBS_HOLD_REEL).Single()["reel"].ToObject<int>());
+            Assert.False(stopped(0) || stopped(2));
+        }
+    }
+
     /// <summary>The root of game 19 or 20 as its prefab holds it: three reels of three tiles.</summary>
     static Component Reels(string game, out Image[] tiles)
     {
