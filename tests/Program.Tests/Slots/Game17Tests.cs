@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -72,6 +73,47 @@ public class Game17Tests
 
             Assert.Equal("Red", (string)client.Sent((int)Dragons5Proto.command.SUBS_GAME_SMALLGAME_SELECT_DRAGON).Single()["SelectWildName"]);
             Assert.Equal("Red", root.GetType().GetProperty("ChoiceDragonName", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(root));
+        }
+    }
+
+    /// <summary>
+    /// A win line lights the cells it runs through, reel by reel, up to the first cell that is
+    /// neither its symbol nor the wild: line 4 runs top, middle, bottom, middle, top, and its
+    /// aces stop at the fourth reel's king.
+    /// </summary>
+    [Fact]
+    public void A_win_line_lights_its_cells_up_to_the_first_that_breaks_it()
+    {
+        using (SlotClient client = new SlotClient("17"))
+        {
+            Component root = Root();
+            string[][] rows = { new[] { "6", "8", "8", "8", "9" }, new[] { "8", "6", "8", "7", "8" }, new[] { "9", "8", "6", "8", "8" } };
+            Dragons5Proto.SC_SUBS_GAME_START win = new Dragons5Proto.SC_SUBS_GAME_START
+            {
+                iLineBolck = rows.Select((symbols, row) => new Dragons5Proto.SymbolList { row = row, Symbol = symbols }).ToArray(),
+                winPayLineInfo = new[] { new Dragons5Proto.PayLineData { iLineNum = 4, WinSymbol = "6", winScore = 5, SelectMultiplier = 1 } },
+                iTotalWinScore = 50, iBet = 10, iLineCnt = 30, curJetton = 100000, logicSeq = (int)root.GetType().GetProperty("LogicSeq", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(root) + 1,
+            };
+            client.Server.Push(new JObject { ["cmd"] = 333, ["gameid"] = "17", ["subcmd"] = 1, ["body"] = new JObject { ["privatedata"] = JsonUtility.ToJson(win) } }.ToString());
+            string[] reels = { "m_ScrollOne", "m_ScrollTwo", "m_ScrollThree", "m_ScrollFour", "m_ScrollFive" };
+            // The window is a reel's last three cells, the bottom row last; a lit cell takes the first line's colour.
+            Func<int, int, bool> lit = (reel, fromBottom) =>
+            {
+                ScrollRect scroll = (ScrollRect)SlotClient.Get(root, "m_ScrollWhirlScp." + reels[reel]);
+                Image frame = scroll.content.GetChild(scroll.content.childCount - 1 - fromBottom).GetComponent<Image>();
+                return frame.enabled && frame.color == new Color(0, 1, 1, 1);
+            };
+
+            SlotClient.Play(() => lit(0, 2));
+
+            int[] line = { 2, 1, 0, 1, 2 };
+            for (int reel = 0; reel < 5; reel++)
+            {
+                for (int fromBottom = 0; fromBottom < 3; fromBottom++)
+                {
+                    Assert.Equal(reel < 3 && fromBottom == line[reel], lit(reel, fromBottom));
+                }
+            }
         }
     }
 
