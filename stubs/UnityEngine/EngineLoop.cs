@@ -106,7 +106,7 @@ namespace UnityEngine
         static void Broadcast(string message)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, message);
+                if (mb.started && !mb.destroyed && FindMethod(mb.GetType(), message, 0) != null && mb.isActiveAndEnabled) Call(mb, message);
         }
 
         static void Guard(Action action)

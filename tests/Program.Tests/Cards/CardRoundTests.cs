@@ -58,16 +58,39 @@ public class CardRoundTests
         }
     }
 
+    /// <summary>The children that the parts of a Domino table (2D or 3D) look up by name.</summary>
+    static readonly string[] DominoParts = { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" };
+
     [Fact]
     public void Domino_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
         {
-            UIGame5Root root = CardTable.Build<UIGame5Root>(7, new[] { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" }, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8));
+            UIGame5Root root = CardTable.Build<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8));
             List<int> hand = CheckEveryTurn(table, CardTable.Field<Game5.UIGame5TurnBar>(root, "mTurnBar"), () =>
             {
                 Game5.UIGame5Player me = CardTable.Field<List<Game5.UIGame5Player>>(root, "mGamePlayerList")[0];
-                return CardTable.Field<List<int>>(CardTable.Field<Game5.UIGame5PlayerPoker>(me, "mUIGame4PlayerPokerGame"), "mCurHandCard").Count;
+                return CardTable.Field<List<int>>(CardTable.Field<Game5.UIGame5PlayerPoker>(me, "mUIGame4PlayerPokerGame"), "mHandCardFromServer").Count;
+            });
+            Assert.Equal(new[] { 3, 4 }, hand);
+        }
+    }
+
+    [Fact]
+    public void Domino_3D_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
+    {
+        using (CardTable table = new CardTable("5"))
+        {
+            RootForIxlaRio root = CardTable.Prepare<RootForIxlaRio>(4, DominoParts, ("m_FakeCardInMid", 28), ("m_CardMesh", 28), ("m_ChipsMesh", 33), ("mUserBarItemArray", 8), ("mTurnOperTapArray", 6),
+                ("mGame4PlayerArray", 7), ("mGame5AllinChipsRoot", 7), ("mGame5AllinChipsText", 7), ("mPlayerFivePtn", 5), ("mPlayerSevenPtn", 7), ("mTableNum", 7), ("mTableNumGo", 7), ("mPkGoTf", 7), ("mPkTxtTf", 7),
+                ("m_CardItems", 7), ("m_PlayerChipsItems", 7), ("m_SendChipsItems", 7), ("m_PoolChipsItems", 7), ("m_PlayerInfoItems", 7));
+            CardTable.Part<IxlaRio.UGUIHelper>(1, new string[0]);
+            root.gameObject.SetActive(true);
+            List<int> hand = CheckEveryTurn(table, CardTable.Field<IxlaRio.UIPointTurnBar>(root, "mTurnBar"), () =>
+            {
+                // The player's own tiles on the 3D table.
+                object mine = CardTable.Field<object[]>(CardTable.Field<object>(root, "m_3DController"), "m_CardItems")[0];
+                return CardTable.Field<int[]>(mine, "_cardHandCache").Length;
             });
             Assert.Equal(new[] { 3, 4 }, hand);
         }

@@ -181,7 +181,7 @@ sealed class CardTable : IDisposable
 
     static bool Plain(Type type)
     {
-        return type == typeof(GameObject) || type == typeof(Sprite) || typeof(Component).IsAssignableFrom(type);
+        return type == typeof(GameObject) || type == typeof(Sprite) || type == typeof(Material) || type == typeof(Mesh) || typeof(Component).IsAssignableFrom(type);
     }
 
     static object Make(Type type, string name, Transform parent, int depth, int count, string[] children)
@@ -189,6 +189,10 @@ sealed class CardTable : IDisposable
         if (type == typeof(Sprite))
         {
             return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        }
+        if (type == typeof(Material) || type == typeof(Mesh))
+        {
+            return Activator.CreateInstance(type);
         }
         GameObject go = new GameObject(name);
         go.SetActive(false);
@@ -208,6 +212,8 @@ sealed class CardTable : IDisposable
                 part.gameObject.AddComponent<Text>().text = "0";
                 part.gameObject.AddComponent<Animator>();
                 part.gameObject.AddComponent<ParticleSystem>();
+                part.gameObject.AddComponent<MeshFilter>();
+                part.gameObject.AddComponent<MeshRenderer>();
             }
         }
         object made = go;
