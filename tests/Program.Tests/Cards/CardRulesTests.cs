@@ -1,8 +1,10 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The Domino hand types that the 2D table (Game5) and the 3D table (IxlaRio) name in their
-/// results: the first rule a four-tile hand meets wins, six gods before twins before the series.
+/// The card rules the card games rest on: the Domino hand types that the 2D table (Game5) and the
+/// 3D table (IxlaRio) name in their results, and Big Two's check of a play against the last one.
 /// </summary>
 public class CardRulesTests
 {
@@ -17,5 +19,41 @@ public class CardRulesTests
     {
         Assert.Equal(expected, Game5.UIGame5CardTypeJudgeLogic.GetCardType(tiles));
         Assert.Equal(expected, IxlaRio.UIPointCardTypeJudgeLogic.GetCardType(tiles));
+    }
+
+    /// <summary>
+    /// CardDataManager judges the picked cards of the hand (server numbers: rank, plus 16 for each
+    /// suit) and CardManager lets them be played only when they beat the last play: a higher rank
+    /// (2 over A over K), the suit at equal rank, a stronger five-card hand, the same kind otherwise,
+    /// and the card the round must open with.
+    /// </summary>
+    [Theory]
+    [InlineData(new[] { 5 }, new[] { 0 }, pokerType.zero, new int[0], 0, true)]
+    [InlineData(new[] { 3, 21 }, new[] { 0, 1 }, pokerType.zero, new int[0], 0, false)]
+    [InlineData(new[] { 6 }, new[] { 0 }, pokerType.single, new[] { 5 }, 0, true)]
+    [InlineData(new[] { 2 }, new[] { 0 }, pokerType.single, new[] { 1 }, 0, true)]
+    [InlineData(new[] { 1 }, new[] { 0 }, pokerType.single, new[] { 2 }, 0, false)]
+    [InlineData(new[] { 53 }, new[] { 0 }, pokerType.single, new[] { 5 }, 0, true)]
+    [InlineData(new[] { 5 }, new[] { 0 }, pokerType.single, new[] { 53 }, 0, false)]
+    [InlineData(new[] { 9, 25 }, new[] { 0, 1 }, pokerType.single, new[] { 3 }, 0, false)]
+    [InlineData(new[] { 7, 23, 39, 4, 20 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 3, 20, 5, 22, 7 }, 0, true)]
+    [InlineData(new[] { 4, 21, 6, 23, 8 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 3, 20, 5, 22, 7 }, 0, true)]
+    [InlineData(new[] { 3, 20, 5, 22, 7 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 4, 21, 6, 23, 8 }, 0, false)]
+    [InlineData(new[] { 19, 5 }, new[] { 1 }, pokerType.zero, new int[0], 303, false)]
+    [InlineData(new[] { 19, 5 }, new[] { 0 }, pokerType.zero, new int[0], 303, true)]
+    public void BigTwoPlaysOnlyWhatBeatsTheLastPlay(int[] hand, int[] picked, pokerType lastType, int[] last, int mustCard, bool allowed)
+    {
+        try
+        {
+            CardDataManager cards = CardTable.Part<CardDataManager>(1, new[] { "Image", "Text" });
+            cards.InitCardData(hand.ToList());
+            cards.ClickCard1New(picked.ToList());
+            cards.IfGreaterLast(lastType, last.ToList(), mustCard);
+            Assert.Equal(allowed, cards.isOutOfLastCard);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
     }
 }

@@ -22,7 +22,6 @@ sealed class CardTable : IDisposable
     public CardTable(string gameId)
     {
         GameId = gameId;
-        if (Environment.GetEnvironmentVariable("CARDS_LOG") != null) { StreamWriter w = new StreamWriter(Environment.GetEnvironmentVariable("CARDS_LOG")) { AutoFlush = true }; Console.SetOut(w); Console.SetError(w); } // DEBUG
         Server = Online.Start();
         // The game counts as downloaded once its bundle file is there.
         bundle = Path.Combine(Application.persistentDataPath, "AssetBundles", gameId);
@@ -118,7 +117,7 @@ sealed class CardTable : IDisposable
     /// <summary>A part of the scene that no field holds: a new object with it, filled as Build fills.</summary>
     public static T Part<T>(int count, string[] children) where T : MonoBehaviour
     {
-        return (T)Make(typeof(T), typeof(T).Name, root.transform.parent, 0, count, children);
+        return (T)Make(typeof(T), typeof(T).Name, root == null ? null : root.transform.parent, 0, count, children);
     }
 
     /// <summary>Puts count UI objects, each holding the named children, under parent in place of its children, as a prefab holds a list (named 1 to count).</summary>
@@ -138,7 +137,7 @@ sealed class CardTable : IDisposable
     static MonoBehaviour root;
 
     /// <summary>The arrays (by field name) that the prefab holds with another length than count.</summary>
-    static System.Collections.Generic.Dictionary<string, int> lengths;
+    static System.Collections.Generic.Dictionary<string, int> lengths = new System.Collections.Generic.Dictionary<string, int>();
 
     static void Fill(MonoBehaviour target, int depth, int count, string[] children)
     {
