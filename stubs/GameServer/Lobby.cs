@@ -175,6 +175,7 @@ namespace GameServer
 				reply.body.isShowChat = true;
 				reply.body.isShowChat_game5 = true;
 				reply.body.isChips = false;
+				reply.body.gameDownloadUrlBase = world.DownloadUrl;
 				reply.body.gameId = world.Games.All.Select(g => int.Parse(g.Id)).ToArray();
 			}
 			session.Send(reply);

@@ -57,6 +57,8 @@ namespace GameServer
 		public string BankRule = "Deposit and withdraw between 10000 and 100000000.";
 		public long BankMin = 10000;
 		public long BankMax = 100000000;
+		/// <summary>Where the client downloads the games' bundles from (the login's gameDownloadUrlBase); a setting points it at this machine.</summary>
+		public string DownloadUrl = "";
 
 		public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
 		public readonly List<Mail> Mails = new List<Mail>();

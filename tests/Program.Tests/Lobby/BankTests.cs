@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine.UI;
 using Xunit;
 using command = ClientProto.command;
@@ -81,6 +82,41 @@ public class BankTests
             UnityEngine.Component day = list.GetChild(0).Find("time").GetComponent("UIBankRecordPageWlClick");
             var log = world.Await((int)command.CMD_QUERY_TRANS_WINLOSE, () => ((UnityEngine.EventSystems.IPointerClickHandler)day).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerEnter = day.gameObject }));
             Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), (string)log["body"]["queryDate"]);
+        }
+    }
+
+    // The live app's bank only withdraws: its withdraw tab shows the balance, and a withdrawal
+    // within it reaches the server, after which the page lists the records.
+    [Fact]
+    public void TheGartaroBankWithdrawsThenListsTheRecords()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("rex");
+            world.Server.World.Accounts["rex"].Banks.Add(new ClientProto.bankInfo { bankName = "BCA", accNumber = "12345", accName = "Rex" });
+            object[] fields = { "mBankTapArray", LobbyWorld.Tabs<Button>(2), "mBankTapArrayV", LobbyWorld.Tabs<Button>(2) };
+            foreach (string name in new[] { "mWithdrawAmount", "mWithdrawAmountV", "mHistoryItemTemplate", "mHistoryItemTemplateV" })
+            {
+                Button holder = LobbyWorld.Add<Button>();
+                foreach (string cell in new[] { "time", "depositWithdraw", "amount", "status" })
+                {
+                    LobbyWorld.Add<Text>(cell).transform.SetParent(holder.transform);
+                }
+                fields = fields.Concat(new object[] { name, name.StartsWith("mHistory") ? (object)holder.gameObject : holder.GetComponentInChildren<Text>() }).ToArray();
+            }
+            UIBankGartaroPageForVertical page = LobbyWorld.Page<UIBankGartaroPageForVertical>(fields);
+            page.OpenBankPage(false);
+            Button[] tabs = (Button[])LobbyWorld.Get(page, "mBankTapArrayV");
+            tabs[0].name = "1";
+            tabs[1].name = "2";
+            LobbyWorld.Call(page, "HandleBankTapEvent", tabs[0].gameObject, null);
+            Assert.True(Frames.Until(() => LobbyWorld.Get(page, "mQueryWithdrawCache") != null));
+            Assert.Equal("100,000", ((Text)LobbyWorld.Get(page, "mWithdrawBalanceV")).text);
+
+            Set(page, "mWithdrawAmount", "30000");
+            ((Button)LobbyWorld.Get(page, "mWithdrawSubmitV")).onClick.Invoke();
+            Assert.True(Frames.Until(() => ((UnityEngine.GameObject)LobbyWorld.Get(page, "mHistoryItemContentV")).transform.childCount == 1));
+            Assert.Equal(70000, world.Server.World.Accounts["rex"].Balance);
         }
     }
 }

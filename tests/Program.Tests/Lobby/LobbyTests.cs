@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using com.CalriTia.StateMachine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -46,6 +47,50 @@ public class LobbyTests
 
             world.Await((int)command.CMD_ROOM_BACKLOBBY, () => NetworkManager.Send("{\"cmd\":32}"));
             Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+        }
+    }
+
+    // A game tile opens its room page, which asks for the rooms; the tile of a game not on the
+    // device first downloads the game's bundle from the login's download address.
+    [Fact]
+    public void AGameTileOpensItsRoomPageOrDownloadsTheGame()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            string site = Path.Combine(world.DataPath, "site");
+            Directory.CreateDirectory(site);
+            File.WriteAllBytes(Path.Combine(site, GameConfig.GAME_NAME_BIG2), new byte[] { 1 });
+            world.Server.World.DownloadUrl = new System.Uri(site).AbsoluteUri;
+            world.LogIn("ida");
+            UnityEngine.GameObject big2 = LobbyWorld.Page("UIDoItemDownScp").gameObject;
+            big2.name = "14";
+            UILobbyForVerticalReal lobby = LobbyWorld.Page<UILobbyForVerticalReal>("mRoomPage", null, "mDuononoRoomPage", null, "mGameIconRoot", big2.transform.parent.gameObject, "mBig2SelectGo", big2, "mBig2SelectGoV", null);
+            LobbyWorld.OnStack(UGUITools.S_ROOMPAGE_TEXAS, LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5)));
+
+            var query = world.Await((int)command.CMD_QUERY_ROOMLIST, () => lobby.OpenRoomPageByRoomIndex("4"));
+            Assert.Equal("4", (string)query["body"]["gameid"]);
+            lobby.OpenRoomPageByRoomIndex("14");
+            Assert.True(Frames.Until(() => File.Exists(Path.Combine(world.DataPath, "AssetBundles", GameConfig.GAME_NAME_BIG2))));
+        }
+    }
+
+    // Going to the lobby asks whether the player still sits at a table, and the server's yes
+    // enters that room again.
+    [Fact]
+    public void TheLobbyRejoinsTheTableThePlayerSitsAt()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("jay");
+            LobbyManager.GetInstance().SendRoomEnter("4", "2", 0);
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+
+            LoginManager.GetInstance().GoToLobby();
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            Assert.Equal("2", LobbyManager.GetInstance().roomEnterBody.roomid);
+            Assert.Equal(2, world.Sent((int)command.CMD_ROOM_ENTER).Length);
         }
     }
 

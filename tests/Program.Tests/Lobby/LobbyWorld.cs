@@ -32,6 +32,7 @@ sealed class LobbyWorld : IDisposable
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, "EN");
         PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
         PlayerPrefs.SetString("TIME_CLICL_WITHDRAW", "0");
+        PlayerPrefs.SetString("TIME_CLICL_WITHDRAW_GARTARO", "0");
         NetworkManager.Close();
         NetworkManager.mStrServerIp = string.Empty;
         CStateMachine.Clear();
@@ -91,7 +92,13 @@ sealed class LobbyWorld : IDisposable
     /// </summary>
     public static T Page<T>(params object[] fields) where T : MonoBehaviour
     {
-        T page = (T)Fill(typeof(T), typeof(T).Name, 0, fields);
+        return (T)Page(typeof(T).Name, fields);
+    }
+
+    /// <summary>The same for a component that the game's code keeps internal.</summary>
+    public static Component Page(string type, params object[] fields)
+    {
+        Component page = Fill(typeof(Boot).Assembly.GetType(type), type, 0, fields);
         Frames.Run(1);
         return page;
     }
@@ -168,10 +175,7 @@ sealed class LobbyWorld : IDisposable
         return tabs;
     }
 
-    /// <summary>
-    /// A message box on top of the screen stack, where UGUITools.Push(S_MESSAGEBOX) finds it as if
-    /// its prefab had been loaded; its OK and Cancel buttons hold localized labels.
-    /// </summary>
+    /// <summary>A message box on top of the screen stack; its OK and Cancel buttons hold localized labels.</summary>
     public static UIMessageBoxPage Box()
     {
         Button[] labelled = new Button[2];
@@ -180,10 +184,15 @@ sealed class LobbyWorld : IDisposable
             labelled[i] = Add<Button>();
             Add<Text>("Label").gameObject.AddComponent<UGUILocText>().transform.SetParent(labelled[i].transform);
         }
-        UIMessageBoxPage box = Page<UIMessageBoxPage>("mOkButton", labelled[0], "mCancelButton", labelled[1]);
-        box.gameObject.name = UGUITools.S_MESSAGEBOX;
-        ((List<GameObject>)typeof(UGUITools).GetField("mUIStack", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(box.gameObject);
-        return box;
+        return OnStack(UGUITools.S_MESSAGEBOX, Page<UIMessageBoxPage>("mOkButton", labelled[0], "mCancelButton", labelled[1]));
+    }
+
+    /// <summary>A page on top of the screen stack under a prefab's path, where UGUITools.Push of that path finds it.</summary>
+    public static T OnStack<T>(string path, T page) where T : Component
+    {
+        page.gameObject.name = path;
+        ((List<GameObject>)typeof(UGUITools).GetField("mUIStack", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(page.gameObject);
+        return page;
     }
 
     public static object Get(object target, string field)
