@@ -666,7 +666,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		"net.games.mkv,com.dssg.cceg,com.dssg.cceg2",
 		"com.wtgtc.hgtc,com.wttc.hghs,com.wttc.hghs2",
 		"com.ecwt.begc,com.ecwt.begc2",
-		"com.wtca.gctw,om.wtca.gctw2"
+		"com.wtca.gctw,com.wtca.gctw2"
 	};
 
 	private static string _fixedIdForStoreUse = string.Empty;

@@ -47,7 +47,7 @@ namespace UnityEngine
             }
         }
         public static bool isPlaying { get { return true; } }
-        public static string identifier { get { return "com.DefaultCompany.Program"; } }
+        public static string identifier { get { return Environment.GetEnvironmentVariable("UNITY_APPLICATION_IDENTIFIER") ?? "com.DefaultCompany.Program"; } }
         public static string productName { get { return "Program"; } }
         public static string version { get { return "1.0"; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
