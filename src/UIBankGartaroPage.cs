@@ -206,7 +206,7 @@ public class UIBankGartaroPage : MonoBehaviour
         }
         else
         {
-            return num;
+            return -1;
         }
     }
 

@@ -284,7 +284,7 @@ public class UIBankPage : MonoBehaviour
         }
         else
         {
-            return value;
+            return -1;
         }
     }
 

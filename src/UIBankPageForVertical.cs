@@ -570,7 +570,7 @@ public class UIBankPageForVertical : MonoBehaviour
             return lValue;
         }
 
-        return lValue;
+        return -1;
     }
 
     private bool checkStringLength(string str, int length)

@@ -119,4 +119,39 @@ public class BankTests
             Assert.Equal(70000, world.Server.World.Accounts["rex"].Balance);
         }
     }
+
+    // The bank refuses before sending an account name with a digit, an account number with a
+    // letter or of another length than its bank's, and an amount that is not a number.
+    [Fact]
+    public void TheBankRefusesBadInputBeforeSending()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("sam");
+            world.Server.World.BankRule = "";
+            UIBankPageForVertical page = BankPage();
+            page.OpenBankPage(false);
+            Assert.True(Frames.Until(() => LobbyWorld.Get(page, "_bankNameAndLengthInfo") != null));
+            var bank = ((ClientProto.bankNameLengthInfo[])LobbyWorld.Get(page, "_bankNameAndLengthInfo"))[0];
+            ((UIDropDown)LobbyWorld.Get(page, "m_InsertBankNameH")).mCurText.text = bank.bankName;
+            string[] entries = { "Sam 2", "1", "Sam", "12a", "Sam", new string('1', bank.accNumberLength + 1), "Sam Lee", new string('1', bank.accNumberLength) };
+            world.Await((int)command.CMD_INSERT_BANK, () =>
+            {
+                for (int i = 0; i < entries.Length; i += 2)
+                {
+                    Set(page, "m_InsertAccountNameH", entries[i]);
+                    Set(page, "m_InsertAccountNumberH", entries[i + 1]);
+                    LobbyWorld.Call(page, "HandleInsertBankSubmitEvent");
+                }
+            });
+            Assert.Equal("Sam Lee", (string)world.Sent((int)command.CMD_INSERT_BANK).Single()["body"]["bank"]["accName"]);
+
+            Set(page, "m_DepositAmountH", "12x");
+            LobbyWorld.Call(page, "HandleDepositSubmitEvent");
+            UnityEngine.PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
+            Set(page, "m_DepositAmountH", "15000");
+            world.Await((int)command.CMD_DOING_BANK_DEPOSIT, () => LobbyWorld.Call(page, "HandleDepositSubmitEvent"));
+            Assert.Equal(15000, (long)world.Sent((int)command.CMD_DOING_BANK_DEPOSIT).Single()["body"]["depositAmount"]);
+        }
+    }
 }
