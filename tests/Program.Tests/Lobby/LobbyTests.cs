@@ -94,6 +94,31 @@ public class LobbyTests
         }
     }
 
+    // The table's back-to-room button leaves the game after its confirmation, and the lobby
+    // reopens the Texas room page at the tier of the table left.
+    [Fact]
+    public void LeavingATableForTheRoomPageReopensItsTier()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("kim");
+            LobbyManager.GetInstance().SendRoomEnter("4", "1", 0);
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            int tier = LobbyManager.GetInstance().roomEnterBody.roomInfo.roomtype;
+
+            UIGame4BackPage back = LobbyWorld.Page<UIGame4BackPage>();
+            UIMessageBoxPage box = LobbyWorld.Box();
+            LobbyWorld.Call(back, "HandleBackRoomEvent");
+            world.Await((int)command.CMD_ROOM_BACKLOBBY, () => ((UnityEngine.UI.Button)LobbyWorld.Get(box, "mOkButton")).onClick.Invoke());
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+
+            LobbyWorld.OnStack(UGUITools.S_ROOMPAGE_TEXAS, LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5)));
+            var query = world.Await((int)command.CMD_QUERY_ROOMLIST, () => LobbyWorld.Page<UILobbyForVerticalReal>("mRoomPage", null, "mDuononoRoomPage", null));
+            Assert.Equal(tier, (int)query["body"]["roomtype"]);
+        }
+    }
+
     // The lobby page shows the jackpot at once and polls it every 10 s, polls the balance every
     // 11 s, and asks whether mail is unread.
     [Fact]
