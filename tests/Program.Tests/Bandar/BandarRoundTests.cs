@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// A round of each Bandar game: the player sits through the buy page, the server's start, bets,
+/// hands and results reach the root through NetworkManager, LobbyManager and GlobalEventNotify,
+/// and the stake page's bet reaches the game server stand-in under the game's own id.
+/// </summary>
+public class BandarRoundTests
+{
+    static readonly string[] Children = { "Text/PokerUp", "Text/PokerDown", "Text/BigDragCardBack", "Image/PokerUp", "Image/PokerDown", "Image/BigDragCardBack", "Img/BigDragCardBack", "PokerUp", "PokerDown", "Img1", "ImgMoney/Image", "ImageAddCoin/Image", "ImageAddCoin/ImageBg", "ImageBg", "ImCD1", "Anima/70025", "Anima/70026", "SieveNum66", "SieveOne", "SieveOne (1)", "BigCardBkg", "BigDragCardBack", "BigDragCard/CardMain/Card/BigDragCardBack", "BigDragCard/CardMain/Card2", "Canvas/CuoPaiShowPuKe", "Image1" };
+
+    /// <summary>The stake pages' chip buttons, named by their amounts.</summary>
+    static readonly string[] Chips = { "1000/Image", "1000/Image1", "50000/Image", "50000/Image1" };
+
+    static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+    }
+
+    static void Call(object target, string method)
+    {
+        target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+    }
+
+    static void Click(object page, string button)
+    {
+        Field<Button>(page, button).onClick.Invoke();
+    }
+
+    /// <summary>
+    /// Sits with 20000 (the house banks at the last chair), bets 5000 through the stake page, lets
+    /// the game act on its dealt hand, and returns the seat's result and hand from the history.
+    /// </summary>
+    static void Round(string gameId, int seats, Type rootType, Type buyType, Type stakesType, Action<BandarTable, MonoBehaviour> dealt, Func<MonoBehaviour, int[], bool> shown, string[] peek, params Type[] peekCards)
+    {
+        using (BandarTable table = new BandarTable(gameId))
+        {
+            new GameObject("ButtonHoom");
+            dynamic root = BandarTable.Build(rootType, seats, Children);
+            // The squeeze panels' cards, landscape and portrait, each a card face and back drawn by a material.
+            for (int i = 0; i < peekCards.Length; i++)
+            {
+                GameObject card = Field<GameObject>((object)root, peek[0] + (i == 0 ? "" : "_v")).transform.Find(peek[1]).gameObject;
+                foreach (string side in new[] { "front", "back" })
+                {
+                    GameObject face = new GameObject(side);
+                    face.AddComponent<MeshRenderer>().material = new Material();
+                    face.transform.SetParent(card.transform, false);
+                }
+                BandarTable.Add(card, peekCards[i], seats, Children);
+            }
+            root.MyStart();
+            dynamic buy = BandarTable.Build(buyType, seats, Children);
+            buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 1, false);
+            Frames.Run(2);
+            buy.InputNumPageOk(20000L);
+            Click(buy, "mBuyBtn");
+            BandarTable.Until(() => Field<int>(root, "myChair") == 0 && Field<Text>(root, "pGameNum").text == ":1" && Field<int>(root, "bandarId") == seats - 1);
+            dynamic stakes = BandarTable.Build(stakesType, seats, Chips);
+            new GameObject("Image1").AddComponent<Image>().transform.SetParent(((MonoBehaviour)stakes).transform, false);
+            stakes.OpenStakes(1000, 100000, 20000L, 3);
+            Frames.Run(2);
+            stakes.InputNumPageOk(5000L);
+            Click(stakes, "mConfirm");
+            BandarTable.Until(() => table.Sent(2) == 1);
+            dealt?.Invoke(table, (MonoBehaviour)root);
+            GameServer.Account player = table.Server.World.Accounts["player"];
+            BandarTable.Until(() => player.History.ContainsKey(gameId) && player.History[gameId].Count > 0);
+            AduQProto.GameHistory round = JsonUtility.FromJson<AduQProto.GameHistory>(player.History[gameId][0]);
+            long won = round.memList.Single(m => m.iChairId == 0).winJetton;
+            Assert.Equal(5000, Math.Abs(won));
+            BandarTable.Until(() => LoginManager.GetInstance().GetAccountBaseInfo().coin == 100000 + won);
+            int each = round.dice.Length / seats;
+            MonoBehaviour seat = (MonoBehaviour)Field<Array>((object)root, "curTableS").GetValue(0);
+            BandarTable.Until(() => shown(seat, round.dice.Take(each).ToArray()));
+        }
+    }
+
+    [Fact]
+    public void DaDu_round_reaches_the_root_and_its_bet_and_stop_dice_the_server_as_game_8()
+    {
+        Round("8", 8, typeof(UIGame8Root), typeof(UIBdDaDuBuyPage), typeof(UIBandarStakesPage), (table, root) =>
+        {
+            BandarTable.Until(() => Field<DaduProto.enGameState>(root, "gameState") == DaduProto.enGameState.enGameState_waitDealing);
+            Call(root, "StopDice");
+            BandarTable.Until(() => table.Sent(13) == 1);
+        }, (seat, dice) =>
+        {
+            // The seat shows the last digit of its dice, a double six its own image.
+            return dice[0] == 6 && dice[1] == 6 ? Field<Image>(seat, "sieveNum").transform.parent.Find("SieveNum66").gameObject.activeSelf
+                : Field<Sprite[]>(seat, "sieveNums")[(dice[0] + dice[1]) % 10] == Field<Image>(seat, "sieveNum").sprite;
+        }, new string[0]);
+    }
+
+    /// <summary>BandarQ's and AduQ's squeeze cards.</summary>
+    static readonly string[] Cards9 = { "HandCard", "BigCardBkg" };
+
+    /// <summary>The player hits (shows) the dominoes he was dealt, and the room sees them.</summary>
+    static void HitCard(BandarTable table, MonoBehaviour root)
+    {
+        BandarTable.Until(() => Field<GameObject>(root, "TipsTime").activeSelf);
+        Call(root, "HitCard");
+        BandarTable.Until(() => table.Sent(13) == 1 && Field<List<int>>(root, "hitCardP").Contains(0));
+    }
+
+    /// <summary>The seat shows the last digit of its dominoes' pips.</summary>
+    static bool ShowsPips(MonoBehaviour seat, int[] cards)
+    {
+        return Field<Sprite[]>(seat, "sieveNums")[cards.Sum(c => c / 10 + c % 10) % 10] == Field<Image>(seat, "sieveNum").sprite;
+    }
+
+    [Fact]
+    public void BandarQ_round_reaches_the_root_and_its_bet_and_hit_card_the_server_as_game_9()
+    {
+        Round("9", 9, typeof(UIGame9Root), typeof(UIBdQBuyPage), typeof(UIBandarQStakesPage), HitCard, ShowsPips, Cards9, typeof(UIGame9DragCard), typeof(UIGame9DragCards));
+    }
+
+    [Fact]
+    public void AduQ_round_reaches_the_root_and_its_bet_and_hit_card_the_server_as_game_10()
+    {
+        Round("10", 9, typeof(UIGame10Root), typeof(UIBdADQBuyPage), typeof(UIBandarADQStakesPage), HitCard, ShowsPips, Cards9, typeof(UIGame10DragCard), typeof(UIGame10DragCards));
+    }
+
+    [Fact]
+    public void SaKong_round_reaches_the_root_and_its_bet_the_server_as_game_11()
+    {
+        Round("11", 6, typeof(UIGame11Root), typeof(UIBandarSaKongBuyPage), typeof(UIBandarSaKongStakesPage), (table, root) =>
+        {
+            // The seats show their cards after the 7.5 seconds of the peek; the next round waits for them.
+            table.Game.ResultSeconds = 8;
+        }, (seat, cards) =>
+        {
+            // Three tens or faces, three aces, a whole ten, else the last digit of the sum.
+            int[] points = cards.Select(c => Math.Min(c % 16, 10)).ToArray();
+            return points.All(p => p == 10) ? Field<GameObject>(seat, "threeKong").activeSelf
+                : points.All(p => p == 1) ? Field<GameObject>(seat, "threeA").activeSelf
+                : points.Sum() % 10 == 0 ? Field<Image>(seat, "sieveNum10").gameObject.activeSelf
+                : Field<Sprite[]>(seat, "sieveNums")[points.Sum() % 10] == Field<Image>(seat, "sieveNum").sprite;
+        }, new[] { "CuoPai", "Canvas/CuoPaiShowPuKe" }, typeof(PuKeCuoManager), typeof(PuKeCuoManagerv));
+    }
+}
