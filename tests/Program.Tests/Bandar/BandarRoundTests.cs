@@ -18,6 +18,10 @@ public class BandarRoundTests
     /// <summary>The stake pages' chip buttons, named by their amounts.</summary>
     static readonly string[] Chips = { "1000/Image", "1000/Image1", "50000/Image", "50000/Image1" };
 
+    /// <summary>A history row's parts: the round's id, and a cell of each table with its dice, dominoes or cards and player.</summary>
+    static readonly string[] HistoryRow = new[] { "TextID/TextVoid" }.Concat(Enumerable.Range(1, 9).SelectMany(table =>
+        new[] { "ImgHouse", "ImgSieve1/PokerUp", "ImgSieve1/PokerDown", "ImgSieve2/PokerUp", "ImgSieve2/PokerDown", "ImgPoker1", "ImgPoker2", "ImgPoker3", "Image3a", "TextMoney", "TextName", "TextNum", "TextVoid" }.Select(part => "Img66" + table + "/" + part))).ToArray();
+
     static T Field<T>(object target, string name)
     {
         return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
@@ -35,14 +39,18 @@ public class BandarRoundTests
 
     /// <summary>
     /// Sits with 20000 (the house banks at the last chair), bets 5000 through the stake page, lets
-    /// the game act on its dealt hand, and returns the seat's result and hand from the history.
+    /// the game act on its dealt hand; the seat shows its hand, the balance and the history page the result.
     /// </summary>
     static void Round(string gameId, int seats, Type rootType, Type buyType, Type stakesType, Action<BandarTable, MonoBehaviour> dealt, Func<MonoBehaviour, int[], bool> shown, string[] peek, params Type[] peekCards)
     {
         using (BandarTable table = new BandarTable(gameId))
         {
             new GameObject("ButtonHoom");
+            // The player has played a round before; the history pages leave the list's first round out.
+            GameServer.Account player = table.Server.World.Accounts["player"];
+            player.History[gameId] = new List<string> { JsonUtility.ToJson(new AduQProto.GameHistory()) };
             dynamic root = BandarTable.Build(rootType, seats, Children);
+            MonoBehaviour history = BandarTable.Add(Field<GameObject>((object)root, "mHistoryObj"), rootType.Assembly.GetType(rootType.Name.Replace("Root", "History")), seats, HistoryRow);
             // The squeeze panels' cards, landscape and portrait, each a card face and back drawn by a material.
             for (int i = 0; i < peekCards.Length; i++)
             {
@@ -62,6 +70,9 @@ public class BandarRoundTests
             buy.InputNumPageOk(20000L);
             Click(buy, "mBuyBtn");
             BandarTable.Until(() => Field<int>(root, "myChair") == 0 && Field<Text>(root, "pGameNum").text == ":1" && Field<int>(root, "bandarId") == seats - 1);
+            // The live stream plays the room's address from the server.
+            UMP.UniversalMediaPlayer video = Field<MonoBehaviour>((object)root, "m_LiveStream").GetComponent<UMP.UniversalMediaPlayer>();
+            Assert.True(video.IsPlaying && video.Path == table.Game.StreamAddress + "/1");
             dynamic stakes = BandarTable.Build(stakesType, seats, Chips);
             new GameObject("Image1").AddComponent<Image>().transform.SetParent(((MonoBehaviour)stakes).transform, false);
             stakes.OpenStakes(1000, 100000, 20000L, 3);
@@ -70,15 +81,19 @@ public class BandarRoundTests
             Click(stakes, "mConfirm");
             BandarTable.Until(() => table.Sent(2) == 1);
             dealt?.Invoke(table, (MonoBehaviour)root);
-            GameServer.Account player = table.Server.World.Accounts["player"];
-            BandarTable.Until(() => player.History.ContainsKey(gameId) && player.History[gameId].Count > 0);
-            AduQProto.GameHistory round = JsonUtility.FromJson<AduQProto.GameHistory>(player.History[gameId][0]);
+            BandarTable.Until(() => player.History[gameId].Count == 2);
+            AduQProto.GameHistory round = JsonUtility.FromJson<AduQProto.GameHistory>(player.History[gameId][1]);
             long won = round.memList.Single(m => m.iChairId == 0).winJetton;
             Assert.Equal(5000, Math.Abs(won));
             BandarTable.Until(() => LoginManager.GetInstance().GetAccountBaseInfo().coin == 100000 + won);
             int each = round.dice.Length / seats;
             MonoBehaviour seat = (MonoBehaviour)Field<Array>((object)root, "curTableS").GetValue(0);
             BandarTable.Until(() => shown(seat, round.dice.Take(each).ToArray()));
+            // The history page, opened from the root, shows the round from the server.
+            Click(root, "history");
+            Transform row = Field<Transform[]>(history, "mHistoryPageItemArray")[0];
+            BandarTable.Until(() => row.Find("TextID").GetComponent<Text>().text == round.uniqueId.ToString());
+            Assert.Equal((won > 0 ? "+" : "") + won.GetThousandsSeparator(), row.Find("Img661/TextMoney").GetComponent<Text>().text);
         }
     }
 
