@@ -51,4 +51,44 @@ public class BandarRulesTests
         Assert.Equal(1000L.GetThousandsSeparator(), Field<Text>(page, "curStakes").text);
         EngineLoop.Reset();
     }
+
+    /// <summary>
+    /// The point a seat shows for its hand: DaDu's two dice the last digit of their sum, a double
+    /// six its own picture; SaKong's three cards (suit times 16 plus rank, faces counting ten)
+    /// three tens or faces, three aces, a whole ten, or the last digit of their sum.
+    /// </summary>
+    [Fact]
+    public void A_seat_shows_its_hands_point_or_the_picture_of_a_special_hand()
+    {
+        EngineLoop.Reset();
+        new GameObject("Boot").AddComponent<Boot>();
+        MonoBehaviour dadu = BandarTable.Build(typeof(UIGame8Player), 1, "SieveOne", "SieveOne (1)");
+        Frames.Run(1);
+        Image number = Field<Image>(dadu, "sieveNum");
+        Sprite[] numbers = Field<Sprite[]>(dadu, "sieveNums");
+        GameObject sixes = number.transform.parent.Find("SieveNum66").gameObject;
+        ((dynamic)dadu).HiddenSieves();
+        ((dynamic)dadu).ShowSieveAni(false, 6, 6);
+        Assert.True(sixes.activeSelf && !number.gameObject.activeSelf);
+        ((dynamic)dadu).ShowSieveAni(false, 5, 6);
+        Assert.True(!sixes.activeSelf && number.gameObject.activeSelf && number.sprite == numbers[1]);
+        ((dynamic)dadu).ShowSieveAni(false, 2, 3);
+        Assert.Equal(numbers[5], number.sprite);
+
+        Func<int[], string> sakong = cards =>
+        {
+            MonoBehaviour seat = BandarTable.Build(typeof(UIGame11Player), 1, "Card1/BigDragCardBack", "Card2/BigDragCardBack", "Card3/BigDragCardBack");
+            ((dynamic)seat).HiddenSieves();
+            ((dynamic)seat).ShowSieveAni(cards);
+            Image point = Field<Image>(seat, "sieveNum");
+            return Field<GameObject>(seat, "threeKong").activeSelf ? "three kong" : Field<GameObject>(seat, "threeA").activeSelf ? "three aces"
+                : Field<Image>(seat, "sieveNum10").gameObject.activeSelf ? "ten" : Array.IndexOf(Field<Sprite[]>(seat, "sieveNums"), point.sprite).ToString();
+        };
+        Assert.Equal("three kong", sakong(new[] { 10, 16 + 11, 32 + 13 }));
+        Assert.Equal("three aces", sakong(new[] { 1, 16 + 1, 48 + 1 }));
+        Assert.Equal("ten", sakong(new[] { 3, 16 + 7, 32 + 12 }));
+        Assert.Equal("1", sakong(new[] { 9, 48 + 8, 4 }));
+        Assert.Equal("6", sakong(new[] { 1, 2, 16 + 3 }));
+        EngineLoop.Reset();
+    }
 }
