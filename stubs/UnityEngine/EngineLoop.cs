@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Action> nextFrame = new List<Action>();
+        internal static bool resetting;
 
         public static bool QuitRequested { get { return Application.quitRequested; } }
 
@@ -82,14 +83,21 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The destroyed are taken off the lists once a pass, not one by one (which takes the square of their count).
+            resetting = true;
             for (int pass = 0; pass < 5 && gameObjects.Count > 0; pass++)
+            {
                 foreach (GameObject go in gameObjects.ToArray())
                     if (go.transform.parentValue == null) DestroyNow(go);
+                gameObjects.RemoveAll(go => go.destroyed);
+            }
             foreach (GameObject go in gameObjects.ToArray())
             {
                 foreach (Component c in go.components) c.OnDestroyObject();
                 go.OnDestroyObject();
             }
+            resetting = false;
+            gameObjects.Clear();
             behaviours.Clear();
             coroutines.Clear();
             timers.Clear();
@@ -226,7 +234,7 @@ namespace UnityEngine
             mb.Deactivate();
             if (mb.awoken) Call(mb, "OnDestroy");
             mb.destroyed = true;
-            behaviours.Remove(mb);
+            if (!resetting) behaviours.Remove(mb);
         }
     }
 }

@@ -148,7 +148,7 @@ namespace UnityEngine
         internal override void OnDestroyObject()
         {
             base.OnDestroyObject();
-            EngineLoop.gameObjects.Remove(this);
+            if (!EngineLoop.resetting) EngineLoop.gameObjects.Remove(this);
         }
     }
 
