@@ -22,7 +22,6 @@ sealed class CardTable : IDisposable
     public CardTable(string gameId)
     {
         GameId = gameId;
-        if (Environment.GetEnvironmentVariable("CARDS_LOG") != null) { StreamWriter w = new StreamWriter(Environment.GetEnvironmentVariable("CARDS_LOG")) { AutoFlush = true }; Console.SetOut(w); Console.SetError(w); } // DEBUG
         Server = Online.Start();
         // The game counts as downloaded once its bundle file is there.
         bundle = Path.Combine(Application.persistentDataPath, "AssetBundles", gameId);
@@ -118,7 +117,7 @@ sealed class CardTable : IDisposable
     /// <summary>A part of the scene that no field holds: a new object with it, filled as Build fills.</summary>
     public static T Part<T>(int count, string[] children) where T : MonoBehaviour
     {
-        return (T)Make(typeof(T), typeof(T).Name, root.transform.parent, 0, count, children);
+        return (T)Make(typeof(T), typeof(T).Name, root == null ? null : root.transform.parent, 0, count, children);
     }
 
     /// <summary>Puts count UI objects, each holding the named children, under parent in place of its children, as a prefab holds a list (named 1 to count).</summary>
@@ -138,7 +137,7 @@ sealed class CardTable : IDisposable
     static MonoBehaviour root;
 
     /// <summary>The arrays (by field name) that the prefab holds with another length than count.</summary>
-    static System.Collections.Generic.Dictionary<string, int> lengths;
+    static System.Collections.Generic.Dictionary<string, int> lengths = new System.Collections.Generic.Dictionary<string, int>();
 
     static void Fill(MonoBehaviour target, int depth, int count, string[] children)
     {
@@ -181,7 +180,7 @@ sealed class CardTable : IDisposable
 
     static bool Plain(Type type)
     {
-        return type == typeof(GameObject) || type == typeof(Sprite) || typeof(Component).IsAssignableFrom(type);
+        return type == typeof(GameObject) || type == typeof(Sprite) || type == typeof(Material) || type == typeof(Mesh) || typeof(Component).IsAssignableFrom(type);
     }
 
     static object Make(Type type, string name, Transform parent, int depth, int count, string[] children)
@@ -189,6 +188,10 @@ sealed class CardTable : IDisposable
         if (type == typeof(Sprite))
         {
             return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+        }
+        if (type == typeof(Material) || type == typeof(Mesh))
+        {
+            return Activator.CreateInstance(type);
         }
         GameObject go = new GameObject(name);
         go.SetActive(false);
@@ -208,6 +211,8 @@ sealed class CardTable : IDisposable
                 part.gameObject.AddComponent<Text>().text = "0";
                 part.gameObject.AddComponent<Animator>();
                 part.gameObject.AddComponent<ParticleSystem>();
+                part.gameObject.AddComponent<MeshFilter>();
+                part.gameObject.AddComponent<MeshRenderer>();
             }
         }
         object made = go;

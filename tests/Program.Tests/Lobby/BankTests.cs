@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine.UI;
 using Xunit;
 using command = ClientProto.command;
@@ -81,6 +82,76 @@ public class BankTests
             UnityEngine.Component day = list.GetChild(0).Find("time").GetComponent("UIBankRecordPageWlClick");
             var log = world.Await((int)command.CMD_QUERY_TRANS_WINLOSE, () => ((UnityEngine.EventSystems.IPointerClickHandler)day).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerEnter = day.gameObject }));
             Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), (string)log["body"]["queryDate"]);
+        }
+    }
+
+    // The live app's bank only withdraws: its withdraw tab shows the balance, and a withdrawal
+    // within it reaches the server, after which the page lists the records.
+    [Fact]
+    public void TheGartaroBankWithdrawsThenListsTheRecords()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("rex");
+            world.Server.World.Accounts["rex"].Banks.Add(new ClientProto.bankInfo { bankName = "BCA", accNumber = "12345", accName = "Rex" });
+            object[] fields = { "mBankTapArray", LobbyWorld.Tabs<Button>(2), "mBankTapArrayV", LobbyWorld.Tabs<Button>(2) };
+            foreach (string name in new[] { "mWithdrawAmount", "mWithdrawAmountV", "mHistoryItemTemplate", "mHistoryItemTemplateV" })
+            {
+                Button holder = LobbyWorld.Add<Button>();
+                foreach (string cell in new[] { "time", "depositWithdraw", "amount", "status" })
+                {
+                    LobbyWorld.Add<Text>(cell).transform.SetParent(holder.transform);
+                }
+                fields = fields.Concat(new object[] { name, name.StartsWith("mHistory") ? (object)holder.gameObject : holder.GetComponentInChildren<Text>() }).ToArray();
+            }
+            UIBankGartaroPageForVertical page = LobbyWorld.Page<UIBankGartaroPageForVertical>(fields);
+            page.OpenBankPage(false);
+            Button[] tabs = (Button[])LobbyWorld.Get(page, "mBankTapArrayV");
+            tabs[0].name = "1";
+            tabs[1].name = "2";
+            LobbyWorld.Call(page, "HandleBankTapEvent", tabs[0].gameObject, null);
+            Assert.True(Frames.Until(() => LobbyWorld.Get(page, "mQueryWithdrawCache") != null));
+            Assert.Equal("100,000", ((Text)LobbyWorld.Get(page, "mWithdrawBalanceV")).text);
+
+            Set(page, "mWithdrawAmount", "30000");
+            ((Button)LobbyWorld.Get(page, "mWithdrawSubmitV")).onClick.Invoke();
+            Assert.True(Frames.Until(() => ((UnityEngine.GameObject)LobbyWorld.Get(page, "mHistoryItemContentV")).transform.childCount == 1));
+            Assert.Equal(70000, world.Server.World.Accounts["rex"].Balance);
+        }
+    }
+
+    // The bank refuses before sending an account name with a digit, an account number with a
+    // letter or of another length than its bank's, and an amount that is not a number.
+    [Fact]
+    public void TheBankRefusesBadInputBeforeSending()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("sam");
+            world.Server.World.BankRule = "";
+            UIBankPageForVertical page = BankPage();
+            page.OpenBankPage(false);
+            Assert.True(Frames.Until(() => LobbyWorld.Get(page, "_bankNameAndLengthInfo") != null));
+            var bank = ((ClientProto.bankNameLengthInfo[])LobbyWorld.Get(page, "_bankNameAndLengthInfo"))[0];
+            ((UIDropDown)LobbyWorld.Get(page, "m_InsertBankNameH")).mCurText.text = bank.bankName;
+            string[] entries = { "Sam 2", "1", "Sam", "12a", "Sam", new string('1', bank.accNumberLength + 1), "Sam Lee", new string('1', bank.accNumberLength) };
+            world.Await((int)command.CMD_INSERT_BANK, () =>
+            {
+                for (int i = 0; i < entries.Length; i += 2)
+                {
+                    Set(page, "m_InsertAccountNameH", entries[i]);
+                    Set(page, "m_InsertAccountNumberH", entries[i + 1]);
+                    LobbyWorld.Call(page, "HandleInsertBankSubmitEvent");
+                }
+            });
+            Assert.Equal("Sam Lee", (string)world.Sent((int)command.CMD_INSERT_BANK).Single()["body"]["bank"]["accName"]);
+
+            Set(page, "m_DepositAmountH", "12x");
+            LobbyWorld.Call(page, "HandleDepositSubmitEvent");
+            UnityEngine.PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
+            Set(page, "m_DepositAmountH", "15000");
+            world.Await((int)command.CMD_DOING_BANK_DEPOSIT, () => LobbyWorld.Call(page, "HandleDepositSubmitEvent"));
+            Assert.Equal(15000, (long)world.Sent((int)command.CMD_DOING_BANK_DEPOSIT).Single()["body"]["depositAmount"]);
         }
     }
 }
