@@ -74,14 +74,8 @@ public class Game30Tests
                     ended |= msg.iCmd == (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
                 }
             });
-            Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
             Button gamble = (Button)SlotClient.Get(root, "btnGmable");
-            dealOrDraw.onClick.Invoke();
-            client.Until(() => (bool)SlotClient.Get(root, "isDeal"));
-            SlotClient.Play(() => !(bool)SlotClient.Get(root, "mCardR"));
-            dealOrDraw.onClick.Invoke();
-            client.Until(() => draw != null);
-            SlotClient.Play(() => gamble.gameObject.activeSelf);
+            DealAndDraw(client, root, () => draw != null);
             Assert.Equal((int)JokerPokerProto.enTPCardType.CT_TWO_PAIR, draw.winCardType);
             // The scene's page root, under which the gamble page is pushed.
             new GameObject("DyUIRoot");
@@ -106,6 +100,49 @@ public class Game30Tests
             Assert.Equal(won ? 2 * draw.iWinScore : 0, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW).Single()["iBet"]);
             Assert.NotEqual(UGUITools.S_GAME30_5JOKERGAMBLE, UGUITools.GetTopStackName());
         }
+    }
+
+    /// <summary>A won hand saved with the save button (twice: the count, then its end) reaches the balance.</summary>
+    [Fact]
+    public void A_winning_hand_saved_reaches_the_balance()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            // This shuffle draws two pair when no card is held.
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(1);
+            UIGame30Root root = Table(out GameObject[] cards);
+            int saved = 0;
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    draw = draw ?? msg.mHoldCard;
+                    saved += msg.iCmd == (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE ? 1 : 0;
+                }
+            });
+            DealAndDraw(client, root, () => draw != null);
+            Button save = (Button)SlotClient.Get(root, "saveBtn");
+
+            save.onClick.Invoke();
+            client.Until(() => saved == 2 && !save.gameObject.activeSelf);
+
+            long balance = client.Server.World.Accounts["player1"].Balance;
+            Assert.Equal(100000 - draw.iBet + draw.iWinScore, balance);
+            Assert.Equal(MoneyConvert.GetThousandsSeparator(balance), ((Text)SlotClient.Get(root, "textMoney")).text);
+        }
+    }
+
+    /// <summary>Deals, draws with no card held, and waits until the drawn hand's win is offered to gamble or save.</summary>
+    static void DealAndDraw(SlotClient client, UIGame30Root root, Func<bool> drawn)
+    {
+        Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
+        dealOrDraw.onClick.Invoke();
+        client.Until(() => (bool)SlotClient.Get(root, "isDeal"));
+        SlotClient.Play(() => !(bool)SlotClient.Get(root, "mCardR"));
+        dealOrDraw.onClick.Invoke();
+        client.Until(drawn);
+        SlotClient.Play(() => ((Button)SlotClient.Get(root, "btnGmable")).gameObject.activeSelf);
     }
 
     /// <summary>The gamble page as its prefab holds it: the drawn card's face "0" over its back "1".</summary>
