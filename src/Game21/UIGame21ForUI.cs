@@ -556,7 +556,7 @@ namespace Game21
                     // The click passes the index into the bet array, not the bet amount; the
                     // listener has to look the amount up.
                     bet_Btn.onClick.AddListener(() => { HandleBetChange(j); });
-                    bet_Btn.GetComponentInChildren<Text>().text = betArry[i].ToString();
+                    bet_Btn.GetComponentInChildren<Text>(true).text = betArry[i].ToString();
                     _BetMenuButtons[i] = bet_Btn;
 
                     if (m_BetMenuButtonPrefabV != null)
@@ -574,7 +574,7 @@ namespace Game21
                         else
                         {
                             bet_Btn.onClick.AddListener(() => { HandleBetChange(j); });
-                            bet_Btn.GetComponentInChildren<Text>().text = betArry[i].ToString();
+                            bet_Btn.GetComponentInChildren<Text>(true).text = betArry[i].ToString();
                             _BetMenuButtonsV[i] = bet_Btn;
                         }
                     }

@@ -16,21 +16,7 @@ public class Game21Tests
     {
         using (SlotClient client = new SlotClient("21"))
         {
-            Component root = SlotClient.Build(SlotClient.Class("Game21.UIGame21Root"), typeof(Image), new string[0]);
-            // Each bird an image in its cell; the animations of the 36 cells, then of the 30 leaves.
-            Image[] cells = InCells(36);
-            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteImg", cells);
-            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteImgV", InCells(36));
-            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScp", SlotClient.Many<UISpriteAnimation>(66));
-            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScpV", SlotClient.Many<UISpriteAnimation>(66));
-            SlotClient.Set(root, "m_MidSpriteScp.m_SpriteRes", SlotClient.Sprites(Birds));
-            SlotClient.Set(root, "m_UIScp.m_ImageForLevel", Levels());
-            SlotClient.Set(root, "m_UIScp.m_ImageForLevelV", Levels());
-            foreach (string text in new[] { "m_SpinButtonScp.m_TopDesText", "m_SpinButtonScp.m_BotDesText", "m_SpinButtonScpV.m_TopDesText", "m_SpinButtonScpV.m_BotDesText" })
-            {
-                ((Text)SlotClient.Get(root, text)).gameObject.AddComponent<Shadow>();
-            }
-            SlotClient.Start(root);
+            Component root = Board(out Image[] cells);
             BirdsPartyProto.SC_SUBS_GAME_START reply = null;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
             {
@@ -48,6 +34,55 @@ public class Game21Tests
         }
     }
 
+    /// <summary>The bet steps down from the lowest to the highest, and the next spin bets it.</summary>
+    [Fact]
+    public void The_bet_steps_round_from_the_lowest_to_the_highest()
+    {
+        using (SlotClient client = new SlotClient("21"))
+        {
+            Component root = Board(out Image[] cells);
+            int bet = 0;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game21_EventArgs_GameMsg msg && msg.mChangeBet != null) bet = msg.mChangeBet.bet;
+            });
+
+            ((Button)SlotClient.Get(root, "m_UIScp.m_BetReduceBtn")).onClick.Invoke();
+            client.Until(() => bet != 0);
+            SlotClient.Call(root, "SendGameStart");
+            client.Until(() => client.Sent(1).Any());
+
+            Assert.Equal(100, bet);
+            Assert.Equal(100, (int)client.Sent(1).Single()["iBet"]);
+        }
+    }
+
+    /// <summary>The root as its prefab holds it, its board's cells given.</summary>
+    static Component Board(out Image[] cells)
+    {
+        Component root = SlotClient.Build(SlotClient.Class("Game21.UIGame21Root"), typeof(Image), new string[0]);
+        // Each bird an image in its cell; the animations of the 36 cells, then of the 30 leaves.
+        cells = InCells(36);
+        SlotClient.Set(root, "m_MidSpriteScp.m_SpriteImg", cells);
+        SlotClient.Set(root, "m_MidSpriteScp.m_SpriteImgV", InCells(36));
+        SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScp", Animations());
+        SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScpV", Animations());
+        SlotClient.Set(root, "m_MidSpriteScp.m_SpriteRes", SlotClient.Sprites(Birds));
+        // The leaves' frames, by their tree's colour.
+        foreach (string tree in new[] { "m_FrameAniTreeGreen", "m_FrameAniTreeYellow", "m_FrameAniTreeBlue" })
+        {
+            SlotClient.Set(root, "m_MidSpriteScp." + tree, SlotClient.Sprites(tree + "0", tree + "1").ToList());
+        }
+        SlotClient.Set(root, "m_UIScp.m_ImageForLevel", Levels());
+        SlotClient.Set(root, "m_UIScp.m_ImageForLevelV", Levels());
+        foreach (string text in new[] { "m_SpinButtonScp.m_TopDesText", "m_SpinButtonScp.m_BotDesText", "m_SpinButtonScpV.m_TopDesText", "m_SpinButtonScpV.m_BotDesText" })
+        {
+            ((Text)SlotClient.Get(root, text)).gameObject.AddComponent<Shadow>();
+        }
+        SlotClient.Start(root);
+        return root;
+    }
+
     /// <summary>The backgrounds of the three levels and of the free game.</summary>
     static IList Levels()
     {
@@ -60,6 +95,12 @@ public class Game21Tests
             levels.Add(each);
         }
         return levels;
+    }
+
+    /// <summary>The 66 animations, each on its image.</summary>
+    static UISpriteAnimation[] Animations()
+    {
+        return SlotClient.Many<Image>(66).Select(image => image.gameObject.AddComponent<UISpriteAnimation>()).ToArray();
     }
 
     static Image[] InCells(int count)
