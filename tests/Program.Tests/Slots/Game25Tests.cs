@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -14,33 +15,7 @@ public class Game25Tests
     {
         using (SlotClient client = new SlotClient("25"))
         {
-            UIGame25Root root = (UIGame25Root)SlotClient.Build(typeof(UIGame25Root), typeof(Image), new string[0]);
-            SlotClient.Take(root, "imgAni", 3);
-            SlotClient.Take(root, "imgAniS", 3);
-            // Each reel scrolls seven items, each an image of its gem.
-            foreach (string reels in new[] { "imgAni", "imgAniS" })
-            {
-                foreach (UIGame25ScrollItem reel in (UIGame25ScrollItem[])SlotClient.Get(root, reels))
-                {
-                    SlotClient.Set(reel, "item", Items(reel.transform, "Image"));
-                }
-            }
-            // The wheel's object is named as the prefab names it: its end tells the root that the round is over.
-            foreach (string wheel in new[] { "imgMulty", "imgMultyS" })
-            {
-                UIGame25MultyItem multy = (UIGame25MultyItem)SlotClient.Get(root, wheel);
-                multy.gameObject.name = wheel == "imgMulty" ? "SVEnd" : "SVEndS";
-                SlotClient.Set(multy, "item", Items(multy.transform, "ImageBk", "ImageBk/Image"));
-            }
-            // The bet buttons, each with its text.
-            foreach (Button coin in ((Button[])SlotClient.Get(root, "coinBtnList")).Concat((Button[])SlotClient.Get(root, "coinBtnListS")))
-            {
-                new GameObject("Text").AddComponent<Text>().transform.SetParent(coin.transform, false);
-            }
-            root.m_BothScrollIcon = SlotClient.Sprites(Gems);
-            // The wheel's six multipliers, each on its gem.
-            root.m_Gem = root.m_Multiple = SlotClient.Sprites("x1", "x2", "x3", "x5", "x10", "x20");
-            SlotClient.Start(root);
+            UIGame25Root root = Machine();
             NostrumProto.SC_SUBS_GAME_START reply = null;
             bool stopped = false;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
@@ -73,6 +48,57 @@ public class Game25Tests
                 }
             }
         }
+    }
+
+    [Fact]
+    public void Leaving_asks_first_and_takes_the_player_back_to_the_lobby()
+    {
+        using (SlotClient client = new SlotClient("25"))
+        {
+            UIGame25Root root = Machine();
+            new GameObject("DyUIRoot");
+            UIMessageBoxPage box = LotteryUi.MessageBox();
+
+            ((Button)SlotClient.Get(root, "btnReturn")).onClick.Invoke();
+            ((Button)SlotClient.Get(box, "mOkButton")).onClick.Invoke();
+            client.Until(() => com.CalriTia.StateMachine.CStateMachine.GetCurrentState() == "CStateHome");
+
+            Assert.Contains(client.Server.Received, m => (int)JObject.Parse(m)["cmd"] == (int)ClientProto.command.CMD_ROOM_BACKLOBBY);
+            Assert.DoesNotContain(client.Server.World.InRooms, s => s.GameId == "25");
+        }
+    }
+
+    /// <summary>The root as its prefab holds it.</summary>
+    static UIGame25Root Machine()
+    {
+        UIGame25Root root = (UIGame25Root)SlotClient.Build(typeof(UIGame25Root), typeof(Image), new string[0]);
+        SlotClient.Take(root, "imgAni", 3);
+        SlotClient.Take(root, "imgAniS", 3);
+        // Each reel scrolls seven items, each an image of its gem.
+        foreach (string reels in new[] { "imgAni", "imgAniS" })
+        {
+            foreach (UIGame25ScrollItem reel in (UIGame25ScrollItem[])SlotClient.Get(root, reels))
+            {
+                SlotClient.Set(reel, "item", Items(reel.transform, "Image"));
+            }
+        }
+        // The wheel's object is named as the prefab names it: its end tells the root that the round is over.
+        foreach (string wheel in new[] { "imgMulty", "imgMultyS" })
+        {
+            UIGame25MultyItem multy = (UIGame25MultyItem)SlotClient.Get(root, wheel);
+            multy.gameObject.name = wheel == "imgMulty" ? "SVEnd" : "SVEndS";
+            SlotClient.Set(multy, "item", Items(multy.transform, "ImageBk", "ImageBk/Image"));
+        }
+        // The bet buttons, each with its text.
+        foreach (Button coin in ((Button[])SlotClient.Get(root, "coinBtnList")).Concat((Button[])SlotClient.Get(root, "coinBtnListS")))
+        {
+            new GameObject("Text").AddComponent<Text>().transform.SetParent(coin.transform, false);
+        }
+        root.m_BothScrollIcon = SlotClient.Sprites(Gems);
+        // The wheel's six multipliers, each on its gem.
+        root.m_Gem = root.m_Multiple = SlotClient.Sprites("x1", "x2", "x3", "x5", "x10", "x20");
+        SlotClient.Start(root);
+        return root;
     }
 
     /// <summary>A reel's seven items, each holding the images at the given paths.</summary>
