@@ -133,6 +133,26 @@ public class Game30Tests
         }
     }
 
+    /// <summary>The refresh button shows the balance the server holds now (here after a deposit made elsewhere).</summary>
+    [Fact]
+    public void Refresh_shows_the_balance_the_server_holds()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            UIGame30Root root = Table(out GameObject[] cards);
+            lock (client.Server.World)
+            {
+                client.Server.World.Accounts["player1"].Balance = 123456;
+            }
+            Text money = (Text)SlotClient.Get(root, "textMoney");
+
+            ((Button)SlotClient.Get(root, "refreshCoin")).onClick.Invoke();
+            client.Until(() => money.text == MoneyConvert.GetThousandsSeparator(123456));
+
+            Assert.Single(client.Sent((int)JokerPokerProto.command.SUBS_REFRESH_BALANCE));
+        }
+    }
+
     /// <summary>Deals, draws with no card held, and waits until the drawn hand's win is offered to gamble or save.</summary>
     static void DealAndDraw(SlotClient client, UIGame30Root root, Func<bool> drawn)
     {
