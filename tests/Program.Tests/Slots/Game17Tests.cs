@@ -117,14 +117,80 @@ public class Game17Tests
         }
     }
 
+    /// <summary>
+    /// A jackpot won in a spin is started by the root, and its cards turned one by one until three
+    /// show the same dragon, whose pool is paid.
+    /// </summary>
+    [Fact]
+    public void A_jackpot_won_turns_cards_until_three_dragons_match_and_pays_their_pool()
+    {
+        using (SlotClient client = new SlotClient("17"))
+        {
+            // The first spin of this draw wins the jackpot.
+            ((GameServer.Games.Game17)client.Server.World.Games.Get("17")).Draws = new System.Random(17);
+            // The jackpot's twelve cards, each a button showing its dragon when turned.
+            GameObject[] cards = Enumerable.Range(0, 12).Select(i => Card("card" + i)).ToArray();
+            Component root = Root(table =>
+            {
+                SlotClient.Set(table, "m_JackpotScp.m_ItemRootH", cards);
+                SlotClient.Set(table, "m_JackpotScp.m_ItemRootV", Enumerable.Range(0, 12).Select(i => Card("cardV" + i)).ToArray());
+            });
+            Dragons5Proto.SC_SUBS_GAME_START reply = null;
+            Dragons5Proto.SC_SUBS_GAME_START_JACKPOT start = null;
+            Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON turned = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game17_EventArgs_GameMsg msg)
+                {
+                    reply = reply ?? msg.mStart;
+                    start = start ?? msg.mStartJackpot;
+                    turned = msg.mJackpotTurnover ?? turned;
+                }
+            });
+
+            SlotClient.Call(root, "SendGameStart");
+            client.Until(() => reply != null);
+            Assert.True(reply.bHaveJackPot);
+            // The reels stop and the jackpot's trigger plays; then the root asks for the cards.
+            SlotClient.Play(() => client.Sent((int)Dragons5Proto.command.SUBS_GAME_START_JACKPOT).Any());
+            client.Until(() => start != null);
+            long before = client.Server.World.Accounts["player1"].Balance;
+            for (int card = 0; turned == null || !turned.bAward; card++)
+            {
+                Dragons5Proto.SC_SUBS_GAME_JACKPOT_TURNOVER_DRAGON last = turned;
+                cards[card].GetComponent<Button>().onClick.Invoke();
+                client.Until(() => turned != last);
+                Assert.Equal(start.showDragonSeq[card], turned.dragon);
+            }
+            SlotClient.Play(() => cards.Count(c => c.transform.Find("image_show").gameObject.activeSelf) == turned.dragonSeqIndex);
+
+            Assert.Equal(3, start.showDragonSeq.Take(turned.dragonSeqIndex).Count(d => d == turned.JackPotDragon));
+            Assert.Equal(3, cards.Count(c => c.transform.Find("image_show").GetComponent<Image>().sprite?.name == "m_JackpotSpts" + turned.JackPotDragon));
+            Assert.Equal(before + turned.jackPotScore, client.Server.World.Accounts["player1"].Balance);
+        }
+    }
+
+    /// <summary>A card of the jackpot: a button with its turning mask, its face and its particles.</summary>
+    static GameObject Card(string name)
+    {
+        GameObject card = new GameObject(name);
+        card.AddComponent<Image>();
+        card.AddComponent<Button>();
+        new GameObject("image_mask").AddComponent<UISpriteAnimation>().transform.SetParent(card.transform, false);
+        new GameObject("image_show").AddComponent<Image>().transform.SetParent(card.transform, false);
+        new GameObject("select_particle").AddComponent<ParticleSystem>().transform.SetParent(card.transform, false);
+        return card;
+    }
+
     /// <summary>The root of the new screen as its prefab holds it.</summary>
-    static Component Root()
+    static Component Root(Action<Component> prepare = null)
     {
         Component root = SlotClient.Build(SlotClient.Class("Game17New.UIGame17NewRoot"), SlotClient.Class("Game17New.UIGame17NewScrollWhirlItem"),
             new[] { "m_AutoSelectItemPrefabH", "m_AutoSelectItemPrefabV" },
             ("image_mask", typeof(UISpriteAnimation)), ("image_show", typeof(Image)), ("select_particle", typeof(ParticleSystem)));
         SlotClient.Set(root, "m_ScrollWhirlScp.m_BothScrollIcon", SlotClient.Sprites(Icons));
         SlotClient.Set(root, "m_ScrollWhirlScpV.m_BothScrollIcon", SlotClient.Sprites(Icons));
+        prepare?.Invoke(root);
         SlotClient.Start(root);
         return root;
     }
