@@ -5,6 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static CardTable;
 
 /// <summary>
 /// A round of each Bandar game: the player sits through the buy page, the server's start, bets,
@@ -22,19 +23,9 @@ public class BandarRoundTests
     static readonly string[] HistoryRow = new[] { "TextID/TextVoid" }.Concat(Enumerable.Range(1, 9).SelectMany(table =>
         new[] { "ImgHouse", "ImgSieve1/PokerUp", "ImgSieve1/PokerDown", "ImgSieve2/PokerUp", "ImgSieve2/PokerDown", "ImgPoker1", "ImgPoker2", "ImgPoker3", "Image3a", "TextMoney", "TextName", "TextNum", "TextVoid" }.Select(part => "Img66" + table + "/" + part))).ToArray();
 
-    static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-    }
-
     static void Call(object target, string method)
     {
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
-    }
-
-    static void Click(object page, string button)
-    {
-        Field<Button>(page, button).onClick.Invoke();
     }
 
     /// <summary>

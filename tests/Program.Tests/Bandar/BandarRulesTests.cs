@@ -3,6 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static CardTable;
 
 /// <summary>
 /// The rules the Bandar rounds rest on: the stake a stake page lets the player bet, and the hands
@@ -10,11 +11,6 @@ using Xunit;
 /// </summary>
 public class BandarRulesTests
 {
-    static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-    }
-
     static string Stake(object page, long typed)
     {
         page.GetType().GetMethod("InputNumPageOk").Invoke(page, new object[] { typed });

@@ -1,42 +1,31 @@
 using System;
 using System.Diagnostics;
 using System.Threading;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using com.CalriTia.StateMachine;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// A Bandar game's room for the tests: the game server stand-in with short phases, the client
-/// started by Boot, connected, logged in and entered in room 1 through LobbyManager as the program
-/// does it; the game's root and pages built as their prefabs would hold them (each serialized
-/// reference a plain object) and started as UILoadGameRoot and UGUITools start them.
+/// A Bandar game's room for the tests: the room of a card game (CardTable: the server, the client
+/// logged in and entered in room 1) with the server's phases short; the game's root and pages
+/// built as their prefabs would hold them (each serialized reference a plain object).
 /// </summary>
 sealed class BandarTable : IDisposable
 {
+    readonly CardTable room;
     public readonly GameServer.Server Server;
     public readonly GameServer.Games.Bandar Game;
-    readonly string bundle;
 
     public BandarTable(string gameId)
     {
-        Server = Online.Start();
-        // The game counts as downloaded once its bundle file is there.
-        bundle = Path.Combine(Application.persistentDataPath, "AssetBundles", gameId);
-        Directory.CreateDirectory(Path.GetDirectoryName(bundle));
-        File.WriteAllBytes(bundle, new byte[0]);
-        LMMonoSingleton<Boot>.GetInstance().LoadAssetBundle();
-        Online.LogIn(Server, "player", "secret");
+        room = new CardTable(gameId);
+        Server = room.Server;
         Game = (GameServer.Games.Bandar)Server.World.Games.Get(gameId);
         Game.BetSeconds = 3;
         // The dealing leaves the player time to stop his dice or hit his cards.
         Game.DealSeconds = 3;
         Game.ShowSeconds = Game.ResultSeconds = 1;
-        LobbyManager.GetInstance().SendRoomEnter(gameId, "1", -1);
-        Until(() => CStateMachine.GetCurrentState() == CStateGame.s_stateName && SceneManager.GetActiveScene().name == gameId);
     }
 
     /// <summary>Runs frames until done holds, the game's clock keeping pace with the server's; fails after 15 seconds.</summary>
@@ -80,15 +69,12 @@ sealed class BandarTable : IDisposable
     /// <summary>The client's game messages with that subcmd that reached the server, for this game.</summary>
     public int Sent(int subcmd)
     {
-        return Server.Received.Count(m => m.Contains("\"gameid\":\"" + Game.Id + "\"") && m.Contains("\"subcmd\":" + subcmd + ","));
+        return room.Sent(subcmd);
     }
 
     public void Dispose()
     {
-        Server.Dispose();
-        NetworkManager.Close();
-        File.Delete(bundle);
-        EngineLoop.Reset();
+        room.Dispose();
     }
 
     /// <summary>Fills each empty serialized reference of a script with a new object, as a prefab would.</summary>
