@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using com.CalriTia.StateMachine;
 using Xunit;
 using static CardTable;
 
@@ -29,6 +30,25 @@ public class BandarRoundTests
     }
 
     /// <summary>
+    /// The game's root, its parts added, started as UILoadGameRoot starts it; the player sits with
+    /// 20000 through the buy page, the house banking at the last chair.
+    /// </summary>
+    static dynamic Sit(BandarTable table, int seats, Type rootType, Type buyType, Action<MonoBehaviour> parts)
+    {
+        new GameObject("ButtonHoom");
+        dynamic root = BandarTable.Build(rootType, seats, Children);
+        parts((MonoBehaviour)root);
+        root.MyStart();
+        dynamic buy = BandarTable.Build(buyType, seats, Children);
+        buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 1, false);
+        Frames.Run(2);
+        buy.InputNumPageOk(20000L);
+        Click(buy, "mBuyBtn");
+        BandarTable.Until(() => Field<int>(root, "myChair") == 0 && Field<Text>(root, "pGameNum").text == ":1" && Field<int>(root, "bandarId") == seats - 1);
+        return root;
+    }
+
+    /// <summary>
     /// Sits with 20000 (the house banks at the last chair), bets 5000 through the stake page, lets
     /// the game act on its dealt hand; the seat shows its hand, the balance and the history page the result.
     /// </summary>
@@ -36,31 +56,26 @@ public class BandarRoundTests
     {
         using (BandarTable table = new BandarTable(gameId))
         {
-            new GameObject("ButtonHoom");
             // The player has played a round before; the history pages leave the list's first round out.
             GameServer.Account player = table.Server.World.Accounts["player"];
             player.History[gameId] = new List<string> { JsonUtility.ToJson(new AduQProto.GameHistory()) };
-            dynamic root = BandarTable.Build(rootType, seats, Children);
-            MonoBehaviour history = BandarTable.Add(Field<GameObject>((object)root, "mHistoryObj"), rootType.Assembly.GetType(rootType.Name.Replace("Root", "History")), seats, HistoryRow);
-            // The squeeze panels' cards, landscape and portrait, each a card face and back drawn by a material.
-            for (int i = 0; i < peekCards.Length; i++)
+            MonoBehaviour history = null;
+            dynamic root = Sit(table, seats, rootType, buyType, built =>
             {
-                GameObject card = Field<GameObject>((object)root, peek[0] + (i == 0 ? "" : "_v")).transform.Find(peek[1]).gameObject;
-                foreach (string side in new[] { "front", "back" })
+                history = BandarTable.Add(Field<GameObject>(built, "mHistoryObj"), rootType.Assembly.GetType(rootType.Name.Replace("Root", "History")), seats, HistoryRow);
+                // The squeeze panels' cards, landscape and portrait, each a card face and back drawn by a material.
+                for (int i = 0; i < peekCards.Length; i++)
                 {
-                    GameObject face = new GameObject(side);
-                    face.AddComponent<MeshRenderer>().material = new Material();
-                    face.transform.SetParent(card.transform, false);
+                    GameObject card = Field<GameObject>(built, peek[0] + (i == 0 ? "" : "_v")).transform.Find(peek[1]).gameObject;
+                    foreach (string side in new[] { "front", "back" })
+                    {
+                        GameObject face = new GameObject(side);
+                        face.AddComponent<MeshRenderer>().material = new Material();
+                        face.transform.SetParent(card.transform, false);
+                    }
+                    BandarTable.Add(card, peekCards[i], seats, Children);
                 }
-                BandarTable.Add(card, peekCards[i], seats, Children);
-            }
-            root.MyStart();
-            dynamic buy = BandarTable.Build(buyType, seats, Children);
-            buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 1, false);
-            Frames.Run(2);
-            buy.InputNumPageOk(20000L);
-            Click(buy, "mBuyBtn");
-            BandarTable.Until(() => Field<int>(root, "myChair") == 0 && Field<Text>(root, "pGameNum").text == ":1" && Field<int>(root, "bandarId") == seats - 1);
+            });
             // The live stream plays the room's address from the server.
             UMP.UniversalMediaPlayer video = Field<MonoBehaviour>((object)root, "m_LiveStream").GetComponent<UMP.UniversalMediaPlayer>();
             Assert.True(video.IsPlaying && video.Path == table.Game.StreamAddress + "/1");
@@ -149,5 +164,29 @@ public class BandarRoundTests
                 : points.Sum() % 10 == 0 ? Field<Image>(seat, "sieveNum10").gameObject.activeSelf
                 : Field<Sprite[]>(seat, "sieveNums")[points.Sum() % 10] == Field<Image>(seat, "sieveNum").sprite;
         }, new[] { "CuoPai", "Canvas/CuoPaiShowPuKe" }, typeof(PuKeCuoManager), typeof(PuKeCuoManagerv));
+    }
+
+    /// <summary>
+    /// The seated player asks to stand in the round and stands when it is over; back to the lobby,
+    /// out of a round, leaves the room at once and the game returns to the lobby.
+    /// </summary>
+    [Theory]
+    [InlineData("8", 8, typeof(UIGame8Root), typeof(UIBdDaDuBuyPage))]
+    [InlineData("9", 9, typeof(UIGame9Root), typeof(UIBdQBuyPage))]
+    [InlineData("10", 9, typeof(UIGame10Root), typeof(UIBdADQBuyPage))]
+    [InlineData("11", 6, typeof(UIGame11Root), typeof(UIBandarSaKongBuyPage))]
+    public void Stand_up_at_the_rounds_end_then_back_to_the_lobby(string gameId, int seats, Type rootType, Type buyType)
+    {
+        using (BandarTable table = new BandarTable(gameId))
+        {
+            table.Game.BetSeconds = table.Game.DealSeconds = 1;
+            dynamic root = Sit(table, seats, rootType, buyType, built => { });
+            Click(root, "standUp");
+            BandarTable.Until(() => Field<int>(root, "myChair") == -1);
+            Assert.True(table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
+            Click(root, "renRoom");
+            BandarTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome");
+            Assert.Empty(table.Server.World.InRoom(gameId, "1"));
+        }
     }
 }
