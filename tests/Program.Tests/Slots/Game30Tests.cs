@@ -1,0 +1,225 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Five Joker (game 30): video poker, its cards drawn as a fruit (the suit) under a number (the rank).</summary>
+public class Game30Tests
+{
+    static readonly string[] Fruits = { "cherry", "lemon", "plum", "melon", "joker" };
+    static readonly string[] Ranks = Enumerable.Range(1, 13).Select(r => "rank" + r).ToArray();
+
+    [Fact]
+    public void A_deal_and_the_draw_after_a_hold_reach_the_server_and_their_cards_are_shown()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_GAME_START deal = null;
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    deal = deal ?? msg.mGameStart;
+                    draw = draw ?? msg.mHoldCard;
+                }
+            });
+            Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
+            Func<bool> turned = () => !(bool)SlotClient.Get(root, "mCardR");
+
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => deal != null);
+            SlotClient.Play(turned);
+            AssertShown(cards, deal.cardList);
+            // Hold the second and fourth cards, then draw.
+            cards[1].GetComponent<Button>().onClick.Invoke();
+            cards[3].GetComponent<Button>().onClick.Invoke();
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => draw != null);
+            SlotClient.Play(turned);
+
+            Assert.Equal(new[] { 1, 3 }, client.Sent((int)JokerPokerProto.command.SUBS_HOLD_CARD).Single()["holdCardIndexList"].ToObject<int[]>());
+            Assert.Equal(deal.cardList[1], draw.cardList[1]);
+            Assert.Equal(deal.cardList[3], draw.cardList[3]);
+            AssertShown(cards, draw.cardList);
+        }
+    }
+
+    /// <summary>
+    /// A won guess doubles the stake and leaves the gamble open until the stake is taken; a lost
+    /// one ends the gamble by itself.
+    /// </summary>
+    [Theory]
+    [InlineData(1, true)] // This shuffle draws two pair (tens and kings) when no card is held, then a nine (high) in the gamble.
+    [InlineData(3, false)] // Two pair (fours and sixes), then a two (low).
+    public void A_winning_hand_is_gambled_and_the_gamble_ends_with_the_stake_won(int shuffle, bool won)
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(shuffle);
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START start = null;
+            JokerPokerProto.SC_SUBS_GAMBLE_SELECT guess = null;
+            bool ended = false;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    draw = draw ?? msg.mHoldCard;
+                    start = start ?? msg.mSelectStart;
+                    guess = guess ?? msg.mSelect;
+                    ended |= msg.iCmd == (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
+                }
+            });
+            Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
+            Button gamble = (Button)SlotClient.Get(root, "btnGmable");
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => (bool)SlotClient.Get(root, "isDeal"));
+            SlotClient.Play(() => !(bool)SlotClient.Get(root, "mCardR"));
+            dealOrDraw.onClick.Invoke();
+            client.Until(() => draw != null);
+            SlotClient.Play(() => gamble.gameObject.activeSelf);
+            Assert.Equal((int)JokerPokerProto.enTPCardType.CT_TWO_PAIR, draw.winCardType);
+            // The scene's page root, under which the gamble page is pushed.
+            new GameObject("DyUIRoot");
+            UIGame30Gamble page = LotteryUi.Push(GamblePage(), UGUITools.S_GAME30_5JOKERGAMBLE);
+
+            gamble.onClick.Invoke();
+            client.Until(() => start != null);
+            Assert.Equal(draw.iWinScore.ToString(), ((Text)SlotClient.Get(page, "txtGambleAmountS")).text);
+            ((Button)SlotClient.Get(page, "btnBig")).onClick.Invoke();
+            client.Until(() => guess != null);
+            SlotClient.Play(() => ((GameObject)SlotClient.Get(page, won ? "myWin" : "myLoss")).activeSelf);
+            Image shown = ((GameObject)SlotClient.Get(page, "myCard")).transform.Find("0").GetComponent<Image>();
+            Assert.Equal("card" + (guess.cardValue / 16 * 13 + guess.cardValue % 16), shown.sprite.name);
+            Assert.Equal(won, guess.bPlayNext);
+            if (won)
+            {
+                ((Button)SlotClient.Get(page, "btnBack")).onClick.Invoke();
+            }
+            client.Until(() => ended);
+
+            Assert.Equal(draw.iWinScore, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START).Single()["iBet"]);
+            Assert.Equal(won ? 2 * draw.iWinScore : 0, (long)client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW).Single()["iBet"]);
+            Assert.NotEqual(UGUITools.S_GAME30_5JOKERGAMBLE, UGUITools.GetTopStackName());
+        }
+    }
+
+    /// <summary>The gamble page as its prefab holds it: the drawn card's face "0" over its back "1".</summary>
+    static UIGame30Gamble GamblePage()
+    {
+        return (UIGame30Gamble)SlotClient.Build(typeof(UIGame30Gamble), typeof(Image), new string[0], page =>
+        {
+            SlotClient.Set(page, "imgCard", SlotClient.Sprites(Enumerable.Range(0, 53).Select(i => "small" + i).ToArray()));
+            foreach (string card in new[] { "myCard", "myCardS" })
+            {
+                Thing("0", ((GameObject)SlotClient.Get(page, card)).transform);
+                Thing("1", ((GameObject)SlotClient.Get(page, card)).transform);
+            }
+            foreach ((string button, string text) stake in new[] { ("btnHalfBet", "TextHalf"), ("btnHalfBetS", "TextHalf"), ("btnDoubleBet", "TextDou"), ("btnDoubleBetS", "TextDou") })
+            {
+                Transform button = ((Component)SlotClient.Get(page, stake.button)).transform;
+                Thing(stake.text, button);
+                Thing("TextBet", button);
+            }
+        });
+    }
+
+    static void AssertShown(GameObject[] cards, int[] dealt)
+    {
+        for (int i = 0; i < 5; i++)
+        {
+            // A card is its suit times 16 plus its rank (1 to 13).
+            Assert.Equal(Fruits[dealt[i] / 16], cards[i].transform.Find("poker").GetComponent<Image>().sprite.name);
+            Assert.Equal(Ranks[dealt[i] % 16 - 1], cards[i].transform.Find("ImageA").GetComponent<Image>().sprite.name);
+        }
+    }
+
+    /// <summary>
+    /// The table as its prefab holds it: the root, and the card faces' script beside it, both
+    /// over the same five cards (and five more for the other orientation).
+    /// </summary>
+    static UIGame30Root Table(out GameObject[] cards)
+    {
+        GameObject[] across = Enumerable.Range(0, 5).Select(i => Card("card" + i)).ToArray();
+        GameObject[] upright = Enumerable.Range(0, 5).Select(i => Card("cardS" + i)).ToArray();
+        Component faces = SlotClient.Build(typeof(UIGame30SitchFruits), typeof(Image), new string[0]);
+        SlotClient.Set(faces, "gameCardH", across);
+        SlotClient.Set(faces, "gameCardS", upright);
+        SlotClient.Set(faces, "animCardH", Enumerable.Range(0, 5).Select(i => Card("anim" + i)).ToArray());
+        SlotClient.Set(faces, "animCardS", Enumerable.Range(0, 5).Select(i => Card("animS" + i)).ToArray());
+        SlotClient.Set(faces, "fruits", SlotClient.Sprites(Fruits));
+        SlotClient.Set(faces, "cardNums", SlotClient.Sprites(Ranks));
+        foreach (string button in new[] { "switchPicH", "switchPicS" })
+        {
+            Thing("Image", ((Component)SlotClient.Get(faces, button)).transform);
+        }
+
+        UIGame30Root root = (UIGame30Root)SlotClient.Build(typeof(UIGame30Root), typeof(Image), new string[0], table =>
+        {
+            SlotClient.Set(table, "fiveHold", across.Select(c => c.GetComponent<Button>()).ToArray());
+            SlotClient.Set(table, "fiveHoldS", upright.Select(c => c.GetComponent<Button>()).ToArray());
+            // The pay table's twelve rows, each a name and a number.
+            foreach (string rows in new[] { "cardTypeOdds", "cardTypeOddsS" })
+            {
+                SlotClient.Set(table, rows, Enumerable.Range(0, 12).Select(i => Thing("row" + i, null, "num", "name", "Image")).ToArray());
+            }
+            Thing("TextNum", table.transform);
+            Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrw")).transform);
+            // The banner of the winning hand, one title for each hand type.
+            Thing("WIN", ((GameObject)SlotClient.Get(table, "winCardType")).transform);
+            Thing("WIN", ((GameObject)SlotClient.Get(table, "winCardTypeS")).transform);
+            SlotClient.Set(table, "txtType", SlotClient.Sprites(Enum.GetNames(typeof(JokerPokerProto.enTPCardType))));
+            Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrwS")).transform);
+            // The periode stands on a panel of its own, which hides while there is none.
+            foreach (string periode in new[] { "roomP", "roomPS" })
+            {
+                ((Component)SlotClient.Get(table, periode)).transform.SetParent(Thing(periode + "Panel", table.transform).transform, false);
+            }
+            // The bet list holds only the bet buttons.
+            foreach (string list in new[] { "oddsContainer", "oddsContainerS" })
+            {
+                Transform container = ((GameObject)SlotClient.Get(table, list)).transform;
+                for (int i = 0; i < container.childCount; i++)
+                {
+                    container.GetChild(i).gameObject.AddComponent<Button>();
+                }
+            }
+            foreach (Image image in (Image[])SlotClient.Get(table, "clickCard"))
+            {
+                image.gameObject.AddComponent<Button>();
+            }
+        });
+        root.bigCard = SlotClient.Sprites(Enumerable.Range(0, 54).Select(i => "card" + i).ToArray());
+        SlotClient.Start(root);
+        cards = across;
+        return root;
+    }
+
+    /// <summary>A card: a button on its frame, with its face, back, number and hold mark.</summary>
+    static GameObject Card(string name)
+    {
+        GameObject card = Thing(name, null, "poker", "Card_back", "ImageA", "ImageC", "Button");
+        card.AddComponent<Button>();
+        Thing("Text", card.transform.Find("ImageC"));
+        return card;
+    }
+
+    /// <summary>An image with a text and an outline, holding others by name.</summary>
+    static GameObject Thing(string name, Transform parent, params string[] children)
+    {
+        GameObject thing = new GameObject(name);
+        thing.transform.SetParent(parent, false);
+        thing.AddComponent<Image>();
+        thing.AddComponent<Text>();
+        thing.AddComponent<Outline>();
+        foreach (string child in children)
+        {
+            Thing(child, thing.transform);
+        }
+        return thing;
+    }
+}
