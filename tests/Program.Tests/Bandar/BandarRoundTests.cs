@@ -167,23 +167,26 @@ public class BandarRoundTests
     }
 
     /// <summary>
-    /// The seated player asks to stand in the round and stands when it is over; back to the lobby,
-    /// out of a round, leaves the room at once and the game returns to the lobby.
+    /// The seated player's requests in a round: same game is turned on (the next rounds bet as the
+    /// last); stand up waits for the round's end; back to the lobby, out of a round, leaves the
+    /// room at once and the game returns to the lobby.
     /// </summary>
     [Theory]
     [InlineData("8", 8, typeof(UIGame8Root), typeof(UIBdDaDuBuyPage))]
     [InlineData("9", 9, typeof(UIGame9Root), typeof(UIBdQBuyPage))]
     [InlineData("10", 9, typeof(UIGame10Root), typeof(UIBdADQBuyPage))]
     [InlineData("11", 6, typeof(UIGame11Root), typeof(UIBandarSaKongBuyPage))]
-    public void Stand_up_at_the_rounds_end_then_back_to_the_lobby(string gameId, int seats, Type rootType, Type buyType)
+    public void Same_game_then_stand_up_at_the_rounds_end_then_back_to_the_lobby(string gameId, int seats, Type rootType, Type buyType)
     {
         using (BandarTable table = new BandarTable(gameId))
         {
             table.Game.BetSeconds = table.Game.DealSeconds = 1;
             dynamic root = Sit(table, seats, rootType, buyType, built => { });
+            Click(root, "sameGame");
+            BandarTable.Until(() => Field<bool>(root, "sameGameBet"));
             Click(root, "standUp");
             BandarTable.Until(() => Field<int>(root, "myChair") == -1);
-            Assert.True(table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
+            Assert.True(table.Sent(3) == 1 && table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
             Click(root, "renRoom");
             BandarTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome");
             Assert.Empty(table.Server.World.InRoom(gameId, "1"));
