@@ -167,7 +167,8 @@ public class BandarRoundTests
     }
 
     /// <summary>
-    /// The seated player's requests in a round: same game is turned on (the next rounds bet as the
+    /// The seated player's requests in a round: chips added through the buy page opened again set
+    /// the seat's chips; same game is turned on (the next rounds bet as the
     /// last); stand up waits for the round's end; back to the lobby, out of a round, leaves the
     /// room at once and the game returns to the lobby.
     /// </summary>
@@ -176,17 +177,26 @@ public class BandarRoundTests
     [InlineData("9", 9, typeof(UIGame9Root), typeof(UIBdQBuyPage))]
     [InlineData("10", 9, typeof(UIGame10Root), typeof(UIBdADQBuyPage))]
     [InlineData("11", 6, typeof(UIGame11Root), typeof(UIBandarSaKongBuyPage))]
-    public void Same_game_then_stand_up_at_the_rounds_end_then_back_to_the_lobby(string gameId, int seats, Type rootType, Type buyType)
+    public void Add_chips_same_game_then_stand_up_at_the_rounds_end_then_back_to_the_lobby(string gameId, int seats, Type rootType, Type buyType)
     {
         using (BandarTable table = new BandarTable(gameId))
         {
             table.Game.BetSeconds = table.Game.DealSeconds = 1;
             dynamic root = Sit(table, seats, rootType, buyType, built => { });
+            dynamic buy = BandarTable.Build(buyType, seats, Children);
+            // As the top-up tip opens it: the player's own chair, a second stake.
+            buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 0, true);
+            Frames.Run(2);
+            buy.InputNumPageOk(30000L);
+            Click(buy, "mBuyBtn");
+            object seat = Field<Array>((object)root, "curTableS").GetValue(0);
+            BandarTable.Until(() => Field<long>(seat, "curChairJeeton") == 30000);
+            Assert.Equal(":1", Field<Text>((object)root, "pGameNum").text);
             Click(root, "sameGame");
             BandarTable.Until(() => Field<bool>(root, "sameGameBet"));
             Click(root, "standUp");
             BandarTable.Until(() => Field<int>(root, "myChair") == -1);
-            Assert.True(table.Sent(3) == 1 && table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
+            Assert.True(table.Sent(11) == 1 && table.Sent(3) == 1 && table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
             Click(root, "renRoom");
             BandarTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome");
             Assert.Empty(table.Server.World.InRoom(gameId, "1"));
