@@ -130,7 +130,12 @@ namespace GameServer.Games
 			room.maxBet = MaxBet;
 			room.disc = new roomDisc { disc_4d = 6600, disc_3d = 5900, disc_2d = 2900, disc_normal = roomType >= 3 ? 1000 : 0 };
 			room.odds = Odds(roomType);
-			room.specailOdds = new specalNumRoomOdds[0];
+			// The Shio room lists its twelve animals (bet types 501 to 512), each with the numbers it holds: the n-th holds n, n + 12, ...
+			room.specailOdds = roomType != 7 ? new specalNumRoomOdds[0] : Enumerable.Range(0, 12).Select(i => new specalNumRoomOdds
+			{
+				betType = 501 + i,
+				detail = new[] { new specalNumOdds { specalNum = string.Join(",", Enumerable.Range(0, 9).Select(k => i + 1 + 12 * k).Where(n => n < 100)), odds = 100000 } },
+			}).ToArray();
 			room.blockNum = new specalNumRoomOdds[0];
 			return room;
 		}

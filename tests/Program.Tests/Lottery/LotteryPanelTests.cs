@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using LotteryProto;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>The bet panels: what is typed into each becomes bets that reach the game server stand-in, and its reply the root.</summary>
+public class LotteryPanelTests
+{
+    /// <summary>Taps a row's button (the index-th of an array of them), then the keys on the pad.</summary>
+    static void Tap(Component row, string button, int index, params int[] keys)
+    {
+        (index < 0 ? LotteryUi.Get<Button>(row, button) : LotteryUi.Get<Button[]>(row, button)[index]).onClick.Invoke();
+        foreach (int key in keys)
+        {
+            UIGame40Root.GetInstance().CurClickNum(key);
+        }
+    }
+
+    /// <summary>
+    /// Country 1 entered in the play mode given, with room type roomType (the quick bet: its five
+    /// rooms), and its panel TPanel (rows TRow) at the prefab index given (else roomType): type fills
+    /// it, the player confirms, and the bets sent come back as roomType/betType/betNumber/betJetton
+    /// once the server's reply has reached the root.
+    /// </summary>
+    static string[] Bets<TPanel, TRow>(int roomType, Action<UIGame40Root, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null) where TPanel : GameIDManager where TRow : Component
+    {
+        using (LotteryClient client = roomType == (int)gameType.quickBet ? new LotteryClient(1, 8, 9, 10, 11, 12) : new LotteryClient(1, roomType))
+        {
+            TPanel template = make != null ? make() : LotteryUi.Panel<TPanel, TRow>();
+            prepare?.Invoke(template);
+            UIGame40Root root = LotteryUi.Root(new Dictionary<int, GameIDManager> { { prefab < 0 ? roomType : prefab, template } });
+            client.Enter(mode);
+            root.SetGameId(roomType);
+            Frames.Run(1);
+            TPanel panel = LotteryUi.Get<List<GameObject>>(root, "allGame")[root.currentItem].GetComponent<TPanel>();
+            type(root, LotteryUi.Get<GameObject[]>(panel, "objItem").Select(r => r.GetComponent<TRow>()).ToArray());
+            UIMessageBoxPage box = LotteryUi.MessageBox();
+            root.ConfirmBet();
+            LotteryUi.Get<Button>(box, "mOkButton").onClick.Invoke();
+            Assert.True(Frames.Until(() => LotteryUi.Get<Text>(root, "myCoin").text != "100,000"));
+            Assert.Equal(MoneyConvert.GetThousandsSeparator(client.Balance), LotteryUi.Get<Text>(root, "myCoin").text);
+            JObject sent = client.Server.Received.Select(JObject.Parse).Last(m => (int?)m["subcmd"] == 1);
+            return JsonUtility.FromJson<CS_SUBS_SEND_BET>((string)sent["body"]["privatedata"]).betLists.Select(b => b.roomType + "/" + b.betType + "/" + b.betNumber + "/" + b.betJetton).ToArray();
+        }
+    }
+
+    [Fact]
+    public void The4DPanelsBetTheDigitsTypedInEitherPlayMode()
+    {
+        // Game1 takes a digit a tap; Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
+        Assert.Equal(new[] { "1/1/1234/5000" }, Bets<Game1, Game1Item>(1, (root, rows) => { for (int i = 0; i < 4; i++) Tap(rows[1], "numsBtn", i, i + 1); Tap(rows[1], "payBet", -1, 5); }, 0));
+        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (root, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, panel =>
+        {
+            foreach (GameObject row in LotteryUi.Get<GameObject[]>(panel, "objItem"))
+            {
+                LotteryUi.Path(LotteryUi.Get<Text>(row.GetComponent<Game2Item>(), "txtOdds").transform, "TextOdds2");
+                LotteryUi.Path(LotteryUi.Get<Text>(row.GetComponent<Game2Item>(), "txtOdds").transform, "TextOdds3");
+            }
+        }));
+    }
+
+    [Fact]
+    public void TheColokPanelsBetTheirNumbersAndAnimals()
+    {
+        // Colok bebas bets the row's digit, bebas 2D two digits, naga three; the Shio row's animal comes from the room's list.
+        Assert.Equal(new[] { "4/201/2/5000" }, Bets<Game6ColokBebas, Game6Item>(4, (root, rows) => Tap(rows[2], "payBet", -1, 5)));
+        Assert.Equal(new[] { "5/301/12/5000" }, Bets<Game7ColokBebas2D, Game7Item>(5, (root, rows) => { Tap(rows[1], "numsBtn", 0, 1, 2); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "6/401/123/5000" }, Bets<Game8Naga, Game8Item>(6, (root, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 5)));
+        Assert.Equal(new[] { "7/503/0/5000" }, Bets<Game9ColokShio, Game9Item>(7, (root, rows) =>
+        {
+            LotteryUi.Get<Dropdown>(rows[1], "type").value = 3;
+            Frames.Run(1);
+            Tap(rows[1], "payBet", -1, 5);
+        }, prepare: panel =>
+        {
+            foreach (GameObject row in LotteryUi.Get<GameObject[]>(panel, "objItem"))
+            {
+                LotteryUi.Get<Dropdown>(row.GetComponent<Game9Item>(), "type").AddOptions(Enumerable.Range(0, 13).Select(i => "?").ToList());
+            }
+        }));
+    }
+
+    [Fact]
+    public void ThePickPanelsAndTheQuickBetBetTheKindPicked()
+    {
+        // Tengah-tepi, Dasar and 50-50 rows pick one of two kinds; Silang-homo and Kembang-kempis rows are a kind each.
+        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (root, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "9/702/0/5000" }, Bets<Game11Dasar, Game11Item>(9, (root, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "10/808/0/5000" }, Bets<Game1250, Game12Item>(10, (root, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "11/903/0/5000" }, Bets<Game13SilangHomo, Game13Item>(11, (root, rows) => Tap(rows[1], "payBet", -1, 5)));
+        Assert.Equal(new[] { "12/1004/0/5000" }, Bets<Game14KembangKempis, Game14Item>(12, (root, rows) => Tap(rows[1], "payBet", -1, 5)));
+        // The quick bet sends at once, without asking.
+        Assert.Equal(new[] { "9/704/0/5000" }, Bets<Game16QuickBet, Transform>(14, (root, rows) => Tap(rows[4].GetComponent<Game16Item2>(), "toogleType", 1, 5), make: LotteryUi.QuickBet));
+    }
+}
