@@ -26,7 +26,7 @@ public class LotteryPanelTests
     /// it, the player confirms, and the bets sent come back as roomType/betType/betNumber/betJetton
     /// once the server's reply has reached the root.
     /// </summary>
-    static string[] Bets<TPanel, TRow>(int roomType, Action<UIGame40Root, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null) where TPanel : GameIDManager where TRow : Component
+    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1) where TPanel : GameIDManager where TRow : Component
     {
         using (LotteryClient client = roomType == (int)gameType.quickBet ? new LotteryClient(1, 8, 9, 10, 11, 12) : new LotteryClient(1, roomType))
         {
@@ -35,9 +35,10 @@ public class LotteryPanelTests
             UIGame40Root root = LotteryUi.Root(new Dictionary<int, GameIDManager> { { prefab < 0 ? roomType : prefab, template } });
             client.Enter(mode);
             root.SetGameId(roomType);
+            LotteryUi.Get<Dropdown>(root, "dropDown").value = item < 0 ? root.currentItem : item;
             Frames.Run(1);
             TPanel panel = LotteryUi.Get<List<GameObject>>(root, "allGame")[root.currentItem].GetComponent<TPanel>();
-            type(root, LotteryUi.Get<GameObject[]>(panel, "objItem").Select(r => r.GetComponent<TRow>()).ToArray());
+            type(panel, LotteryUi.Get<GameObject[]>(panel, "objItem").Select(r => r.GetComponent<TRow>()).ToArray());
             UIMessageBoxPage box = LotteryUi.MessageBox();
             root.ConfirmBet();
             LotteryUi.Get<Button>(box, "mOkButton").onClick.Invoke();
@@ -52,8 +53,8 @@ public class LotteryPanelTests
     public void The4DPanelsBetTheDigitsTypedInEitherPlayMode()
     {
         // Game1 takes a digit a tap; Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
-        Assert.Equal(new[] { "1/1/1234/5000" }, Bets<Game1, Game1Item>(1, (root, rows) => { for (int i = 0; i < 4; i++) Tap(rows[1], "numsBtn", i, i + 1); Tap(rows[1], "payBet", -1, 5); }, 0));
-        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (root, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, panel =>
+        Assert.Equal(new[] { "1/1/1234/5000" }, Bets<Game1, Game1Item>(1, (panel, rows) => { for (int i = 0; i < 4; i++) Tap(rows[1], "numsBtn", i, i + 1); Tap(rows[1], "payBet", -1, 5); }, 0));
+        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, panel =>
         {
             foreach (GameObject row in LotteryUi.Get<GameObject[]>(panel, "objItem"))
             {
@@ -67,10 +68,10 @@ public class LotteryPanelTests
     public void TheColokPanelsBetTheirNumbersAndAnimals()
     {
         // Colok bebas bets the row's digit, bebas 2D two digits, naga three; the Shio row's animal comes from the room's list.
-        Assert.Equal(new[] { "4/201/2/5000" }, Bets<Game6ColokBebas, Game6Item>(4, (root, rows) => Tap(rows[2], "payBet", -1, 5)));
-        Assert.Equal(new[] { "5/301/12/5000" }, Bets<Game7ColokBebas2D, Game7Item>(5, (root, rows) => { Tap(rows[1], "numsBtn", 0, 1, 2); Tap(rows[1], "payBet", -1, 5); }));
-        Assert.Equal(new[] { "6/401/123/5000" }, Bets<Game8Naga, Game8Item>(6, (root, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 5)));
-        Assert.Equal(new[] { "7/503/0/5000" }, Bets<Game9ColokShio, Game9Item>(7, (root, rows) =>
+        Assert.Equal(new[] { "4/201/2/5000" }, Bets<Game6ColokBebas, Game6Item>(4, (panel, rows) => Tap(rows[2], "payBet", -1, 5)));
+        Assert.Equal(new[] { "5/301/12/5000" }, Bets<Game7ColokBebas2D, Game7Item>(5, (panel, rows) => { Tap(rows[1], "numsBtn", 0, 1, 2); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "6/401/123/5000" }, Bets<Game8Naga, Game8Item>(6, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 5)));
+        Assert.Equal(new[] { "7/503/0/5000" }, Bets<Game9ColokShio, Game9Item>(7, (panel, rows) =>
         {
             LotteryUi.Get<Dropdown>(rows[1], "type").value = 3;
             Frames.Run(1);
@@ -88,12 +89,37 @@ public class LotteryPanelTests
     public void ThePickPanelsAndTheQuickBetBetTheKindPicked()
     {
         // Tengah-tepi, Dasar and 50-50 rows pick one of two kinds; Silang-homo and Kembang-kempis rows are a kind each.
-        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (root, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
-        Assert.Equal(new[] { "9/702/0/5000" }, Bets<Game11Dasar, Game11Item>(9, (root, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
-        Assert.Equal(new[] { "10/808/0/5000" }, Bets<Game1250, Game12Item>(10, (root, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
-        Assert.Equal(new[] { "11/903/0/5000" }, Bets<Game13SilangHomo, Game13Item>(11, (root, rows) => Tap(rows[1], "payBet", -1, 5)));
-        Assert.Equal(new[] { "12/1004/0/5000" }, Bets<Game14KembangKempis, Game14Item>(12, (root, rows) => Tap(rows[1], "payBet", -1, 5)));
+        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "9/702/0/5000" }, Bets<Game11Dasar, Game11Item>(9, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "10/808/0/5000" }, Bets<Game1250, Game12Item>(10, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "11/903/0/5000" }, Bets<Game13SilangHomo, Game13Item>(11, (panel, rows) => Tap(rows[1], "payBet", -1, 5)));
+        Assert.Equal(new[] { "12/1004/0/5000" }, Bets<Game14KembangKempis, Game14Item>(12, (panel, rows) => Tap(rows[1], "payBet", -1, 5)));
         // The quick bet sends at once, without asking.
-        Assert.Equal(new[] { "9/704/0/5000" }, Bets<Game16QuickBet, Transform>(14, (root, rows) => Tap(rows[4].GetComponent<Game16Item2>(), "toogleType", 1, 5), make: LotteryUi.QuickBet));
+        Assert.Equal(new[] { "9/704/0/5000" }, Bets<Game16QuickBet, Transform>(14, (panel, rows) => Tap(rows[4].GetComponent<Game16Item2>(), "toogleType", 1, 5), make: LotteryUi.QuickBet));
+    }
+
+    [Fact]
+    public void TheCombinationPanelsSendEachBetTheyMade()
+    {
+        // The 3D orders of 123, and the even small rear pairs, each for a stake of 1 (thousand).
+        string[] orders = Bets<Game3Combinations, Game3Item>(1, (panel, rows) =>
+        {
+            Tap(panel, "numCombination", -1, 1, 2, 3);
+            Tap(panel, "curBet", -1, 1);
+            LotteryUi.Get<Toggle[]>(panel, "toggleComb")[1].isOn = true;
+            Tap(panel, "generate", -1);
+        }, 1, item: 2);
+        Assert.Equal(new[] { "123", "132", "213", "231", "312", "321" }, orders.Select(b => b.Split('/')[2]).OrderBy(n => n));
+        Assert.All(orders, b => Assert.Matches("^1/2/.*/1000$", b));
+        string[] pairs = Bets<Game4DDCOMBINATIONS, Game4Item>(1, (panel, rows) =>
+        {
+            Tap(panel, "betNums", -1, 1);
+            Tap(panel, "toogleType", 2);
+            Tap(panel, "oddEvent", 1);
+            Tap(panel, "bigSmall", 0);
+            Tap(panel, "Generate", -1);
+        }, 2, item: 3);
+        Assert.Equal(25, pairs.Length);
+        Assert.Contains("1/5/48/1000", pairs);
     }
 }
