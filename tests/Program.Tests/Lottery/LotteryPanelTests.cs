@@ -26,11 +26,11 @@ public class LotteryPanelTests
     /// it, the player confirms, and the bets sent come back as roomType/betType/betNumber/betJetton
     /// once the server's reply has reached the root.
     /// </summary>
-    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1) where TPanel : GameIDManager where TRow : Component
+    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1, string rowsField = "objItem") where TPanel : GameIDManager where TRow : Component
     {
         using (LotteryClient client = roomType == (int)gameType.quickBet ? new LotteryClient(1, 8, 9, 10, 11, 12) : new LotteryClient(1, roomType))
         {
-            TPanel template = make != null ? make() : LotteryUi.Panel<TPanel, TRow>();
+            TPanel template = make != null ? make() : LotteryUi.Panel<TPanel, TRow>(rowsField);
             prepare?.Invoke(template);
             UIGame40Root root = LotteryUi.Root(new Dictionary<int, GameIDManager> { { prefab < 0 ? roomType : prefab, template } });
             client.Enter(mode);
@@ -38,7 +38,7 @@ public class LotteryPanelTests
             LotteryUi.Get<Dropdown>(root, "dropDown").value = item < 0 ? root.currentItem : item;
             Frames.Run(1);
             TPanel panel = LotteryUi.Get<List<GameObject>>(root, "allGame")[root.currentItem].GetComponent<TPanel>();
-            type(panel, LotteryUi.Get<GameObject[]>(panel, "objItem").Select(r => r.GetComponent<TRow>()).ToArray());
+            type(panel, LotteryUi.Get<GameObject[]>(panel, rowsField).Select(r => r.GetComponent<TRow>()).ToArray());
             UIMessageBoxPage box = LotteryUi.MessageBox();
             root.ConfirmBet();
             LotteryUi.Get<Button>(box, "mOkButton").onClick.Invoke();
@@ -121,5 +121,58 @@ public class LotteryPanelTests
         }, 2, item: 3);
         Assert.Equal(25, pairs.Length);
         Assert.Contains("1/5/48/1000", pairs);
+    }
+
+    [Fact]
+    public void TheSlipsOfTheColokRoomsSendTheirLines()
+    {
+        Action<Component> add = panel => UIGame40Root.GetInstance().AddToSlip();
+        // A slip line shows the bet's digits, one a slot.
+        Func<int, Action<Component>> slots = digits => panel =>
+        {
+            foreach (GameObject line in LotteryUi.Get<GameObject[]>(panel, "objSlip"))
+            {
+                LotteryUi.Set(line.GetComponent<GameSlipItem>(), "itemNum", LotteryUi.Get<GameObject[]>(line.GetComponent<GameSlipItem>(), "itemNum").Take(digits).ToArray());
+            }
+        };
+        // Colok jitu: a digit in one of the four places, then the stake.
+        Assert.Equal(new[] { "3/103/7/5000" }, Bets<AddToSlipJituGame, GameSlipItem>(3, (panel, rows) => { Tap(panel, "numsBtn", 2, 7, 5); add(panel); }, rowsField: "objSlip"));
+        Assert.Equal(new[] { "5/301/12/5000" }, Bets<AddToSlipBebas2DGame, GameSlipItem>(5, (panel, rows) => { Tap(panel, "numsBtn", 0, 1, 2, 5); add(panel); }, rowsField: "objSlip", prepare: slots(2)));
+        Assert.Equal(new[] { "6/401/123/5000" }, Bets<AddToSlipNagaGame, GameSlipItem>(6, (panel, rows) => { Tap(panel, "numsBtn", 0, 1, 2, 3, 5); add(panel); }, rowsField: "objSlip", prepare: slots(3)));
+        Assert.Equal(new[] { "7/503/0/5000" }, Bets<AddToSlipShioGame, GameSlipItem>(7, (panel, rows) =>
+        {
+            LotteryUi.Get<Dropdown>(panel, "type").value = 3;
+            Frames.Run(1);
+            Tap(panel, "payBet", -1, 5);
+            add(panel);
+        }, rowsField: "objSlip", prepare: panel =>
+        {
+            LotteryUi.Get<Dropdown>(panel, "type").AddOptions(Enumerable.Range(0, 13).Select(i => "?").ToList());
+            LotteryUi.Get<Dropdown>(panel, "type").captionText = LotteryUi.Get<Text>(panel, "txtType");
+            // The slip's lines start hidden, as the prefab holds them.
+            foreach (GameObject line in LotteryUi.Get<GameObject[]>(panel, "objSlip"))
+            {
+                line.SetActive(false);
+            }
+        }));
+    
+        // Kombinasi: two picks (Kop small, Ekor even here) make one bet of both types.
+        Assert.Equal(new[] { "13/2002/0/5000" }, Bets<AddToSlipKombinasiGame, GameSlipItem>(13, (panel, rows) =>
+        {
+            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 1;
+            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[3].value = 3;
+            Tap(panel, "payBet", -1, 5);
+            add(panel);
+        }, rowsField: "objList", prepare: panel =>
+        {
+            foreach (Dropdown pick in LotteryUi.Get<Dropdown[]>(panel, "typeObj"))
+            {
+                pick.AddOptions(new List<string> { "BIG", "SMALL", "ODD", "EVEN", "?" });
+            }
+            foreach (GameObject line in LotteryUi.Get<GameObject[]>(panel, "objList"))
+            {
+                line.SetActive(false);
+            }
+        }));
     }
 }
