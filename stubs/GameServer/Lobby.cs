@@ -635,6 +635,7 @@ namespace GameServer
 					before = (r.Balance - r.Amount).ToString(),
 					change = r.Amount.ToString(),
 					after = r.Balance.ToString(),
+					refStr = r.Ref,
 				}).ToArray();
 			session.Send(reply);
 		}

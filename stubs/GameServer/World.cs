@@ -28,6 +28,8 @@ namespace GameServer
 		public string GameId;
 		public long Amount;
 		public long Balance;
+		/// <summary>The reference of what the change was for (a lottery ticket's), shown in the records.</summary>
+		public string Ref;
 	}
 
 	public sealed class Mail

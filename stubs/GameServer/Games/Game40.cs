@@ -325,7 +325,9 @@ namespace GameServer.Games
 				return reply;
 			}
 			reply.isOk = true;
-			reply.strRef = world.NextId();
+			// A ticket's reference starts GL, as the bank records tell the lottery's rows by it.
+			reply.strRef = "GL" + world.NextId();
+			session.Account.Records[session.Account.Records.Count - 1].Ref = reply.strRef;
 			reply.statusWord = "Pending";
 			reply.betLists = lines;
 			List<oneMoveListHistory_Lottery> list;

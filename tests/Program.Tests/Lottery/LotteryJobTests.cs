@@ -138,7 +138,7 @@ public class LotteryJobTests
     }
 
     [Fact]
-    public void BetHistoryABetsDetailWinningNumbersAndTheirWinnersComeFromTheServer()
+    public void BetHistoryWinningNumbersAndTheirWinnersComeFromTheServer()
     {
         using (LotteryClient client = new LotteryClient(1, 3))
         {
@@ -154,12 +154,6 @@ public class LotteryJobTests
             Assert.True(Frames.Until(() => cells.Count == 3));
             Assert.Equal(103, cells[1].dataTitleCell.betType);
             Assert.Equal(new long[] { 5000, 500, 4500 }, new[] { cells[2].bet, cells[2].dis, cells[2].sub });
-
-            // The bet's detail, asked for by its reference as the bank record does, opens the details page.
-            UILotteryDetailsPage details = LotteryUi.Push(LotteryUi.Make<UILotteryDetailsPage>(), UGUITools.S_GAME40_SENDBET);
-            NetworkManager.Send(JsonUtility.ToJson(new ClientProto.CS_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL { cmd = 111, refStr = cells[0].dataTitle.strRef }));
-            Assert.True(Frames.Until(() => LotteryUi.Get<Text>(details, "titleTxt").text == "Details of Bet"));
-            Assert.Equal(4500, LotteryUi.Get<long>(details, "myTotalBet"));
 
             UIGame40LotteryNumber numbers = LotteryUi.Make<UIGame40LotteryNumber>();
             GameObject[] rows = LotteryUi.Get<GameObject[]>(numbers, "obj");
@@ -234,6 +228,52 @@ public class LotteryJobTests
                 return com.CalriTia.StateMachine.CStateMachine.GetCurrentState() == "CStateHome";
             }));
             Assert.Empty(client.Server.World.InRooms);
+        }
+    }
+
+    [Fact]
+    public void TheTransactionsPageAndTheBankRecordsRowOfATicketComeFromTheServer()
+    {
+        using (LotteryClient client = new LotteryClient(1, 3))
+        {
+            client.Enter(0);
+            LotteryProto.oneBet bet = new LotteryProto.oneBet { countryType = 1, roomType = 3, betType = 103, betNumber = "7", betJetton = 5000 };
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { bet } }));
+            Assert.True(Frames.Until(() => client.Balance == 95500));
+
+            UIGame40HisTrans transactions = LotteryUi.Make<UIGame40HisTrans>();
+            GameObject[] rows = LotteryUi.Get<GameObject[]>(transactions, "obj");
+            foreach (GameObject row in rows.Concat(LotteryUi.Get<GameObject[]>(transactions, "objS")))
+            {
+                LotteryUi.Fill(row.AddComponent<UIGame40HisTransItem>(), 1);
+            }
+            transactions.gameObject.SetActive(true);
+            transactions.OpenHistory();
+            Text reference = LotteryUi.Get<Text>(rows[0].GetComponent<UIGame40HisTransItem>(), "txtRef");
+            Assert.True(Frames.Until(() => reference.text.StartsWith("Ref: GL")));
+            Assert.False(rows[1].activeSelf);
+            Assert.Equal("95,500", LotteryUi.Get<Text>(rows[0].GetComponent<UIGame40HisTransItem>(), "txtBalance").text);
+
+            // The bank's win/lose records list the ticket; its row asks for the ticket's detail.
+            UIBankRecordPage bank = LotteryUi.Make<UIBankRecordPage>();
+            GameObject template = LotteryUi.Get<GameObject>(bank, "mWlItemTemplate");
+            foreach (string field in new[] { "time", "periode", "table", "sit", "category", "before", "change", "after", "ref", "card" })
+            {
+                LotteryUi.Path(template.transform, field);
+            }
+            foreach (string field in new[] { "deposit", "withdraw", "winlose" })
+            {
+                LotteryUi.Path(LotteryUi.Get<GameObject>(bank, "mBottleTotal").transform, field);
+            }
+            bank.gameObject.SetActive(true);
+            LobbyManager.GetInstance().SendQueryTransWl(67, "", 1);
+            Transform list = LotteryUi.Get<GameObject>(bank, "mWlItemContent").transform;
+            Assert.True(Frames.Until(() => list.childCount == 1));
+            Assert.Equal(reference.text, "Ref: " + Text(list.GetChild(0), "ref").text);
+            UILotteryDetailsPage details = LotteryUi.Push(LotteryUi.Make<UILotteryDetailsPage>(), UGUITools.S_GAME40_SENDBET);
+            list.GetChild(0).GetComponent<Button>().onClick.Invoke();
+            Assert.True(Frames.Until(() => LotteryUi.Get<Text>(details, "titleTxt").text == "Details of Bet"));
+            Assert.Equal(4500, LotteryUi.Get<long>(details, "myTotalBet"));
         }
     }
 }
