@@ -20,6 +20,12 @@ public class LotteryPanelTests
         }
     }
 
+    /// <summary>Presses a key of the landscape key pad.</summary>
+    static void Key(string key)
+    {
+        LotteryUi.Get<Button>(LotteryUi.Get<GameObject>(UIGame40Root.GetInstance(), "keysObj").GetComponent<UIGame40Keys>(), key).onClick.Invoke();
+    }
+
     /// <summary>
     /// Country 1 entered in the play mode given, with room type roomType (the quick bet: its five
     /// rooms), and its panel TPanel (rows TRow) at the prefab index given (else roomType): type fills
@@ -40,7 +46,7 @@ public class LotteryPanelTests
             TPanel panel = LotteryUi.Get<List<GameObject>>(root, "allGame")[root.currentItem].GetComponent<TPanel>();
             type(panel, LotteryUi.Get<GameObject[]>(panel, rowsField).Select(r => r.GetComponent<TRow>()).ToArray());
             UIMessageBoxPage box = LotteryUi.MessageBox();
-            root.ConfirmBet();
+            Key("confirm");
             LotteryUi.Get<Button>(box, "mOkButton").onClick.Invoke();
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(root, "myCoin").text != "100,000"));
             Assert.Equal(MoneyConvert.GetThousandsSeparator(client.Balance), LotteryUi.Get<Text>(root, "myCoin").text);
@@ -126,7 +132,7 @@ public class LotteryPanelTests
     [Fact]
     public void TheSlipsOfTheColokRoomsSendTheirLines()
     {
-        Action<Component> add = panel => UIGame40Root.GetInstance().AddToSlip();
+        Action<Component> add = panel => Key("AddSlip");
         // A slip line shows the bet's digits, one a slot.
         Func<int, Action<Component>> slots = digits => panel =>
         {
