@@ -232,7 +232,7 @@ public class UILotteryDetailsPage : MonoBehaviour {
             betListOneCellV = new BetListOneCell(X, gameMsg.betLists[s], (LotteryItemPool.itemType)(gameMsg.betLists[0].roomType <= 2 ? 1 : (gameMsg.betLists[0].roomType - 1)));
             bet += gameMsg.betLists [s].betJetton;
 			subb += gameMsg.betLists[s].betActualJetton;
-            diss += gameMsg.betLists [s].disc ;
+            diss += gameMsg.betLists [s].betJetton - gameMsg.betLists [s].betActualJetton;
           
 			itemBetList.Add(betListOneCell);
             itemBetListV.Add(betListOneCellV);
@@ -297,7 +297,7 @@ public class UILotteryDetailsPage : MonoBehaviour {
             betListOneCellV = new BetListOneCell(X, his.betDetail[s], his.roomType, (LotteryItemPool.itemType)(his.roomType <= 2 ? 1 : (his.roomType - 1)));
             bet += his.betDetail [s].betJetton;
 			subb += his.betDetail [s].actualBetJetton;
-			diss += his.betDetail [s].disc;
+			diss += his.betDetail [s].betJetton - his.betDetail [s].actualBetJetton;
 			itemBetList.Add(betListOneCell);
           itemBetListV.Add(betListOneCellV);
             X -= 100;

@@ -274,6 +274,7 @@ public class LotteryJobTests
             list.GetChild(0).GetComponent<Button>().onClick.Invoke();
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(details, "titleTxt").text == "Details of Bet"));
             Assert.Equal(4500, LotteryUi.Get<long>(details, "myTotalBet"));
+            Assert.Equal(500, LotteryUi.Get<List<BetListOneCell>>(details, "itemBetList").Last().dis);
         }
     }
 }

@@ -32,7 +32,7 @@ public class LotteryPanelTests
     /// it, the player confirms, and the bets sent come back as roomType/betType/betNumber/betJetton
     /// once the server's reply has reached the root.
     /// </summary>
-    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1, string rowsField = "objItem") where TPanel : GameIDManager where TRow : Component
+    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1, string rowsField = "objItem", long discount = -1) where TPanel : GameIDManager where TRow : Component
     {
         using (LotteryClient client = roomType == (int)gameType.quickBet ? new LotteryClient(1, 8, 9, 10, 11, 12) : new LotteryClient(1, roomType))
         {
@@ -50,6 +50,14 @@ public class LotteryPanelTests
             LotteryUi.Get<Button>(box, "mOkButton").onClick.Invoke();
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(root, "myCoin").text != "100,000"));
             Assert.Equal(MoneyConvert.GetThousandsSeparator(client.Balance), LotteryUi.Get<Text>(root, "myCoin").text);
+            if (discount >= 0)
+            {
+                // After the wheel's three seconds the panel is cleared and the reply's tickets show, with their discount.
+                UILotteryDetailsPage details = LotteryUi.Push(LotteryUi.Make<UILotteryDetailsPage>(), UGUITools.S_GAME40_SENDBET);
+                Frames.Run(200);
+                Assert.Equal("Transaction Details", LotteryUi.Get<Text>(details, "titleTxt").text);
+                Assert.Equal(discount, LotteryUi.Get<List<BetListOneCell>>(details, "itemBetList").Last().dis);
+            }
             JObject sent = client.Server.Received.Select(JObject.Parse).Last(m => (int?)m["subcmd"] == 1);
             return JsonUtility.FromJson<CS_SUBS_SEND_BET>((string)sent["body"]["privatedata"]).betLists.Select(b => b.roomType + "/" + b.betType + "/" + b.betNumber + "/" + b.betJetton).ToArray();
         }
@@ -74,7 +82,7 @@ public class LotteryPanelTests
     public void TheColokPanelsBetTheirNumbersAndAnimals()
     {
         // Colok bebas bets the row's digit, bebas 2D two digits, naga three; the Shio row's animal comes from the room's list.
-        Assert.Equal(new[] { "4/201/2/5000" }, Bets<Game6ColokBebas, Game6Item>(4, (panel, rows) => Tap(rows[2], "payBet", -1, 5)));
+        Assert.Equal(new[] { "4/201/2/5000" }, Bets<Game6ColokBebas, Game6Item>(4, (panel, rows) => Tap(rows[2], "payBet", -1, 5), discount: 500));
         Assert.Equal(new[] { "5/301/12/5000" }, Bets<Game7ColokBebas2D, Game7Item>(5, (panel, rows) => { Tap(rows[1], "numsBtn", 0, 1, 2); Tap(rows[1], "payBet", -1, 5); }));
         Assert.Equal(new[] { "6/401/123/5000" }, Bets<Game8Naga, Game8Item>(6, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 5)));
         Assert.Equal(new[] { "7/503/0/5000" }, Bets<Game9ColokShio, Game9Item>(7, (panel, rows) =>
