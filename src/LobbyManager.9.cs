@@ -387,6 +387,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
     #region 改变密码
     private void HandChangePasswordEvent(JsonMessage jsonMsg) {
+        // Both handlers are registered for CMD_CHANGE_PASSWD and the later one replaces the
+        // first, so the saving of the new password is run from here.
+        HandChangePWDEvent(jsonMsg);
         UGUITools.Pop(UGUITools.S_WAITPAGE);
         if ( jsonMsg != null ) {
             SC_CMD_CHANGE_PASSWD info = jsonMsg.Parse<SC_CMD_CHANGE_PASSWD>();
@@ -671,7 +674,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                     mBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.",MoneyConvert.GetThousandsSeparator(info.addMoney)), delegate (enBoxType type) {
                         // StoreBuySuccess is raised only when the player closes the success box,
                         // not when the purchase arrives.
-                        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, null);
+                        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, new EventArgs_StoreAddChips { addMoney = info.addMoney, balance = info.balance });
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                     });
                 }

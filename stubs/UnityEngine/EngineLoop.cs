@@ -109,12 +109,13 @@ namespace UnityEngine
             Time.deltaTime = 0f;
             Time.timeScale = 1f;
             Application.quitRequested = false;
+            Purchasing.StandardPurchasingModule.TestPurchaseSucceeds = false;
         }
 
         static void Broadcast(string message)
         {
             foreach (MonoBehaviour mb in behaviours.ToArray())
-                if (mb.started && !mb.destroyed && mb.isActiveAndEnabled) Call(mb, message);
+                if (mb.started && !mb.destroyed && FindMethod(mb.GetType(), message, 0) != null && mb.isActiveAndEnabled) Call(mb, message);
         }
 
         static void Guard(Action action)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using com.CalriTia.StateMachine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -49,6 +50,75 @@ public class LobbyTests
         }
     }
 
+    // A game tile opens its room page, which asks for the rooms; the tile of a game not on the
+    // device first downloads the game's bundle from the login's download address.
+    [Fact]
+    public void AGameTileOpensItsRoomPageOrDownloadsTheGame()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            string site = Path.Combine(world.DataPath, "site");
+            Directory.CreateDirectory(site);
+            File.WriteAllBytes(Path.Combine(site, GameConfig.GAME_NAME_BIG2), new byte[] { 1 });
+            world.Server.World.DownloadUrl = new System.Uri(site).AbsoluteUri;
+            world.LogIn("ida");
+            UnityEngine.GameObject big2 = LobbyWorld.Page("UIDoItemDownScp").gameObject;
+            big2.name = "14";
+            UILobbyForVerticalReal lobby = LobbyWorld.Page<UILobbyForVerticalReal>("mRoomPage", null, "mDuononoRoomPage", null, "mGameIconRoot", big2.transform.parent.gameObject, "mBig2SelectGo", big2, "mBig2SelectGoV", null);
+            LobbyWorld.OnStack(UGUITools.S_ROOMPAGE_TEXAS, LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5)));
+
+            var query = world.Await((int)command.CMD_QUERY_ROOMLIST, () => lobby.OpenRoomPageByRoomIndex("4"));
+            Assert.Equal("4", (string)query["body"]["gameid"]);
+            lobby.OpenRoomPageByRoomIndex("14");
+            Assert.True(Frames.Until(() => File.Exists(Path.Combine(world.DataPath, "AssetBundles", GameConfig.GAME_NAME_BIG2))));
+        }
+    }
+
+    // Going to the lobby asks whether the player still sits at a table, and the server's yes
+    // enters that room again.
+    [Fact]
+    public void TheLobbyRejoinsTheTableThePlayerSitsAt()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("jay");
+            LobbyManager.GetInstance().SendRoomEnter("4", "2", 0);
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+
+            LoginManager.GetInstance().GoToLobby();
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            Assert.Equal("2", LobbyManager.GetInstance().roomEnterBody.roomid);
+            Assert.Equal(2, world.Sent((int)command.CMD_ROOM_ENTER).Length);
+        }
+    }
+
+    // The table's back-to-room button leaves the game after its confirmation, and the lobby
+    // reopens the Texas room page at the tier of the table left.
+    [Fact]
+    public void LeavingATableForTheRoomPageReopensItsTier()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("kim");
+            LobbyManager.GetInstance().SendRoomEnter("4", "1", 0);
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            int tier = LobbyManager.GetInstance().roomEnterBody.roomInfo.roomtype;
+
+            UIGame4BackPage back = LobbyWorld.Page<UIGame4BackPage>();
+            UIMessageBoxPage box = LobbyWorld.Box();
+            LobbyWorld.Call(back, "HandleBackRoomEvent");
+            world.Await((int)command.CMD_ROOM_BACKLOBBY, () => ((UnityEngine.UI.Button)LobbyWorld.Get(box, "mOkButton")).onClick.Invoke());
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
+
+            LobbyWorld.OnStack(UGUITools.S_ROOMPAGE_TEXAS, LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5)));
+            var query = world.Await((int)command.CMD_QUERY_ROOMLIST, () => LobbyWorld.Page<UILobbyForVerticalReal>("mRoomPage", null, "mDuononoRoomPage", null));
+            Assert.Equal(tier, (int)query["body"]["roomtype"]);
+        }
+    }
+
     // The lobby page shows the jackpot at once and polls it every 10 s, polls the balance every
     // 11 s, and asks whether mail is unread.
     [Fact]
@@ -67,6 +137,80 @@ public class LobbyTests
             Frames.Run(11 * 60 + 5);
             Assert.Equal(2, world.Sent((int)command.CMD_QUERY_JACKPOT).Length);
             Assert.True(Frames.Until(() => LoginManager.GetInstance().GetAccountBaseInfo().coin == 777));
+        }
+    }
+
+    // The quick-seat page asks for the open tables and its search seats the player at one, which
+    // enters the game.
+    [Fact]
+    public void QuickSeatEntersAnOpenTable()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.Install("4");
+            world.LogIn("ida");
+            UIQuickSeatPage page = LobbyWorld.Page<UIQuickSeatPage>("mTableLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(5),
+                "mPlayerLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(8), "mSpeedLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(2));
+            page.OpenQuickSeatPage("4");
+            Assert.True(Frames.Until(() => LobbyManager.GetInstance().mQuickSeatInfo != null));
+            ((UnityEngine.UI.Button)LobbyWorld.Get(page, "mSearchBtn")).onClick.Invoke();
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
+            Assert.Equal("4", LobbyManager.GetInstance().roomEnterBody.gameid);
+        }
+    }
+
+    // The winners page asks for the Texas jackpot winners; the room page's landscape copy asks
+    // for the player counts and jackpot of its tier every 10 s.
+    [Fact]
+    public void TheWinnersPageAndThePlayerCountsAreQueried()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("jim");
+            UIJackpotPage winners = LobbyWorld.Page<UIJackpotPage>("mTapBar", LobbyWorld.Tabs<UnityEngine.Transform>(4),
+                "mTexasItemButton", LobbyWorld.Tabs<UnityEngine.UI.Button>(1, "Value")[0], "mDuominoButton", LobbyWorld.Tabs<UnityEngine.UI.Button>(1, "Value")[0]);
+            winners.OpenJackpotPage();
+            Assert.True(Frames.Until(() => LobbyWorld.Get(winners, "mShowData") != null));
+
+            UIRoomPage room = LobbyWorld.Page<UIRoomPage>("mRoomTapArray", LobbyWorld.Tabs<UnityEngine.UI.Button>(5));
+            room.gameObject.name = "RoomPageH";
+            room.OpenRoomPage("4", 1);
+            var counts = (EventArgs_PlayerCountAndJackPot)LobbyWorld.Event(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, () => Frames.Run(11 * 60));
+            Assert.Equal(world.Server.World.Jackpot, counts.mPlayerCountAndJackpotPushRes.body.jackpotCoin);
+            Assert.Equal(3, (int)world.Sent((int)command.CMD_QUERY_ROOMPLAYERCOUNT)[0]["body"]["roomtype"]);
+        }
+    }
+
+    // A broadcast and a big-win marquee from the server are queued for the lobby's ticker, which
+    // scrolls the first.
+    [Fact]
+    public void BroadcastsAndMarqueesAreQueuedForTheTicker()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("kim");
+            world.Server.Push("{\"cmd\":48,\"body\":{\"msg\":\"0Welcome\"}}");
+            world.Server.Push("{\"cmd\":27,\"body\":{\"tmpId\":208,\"gameid\":\"0\",\"szParamList\":[\"lee\",\"7\",\"5000\"]}}");
+            Assert.True(Frames.Until(() => LobbyManager.GetInstance().msgQueue.Count == 2));
+
+            UIBroadcastForVertical ticker = LobbyWorld.Page<UIBroadcastForVertical>("mCurGameId", "0");
+            Frames.Run(10);
+            Assert.Equal("Welcome", ((UnityEngine.UI.Text)LobbyWorld.Get(ticker, "m_ValueTextH")).text);
+            Assert.Equal("0" + LocManager.GetInstance().GetText(enLanguage.KEY_MARQUEE_MSG_WINBIG) + "^", LobbyManager.GetInstance().msgQueue.Peek());
+        }
+    }
+
+    // The history page asks for the Texas rounds and lists them.
+    [Fact]
+    public void TheHistoryPageListsThePlayersRounds()
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("lou");
+            world.Server.World.Accounts["lou"].History["4"] = new List<string> { "{}" };
+            UIHistoryPage page = LobbyWorld.Page<UIHistoryPage>();
+            var history = (EventArgs_GameHistory)LobbyWorld.Event(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, page.OpenHistoryPage);
+            Assert.Single(history.historyList);
         }
     }
 }

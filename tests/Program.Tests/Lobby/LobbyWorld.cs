@@ -30,6 +30,9 @@ sealed class LobbyWorld : IDisposable
         PlayerPrefs.SetInt(GameConfig.SETTING_MUSIC, 0);
         PlayerPrefs.SetInt(GameConfig.SETTING_SOUND, 0);
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, "EN");
+        PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
+        PlayerPrefs.SetString("TIME_CLICL_WITHDRAW", "0");
+        PlayerPrefs.SetString("TIME_CLICL_WITHDRAW_GARTARO", "0");
         NetworkManager.Close();
         NetworkManager.mStrServerIp = string.Empty;
         CStateMachine.Clear();
@@ -89,7 +92,13 @@ sealed class LobbyWorld : IDisposable
     /// </summary>
     public static T Page<T>(params object[] fields) where T : MonoBehaviour
     {
-        T page = (T)Fill(typeof(T), typeof(T).Name, 0, fields);
+        return (T)Page(typeof(T).Name, fields);
+    }
+
+    /// <summary>The same for a component that the game's code keeps internal.</summary>
+    public static Component Page(string type, params object[] fields)
+    {
+        Component page = Fill(typeof(Boot).Assembly.GetType(type), type, 0, fields);
         Frames.Run(1);
         return page;
     }
@@ -146,17 +155,44 @@ sealed class LobbyWorld : IDisposable
         return depth == 0 ? Fill(type, name, depth + 1, new object[0]) : null;
     }
 
-    /// <summary>Stand-in tab buttons, each with the "Image" and "Text" children the pages look for.</summary>
-    public static T[] Tabs<T>(int count) where T : Component
+    /// <summary>
+    /// Stand-in tab buttons named by their index under one bar, each with the children the pages
+    /// look for ("Image" and "Text" unless named), every child holding a Text.
+    /// </summary>
+    public static T[] Tabs<T>(int count, params string[] children) where T : Component
     {
         T[] tabs = new T[count];
+        Transform bar = Add<Image>("Bar").transform;
         for (int i = 0; i < count; i++)
         {
-            tabs[i] = Add<T>(i.ToString());
-            new GameObject("Image").transform.SetParent(tabs[i].transform);
-            Add<Text>("Text").transform.SetParent(tabs[i].transform);
+            tabs[i] = typeof(T) == typeof(Transform) ? (T)(Component)Add<Button>(i.ToString()).transform : Add<T>(i.ToString());
+            tabs[i].transform.SetParent(bar);
+            foreach (string child in children.Length > 0 ? children : new[] { "Image", "Text" })
+            {
+                Add<Text>(child).transform.SetParent(tabs[i].transform);
+            }
         }
         return tabs;
+    }
+
+    /// <summary>A message box on top of the screen stack; its OK and Cancel buttons hold localized labels.</summary>
+    public static UIMessageBoxPage Box()
+    {
+        Button[] labelled = new Button[2];
+        for (int i = 0; i < 2; i++)
+        {
+            labelled[i] = Add<Button>();
+            Add<Text>("Label").gameObject.AddComponent<UGUILocText>().transform.SetParent(labelled[i].transform);
+        }
+        return OnStack(UGUITools.S_MESSAGEBOX, Page<UIMessageBoxPage>("mOkButton", labelled[0], "mCancelButton", labelled[1]));
+    }
+
+    /// <summary>A page on top of the screen stack under a prefab's path, where UGUITools.Push of that path finds it.</summary>
+    public static T OnStack<T>(string path, T page) where T : Component
+    {
+        page.gameObject.name = path;
+        ((List<GameObject>)typeof(UGUITools).GetField("mUIStack", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Add(page.gameObject);
+        return page;
     }
 
     public static object Get(object target, string field)

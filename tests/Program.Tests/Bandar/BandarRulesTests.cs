@@ -1,0 +1,90 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using static CardTable;
+
+/// <summary>
+/// The rules the Bandar rounds rest on: the stake a stake page lets the player bet, and the hands
+/// whose point a seat shows as a picture of its own.
+/// </summary>
+public class BandarRulesTests
+{
+    static string Stake(object page, long typed)
+    {
+        page.GetType().GetMethod("InputNumPageOk").Invoke(page, new object[] { typed });
+        return Field<Text>(page, "curStakes").text;
+    }
+
+    /// <summary>
+    /// A typed stake is held between the room's minimum and the lower of the player's money and
+    /// the room's maximum; plus and minus step by a 200th of that limit, plus stopping at the
+    /// room's maximum and minus at its minimum.
+    /// </summary>
+    [Theory]
+    [InlineData(typeof(UIBandarStakesPage))]
+    [InlineData(typeof(UIBandarQStakesPage))]
+    [InlineData(typeof(UIBandarADQStakesPage))]
+    [InlineData(typeof(UIBandarSaKongStakesPage))]
+    public void A_stake_page_keeps_the_stake_within_the_room_and_the_players_money(Type type)
+    {
+        EngineLoop.Reset();
+        new GameObject("Boot").AddComponent<Boot>();
+        new GameObject("ButtonHoom");
+        MonoBehaviour page = BandarTable.Build(type, 1, "1000/Image", "50000/Image");
+        type.GetMethod("OpenStakes").Invoke(page, new object[] { 1000, 100000, 20000L, 9 });
+        Frames.Run(2);
+        Assert.Equal(20000L.GetThousandsSeparator(), Stake(page, 500000));
+        Assert.Equal(1000L.GetThousandsSeparator(), Stake(page, 10));
+
+        type.GetMethod("OpenStakes").Invoke(page, new object[] { 1000, 5000, 20000L, 9 });
+        Stake(page, 4990);
+        Field<Button>(page, "mAddBtn").onClick.Invoke();
+        Assert.Equal(5000L.GetThousandsSeparator(), Field<Text>(page, "curStakes").text);
+        Stake(page, 1010);
+        Field<Button>(page, "mSubBtn").onClick.Invoke();
+        Assert.Equal(1000L.GetThousandsSeparator(), Field<Text>(page, "curStakes").text);
+        EngineLoop.Reset();
+    }
+
+    /// <summary>
+    /// The point a seat shows for its hand: DaDu's two dice the last digit of their sum, a double
+    /// six its own picture; SaKong's three cards (suit times 16 plus rank, faces counting ten)
+    /// three tens or faces, three aces, a whole ten, or the last digit of their sum.
+    /// </summary>
+    [Fact]
+    public void A_seat_shows_its_hands_point_or_the_picture_of_a_special_hand()
+    {
+        EngineLoop.Reset();
+        new GameObject("Boot").AddComponent<Boot>();
+        MonoBehaviour dadu = BandarTable.Build(typeof(UIGame8Player), 1, "SieveOne", "SieveOne (1)");
+        Frames.Run(1);
+        Image number = Field<Image>(dadu, "sieveNum");
+        Sprite[] numbers = Field<Sprite[]>(dadu, "sieveNums");
+        GameObject sixes = number.transform.parent.Find("SieveNum66").gameObject;
+        ((dynamic)dadu).HiddenSieves();
+        ((dynamic)dadu).ShowSieveAni(false, 6, 6);
+        Assert.True(sixes.activeSelf && !number.gameObject.activeSelf);
+        ((dynamic)dadu).ShowSieveAni(false, 5, 6);
+        Assert.True(!sixes.activeSelf && number.gameObject.activeSelf && number.sprite == numbers[1]);
+        ((dynamic)dadu).ShowSieveAni(false, 2, 3);
+        Assert.Equal(numbers[5], number.sprite);
+
+        Func<int[], string> sakong = cards =>
+        {
+            MonoBehaviour seat = BandarTable.Build(typeof(UIGame11Player), 1, "Card1/BigDragCardBack", "Card2/BigDragCardBack", "Card3/BigDragCardBack");
+            ((dynamic)seat).HiddenSieves();
+            ((dynamic)seat).ShowSieveAni(cards);
+            Image point = Field<Image>(seat, "sieveNum");
+            return Field<GameObject>(seat, "threeKong").activeSelf ? "three kong" : Field<GameObject>(seat, "threeA").activeSelf ? "three aces"
+                : Field<Image>(seat, "sieveNum10").gameObject.activeSelf ? "ten" : Array.IndexOf(Field<Sprite[]>(seat, "sieveNums"), point.sprite).ToString();
+        };
+        Assert.Equal("three kong", sakong(new[] { 10, 16 + 11, 32 + 13 }));
+        Assert.Equal("three aces", sakong(new[] { 1, 16 + 1, 48 + 1 }));
+        Assert.Equal("ten", sakong(new[] { 3, 16 + 7, 32 + 12 }));
+        Assert.Equal("1", sakong(new[] { 9, 48 + 8, 4 }));
+        Assert.Equal("6", sakong(new[] { 1, 2, 16 + 3 }));
+        EngineLoop.Reset();
+    }
+}

@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Super Dragon (game 19) and SD Deluxe (game 20): three reels of dragons, drawn as frames of each dragon's art.</summary>
+public class DragonReelsTests
+{
+    static readonly string[] Dragons = { null, "m_DragonSptBlue", "m_DragonSptGray", "m_DragonSptRed", "m_DragonSptGold" };
+
+    /// <summary>Auto spins set to two spin twice, each counted down by the server, and then stop.</summary>
+    [Fact]
+    public void Auto_spins_run_their_count_and_stop()
+    {
+        using (SlotClient client = new SlotClient("19"))
+        {
+            Component root = Reels("19", out Image[] tiles);
+            int left = -1;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
+            {
+                SuperDragonProto.SC_SUBS_GAME_START start = msg is Game19_EventArgs_GameMsg game ? game.mStart : null;
+                left = start != null ? start.autoTimes : left;
+            });
+
+            System.Reflection.PropertyInfo whirling = root.GetType().GetProperty("IsWhirlingNow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            SlotClient.Call(root, "SendAutoTimes", 2);
+            client.Until(() => left == 0 && !(bool)whirling.GetValue(root), 30f);
+
+            Assert.Equal(2, client.Sent((int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES).Single()["autoTimes"].ToObject<int>());
+            Assert.Equal(new[] { true, true }, client.Sent(1).Select(spin => (bool)spin["bIsAuto"]));
+            Assert.False((bool)SlotClient.Get(root, "_bIsAuto"));
+        }
+    }
+
+    /// <summary>A reel held while the reels spin stops before the others.</summary>
+    [Theory]
+    [InlineData("19")]
+    [InlineData("20")]
+    public void A_held_reel_stops_first(string game)
+    {
+        using (SlotClient client = new SlotClient(game))
+        {
+            Component root = Reels(game, out Image[] tiles);
+            Array status = (Array)SlotClient.Get(root, "m_ScrollWhirlScp.m_NewAniForScroll2._curRealStatus");
+            Func<int, bool> stopped = reel => status.GetValue(reel).ToString() == "ScrollEnd";
+            bool held = false;
+            Type args = SlotClient.Class($"Game{game}_EventArgs_GameMsg");
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
+            {
+                held |= msg.GetType() == args && SlotClient.Get(msg, "mHoldReel") != null;
+            });
+
+            SlotClient.Call(root, "SendGameStart");
+            client.Until(() => (bool)root.GetType().GetProperty("IsWhirlingNow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(root));
+            ((Button[])SlotClient.Get(root, "m_GameButtonScp.m_HoldButton"))[1].onClick.Invoke();
+            client.Until(() => held);
+            SlotClient.Play(() => stopped(1));
+
+            Assert.Equal(1, client.Sent((int)SuperDragonProto.command.SUBS_HOLD_REEL).Single()["reel"].ToObject<int>());
+            Assert.False(stopped(0) || stopped(2));
+        }
+    }
+
+    /// <summary>The root of game 19 or 20 as its prefab holds it: three reels of three tiles.</summary>
+    static Component Reels(string game, out Image[] tiles)
+    {
+        Component root = SlotClient.Build(SlotClient.Class($"Game{game}.UIGame{game}Root"), SlotClient.Class($"Game{game}.UIGame{game}ScrollWhirlItem"), new string[0]);
+        tiles = SlotClient.Many<Image>(9);
+        SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImg", tiles);
+        SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImgV", SlotClient.Many<Image>(9));
+        SlotClient.Take(root, "m_ScrollWhirlScp.m_Scroll", 3);
+        SlotClient.Take(root, "m_ScrollWhirlScp.m_ScrollV", 3);
+        SlotClient.Start(root);
+        return root;
+    }
+
+    [Theory]
+    [InlineData("19")]
+    [InlineData("20")]
+    public void A_spin_reaches_the_server_and_its_reply_sets_the_reels(string game)
+    {
+        using (SlotClient client = new SlotClient(game))
+        {
+            Component root = Reels(game, out Image[] tiles);
+            object reply = null;
+            Type args = SlotClient.Class($"Game{game}_EventArgs_GameMsg");
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
+            {
+                if (msg.GetType() == args) reply = reply ?? SlotClient.Get(msg, "mStart");
+            });
+
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null);
+            Array status = (Array)SlotClient.Get(root, "m_ScrollWhirlScp.m_NewAniForScroll2._curRealStatus");
+            SlotClient.Play(() => status.Cast<object>().All(s => s.ToString() == "ScrollEnd"));
+
+            Assert.True((int)client.Sent(1).Single()["iBet"] > 0);
+            Array lines = (Array)SlotClient.Get(reply, "iLineBolck");
+            for (int reel = 0; reel < 3; reel++)
+            {
+                for (int row = 0; row < 3; row++)
+                {
+                    // The tiles of a reel run bottom to top; an empty cell off the middle row is drawn as any dragon.
+                    int symbol = ((int[])SlotClient.Get(lines.GetValue(row), "Symbol"))[reel];
+                    Image tile = tiles[3 * reel + 2 - row];
+                    if (symbol != 0)
+                    {
+                        Assert.StartsWith(Dragons[symbol], tile.sprite.name);
+                    }
+                    else if (row != 1)
+                    {
+                        Assert.True(tile.enabled);
+                    }
+                }
+            }
+        }
+    }
+}
