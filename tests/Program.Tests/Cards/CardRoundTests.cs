@@ -17,9 +17,10 @@ public class CardRoundTests
     /// <summary>
     /// Sits the player in chair 0 through the take-coin page, then, at each turn that the server
     /// gives it, waits for the turn bar to open and checks (or calls) there, until the round is
-    /// kept in the history; returns what observe read at each turn.
+    /// kept in the history; returns what observe read at each turn. play, when given, acts at
+    /// each turn (by its index) in place of the check.
     /// </summary>
-    static List<int> CheckEveryTurn(CardTable table, MonoBehaviour turnBar, Func<int> observe)
+    static List<int> CheckEveryTurn(CardTable table, MonoBehaviour turnBar, Func<int> observe, Action<int, Component[]> play = null)
     {
         Component[] items = CardTable.Field<Component[]>(turnBar, "mTurnOperTapArray");
         for (int i = 0; i < TurnButtons.Length; i++)
@@ -30,7 +31,8 @@ public class CardRoundTests
         Frames.Run(2);
         UITakeCoinPage take = CardTable.Build<UITakeCoinPage>(1, new string[0]);
         Frames.Run(2);
-        take.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 1000, 1000000, table.GameId, "1", UITakeCoinPage.OPENTYPE_SITDOWN, 0, true);
+        long coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
+        take.OpenTakeCoinPage(coin, 1000, coin / 4, table.GameId, "1", UITakeCoinPage.OPENTYPE_SITDOWN, 0, true);
         CardTable.Click(take, "mBuyBtn");
         List<int> seen = new List<int>();
         while (!table.Account.History.ContainsKey(table.GameId))
@@ -40,21 +42,65 @@ public class CardRoundTests
             {
                 seen.Add(observe());
                 int sent = table.Sent(4);
-                EventTriggerListener.Get(items[1].gameObject.activeSelf ? items[1].gameObject : items[2].gameObject).OnPointerClick(null);
+                (play ?? ((turn, all) => Tap(all[all[1].gameObject.activeSelf ? 1 : 2])))(seen.Count - 1, items);
                 CardTable.Until(() => table.Sent(4) > sent);
             }
         }
         return seen;
     }
 
+    static void Tap(Component item)
+    {
+        EventTriggerListener.Get(item.gameObject).OnPointerClick(null);
+    }
+
+    /// <summary>
+    /// The Texas round: the player raises before the flop through the confirm page (opening it
+    /// tells the server, GM 4/11), checks on the flop and the turn and folds on the river; then
+    /// buys the jackpot, adds chips and stands up, each reply shown on the table.
+    /// </summary>
     [Fact]
-    public void Texas_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
+    public void Texas_round_is_dealt_to_the_table_and_its_raise_checks_and_fold_reach_the_server()
     {
         using (CardTable table = new CardTable("4"))
         {
             UIGame4Root root = CardTable.Build<UIGame4Root>(9, new[] { "SelectPoker", "jiantou", "Text", "ImageBig", "Poker0", "Poker1", "touxiang" });
-            List<int> board = CheckEveryTurn(table, CardTable.Field<UIGame4TurnBar>(root, "mTurnBar"), () => CardTable.Field<List<int>>(root, "mPublicPokerList").Count);
+            List<int> board = CheckEveryTurn(table, CardTable.Field<UIGame4TurnBar>(root, "mTurnBar"), () => CardTable.Field<List<int>>(root, "mPublicPokerList").Count, (turn, items) =>
+            {
+                if (turn == 0)
+                {
+                    UIGame4ConfirmPage confirm = LobbyWorld.OnStack(UGUITools.S_GAMECONFIRMPAGE, CardTable.Build<UIGame4ConfirmPage>(9, new[] { "Text" }));
+                    CardTable.Field<Button>(confirm, "mAllInButton").transform.Find("Text").gameObject.AddComponent<UGUILocText>();
+                    Tap(items[5]);
+                    CardTable.Until(() => table.Sent(11) == 1);
+                    CardTable.Click(confirm, "mConfirmButton");
+                }
+                else
+                {
+                    Tap(items[turn == 3 ? 3 : 1]);
+                }
+            });
             Assert.Equal(new[] { 0, 3, 4, 5 }, board);
+            string[] bets = table.Server.Received.Where(m => m.Contains("\"subcmd\":4,")).Select(m => System.Text.RegularExpressions.Regex.Match(m, @"betType\\"":(\d+)").Groups[1].Value).ToArray();
+            Assert.Equal(new[] { "8", "2", "2", "1" }, bets);
+
+            UIGame4BuyJackpot jackpot = CardTable.Field<UIGame4BuyJackpot>(root, "mGame4BuyJackpot");
+            // The built panel's twin (mSyncAnotherBuyScript, here its child) listened last: the table's own listens in its place.
+            CardTable.Field<UIGame4BuyJackpot>(jackpot, "mSyncAnotherBuyScript").gameObject.SetActive(false);
+            jackpot.gameObject.SetActive(false);
+            jackpot.gameObject.SetActive(true);
+            CardTable.Click(jackpot, "m500Button");
+            CardTable.Until(() => CardTable.Field<Image>(jackpot, "m500CheckImg").gameObject.activeSelf);
+
+            UITakeCoinPage add = LobbyWorld.OnStack(UGUITools.S_TAKECOINPAGE, CardTable.Build<UITakeCoinPage>(1, new string[0]));
+            Frames.Run(2);
+            CardTable.Click(root, "mAddChipsButton");
+            CardTable.Click(add, "mBuyBtn");
+            CardTable.Until(() => table.Sent(14) == 1 && table.Account.Balance == 0 && LoginManager.GetInstance().GetAccountBaseInfo().coin == 0);
+
+            CardTable.Click(CardTable.Build<UIGame4BackPage>(1, new string[0]), "mStandOprButton");
+            CardTable.Until(() => LobbyManager.GetInstance().GetMasterChairIDReal() < 0);
+            Assert.Equal(1, table.SentCmd(30));
         }
     }
 

@@ -55,7 +55,7 @@ sealed class CardTable : IDisposable
     /// <summary>The client's messages of that lobby command that reached the server.</summary>
     public int SentCmd(int cmd)
     {
-        return Server.Received.Count(m => m.StartsWith("{\"cmd\":" + cmd + ","));
+        return Server.Received.Count(m => m.StartsWith("{\"cmd\":" + cmd + ",") || m == "{\"cmd\":" + cmd + "}");
     }
 
     public void Dispose()
