@@ -143,7 +143,7 @@ public class CardRoundTests
     }
 
     [Fact]
-    public void Seven_poker_round_is_bet_card_by_card_and_its_coin_in_and_bets_reach_the_server()
+    public void Seven_poker_round_is_bet_card_by_card_then_folded_saved_and_listed_and_its_coin_and_full_set_reach_the_server()
     {
         using (CardTable table = new CardTable("6"))
         {
@@ -166,6 +166,34 @@ public class CardRoundTests
             }
             Assert.Equal(new[] { 3, 4, 5, 6 }, hand);
             CardTable.Until(() => table.Account.History.ContainsKey("6"));
+
+            // Set full (as its edit page sends it), coin out and refresh: each reply shown on the table.
+            root.SendFulText(3);
+            CardTable.Until(() => CardTable.Field<int>(root, "CurFulVal") == 3);
+            long credit = root.mCurChipsCount;
+            CardTable.Click(bar, "mCoinInButton");
+            CardTable.Until(() => root.mCurChipsCount == credit + 100);
+            CardTable.Click(bar, "mCoinOutButton");
+            CardTable.Until(() => root.mCurChipsCount == credit && root.mCurCashCount == table.Account.Balance);
+            table.Account.Balance += 500;
+            CardTable.Click(bar, "mCashRefreshButton");
+            CardTable.Until(() => root.mCurCashCount == table.Account.Balance);
+
+            // A round folded after one bet, then one saved: each is kept; the saved one's win count can be stopped.
+            CardTable.Until(() => betButton.color.a == 1);
+            CardTable.Click(bar, "mBetButton");
+            CardTable.Until(() => betButton.color.a == 1 && table.Sent(4) == 5);
+            CardTable.Click(bar, "mFoldButton");
+            CardTable.Until(() => table.Account.History["6"].Count == 2);
+            CardTable.Until(() => betButton.color.a == 1);
+            root.SendSave();
+            CardTable.Until(() => table.Account.History["6"].Count == 3 && CardTable.Field<Button>(root, "mStopWinButoon").gameObject.activeSelf);
+            CardTable.Click(root, "mStopWinButoon");
+            CardTable.Until(() => table.Sent(14) == 1);
+
+            Game6.UIGame6HistoryPage history = CardTable.Build<Game6.UIGame6HistoryPage>(10, new string[0]);
+            history.OpenHistoryPage(6, 1);
+            CardTable.Until(() => CardTable.Field<List<Game6.UIGame6HistoryPage.HistoryItem>>(history, "historyItemsLst")?.Count == 3);
         }
     }
 
