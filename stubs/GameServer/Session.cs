@@ -18,6 +18,7 @@ namespace GameServer
 		/// <summary>Counts up by two with each seat or round reply, as the client's ProcessLogicSeq expects.</summary>
 		public int LogicSeq;
 
+		/// <summary>A session without a socket (null) is a seat the server plays itself; what it is sent is dropped.</summary>
 		public Session(System.Net.WebSockets.WebSocket socket)
 		{
 			this.socket = socket;
@@ -27,7 +28,7 @@ namespace GameServer
 		{
 			lock (sending)
 			{
-				if (socket.State != WebSocketState.Open)
+				if (socket == null || socket.State != WebSocketState.Open)
 				{
 					return;
 				}

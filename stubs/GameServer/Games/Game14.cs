@@ -1,4 +1,4 @@
-// A stand-in for the game's server: the Big Two table (game "14"). It deals thirteen cards to each seat, passes the turn round the seats and ends the round when a hand is empty; it judges no play.
+// A stand-in for the game's server: the Big Two table (game "14"). It deals thirteen cards to each seat, passes the turn round the seats and ends the round when a hand is empty; it judges no play. A player alone at a table gets the house as second seat, which plays singles.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,6 +9,7 @@ namespace GameServer.Games
 	/// <summary>
 	/// Sub-commands: 1 hand cards, 2 notice bet, 3 play or pass, 4 result, 5 start, 7 back to the
 	/// lobby, 8 stand up, 11 cancel autoplay. A round starts when a player sits at an idle table.
+	/// The house leads its lowest single, beats a single with its lowest higher one, else passes.
 	/// </summary>
 	public sealed class Game14 : Game
 	{
@@ -26,6 +27,7 @@ namespace GameServer.Games
 		}
 
 		readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
+		readonly HashSet<Session> house = new HashSet<Session>();
 		int nextUniqueId = 1;
 
 		public Game14() : base("14")
@@ -39,13 +41,27 @@ namespace GameServer.Games
 			base.SitDown(world, session, takeIn);
 			if (chair < 0 && session.Chair >= 0)
 			{
+				if (!house.Contains(session) && !world.InRoom(Id, session.RoomId).Any(s => s != session && s.Chair >= 0))
+				{
+					Session seat = new Session(null) { Account = new Account { Id = "house" + session.RoomId, NickName = "house", Balance = MaxGold }, GameId = Id, RoomId = session.RoomId };
+					house.Add(seat);
+					world.InRooms.Add(seat);
+					base.SitDown(world, seat, 0);
+				}
 				StartRound(world, session.RoomId);
 			}
 		}
 
+		/// <summary>Orders cards as the client does: rank 3 lowest up to A and 2 (server rank 1 and 2), then suit (server suits 0, 2, 1, 3).</summary>
+		static int Value(int card)
+		{
+			int rank = card % 16, suit = card / 16;
+			return (rank <= 2 ? rank + 13 : rank) * 10 + (suit == 1 ? 3 : suit == 2 ? 2 : suit + 1);
+		}
+
 		public override void Tick(World world)
 		{
-			foreach (string roomId in world.InRooms.Where(s => s.GameId == Id && s.Chair >= 0).Select(s => s.RoomId).Distinct().ToArray())
+			foreach (string roomId in world.InRooms.Where(s => s.GameId == Id && s.Chair >= 0 && !house.Contains(s)).Select(s => s.RoomId).Distinct().ToArray())
 			{
 				StartRound(world, roomId);
 			}
@@ -95,6 +111,11 @@ namespace GameServer.Games
 				playCardType = lead ? enTPCardType.CT_INVALID : round.LastType, bigThancardList = lead ? new int[0] : round.LastPlay, mustHaveCard = -1,
 				logicSeq = m.NextLogicSeq(),
 			});
+			if (house.Contains(seat))
+			{
+				int[] single = round.Hands[seat].Where(c => lead || round.LastType == enTPCardType.CT_SINGLE && Value(c) > Value(round.LastPlay[0])).OrderBy(Value).Take(1).ToArray();
+				Play(world, round, seat, new CS_SUBS_SEND_BET { betType = single.Length > 0 ? enTPBetState.enTPBetState_PLAY : enTPBetState.enTPBetState_PASS, playCardType = single.Length > 0 ? enTPCardType.CT_SINGLE : enTPCardType.CT_INVALID, cardList = single });
+			}
 		}
 
 		public override bool Message(World world, Session session, int subcmd, string payload)

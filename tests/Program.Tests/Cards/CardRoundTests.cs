@@ -198,7 +198,7 @@ public class CardRoundTests
     }
 
     [Fact]
-    public void Big_two_round_is_dealt_to_the_hand_and_its_play_reaches_the_server()
+    public void Big_two_round_is_dealt_to_the_hand_and_its_play_and_pass_against_the_house_reach_the_server()
     {
         using (CardTable table = new CardTable("14"))
         {
@@ -227,6 +227,29 @@ public class CardRoundTests
             CardTable.Until(() => hand.myCardNum == 12);
             Assert.Equal(1, table.Sent(3));
             Assert.Equal(12, data.handCardCount);
+
+            // The house, seated second, beats the lead; the player passes and must then beat the house's new lead.
+            GameServer.Session me = table.Server.World.InRooms.First(s => s.Account == table.Account);
+            Func<int, bool> answered = seq => me.LogicSeq >= seq && CardTable.Field<int>(root, "mLogicSeq") == me.LogicSeq && CardTable.Field<bool>(hand, "mySendCard");
+            CardTable.Until(() => answered(0));
+            int before = me.LogicSeq;
+            CardTable.Click(hand, "pass");
+            CardTable.Until(() => answered(before + 6));
+            Assert.Equal(2, table.Sent(3));
+            Assert.True(CardTable.Field<Button>(hand, "pass").enabled);
+
+            // Cancel autoplay, stand up after the round and back to the lobby after it: each reaches the server, the first two replies shown.
+            GameObject hosting = CardTable.Field<GameObject>(root, "hosting");
+            hosting.SetActive(true);
+            CardTable.Click(root, "trusteeshipBtn");
+            CardTable.Until(() => !hosting.activeSelf);
+            CardTable.Click(root, "standUpBtn");
+            CardTable.Until(() => CardTable.Field<Button>(root, "standUpBtn").transform.Find("Image1").gameObject.activeSelf);
+            UIGame14Options options = CardTable.Build<UIGame14Options>(1, new string[0]);
+            UIMessageBoxPage box = LobbyWorld.Box();
+            CardTable.Click(options, "mBackToRoomButton");
+            CardTable.Click(box, "mOkButton");
+            CardTable.Until(() => table.Sent(7) == 1);
         }
     }
 }
