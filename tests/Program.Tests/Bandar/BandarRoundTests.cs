@@ -4,7 +4,9 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using com.CalriTia.StateMachine;
 using Xunit;
+using static CardTable;
 
 /// <summary>
 /// A round of each Bandar game: the player sits through the buy page, the server's start, bets,
@@ -22,19 +24,28 @@ public class BandarRoundTests
     static readonly string[] HistoryRow = new[] { "TextID/TextVoid" }.Concat(Enumerable.Range(1, 9).SelectMany(table =>
         new[] { "ImgHouse", "ImgSieve1/PokerUp", "ImgSieve1/PokerDown", "ImgSieve2/PokerUp", "ImgSieve2/PokerDown", "ImgPoker1", "ImgPoker2", "ImgPoker3", "Image3a", "TextMoney", "TextName", "TextNum", "TextVoid" }.Select(part => "Img66" + table + "/" + part))).ToArray();
 
-    static T Field<T>(object target, string name)
-    {
-        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-    }
-
     static void Call(object target, string method)
     {
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
     }
 
-    static void Click(object page, string button)
+    /// <summary>
+    /// The game's root, its parts added, started as UILoadGameRoot starts it; the player sits with
+    /// 20000 through the buy page, the house banking at the last chair.
+    /// </summary>
+    static dynamic Sit(BandarTable table, int seats, Type rootType, Type buyType, Action<MonoBehaviour> parts)
     {
-        Field<Button>(page, button).onClick.Invoke();
+        new GameObject("ButtonHoom");
+        dynamic root = BandarTable.Build(rootType, seats, Children);
+        parts((MonoBehaviour)root);
+        root.MyStart();
+        dynamic buy = BandarTable.Build(buyType, seats, Children);
+        buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 1, false);
+        Frames.Run(2);
+        buy.InputNumPageOk(20000L);
+        Click(buy, "mBuyBtn");
+        BandarTable.Until(() => Field<int>(root, "myChair") == 0 && Field<Text>(root, "pGameNum").text == ":1" && Field<int>(root, "bandarId") == seats - 1);
+        return root;
     }
 
     /// <summary>
@@ -45,31 +56,26 @@ public class BandarRoundTests
     {
         using (BandarTable table = new BandarTable(gameId))
         {
-            new GameObject("ButtonHoom");
             // The player has played a round before; the history pages leave the list's first round out.
             GameServer.Account player = table.Server.World.Accounts["player"];
             player.History[gameId] = new List<string> { JsonUtility.ToJson(new AduQProto.GameHistory()) };
-            dynamic root = BandarTable.Build(rootType, seats, Children);
-            MonoBehaviour history = BandarTable.Add(Field<GameObject>((object)root, "mHistoryObj"), rootType.Assembly.GetType(rootType.Name.Replace("Root", "History")), seats, HistoryRow);
-            // The squeeze panels' cards, landscape and portrait, each a card face and back drawn by a material.
-            for (int i = 0; i < peekCards.Length; i++)
+            MonoBehaviour history = null;
+            dynamic root = Sit(table, seats, rootType, buyType, built =>
             {
-                GameObject card = Field<GameObject>((object)root, peek[0] + (i == 0 ? "" : "_v")).transform.Find(peek[1]).gameObject;
-                foreach (string side in new[] { "front", "back" })
+                history = BandarTable.Add(Field<GameObject>(built, "mHistoryObj"), rootType.Assembly.GetType(rootType.Name.Replace("Root", "History")), seats, HistoryRow);
+                // The squeeze panels' cards, landscape and portrait, each a card face and back drawn by a material.
+                for (int i = 0; i < peekCards.Length; i++)
                 {
-                    GameObject face = new GameObject(side);
-                    face.AddComponent<MeshRenderer>().material = new Material();
-                    face.transform.SetParent(card.transform, false);
+                    GameObject card = Field<GameObject>(built, peek[0] + (i == 0 ? "" : "_v")).transform.Find(peek[1]).gameObject;
+                    foreach (string side in new[] { "front", "back" })
+                    {
+                        GameObject face = new GameObject(side);
+                        face.AddComponent<MeshRenderer>().material = new Material();
+                        face.transform.SetParent(card.transform, false);
+                    }
+                    BandarTable.Add(card, peekCards[i], seats, Children);
                 }
-                BandarTable.Add(card, peekCards[i], seats, Children);
-            }
-            root.MyStart();
-            dynamic buy = BandarTable.Build(buyType, seats, Children);
-            buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 1, false);
-            Frames.Run(2);
-            buy.InputNumPageOk(20000L);
-            Click(buy, "mBuyBtn");
-            BandarTable.Until(() => Field<int>(root, "myChair") == 0 && Field<Text>(root, "pGameNum").text == ":1" && Field<int>(root, "bandarId") == seats - 1);
+            });
             // The live stream plays the room's address from the server.
             UMP.UniversalMediaPlayer video = Field<MonoBehaviour>((object)root, "m_LiveStream").GetComponent<UMP.UniversalMediaPlayer>();
             Assert.True(video.IsPlaying && video.Path == table.Game.StreamAddress + "/1");
@@ -158,5 +164,42 @@ public class BandarRoundTests
                 : points.Sum() % 10 == 0 ? Field<Image>(seat, "sieveNum10").gameObject.activeSelf
                 : Field<Sprite[]>(seat, "sieveNums")[points.Sum() % 10] == Field<Image>(seat, "sieveNum").sprite;
         }, new[] { "CuoPai", "Canvas/CuoPaiShowPuKe" }, typeof(PuKeCuoManager), typeof(PuKeCuoManagerv));
+    }
+
+    /// <summary>
+    /// The seated player's requests in a round: chips added through the buy page opened again set
+    /// the seat's chips; same game is turned on (the next rounds bet as the
+    /// last); stand up waits for the round's end; back to the lobby, out of a round, leaves the
+    /// room at once and the game returns to the lobby.
+    /// </summary>
+    [Theory]
+    [InlineData("8", 8, typeof(UIGame8Root), typeof(UIBdDaDuBuyPage))]
+    [InlineData("9", 9, typeof(UIGame9Root), typeof(UIBdQBuyPage))]
+    [InlineData("10", 9, typeof(UIGame10Root), typeof(UIBdADQBuyPage))]
+    [InlineData("11", 6, typeof(UIGame11Root), typeof(UIBandarSaKongBuyPage))]
+    public void Add_chips_same_game_then_stand_up_at_the_rounds_end_then_back_to_the_lobby(string gameId, int seats, Type rootType, Type buyType)
+    {
+        using (BandarTable table = new BandarTable(gameId))
+        {
+            table.Game.BetSeconds = table.Game.DealSeconds = 1;
+            dynamic root = Sit(table, seats, rootType, buyType, built => { });
+            dynamic buy = BandarTable.Build(buyType, seats, Children);
+            // As the top-up tip opens it: the player's own chair, a second stake.
+            buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 0, true);
+            Frames.Run(2);
+            buy.InputNumPageOk(30000L);
+            Click(buy, "mBuyBtn");
+            object seat = Field<Array>((object)root, "curTableS").GetValue(0);
+            BandarTable.Until(() => Field<long>(seat, "curChairJeeton") == 30000);
+            Assert.Equal(":1", Field<Text>((object)root, "pGameNum").text);
+            Click(root, "sameGame");
+            BandarTable.Until(() => Field<bool>(root, "sameGameBet"));
+            Click(root, "standUp");
+            BandarTable.Until(() => Field<int>(root, "myChair") == -1);
+            Assert.True(table.Sent(11) == 1 && table.Sent(3) == 1 && table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
+            Click(root, "renRoom");
+            BandarTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome");
+            Assert.Empty(table.Server.World.InRoom(gameId, "1"));
+        }
     }
 }
