@@ -108,7 +108,7 @@ public class CardRoundTests
     static readonly string[] DominoParts = { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" };
 
     [Fact]
-    public void Domino_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
+    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
         {
@@ -119,6 +119,10 @@ public class CardRoundTests
                 return CardTable.Field<List<int>>(CardTable.Field<Game5.UIGame5PlayerPoker>(me, "mUIGame4PlayerPokerGame"), "mHandCardFromServer").Count;
             });
             Assert.Equal(new[] { 3, 4 }, hand);
+
+            Game5.UIGame5HistoryPage history = CardTable.Build<Game5.UIGame5HistoryPage>(10, new[] { "Text" });
+            history.OpenHistoryPage();
+            CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
         }
     }
 
