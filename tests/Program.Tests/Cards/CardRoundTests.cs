@@ -202,11 +202,12 @@ public class CardRoundTests
     }
 
     [Fact]
-    public void Big_two_round_is_dealt_to_the_hand_and_its_play_and_pass_against_the_house_reach_the_server()
+    public void Big_two_round_is_played_against_the_house_to_its_end_and_its_play_and_passes_reach_the_server()
     {
         using (CardTable table = new CardTable("14"))
         {
-            UIGame14Root root = CardTable.Prepare<UIGame14Root>(4, new[] { "Image", "Image1", "ImgMask", "ImgArrow", "Card", "Single", "double", "double/Card", "ImgBtn", "Mask", "Text", "Text (1)" }, ("objButton", 5), ("objButtonS", 5));
+            string[] parts = { "Image", "Image1", "ImgMask", "ImgArrow", "Card", "Single", "double", "double/Card", "ImgBtn", "Mask", "Text", "Text (1)" };
+            UIGame14Root root = CardTable.Prepare<UIGame14Root>(4, parts, ("objButton", 5), ("objButtonS", 5));
             CardManager hand = root.cardManager;
             CardDataManager data = CardTable.Part<CardDataManager>(4, new string[0]);
             foreach (string layout in new[] { "", "S" })
@@ -241,6 +242,26 @@ public class CardRoundTests
             CardTable.Until(() => answered(before + 6));
             Assert.Equal(2, table.Sent(3));
             Assert.True(CardTable.Field<Button>(hand, "pass").enabled);
+
+            // Passing on, the house goes out with its last single: the round is kept, and the history page lists it.
+            while (!table.Account.History.ContainsKey("14"))
+            {
+                before = me.LogicSeq;
+                CardTable.Click(hand, "pass");
+                CardTable.Until(() => table.Account.History.ContainsKey("14") || answered(before + 6));
+            }
+            UIGame14HistoryPage history = CardTable.Prepare<UIGame14HistoryPage>(4, parts.Append("TextBet").ToArray());
+            foreach (UIGame14HistoryPageItem item in CardTable.Field<UIGame14HistoryPageItem[]>(history, "mHistoryPageItemArray").Concat(CardTable.Field<UIGame14HistoryPageItem[]>(history, "mHistoryPageItemArrayS")))
+            {
+                item.gameObject.AddComponent<Button>();
+            }
+            foreach (string layout in new[] { "", "S" })
+            {
+                CardTable.Cells(CardTable.Field<Transform>(CardTable.Field<HistoryMy>(history, "cardManager" + layout), "cardNormal").gameObject, 13);
+            }
+            history.gameObject.SetActive(true);
+            history.OpenHistoryPage();
+            CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
 
             // Cancel autoplay, stand up after the round and back to the lobby after it: each reaches the server, the first two replies shown.
             GameObject hosting = CardTable.Field<GameObject>(root, "hosting");
