@@ -1,4 +1,5 @@
 using System;
+using com.CalriTia.StateMachine;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -147,7 +148,7 @@ public class CardRoundTests
     }
 
     [Fact]
-    public void Seven_poker_round_is_bet_card_by_card_then_folded_saved_and_listed_and_its_coin_and_full_set_reach_the_server()
+    public void Seven_poker_round_is_bet_card_by_card_then_folded_saved_listed_and_left_and_its_coin_and_full_set_reach_the_server()
     {
         using (CardTable table = new CardTable("6"))
         {
@@ -198,6 +199,13 @@ public class CardRoundTests
             Game6.UIGame6HistoryPage history = CardTable.Build<Game6.UIGame6HistoryPage>(10, new string[0]);
             history.OpenHistoryPage(6, 1);
             CardTable.Until(() => CardTable.Field<List<Game6.UIGame6HistoryPage.HistoryItem>>(history, "historyItemsLst")?.Count == 3);
+
+            // Leaving after the confirmation: the credit goes back to the balance, and the client is back in the lobby with it.
+            Game6.UIGame6TishiPage confirm = LobbyWorld.OnStack(Game6.UIGame6Config.S_GAME6_TISHIPAGE, CardTable.Build<Game6.UIGame6TishiPage>(1, new[] { "Text" }));
+            CardTable.Click(root, "mExitButton");
+            CardTable.Click(confirm, "mOkButton");
+            CardTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome" && LoginManager.GetInstance().GetAccountBaseInfo().coin == table.Account.Balance);
+            Assert.Equal(1, table.SentCmd(32));
         }
     }
 
