@@ -1,4 +1,5 @@
 using System;
+using com.CalriTia.StateMachine;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -108,7 +109,7 @@ public class CardRoundTests
     static readonly string[] DominoParts = { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" };
 
     [Fact]
-    public void Domino_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
+    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
         {
@@ -119,6 +120,10 @@ public class CardRoundTests
                 return CardTable.Field<List<int>>(CardTable.Field<Game5.UIGame5PlayerPoker>(me, "mUIGame4PlayerPokerGame"), "mHandCardFromServer").Count;
             });
             Assert.Equal(new[] { 3, 4 }, hand);
+
+            Game5.UIGame5HistoryPage history = CardTable.Build<Game5.UIGame5HistoryPage>(10, new[] { "Text" });
+            history.OpenHistoryPage();
+            CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
         }
     }
 
@@ -143,7 +148,7 @@ public class CardRoundTests
     }
 
     [Fact]
-    public void Seven_poker_round_is_bet_card_by_card_then_folded_saved_and_listed_and_its_coin_and_full_set_reach_the_server()
+    public void Seven_poker_round_is_bet_card_by_card_then_folded_saved_listed_and_left_and_its_coin_and_full_set_reach_the_server()
     {
         using (CardTable table = new CardTable("6"))
         {
@@ -194,15 +199,23 @@ public class CardRoundTests
             Game6.UIGame6HistoryPage history = CardTable.Build<Game6.UIGame6HistoryPage>(10, new string[0]);
             history.OpenHistoryPage(6, 1);
             CardTable.Until(() => CardTable.Field<List<Game6.UIGame6HistoryPage.HistoryItem>>(history, "historyItemsLst")?.Count == 3);
+
+            // Leaving after the confirmation: the credit goes back to the balance, and the client is back in the lobby with it.
+            Game6.UIGame6TishiPage confirm = LobbyWorld.OnStack(Game6.UIGame6Config.S_GAME6_TISHIPAGE, CardTable.Build<Game6.UIGame6TishiPage>(1, new[] { "Text" }));
+            CardTable.Click(root, "mExitButton");
+            CardTable.Click(confirm, "mOkButton");
+            CardTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome" && LoginManager.GetInstance().GetAccountBaseInfo().coin == table.Account.Balance);
+            Assert.Equal(1, table.SentCmd(32));
         }
     }
 
     [Fact]
-    public void Big_two_round_is_dealt_to_the_hand_and_its_play_and_pass_against_the_house_reach_the_server()
+    public void Big_two_round_is_played_against_the_house_to_its_end_and_its_play_and_passes_reach_the_server()
     {
         using (CardTable table = new CardTable("14"))
         {
-            UIGame14Root root = CardTable.Prepare<UIGame14Root>(4, new[] { "Image", "Image1", "ImgMask", "ImgArrow", "Card", "Single", "double", "double/Card", "ImgBtn", "Mask", "Text", "Text (1)" }, ("objButton", 5), ("objButtonS", 5));
+            string[] parts = { "Image", "Image1", "ImgMask", "ImgArrow", "Card", "Single", "double", "double/Card", "ImgBtn", "Mask", "Text", "Text (1)" };
+            UIGame14Root root = CardTable.Prepare<UIGame14Root>(4, parts, ("objButton", 5), ("objButtonS", 5));
             CardManager hand = root.cardManager;
             CardDataManager data = CardTable.Part<CardDataManager>(4, new string[0]);
             foreach (string layout in new[] { "", "S" })
@@ -237,6 +250,26 @@ public class CardRoundTests
             CardTable.Until(() => answered(before + 6));
             Assert.Equal(2, table.Sent(3));
             Assert.True(CardTable.Field<Button>(hand, "pass").enabled);
+
+            // Passing on, the house goes out with its last single: the round is kept, and the history page lists it.
+            while (!table.Account.History.ContainsKey("14"))
+            {
+                before = me.LogicSeq;
+                CardTable.Click(hand, "pass");
+                CardTable.Until(() => table.Account.History.ContainsKey("14") || answered(before + 6));
+            }
+            UIGame14HistoryPage history = CardTable.Prepare<UIGame14HistoryPage>(4, parts.Append("TextBet").ToArray());
+            foreach (UIGame14HistoryPageItem item in CardTable.Field<UIGame14HistoryPageItem[]>(history, "mHistoryPageItemArray").Concat(CardTable.Field<UIGame14HistoryPageItem[]>(history, "mHistoryPageItemArrayS")))
+            {
+                item.gameObject.AddComponent<Button>();
+            }
+            foreach (string layout in new[] { "", "S" })
+            {
+                CardTable.Cells(CardTable.Field<Transform>(CardTable.Field<HistoryMy>(history, "cardManager" + layout), "cardNormal").gameObject, 13);
+            }
+            history.gameObject.SetActive(true);
+            history.OpenHistoryPage();
+            CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
 
             // Cancel autoplay, stand up after the round and back to the lobby after it: each reaches the server, the first two replies shown.
             GameObject hosting = CardTable.Field<GameObject>(root, "hosting");
