@@ -330,7 +330,7 @@ namespace GameServer.Games
 
 		public IEnumerable<Game> All
 		{
-			get { return games.Values.OrderBy(g => int.Parse(g.Id)); }
+			get { return games.Values.OrderBy(g => g.Id.Length).ThenBy(g => g.Id, StringComparer.Ordinal); }
 		}
 
 		/// <summary>The game of that id; an id no game has gets the generic part.</summary>
