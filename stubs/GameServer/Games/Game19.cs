@@ -1,72 +1,10 @@
-// A stand-in for the game's server: Super Dragon (game "19"). Spins are drawn at random and pay nothing; a reel the player stops is held until the spin's end.
-using System.Collections.Generic;
-using System.Linq;
-using SuperDragonProto;
-
+// A stand-in for the game's server: Super Dragon (game "19"), on the shared SuperDragonTable.
 namespace GameServer.Games
 {
-	/// <summary>
-	/// Sub-commands: 1 spin, 19 stop (hold) a reel; and the shared ones of Slot.
-	/// </summary>
-	public sealed class Game19 : Slot
+	public sealed class Game19 : SuperDragonTable
 	{
-		/// <summary>The reel symbols: 0 is an empty cell, the dragons follow (enDragon).</summary>
-		const int Symbols = 4;
-		readonly List<int> held = new List<int>();
-
-		public Game19() : base("19")
+		public Game19() : base("19", 4, typeof(SuperDragonProto.enWinSuperDragonType))
 		{
-		}
-
-		protected override object RoomPrivate(World world, Session session)
-		{
-			return new TableInfo
-			{
-				gameUniqueId = (int)NextPeriode(), gameStatus = enGameState.enGameState_In_CommonGame, logicSeq = session.LogicSeq,
-				playerState = (int)enPlayerState.enPlayerState_Sit, betCnt = Of(session).Bet, roomType = RoomType, betArry = BetSteps,
-				curTimestamp = (int)Now(), haveHoldReelList = held.ToArray(),
-				gameOddsList = Enumerable.Range(1, System.Enum.GetNames(typeof(enWinSuperDragonType)).Length - 1).Select(t => new GameOddsUnit { type = t, odds = t * 10 }).ToArray(),
-			};
-		}
-
-		protected override bool Round(World world, Session session, Seat seat, int subcmd, string payload)
-		{
-			if (subcmd == Spin)
-			{
-				CS_SUBS_GAME_START req = Read<CS_SUBS_GAME_START>(payload);
-				seat.Bet = req.iBet;
-				if (!Bet(world, session, (long)req.iBet * RoomType / 10))
-				{
-					return false;
-				}
-				held.Clear();
-				long periode = NextPeriode();
-				SymbolList[] grid = Enumerable.Range(0, 3).Select(r => new SymbolList { Symbol = Enumerable.Range(0, 3).Select(c => Random.Next(Symbols)).ToArray() }).ToArray();
-				BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], bet = req.iBet };
-				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = (int)Now(), tp = 0, be = Json.Write(baseGame) };
-				Reply(session, subcmd, new SC_SUBS_GAME_START
-				{
-					iLineBolck = grid, winPayLineInfo = grid[1].Symbol, iTotalWinScore = 0, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet,
-					periode = periode, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(), timestamp = (int)Now(), winType = 0,
-				});
-				return true;
-			}
-			if (subcmd == (int)command.SUBS_HOLD_REEL)
-			{
-				int reel = Read<CS_SUBS_HOLD_REEL>(payload).reel;
-				if (reel >= 0 && reel < 3 && !held.Contains(reel))
-				{
-					held.Add(reel);
-				}
-				ToRoom(world, session, subcmd, new SC_SUBS_HOLD_REEL { haveHoldReel = held.ToArray(), logicSeq = session.NextLogicSeq() });
-				return true;
-			}
-			return false;
-		}
-
-		protected override object Detail(int roomId, long periode, object record)
-		{
-			return new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = HistoryDetail, body = new SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body { roomId = roomId, periode = periode, recode = record as SuperDragonProto.GameRecord } };
 		}
 	}
 }
