@@ -153,6 +153,44 @@ public class Game30Tests
         }
     }
 
+    /// <summary>The table asks for the jackpot every ten seconds and shows the pools the server holds now.</summary>
+    [Fact]
+    public void The_jackpot_query_shows_the_pools_the_server_holds()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            UIGame30Root root = Table(out GameObject[] cards);
+            lock (client.Server.World)
+            {
+                SlotClient.Set(client.Server.World.Games.Get("30"), "local", 23456L);
+                SlotClient.Set(client.Server.World.Games.Get("30"), "online", 345678L);
+            }
+
+            SlotClient.Play(() => (int)SlotClient.Get(root, "onlineStart") == 345678);
+
+            Assert.Equal(23456, (int)SlotClient.Get(root, "localStart"));
+            Assert.NotEmpty(client.Sent((int)JokerPokerProto.command.SUBS_QUERY_JACKPOT));
+        }
+    }
+
+    [Fact]
+    public void Leaving_asks_first_and_takes_the_player_back_to_the_lobby()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            UIGame30Root root = Table(out GameObject[] cards);
+            new GameObject("DyUIRoot");
+            UIMessageBoxPage box = LotteryUi.MessageBox();
+
+            ((Button)SlotClient.Get(root, "lobby")).onClick.Invoke();
+            ((Button)SlotClient.Get(box, "mOkButton")).onClick.Invoke();
+            client.Until(() => com.CalriTia.StateMachine.CStateMachine.GetCurrentState() == "CStateHome");
+
+            Assert.Contains(client.Server.Received, m => (int)Newtonsoft.Json.Linq.JObject.Parse(m)["cmd"] == (int)ClientProto.command.CMD_ROOM_BACKLOBBY);
+            Assert.DoesNotContain(client.Server.World.InRooms, s => s.GameId == "30");
+        }
+    }
+
     /// <summary>Deals, draws with no card held, and waits until the drawn hand's win is offered to gamble or save.</summary>
     static void DealAndDraw(SlotClient client, UIGame30Root root, Func<bool> drawn)
     {
