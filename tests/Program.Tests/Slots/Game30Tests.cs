@@ -153,6 +153,41 @@ public class Game30Tests
         }
     }
 
+    /// <summary>The record page of a played round asks the server for its log and shows the dealt and the drawn hands.</summary>
+    [Fact]
+    public void The_record_page_shows_a_rounds_dealt_and_drawn_cards()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(1);
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_GAME_START deal = null;
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    deal = deal ?? msg.mGameStart;
+                    draw = draw ?? msg.mHoldCard;
+                }
+            });
+            DealAndDraw(client, root, () => draw != null);
+            new GameObject("DyUIRoot");
+            UIGame30RecordPage page = LotteryUi.Push(RecordPage(), UGUITools.S_GAME30_GAMERECORDPAGE);
+            Transform hands = (Transform)SlotClient.Get(page, "cardParent");
+
+            page.OpenPage("1", draw.periode.ToString());
+            client.Until(() => hands.childCount == 3);
+
+            Assert.Equal(draw.periode.ToString(), ((Text)SlotClient.Get(page, "m_UniqueIdText")).text);
+            foreach ((int turn, int[] shown) in new[] { (0, deal.cardList), (1, draw.cardList) })
+            {
+                // A hand's title, then its five cards.
+                Assert.Equal(shown.Select(c => "card" + (c / 16 * 13 + c % 16)), Enumerable.Range(1, 5).Select(i => hands.GetChild(turn).GetChild(i).GetComponent<Image>().sprite.name));
+            }
+        }
+    }
+
     /// <summary>The table asks for the jackpot every ten seconds and shows the pools the server holds now.</summary>
     [Fact]
     public void The_jackpot_query_shows_the_pools_the_server_holds()
@@ -201,6 +236,20 @@ public class Game30Tests
         dealOrDraw.onClick.Invoke();
         client.Until(drawn);
         SlotClient.Play(() => ((Button)SlotClient.Get(root, "btnGmable")).gameObject.activeSelf);
+    }
+
+    /// <summary>The record page as its prefab holds it: each hand a title over five card images, its totals' labels on the page.</summary>
+    static UIGame30RecordPage RecordPage()
+    {
+        return (UIGame30RecordPage)SlotClient.Build(typeof(UIGame30RecordPage), typeof(Image), new string[0], page =>
+        {
+            SlotClient.Set(page, "m_CardSprites", SlotClient.Sprites(Enumerable.Range(0, 54).Select(i => "card" + i).ToArray()));
+            page.gameObject.AddComponent<Text>();
+            foreach (string title in new[] { "titlePerfb", "titlePerfbV" })
+            {
+                ((GameObject)SlotClient.Get(page, title)).AddComponent<Text>();
+            }
+        }, ("card2", typeof(Image)), ("card3", typeof(Image)), ("card4", typeof(Image)), ("card5", typeof(Image)));
     }
 
     /// <summary>The gamble page as its prefab holds it: the drawn card's face "0" over its back "1".</summary>
