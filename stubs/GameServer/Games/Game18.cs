@@ -14,6 +14,8 @@ namespace GameServer.Games
 		const int FreeSpins = 5;
 		/// <summary>The symbols by their row in the symbol table (enCashcove_Symbol, 11 rows), from "1".</summary>
 		static readonly string[] Symbols = Enumerable.Range(1, 11).Select(i => i.ToString()).ToArray();
+		/// <summary>Whether a spin is followed by free spins; a test may seed it.</summary>
+		public System.Random Draws = new System.Random();
 
 		public Game18() : base("18")
 		{
@@ -67,7 +69,7 @@ namespace GameServer.Games
 						long periode = NextPeriode();
 						SymbolInfo[] grid = Draw();
 						// One spin in twenty is followed by free spins.
-						bool free = Random.Next(20) == 0;
+						bool free = Draws.Next(20) == 0;
 						if (free)
 						{
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
