@@ -24,6 +24,8 @@ namespace GameServer.Games
 			public enTPCardType LastType = enTPCardType.CT_INVALID;
 			public Session LastPlayer;
 			public int UniqueId;
+			/// <summary>The lowest card dealt: the first play of the round must hold it; -1 after.</summary>
+			public int MustHave;
 		}
 
 		readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
@@ -92,6 +94,8 @@ namespace GameServer.Games
 			{
 				round.Hands[seats[i]] = deck.Skip(i * 13).Take(13).ToList();
 			}
+			round.MustHave = round.Hands.Values.SelectMany(h => h).OrderBy(Value).First();
+			round.Acting = seats.FindIndex(s => round.Hands[s].Contains(round.MustHave));
 			rounds[roomId] = round;
 			ChairStatus[] chairs = seats.Select(s => new ChairStatus { charId = s.Chair, playerid = s.Account.Id, totalJetton = s.Account.Balance, isPlaying = true, cardCount = 13 }).ToArray();
 			ToRoomInStep(world, roomId, 5, m => new SC_SUBS_GAME_START { playerIdList = chairs, gameUniqueId = round.UniqueId, logicSeq = m.NextLogicSeq() });
@@ -99,7 +103,7 @@ namespace GameServer.Games
 			NoticeBet(world, roomId, round);
 		}
 
-		/// <summary>Gives the turn to the acting seat: to lead, or to beat the last play (no card is required of any play: -1).</summary>
+		/// <summary>Gives the turn to the acting seat: to lead (the first time with the lowest card), or to beat the last play.</summary>
 		void NoticeBet(World world, string roomId, Round round)
 		{
 			Session seat = round.Seats[round.Acting];
@@ -108,7 +112,7 @@ namespace GameServer.Games
 			{
 				iCharId = seat.Chair, turnSec = 15, selfTurnSec = 15,
 				buttonState = lead ? enButtonState.enButtonState_justPlay : enButtonState.enButtonState_passAndPlay,
-				playCardType = lead ? enTPCardType.CT_INVALID : round.LastType, bigThancardList = lead ? new int[0] : round.LastPlay, mustHaveCard = -1,
+				playCardType = lead ? enTPCardType.CT_INVALID : round.LastType, bigThancardList = lead ? new int[0] : round.LastPlay, mustHaveCard = round.MustHave,
 				logicSeq = m.NextLogicSeq(),
 			});
 			if (house.Contains(seat))
@@ -152,6 +156,13 @@ namespace GameServer.Games
 			int[] cards = bet.cardList ?? new int[0];
 			bool play = bet.betType == enTPBetState.enTPBetState_PLAY && cards.Length > 0;
 			bool isNewPlay = round.LastPlayer == null || round.LastPlayer == seat;
+			if (round.MustHave >= 0 && !(play && cards.Contains(round.MustHave)))
+			{
+				seat.SendGame(Id, 3, new SC_SUBS_SEND_BET { iCharId = seat.Chair, isOk = false, error = "the first play must hold the lowest card", logicSeq = seat.NextLogicSeq() });
+				NoticeBet(world, roomId, round);
+				return;
+			}
+			round.MustHave = -1;
 			if (play)
 			{
 				round.Hands[seat].RemoveAll(c => cards.Contains(c));
