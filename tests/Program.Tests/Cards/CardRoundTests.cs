@@ -109,7 +109,7 @@ public class CardRoundTests
     static readonly string[] DominoParts = { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" };
 
     [Fact]
-    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_reach_the_server()
+    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_stand_up_and_leave_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
         {
@@ -124,6 +124,19 @@ public class CardRoundTests
             Game5.UIGame5HistoryPage history = CardTable.Build<Game5.UIGame5HistoryPage>(10, new[] { "Text" });
             history.OpenHistoryPage();
             CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
+
+            // Standing up, then leaving, through the back page: the stand-up reply slides the page away, the leave's takes the client to the lobby.
+            Game5.UIGame5BackPage back = CardTable.Build<Game5.UIGame5BackPage>(1, new string[0]);
+            RectTransform slide = CardTable.Field<Image>(back, "mRootImage").rectTransform;
+            Frames.Run(2);
+            back.OpenGame4BackPage();
+            CardTable.Click(back, "mStandOprButton");
+            CardTable.Until(() => LobbyManager.GetInstance().GetMasterChairIDReal() < 0 && slide.anchoredPosition.y == -888);
+            UIMessageBoxPage box = LobbyWorld.Box();
+            CardTable.Click(back, "mBackToRoomButton");
+            CardTable.Click(box, "mOkButton");
+            CardTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome");
+            Assert.Equal(new[] { 1, 1 }, new[] { table.SentCmd(30), table.SentCmd(32) });
         }
     }
 

@@ -22,6 +22,7 @@ sealed class CardTable : IDisposable
     public CardTable(string gameId)
     {
         GameId = gameId;
+        roots.Clear();
         Server = Online.Start();
         // The game counts as downloaded once its bundle file is there.
         bundle = Path.Combine(Application.persistentDataPath, "AssetBundles", gameId);
@@ -105,6 +106,7 @@ sealed class CardTable : IDisposable
         go.transform.SetParent(new GameObject("Canvas").transform, false);
         T built = go.AddComponent<T>();
         root = built;
+        roots.Insert(0, built);
         Fill(built, 0, count, children);
         return built;
     }
@@ -136,6 +138,9 @@ sealed class CardTable : IDisposable
     /// <summary>The root or page being built: its parts' references to it point at it.</summary>
     static MonoBehaviour root;
 
+    /// <summary>The roots and pages built on this table, the last first: a later page's references to one point at it.</summary>
+    static readonly System.Collections.Generic.List<MonoBehaviour> roots = new System.Collections.Generic.List<MonoBehaviour>();
+
     /// <summary>The arrays (by field name) that the prefab holds with another length than count.</summary>
     static System.Collections.Generic.Dictionary<string, int> lengths = new System.Collections.Generic.Dictionary<string, int>();
 
@@ -161,9 +166,10 @@ sealed class CardTable : IDisposable
                     }
                     field.SetValue(target, fieldType.IsArray ? items : Activator.CreateInstance(fieldType, items));
                 }
-                else if (fieldType != typeof(MonoBehaviour) && fieldType.IsInstanceOfType(root))
+                else if (fieldType != typeof(MonoBehaviour) && roots.Any(fieldType.IsInstanceOfType))
                 {
-                    field.SetValue(target, target == root ? null : root);
+                    MonoBehaviour built = roots.First(fieldType.IsInstanceOfType);
+                    field.SetValue(target, target == built ? null : built);
                 }
                 else if (Plain(fieldType) && (depth < 4 || fieldType.Assembly != typeof(LobbyManager).Assembly))
                 {
