@@ -15,6 +15,8 @@ namespace GameServer.Games
 		const int StageSymbol = (int)enSymbolType.enSymbolType_Normal_1;
 		const int StageTotal = 10;
 		const int FreeSpins = 5;
+		/// <summary>Whether a spin is followed by free spins; a test may seed it.</summary>
+		public System.Random Draws = new System.Random();
 
 		public Game21() : base("21")
 		{
@@ -50,9 +52,11 @@ namespace GameServer.Games
 						long periode = NextPeriode();
 						SymbolInfo[] board = Draw();
 						// One spin in twenty is followed by free spins.
-						bool free = Random.Next(20) == 0;
+						bool free = Draws.Next(20) == 0;
 						if (free)
 						{
+							// The free games are won by a free-spin bird on the board.
+							board[Random.Next(board.Length)].symbol = (int)enSymbolType.enSymbolType_Spcial_FreeSpin;
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
 						}
 						Records[periode] = new BirdsPartyProto.GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), bet = req.iBet, be = GraphOf(board, free), ft = new string[0] };

@@ -57,6 +57,30 @@ public class Game21Tests
         }
     }
 
+    /// <summary>A spin that wins free games is followed, once its birds have dropped, by the free rounds the client asks for itself.</summary>
+    [Fact]
+    public void A_spin_that_wins_free_games_goes_on_to_play_them()
+    {
+        using (SlotClient client = new SlotClient("21"))
+        {
+            // This seed gives free games to the first spin.
+            ((GameServer.Games.Game21)client.Server.World.Games.Get("21")).Draws = new System.Random(14);
+            Component root = Board(out _);
+            BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START free = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game21_EventArgs_GameMsg msg && msg.mFreeStart != null) free = free ?? msg.mFreeStart;
+            });
+
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            SlotClient.Play(() => free != null);
+
+            Assert.Equal(1, free.curUseFreeTimes);
+            Assert.Equal(BirdsPartyProto.enGameState.enGameState_In_SmallGame, SlotClient.Get(root, "_curGameStatus"));
+            Assert.Equal(free.curTotalFreeTimes - 1, (int)SlotClient.Get(root, "_freeGameTimes"));
+        }
+    }
+
     /// <summary>The root as its prefab holds it, its board's cells given.</summary>
     static Component Board(out Image[] cells)
     {
