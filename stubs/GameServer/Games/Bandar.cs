@@ -65,6 +65,15 @@ namespace GameServer.Games
 			MaxGold = 100000;
 		}
 
+		/// <summary>
+		/// The rooms as the room list pages read them: A (odd) or B (even), the game's letter (DaDu
+		/// D, BandarQ Q, AduQ A, SaKong S), the number in two digits.
+		/// </summary>
+		public override string[] RoomIds
+		{
+			get { return Enumerable.Range(1, RoomCount).Select(i => (i % 2 == 0 ? "B" : "A") + "DQAS"[int.Parse(Id) - 8] + i.ToString("D2")).ToArray(); }
+		}
+
 		/// <summary>Each chair's hand of a round; the house banker's chair too.</summary>
 		protected abstract int[][] Deal(int seats);
 		/// <summary>A hand's strength: the higher beats the lower, the banker wins a tie.</summary>

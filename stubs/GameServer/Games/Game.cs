@@ -50,7 +50,7 @@ namespace GameServer.Games
 			return new object();
 		}
 
-		public string[] RoomIds
+		public virtual string[] RoomIds
 		{
 			get { return Enumerable.Range(1, RoomCount).Select(i => i.ToString()).ToArray(); }
 		}

@@ -78,7 +78,7 @@ public class BandarRoundTests
             });
             // The live stream plays the room's address from the server.
             UMP.UniversalMediaPlayer video = Field<MonoBehaviour>((object)root, "m_LiveStream").GetComponent<UMP.UniversalMediaPlayer>();
-            Assert.True(video.IsPlaying && video.Path == table.Game.StreamAddress + "/1");
+            Assert.True(video.IsPlaying && video.Path == table.Game.StreamAddress + "/" + table.Game.RoomIds[0]);
             dynamic stakes = BandarTable.Build(stakesType, seats, Chips);
             new GameObject("Image1").AddComponent<Image>().transform.SetParent(((MonoBehaviour)stakes).transform, false);
             stakes.OpenStakes(1000, 100000, 20000L, 3);
@@ -196,10 +196,10 @@ public class BandarRoundTests
             BandarTable.Until(() => Field<bool>(root, "sameGameBet"));
             Click(root, "standUp");
             BandarTable.Until(() => Field<int>(root, "myChair") == -1);
-            Assert.True(table.Sent(11) == 1 && table.Sent(3) == 1 && table.Sent(5) == 1 && table.Server.World.InRoom(gameId, "1").Single().Chair == -1);
+            Assert.True(table.Sent(11) == 1 && table.Sent(3) == 1 && table.Sent(5) == 1 && table.Server.World.InRoom(gameId, table.Game.RoomIds[0]).Single().Chair == -1);
             Click(root, "renRoom");
             BandarTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome");
-            Assert.Empty(table.Server.World.InRoom(gameId, "1"));
+            Assert.Empty(table.Server.World.InRoom(gameId, table.Game.RoomIds[0]));
         }
     }
 }

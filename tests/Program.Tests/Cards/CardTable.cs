@@ -29,7 +29,7 @@ sealed class CardTable : IDisposable
         File.WriteAllBytes(bundle, new byte[0]);
         LMMonoSingleton<Boot>.GetInstance().LoadAssetBundle();
         Online.LogIn(Server, "player", "secret");
-        LobbyManager.GetInstance().SendRoomEnter(gameId, "1", -1);
+        LobbyManager.GetInstance().SendRoomEnter(gameId, Server.World.Games.Get(gameId).RoomIds[0], -1);
         Until(() => CStateMachine.GetCurrentState() == CStateGame.s_stateName && SceneManager.GetActiveScene().name == gameId);
     }
 
