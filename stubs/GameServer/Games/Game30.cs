@@ -32,6 +32,8 @@ namespace GameServer.Games
 		readonly Dictionary<Session, Seat> seats = new Dictionary<Session, Seat>();
 		/// <summary>Each round's log (the steps the record page lists) by its periode.</summary>
 		readonly Dictionary<long, JArray> logs = new Dictionary<long, JArray>();
+		/// <summary>The winning hands that the room history lists: those of a full house (enTPCardType 6) or better, which its page names.</summary>
+		readonly List<HistoryDetail> history = new List<HistoryDetail>();
 		long nextPeriode = 1000;
 		long local = 10000, online = 100000;
 		/// <summary>The shuffle and the gamble's draw; a test may seed it.</summary>
@@ -158,6 +160,10 @@ namespace GameServer.Games
 						int type = Rank(seat.Cards, out winning);
 						seat.Gamble = type == 0 ? 0 : (long)seat.Bet * Pays[type - 1];
 						Log(session, seat, "hold", (int)seat.Gamble);
+						if (type >= (int)enTPCardType.CT_3T_1DOUBLE)
+						{
+							history.Add(new HistoryDetail { roomId = int.Parse(session.RoomId), periode = (int)seat.Periode, nickName = session.Account.NickName, cardType = type, Bet = seat.Bet, score = seat.Gamble, cardList = seat.Cards.ToArray(), WinCardList = winning, timeStamp = (int)Now() });
+						}
 						// A win may be gambled at the normal stake (enGambleBetType 1).
 						Reply(session, subcmd, new SC_SUBS_HOLD_CARD { cardList = seat.Cards, clientHoldSeq = hold, winCardList = winning, winCardType = type, iWinScore = seat.Gamble, gambleButton = type == 0 ? new int[0] : new[] { 1 }, iBet = seat.Bet, allPacketJetton = session.Account.Balance, periode = seat.Periode, localJackpotScore = local, onlineJackpotScore = online, logicSeq = session.NextLogicSeq() });
 						seat.Cards = new int[0];
@@ -254,8 +260,9 @@ namespace GameServer.Games
 			}
 			else
 			{
-				// The room history lists the winning hands; no hand is ranked here, so it is empty.
-				answer = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { roomId = Read<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>((string)msg["body"]?["subMsg"]).roomId, histroyList = new HistoryDetail[0] };
+				// The room history lists the big winning hands dealt in that room.
+				int roomId = Read<CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>((string)msg["body"]?["subMsg"]).roomId;
+				answer = new SC_SUBS_QUERY_ROOM_HISTROY_DETAIL { roomId = roomId, histroyList = history.Where(h => h.roomId == roomId).ToArray() };
 			}
 			ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG reply = new ClientProto.SC_CMD_SINGLG_GAME_GLOBAL_MSG();
 			reply.cmd = cmd;

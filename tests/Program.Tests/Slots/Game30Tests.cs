@@ -188,6 +188,34 @@ public class Game30Tests
         }
     }
 
+    /// <summary>The room's history page (which the lobby's room list opens) asks the server and shows the big hand won in that room.</summary>
+    [Fact]
+    public void The_history_page_shows_a_big_hand_won_in_the_room()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            // This shuffle draws a full house when no card is held.
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(1046);
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg) draw = draw ?? msg.mHoldCard;
+            });
+            DealAndDraw(client, root, () => draw != null);
+            new GameObject("DyUIRoot");
+            UIGame30HistoryPage page = LotteryUi.Push(HistoryPage(), UGUITools.S_GAME30_5JOKERHISTORY);
+
+            page.SendOpenHistory(1);
+            client.Until(() => SlotClient.Get(page, "mHistoryList") != null);
+
+            Assert.Equal((int)JokerPokerProto.enTPCardType.CT_FULL_HOUSE, draw.winCardType);
+            Assert.Equal("Tipe: FUL", ((Text)SlotClient.Get(page, "mTypeText")).text);
+            Assert.Equal("P: " + draw.periode, ((Text)SlotClient.Get(page, "mPeriodeText")).text);
+            Assert.Equal(draw.cardList.Select(c => "card" + (c / 16 * 13 + c % 16 - 1)), ((Image[])SlotClient.Get(page, "mCardImage")).Select(image => image.sprite.name));
+        }
+    }
+
     /// <summary>The table asks for the jackpot every ten seconds and shows the pools the server holds now.</summary>
     [Fact]
     public void The_jackpot_query_shows_the_pools_the_server_holds()
@@ -250,6 +278,25 @@ public class Game30Tests
                 ((GameObject)SlotClient.Get(page, title)).AddComponent<Text>();
             }
         }, ("card2", typeof(Image)), ("card3", typeof(Image)), ("card4", typeof(Image)), ("card5", typeof(Image)));
+    }
+
+    /// <summary>The history page as its prefab holds it: its content under "Root", each hand's button a label and a mark, each card a shadow.</summary>
+    static UIGame30HistoryPage HistoryPage()
+    {
+        return (UIGame30HistoryPage)SlotClient.Build(typeof(UIGame30HistoryPage), typeof(Image), new string[0], page =>
+        {
+            new GameObject("Root").transform.SetParent(page.transform, false);
+            SlotClient.Set(page, "mCardAll", SlotClient.Sprites(Enumerable.Range(0, 53).Select(i => "card" + i).ToArray()));
+            foreach (Button button in (Button[])SlotClient.Get(page, "mLeftButtonArray"))
+            {
+                Thing("Text", button.transform);
+                Thing("button_on", button.transform);
+            }
+            foreach (Image card in (Image[])SlotClient.Get(page, "mCardImage"))
+            {
+                Thing("Shadow", card.transform);
+            }
+        });
     }
 
     /// <summary>The gamble page as its prefab holds it: the drawn card's face "0" over its back "1".</summary>
