@@ -109,15 +109,39 @@ public class CardRoundTests
     static readonly string[] DominoParts = { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" };
 
     [Fact]
-    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_stand_up_and_leave_reach_the_server()
+    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_last_tile_stand_up_and_leave_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
         {
-            UIGame5Root root = CardTable.Build<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8));
-            List<int> hand = CheckEveryTurn(table, CardTable.Field<Game5.UIGame5TurnBar>(root, "mTurnBar"), () =>
+            UIGame5Root root = CardTable.Prepare<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8), ("mStartTf", 2), ("mEndTf", 2));
+            // The first seat is the player's, named as the seat and its tiles read their names; its big tile is a drag card.
+            Game5.UIGame5Player seat = CardTable.Field<Game5.UIGame5Player[]>(root, "mGame4PlayerArray")[0];
+            seat.name = "PlayerInfo_0 (0)";
+            Game5.UIGame5PlayerPoker mine = CardTable.Field<Game5.UIGame5PlayerPoker>(seat, "mUIGame4PlayerPokerGame");
+            mine.name = "PokerGame";
+            // Each tile point's text sits in a bubble of its own, which the tiles show and hide.
+            foreach (Text point in CardTable.Field<Text[]>(mine, "mCardPointText"))
             {
-                Game5.UIGame5Player me = CardTable.Field<List<Game5.UIGame5Player>>(root, "mGamePlayerList")[0];
-                return CardTable.Field<List<int>>(CardTable.Field<Game5.UIGame5PlayerPoker>(me, "mUIGame4PlayerPokerGame"), "mHandCardFromServer").Count;
+                Transform bubble = new GameObject("CardPoint").transform;
+                bubble.SetParent(mine.transform, false);
+                point.transform.SetParent(bubble, false);
+            }
+            Button bigTile = CardTable.Part<UIGame5DragCard>(1, new string[0]).gameObject.AddComponent<Button>();
+            CardTable.Set(mine, "mBigCardGo", bigTile.gameObject);
+            root.gameObject.SetActive(true);
+            List<int> hand = CheckEveryTurn(table, CardTable.Field<Game5.UIGame5TurnBar>(root, "mTurnBar"), () => CardTable.Field<List<int>>(mine, "mHandCardFromServer").Count, (turn, items) =>
+            {
+                if (turn == 1)
+                {
+                    // The fourth tile is revealed to the player alone; a double tap on it shows it to the table (GM 5/16), and the reply throws it on the table.
+                    CardTable.Until(() => bigTile.gameObject.activeSelf);
+                    bigTile.onClick.Invoke();
+                    float first = Time.realtimeSinceStartup;
+                    CardTable.Until(() => Time.realtimeSinceStartup > first);
+                    bigTile.onClick.Invoke();
+                    CardTable.Until(() => table.Sent(16) == 1 && !bigTile.gameObject.activeSelf && CardTable.Field<object>(mine, "enCurHandleType").ToString() == "paizhuozi");
+                }
+                Tap(items[items[1].gameObject.activeSelf ? 1 : 2]);
             });
             Assert.Equal(new[] { 3, 4 }, hand);
 
