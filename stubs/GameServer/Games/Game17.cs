@@ -1,4 +1,4 @@
-// A stand-in for the game's server: Five Dragons (game "17"). Spins, free spins and the dragon turn-over are drawn at random; spins pay nothing, a turn-over pays when three cards show the same dragon, and the gamble pays a right guess of the card's colour or suit.
+// A stand-in for the game's server: Five Dragons (game "17"). Spins, free spins and the dragon turn-over are drawn at random; a spin pays each of its 30 lines that shows three or more of a symbol from the first reel (the wild, "13", standing for any but the scatter) its odds times the bet, and the win may be gambled; a turn-over pays when three cards show the same dragon, and the gamble pays a right guess of the card's colour or suit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,11 +17,30 @@ namespace GameServer.Games
 		const int FreeSpins = 5;
 		/// <summary>The symbols by their row in the symbol table (enDragon_SymbolNew, 13 rows), from "1".</summary>
 		static readonly string[] Symbols = Enumerable.Range(1, 13).Select(i => i.ToString()).ToArray();
+		const string Wild = "13";
+		/// <summary>The pay lines 1 to 30: each reel's row, counted from the bottom (as the client's UIGame17NewConfig._PAY_LINE_30_).</summary>
+		static readonly int[][] PayLines =
+		{
+			new[] { 1, 1, 1, 1, 1 }, new[] { 2, 2, 2, 2, 2 }, new[] { 0, 0, 0, 0, 0 }, new[] { 2, 1, 0, 1, 2 }, new[] { 0, 1, 2, 1, 0 },
+			new[] { 2, 2, 1, 0, 0 }, new[] { 0, 0, 1, 2, 2 }, new[] { 1, 2, 1, 0, 1 }, new[] { 1, 0, 1, 2, 1 }, new[] { 2, 1, 1, 1, 0 },
+			new[] { 0, 1, 1, 1, 2 }, new[] { 1, 2, 2, 1, 0 }, new[] { 1, 0, 0, 1, 2 }, new[] { 1, 1, 2, 1, 0 }, new[] { 1, 1, 0, 1, 2 },
+			new[] { 2, 2, 1, 0, 1 }, new[] { 0, 0, 1, 2, 1 }, new[] { 1, 2, 1, 0, 0 }, new[] { 1, 0, 1, 2, 2 }, new[] { 2, 2, 2, 1, 0 },
+			new[] { 0, 0, 0, 1, 2 }, new[] { 2, 1, 0, 0, 0 }, new[] { 0, 1, 2, 2, 2 }, new[] { 2, 1, 2, 1, 2 }, new[] { 0, 1, 0, 1, 0 },
+			new[] { 2, 1, 1, 1, 2 }, new[] { 0, 1, 1, 1, 0 }, new[] { 1, 2, 2, 2, 1 }, new[] { 1, 0, 0, 0, 1 }, new[] { 2, 1, 2, 1, 0 },
+		};
+		/// <summary>A line's odds for three, four and five of a symbol, by symbol from "1"; the scatter pays no line.</summary>
+		static readonly int[][] Odds =
+		{
+			new[] { 20, 50, 200 }, new[] { 15, 40, 150 }, new[] { 10, 30, 100 }, new[] { 10, 25, 80 }, new[] { 5, 20, 60 }, new[] { 5, 15, 50 }, new[] { 5, 10, 40 },
+			new[] { 3, 10, 30 }, new[] { 3, 8, 25 }, new[] { 2, 5, 20 }, new[] { 2, 5, 15 }, new[] { 0, 0, 0 }, new[] { 20, 50, 200 },
+		};
 
 		long grand = 500000, major = 50000, minor = 5000, mini = 500;
 		int[] dragonSeq;
 		readonly List<int> turned = new List<int>();
 		readonly List<int> cardHistory = new List<int>();
+		/// <summary>Whether the win is staked in the gamble, to be paid when the gamble ends.</summary>
+		bool gambling;
 		/// <summary>The spins' and the gamble's draws; a test may seed it.</summary>
 		public Random Draws = new Random();
 
@@ -65,6 +84,30 @@ namespace GameServer.Games
 			return Enumerable.Range(0, 3).Select(row => new SymbolList { row = row, Symbol = Enumerable.Range(0, 5).Select(c => Symbols[Draws.Next(Symbols.Length)]).ToArray() }).ToArray();
 		}
 
+		/// <summary>The lines a grid wins: from the first reel, the cells showing the line's first symbol other than the wild, or the wild.</summary>
+		static PayLineData[] Pay(SymbolList[] grid)
+		{
+			List<PayLineData> wins = new List<PayLineData>();
+			for (int line = 1; line <= PayLines.Length; line++)
+			{
+				string[] cells = Enumerable.Range(0, 5).Select(reel => grid[2 - PayLines[line - 1][reel]].Symbol[reel]).ToArray();
+				string symbol = cells.FirstOrDefault(c => c != Wild) ?? Wild;
+				int count = cells.TakeWhile(c => c == symbol || c == Wild).Count();
+				int odds = count < 3 ? 0 : Odds[int.Parse(symbol) - 1][count - 3];
+				if (odds > 0)
+				{
+					wins.Add(new PayLineData { iLineNum = line, WinSymbol = symbol, winScore = odds, WildCnt = cells.Take(count).Count(c => c == Wild), SelectMultiplier = 1 });
+				}
+			}
+			return wins.ToArray();
+		}
+
+		/// <summary>What the lines won pay at that bet (tenths of a coin per line).</summary>
+		long Paid(PayLineData[] wins, int bet)
+		{
+			return wins.Sum(w => w.winScore * w.SelectMultiplier) * bet * RoomType / 10;
+		}
+
 		protected override bool Round(World world, Session session, Seat seat, int subcmd, string payload)
 		{
 			switch (subcmd)
@@ -79,6 +122,9 @@ namespace GameServer.Games
 						}
 						long periode = NextPeriode();
 						SymbolList[] grid = Draw();
+						PayLineData[] wins = Pay(grid);
+						seat.Gamble = Paid(wins, req.iBet);
+						Win(world, session, seat.Gamble);
 						// One spin in twenty is followed by free spins, one in fifty by the turn-over.
 						bool free = Draws.Next(20) == 0;
 						bool jackpot = !free && Draws.Next(50) == 0;
@@ -87,29 +133,36 @@ namespace GameServer.Games
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
 							seat.FreeWin = 0;
 						}
-						Records[periode] = Record(periode, req.iBet, grid, free, jackpot);
+						Records[periode] = Record(periode, req.iBet, grid, free, jackpot, seat.Gamble);
 						Reply(session, subcmd, new SC_SUBS_GAME_START
 						{
-							iLineBolck = grid, iTotalWinScore = 0, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet, iLineCnt = Math.Max(1, req.LineCount),
+							iLineBolck = grid, winPayLineInfo = wins, iTotalWinScore = seat.Gamble, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet, iLineCnt = Math.Max(1, req.LineCount),
 							periode = periode, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(), timestamp = Now(),
-							bHaveJackPot = jackpot, bHaveSmallGame = free, bOpenGamble = false,
+							bHaveJackPot = jackpot, bHaveSmallGame = free, bOpenGamble = seat.Gamble > 0,
 							GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini,
 						});
 						return true;
 					}
 				case FreeSpin:
-					if (seat.FreeLeft <= 0)
 					{
-						return false;
+						if (seat.FreeLeft <= 0)
+						{
+							return false;
+						}
+						seat.FreeLeft--;
+						SymbolList[] grid = Draw();
+						PayLineData[] wins = Pay(grid);
+						long won = Paid(wins, seat.Bet);
+						Win(world, session, won);
+						seat.FreeWin += won;
+						Reply(session, subcmd, new SC_SUBS_GAME_SMALLGAME_START
+						{
+							iLineBolck = grid, winPayLineInfo = wins, iTotalWinScore = seat.FreeWin, curTotalFreeTimes = seat.FreeTotal, curUseFreeTimes = seat.FreeTotal - seat.FreeLeft,
+							RedEnvelopeTimes = 1, PayLineNum = Lines, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(), timestamp = Now(),
+							GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini,
+						});
+						return true;
 					}
-					seat.FreeLeft--;
-					Reply(session, subcmd, new SC_SUBS_GAME_SMALLGAME_START
-					{
-						iLineBolck = Draw(), iTotalWinScore = seat.FreeWin, curTotalFreeTimes = seat.FreeTotal, curUseFreeTimes = seat.FreeTotal - seat.FreeLeft,
-						RedEnvelopeTimes = 1, PayLineNum = Lines, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(), timestamp = Now(),
-						GrandScore = grand, MajorScore = major, MinorScore = minor, MiniScore = mini,
-					});
-					return true;
 				case (int)command.SUBS_GAME_SMALLGAME_SELECT_DRAGON:
 					Reply(session, subcmd, new SC_SUBS_GAME_SMALLGAME_SELECT_DRAGON
 					{
@@ -147,10 +200,20 @@ namespace GameServer.Games
 						return true;
 					}
 				case (int)command.SUBS_GAMBLE_SELECT_START:
+					// The spin's win, paid with it, is staked again.
+					if (gambling || seat.Gamble <= 0 || !Bet(world, session, seat.Gamble))
+					{
+						return false;
+					}
+					gambling = true;
 					Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT_START { GambleAmount = seat.Gamble, cardHistory = cardHistory.ToArray(), logicSeq = session.NextLogicSeq() });
 					return true;
 				case (int)command.SUBS_GAMBLE_SELECT:
 					{
+						if (!gambling || seat.Gamble <= 0)
+						{
+							return false;
+						}
 						int guess = Read<CS_SUBS_GAMBLE_SELECT>(payload).selectNextCardSuit;
 						int suit = Draws.Next(1, 5);
 						bool red = suit == (int)enCardSelect.enCardSelect_FANGKUAI || suit == (int)enCardSelect.enCardSelect_HONGXIN;
@@ -159,10 +222,15 @@ namespace GameServer.Games
 						else if (guess == (int)(red ? enCardSelect.enCardSelect_RED : enCardSelect.enCardSelect_BLACK)) seat.Gamble *= 2;
 						else seat.Gamble = 0;
 						cardHistory.Add(suit);
-						Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = suit, cardValue = Draws.Next(1, 14), GambleAmount = seat.Gamble, cardHistory = cardHistory.ToArray(), logicSeq = session.NextLogicSeq() });
+						Reply(session, subcmd, new SC_SUBS_GAMBLE_SELECT { selectNextCardSuit = suit, cardValue = (suit - 1) * 16 + Draws.Next(1, 14), GambleAmount = seat.Gamble, cardHistory = cardHistory.ToArray(), logicSeq = session.NextLogicSeq() });
 						return true;
 					}
 				case (int)command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW:
+					if (!gambling)
+					{
+						return false;
+					}
+					gambling = false;
 					Win(world, session, seat.Gamble);
 					seat.Gamble = 0;
 					Reply(session, subcmd, new object());
@@ -174,10 +242,10 @@ namespace GameServer.Games
 			return false;
 		}
 
-		static Dragons5Proto.GameRecord Record(long periode, int bet, SymbolList[] grid, bool free, bool jackpot)
+		static Dragons5Proto.GameRecord Record(long periode, int bet, SymbolList[] grid, bool free, bool jackpot, long won)
 		{
-			BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], te = 0, bet = bet, pm = Lines, hsg = free, hj = jackpot };
-			return new Dragons5Proto.GameRecord { gi = "17", pe = periode.ToString(), we = 0, tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
+			BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], te = won, bet = bet, pm = Lines, hsg = free, hj = jackpot };
+			return new Dragons5Proto.GameRecord { gi = "17", pe = periode.ToString(), we = won, tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
 		}
 
 		protected override object Detail(int roomId, long periode, object record)

@@ -170,6 +170,64 @@ public class Game17Tests
         }
     }
 
+    /// <summary>
+    /// A spin's win is offered to the gamble: starting it stakes the win again, a right colour
+    /// doubles it, a wrong one loses it, and leaving pays what stands and goes back to the main game.
+    /// </summary>
+    [Theory]
+    [InlineData(1, 2)]
+    [InlineData(2, 0)]
+    public void A_win_gambled_on_red_pays_what_stands_when_the_player_leaves(int guesses, int multiple)
+    {
+        using (SlotClient client = new SlotClient("17"))
+        {
+            // The first spin of this draw wins one line; the gamble then draws a diamond and a spade.
+            ((GameServer.Games.Game17)client.Server.World.Games.Get("17")).Draws = new System.Random(97);
+            Component root = Root();
+            new GameObject("DyUIRoot");
+            Type pageType = SlotClient.Class("Game17New.UIGame17NewGamble");
+            Component page = LotteryUi.Push(SlotClient.Build(pageType, typeof(Image), new string[0]).transform, "UIGame17NewGamblePage").GetComponent(pageType.Name);
+            Dragons5Proto.SC_SUBS_GAME_START reply = null;
+            Dragons5Proto.SC_SUBS_GAMBLE_SELECT_START start = null;
+            Dragons5Proto.SC_SUBS_GAMBLE_SELECT select = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game17_EventArgs_GameMsg msg)
+                {
+                    reply = reply ?? msg.mStart;
+                    start = start ?? msg.mGambleStart;
+                    select = msg.mGambleSelect ?? select;
+                }
+            });
+            Func<long> balance = () => client.Server.World.Accounts["player1"].Balance;
+
+            SlotClient.Call(root, "SendGameStart");
+            client.Until(() => reply != null);
+            Assert.Single(reply.winPayLineInfo);
+            // The reels stop and the win line is shown; then the gamble is offered.
+            Button gamble = (Button)SlotClient.Get(root, "m_GameButtonScp.m_GambleButtonH");
+            SlotClient.Play(() => gamble.gameObject.activeSelf);
+            long before = balance();
+            gamble.onClick.Invoke();
+            client.Until(() => start != null);
+            Assert.Equal(reply.iTotalWinScore, start.GambleAmount);
+            Assert.Equal(before - start.GambleAmount, balance());
+            Assert.Equal(Dragons5Proto.enGameState.enGameState_In_GAMBLE, SlotClient.Get(root, "_curGameStatus"));
+            Button red = (Button)SlotClient.Get(page, "m_GambleRedButton");
+            for (int guess = 0; guess < guesses; guess++)
+            {
+                Dragons5Proto.SC_SUBS_GAMBLE_SELECT last = select;
+                red.onClick.Invoke();
+                client.Until(() => select != last);
+            }
+            Assert.Equal(start.GambleAmount * multiple, (long)SlotClient.Get(root, "_lGambleAmount"));
+            ((Button)SlotClient.Get(page, "m_GambleLeaveButton")).onClick.Invoke();
+            SlotClient.Play(() => SlotClient.Get(root, "_curGameStatus").Equals(Dragons5Proto.enGameState.enGameState_In_CommonGame));
+
+            Assert.Equal(before - start.GambleAmount + start.GambleAmount * multiple, balance());
+        }
+    }
+
     /// <summary>A card of the jackpot: a button with its turning mask, its face and its particles.</summary>
     static GameObject Card(string name)
     {
