@@ -9,32 +9,15 @@ namespace GameServer.Games
 	/// enOddsType: a face, any triple, a given triple, a given double, three faces of four
 	/// (betStart holds the four as digits) and two different faces (two digits).
 	/// </summary>
-	public sealed class Game12 : NumberGame
+	public sealed class Game12 : DiceGame
 	{
-		static readonly float[] Pays = { 1, 30, 180, 10, 7, 5 };
-
-		public Game12() : base("12")
+		public Game12() : base("12", new float[] { 1, 30, 180, 10, 7, 5 })
 		{
 		}
 
 		protected override int RoomType(string roomId)
 		{
 			return 5;
-		}
-
-		protected override int[] Draw(string roomId)
-		{
-			return Enumerable.Range(0, 3).Select(i => Random.Next(1, 7)).ToArray();
-		}
-
-		protected override float Odds(string roomId, int betType)
-		{
-			return betType >= 0 && betType < Pays.Length ? Pays[betType] : 0;
-		}
-
-		protected override int Shown(int[] ball)
-		{
-			return ball.Sum();
 		}
 
 		protected override bool Wins(string roomId, RouletteProto.oneBet bet, int[] ball)

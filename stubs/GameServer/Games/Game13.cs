@@ -9,11 +9,9 @@ namespace GameServer.Games
 	/// dice of the last rounds, and 17 the bet error. The bet kinds follow enOddsType; on a triple
 	/// big/small and odd/even lose, the sums still win (EAT_EXCEPT_NUMBER_DICE).
 	/// </summary>
-	public sealed class Game13 : NumberGame
+	public sealed class Game13 : DiceGame
 	{
-		static readonly float[] Pays = { 1, 30, 180, 5, 1, 1, 10, 50, 30, 18, 12, 8, 6, 6, 6, 6, 8, 12, 18, 30, 50 };
-
-		public Game13() : base("13")
+		public Game13() : base("13", new float[] { 1, 30, 180, 5, 1, 1, 10, 50, 30, 18, 12, 8, 6, 6, 6, 6, 8, 12, 18, 30, 50 })
 		{
 			BetError = (int)command.SUBS_BET_ERROR;
 		}
@@ -21,21 +19,6 @@ namespace GameServer.Games
 		protected override int RoomType(string roomId)
 		{
 			return 4;
-		}
-
-		protected override int[] Draw(string roomId)
-		{
-			return Enumerable.Range(0, 3).Select(i => Random.Next(1, 7)).ToArray();
-		}
-
-		protected override float Odds(string roomId, int betType)
-		{
-			return betType >= 0 && betType < Pays.Length ? Pays[betType] : 0;
-		}
-
-		protected override int Shown(int[] ball)
-		{
-			return ball.Sum();
 		}
 
 		protected override bool Wins(string roomId, RouletteProto.oneBet bet, int[] ball)
