@@ -135,6 +135,7 @@ public class BankTests
             var bank = ((ClientProto.bankNameLengthInfo[])LobbyWorld.Get(page, "_bankNameAndLengthInfo"))[0];
             ((UIDropDown)LobbyWorld.Get(page, "m_InsertBankNameH")).mCurText.text = bank.bankName;
             string[] entries = { "Sam 2", "1", "Sam", "12a", "Sam", new string('1', bank.accNumberLength + 1), "Sam Lee", new string('1', bank.accNumberLength) };
+            UITipsPage tips = LobbyWorld.OnStack(UGUITools.S_TIPSPAGE, LobbyWorld.Page<UITipsPage>());
             world.Await((int)command.CMD_INSERT_BANK, () =>
             {
                 for (int i = 0; i < entries.Length; i += 2)
@@ -145,6 +146,7 @@ public class BankTests
                 }
             });
             Assert.Equal("Sam Lee", (string)world.Sent((int)command.CMD_INSERT_BANK).Single()["body"]["bank"]["accName"]);
+            Assert.Equal("KEY_BANK_INSERT_BANK_ACCNUMBER_LENGTH " + bank.bankName + " " + bank.accNumberLength, ((Text)LobbyWorld.Get(tips, "mContentText")).text);
 
             Set(page, "m_DepositAmountH", "12x");
             LobbyWorld.Call(page, "HandleDepositSubmitEvent");

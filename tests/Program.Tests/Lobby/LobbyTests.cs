@@ -120,7 +120,7 @@ public class LobbyTests
     }
 
     // The lobby page shows the jackpot at once and polls it every 10 s, polls the balance every
-    // 11 s, and asks whether mail is unread.
+    // 11 s, and asks whether mail is unread, showing the unread count in a box.
     [Fact]
     public void TheLobbyPageTicksTheJackpotAndPollsTheBalance()
     {
@@ -128,10 +128,13 @@ public class LobbyTests
         {
             world.LogIn("hal");
             world.Server.World.Jackpot = 1234567;
+            world.Server.World.SendMail(world.Server.World.ServiceAccount, "hal", "Hi", "Hello");
+            UnityEngine.UI.Text unread = (UnityEngine.UI.Text)LobbyWorld.Get(LobbyWorld.Box(), "mContentText");
             UILobbyForVerticalReal lobby = LobbyWorld.Page<UILobbyForVerticalReal>("mRoomPage", null, "mDuononoRoomPage", null);
             UnityEngine.UI.Text jackpot = (UnityEngine.UI.Text)LobbyWorld.Get(lobby, "mJackpotVlaueText");
             Assert.True(Frames.Until(() => jackpot.text == "1,234,567"));
             Assert.Single(world.Sent((int)command.CMD_LOBBY_QUERY_MAIL_ISREAD));
+            Assert.True(Frames.Until(() => unread.text == "KEY_UNREAD_MESSAGE_CONTENT 1"));
 
             world.Server.World.Accounts["hal"].Balance = 777;
             Frames.Run(11 * 60 + 5);
@@ -196,7 +199,7 @@ public class LobbyTests
             UIBroadcastForVertical ticker = LobbyWorld.Page<UIBroadcastForVertical>("mCurGameId", "0");
             Frames.Run(10);
             Assert.Equal("Welcome", ((UnityEngine.UI.Text)LobbyWorld.Get(ticker, "m_ValueTextH")).text);
-            Assert.Equal("0" + LocManager.GetInstance().GetText(enLanguage.KEY_MARQUEE_MSG_WINBIG) + "^", LobbyManager.GetInstance().msgQueue.Peek());
+            Assert.Equal("0KEY_MARQUEE_MSG_WINBIG lee 7 5000 ^", LobbyManager.GetInstance().msgQueue.Peek());
         }
     }
 
