@@ -118,7 +118,8 @@ public static class AssetBundleManager
     }
 
     /// <summary>
-    /// The games whose bundle has been downloaded.
+    /// The ids of the games whose bundle has been downloaded: a bundle saved under a
+    /// GameConfig.enGameName name (as the lobby's tiles save them) counts for that name's id.
     /// </summary>
     public static string[] GetCurAllGameIndex()
     {
@@ -130,6 +131,10 @@ public static class AssetBundleManager
         for (int i = 0; i < files.Length; i++)
         {
             files[i] = Path.GetFileName(files[i]);
+            if (System.Enum.IsDefined(typeof(GameConfig.enGameName), files[i]))
+            {
+                files[i] = ((int)System.Enum.Parse(typeof(GameConfig.enGameName), files[i])).ToString();
+            }
         }
         return files;
     }

@@ -35,6 +35,7 @@ namespace UnityEngine
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task<byte[]> task;
+        readonly int startFrame = Time.frameCount;
         string failure;
 
         public WWW(string url)
@@ -64,8 +65,9 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone { get { return task.IsCompleted; } }
-        public override bool keepWaiting { get { return !task.IsCompleted; } }
+        // As in Unity, never done in the frame that started it.
+        public bool isDone { get { return task.IsCompleted && Time.frameCount > startFrame; } }
+        public override bool keepWaiting { get { return !isDone; } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? failure : null; } }
         public byte[] bytes { get { return isDone ? task.Result : new byte[0]; } }

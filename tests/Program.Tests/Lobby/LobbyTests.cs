@@ -51,7 +51,9 @@ public class LobbyTests
     }
 
     // A game tile opens its room page, which asks for the rooms; the tile of a game not on the
-    // device first downloads the game's bundle from the login's download address.
+    // device first downloads the game's bundle from the login's download address. A bundle missing
+    // there gives the failure tip and the tile may download again; once downloaded, the tile shows
+    // the game as there and a room of it can be entered.
     [Fact]
     public void AGameTileOpensItsRoomPageOrDownloadsTheGame()
     {
@@ -59,7 +61,6 @@ public class LobbyTests
         {
             string site = Path.Combine(world.DataPath, "site");
             Directory.CreateDirectory(site);
-            File.WriteAllBytes(Path.Combine(site, GameConfig.GAME_NAME_BIG2), new byte[] { 1 });
             world.Server.World.DownloadUrl = new System.Uri(site).AbsoluteUri;
             world.LogIn("ida");
             UnityEngine.GameObject big2 = LobbyWorld.Page("UIDoItemDownScp").gameObject;
@@ -69,8 +70,21 @@ public class LobbyTests
 
             var query = world.Await((int)command.CMD_QUERY_ROOMLIST, () => lobby.OpenRoomPageByRoomIndex("4"));
             Assert.Equal("4", (string)query["body"]["gameid"]);
+            UnityEngine.UI.Text tip = (UnityEngine.UI.Text)LobbyWorld.Get(LobbyWorld.OnStack(UGUITools.S_TIPSPAGE, LobbyWorld.Page<UITipsPage>()), "mContentText");
+            lobby.OpenRoomPageByRoomIndex("14");
+            Assert.True(Frames.Until(() => tip.text == "Sorry. Game download failed. Please try again."));
+            Assert.Equal("NeedDownload", LobbyWorld.Get(big2.GetComponent("UIDoItemDownScp"), "_enCurItemStatus").ToString());
+
+            File.WriteAllBytes(Path.Combine(site, GameConfig.GAME_NAME_BIG2), new byte[] { 1 });
             lobby.OpenRoomPageByRoomIndex("14");
             Assert.True(Frames.Until(() => File.Exists(Path.Combine(world.DataPath, "AssetBundles", GameConfig.GAME_NAME_BIG2))));
+            UnityEngine.Component tile = LobbyWorld.Page("UIDoItemDownScp");
+            tile.gameObject.name = "14";
+            LobbyWorld.Call(tile, "Init");
+            Assert.Equal("HavenDownload", LobbyWorld.Get(tile, "_enCurItemStatus").ToString());
+            LobbyManager.GetInstance().SendRoomEnter("14", world.Server.World.Games.Get("14").RoomIds[0], 0);
+            Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "14"));
+            Assert.Equal("CStateGame", CStateMachine.GetCurrentState());
         }
     }
 
