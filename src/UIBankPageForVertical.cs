@@ -965,10 +965,7 @@ public class UIBankPageForVertical : MonoBehaviour
         }
         if (null == tip)
         {
-            // The date is formatted as yyyy-MM-dd before checkDateIsRight, and that text has no
-            // slashes for the regex to match, so the value passed on comes from checkDateIsRight's
-            // null path.
-            LMMonoSingleton<LobbyManager>.GetInstance().SendDoingDeposit(checkIsLong(m_DepositAmountH.text), checkDateIsRight(mDepositDateH.DateTime.ToString("yyyy-MM-dd")));
+            LMMonoSingleton<LobbyManager>.GetInstance().SendDoingDeposit(checkIsLong(m_DepositAmountH.text), checkDateIsRight(mDepositDateH.DateTime.ToString("d")));
         }
         else
         {

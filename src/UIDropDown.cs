@@ -77,7 +77,7 @@ public class UIDropDown : MonoBehaviour
         int index = mItemList.Count;
         GameObject item = GameObject.Instantiate(m_ItemTemplate, m_ItemTemplate.transform.parent) as GameObject;
         item.SetActive(true);
-        Text text = item.GetComponentInChildren<Text>();
+        Text text = item.GetComponentInChildren<Text>(true);
         if (text != null)
         {
             text.text = strText;

@@ -88,6 +88,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
     };
 
     private string[] _realProductNamesForShow;
+    private string[] m_SourceProductIds;
     
     public static IStoreController m_Controller = null;
     public static Product m_ProductWaitServer = null;
@@ -166,7 +167,8 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
             sourceProducts = m_NameChangeProductIds_2;
         }
-      
+
+        m_SourceProductIds = sourceProducts;
         for (var index = 0; sourceProducts != null && index < sourceProducts.Length; ++index)
         {
             builder.AddProduct(sourceProducts[index], ProductType.Consumable,
@@ -399,9 +401,9 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
         string productName = string.Empty;
         
-        for (int i = 0; i < m_ProductIds.Length; i++)
+        for (int i = 0; i < m_SourceProductIds.Length; i++)
         {
-            if (m_ProductIds[i].Equals(productID))
+            if (m_SourceProductIds[i].Equals(productID))
             {
                 productName = _realProductNamesForShow[i];
             }

@@ -61,7 +61,7 @@ namespace GameServer
 			map[(int)command.CMD_LEAVE_NUMBERGAME_LOBBY] = LeaveNumberGameLobby;
 			// The client tells that it opened the take-in dialog of a seat; no handler of its reads a reply.
 			map[(int)command.CMD_OPEN_INPUT_MONEY] = (w, s, m) => { };
-			map[(int)command.CMD_ADD_CHIPS] = (w, s, m) => Console.WriteLine("a store purchase is not verified by this stand-in: no chips added");
+			map[(int)command.CMD_ADD_CHIPS] = AddChips;
 			// Rooms: the game of the request's gameid answers (Games/Game.cs).
 			map[(int)command.CMD_QUERY_ROOMLIST] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"] ?? "4").QueryRoomList(w, s, (int?)m["body"]?["roomtype"] ?? 0);
 			map[(int)command.CMD_ROOM_ENTER] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"]).Enter(w, s, (string)m["body"]?["roomid"], (long?)m["body"]?["takeInJetton"] ?? 0);
@@ -443,21 +443,51 @@ namespace GameServer
 			session.Send(reply);
 		}
 
-		/// <summary>Seats the player in the first room of the game with a free chair: the seat arrives as the room's enter reply.</summary>
+		/// <summary>
+		/// Seats the player in the first room of the room type asked with a free chair, if its seat
+		/// count is the one asked (-1: any) and a fast room is not asked (no room is fast): the seat
+		/// arrives as the room's enter reply.
+		/// </summary>
 		static void AutoSitDown(World world, Session session, JObject msg)
 		{
 			Game game = world.Games.Get((string)msg["body"]?["gameid"] ?? "4");
-			string roomId = game.RoomIds.FirstOrDefault(r => world.InRoom(game.Id, r).Count() < game.MaxMembers);
+			int seats = (int?)msg["body"]?["playerCount"] ?? -1;
+			bool fits = (seats < 0 || seats == game.MaxMembers) && ((int?)msg["body"]?["isFast"] ?? -1) != 1;
+			string roomId = game.RoomsOf((int?)msg["body"]?["roomType"] ?? 0).FirstOrDefault(r => fits && world.InRoom(game.Id, r).Count() < game.MaxMembers);
 			SC_CMD_AUTO_SITDOWN reply = new SC_CMD_AUTO_SITDOWN();
 			reply.cmd = (int)command.CMD_AUTO_SITDOWN;
 			reply.body = new SC_CMD_AUTO_SITDOWN_body();
-			reply.body.result = roomId != null && session.Account.Balance >= game.MinGold;
-			reply.body.reason = reply.body.result ? "0" : "no free seat";
+			reply.body.reason = roomId == null ? "no free seat" : session.Account.Balance < game.MinGold ? "the balance is below the room's minimum of " + game.MinGold : "0";
+			reply.body.result = reply.body.reason == "0";
 			session.Send(reply);
 			if (reply.body.result)
 			{
 				game.Enter(world, session, roomId, 0);
 			}
+		}
+
+		/// <summary>The chips of each store product, by the end of its id (e.g. "PF.new2.10000gold"), as the store shows them.</summary>
+		static readonly Dictionary<string, long> ProductChips = new Dictionary<string, long>
+		{
+			["10000gold"] = 100000, ["25000gold"] = 275000, ["50000gold"] = 650000, ["100000gold"] = 1400000, ["200000gold"] = 3000000, ["500000gold"] = 8000000,
+		};
+
+		/// <summary>A store purchase adds its product's chips to the balance; the receipt is not verified by this stand-in.</summary>
+		static void AddChips(World world, Session session, JObject msg)
+		{
+			string product = (string)msg["productId"] ?? "";
+			long chips;
+			if (!ProductChips.TryGetValue(product.Substring(product.LastIndexOf('.') + 1), out chips))
+			{
+				Console.WriteLine("no store product " + product + ": no chips added");
+				return;
+			}
+			world.Change(session.Account, chips, "purchase");
+			SC_SUBS_ADD_CHIPS reply = new SC_SUBS_ADD_CHIPS();
+			reply.cmd = (int)command.CMD_ADD_CHIPS;
+			reply.addMoney = chips;
+			reply.balance = session.Account.Balance;
+			session.Send(reply);
 		}
 
 		static void QuickSeatInfo(World world, Session session, JObject msg)
@@ -612,7 +642,7 @@ namespace GameServer
 			session.Send(reply);
 		}
 
-		const int WinLosePageSize = 20;
+		const int WinLosePageSize = 10;
 
 		/// <summary>The game balance changes of one day (queryDate, yyyy-MM-dd), a page (hal) at a time.</summary>
 		static void WinLose(Session session, JObject msg, command replyCommand)

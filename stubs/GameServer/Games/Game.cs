@@ -29,7 +29,7 @@ namespace GameServer.Games
 		protected static readonly Random Random = new Random();
 
 		public readonly string Id;
-		/// <summary>Room ids, from 1; the room type (enRoomType) a room belongs to is the one it was listed under.</summary>
+		/// <summary>Room ids, from 1; each room has one room type (enRoomType), under which it is listed.</summary>
 		public int RoomCount = 3;
 		public int MaxMembers = 5;
 		public long MinGold = 1000;
@@ -55,7 +55,14 @@ namespace GameServer.Games
 			get { return Enumerable.Range(1, RoomCount).Select(i => i.ToString()).ToArray(); }
 		}
 
-		/// <summary>Answers CMD_QUERY_ROOMLIST; the generic reply is the lobby's SC_CMD_QUERY_ROOMLIST.</summary>
+		/// <summary>The rooms of a room type, in the order of RoomIds; a type outside the tiers (as the Bandar room pages' first ask, -8) gives every room.</summary>
+		public string[] RoomsOf(int roomType)
+		{
+			bool any = roomType < (int)enRoomType.enRoomType_Smallest || roomType > (int)enRoomType.enRoomType_VIP;
+			return RoomIds.Where(r => any || RoomType(r) == roomType).ToArray();
+		}
+
+		/// <summary>Answers CMD_QUERY_ROOMLIST with the rooms of the type asked; the generic reply is the lobby's SC_CMD_QUERY_ROOMLIST. No room is fast.</summary>
 		public virtual void QueryRoomList(World world, Session session, int roomType)
 		{
 			SC_CMD_QUERY_ROOMLIST reply = new SC_CMD_QUERY_ROOMLIST();
@@ -67,10 +74,10 @@ namespace GameServer.Games
 			reply.body.haveJackpot = true;
 			reply.body.jackpotCoin = world.Jackpot;
 			reply.body.jackpotName = world.JackpotWinner;
-			string rooms = string.Join(",", RoomIds);
+			string rooms = string.Join(",", RoomsOf(roomType));
 			reply.body.roomList = new RoomList();
 			reply.body.roomList.roomId = rooms;
-			reply.body.roomList.fastRoom = rooms;
+			reply.body.roomList.fastRoom = "";
 			// The index of an entry is the seat count of the rooms it lists.
 			reply.body.roomList.maxMemberRoomId = Enumerable.Range(0, MaxMembers + 1).Select(i => i == MaxMembers ? rooms : "").ToArray();
 			reply.body.roomList.minMax = new[] { new RoomMinMax { room = rooms, min = MinGold, max = MaxGold } };
@@ -88,11 +95,11 @@ namespace GameServer.Games
 			return counts;
 		}
 
-		/// <summary>The tables a quick seat can choose from: each room type, with this game's seat count.</summary>
+		/// <summary>The tables a quick seat can choose from: each room type that has rooms, with this game's seat count.</summary>
 		public SC_CMD_QUICKSEAT_INFO_body QuickSeat(World world)
 		{
 			SC_CMD_QUICKSEAT_INFO_body body = new SC_CMD_QUICKSEAT_INFO_body();
-			body.openThings = Enumerable.Range((int)enRoomType.enRoomType_Smallest, 5).Select(t => new QuickSeatOpenThing { roomType = t, maxPlayer = MaxMembers, isFast = false }).ToArray();
+			body.openThings = RoomIds.Select(RoomType).Distinct().Select(t => new QuickSeatOpenThing { roomType = t, maxPlayer = MaxMembers, isFast = false }).ToArray();
 			return body;
 		}
 
@@ -167,10 +174,10 @@ namespace GameServer.Games
 			session.Send(reply);
 		}
 
-		/// <summary>The room type (enRoomType) of a room, sent in roomInfo.roomtype; 0 where the game's rooms have none of their own.</summary>
+		/// <summary>The room type (enRoomType) of a room, sent in roomInfo.roomtype: the rooms go to the five types from enRoomType_Smallest in turn.</summary>
 		protected virtual int RoomType(string roomId)
 		{
-			return 0;
+			return (int)enRoomType.enRoomType_Smallest + Array.IndexOf(RoomIds, roomId) % 5;
 		}
 
 		/// <summary>The game's own room state, sent in roomInfo.fixRoomPrivate; a game file overrides it with its room class.</summary>

@@ -57,8 +57,9 @@ public class CardRoundTests
 
     /// <summary>
     /// The Texas round: the player raises before the flop through the confirm page (opening it
-    /// tells the server, GM 4/11), checks on the flop and the turn and folds on the river; then
-    /// buys the jackpot, adds chips and stands up, each reply shown on the table.
+    /// tells the server, GM 4/11), checks on the flop and the turn and folds on the river, and the
+    /// history page shows the round's table and blinds; then buys the jackpot, adds chips and
+    /// stands up, each reply shown on the table.
     /// </summary>
     [Fact]
     public void Texas_round_is_dealt_to_the_table_and_its_raise_checks_and_fold_reach_the_server()
@@ -84,6 +85,10 @@ public class CardRoundTests
             Assert.Equal(new[] { 0, 3, 4, 5 }, board);
             string[] bets = table.Server.Received.Where(m => m.Contains("\"subcmd\":4,")).Select(m => System.Text.RegularExpressions.Regex.Match(m, @"betType\\"":(\d+)").Groups[1].Value).ToArray();
             Assert.Equal(new[] { "8", "2", "2", "1" }, bets);
+            UIHistoryPage history = CardTable.Build<UIHistoryPage>(9, new[] { "SelectPoker", "jiantou", "Text", "ImageBig", "Poker0", "Poker1", "touxiang" });
+            history.OpenHistoryPage();
+            CardTable.Until(() => CardTable.Field<Text>(history, "mRoomInfoValueText").text == "50/100");
+            Assert.Equal(LocManager.GetInstance().GetText(enLanguage.KEY_GAME4_TABLE) + LocManager.GetInstance().GetText(enLanguage.KEY_ROOMLIST_TAP_SAMLLEST) + " 001", CardTable.Field<Text>(history, "mRoomInfoIDText").text);
 
             UIGame4BuyJackpot jackpot = CardTable.Field<UIGame4BuyJackpot>(root, "mGame4BuyJackpot");
             // The built panel's twin (mSyncAnotherBuyScript, here its child) listened last: the table's own listens in its place.

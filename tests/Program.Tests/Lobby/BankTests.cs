@@ -19,7 +19,8 @@ public class BankTests
     }
 
     // Opening the bank without an account asks the player to register one from the bank-name
-    // list; once registered, a deposit and a withdrawal change the balance on the server.
+    // list (its options labelled while it is hidden); once registered, a deposit and a
+    // withdrawal change the balance on the server.
     [Fact]
     public void RegisteringAnAccountThenDepositingAndWithdrawing()
     {
@@ -28,9 +29,15 @@ public class BankTests
             world.LogIn("pam");
             world.Server.World.BankRule = "";
             UIBankPageForVertical page = BankPage();
+            UIDropDown names = (UIDropDown)LobbyWorld.Get(page, "m_InsertBankNameH");
+            UnityEngine.GameObject list = (UnityEngine.GameObject)LobbyWorld.Get(names, "m_ListRoot");
+            ((UnityEngine.GameObject)LobbyWorld.Get(names, "m_ItemTemplate")).transform.SetParent(list.transform);
+            LobbyWorld.Add<Text>().transform.SetParent(list.transform.GetChild(0));
+            list.SetActive(false);
             page.OpenBankPage(false);
             Assert.True(Frames.Until(() => LobbyWorld.Get(page, "_bankNameAndLengthInfo") != null));
             var banks = (ClientProto.bankNameLengthInfo[])LobbyWorld.Get(page, "_bankNameAndLengthInfo");
+            Assert.Equal(banks[0].bankName, list.transform.GetChild(1).GetComponentInChildren<Text>(true).text);
 
             ((UIDropDown)LobbyWorld.Get(page, "m_InsertBankNameH")).mCurText.text = banks[0].bankName;
             Set(page, "m_InsertAccountNameH", "Pam Lee");
@@ -51,7 +58,7 @@ public class BankTests
     }
 
     // The bank's rules show first and their Yes asks for the deposit details; the records page
-    // lists the day's deposit, and a click on the day asks for that day's win/lose log.
+    // lists the day's deposit, and a click on the day shows that day's win/lose log, ten a page.
     [Fact]
     public void TheRulesShowFirstAndTheRecordsListTheDays()
     {
@@ -59,6 +66,7 @@ public class BankTests
         {
             world.LogIn("quin");
             world.Server.World.Change(world.Server.World.Accounts["quin"], 5000, "deposit");
+            for (int i = 0; i < 15; i++) world.Server.World.Change(world.Server.World.Accounts["quin"], -100, "bet", "4");
             UIBankPageForVertical bank = BankPage();
             bank.OpenBankPage(false);
             Assert.True(Frames.Until(() => ((Text)LobbyWorld.Get(bank, "m_AnnounceValueTextH")).text == world.Server.World.BankRule));
@@ -73,7 +81,8 @@ public class BankTests
                 if (cell == "time" || cell == "winlose") typeof(UnityEngine.GameObject).GetMethod("AddComponent", System.Type.EmptyTypes).MakeGenericMethod(wlClick).Invoke(go, null);
                 if (cell == "time") LobbyWorld.Add<Image>().transform.SetParent(go.transform);
             }
-            UIBankRecordPage records = LobbyWorld.Page<UIBankRecordPage>("mTransItemTemplate", row, "mBottleTotal", LobbyWorld.Tabs<Image>(1, "deposit", "withdraw", "winlose")[0].gameObject);
+            UnityEngine.GameObject wlRow = LobbyWorld.Tabs<Button>(1, "time", "periode", "table", "sit", "category", "before", "change", "after", "ref", "card")[0].gameObject;
+            UIBankRecordPage records = LobbyWorld.Page<UIBankRecordPage>("mTransItemTemplate", row, "mWlItemTemplate", wlRow, "mBottleTotal", LobbyWorld.Tabs<Image>(1, "deposit", "withdraw", "winlose")[0].gameObject);
             LobbyWorld.Call(records, "OpenBankRecordPage", 0);
             UnityEngine.Transform list = ((UnityEngine.GameObject)LobbyWorld.Get(records, "mTransItemContent")).transform;
             Assert.True(Frames.Until(() => list.childCount == 1));
@@ -82,6 +91,11 @@ public class BankTests
             UnityEngine.Component day = list.GetChild(0).Find("time").GetComponent("UIBankRecordPageWlClick");
             var log = world.Await((int)command.CMD_QUERY_TRANS_WINLOSE, () => ((UnityEngine.EventSystems.IPointerClickHandler)day).OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null) { pointerEnter = day.gameObject }));
             Assert.Equal(System.DateTime.Today.ToString("yyyy-MM-dd"), (string)log["body"]["queryDate"]);
+            UnityEngine.Transform wl = ((UnityEngine.GameObject)LobbyWorld.Get(records, "mWlItemContent")).transform;
+            Assert.True(Frames.Until(() => wl.childCount == 10));
+            Assert.EndsWith("1/2", ((Text)LobbyWorld.Get(records, "pageShowText")).text);
+            ((Button)LobbyWorld.Get(records, "nextBtn")).onClick.Invoke();
+            Assert.True(Frames.Until(() => wl.childCount == 5));
         }
     }
 
@@ -150,8 +164,11 @@ public class BankTests
             LobbyWorld.Call(page, "HandleDepositSubmitEvent");
             UnityEngine.PlayerPrefs.SetString("TIME_CLICL_DEPOSIT", "0");
             Set(page, "m_DepositAmountH", "15000");
+            ((SpringGUI.DatePicker)LobbyWorld.Get(page, "mDepositDateH")).DateTime = new System.DateTime(2024, 12, 25);
             world.Await((int)command.CMD_DOING_BANK_DEPOSIT, () => LobbyWorld.Call(page, "HandleDepositSubmitEvent"));
-            Assert.Equal(15000, (long)world.Sent((int)command.CMD_DOING_BANK_DEPOSIT).Single()["body"]["depositAmount"]);
+            var deposit = world.Sent((int)command.CMD_DOING_BANK_DEPOSIT).Single();
+            Assert.Equal(15000, (long)deposit["body"]["depositAmount"]);
+            Assert.Equal("2024-12-25", (string)deposit["body"]["date"]);
         }
     }
 }

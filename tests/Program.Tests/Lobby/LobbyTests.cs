@@ -140,8 +140,9 @@ public class LobbyTests
         }
     }
 
-    // The quick-seat page asks for the open tables and its search seats the player at one, which
-    // enters the game.
+    // The quick-seat page asks for the open tables and its search, for the tier picked, seats the
+    // player at a table of that tier, which enters the game; a balance below the tables' minimum
+    // is refused as such.
     [Fact]
     public void QuickSeatEntersAnOpenTable()
     {
@@ -153,9 +154,18 @@ public class LobbyTests
                 "mPlayerLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(8), "mSpeedLimitTapBar", LobbyWorld.Tabs<UnityEngine.UI.Button>(2));
             page.OpenQuickSeatPage("4");
             Assert.True(Frames.Until(() => LobbyManager.GetInstance().mQuickSeatInfo != null));
+            ((UnityEngine.UI.Button[])LobbyWorld.Get(page, "mTableLimitTapBar"))[2].onClick.Invoke();
+            // A tip first closes the tip page on top: the lowest one goes, the top one shows it.
+            LobbyWorld.OnStack(UGUITools.S_TIPSPAGE, LobbyWorld.Page<UITipsPage>());
+            UITipsPage tip = LobbyWorld.OnStack(UGUITools.S_TIPSPAGE, LobbyWorld.Page<UITipsPage>());
+            world.Server.World.Accounts["ida"].Balance = 300;
+            ((UnityEngine.UI.Button)LobbyWorld.Get(page, "mSearchBtn")).onClick.Invoke();
+            Assert.True(Frames.Until(() => ((UnityEngine.UI.Text)LobbyWorld.Get(tip, "mContentText")).text == "the balance is below the room's minimum of 1000"));
+            world.Server.World.Accounts["ida"].Balance = 100000;
             ((UnityEngine.UI.Button)LobbyWorld.Get(page, "mSearchBtn")).onClick.Invoke();
             Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "4"));
             Assert.Equal("4", LobbyManager.GetInstance().roomEnterBody.gameid);
+            Assert.Equal(4, LobbyManager.GetInstance().roomEnterBody.roomInfo.roomtype);
         }
     }
 

@@ -11,9 +11,10 @@ public class StoreTests
         ((Button)LobbyWorld.Get(page, button)).onClick.Invoke();
     }
 
-    // The store offers the billing stand-in's products. Without payment an item's confirmed buy
-    // sends nothing; a paid purchase (set by the test) sends its receipt, and the server's
-    // add-chips answer sets the balance and, once its box is closed, reaches the store page.
+    // The store offers the billing stand-in's products; the buy prompt names the item's chips.
+    // Without payment an item's confirmed buy sends nothing; a paid purchase (set by the test)
+    // sends its receipt, the server adds the chips, and its answer sets the balance and, once
+    // its box is closed, reaches the store page.
     [Fact]
     public void PurchasesAreUnpaidAndTheServersAddChipsAnswerReachesThePage()
     {
@@ -32,6 +33,7 @@ public class StoreTests
 
             UIMessageBoxPage box = LobbyWorld.Box();
             Click(item, "m_BuyButton");
+            Assert.Equal("Do you want to buy 100,000 chips ?", ((Text)LobbyWorld.Get(box, "mContentText")).text);
             Click(box, "mOkButton");
             Assert.True(Frames.Until(() => !(bool)LobbyWorld.Get(store, "m_PurchaseInProgress")));
             Assert.Empty(world.Sent((int)command.CMD_ADD_CHIPS));
@@ -39,6 +41,7 @@ public class StoreTests
             StandardPurchasingModule.TestPurchaseSucceeds = true;
             try
             {
+                LobbyWorld.Box(); // the prompt's OK closes the lowest box; the top one shows the answer
                 box = LobbyWorld.Box();
                 Click(item, "m_BuyButton");
                 var request = world.Await((int)command.CMD_ADD_CHIPS, () => Click(box, "mOkButton"));
@@ -50,10 +53,9 @@ public class StoreTests
                 StandardPurchasingModule.TestPurchaseSucceeds = false;
             }
 
-            box = LobbyWorld.Box();
-            world.Server.Push("{\"cmd\":96,\"addMoney\":10000,\"balance\":110000}");
-            Assert.True(Frames.Until(() => box.mCallback != null));
-            Assert.Equal(110000, LoginManager.GetInstance().GetAccountBaseInfo().coin);
+            Assert.True(Frames.Until(() => ((Text)LobbyWorld.Get(box, "mContentText")).text == "Purchase 100,000 success."));
+            Assert.Equal(200000, world.Server.World.Accounts["sue"].Balance);
+            Assert.Equal(200000, LoginManager.GetInstance().GetAccountBaseInfo().coin);
             HandleMessageBoxDelegate handlers = box.mCallback;
             Click(box, "mSingleOkButton");
             Assert.NotSame(handlers, box.mCallback);
