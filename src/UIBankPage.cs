@@ -586,10 +586,7 @@ public class UIBankPage : MonoBehaviour
 
         if (errormsg == null)
         {
-            // The date is formatted as yyyy-MM-dd before being checked, and that text has no
-            // slashes. The slash regex in checkDateIsRight therefore does not match, and the value
-            // passed here is null.
-            LMMonoSingleton<LobbyManager>.GetInstance().SendDoingDeposit(checkIsLong(mDepositAmount.text), checkDateIsRight(mDepositDate.DateTime.ToString("yyyy-MM-dd")));
+            LMMonoSingleton<LobbyManager>.GetInstance().SendDoingDeposit(checkIsLong(mDepositAmount.text), checkDateIsRight(mDepositDate.DateTime.ToString("d")));
         }
         else
         {
