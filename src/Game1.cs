@@ -96,9 +96,7 @@ public class Game1 : GameIDManager
         {
             if(curNumType == curRoomList.odds[j].betType)
             {
-                // Integer division: room odds are scaled by 10000, so 95000 is written as 9 and
-                // any fraction is dropped.
-                objItem[ItemId].GetComponent<Game1Item>().WriteOdds(curRoomList.odds[j].odds / 10000);
+                objItem[ItemId].GetComponent<Game1Item>().WriteOdds(curRoomList.odds[j].odds);
                 break;
             }
         }
@@ -284,7 +282,10 @@ public class Game1 : GameIDManager
 
     public override void ClearGameData()
     {
-        objItem[ItemId].GetComponent<Game1Item>().ResetItemData();
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game1Item>().ResetItemData();
+        }
     }
 
     public override void WriteTitleData( int cnt, string perid,string a)

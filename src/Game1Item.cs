@@ -89,10 +89,10 @@ public class Game1Item : MonoBehaviour {
     // 写入小计和折扣
     private void WriteDiscSubt(float dis, long bet) {
         // dis is in units of 1/10000 of the stake. For example, bet 100, multiple 2 and dis 500
-        // give a discount of 10 and a subtotal of 190. Both values are cut to whole numbers by the
-        // long cast.
-        txtSubtotal.text = MoneyConvert.GetThousandsSeparator((long)(bet * multiple - bet * multiple * (dis / 10000)));
-        txtDiscount.text = MoneyConvert.GetThousandsSeparator((long)(bet * multiple * (dis / 10000)));
+        // give a discount of 10 and a subtotal of 190. The discount is cut to a whole number, as
+        // the server charges it.
+        txtSubtotal.text = MoneyConvert.GetThousandsSeparator(bet * multiple - bet * multiple * (long)dis / 10000);
+        txtDiscount.text = MoneyConvert.GetThousandsSeparator(bet * multiple * (long)dis / 10000);
 
         // With no discount rate or no stake, the figures are hidden and placeholders are shown in
         // their place.
@@ -449,7 +449,7 @@ public class Game1Item : MonoBehaviour {
         cur.betNumber = tempBet;
         cur.betJetton = long.Parse(curBet) * multiple;
         cur.betType_2 = 0;
-        cur.betActualJetton = (long)(long.Parse(curBet) - long.Parse(curBet) * curDisNum);
+        cur.betActualJetton = cur.betJetton - cur.betJetton * (long)curDisNum / 10000;
         return cur;
     }
 
@@ -474,5 +474,7 @@ public class Game1Item : MonoBehaviour {
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
+        curBet = string.Empty;
+        numType = 0;
     }
 }

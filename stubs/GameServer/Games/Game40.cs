@@ -10,8 +10,8 @@ namespace GameServer.Games
 {
 	/// <summary>
 	/// A room of the lottery is a country (its draw); the room type the player picks inside it is
-	/// the kind of bet. Bets are taken for the country's open periode and kept unsettled: the
-	/// stand-in draws the last periode's numbers once, at start, and plays no draw of its own.
+	/// the kind of bet. Bets are taken for the country's open periode; when its betting closes the
+	/// periode is drawn and its 4D, 3D and 2D bets are settled, the other kinds stay pending.
 	/// </summary>
 	public sealed class Game40 : Game
 	{
@@ -39,41 +39,120 @@ namespace GameServer.Games
 		readonly Dictionary<Session, bool> modeA = new Dictionary<Session, bool>();
 		/// <summary>The bets each account placed, newest last.</summary>
 		readonly Dictionary<string, List<oneMoveListHistory_Lottery>> bets = new Dictionary<string, List<oneMoveListHistory_Lottery>>();
-		/// <summary>The last periode's numbers of each country.</summary>
+		/// <summary>The numbers of each periode drawn, oldest first.</summary>
 		readonly List<winNumber_Lottery> draws = new List<winNumber_Lottery>();
 
 		public Game40() : base("40")
 		{
 			RoomCount = Countries.Count;
-			foreach (KeyValuePair<int, int[]> country in Countries)
+			// The periode closed last is drawn at start; it has no bets to settle.
+			foreach (int country in Countries.Keys)
 			{
-				int[] types = country.Value;
-				winNumber_Lottery draw = new winNumber_Lottery();
-				draw.countryType = country.Key;
-				draw.periode = (Periode(country.Key) - 1).ToString();
-				draw.time = DateTime.Today.AddDays(-1).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
-				draw.number1st = Random.Next(10000).ToString("0000");
-				draw.number2st = Random.Next(10000).ToString("0000");
-				draw.number3st = Random.Next(10000).ToString("0000");
-				draw.d4d3d2 = types.Contains(1);
-				draw.d3d3d2Specail = types.Contains(2);
-				draw.jitu = types.Contains(3);
-				draw.bebas = types.Contains(4);
-				draw.bebas2d = types.Contains(5);
-				draw.naga = types.Contains(6);
-				draw.shio = types.Contains(7);
-				draw.tepi = types.Contains(8);
-				draw.dasar = types.Contains(9);
-				draw.s5050 = types.Contains(10);
-				draw.silangHomo = types.Contains(11);
-				draw.kembangKempis = types.Contains(12);
-				draw.kombinasi = types.Contains(13);
-				draws.Add(draw);
+				Draw(null, country, Periode(country) - 1);
 			}
 		}
 
+		/// <summary>Each second: a country whose betting has closed since its last draw draws the periode closed.</summary>
+		public override void Tick(World world)
+		{
+			foreach (int country in Countries.Keys.ToArray())
+			{
+				if (int.Parse(draws.Last(d => d.countryType == country).periode) < Periode(country) - 1)
+				{
+					Draw(world, country, Periode(country) - 1);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Draws a country's periode (its first prize is the one given, where a test gives one) and settles the
+		/// periode's pending 4D, 3D and 2D bets against the first prize: a bet whose number is the
+		/// prize's digits of its kind wins its stake times its odds into the balance, the others lose.
+		/// </summary>
+		public void Draw(World world, int country, int periode, string first = null)
+		{
+			int[] types = Countries[country];
+			winNumber_Lottery draw = new winNumber_Lottery();
+			draw.countryType = country;
+			draw.periode = periode.ToString();
+			draw.time = new DateTime(2000, 1, 1).AddDays(periode).ToString("yyyy/MM/dd", CultureInfo.InvariantCulture);
+			draw.number1st = first ?? Random.Next(10000).ToString("0000");
+			draw.number2st = Random.Next(10000).ToString("0000");
+			draw.number3st = Random.Next(10000).ToString("0000");
+			draw.d4d3d2 = types.Contains(1);
+			draw.d3d3d2Specail = types.Contains(2);
+			draw.jitu = types.Contains(3);
+			draw.bebas = types.Contains(4);
+			draw.bebas2d = types.Contains(5);
+			draw.naga = types.Contains(6);
+			draw.shio = types.Contains(7);
+			draw.tepi = types.Contains(8);
+			draw.dasar = types.Contains(9);
+			draw.s5050 = types.Contains(10);
+			draw.silangHomo = types.Contains(11);
+			draw.kembangKempis = types.Contains(12);
+			draw.kombinasi = types.Contains(13);
+			draws.Add(draw);
+			foreach (KeyValuePair<string, List<oneMoveListHistory_Lottery>> mine in bets)
+			{
+				foreach (oneMoveListHistory_Lottery ticket in mine.Value.Where(t => t.countryType == country && t.periode == draw.periode))
+				{
+					ticket.resultNumber_1 = draw.number1st;
+					ticket.resultNumber_2 = draw.number2st;
+					ticket.resultNumber_3 = draw.number3st;
+					foreach (oneBetHistory_Lottery line in ticket.betDetail.Where(l => l.roomType <= 2 && l.wlShow == "Pending"))
+					{
+						// The history shows an empty status by the win: LOSE, or the win (scaled by 10000).
+						line.wlShow = "";
+						if (line.betNumber == Prize(draw.number1st, line.betType))
+						{
+							Account account = world.FindById(mine.Key);
+							world.Change(account, line.betJetton * line.odds / 10000, "win", Id);
+							account.Records[account.Records.Count - 1].Ref = ticket.strRef;
+							line.win = line.betJetton * line.odds;
+						}
+					}
+				}
+			}
+		}
+
+		/// <summary>The digits of a first prize that a bet type of the 4D room plays: all four, the last three, or the front, middle or rear two.</summary>
+		static string Prize(string first, int betType)
+		{
+			switch (betType % 20)
+			{
+				case 1: return first;
+				case 2: return first.Substring(1);
+				case 3: return first.Substring(0, 2);
+				case 4: return first.Substring(1, 2);
+				default: return first.Substring(2);
+			}
+		}
+
+		/// <summary>The digits a bet's number holds: by its bet type in the 4D room, one in Colok jitu and bebas, two in bebas 2D, three in naga; 0 for the kinds that bet no number.</summary>
+		static int Digits(int roomType, int betType)
+		{
+			switch (roomType)
+			{
+				case 1:
+				case 2: return Prize("0000", betType).Length;
+				case 3:
+				case 4: return 1;
+				case 5: return 2;
+				case 6: return 3;
+			}
+			return 0;
+		}
+
+		/// <summary>The players whose bets of a kind (bet types 3, 4 and 5 are 2D front, middle and rear) won in a country's periode.</summary>
+		IEnumerable<string> Winners(World world, int country, string periode, int kind)
+		{
+			return bets.Where(b => b.Value.Any(t => t.countryType == country && t.periode == periode && t.betDetail.Any(l => l.roomType <= 2 && l.betType % 20 == kind && l.win > 0)))
+				.Select(b => world.FindById(b.Key).NickName);
+		}
+
 		/// <summary>The periode open for bets: the days since 2000, moving on once the day's betting has closed.</summary>
-		static int Periode(int country)
+		public static int Periode(int country)
 		{
 			DateTime now = DateTime.Now;
 			int days = (int)(now.Date - new DateTime(2000, 1, 1)).TotalDays;
@@ -302,6 +381,12 @@ namespace GameServer.Games
 					reply.error = "The bet Number must be >= " + room.minBet + " and <= " + room.maxBet;
 					break;
 				}
+				int digits = Digits(line.roomType, line.betType);
+				if (digits > 0 && (line.betNumber == null || line.betNumber.Length != digits || !line.betNumber.All(char.IsDigit)))
+				{
+					reply.error = "The bet number must have " + digits + " digits";
+					break;
+				}
 				line.odds = odds.odds;
 				line.odds_1 = odds.odds_1;
 				line.odds_2 = odds.odds_2;
@@ -392,12 +477,16 @@ namespace GameServer.Games
 					session.Send(numbers);
 					return true;
 				case (int)ClientProto.command.CMD_QUERY_WINNUMBER_WINNER_LOTTERY:
-					// No bet is settled by this stand-in, so a periode has no winners.
+					// The winners of a periode are the players of its won 2D front, middle and rear bets, by kind.
 					SC_WIN_WINNER_LOTTERY winners = new SC_WIN_WINNER_LOTTERY();
 					winners.cmd = cmd;
 					winners.periode = (string)msg["periode"];
 					winners.countryType = country;
-					winners.detail = new winnerDetail_Lottery[0];
+					winners.detail = new[] { "2D_FRONT", "2D_MIDDLE", "2D_REAR" }.Select((show, i) => new winnerDetail_Lottery
+					{
+						gameShow = show,
+						winner = string.Join(", ", Winners(world, country, winners.periode, 3 + i)),
+					}).Where(w => w.winner != "").ToArray();
 					session.Send(winners);
 					return true;
 				case (int)ClientProto.command.CMD_QUERY_TRANSATION_DETAIL_LOTTERY:

@@ -146,14 +146,28 @@ public class LotteryJobTests
             LotteryProto.oneBet bet = new LotteryProto.oneBet { countryType = 1, roomType = 3, betType = 103, betNumber = "7", betJetton = 5000 };
             UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { bet } }));
             Assert.True(Frames.Until(() => client.Balance == 95500));
+            // A 2D rear 81 for 2000 and a 4D 1234 for 1000, less their discount; a number of the wrong length is refused.
+            LotteryProto.oneBet[] lines = { new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 5, betNumber = "81", betJetton = 2000 }, new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 1, betNumber = "1234", betJetton = 1000 } };
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 5, betNumber = "", betJetton = 2000 } } }));
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = lines }));
+            Assert.True(Frames.Until(() => client.Balance == 93740));
+
+            // The periode is drawn with first prize 9081: the rear 81 wins 70 times its stake, the 4D loses, Colok jitu stays pending.
+            GameServer.Games.Game40 lottery = (GameServer.Games.Game40)client.Server.World.Games.Get("40");
+            lock (client.Server.World)
+            {
+                lottery.Draw(client.Server.World, 1, GameServer.Games.Game40.Periode(1), "9081");
+            }
+            Assert.Equal(233740, client.Balance);
 
             UIGame40HisBetList history = LotteryUi.Make<UIGame40HisBetList>();
             history.gameObject.SetActive(true);
             history.OpenHistory(1, true);
             List<BetListOneCell> cells = LotteryUi.Get<List<BetListOneCell>>(history, "itemBetList");
-            Assert.True(Frames.Until(() => cells.Count == 3));
+            Assert.True(Frames.Until(() => cells.Count == 7));
             Assert.Equal(103, cells[1].dataTitleCell.betType);
             Assert.Equal(new long[] { 5000, 500, 4500 }, new[] { cells[2].bet, cells[2].dis, cells[2].sub });
+            Assert.Equal(new[] { "Pending/0", "/1400000000", "/0" }, new[] { cells[1], cells[4], cells[5] }.Select(c => c.dataTitleCell.wlShow + "/" + c.dataTitleCell.win));
 
             UIGame40LotteryNumber numbers = LotteryUi.Make<UIGame40LotteryNumber>();
             GameObject[] rows = LotteryUi.Get<GameObject[]>(numbers, "obj");
@@ -163,16 +177,19 @@ public class LotteryJobTests
             }
             numbers.gameObject.SetActive(true);
             numbers.OpenWinnerNumber(1, true);
-            Assert.True(Frames.Until(() => rows[0].activeSelf));
-            Assert.False(rows[1].activeSelf);
+            // The periode drawn at start, then this one, shown newest first.
+            Assert.True(Frames.Until(() => rows[1].activeSelf));
+            Assert.False(rows[2].activeSelf);
             Text periode = LotteryUi.Get<Text>(rows[0].GetComponent<NumberItem>(), "periode");
-            Assert.StartsWith("INDOLOTERE 11.30-", periode.text);
+            Assert.Equal("INDOLOTERE 11.30-" + GameServer.Games.Game40.Periode(1), periode.text);
 
-            // No bet is settled by the stand-in, so the draw has no winner.
+            // Its winners are the players of its won 2D bets.
             UIGame40LotteryNumberDetails winners = LotteryUi.Push(LotteryUi.Make<UIGame40LotteryNumberDetails>(), UGUITools.S_GAME40_NUMBETDETAILS);
             LotteryUi.Get<Button>(rows[0].GetComponent<NumberItem>(), "details").onClick.Invoke();
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(winners, "txtTitle").text == periode.text + " Winner"));
-            Assert.False(LotteryUi.Get<GameObject[]>(winners, "winner")[0].activeSelf);
+            GameObject[] listed = LotteryUi.Get<GameObject[]>(winners, "winner");
+            Assert.Equal("lottery", listed[0].transform.Find("TextName").GetComponent<Text>().text);
+            Assert.False(listed[1].activeSelf);
         }
     }
 

@@ -30,9 +30,9 @@ public class LotteryPanelTests
     /// Country 1 entered in the play mode given, with room type roomType (the quick bet: its five
     /// rooms), and its panel TPanel (rows TRow) at the prefab index given (else roomType): type fills
     /// it, the player confirms, and the bets sent come back as roomType/betType/betNumber/betJetton
-    /// once the server's reply has reached the root.
+    /// once the server's reply has reached the root; after, if given, sees the panel once it is cleared.
     /// </summary>
-    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1, string rowsField = "objItem", long discount = -1) where TPanel : GameIDManager where TRow : Component
+    static string[] Bets<TPanel, TRow>(int roomType, Action<TPanel, TRow[]> type, int prefab = -1, int mode = 0, Action<TPanel> prepare = null, Func<TPanel> make = null, int item = -1, string rowsField = "objItem", long discount = -1, Action<TPanel, TRow[]> after = null) where TPanel : GameIDManager where TRow : Component
     {
         using (LotteryClient client = roomType == (int)gameType.quickBet ? new LotteryClient(1, 8, 9, 10, 11, 12) : new LotteryClient(1, roomType))
         {
@@ -44,7 +44,8 @@ public class LotteryPanelTests
             LotteryUi.Get<Dropdown>(root, "dropDown").value = item < 0 ? root.currentItem : item;
             Frames.Run(1);
             TPanel panel = LotteryUi.Get<List<GameObject>>(root, "allGame")[root.currentItem].GetComponent<TPanel>();
-            type(panel, LotteryUi.Get<GameObject[]>(panel, rowsField).Select(r => r.GetComponent<TRow>()).ToArray());
+            TRow[] rows = LotteryUi.Get<GameObject[]>(panel, rowsField).Select(r => r.GetComponent<TRow>()).ToArray();
+            type(panel, rows);
             UIMessageBoxPage box = LotteryUi.MessageBox();
             Key("confirm");
             LotteryUi.Get<Button>(box, "mOkButton").onClick.Invoke();
@@ -58,24 +59,52 @@ public class LotteryPanelTests
                 Assert.Equal("Transaction Details", LotteryUi.Get<Text>(details, "titleTxt").text);
                 Assert.Equal(discount, LotteryUi.Get<List<BetListOneCell>>(details, "itemBetList").Last().dis);
             }
+            if (after != null)
+            {
+                // The panel is cleared after the wheel's three seconds.
+                Frames.Run(200);
+                after(panel, rows);
+            }
             JObject sent = client.Server.Received.Select(JObject.Parse).Last(m => (int?)m["subcmd"] == 1);
             return JsonUtility.FromJson<CS_SUBS_SEND_BET>((string)sent["body"]["privatedata"]).betLists.Select(b => b.roomType + "/" + b.betType + "/" + b.betNumber + "/" + b.betJetton).ToArray();
+        }
+    }
+
+    /// <summary>Each row has its four digit buttons, and its odds text the places of the special odds, as the prefab's.</summary>
+    static void Rows4D<TRow>(GameIDManager panel) where TRow : Component
+    {
+        foreach (GameObject row in LotteryUi.Get<GameObject[]>(panel, "objItem"))
+        {
+            LotteryUi.Set(row.GetComponent<TRow>(), "numsBtn", LotteryUi.Get<Button[]>(row.GetComponent<TRow>(), "numsBtn").Take(4).ToArray());
+            LotteryUi.Path(LotteryUi.Get<Text>(row.GetComponent<TRow>(), "txtOdds").transform, "TextOdds2");
+            LotteryUi.Path(LotteryUi.Get<Text>(row.GetComponent<TRow>(), "txtOdds").transform, "TextOdds3");
         }
     }
 
     [Fact]
     public void The4DPanelsBetTheDigitsTypedInEitherPlayMode()
     {
-        // Game1 takes a digit a tap; Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
-        Assert.Equal(new[] { "1/1/1234/5000" }, Bets<Game1, Game1Item>(1, (panel, rows) => { for (int i = 0; i < 4; i++) Tap(rows[1], "numsBtn", i, i + 1); Tap(rows[1], "payBet", -1, 5); }, 0));
-        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, panel =>
+        // Game1 takes a digit a tap: 4D 9081 for 3 and 2D rear 56 for 12 (thousand), at the room's odds, less their discount.
+        Assert.Equal(new[] { "1/1/9081/3000", "1/5/56/12000" }, Bets<Game1, Game1Item>(1, (panel, rows) =>
         {
-            foreach (GameObject row in LotteryUi.Get<GameObject[]>(panel, "objItem"))
-            {
-                LotteryUi.Path(LotteryUi.Get<Text>(row.GetComponent<Game2Item>(), "txtOdds").transform, "TextOdds2");
-                LotteryUi.Path(LotteryUi.Get<Text>(row.GetComponent<Game2Item>(), "txtOdds").transform, "TextOdds3");
-            }
+            for (int i = 0; i < 4; i++) Tap(rows[1], "numsBtn", i, new[] { 9, 0, 8, 1 }[i]);
+            Tap(rows[1], "payBet", -1, 3);
+            Tap(rows[2], "numsBtn", 2, 5);
+            Tap(rows[2], "numsBtn", 3, 6);
+            Tap(rows[2], "payBet", -1, 1, 2);
+            Assert.Equal(new[] { "3000x", "1,020", "70x", "8,520" }, rows.Skip(1).Take(2).SelectMany(r => new[] { LotteryUi.Get<Text>(r, "txtOdds").text, LotteryUi.Get<Text>(r, "txtSubtotal").text }));
+            Assert.Equal(new long[] { 1020, 8520 }, rows.Skip(1).Take(2).Select(r => r.CurBetData().betActualJetton));
+        }, 0, prepare: Rows4D<Game1Item>, after: (panel, rows) =>
+        {
+            // Charged once, and every row emptied: a second confirm finds nothing to send.
+            Assert.Equal("90,460", LotteryUi.Get<Text>(UIGame40Root.GetInstance(), "myCoin").text);
+            Assert.All(rows, r => Assert.Equal(0, r.CurNumType() + r.CurBetNum()));
+            UIMessageBoxPage box = LotteryUi.MessageBox();
+            Key("confirm");
+            Assert.Equal("Please check again the detail ", LotteryUi.Get<Text>(box, "mContentText").text);
         }));
+        // Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
+        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, Rows4D<Game2Item>));
     }
 
     [Fact]
