@@ -15,9 +15,8 @@ namespace GameServer.Games
 	{
 		const int Lines = 30;
 		const int FreeSpins = 5;
-		/// <summary>The symbols by their row in the symbol table (enDragon_SymbolNew, 13 rows), from "1".</summary>
-		static readonly string[] Symbols = Enumerable.Range(1, 13).Select(i => i.ToString()).ToArray();
-		const string Wild = "13";
+		/// <summary>The symbols are their rows in the symbol table (enDragon_SymbolNew, 13 rows), from 1; the last is the wild.</summary>
+		const int Wild = 13;
 		/// <summary>The pay lines 1 to 30: each reel's row, counted from the bottom (as the client's UIGame17NewConfig._PAY_LINE_30_).</summary>
 		static readonly int[][] PayLines =
 		{
@@ -41,8 +40,6 @@ namespace GameServer.Games
 		readonly List<int> cardHistory = new List<int>();
 		/// <summary>Whether the win is staked in the gamble, to be paid when the gamble ends.</summary>
 		bool gambling;
-		/// <summary>The spins' and the gamble's draws; a test may seed it.</summary>
-		public Random Draws = new Random();
 
 		public Game17() : base("17")
 		{
@@ -81,25 +78,15 @@ namespace GameServer.Games
 
 		SymbolList[] Draw()
 		{
-			return Enumerable.Range(0, 3).Select(row => new SymbolList { row = row, Symbol = Enumerable.Range(0, 5).Select(c => Symbols[Draws.Next(Symbols.Length)]).ToArray() }).ToArray();
+			return Board(3, 5, 1, Wild).Select((symbols, row) => new SymbolList { row = row, Symbol = symbols.Select(c => c.ToString()).ToArray() }).ToArray();
 		}
 
-		/// <summary>The lines a grid wins: from the first reel, the cells showing the line's first symbol other than the wild, or the wild.</summary>
+		/// <summary>The lines a grid wins (Slot.Wins), the wild standing for any symbol.</summary>
 		static PayLineData[] Pay(SymbolList[] grid)
 		{
-			List<PayLineData> wins = new List<PayLineData>();
-			for (int line = 1; line <= PayLines.Length; line++)
-			{
-				string[] cells = Enumerable.Range(0, 5).Select(reel => grid[2 - PayLines[line - 1][reel]].Symbol[reel]).ToArray();
-				string symbol = cells.FirstOrDefault(c => c != Wild) ?? Wild;
-				int count = cells.TakeWhile(c => c == symbol || c == Wild).Count();
-				int odds = count < 3 ? 0 : Odds[int.Parse(symbol) - 1][count - 3];
-				if (odds > 0)
-				{
-					wins.Add(new PayLineData { iLineNum = line, WinSymbol = symbol, winScore = odds, WildCnt = cells.Take(count).Count(c => c == Wild), SelectMultiplier = 1 });
-				}
-			}
-			return wins.ToArray();
+			int[][] board = grid.Select(l => l.Symbol.Select(int.Parse).ToArray()).ToArray();
+			return Wins(board, PayLines.Select(l => l.Select(row => 2 - row).ToArray()).ToArray(), Wild, (symbol, count) => Odds[symbol - 1][count - 3])
+				.Select(w => new PayLineData { iLineNum = w.Line, WinSymbol = w.Symbol.ToString(), winScore = w.Odds, WildCnt = w.Cells.Count(c => board[c[1]][c[0]] == Wild), SelectMultiplier = 1 }).ToArray();
 		}
 
 		/// <summary>What the lines won pay at that bet (tenths of a coin per line).</summary>

@@ -1,4 +1,4 @@
-// A stand-in for the game's server: Nostrum Gems (game "25"). Spins are drawn at random with the multiple 1 and pay nothing; the stop button is answered at once.
+// A stand-in for the game's server: Nostrum Gems (game "25"). Spins are drawn at random with the multiple 1; each of the five lines showing three alike (Slot.Wins) pays its gem's odds (five times the gem's number, the odds the table sends) times the bet. The stop button is answered at once.
 using System.Linq;
 using NostrumProto;
 
@@ -16,11 +16,12 @@ namespace GameServer.Games
 		{
 		}
 
-		/// <summary>The five lines of the three by three board: the middle, top and bottom rows and the two diagonals.</summary>
+		/// <summary>The five lines of the three by three board, each a row for each reel: the middle, top and bottom rows and the two diagonals.</summary>
+		static readonly int[][] Rows = { new[] { 1, 1, 1 }, new[] { 0, 0, 0 }, new[] { 2, 2, 2 }, new[] { 0, 1, 2 }, new[] { 2, 1, 0 } };
+
 		static LineBase[] Lines()
 		{
-			int[][] rows = { new[] { 1, 1, 1 }, new[] { 0, 0, 0 }, new[] { 2, 2, 2 }, new[] { 0, 1, 2 }, new[] { 2, 1, 0 } };
-			return rows.Select((r, i) => new LineBase { lineNum = i + 1, lineDetail = r.Select((c, reel) => new LinePoint { reel = reel, Column = c }).ToArray() }).ToArray();
+			return Rows.Select((r, i) => new LineBase { lineNum = i + 1, lineDetail = r.Select((c, reel) => new LinePoint { reel = reel, Column = c }).ToArray() }).ToArray();
 		}
 
 		protected override object RoomPrivate(World world, Session session)
@@ -44,10 +45,15 @@ namespace GameServer.Games
 					return false;
 				}
 				long periode = NextPeriode();
-				SuperDragonProto.SymbolList[] board = Enumerable.Range(0, 3).Select(r => new SuperDragonProto.SymbolList { Symbol = Enumerable.Range(0, 3).Select(c => Random.Next(1, Symbols + 1)).ToArray() }).ToArray();
-				BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(reel => string.Join("-", board.Select(row => row.Symbol[reel]))).ToArray(), wo = new PayLineData[0], te = 1, bet = req.iBet };
+				int[][] rows = Board(3, 3, 1, Symbols);
+				SuperDragonProto.SymbolList[] board = rows.Select(r => new SuperDragonProto.SymbolList { Symbol = r }).ToArray();
+				// No gem is 0, so 0 stands for no wild. A line's win is in coins: the bet is in tenths of a coin.
+				PayLineData[] wins = Wins(rows, Rows, 0, (symbol, count) => symbol * 5).Select(w => new PayLineData { iLineNum = w.Line, winScore = (long)w.Odds * req.iBet / 10 }).ToArray();
+				long won = wins.Sum(w => w.winScore) * (int)enMultipleType.enMultiple_1;
+				Win(world, session, won * RoomType);
+				BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(reel => string.Join("-", board.Select(row => row.Symbol[reel]))).ToArray(), wo = wins, te = 1, bet = req.iBet };
 				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = Now(), be = Json.Write(baseGame) };
-				Reply(session, subcmd, new SC_SUBS_GAME_START { iLineBolck = board, iTotalWinScore = 0, iBet = req.iBet, periode = periode, multipleType = enMultipleType.enMultiple_1, logicSeq = session.NextLogicSeq() });
+				Reply(session, subcmd, new SC_SUBS_GAME_START { iLineBolck = board, winPayLineInfo = wins, iTotalWinScore = won, iBet = req.iBet, periode = periode, multipleType = enMultipleType.enMultiple_1, logicSeq = session.NextLogicSeq() });
 				return true;
 			}
 			if (subcmd == (int)command.SUBS_HOLD_REEL)

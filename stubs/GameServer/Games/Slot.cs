@@ -1,4 +1,4 @@
-// A stand-in for the game's server: the part the slot games (17, 18, 19, 20, 21, 25) share. A spin is drawn at random and pays nothing; the bet, the auto spins and the balance are kept per player, and each round is kept for the record page.
+// A stand-in for the game's server: the part the slot games (17, 18, 19, 20, 21, 25) share. A board is drawn at random (from a draw that a test may seed) and its wins are read along lines or by ways from the first reel; the bet, the auto spins and the balance are kept per player, and each round is kept for the record page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +40,8 @@ namespace GameServer.Games
 		/// <summary>The records of the rounds played, by their periode, for the record page.</summary>
 		protected readonly Dictionary<long, object> Records = new Dictionary<long, object>();
 		long nextPeriode = 1000;
+		/// <summary>The spins' draws; a test may seed it.</summary>
+		public Random Draws = new Random();
 
 		protected Slot(string id) : base(id)
 		{
@@ -75,6 +77,49 @@ namespace GameServer.Games
 				seat.Auto--;
 			}
 			return seat.Auto;
+		}
+
+		/// <summary>A board of symbols drawn from lowest to highest, by row and then reel.</summary>
+		protected int[][] Board(int rows, int reels, int lowest, int highest)
+		{
+			return Enumerable.Range(0, rows).Select(r => Enumerable.Range(0, reels).Select(c => Draws.Next(lowest, highest + 1)).ToArray()).ToArray();
+		}
+
+		/// <summary>A win of a board: its line (from 1, or 0 for a way), its symbol, its cells as reel and row, and its odds.</summary>
+		protected sealed class Won
+		{
+			public int Line;
+			public int Symbol;
+			public int[][] Cells;
+			public int Odds;
+		}
+
+		/// <summary>
+		/// What a board (by row, then reel) wins on three reels or more in a row from the first: along each
+		/// line (its row on each reel) the cells alike with the line's first symbol other than the wild; or,
+		/// with no lines, by ways, each symbol of the first reel with the cells that show it (or the wild)
+		/// on each reel, paying its odds once for each way to pick one cell a reel. odds(symbol, reels) is 0
+		/// for what pays nothing.
+		/// </summary>
+		protected static List<Won> Wins(int[][] board, int[][] lines, int wild, Func<int, int, int> odds)
+		{
+			int reels = board[0].Length;
+			int[] rows = Enumerable.Range(0, board.Length).ToArray();
+			IEnumerable<(int line, int symbol, int[][] read)> tries = lines != null
+				? lines.Select((line, i) => (i + 1, line.Select((row, reel) => board[row][reel]).FirstOrDefault(s => s != wild, wild), line.Select(row => new[] { row }).ToArray()))
+				: rows.Select(row => board[row][0]).Where(s => s != wild).Distinct().Select(s => (0, s, Enumerable.Repeat(rows, reels).ToArray()));
+			List<Won> wins = new List<Won>();
+			foreach ((int line, int symbol, int[][] read) in tries)
+			{
+				int[][][] cells = read.Select((r, reel) => r.Where(row => board[row][reel] == symbol || board[row][reel] == wild).Select(row => new[] { reel, row }).ToArray()).ToArray();
+				int run = cells.TakeWhile(c => c.Length > 0).Count();
+				int pays = run < 3 ? 0 : odds(symbol, run) * cells.Take(run).Aggregate(1, (ways, c) => ways * c.Length);
+				if (pays > 0)
+				{
+					wins.Add(new Won { Line = line, Symbol = symbol, Cells = cells.Take(run).SelectMany(c => c).ToArray(), Odds = pays });
+				}
+			}
+			return wins;
 		}
 
 		/// <summary>The rooms of this game as the slot room pages list them.</summary>

@@ -1,4 +1,4 @@
-// A stand-in for the game's server: the table of Super Dragon (19) and Super Dragon Deluxe (20). The deluxe protocol mirrors SuperDragonProto type for type (the same JSON), so both are answered with SuperDragonProto's classes. Spins are drawn at random and pay nothing; a reel the player stops is held until the spin's end.
+// A stand-in for the game's server: the table of Super Dragon (19) and Super Dragon Deluxe (20). The deluxe protocol mirrors SuperDragonProto type for type (the same JSON), so both are answered with SuperDragonProto's classes. Spins are drawn at random and pay their middle row, the line the client lights: three alike pay their dragon's win type (three gold, the deluxe's, the gold type), three dragons with a gold the gold-and-any type and any other three dragons the any type, each its odds times the bet. A reel the player stops is held until the spin's end.
 using System.Collections.Generic;
 using System.Linq;
 using SuperDragonProto;
@@ -15,6 +15,9 @@ namespace GameServer.Games
 		/// <summary>The game's win types (enWinSuperDragonType or its deluxe twin); each but the first has its odds.</summary>
 		readonly int winTypes;
 		readonly List<int> held = new List<int>();
+		/// <summary>The odds of the win types from 1: three blue, black or red, any three dragons, and the deluxe's three gold and gold with any.</summary>
+		static readonly int[] Odds = { 50, 20, 10, 2, 100, 5 };
+		const int Gold = (int)SuperDragonDeluxeProto.enDragon.enDragon_GOLD;
 
 		protected SuperDragonTable(string id, int symbols, System.Type winType) : base(id)
 		{
@@ -29,7 +32,7 @@ namespace GameServer.Games
 				gameUniqueId = (int)NextPeriode(), gameStatus = enGameState.enGameState_In_CommonGame, logicSeq = session.LogicSeq,
 				playerState = (int)enPlayerState.enPlayerState_Sit, betCnt = Of(session).Bet, roomType = RoomType, betArry = BetSteps,
 				curTimestamp = (int)Now(), haveHoldReelList = held.ToArray(),
-				gameOddsList = Enumerable.Range(1, winTypes - 1).Select(t => new GameOddsUnit { type = t, odds = t * 10 }).ToArray(),
+				gameOddsList = Enumerable.Range(1, winTypes - 1).Select(t => new GameOddsUnit { type = t, odds = Odds[t - 1] }).ToArray(),
 			};
 		}
 
@@ -45,13 +48,18 @@ namespace GameServer.Games
 				}
 				held.Clear();
 				long periode = NextPeriode();
-				SymbolList[] grid = Enumerable.Range(0, 3).Select(r => new SymbolList { Symbol = Enumerable.Range(0, 3).Select(c => Random.Next(symbols)).ToArray() }).ToArray();
+				SymbolList[] grid = Board(3, 3, 0, symbols - 1).Select(row => new SymbolList { Symbol = row }).ToArray();
+				int[] line = grid[1].Symbol;
+				int winType = line.Contains(0) ? 0 : line.Distinct().Count() == 1 ? (line[0] == Gold ? 5 : line[0]) : line.Contains(Gold) ? 6 : 4;
+				// The win is paid in coins and sent in hundredths.
+				long won = winType == 0 ? 0 : (long)Odds[winType - 1] * req.iBet * RoomType / 10;
+				Win(world, session, won);
 				BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], bet = req.iBet };
 				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = (int)Now(), tp = 0, be = Json.Write(baseGame) };
 				Reply(session, subcmd, new SC_SUBS_GAME_START
 				{
-					iLineBolck = grid, winPayLineInfo = grid[1].Symbol, iTotalWinScore = 0, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet,
-					periode = periode, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(), timestamp = (int)Now(), winType = 0,
+					iLineBolck = grid, winPayLineInfo = grid[1].Symbol, iTotalWinScore = won * 100, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet,
+					periode = periode, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(), timestamp = (int)Now(), winType = winType,
 				});
 				return true;
 			}

@@ -71,18 +71,36 @@ public class DragonReelsTests
         SlotClient.Set(root, "m_ScrollWhirlScp.m_NewAniForScroll2.m_ScrollImgV", SlotClient.Many<Image>(9));
         SlotClient.Take(root, "m_ScrollWhirlScp.m_Scroll", 3);
         SlotClient.Take(root, "m_ScrollWhirlScp.m_ScrollV", 3);
+        if (game == "19")
+        {
+            // Two fires for each of the four win types, each under an object of its own.
+            foreach (string fires in new[] { "m_FrameAniScp.m_FireAni", "m_FrameAniScpV.m_FireAni" })
+            {
+                UISpriteAnimation[] fire = SlotClient.Many<UISpriteAnimation>(8);
+                Array.ForEach(fire, f => f.transform.SetParent(new GameObject("fire").transform, false));
+                SlotClient.Set(root, fires, fire);
+            }
+        }
         SlotClient.Start(root);
         return root;
     }
 
+    /// <summary>
+    /// A spin sets the reels, and pays its middle row, the line the root lights: three alike win their
+    /// dragon's type (three gold the gold type), paying its odds as the root holds them times the bet;
+    /// the win is shown and paid into the balance.
+    /// </summary>
     [Theory]
     [InlineData("19")]
     [InlineData("20")]
-    public void A_spin_reaches_the_server_and_its_reply_sets_the_reels(string game)
+    public void A_spin_reaches_the_server_and_its_reply_sets_the_reels_and_pays_its_middle_row(string game)
     {
         using (SlotClient client = new SlotClient(game))
         {
+            // This seed draws three alike on the middle row: red dragons in 19, gold ones in 20.
+            ((GameServer.Games.Slot)client.Server.World.Games.Get(game)).Draws = new System.Random(6);
             Component root = Reels(game, out Image[] tiles);
+            long before = client.Server.World.Accounts["player1"].Balance;
             object reply = null;
             Type args = SlotClient.Class($"Game{game}_EventArgs_GameMsg");
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, msg) =>
@@ -114,6 +132,17 @@ public class DragonReelsTests
                     }
                 }
             }
+            int[] middle = (int[])SlotClient.Get(lines.GetValue(1), "Symbol");
+            int winType = (int)SlotClient.Get(reply, "winType");
+            Assert.Single(middle.Distinct());
+            Assert.Equal(middle[0] == 4 ? 5 : middle[0], winType);
+            long win = (long)SlotClient.Get(reply, "iTotalWinScore") / 100;
+            Assert.Equal((int)SlotClient.Get(((Array)SlotClient.Get(root, "_oddsCache")).GetValue(winType - 1), "odds") * (int)SlotClient.Get(reply, "iBet") / 10, win);
+            long balance = before - (int)SlotClient.Get(reply, "iBet") / 10 + win;
+            Text won = (Text)SlotClient.Get(root, "m_GameTextScp.m_GameTotalWinText");
+            Text chips = (Text)SlotClient.Get(root, "m_PlayerInfoScp.m_PlayerChipsText");
+            SlotClient.Play(() => won.text == win.GetThousandsSeparator() && chips.text == balance.GetThousandsSeparator());
+            Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
         }
     }
 }

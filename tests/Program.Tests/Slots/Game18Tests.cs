@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -9,17 +10,25 @@ public class Game18Tests
 {
     static readonly string[] Icons = Enum.GetNames(typeof(enCashcove_Symbol)).Select(k => k.Substring(4)).ToArray();
 
+    /// <summary>
+    /// A spin sets the reels, and pays its ways: each symbol of the first reel (but the wind, which
+    /// stands for any) with the cells that show it or the wind on three reels or more in a row from
+    /// the first; the win, as the root reckons the ways, is shown and paid into the balance.
+    /// </summary>
     [Fact]
-    public void A_spin_reaches_the_server_and_its_reply_sets_the_reels()
+    public void A_spin_reaches_the_server_and_its_reply_sets_the_reels_and_pays_its_ways()
     {
         using (SlotClient client = new SlotClient("18"))
         {
+            // This seed draws a board that wins.
+            ((GameServer.Games.Slot)client.Server.World.Games.Get("18")).Draws = new System.Random(3);
             Component root = Machine();
             CashCoveProto.SC_SUBS_GAME_START reply = null;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
             {
                 if (args is Game18_EventArgs_GameMsg msg && msg.mStart != null) reply = msg.mStart;
             });
+            long before = client.Server.World.Accounts["player1"].Balance;
 
             Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
             client.Until(() => reply != null);
@@ -31,6 +40,18 @@ public class Game18Tests
                 Image symbol = reels[cell.posX].content.GetChild(cell.posY).GetChild(0).GetComponent<Image>();
                 Assert.Equal(Icons[int.Parse(cell.Symbol) - 1], symbol.sprite.name);
             }
+            Func<IEnumerable<CashCoveProto.SymbolInfo>, string> cells = list => string.Join(" ", list.Select(c => c.posX + "," + c.posY));
+            string[] ways = reply.iLineBolck.Where(c => c.posX == 0 && c.Symbol != "11").Select(c => c.Symbol).Distinct()
+                .Select(s => Enumerable.Range(0, 5).Select(reel => reply.iLineBolck.Where(c => c.posX == reel && (c.Symbol == s || c.Symbol == "11")).ToArray()).TakeWhile(c => c.Any()).ToArray())
+                .Where(run => run.Length >= 3).Select(run => cells(run.SelectMany(c => c))).ToArray();
+            Assert.NotEmpty(ways);
+            Assert.Equal(ways, reply.winPayLineInfo.Select(w => cells(w.symbolList)));
+            Assert.Equal((long)SlotClient.Call(root, "GetCurRoundWin", reply.winPayLineInfo, 1), reply.iTotalWinScore);
+            long balance = before - reply.iBet / 10 + reply.iTotalWinScore;
+            Text won = (Text)SlotClient.Get(root, "m_GameTextScp.m_GameTotalWinText");
+            Text chips = (Text)SlotClient.Get(root, "m_PlayerInfoScp.m_PlayerChipsText");
+            SlotClient.Play(() => won.text == reply.iTotalWinScore.GetThousandsSeparator() && chips.text == balance.GetThousandsSeparator());
+            Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
         }
     }
 

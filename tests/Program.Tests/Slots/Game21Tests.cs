@@ -11,12 +11,20 @@ public class Game21Tests
 {
     static readonly string[] Birds = Enum.GetNames(typeof(BirdsPartyProto.enSymbolType));
 
+    /// <summary>
+    /// A spin sets the board, and pays the groups that the root clears one at a time: four birds or
+    /// more alike (the side of level 1's board), joined side by side on the board as it stands, until
+    /// none is left; the win is shown and paid into the balance.
+    /// </summary>
     [Fact]
-    public void A_spin_reaches_the_server_and_its_reply_sets_the_board()
+    public void A_spin_reaches_the_server_and_its_reply_sets_the_board_and_pays_its_groups()
     {
         using (SlotClient client = new SlotClient("21"))
         {
+            // This seed draws a board whose groups clear in a cascade.
+            ((GameServer.Games.Slot)client.Server.World.Games.Get("21")).Draws = new System.Random(18);
             Component root = Board(out Image[] cells);
+            long before = client.Server.World.Accounts["player1"].Balance;
             BirdsPartyProto.SC_SUBS_GAME_START reply = null;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
             {
@@ -27,10 +35,44 @@ public class Game21Tests
             client.Until(() => reply != null);
 
             Assert.True((int)client.Sent(1).Single()["iBet"] > 0);
-            foreach (BirdsPartyProto.SymbolInfo bird in reply.allSymbol)
+            // The birds past the side of a column fall in as those below clear.
+            foreach (BirdsPartyProto.SymbolInfo bird in reply.allSymbol.Where(b => b.posy < 4))
             {
                 Assert.Equal(Birds[bird.symbol - 1], cells[6 * bird.posx + bird.posy].sprite.name);
             }
+            List<int>[] columns = Enumerable.Range(0, 4).Select(x => reply.allSymbol.Where(b => b.posx == x).OrderBy(b => b.posy).Select(b => b.symbol).ToList()).ToArray();
+            // The cells joined side by side to the first, among those that the test takes.
+            Func<int[], Func<int, int, bool>, int> joined = (first, takes) =>
+            {
+                List<int[]> group = new List<int[]> { first };
+                for (int i = 0; i < group.Count; i++)
+                {
+                    group.AddRange(new[] { (1, 0), (-1, 0), (0, 1), (0, -1) }.Select(d => new[] { group[i][0] + d.Item1, group[i][1] + d.Item2 })
+                        .Where(c => c.All(v => v >= 0 && v < 4) && takes(c[0], c[1]) && !group.Any(g => g.SequenceEqual(c))).ToArray());
+                }
+                return group.Count;
+            };
+            Assert.NotEmpty(reply.delInfo);
+            foreach (BirdsPartyProto.DelSymbolList group in reply.delInfo)
+            {
+                Assert.True(group.allPoint.Length >= 4);
+                Assert.All(group.allPoint, c => Assert.Equal(group.allPoint[0].symbol, columns[c.posx][c.posy]));
+                Assert.Equal(group.allPoint.Length, joined(new[] { group.allPoint[0].posx, group.allPoint[0].posy }, (x, y) => group.allPoint.Any(c => c.posx == x && c.posy == y)));
+                foreach (BirdsPartyProto.SymbolInfo c in group.allPoint.OrderByDescending(c => c.posy))
+                {
+                    columns[c.posx].RemoveAt(c.posy);
+                }
+            }
+            Assert.All(Enumerable.Range(0, 16), i => Assert.True(columns[i / 4][i % 4] > 5 || joined(new[] { i / 4, i % 4 }, (x, y) => columns[x][y] == columns[i / 4][i % 4]) < 4));
+            Assert.Equal(reply.delInfo.Sum(g => g.winScore), reply.iTotalWinScore);
+            long balance = before - reply.iBet + reply.iTotalWinScore;
+            Text won = (Text)SlotClient.Get(root, "m_UIScp.m_WinText");
+            Text chips = (Text)SlotClient.Get(root, "m_PlayerInfoScp.m_PlayerChipsText");
+            SlotClient.Play(() => won.text == "WIN " + reply.iTotalWinScore.GetThousandsSeparator() && chips.text == balance.GetThousandsSeparator());
+            // The root has cleared the same cells.
+            Func<IEnumerable<List<int>>, string> board = c => string.Join("/", c.Select(column => string.Join("", column.Take(4))));
+            Assert.Equal(board(columns), board((List<int>[])SlotClient.Get(root, "m_MidSpriteScp._curShowDataCache")));
+            Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
         }
     }
 
@@ -92,8 +134,8 @@ public class Game21Tests
         SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScp", Animations());
         SlotClient.Set(root, "m_MidSpriteScp.m_SpriteFrameAniScpV", Animations());
         SlotClient.Set(root, "m_MidSpriteScp.m_SpriteRes", SlotClient.Sprites(Birds));
-        // The leaves' frames, by their tree's colour.
-        foreach (string tree in new[] { "m_FrameAniTreeGreen", "m_FrameAniTreeYellow", "m_FrameAniTreeBlue" })
+        // The leaves' frames, by their tree's colour, and those of a bird cleared, bursting and shown at the side.
+        foreach (string tree in new[] { "m_FrameAniTreeGreen", "m_FrameAniTreeYellow", "m_FrameAniTreeBlue", "m_FrameAniEliminateSpts", "m_FrameAniExplosionSpts", "m_FrameAniRightWin" })
         {
             SlotClient.Set(root, "m_MidSpriteScp." + tree, SlotClient.Sprites(tree + "0", tree + "1").ToList());
         }

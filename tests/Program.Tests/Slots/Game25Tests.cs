@@ -10,12 +10,20 @@ public class Game25Tests
 {
     static readonly string[] Gems = Enumerable.Range(1, 8).Select(i => "gem" + i).ToArray();
 
+    /// <summary>
+    /// A spin and its stop reach the server and the reels stop on the reply, which pays its lines: each
+    /// of the root's lines showing three alike pays the gem's odds, as the root holds them, times the
+    /// bet; the win is shown and paid into the balance.
+    /// </summary>
     [Fact]
-    public void A_spin_and_its_stop_reach_the_server_and_the_reels_stop_on_the_reply()
+    public void A_spin_and_its_stop_reach_the_server_and_the_reels_stop_on_the_reply_which_pays_its_lines()
     {
         using (SlotClient client = new SlotClient("25"))
         {
+            // This seed draws three alike along a diagonal.
+            ((GameServer.Games.Slot)client.Server.World.Games.Get("25")).Draws = new System.Random(8);
             UIGame25Root root = Machine();
+            long before = client.Server.World.Accounts["player1"].Balance;
             NostrumProto.SC_SUBS_GAME_START reply = null;
             bool stopped = false;
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
@@ -27,13 +35,24 @@ public class Game25Tests
                 }
             });
             Button screen = (Button)SlotClient.Get(root, "fullScrBtn");
-            GameObject spin = ((Component)SlotClient.Get(root, "btnSpin")).gameObject;
+            Text money = (Text)SlotClient.Get(root, "myMoney");
 
             screen.onClick.Invoke();
             client.Until(() => reply != null);
             screen.onClick.Invoke();
             client.Until(() => stopped);
-            SlotClient.Play(() => spin.activeSelf);
+            NostrumProto.LineBase[] lines = (NostrumProto.LineBase[])SlotClient.Get(root, "winLine");
+            SuperDragonProto.GameOddsUnit[] odds = (SuperDragonProto.GameOddsUnit[])SlotClient.Get(root, "oddUnit");
+            string[] alike = lines.Select(l => l.lineDetail.Select(p => reply.iLineBolck[p.Column].Symbol[p.reel]).ToArray()).Select((gems, i) => (line: lines[i].lineNum, gems))
+                .Where(l => l.gems.Distinct().Count() == 1).Select(l => l.line + ":" + odds.Single(o => o.type == l.gems[0]).odds * reply.iBet / 10).ToArray();
+            Assert.NotEmpty(alike);
+            Assert.Equal(alike, reply.winPayLineInfo.Select(w => w.iLineNum + ":" + w.winScore));
+            long win = reply.winPayLineInfo.Sum(w => w.winScore) * (int)reply.multipleType;
+            Assert.Equal(win, reply.iTotalWinScore);
+            long balance = before - reply.iBet / 10 + win;
+            SlotClient.Play(() => money.text == balance.GetThousandsSeparator());
+            Assert.Equal(win.GetThousandsSeparator(), ((Transform)SlotClient.Get(root, "winText")).Find("TextCoin").GetComponent<Text>().text);
+            Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
 
             Assert.True((int)client.Sent(1).Single()["iBet"] > 0);
             Assert.Single(client.Sent((int)NostrumProto.command.SUBS_HOLD_REEL));
@@ -94,6 +113,29 @@ public class Game25Tests
         {
             new GameObject("Text").AddComponent<Text>().transform.SetParent(coin.transform, false);
         }
+        // The win's board: nine cells, each a gem's frames in a box, and the multiplier gem; the banner's title and coins.
+        foreach (string board in new[] { "winRewardTrs", "winRewardTrsS" })
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                GameObject cell = new GameObject("cell" + i);
+                cell.AddComponent<Image>();
+                cell.transform.SetParent((Transform)SlotClient.Get(root, board), false);
+                foreach (string part in new[] { "Img", "ImgBox", "Image" })
+                {
+                    GameObject image = new GameObject(part);
+                    image.transform.SetParent(cell.transform, false);
+                    image.AddComponent<Image>().gameObject.AddComponent<UISpriteAnimation>();
+                }
+            }
+        }
+        foreach (string banner in new[] { "winText", "winTextS" })
+        {
+            Transform title = (Transform)SlotClient.Get(root, banner);
+            new GameObject("ImageTitle").AddComponent<Image>().transform.SetParent(title, false);
+            new GameObject("TextCoin").AddComponent<Text>().transform.SetParent(title, false);
+        }
+        root.mAllSmallImage = SlotClient.Sprites(Enumerable.Range(0, 64).Select(i => "small" + i).ToArray());
         root.m_BothScrollIcon = SlotClient.Sprites(Gems);
         // The wheel's six multipliers, each on its gem.
         root.m_Gem = root.m_Multiple = SlotClient.Sprites("x1", "x2", "x3", "x5", "x10", "x20");
