@@ -8,7 +8,8 @@ namespace GameServer.Games
 {
 	/// <summary>
 	/// Sub-commands: 1 hand cards, 2 notice bet, 3 play or pass, 4 result, 5 start, 7 back to the
-	/// lobby, 8 stand up, 11 cancel autoplay. A round starts when a player sits at an idle table.
+	/// lobby, 8 stand up (both at once between rounds, else at the round's end), 9 room list,
+	/// 11 cancel autoplay. A round starts when a player sits at an idle table.
 	/// The house leads its lowest single, beats a single with its lowest higher one, else passes.
 	/// </summary>
 	public sealed class Game14 : Game
@@ -30,6 +31,8 @@ namespace GameServer.Games
 
 		readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
 		readonly HashSet<Session> house = new HashSet<Session>();
+		/// <summary>The seats that asked, during a round, to go back to the lobby or to stand up at its end.</summary>
+		readonly HashSet<Session> willLobby = new HashSet<Session>(), willStandUp = new HashSet<Session>();
 		int nextUniqueId = 1;
 
 		public Game14() : base("14")
@@ -52,6 +55,22 @@ namespace GameServer.Games
 				}
 				StartRound(world, session.RoomId);
 			}
+		}
+
+		/// <summary>The room list (game message 9): each room's stake and, chair by chair, the icon and name of who sits there (icon -1 when empty).</summary>
+		public override void QueryRoomList(World world, Session session, int roomType)
+		{
+			SC_SUBS_QUERY_ROOMLIST list = new SC_SUBS_QUERY_ROOMLIST { roomType = roomType, willShowMessage = "" };
+			list.roomList = RoomIds.Select(r =>
+			{
+				Session[] chairs = Enumerable.Range(0, MaxMembers).Select(c => world.InRoom(Id, r).FirstOrDefault(s => s.Chair == c)).ToArray();
+				return new RoomUnit
+				{
+					roomId = int.Parse(r), blind = Stake, playerCount = chairs.Count(s => s != null),
+					playerIcon = chairs.Select(s => s == null ? -1 : int.Parse(s.Account.Icon)).ToArray(), playerName = chairs.Select(s => s == null ? "" : s.Account.NickName).ToArray(),
+				};
+			}).ToArray();
+			Reply(session, (int)command.SUBS_QUERY_ROOMLISTS, list);
 		}
 
 		/// <summary>Orders cards as the client does: rank 3 lowest up to A and 2 (server rank 1 and 2), then suit (server suits 0, 2, 1, 3).</summary>
@@ -136,9 +155,28 @@ namespace GameServer.Games
 					return true;
 				case 7:
 					Reply(session, 7, new SC_SUBS_WILL_LOBBY { logicSeq = session.NextLogicSeq() });
+					if (round != null && round.Seats.Contains(session))
+					{
+						willStandUp.Remove(session);
+						willLobby.Add(session);
+					}
+					else
+					{
+						Leave(world, session);
+					}
 					return true;
 				case 8:
-					Reply(session, 8, new SC_SUBS_WILL_STANDUP { iCharId = session.Chair, willStandUp = true, logicSeq = session.NextLogicSeq() });
+					bool inRound = round != null && round.Seats.Contains(session);
+					Reply(session, 8, new SC_SUBS_WILL_STANDUP { iCharId = session.Chair, willStandUp = inRound, logicSeq = session.NextLogicSeq() });
+					if (inRound)
+					{
+						willLobby.Remove(session);
+						willStandUp.Add(session);
+					}
+					else if (session.Chair >= 0)
+					{
+						StandUp(world, session);
+					}
 					return true;
 				case 11:
 					Reply(session, 11, new SC_SUBS_CANCEL_AUTOPLAY { chairId = session.Chair, logicSeq = session.NextLogicSeq() });
@@ -211,6 +249,17 @@ namespace GameServer.Games
 				});
 			}
 			rounds.Remove(roomId);
+			foreach (Session seat in round.Seats)
+			{
+				if (willLobby.Remove(seat))
+				{
+					Leave(world, seat);
+				}
+				else if (willStandUp.Remove(seat))
+				{
+					StandUp(world, seat);
+				}
+			}
 		}
 
 		/// <summary>The room's state: the stake and, chair by chair, who sits and plays.</summary>

@@ -8,15 +8,18 @@ namespace GameServer.Games
 {
 	/// <summary>
 	/// A round starts when a player sits at an idle table (and again each second while players
-	/// sit and no round runs). Each step deals cards (to the hand or to the table), then every
-	/// seat still in bets in chair order until the bets are level; after the last step the pot
-	/// goes to the first seat still in. A fold that leaves one seat ends the round at once.
+	/// sit and no round runs, once the client has shown the last result). Each step deals cards
+	/// (to the hand or to the table), then every seat still in bets in chair order until the bets
+	/// are level; after the last step the pot goes to the first seat still in. A fold that leaves
+	/// one seat ends the round at once.
 	/// Sub-commands: 1 hand cards, 2 public cards, 3 notice bet, 4 bet, 5 result, 7 start,
 	/// 12 pot list, 14 add chips; the client sends 4 (bet), 6 (buy jackpot), 14 (add chips).
 	/// </summary>
 	public abstract class PokerTable : Game
 	{
 		protected const int SmallBlind = 50;
+		/// <summary>The client shows a result's hands, then each pot, then its end, each step this many seconds after the last.</summary>
+		const int ResultStepSeconds = 4;
 
 		/// <summary>One step of a round: cards dealt to each hand and to the table, then a betting round.</summary>
 		protected struct Step
@@ -43,6 +46,8 @@ namespace GameServer.Games
 		/// <summary>The chips each seated player brought to the table.</summary>
 		protected readonly Dictionary<Session, long> Stacks = new Dictionary<Session, long>();
 		readonly Dictionary<string, Round> rounds = new Dictionary<string, Round>();
+		/// <summary>When the client has shown each room's last result, and the next round may be dealt.</summary>
+		readonly Dictionary<string, DateTime> resultShown = new Dictionary<string, DateTime>();
 		int nextUniqueId = 1;
 
 		protected PokerTable(string id) : base(id)
@@ -162,7 +167,8 @@ namespace GameServer.Games
 
 		void StartRound(World world, string roomId)
 		{
-			if (rounds.ContainsKey(roomId))
+			DateTime shown;
+			if (rounds.ContainsKey(roomId) || resultShown.TryGetValue(roomId, out shown) && DateTime.UtcNow < shown)
 			{
 				return;
 			}
@@ -333,6 +339,8 @@ namespace GameServer.Games
 			}).ToArray();
 			PotCmpRes pot = new PotCmpRes { CmpPlayerList = players.Where(p => p.CharId == winner.Chair).ToArray(), WinnerList = new[] { winner.Chair }, ShowKeyCard = new int[0], winNoticeType = 1 };
 			ToRoomInStep(world, roomId, 5, m => new SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = players, AllJackpotWinRes = new JackpotRes[0], logicSeq = m.NextLogicSeq() });
+			// The hands now, the one pot a step later, the end a step after that.
+			resultShown[roomId] = DateTime.UtcNow.AddSeconds(ResultStepSeconds * 2);
 			foreach (Session seat in round.Seats)
 			{
 				AddHistory(seat, new GameHistory

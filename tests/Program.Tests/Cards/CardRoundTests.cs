@@ -3,6 +3,7 @@ using com.CalriTia.StateMachine;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -16,12 +17,12 @@ public class CardRoundTests
     static readonly string[] TurnButtons = { "BetButton", "CheckButton", "CallButton", "FoldButton", "AllInButton", "RaiseButton" };
 
     /// <summary>
-    /// Sits the player in chair 0 through the take-coin page, then, at each turn that the server
-    /// gives it, waits for the turn bar to open and checks (or calls) there, until the round is
-    /// kept in the history; returns what observe read at each turn. play, when given, acts at
-    /// each turn (by its index) in place of the check.
+    /// Sits the player in the chair asked for (0 unless given) through the take-coin page, then,
+    /// at each turn that the server gives it, waits for the turn bar to open and checks (or calls)
+    /// there, until the round is kept in the history; returns what observe read at each turn.
+    /// play, when given, acts at each turn (by its index) in place of the check.
     /// </summary>
-    static List<int> CheckEveryTurn(CardTable table, MonoBehaviour turnBar, Func<int> observe, Action<int, Component[]> play = null)
+    static List<int> CheckEveryTurn(CardTable table, MonoBehaviour turnBar, Func<int> observe, Action<int, Component[]> play = null, int chair = 0)
     {
         Component[] items = CardTable.Field<Component[]>(turnBar, "mTurnOperTapArray");
         for (int i = 0; i < TurnButtons.Length; i++)
@@ -33,7 +34,7 @@ public class CardRoundTests
         UITakeCoinPage take = CardTable.Build<UITakeCoinPage>(1, new string[0]);
         Frames.Run(2);
         long coin = LoginManager.GetInstance().GetAccountBaseInfo().coin;
-        take.OpenTakeCoinPage(coin, 1000, coin / 4, table.GameId, "1", UITakeCoinPage.OPENTYPE_SITDOWN, 0, true);
+        take.OpenTakeCoinPage(coin, 1000, coin / 4, table.GameId, "1", UITakeCoinPage.OPENTYPE_SITDOWN, chair, true);
         CardTable.Click(take, "mBuyBtn");
         List<int> seen = new List<int>();
         while (!table.Account.History.ContainsKey(table.GameId))
@@ -56,8 +57,9 @@ public class CardRoundTests
     }
 
     /// <summary>
-    /// The Texas round: the player raises before the flop through the confirm page (opening it
-    /// tells the server, GM 4/11), checks on the flop and the turn and folds on the river; then
+    /// The Texas round, at the chair asked for: the player raises before the flop through the
+    /// confirm page (opening it tells the server, GM 4/11), checks on the flop and the turn and
+    /// folds on the river; the result shows its pot before the next round is dealt; then
     /// buys the jackpot, adds chips and stands up, each reply shown on the table.
     /// </summary>
     [Fact]
@@ -66,6 +68,11 @@ public class CardRoundTests
         using (CardTable table = new CardTable("4"))
         {
             UIGame4Root root = CardTable.Build<UIGame4Root>(9, new[] { "SelectPoker", "jiantou", "Text", "ImageBig", "Poker0", "Poker1", "touxiang" });
+            // The chips a seat wins fly on the table, which holds them.
+            foreach (UIGame4GetChipsAnimation chips in root.GetComponentsInChildren<UIGame4GetChipsAnimation>(true))
+            {
+                CardTable.Set(chips, "mFather", root.transform);
+            }
             List<int> board = CheckEveryTurn(table, CardTable.Field<UIGame4TurnBar>(root, "mTurnBar"), () => CardTable.Field<List<int>>(root, "mPublicPokerList").Count, (turn, items) =>
             {
                 if (turn == 0)
@@ -80,8 +87,15 @@ public class CardRoundTests
                 {
                     Tap(items[turn == 3 ? 3 : 1]);
                 }
-            });
+            }, 3);
             Assert.Equal(new[] { 0, 3, 4, 5 }, board);
+            Assert.Equal(3, LobbyManager.GetInstance().GetMasterChairIDReal());
+            // The result shows its hands, then its pot, before the next round is dealt.
+            UIGameResultControl result = CardTable.Field<UIGameResultControl>(root, "mGameResultControl");
+            Text round = CardTable.Field<Text>(root, "mRoomUniqueId");
+            CardTable.Until(() => CardTable.Field<int>(result, "mStepIndex") == 1);
+            Assert.Equal("1", round.text);
+            CardTable.Until(() => round.text == "2");
             string[] bets = table.Server.Received.Where(m => m.Contains("\"subcmd\":4,")).Select(m => System.Text.RegularExpressions.Regex.Match(m, @"betType\\"":(\d+)").Groups[1].Value).ToArray();
             Assert.Equal(new[] { "8", "2", "2", "1" }, bets);
 
@@ -246,6 +260,11 @@ public class CardRoundTests
         }
     }
 
+    /// <summary>
+    /// The Big Two round against the house: the player plays, passes and asks to stand up, and
+    /// is stood up at the round's end, the table's chips following the round; then back to the
+    /// lobby, where the room page lists the rooms with who sits there, finds one and enters it.
+    /// </summary>
     [Fact]
     public void Big_two_round_is_played_against_the_house_to_its_end_and_its_play_and_passes_reach_the_server()
     {
@@ -262,6 +281,13 @@ public class CardRoundTests
                 CardTable.Set(data, "cardNormal" + layout, CardTable.Field<Transform>(hand, "cardNormal" + layout));
                 CardTable.Set(data, "groupCard" + layout, CardTable.Field<Transform>(hand, "groupCard" + layout));
                 CardTable.Set(data, "groupBtn" + layout, CardTable.Field<Button>(hand, "group" + layout));
+            }
+            // A seat's chair number sits in a frame of its own, which the seat shows and hides.
+            foreach (Game14.UIGame14Player seat in root.mGame14PlayerArray.Concat(root.mGame14PlayerArrayS))
+            {
+                Transform frame = new GameObject("SitTable").transform;
+                frame.SetParent(seat.transform, false);
+                CardTable.Field<Image>(seat, "sitTableNum").transform.SetParent(frame, false);
             }
             root.gameObject.SetActive(true);
             Frames.Run(2);
@@ -288,13 +314,25 @@ public class CardRoundTests
             Assert.Equal(2, table.Sent(3));
             Assert.True(CardTable.Field<Button>(hand, "pass").enabled);
 
-            // Passing on, the house goes out with its last single: the round is kept, and the history page lists it.
+            // Standing up in the round: the server answers that the player will stand up at its end.
+            before = me.LogicSeq;
+            CardTable.Click(root, "standUpBtn");
+            CardTable.Until(() => CardTable.Field<Button>(root, "standUpBtn").transform.Find("Image1").gameObject.activeSelf && answered(before + 1));
+            Assert.Equal(0, LobbyManager.GetInstance().GetMasterChairIDReal());
+
+            // Passing on, the house goes out with its last single: the round is kept, the player stood up,
+            // the table's chips (the player's and the house's) and the coin follow the round, and the history page lists it.
             while (!table.Account.History.ContainsKey("14"))
             {
                 before = me.LogicSeq;
                 CardTable.Click(hand, "pass");
                 CardTable.Until(() => table.Account.History.ContainsKey("14") || answered(before + 6));
             }
+            GameServer.Account house = table.Server.World.InRooms.First(s => s.Account.Id == "house1").Account;
+            Text houseChips = CardTable.Field<Text>(root.mGame14PlayerArray.First(p => p.mCurPosition == 1), "coin");
+            CardTable.Until(() => LobbyManager.GetInstance().GetMasterChairIDReal() < 0 && CardTable.Field<Text>(hand, "stakes").text == MoneyConvert.GetThousandsSeparator(table.Account.Balance)
+                && houseChips.text == MoneyConvert.GetThousandsSeparator(house.Balance) && LoginManager.GetInstance().GetAccountBaseInfo().coin == table.Account.Balance);
+            Assert.True(table.Account.Balance < table.Server.World.StartBalance);
             UIGame14HistoryPage history = CardTable.Prepare<UIGame14HistoryPage>(4, parts.Append("TextBet").ToArray());
             foreach (UIGame14HistoryPageItem item in CardTable.Field<UIGame14HistoryPageItem[]>(history, "mHistoryPageItemArray").Concat(CardTable.Field<UIGame14HistoryPageItem[]>(history, "mHistoryPageItemArrayS")))
             {
@@ -308,18 +346,29 @@ public class CardRoundTests
             history.OpenHistoryPage();
             CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
 
-            // Cancel autoplay, stand up after the round and back to the lobby after it: each reaches the server, the first two replies shown.
+            // Cancel autoplay, then back to the lobby between rounds: the server takes the player out of the room at once.
             GameObject hosting = CardTable.Field<GameObject>(root, "hosting");
             hosting.SetActive(true);
             CardTable.Click(root, "trusteeshipBtn");
             CardTable.Until(() => !hosting.activeSelf);
-            CardTable.Click(root, "standUpBtn");
-            CardTable.Until(() => CardTable.Field<Button>(root, "standUpBtn").transform.Find("Image1").gameObject.activeSelf);
             UIGame14Options options = CardTable.Build<UIGame14Options>(1, new string[0]);
             UIMessageBoxPage box = LobbyWorld.Box();
             CardTable.Click(options, "mBackToRoomButton");
             CardTable.Click(box, "mOkButton");
-            CardTable.Until(() => table.Sent(7) == 1);
+            CardTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome" && SceneManager.GetActiveScene().name == "Lobby" && LoginManager.GetInstance().GetAccountBaseInfo().coin == table.Account.Balance);
+            Assert.Equal(1, table.Sent(7));
+            Assert.Null(me.RoomId);
+
+            // The room page lists the rooms (GM 14/9), the house still seated in the first; a search keeps the room asked for, and its row enters it.
+            UIBig2RoomPage rooms = CardTable.Build<UIBig2RoomPage>(4, new[] { "Image", "Text", "Icon", "People", "People/Text", "People/Image" });
+            rooms.OpenRoomPage("14", 0);
+            Func<string[]> rows = () => rooms.mItemCache.Where(item => item.gameObject.activeSelf).Select(item => item.name).OrderBy(name => name).ToArray();
+            CardTable.Until(() => rows().SequenceEqual(new[] { "1", "2", "3" }));
+            Assert.Equal("house", rooms.mItemCache.First(item => item.name == "1").transform.Find("mTableMemberCount1/People/Text").GetComponent<Text>().text);
+            CardTable.Field<InputField>(rooms, "mSearchInputField").text = "2";
+            CardTable.Until(() => rows().SequenceEqual(new[] { "2" }));
+            CardTable.Click(rooms.mItemCache.First(item => item.name == "2"), "mRoomPageItemButton");
+            CardTable.Until(() => me.RoomId == "2" && CStateMachine.GetCurrentState() == CStateGame.s_stateName);
         }
     }
 }
