@@ -2,8 +2,8 @@
 /// Text keys of the language_domino table. Each value is the mID of its row, so a value
 /// once given stays fixed. LocManager.GetText(enLanguage_Domino) reads the row in the
 /// chosen language.
-/// KEY_NONE (0) names no row. The four card types stay last and together, from Allblue to
-/// Allside, because LobbyManager accepts a card type only within that range.
+/// KEY_NONE (0) names no row. The four card types stay together, from Allblue to Allside,
+/// because LobbyManager accepts a card type only within that range.
 /// </summary>
 public enum enLanguage_Domino
 {
@@ -55,4 +55,6 @@ public enum enLanguage_Domino
     KEY_DOmINO_Allred = 45,
     KEY_DOmINO_Onecolor = 46,
     KEY_DOmINO_Allside = 47,
+    KEY_GAME5_MOVEHISTORY_WIN_POT = 74,
+    KEY_GAME5_MOVEHISTORY_WIN_LASTPOT = 75,
 }

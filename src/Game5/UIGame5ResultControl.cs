@@ -86,7 +86,7 @@ namespace Game5
                         ProcessJackpotWin();
                         if (OnSetFinalJetton != null)
                         {
-                            OnSetFinalJetton.DynamicInvoke(mResultData.AllPlayerCmpRes);
+                            OnSetFinalJetton(mResultData.AllPlayerCmpRes);
                         }
                     }
                     mIsDoTing = false;
@@ -125,7 +125,7 @@ namespace Game5
             {
                 if (OnSetFinalJetton != null)
                 {
-                    OnSetFinalJetton.DynamicInvoke(mResultData.AllPlayerCmpRes);
+                    OnSetFinalJetton(mResultData.AllPlayerCmpRes);
                 }
             }
             mIsDoTing = false;

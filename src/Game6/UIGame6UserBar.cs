@@ -240,7 +240,7 @@ namespace Game6
                 mCashText.gameObject.SetActive(curState != UIGame6Root.GameState.Watcher);
 
             }
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_BET);
         }
 
 
@@ -260,7 +260,7 @@ namespace Game6
 
         public void ShowBFButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_BET);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_BET);
             ShowBetFoldButton(false, true, true, IsShowFold);
 
             ChangeBetButtonEvent(true);
@@ -271,7 +271,7 @@ namespace Game6
         /// </summary>
         public void ShowSaveButton()
         {
-            mBetButton.GetComponentInChildren<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_SAVE);
+            mBetButton.GetComponentInChildren<Text>(true).text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_SAVE);
             ShowBetFoldButton(false, false, true, false);
 
             ChangeBetButtonEvent(false);
@@ -331,16 +331,16 @@ namespace Game6
             if (isHide)
             {
                 Color tempC = mBetButton.GetComponent<Image>().color;
-                Color tempC1 = mBetButton.GetComponentInChildren<Text>().color;
+                Color tempC1 = mBetButton.GetComponentInChildren<Text>(true).color;
 
                 mBetButton.GetComponent<Image>().color = new Color(tempC.r, tempC.g, tempC.b, 0.5f);
-                mBetButton.GetComponentInChildren<Text>().color = new Color(tempC1.r, tempC1.g, tempC1.b, 0.5f);
+                mBetButton.GetComponentInChildren<Text>(true).color = new Color(tempC1.r, tempC1.g, tempC1.b, 0.5f);
 
                 tempC = mFoldButton.GetComponent<Image>().color;
-                tempC1 = mFoldButton.GetComponentInChildren<Text>().color;
+                tempC1 = mFoldButton.GetComponentInChildren<Text>(true).color;
 
                 mFoldButton.GetComponent<Image>().color = new Color(tempC.r, tempC.g, tempC.b, 0.5f);
-                mFoldButton.GetComponentInChildren<Text>().color = new Color(tempC1.r, tempC1.g, tempC1.b, 0.5f);
+                mFoldButton.GetComponentInChildren<Text>(true).color = new Color(tempC1.r, tempC1.g, tempC1.b, 0.5f);
             }
             else
             {
@@ -354,16 +354,16 @@ namespace Game6
                     mFoldButton.onClick.AddListener(HandleFlodEvent);
                 }
                 Color tempC = mBetButton.GetComponent<Image>().color;
-                Color tempC1 = mBetButton.GetComponentInChildren<Text>().color;
+                Color tempC1 = mBetButton.GetComponentInChildren<Text>(true).color;
                 // Alpha 1 marks an active button, 0.5 an inactive one.
                 mBetButton.GetComponent<Image>().color = new Color(tempC.r, tempC.g, tempC.b, isShowBetBtn ? 1 : 0.5f);
-                mBetButton.GetComponentInChildren<Text>().color = new Color(tempC1.r, tempC1.g, tempC1.b, isShowBetBtn ? 1 : 0.5f);
+                mBetButton.GetComponentInChildren<Text>(true).color = new Color(tempC1.r, tempC1.g, tempC1.b, isShowBetBtn ? 1 : 0.5f);
 
                 tempC = mFoldButton.GetComponent<Image>().color;
-                tempC1 = mFoldButton.GetComponentInChildren<Text>().color;
+                tempC1 = mFoldButton.GetComponentInChildren<Text>(true).color;
 
                 mFoldButton.GetComponent<Image>().color = new Color(tempC.r, tempC.g, tempC.b, isShowFoldBtn ? 1 : 0.5f);
-                mFoldButton.GetComponentInChildren<Text>().color = new Color(tempC1.r, tempC1.g, tempC1.b, isShowFoldBtn ? 1 : 0.5f);
+                mFoldButton.GetComponentInChildren<Text>(true).color = new Color(tempC1.r, tempC1.g, tempC1.b, isShowFoldBtn ? 1 : 0.5f);
             }
             #endregion
         }

@@ -109,10 +109,16 @@ public class CardRoundTests
     static readonly string[] DominoParts = { "SelectPoker", "jiantou", "Text", "Image", "touxiang", "PokerUp", "PokerDown", "Card", "Root", "bkg", "FrontLine", "ChipsCount", "TableImage5", "Chips", "Chips (1)", "Chips (2)", "Chips (3)", "Chips (4)", "Chips (5)", "Chips (6)", "Chips (7)" };
 
     [Fact]
-    public void Domino_round_is_dealt_to_the_table_and_listed_in_the_history_and_its_checks_last_tile_stand_up_and_leave_reach_the_server()
+    public void Domino_rounds_are_dealt_to_the_table_with_a_second_player_settled_and_listed_in_the_history_and_its_checks_last_tile_stand_up_and_leave_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
         {
+            // A second player, seated by the server without a client (as its house seats are) and played from here.
+            GameServer.World world = table.Server.World;
+            GameServer.Games.Game game = world.Games.Get("5");
+            GameServer.Session other = new GameServer.Session(null) { Account = new GameServer.Account { Id = "other", NickName = "other", Balance = world.StartBalance } };
+            Func<int> rounds = () => table.Account.History.TryGetValue("5", out List<string> kept) ? kept.Count : 0;
+
             UIGame5Root root = CardTable.Prepare<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8), ("mStartTf", 2), ("mEndTf", 2));
             // The first seat is the player's, named as the seat and its tiles read their names; its big tile is a drag card.
             Game5.UIGame5Player seat = CardTable.Field<Game5.UIGame5Player[]>(root, "mGame4PlayerArray")[0];
@@ -129,8 +135,19 @@ public class CardRoundTests
             Button bigTile = CardTable.Part<UIGame5DragCard>(1, new string[0]).gameObject.AddComponent<Button>();
             CardTable.Set(mine, "mBigCardGo", bigTile.gameObject);
             root.gameObject.SetActive(true);
-            List<int> hand = CheckEveryTurn(table, CardTable.Field<Game5.UIGame5TurnBar>(root, "mTurnBar"), () => CardTable.Field<List<int>>(mine, "mHandCardFromServer").Count, (turn, items) =>
+            Game5.UIGame5TurnBar turnBar = CardTable.Field<Game5.UIGame5TurnBar>(root, "mTurnBar");
+            Func<int> tiles = () => CardTable.Field<List<int>>(mine, "mHandCardFromServer").Count;
+            List<int> hand = CheckEveryTurn(table, turnBar, tiles, (turn, items) =>
             {
+                if (turn == 0)
+                {
+                    // The second player sits once the player's first round is dealt, and plays from the next round on.
+                    lock (world)
+                    {
+                        game.Enter(world, other, "1", 0);
+                        game.SitDown(world, other, game.MinGold * 10);
+                    }
+                }
                 if (turn == 1)
                 {
                     // The fourth tile is revealed to the player alone; a double tap on it shows it to the table (GM 5/16), and the reply throws it on the table.
@@ -143,11 +160,42 @@ public class CardRoundTests
                 }
                 Tap(items[items[1].gameObject.activeSelf ? 1 : 2]);
             });
-            Assert.Equal(new[] { 3, 4 }, hand);
+            // The next two rounds, with the second player: the player checks (or calls) at its turns, the second player after it, and its
+            // call settles the round. The result's showing is let start (3.5 s on, in long frames) before the server deals the next
+            // round, whose start ends it with the two players' final chips; after the third round the second player stands up.
+            Transform bar = CardTable.Field<Image>(turnBar, "mTurnRootImage").transform;
+            Component[] turn = CardTable.Field<Component[]>(turnBar, "mTurnOperTapArray");
+            Game5.UIGame5ResultControl result = CardTable.Field<Game5.UIGame5ResultControl>(root, "mGameResultControl");
+            Assert.True(Frames.Until(() =>
+            {
+                if (bar.localPosition.y == 0)
+                {
+                    hand.Add(tiles());
+                    int sent = table.Sent(4);
+                    Tap(turn[turn[1].gameObject.activeSelf ? 1 : 2]);
+                    CardTable.Until(() => table.Sent(4) > sent);
+                }
+                lock (world)
+                {
+                    int kept = rounds();
+                    game.Message(world, other, 4, "{\"betType\":4}");
+                    for (int frame = 0; frame < 20 && rounds() > kept && !CardTable.Field<bool>(result, "mIsDoTing"); frame++)
+                    {
+                        Frames.Run(1, 0.25f);
+                    }
+                    if (rounds() == 3 && other.Chair >= 0)
+                    {
+                        game.StandUp(world, other);
+                    }
+                }
+                return rounds() == 3;
+            }, 60));
+            Assert.Equal(new[] { 3, 4, 3, 4, 3, 4 }, hand);
+            Assert.All(table.Account.History["5"].Skip(1), round => Assert.Contains("\"name\":\"other\"", round));
 
             Game5.UIGame5HistoryPage history = CardTable.Build<Game5.UIGame5HistoryPage>(10, new[] { "Text" });
             history.OpenHistoryPage();
-            CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 1);
+            CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 3);
 
             // Standing up, then leaving, through the back page: the stand-up reply slides the page away, the leave's takes the client to the lobby.
             Game5.UIGame5BackPage back = CardTable.Build<Game5.UIGame5BackPage>(1, new string[0]);
@@ -156,6 +204,10 @@ public class CardRoundTests
             back.OpenGame4BackPage();
             CardTable.Click(back, "mStandOprButton");
             CardTable.Until(() => LobbyManager.GetInstance().GetMasterChairIDReal() < 0 && slide.anchoredPosition.y == -888);
+            // With no one left seated, the last result is shown to its end (its 11.5 s taken in long frames): its pot is written in the
+            // move history as won by the player.
+            Frames.Run(30, 0.5f);
+            Assert.Contains(CardTable.Field<List<string>>(root, "moveHistory"), line => line.StartsWith(enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_LASTPOT + " player "));
             UIMessageBoxPage box = LobbyWorld.Box();
             CardTable.Click(back, "mBackToRoomButton");
             CardTable.Click(box, "mOkButton");
@@ -185,12 +237,15 @@ public class CardRoundTests
     }
 
     [Fact]
-    public void Seven_poker_round_is_bet_card_by_card_then_folded_saved_listed_and_left_and_its_coin_and_full_set_reach_the_server()
+    public void Seven_poker_round_is_bet_card_by_card_won_saved_and_paid_then_folded_listed_and_left_its_rooms_listed_and_its_coin_and_full_set_reach_the_server()
     {
         using (CardTable table = new CardTable("6"))
         {
+            // The shuffle is seeded: the first round's seven cards hold a full house (three 2s and two aces).
+            ((GameServer.Games.Game6)table.Server.World.Games.Get("6")).Cards = new System.Random(28);
             UIGame6Root root = CardTable.Build<UIGame6Root>(10, new[] { "Text" });
-            CardTable.Cells(CardTable.Field<GameObject>(CardTable.Field<Game6.UIGame6Chips>(root, "mGameChips"), "mJackPotRoot"), 10, "Mask");
+            Game6.UIGame6Chips chips = CardTable.Field<Game6.UIGame6Chips>(root, "mGameChips");
+            CardTable.Cells(CardTable.Field<GameObject>(chips, "mJackPotRoot"), 10, "Mask");
             Frames.Run(2);
             root.MyStart();
             Game6.UIGame6UserBar bar = CardTable.Field<Game6.UIGame6UserBar>(root, "mUserBar");
@@ -207,12 +262,25 @@ public class CardRoundTests
                 CardTable.Until(() => table.Sent(4) == bet);
             }
             Assert.Equal(new[] { 3, 4, 5, 6 }, hand);
-            CardTable.Until(() => table.Account.History.ContainsKey("6"));
+
+            // The full house is shown on its row of the pay table, 20 for one bet paying 80 for the four; the bet button turns into
+            // the save button, whose save adds the win to the credit and counts it up there; stop win starts the next round.
+            Text betText = betButton.GetComponentInChildren<Text>(true);
+            CardTable.Until(() => betText.text == LocManager.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_BUTTON_SAVE) && betButton.color.a == 1);
+            Text fullHouse = CardTable.Field<Text[]>(chips, "mJappyValueTexts")[(int)Game6.UIGame6Chips.enJoppyType.FullHouse];
+            Assert.Equal(("80", Color.red), (fullHouse.text, fullHouse.color));
+            long credit = root.mCurChipsCount;
+            Text creditText = CardTable.Field<Text>(chips, "mTFCrditText").GetComponentsInChildren<Text>()[1];
+            CardTable.Click(bar, "mBetButton");
+            CardTable.Until(() => table.Account.History.ContainsKey("6") && root.mCurChipsCount == credit + 80 && creditText.text == (credit + 80).ToString() && CardTable.Field<Button>(root, "mStopWinButoon").gameObject.activeSelf);
+            Assert.Contains("\"tipe\":\"FUL\"", table.Account.History["6"][0]);
+            CardTable.Click(root, "mStopWinButoon");
+            CardTable.Until(() => table.Sent(14) == 1 && betButton.color.a == 1 && root.CurCard.Length == 3);
 
             // Set full (as its edit page sends it), coin out and refresh: each reply shown on the table.
             root.SendFulText(3);
             CardTable.Until(() => CardTable.Field<int>(root, "CurFulVal") == 3);
-            long credit = root.mCurChipsCount;
+            credit = root.mCurChipsCount;
             CardTable.Click(bar, "mCoinInButton");
             CardTable.Until(() => root.mCurChipsCount == credit + 100);
             CardTable.Click(bar, "mCoinOutButton");
@@ -221,28 +289,34 @@ public class CardRoundTests
             CardTable.Click(bar, "mCashRefreshButton");
             CardTable.Until(() => root.mCurCashCount == table.Account.Balance);
 
-            // A round folded after one bet, then one saved: each is kept; the saved one's win count can be stopped.
+            // A round folded after one bet is kept, the history page listing both.
             CardTable.Until(() => betButton.color.a == 1);
             CardTable.Click(bar, "mBetButton");
             CardTable.Until(() => betButton.color.a == 1 && table.Sent(4) == 5);
             CardTable.Click(bar, "mFoldButton");
             CardTable.Until(() => table.Account.History["6"].Count == 2);
-            CardTable.Until(() => betButton.color.a == 1);
-            root.SendSave();
-            CardTable.Until(() => table.Account.History["6"].Count == 3 && CardTable.Field<Button>(root, "mStopWinButoon").gameObject.activeSelf);
-            CardTable.Click(root, "mStopWinButoon");
-            CardTable.Until(() => table.Sent(14) == 1);
-
             Game6.UIGame6HistoryPage history = CardTable.Build<Game6.UIGame6HistoryPage>(10, new string[0]);
             history.OpenHistoryPage(6, 1);
-            CardTable.Until(() => CardTable.Field<List<Game6.UIGame6HistoryPage.HistoryItem>>(history, "historyItemsLst")?.Count == 3);
+            CardTable.Until(() => CardTable.Field<List<Game6.UIGame6HistoryPage.HistoryItem>>(history, "historyItemsLst")?.Count == 2);
 
-            // Leaving after the confirmation: the credit goes back to the balance, and the client is back in the lobby with it.
+            // Leaving after the confirmation: the credit, with the win, goes back to the balance, and the client is back in the lobby with it.
             Game6.UIGame6TishiPage confirm = LobbyWorld.OnStack(Game6.UIGame6Config.S_GAME6_TISHIPAGE, CardTable.Build<Game6.UIGame6TishiPage>(1, new[] { "Text" }));
             CardTable.Click(root, "mExitButton");
             CardTable.Click(confirm, "mOkButton");
-            CardTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome" && LoginManager.GetInstance().GetAccountBaseInfo().coin == table.Account.Balance);
+            CardTable.Until(() => CStateMachine.GetCurrentState() == "CStateHome" && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Lobby" && LoginManager.GetInstance().GetAccountBaseInfo().coin == table.Account.Balance);
             Assert.Equal(1, table.SentCmd(32));
+            Assert.Equal(table.Server.World.StartBalance + 500 - 40 + 80 - 10, table.Account.Balance);
+
+            // The lobby's room page asks for the rooms (cmd 28, answered with game message 6/12) and shows a row for each.
+            UIRoomSevenPage rooms = CardTable.Prepare<UIRoomSevenPage>(3, new[] { "Text", "Image", "Text/IconSort", "Bkg" });
+            foreach (UIRoomSevenPageItem item in CardTable.Field<UIRoomSevenPageItem[]>(rooms, "mItemCatch"))
+            {
+                item.gameObject.AddComponent<Button>();
+            }
+            rooms.gameObject.SetActive(true);
+            Frames.Run(2);
+            rooms.OpenRoomPage("6");
+            CardTable.Until(() => CardTable.Field<UIRoomSevenPageItem[]>(rooms, "mItemCatch").Where(item => item.gameObject.activeSelf).Select(item => item.gameObject.name).OrderBy(name => name).SequenceEqual(table.Server.World.Games.Get("6").RoomIds));
         }
     }
 
