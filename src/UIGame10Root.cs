@@ -610,10 +610,24 @@ public class UIGame10Root : MonoBehaviour
                 if (gameStart.button != gameStart.playerIdList[i].charId)
                 {
                     Debug.Log("当前我拿上桌子的钱为" + gameStart.playerIdList[i].jetton);
+                    StartCoroutine(ShowStakesPage(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].jetton));
                 }
 
                 break;
             }
+        }
+    }
+
+    /// <summary>
+    /// Opens the stake page a second later, if the round is still betting by then; index is read
+    /// after the wait, so the page counts down from the time left.
+    /// </summary>
+    private IEnumerator ShowStakesPage(int chairId, long jetton)
+    {
+        yield return new WaitForSeconds(1);
+        if (gameState == AduQProto.enGameState.enGameState_bet)
+        {
+            curTableS[chairId].ShowStakes(minCoin, maxCoin, jetton, index);
         }
     }
 
@@ -1464,6 +1478,12 @@ public class UIGame10Root : MonoBehaviour
             UpdateSitBtn(true);
             isSite = true;
             curTableS[sitdownInfo.iChairID].InitPlayerHead(memberInfo, true);
+            // Sitting down into a round in progress joins its betting, the stake page a second later.
+            if (isPlay)
+            {
+                gameState = AduQProto.enGameState.enGameState_bet;
+                StartCoroutine(ShowStakesPage(sitdownInfo.iChairID, memberInfo.jetton));
+            }
         }
 
         if (!tablePeople.Contains(iChairID))

@@ -23,7 +23,6 @@ namespace GameServer
 		readonly TcpListener listener;
 		readonly List<string> received = new List<string>();
 		readonly CancellationTokenSource stopping = new CancellationTokenSource();
-		Timer clock;
 
 		/// <summary>Raised on the connection's thread for each message that arrives, before it is answered.</summary>
 		public event Action<string> MessageReceived;
@@ -43,7 +42,7 @@ namespace GameServer
 			listener.Start();
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			Task.Run(AcceptLoop);
-			clock = new Timer(_ => Tick(), null, 1000, 1000);
+			new Thread(Clock) { IsBackground = true }.Start();
 			return this;
 		}
 
@@ -78,7 +77,6 @@ namespace GameServer
 		public void Dispose()
 		{
 			stopping.Cancel();
-			clock?.Dispose();
 			listener.Stop();
 			Session[] all;
 			lock (World) all = World.Sessions.ToArray();
@@ -190,6 +188,18 @@ namespace GameServer
 				{
 					Console.WriteLine("cmd " + cmd + " failed: " + ex);
 				}
+			}
+		}
+
+		/// <summary>
+		/// Ticks a second after the last tick ended, on a thread of its own: a busy thread pool can
+		/// neither hold a tick back nor let missed ticks run together and cut a phase short.
+		/// </summary>
+		void Clock()
+		{
+			while (!stopping.Token.WaitHandle.WaitOne(1000))
+			{
+				Tick();
 			}
 		}
 

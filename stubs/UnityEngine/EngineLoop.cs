@@ -21,7 +21,6 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<KeyValuePair<Object, float>> delayedDestroy = new List<KeyValuePair<Object, float>>();
         internal static readonly List<Action> nextFrame = new List<Action>();
-        internal static bool resetting;
 
         public static bool QuitRequested { get { return Application.quitRequested; } }
 
@@ -78,13 +77,15 @@ namespace UnityEngine
                 Object[] list = pendingDestroy.ToArray();
                 pendingDestroy.Clear();
                 foreach (Object o in list) DestroyNow(o);
+                // The destroyed leave the lists once a pass, not one by one (which takes the square of their count).
+                behaviours.RemoveAll(mb => mb.destroyed);
+                gameObjects.RemoveAll(go => go.destroyed);
             }
         }
 
         public static void Reset()
         {
             // The destroyed are taken off the lists once a pass, not one by one (which takes the square of their count).
-            resetting = true;
             for (int pass = 0; pass < 5 && gameObjects.Count > 0; pass++)
             {
                 foreach (GameObject go in gameObjects.ToArray())
@@ -96,7 +97,6 @@ namespace UnityEngine
                 foreach (Component c in go.components) c.OnDestroyObject();
                 go.OnDestroyObject();
             }
-            resetting = false;
             gameObjects.Clear();
             behaviours.Clear();
             coroutines.Clear();
@@ -235,7 +235,6 @@ namespace UnityEngine
             mb.Deactivate();
             if (mb.awoken) Call(mb, "OnDestroy");
             mb.destroyed = true;
-            if (!resetting) behaviours.Remove(mb);
         }
     }
 }

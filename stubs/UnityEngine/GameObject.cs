@@ -145,12 +145,6 @@ namespace UnityEngine
             }
             return EngineLoop.gameObjects.FirstOrDefault(go => !go.destroyed && go.name == name && go.activeInHierarchy);
         }
-
-        internal override void OnDestroyObject()
-        {
-            base.OnDestroyObject();
-            if (!EngineLoop.resetting) EngineLoop.gameObjects.Remove(this);
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

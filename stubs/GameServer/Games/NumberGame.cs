@@ -249,7 +249,8 @@ namespace GameServer.Games
 			if (staked > 0 && row != null && row.History.periode == TableOf(roomId).Periode)
 			{
 				row.Ball = ball;
-				row.History.type = "WIN";
+				// A round the player came out of ahead is a win (its detail lists the winning bets), else it stays a bet (listing every bet).
+				row.History.type = won > staked ? "WIN" : "BET";
 				row.History.amount = won - staked;
 				row.History.finalJetton = session.Account.Balance;
 			}

@@ -24,6 +24,15 @@ public class BandarRoundTests
     static readonly string[] HistoryRow = new[] { "TextID/TextVoid" }.Concat(Enumerable.Range(1, 9).SelectMany(table =>
         new[] { "ImgHouse", "ImgSieve1/PokerUp", "ImgSieve1/PokerDown", "ImgSieve2/PokerUp", "ImgSieve2/PokerDown", "ImgPoker1", "ImgPoker2", "ImgPoker3", "Image3a", "TextMoney", "TextName", "TextNum", "TextVoid" }.Select(part => "Img66" + table + "/" + part))).ToArray();
 
+    /// <summary>Each game's buy and stake pages, by the paths the roots push and pop them under.</summary>
+    static readonly Dictionary<string, string[]> Pages = new Dictionary<string, string[]>
+    {
+        ["8"] = new[] { UGUITools.S_GAME8_UIBDDADUBUY, UGUITools.S_GAME8_UIBDDADUSTAKES },
+        ["9"] = new[] { UGUITools.S_GAME9_UIBDQBUY, UGUITools.S_GAME9_UIBDQSTAKES },
+        ["10"] = new[] { UGUITools.S_GAME10_UIBDBUY, UGUITools.S_GAME10_UIBDSTAKES },
+        ["11"] = new[] { UGUITools.S_GAME11_UIBDSKBUY, UGUITools.S_GAME11_UIBDSKSTAKES },
+    };
+
     static void Call(object target, string method)
     {
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
@@ -31,7 +40,8 @@ public class BandarRoundTests
 
     /// <summary>
     /// The game's root, its parts added, started as UILoadGameRoot starts it; the player sits with
-    /// 20000 through the buy page, the house banking at the last chair.
+    /// 20000 through the buy page (on the screen stack, as the seat pushes it; the buy closes it),
+    /// the house banking at the last chair.
     /// </summary>
     static dynamic Sit(BandarTable table, int seats, Type rootType, Type buyType, Action<MonoBehaviour> parts)
     {
@@ -39,7 +49,7 @@ public class BandarRoundTests
         dynamic root = BandarTable.Build(rootType, seats, Children);
         parts((MonoBehaviour)root);
         root.MyStart();
-        dynamic buy = BandarTable.Build(buyType, seats, Children);
+        dynamic buy = LobbyWorld.OnStack(Pages[table.Game.Id][0], BandarTable.Build(buyType, seats, Children));
         buy.OpenTakeCoinPage(100000L, 1000L, 50000L, "1", 1, false);
         Frames.Run(2);
         buy.InputNumPageOk(20000L);
@@ -49,8 +59,9 @@ public class BandarRoundTests
     }
 
     /// <summary>
-    /// Sits with 20000 (the house banks at the last chair), bets 5000 through the stake page, lets
-    /// the game act on its dealt hand; the seat shows its hand, the balance and the history page the result.
+    /// Sits with 20000 (the house banks at the last chair), bets 5000 through the stake page that
+    /// the root opens at the first round's start, lets the game act on its dealt hand; the seat
+    /// shows its hand, the balance and the history page the result.
     /// </summary>
     static void Round(string gameId, int seats, Type rootType, Type buyType, Type stakesType, Action<BandarTable, MonoBehaviour> dealt, Func<MonoBehaviour, int[], bool> shown, string[] peek, params Type[] peekCards)
     {
@@ -59,6 +70,11 @@ public class BandarRoundTests
             // The player has played a round before; the history pages leave the list's first round out.
             GameServer.Account player = table.Server.World.Accounts["player"];
             player.History[gameId] = new List<string> { JsonUtility.ToJson(new AduQProto.GameHistory()) };
+            // The stake page's prefab as the root pushes it: on the screen stack, awake once opened.
+            GameObject page = new GameObject(stakesType.Name);
+            page.SetActive(false);
+            MonoBehaviour stakes = LobbyWorld.OnStack(Pages[gameId][1], BandarTable.Add(page, stakesType, seats, Chips));
+            new GameObject("Image1").AddComponent<Image>().transform.SetParent(page.transform, false);
             MonoBehaviour history = null;
             dynamic root = Sit(table, seats, rootType, buyType, built =>
             {
@@ -79,16 +95,18 @@ public class BandarRoundTests
             // The live stream plays the room's address from the server.
             UMP.UniversalMediaPlayer video = Field<MonoBehaviour>((object)root, "m_LiveStream").GetComponent<UMP.UniversalMediaPlayer>();
             Assert.True(video.IsPlaying && video.Path == table.Game.StreamAddress + "/" + table.Game.RoomIds[0]);
-            dynamic stakes = BandarTable.Build(stakesType, seats, Chips);
-            new GameObject("Image1").AddComponent<Image>().transform.SetParent(((MonoBehaviour)stakes).transform, false);
-            stakes.OpenStakes(1000, 100000, 20000L, 3);
+            // The first round after sitting opens the page by itself with the seat's chips.
+            BandarTable.Until(() => Field<long>(stakes, "myCoin") == 20000);
+            page.SetActive(true);
             Frames.Run(2);
-            stakes.InputNumPageOk(5000L);
+            ((dynamic)stakes).InputNumPageOk(5000L);
             Click(stakes, "mConfirm");
             BandarTable.Until(() => table.Sent(2) == 1);
             dealt?.Invoke(table, (MonoBehaviour)root);
             BandarTable.Until(() => player.History[gameId].Count == 2);
+            // That first round gives its full betting time: it takes the bet and pays it.
             AduQProto.GameHistory round = JsonUtility.FromJson<AduQProto.GameHistory>(player.History[gameId][1]);
+            Assert.Equal(1, round.uniqueId);
             long won = round.memList.Single(m => m.iChairId == 0).winJetton;
             Assert.Equal(5000, Math.Abs(won));
             BandarTable.Until(() => LoginManager.GetInstance().GetAccountBaseInfo().coin == 100000 + won);

@@ -40,6 +40,9 @@ public class NumberJobsTests
         Text title = NumberTable.Get<Text>(detail, "mTitleText");
         rows.Find("1").GetComponent<Button>().onClick.Invoke();
         NumberTable.Until(() => title.text.Length > 0);
+        // The row is typed by the round's outcome for the player, and its detail lists the bet.
+        Assert.Equal(table.Server.World.Accounts["player1"].Balance > 100000 ? "WIN" : "BET", rows.Find("1").Find("text_type").GetComponent<Text>().text);
+        Assert.Equal(1, NumberTable.Get<GameObject>(detail, "mValueContent").transform.childCount);
         pages?.Invoke();
 
         table.Click("mTableButtonsScp", "mLeaveButton");
