@@ -16,6 +16,8 @@ namespace GameServer.Games
 		public Game5() : base("5")
 		{
 			MaxMembers = 7;
+			// The client first slides its PK sign in (0.5 s, then 2 s and a 1 s pause) and only then shows the result's two steps.
+			ResultSeconds += 3.5;
 		}
 
 		protected override Step[] Steps

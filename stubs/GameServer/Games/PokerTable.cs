@@ -20,6 +20,8 @@ namespace GameServer.Games
 		protected const int SmallBlind = 50;
 		/// <summary>The client shows a result's hands, then each pot, then its end, each step this many seconds after the last.</summary>
 		const int ResultStepSeconds = 4;
+		/// <summary>How long the client shows a result before the next round may be dealt: the hands now, the one pot a step later, the end a step after that.</summary>
+		protected double ResultSeconds = ResultStepSeconds * 2;
 
 		/// <summary>One step of a round: cards dealt to each hand and to the table, then a betting round.</summary>
 		protected struct Step
@@ -339,8 +341,7 @@ namespace GameServer.Games
 			}).ToArray();
 			PotCmpRes pot = new PotCmpRes { CmpPlayerList = players.Where(p => p.CharId == winner.Chair).ToArray(), WinnerList = new[] { winner.Chair }, ShowKeyCard = new int[0], winNoticeType = 1 };
 			ToRoomInStep(world, roomId, 5, m => new SC_SUBS_COMP_CARDS_RES { GameResult = new[] { pot }, AllPlayerCmpRes = players, AllJackpotWinRes = new JackpotRes[0], logicSeq = m.NextLogicSeq() });
-			// The hands now, the one pot a step later, the end a step after that.
-			resultShown[roomId] = DateTime.UtcNow.AddSeconds(ResultStepSeconds * 2);
+			resultShown[roomId] = DateTime.UtcNow.AddSeconds(ResultSeconds);
 			foreach (Session seat in round.Seats)
 			{
 				AddHistory(seat, new GameHistory

@@ -180,35 +180,49 @@ public class CardRoundTests
                 Tap(items[items[1].gameObject.activeSelf ? 1 : 2]);
             });
             // The next two rounds, with the second player: the player checks (or calls) at its turns, the second player after it, and its
-            // call settles the round. The result's showing is let start (3.5 s on, in long frames) before the server deals the next
-            // round, whose start ends it with the two players' final chips; after the third round the second player stands up.
+            // call settles the round. The server deals the next round only once the result is shown (its 11.5 s, here taken in frames
+            // of a second): its end gives each seat the chips the server settled; after the third round the second player stands up.
             Transform bar = CardTable.Field<Image>(turnBar, "mTurnRootImage").transform;
             Component[] turn = CardTable.Field<Component[]>(turnBar, "mTurnOperTapArray");
+            Dictionary<GameServer.Session, long> stacks = CardTable.Field<Dictionary<GameServer.Session, long>>(game, "Stacks");
             Game5.UIGame5ResultControl result = CardTable.Field<Game5.UIGame5ResultControl>(root, "mGameResultControl");
-            Assert.True(Frames.Until(() =>
+            Func<GameServer.Session, string> chips = s => CardTable.Field<Text>(CardTable.Field<object>(CardTable.Field<List<Game5.UIGame5Player>>(root, "mGamePlayerList")[s.Chair], "mUIGame4PlayerPokerGame"), "mChipsText").text;
+            for (int played = 2; played <= 3; played++)
             {
-                if (bar.localPosition.y == 0)
+                Assert.True(Frames.Until(() =>
                 {
-                    hand.Add(tiles());
-                    int sent = table.Sent(4);
-                    Tap(turn[turn[1].gameObject.activeSelf ? 1 : 2]);
-                    CardTable.Until(() => table.Sent(4) > sent);
-                }
+                    if (bar.localPosition.y == 0)
+                    {
+                        hand.Add(tiles());
+                        int sent = table.Sent(4);
+                        Tap(turn[turn[1].gameObject.activeSelf ? 1 : 2]);
+                        CardTable.Until(() => table.Sent(4) > sent);
+                    }
+                    lock (world)
+                    {
+                        game.Message(world, other, 4, "{\"betType\":4}");
+                    }
+                    return rounds() == played;
+                }, 30));
+                GameServer.Session[] seats;
+                string[] settled;
                 lock (world)
                 {
-                    int kept = rounds();
-                    game.Message(world, other, 4, "{\"betType\":4}");
-                    for (int frame = 0; frame < 20 && rounds() > kept && !CardTable.Field<bool>(result, "mIsDoTing"); frame++)
-                    {
-                        Frames.Run(1, 0.25f);
-                    }
-                    if (rounds() == 3 && other.Chair >= 0)
-                    {
-                        game.StandUp(world, other);
-                    }
+                    seats = stacks.Keys.OrderBy(s => s.Chair).ToArray();
+                    settled = seats.Select(s => MoneyConvert.GetThousandsSeparator(stacks[s])).ToArray();
                 }
-                return rounds() == 3;
-            }, 60));
+                CardTable.Until(() =>
+                {
+                    Frames.Run(1, 1f);
+                    return !CardTable.Field<bool>(result, "mIsDoTing") && seats.Select(chips).SequenceEqual(settled);
+                });
+            }
+            lock (world)
+            {
+                game.StandUp(world, other);
+            }
+            // The last result's pot is written in the move history as won by the player.
+            Assert.Contains(CardTable.Field<List<string>>(root, "moveHistory"), line => line.StartsWith(enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_LASTPOT + " player "));
             Assert.Equal(new[] { 3, 4, 3, 4, 3, 4 }, hand);
             Assert.All(table.Account.History["5"].Skip(1), round => Assert.Contains("\"name\":\"other\"", round));
 
@@ -223,10 +237,6 @@ public class CardRoundTests
             back.OpenGame4BackPage();
             CardTable.Click(back, "mStandOprButton");
             CardTable.Until(() => LobbyManager.GetInstance().GetMasterChairIDReal() < 0 && slide.anchoredPosition.y == -888);
-            // With no one left seated, the last result is shown to its end (its 11.5 s taken in long frames): its pot is written in the
-            // move history as won by the player.
-            Frames.Run(30, 0.5f);
-            Assert.Contains(CardTable.Field<List<string>>(root, "moveHistory"), line => line.StartsWith(enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_LASTPOT + " player "));
             UIMessageBoxPage box = LobbyWorld.Box();
             CardTable.Click(back, "mBackToRoomButton");
             CardTable.Click(box, "mOkButton");
