@@ -67,15 +67,7 @@ namespace GameServer
 			map[(int)command.CMD_ROOM_ENTER] = (w, s, m) => w.Games.Get((string)m["body"]?["gameid"]).Enter(w, s, (string)m["body"]?["roomid"], (long?)m["body"]?["takeInJetton"] ?? 0);
 			map[(int)command.CMD_AUTO_SITDOWN] = AutoSitDown;
 			map[(int)command.CMD_QUERY_QUICKSEAT_INFO] = QuickSeatInfo;
-			map[(int)command.CMD_ROOM_SITDOWN] = (w, s, m) =>
-			{
-				Game game = InRoom(w, s);
-				if (game != null)
-				{
-					game.AskedChair = (int?)m["body"]?["chair"] ?? -1;
-					game.SitDown(w, s, (long?)m["body"]?["takeInJetton"] ?? 0);
-				}
-			};
+			map[(int)command.CMD_ROOM_SITDOWN] = (w, s, m) => InRoom(w, s)?.SitDown(w, s, (long?)m["body"]?["takeInJetton"] ?? 0, (int?)m["body"]?["chair"] ?? -1);
 			map[(int)command.CMD_ROOM_STANDUP] = (w, s, m) => InRoom(w, s)?.StandUp(w, s);
 			map[(int)command.CMD_REVERT_GAME] = (w, s, m) => InRoom(w, s)?.Revert(w, s);
 			map[(int)command.CMD_ROOM_BACKLOBBY] = (w, s, m) => (InRoom(w, s) ?? w.Games.Get("4")).Leave(w, s);

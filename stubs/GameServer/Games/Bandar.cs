@@ -112,7 +112,7 @@ namespace GameServer.Games
 		}
 
 		/// <summary>Sits at the first free chair with takeIn chips on the table, to every member of the room.</summary>
-		public override void SitDown(World world, Session session, long takeIn)
+		public override void SitDown(World world, Session session, long takeIn, int asked = -1)
 		{
 			Table table = TableOf(session.RoomId);
 			ClientProto.SC_CMD_ROOM_SITDOWN reply = new ClientProto.SC_CMD_ROOM_SITDOWN();

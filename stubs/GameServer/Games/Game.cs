@@ -186,17 +186,14 @@ namespace GameServer.Games
 			return new object();
 		}
 
-		/// <summary>The chair that the sit-down being answered asks for (CMD_ROOM_SITDOWN's body.chair); -1 for none.</summary>
-		public int AskedChair = -1;
-
-		/// <summary>Answers CMD_ROOM_SITDOWN: the chair asked for when it is free, else the first free chair, to every member of the room.</summary>
-		public virtual void SitDown(World world, Session session, long takeIn)
+		/// <summary>Answers CMD_ROOM_SITDOWN: the chair asked for (body.chair, -1 for none) when it is free, else the first free chair, to every member of the room.</summary>
+		public virtual void SitDown(World world, Session session, long takeIn, int asked = -1)
 		{
 			SC_CMD_ROOM_SITDOWN reply = new SC_CMD_ROOM_SITDOWN();
 			reply.cmd = (int)command.CMD_ROOM_SITDOWN;
 			reply.body = new SC_CMD_ROOM_SITDOWN_body();
 			int[] taken = world.InRoom(Id, session.RoomId).Select(s => s.Chair).ToArray();
-			int chair = Enumerable.Range(0, MaxMembers).Where(c => !taken.Contains(c)).OrderBy(c => c != AskedChair).DefaultIfEmpty(-1).First();
+			int chair = Enumerable.Range(0, MaxMembers).Where(c => !taken.Contains(c)).OrderBy(c => c != asked).DefaultIfEmpty(-1).First();
 			if (session.Chair >= 0 || chair < 0 || session.Account.Balance < MinGold)
 			{
 				reply.body.result = false;

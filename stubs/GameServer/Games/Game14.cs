@@ -40,10 +40,10 @@ namespace GameServer.Games
 			MaxMembers = 4;
 		}
 
-		public override void SitDown(World world, Session session, long takeIn)
+		public override void SitDown(World world, Session session, long takeIn, int asked = -1)
 		{
 			int chair = session.Chair;
-			base.SitDown(world, session, takeIn);
+			base.SitDown(world, session, takeIn, asked);
 			if (chair < 0 && session.Chair >= 0)
 			{
 				if (!house.Contains(session) && !world.InRoom(Id, session.RoomId).Any(s => s != session && s.Chair >= 0))

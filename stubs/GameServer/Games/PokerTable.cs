@@ -73,10 +73,10 @@ namespace GameServer.Games
 			return new SC_SUBS_SEND_HAND_CARD { cardList = cards.ToArray() };
 		}
 
-		public override void SitDown(World world, Session session, long takeIn)
+		public override void SitDown(World world, Session session, long takeIn, int asked = -1)
 		{
 			int chair = session.Chair;
-			base.SitDown(world, session, takeIn);
+			base.SitDown(world, session, takeIn, asked);
 			if (chair >= 0 || session.Chair < 0)
 			{
 				return;
