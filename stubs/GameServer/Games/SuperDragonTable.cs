@@ -54,8 +54,8 @@ namespace GameServer.Games
 				// The win is paid in coins and sent in hundredths.
 				long won = winType == 0 ? 0 : (long)Odds[winType - 1] * req.iBet * RoomType / 10;
 				Win(world, session, won);
-				BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], bet = req.iBet };
-				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = (int)Now(), tp = 0, be = Json.Write(baseGame) };
+				BaseGameRecord baseGame = new BaseGameRecord { lb = grid.Select(l => string.Join("-", l.Symbol)).ToArray(), wo = new string[0], te = (int)won, bet = req.iBet };
+				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = (int)Now(), we = (int)won, tp = Now(), be = Json.Write(baseGame) };
 				Reply(session, subcmd, new SC_SUBS_GAME_START
 				{
 					iLineBolck = grid, winPayLineInfo = grid[1].Symbol, iTotalWinScore = won * 100, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet,

@@ -143,6 +143,28 @@ public class DragonReelsTests
             Text chips = (Text)SlotClient.Get(root, "m_PlayerInfoScp.m_PlayerChipsText");
             SlotClient.Play(() => won.text == win.GetThousandsSeparator() && chips.text == balance.GetThousandsSeparator());
             Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
+
+            // The round's record page, as its scene holds it, shows the win paid, its line and today's date.
+            new GameObject("DyUIRoot");
+            Component page = LotteryUi.Push(SlotClient.Build(SlotClient.Class($"Game{game}.UIGame{game}RecordPage"), typeof(Image), new string[0]), $"UIGame{game}RecordPage").GetComponent($"UIGame{game}RecordPage");
+            Func<string, string> shown = name => ((Text)SlotClient.Get(page, name)).text;
+            SlotClient.Call(page, "OpenPage", "1", SlotClient.Get(reply, "periode").ToString());
+            client.Until(() => shown("m_WinScoreText") != "");
+            string line = game == "19" ? LocManager.GetInstance().GetText(enLanguage_SUPERDRAGON.KEY_GAME19_RECORDS_BASEGAME_WIN) : LocManager.GetInstance().GetText(enLanguage_SDDELUXE.KEY_GAME20_RECORDS_BASEGAME_WIN);
+            Assert.Equal(win.GetThousandsSeparator() + " coin", shown("m_WinScoreText"));
+            int bet = (int)SlotClient.Get(reply, "iBet") / 10;
+            Assert.Equal(string.Format(line, bet, win / bet, win), shown("m_GameWinText"));
+            Assert.StartsWith(DateTime.Now.ToString("yyyy/MM/dd"), shown("m_TimeText"));
+
+            // The next spin of this seed loses: its page shows a loss.
+            reply = null;
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null);
+            SlotClient.Call(page, "OpenPage", "1", SlotClient.Get(reply, "periode").ToString());
+            client.Until(() => shown("m_UniqueIdText") == SlotClient.Get(reply, "periode").ToString());
+            Assert.Equal(0, (int)SlotClient.Get(reply, "winType"));
+            Assert.Equal("0 coin", shown("m_WinScoreText"));
+            Assert.Equal(string.Format(LocManager.GetInstance().GetText(enLanguage_CASHCOVE.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0), shown("m_GameWinText"));
         }
     }
 }
