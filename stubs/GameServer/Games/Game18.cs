@@ -24,6 +24,8 @@ namespace GameServer.Games
 		public Game18() : base("18")
 		{
 			BalanceCmd = (int)command.SUBS_REFRESH_BALANCE;
+			// The client reckons the bet as a whole multiple of its bet multiple, 10 coins (100 tenths).
+			BetSteps = new[] { 100, 200, 500, 1000 };
 		}
 
 		protected override int DetailCmd
@@ -91,8 +93,8 @@ namespace GameServer.Games
 							seat.FreeLeft = seat.FreeTotal = FreeSpins;
 							seat.FreeWin = 0;
 						}
-						BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(r => string.Join("-", grid.Where(s => s.posY == r).Select(s => s.Symbol))).ToArray(), wo = new string[0], bet = req.iBet, hsg = free };
-						Records[periode] = new CashCoveProto.GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
+						BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(r => string.Join("-", grid.Where(s => s.posY == r).Select(s => s.Symbol))).ToArray(), wo = ways.Select(Json.Write).ToArray(), te = won, bet = req.iBet, hsg = free };
+						Records[periode] = new CashCoveProto.GameRecord { gi = Id, pe = periode.ToString(), we = won, tp = Now(), be = Json.Write(baseGame), ft = new string[0], go = new string[0], jn = "" };
 						Reply(session, subcmd, new SC_SUBS_GAME_START
 						{
 							iLineBolck = grid, winPayLineInfo = ways, iTotalWinScore = won, autoTimes = CountAuto(seat, req.bIsAuto), iBet = req.iBet, periode = periode,

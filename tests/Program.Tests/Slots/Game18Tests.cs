@@ -13,14 +13,15 @@ public class Game18Tests
     /// <summary>
     /// A spin sets the reels, and pays its ways: each symbol of the first reel (but the wind, which
     /// stands for any) with the cells that show it or the wind on three reels or more in a row from
-    /// the first; the win, as the root reckons the ways, is shown and paid into the balance.
+    /// the first; the win, as the root reckons the ways, is shown and paid into the balance. The
+    /// round's record page shows that win and its ways; the next round, which wins nothing, shows as a loss.
     /// </summary>
     [Fact]
     public void A_spin_reaches_the_server_and_its_reply_sets_the_reels_and_pays_its_ways()
     {
         using (SlotClient client = new SlotClient("18"))
         {
-            // This seed draws a board that wins.
+            // This seed draws a board that wins, then one that does not.
             ((GameServer.Games.Slot)client.Server.World.Games.Get("18")).Draws = new System.Random(3);
             Component root = Machine();
             CashCoveProto.SC_SUBS_GAME_START reply = null;
@@ -52,6 +53,29 @@ public class Game18Tests
             Text chips = (Text)SlotClient.Get(root, "m_PlayerInfoScp.m_PlayerChipsText");
             SlotClient.Play(() => won.text == reply.iTotalWinScore.GetThousandsSeparator() && chips.text == balance.GetThousandsSeparator());
             Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
+
+            // The round's record page shows the win paid, its ways' first symbols and their cells lit.
+            new GameObject("DyUIRoot");
+            Game18.UIGame18RecordPage page = LotteryUi.Push(RecordPage(), "UIGame18RecordPage"); // UGUITools.S_GAME18_GAMERECORDPAGE
+            Text shown = (Text)SlotClient.Get(page, "m_WinScoreText");
+            Text[] info = (Text[])SlotClient.Get(page, "m_BaseGameItem.m_WinInfoText");
+            SlotClient.Call(page, "OpenPage", "1", reply.periode.ToString());
+            client.Until(() => shown.text != "");
+            Assert.Equal(reply.iTotalWinScore.GetThousandsSeparator() + " coin", shown.text);
+            int betMul = reply.iBet / 100;
+            string paid = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CASHCOVE.KEY_GAME18_RECORDS_BASEGAME_WIN), reply.iTotalWinScore / betMul, betMul, reply.iTotalWinScore);
+            Assert.Equal(paid + string.Concat(reply.winPayLineInfo.Select(w => ", " + w.symbolList[0].Symbol)), info[0].text);
+            Image[] lit = (Image[])SlotClient.Get(page, "m_BaseGameItem.m_ScrollWinImgs");
+            Assert.Equal(reply.winPayLineInfo.SelectMany(w => w.symbolList).Select(c => c.posX + c.posY * 5).Distinct().OrderBy(i => i), Enumerable.Range(0, 15).Where(i => lit[i].enabled));
+
+            // A round that wins nothing shows as a loss.
+            reply = null;
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null);
+            Assert.Empty(reply.winPayLineInfo);
+            SlotClient.Call(page, "OpenPage", "1", reply.periode.ToString());
+            client.Until(() => shown.text == "0 coin");
+            Assert.Equal(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CASHCOVE.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0), info[0].text);
         }
     }
 
@@ -77,6 +101,20 @@ public class Game18Tests
             Assert.Equal(CashCoveProto.enGameState.enGameState_In_SmallGame, SlotClient.Get(root, "_curGameStatus"));
             Assert.Equal(free.curTotalFreeTimes - 1, (int)SlotClient.Get(root, "_iFreeTimes"));
         }
+    }
+
+    /// <summary>The record page as its prefab holds it: each round's item a board of fifteen symbols over fifteen win marks.</summary>
+    static Game18.UIGame18RecordPage RecordPage()
+    {
+        return (Game18.UIGame18RecordPage)SlotClient.Build(typeof(Game18.UIGame18RecordPage), typeof(Image), new string[0], page =>
+        {
+            SlotClient.Set(page, "m_ScorllIconSprites", SlotClient.Sprites(Icons));
+            foreach (string item in new[] { "m_BaseGameItem", "m_BaseGameItemV" })
+            {
+                SlotClient.Set(page, item + ".m_ScrollIconImgs", SlotClient.Many<Image>(15));
+                SlotClient.Set(page, item + ".m_ScrollWinImgs", SlotClient.Many<Image>(15));
+            }
+        });
     }
 
     /// <summary>The root as its prefab holds it: the main and free games' roots each in a panel of its own, which their scenes show and hide.</summary>
