@@ -117,7 +117,8 @@ namespace GameServer.Games
 						SymbolInfo[] board = Draw(req.iBet, free, out DelSymbolList[] groups);
 						long won = groups.Sum(g => g.winScore);
 						Win(world, session, won * RoomType);
-						Records[periode] = new BirdsPartyProto.GameRecord { gi = Id, pe = periode.ToString(), tp = Now(), bet = req.iBet, be = GraphOf(board, free), ft = new string[0] };
+						// The record page shows the win and the bet in hundredths of a coin.
+						Records[periode] = new BirdsPartyProto.GameRecord { gi = Id, pe = periode.ToString(), we = won * RoomType * 100, tp = Now(), bet = (long)req.iBet * RoomType * 100, be = GraphOf(board, groups, free), ft = new string[0] };
 						Reply(session, subcmd, new SC_SUBS_GAME_START
 						{
 							allSymbol = board, delInfo = groups, iTotalWinScore = won, iBet = req.iBet, periode = periode, curJetton = session.Account.Balance, logicSeq = session.NextLogicSeq(),
@@ -151,10 +152,11 @@ namespace GameServer.Games
 			return false;
 		}
 
-		/// <summary>A round of the record page: its board goes in "detail", a column of symbols a row.</summary>
-		static string GraphOf(SymbolInfo[] board, bool free)
+		/// <summary>A round of the record page: its win, a win entry for each group paid (its win, its bird and its count of birds), and its board in "detail", a column of symbols a row.</summary>
+		static string GraphOf(SymbolInfo[] board, DelSymbolList[] groups, bool free)
 		{
-			string graph = Json.Write(new GameGraphEx { isWin = false, bF = free, freeGameOverride = 1 });
+			GameGraphWinInfo[] wins = groups.Select(g => new GameGraphWinInfo { da = new[] { (int)g.winScore, g.allPoint[0].symbol, g.allPoint.Length } }).ToArray();
+			string graph = Json.Write(new GameGraphEx { isWin = wins.Length > 0, totalScore = groups.Sum(g => g.winScore), winInfo = wins, bF = free, freeGameOverride = 1 });
 			string detail = string.Join(",", Enumerable.Range(0, Side).Select(x => "[" + string.Join(",", board.Where(s => s.posx == x && s.posy < Side).OrderBy(s => s.posy).Select(s => s.symbol)) + "]"));
 			return graph.Substring(0, graph.Length - 1) + ",\"detail\":[" + detail + "]}";
 		}

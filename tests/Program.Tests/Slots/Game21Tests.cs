@@ -73,6 +73,19 @@ public class Game21Tests
             Func<IEnumerable<List<int>>, string> board = c => string.Join("/", c.Select(column => string.Join("", column.Take(4))));
             Assert.Equal(board(columns), board((List<int>[])SlotClient.Get(root, "m_MidSpriteScp._curShowDataCache")));
             Assert.Equal(balance, client.Server.World.Accounts["player1"].Balance);
+
+            // The round's record page shows the win paid and the bet, and a bird with its count for each group paid.
+            new GameObject("DyUIRoot");
+            Component page = LotteryUi.Push(RecordPage(), "UIGame21RecordPage").GetComponent("UIGame21RecordPage");
+            Text paid = (Text)SlotClient.Get(page, "m_WinScoreText");
+            SlotClient.Call(page, "OpenPage", "1", reply.periode.ToString());
+            client.Until(() => paid.text != "");
+            Assert.Equal(reply.iTotalWinScore.GetThousandsSeparator() + " coin", paid.text);
+            Assert.Equal(reply.iBet + " coin", ((Text)SlotClient.Get(page, "m_TotalBetText")).text);
+            Func<Transform, IEnumerable<Transform>> children = t => Enumerable.Range(0, t.childCount).Select(t.GetChild);
+            Transform item = children(((GameObject)SlotClient.Get(page, "m_DataItemPrefabGo")).transform.parent).Single(t => t.gameObject.activeSelf && t.GetComponent("UIGame21RecordPageItem") != null);
+            Assert.Equal(reply.delInfo.Select(g => Birds[g.allPoint[0].symbol - 1] + " x" + g.allPoint.Length),
+                children(item).Where(t => t.gameObject.activeSelf && t.Find("text_count") != null).Select(t => t.Find("image_icon").GetComponent<Image>().sprite.name + " " + t.Find("text_count").GetComponent<Text>().text));
         }
     }
 
@@ -147,6 +160,21 @@ public class Game21Tests
         }
         SlotClient.Start(root);
         return root;
+    }
+
+    /// <summary>The record page as its scene holds it: each round an item of a title, its lines and its birds, a bird an image and its count.</summary>
+    static Component RecordPage()
+    {
+        return SlotClient.Build(SlotClient.Class("Game21.UIGame21RecordPage"), typeof(Image), new string[0], page =>
+        {
+            SlotClient.Set(page, "m_SpriteRes", SlotClient.Sprites(Birds));
+            foreach (string side in new[] { "", "V" })
+            {
+                Component each = SlotClient.Build(typeof(Game21.UIGame21RecordPageItem), typeof(Image), new string[0], ("image_icon", typeof(Image)), ("text_count", typeof(Text)));
+                each.transform.SetParent((Transform)SlotClient.Get(page, "m_ScrollContent" + side), false);
+                SlotClient.Set(page, "m_DataItemPrefabGo" + side, each.gameObject);
+            }
+        });
     }
 
     /// <summary>The backgrounds of the three levels and of the free game.</summary>
