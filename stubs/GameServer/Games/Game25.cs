@@ -47,12 +47,12 @@ namespace GameServer.Games
 				long periode = NextPeriode();
 				int[][] rows = Board(3, 3, 1, Symbols);
 				SuperDragonProto.SymbolList[] board = rows.Select(r => new SuperDragonProto.SymbolList { Symbol = r }).ToArray();
-				// No gem is 0, so 0 stands for no wild. A line's win is in coins: the bet is in tenths of a coin.
+				// No gem is 0, so 0 stands for no wild. A line's win is in coins: the bet is in tenths of a coin. The record page reads a line's win in hundredths of a coin.
 				PayLineData[] wins = Wins(rows, Rows, 0, (symbol, count) => symbol * 5).Select(w => new PayLineData { iLineNum = w.Line, winScore = (long)w.Odds * req.iBet / 10 }).ToArray();
 				long won = wins.Sum(w => w.winScore) * (int)enMultipleType.enMultiple_1;
 				Win(world, session, won * RoomType);
-				BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(reel => string.Join("-", board.Select(row => row.Symbol[reel]))).ToArray(), wo = wins, te = 1, bet = req.iBet };
-				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = Now(), be = Json.Write(baseGame) };
+				BaseGameRecord baseGame = new BaseGameRecord { lb = Enumerable.Range(0, 3).Select(reel => string.Join("-", board.Select(row => row.Symbol[reel]))).ToArray(), wo = wins.Select(w => new PayLineData { iLineNum = w.iLineNum, winScore = w.winScore * 100 }).ToArray(), te = 1, bet = req.iBet };
+				Records[periode] = new SuperDragonProto.GameRecord { gi = Id, pe = periode.ToString(), ee = Now(), we = (int)won, tp = Now(), be = Json.Write(baseGame) };
 				Reply(session, subcmd, new SC_SUBS_GAME_START { iLineBolck = board, winPayLineInfo = wins, iTotalWinScore = won, iBet = req.iBet, periode = periode, multipleType = enMultipleType.enMultiple_1, logicSeq = session.NextLogicSeq() });
 				return true;
 			}

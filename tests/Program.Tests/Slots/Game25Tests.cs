@@ -66,6 +66,18 @@ public class Game25Tests
                     Assert.Equal(Gems[reply.iLineBolck[row].Symbol[reel] - 1], items[2 + row].Find("Image").GetComponent<Image>().sprite.name);
                 }
             }
+
+            // The round's record page shows the win paid, its lines (each line's win read in hundredths) and today's date.
+            new GameObject("DyUIRoot");
+            UIGame25RecordPage page = LotteryUi.Push(RecordPage(), "UIGame25RecordPage"); // UGUITools.S_GAME25_GAMERECORDPAGE, internal
+            Text time = (Text)SlotClient.Get(page, "m_TimeText");
+            SlotClient.Call(page, "OpenPage", "1", reply.periode.ToString());
+            client.Until(() => !string.IsNullOrEmpty(time.text));
+            Assert.Equal(win.ToString(), ((Text)SlotClient.Get(page, "m_WinScoreText")).text);
+            Assert.StartsWith(DateTime.Now.ToString("yyyy/MM/dd"), time.text);
+            Assert.Equal(reply.winPayLineInfo.Select(w => w.iLineNum - 1), Enumerable.Range(0, 5).Where(i => ((GameObject[])SlotClient.Get(page, "fiveLine"))[i].activeSelf));
+            Assert.Equal(reply.winPayLineInfo.Select(w => "LINE " + w.iLineNum + " PAYS $" + reply.iBet / 10 + "*" + w.winScore * 10 / reply.iBet + "*1 =$" + w.winScore),
+                ((GameObject[])SlotClient.Get(page, "lineData")).Take(reply.winPayLineInfo.Length).Select(l => l.transform.Find("Text").GetComponent<Text>().text));
         }
     }
 
@@ -141,6 +153,21 @@ public class Game25Tests
         root.m_Gem = root.m_Multiple = SlotClient.Sprites("x1", "x2", "x3", "x5", "x10", "x20");
         SlotClient.Start(root);
         return root;
+    }
+
+    /// <summary>The record page as its scene holds it: nine gems on each board, six multipliers, each win line's three gems before its text.</summary>
+    static UIGame25RecordPage RecordPage()
+    {
+        return (UIGame25RecordPage)SlotClient.Build(typeof(UIGame25RecordPage), typeof(Image), new string[0], page =>
+        {
+            SlotClient.Set(page, "allImage", SlotClient.Many<Image>(9));
+            SlotClient.Set(page, "allImageV", SlotClient.Many<Image>(9));
+            ((UIGame25RecordPage)page).m_Multiple = ((UIGame25RecordPage)page).m_MultipleBkg = SlotClient.Sprites("x1", "x2", "x3", "x5", "x10", "x15");
+            foreach (GameObject line in ((GameObject[])SlotClient.Get(page, "lineData")).Concat((GameObject[])SlotClient.Get(page, "lineDataS")))
+            {
+                line.transform.Find("Text").SetAsLastSibling();
+            }
+        }, ("Image1", typeof(Image)), ("Image2", typeof(Image)));
     }
 
     /// <summary>A reel's seven items, each holding the images at the given paths.</summary>
