@@ -493,6 +493,8 @@ namespace GameServer.Games
 					SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL detail = new SC_SUBS_QUERY_LOTTERY_TRANSATION_DETAIL();
 					detail.cmd = cmd;
 					detail.betList = mine.Where(h => h.strRef == (string)msg["refStr"]).ToArray();
+					// The draw that settles a ticket's periode gives it the first prize.
+					detail.isGameFinish = detail.betList.Any(t => t.resultNumber_1 != null);
 					session.Send(detail);
 					return true;
 			}

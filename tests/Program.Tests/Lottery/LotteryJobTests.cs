@@ -255,9 +255,16 @@ public class LotteryJobTests
         using (LotteryClient client = new LotteryClient(1, 3))
         {
             client.Enter(0);
-            LotteryProto.oneBet bet = new LotteryProto.oneBet { countryType = 1, roomType = 3, betType = 103, betNumber = "7", betJetton = 5000 };
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = new[] { bet } }));
-            Assert.True(Frames.Until(() => client.Balance == 95500));
+            // A ticket of 3D 835 x2, 2D front 35 x4, 2D middle 83 x5 and 2D rear 35 x1, less their discount.
+            LotteryProto.oneBet[] lines =
+            {
+                new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 2, betNumber = "835", betJetton = 2000 },
+                new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 3, betNumber = "35", betJetton = 4000 },
+                new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 4, betNumber = "83", betJetton = 5000 },
+                new LotteryProto.oneBet { countryType = 1, roomType = 1, betType = 5, betNumber = "35", betJetton = 1000 },
+            };
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET { betLists = lines }));
+            Assert.True(Frames.Until(() => client.Balance == 92080));
 
             UIGame40HisTrans transactions = LotteryUi.Make<UIGame40HisTrans>();
             GameObject[] rows = LotteryUi.Get<GameObject[]>(transactions, "obj");
@@ -270,9 +277,16 @@ public class LotteryJobTests
             Text reference = LotteryUi.Get<Text>(rows[0].GetComponent<UIGame40HisTransItem>(), "txtRef");
             Assert.True(Frames.Until(() => reference.text.StartsWith("Ref: GL")));
             Assert.False(rows[1].activeSelf);
-            Assert.Equal("95,500", LotteryUi.Get<Text>(rows[0].GetComponent<UIGame40HisTransItem>(), "txtBalance").text);
+            Assert.Equal("92,080", LotteryUi.Get<Text>(rows[0].GetComponent<UIGame40HisTransItem>(), "txtBalance").text);
 
-            // The bank's win/lose records list the ticket; its row asks for the ticket's detail.
+            // The periode is drawn with first prize 2835: the 3D, the 2D middle and the 2D rear win.
+            GameServer.Games.Game40 lottery = (GameServer.Games.Game40)client.Server.World.Games.Get("40");
+            lock (client.Server.World)
+            {
+                lottery.Draw(client.Server.World, 1, GameServer.Games.Game40.Periode(1), "2835");
+            }
+
+            // The bank's win/lose records list the ticket and its wins; the newest row asks for the ticket's detail.
             UIBankRecordPage bank = LotteryUi.Make<UIBankRecordPage>();
             GameObject template = LotteryUi.Get<GameObject>(bank, "mWlItemTemplate");
             foreach (string field in new[] { "time", "periode", "table", "sit", "category", "before", "change", "after", "ref", "card" })
@@ -286,13 +300,21 @@ public class LotteryJobTests
             bank.gameObject.SetActive(true);
             LobbyManager.GetInstance().SendQueryTransWl(67, "", 1);
             Transform list = LotteryUi.Get<GameObject>(bank, "mWlItemContent").transform;
-            Assert.True(Frames.Until(() => list.childCount == 1));
+            Assert.True(Frames.Until(() => list.childCount == 4));
             Assert.Equal(reference.text, "Ref: " + Text(list.GetChild(0), "ref").text);
             UILotteryDetailsPage details = LotteryUi.Push(LotteryUi.Make<UILotteryDetailsPage>(), UGUITools.S_GAME40_SENDBET);
+            // The 4D room's line row has four digit slots.
+            DetailsDataItem4DC line = LotteryUi.Get<GameObject[]>(details, "objItem")[1].AddComponent<DetailsDataItem4DC>();
+            LotteryUi.Fill(line, 1);
+            LotteryUi.Set(line, "itemNum", LotteryUi.Get<GameObject[]>(line, "itemNum").Take(4).ToArray());
             list.GetChild(0).GetComponent<Button>().onClick.Invoke();
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(details, "titleTxt").text == "Details of Bet"));
-            Assert.Equal(4500, LotteryUi.Get<long>(details, "myTotalBet"));
-            Assert.Equal(500, LotteryUi.Get<List<BetListOneCell>>(details, "itemBetList").Last().dis);
+            Assert.Equal(7920, LotteryUi.Get<long>(details, "myTotalBet"));
+            Assert.Equal(4080, LotteryUi.Get<List<BetListOneCell>>(details, "itemBetList").Last().dis);
+            // The drawn ticket's total win: 800,000 + 350,000 + 70,000.
+            Transform sheet = LotteryUi.Get<GameObject>(details, "setParent").transform;
+            Assert.True(Frames.Until(() => sheet.GetComponentsInChildren<Text>().Any(t => t.text == "Total :")));
+            Assert.Equal("1,220,000", Text(sheet.GetComponentsInChildren<Text>().First(t => t.text == "Total :").transform.parent, "TextSub").text);
         }
     }
 }
