@@ -105,7 +105,7 @@ namespace GameServer.Games
 						seat.Credit -= amount;
 						Win(world, session, amount);
 					}
-					Reply(session, subcmd, new SC_SUBS_CALL_IN { nowCoin = seat.Credit, allPacketJetton = session.Account.Balance, logicSeq = session.NextLogicSeq() });
+					Reply(session, subcmd, new SC_SUBS_CALL_IN { nowCoin = seat.Credit, allPacketJetton = session.Account.Balance, logicSeq = subcmd == 2 ? session.LogicSeq : session.NextLogicSeq() });
 					if (subcmd == 1 && seat.Bets.Count == 0)
 					{
 						Start(session, seat);
@@ -132,7 +132,7 @@ namespace GameServer.Games
 					}
 					else if (bet.betType == 1)
 					{
-						Reply(session, 5, new SC_SUBS_SEND_BET { betType = 1, betLists = seat.Bets.ToArray(), totalJetton = seat.Credit, allPacketJetton = session.Account.Balance, logicSeq = session.NextLogicSeq() });
+						Reply(session, 5, new SC_SUBS_SEND_BET { betType = 1, betLists = seat.Bets.ToArray(), totalJetton = seat.Credit, allPacketJetton = session.Account.Balance, logicSeq = session.LogicSeq });
 						Settle(session, seat, false);
 					}
 					return true;

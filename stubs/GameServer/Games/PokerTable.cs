@@ -348,7 +348,7 @@ namespace GameServer.Games
 				{
 					uniqueId = round.UniqueId, roomType = RoomType(roomId), roomId = int.Parse(roomId), mxPlayer = MaxMembers, time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
 					selfChair = seat.Chair, Button = round.Seats[0].Chair, publicCardList = round.Board.ToArray(), smallBlindCount = SmallBlind, bigBlindCount = SmallBlind * 2,
-					memList = round.Seats.Select(s => new hisMemberInfo { bIsSet = true, bIsPlay = true, name = s.Account.NickName, iChairId = s.Chair, icon = s.Account.Icon, winJetton = s == winner ? round.Pot : 0, totalJetton = Stacks.ContainsKey(s) ? Stacks[s] : 0, handCards = round.Hands[s].ToArray() }).ToArray(),
+					memList = Enumerable.Range(0, MaxMembers).Select(c => round.Seats.FirstOrDefault(s => s.Chair == c)).Select((s, c) => s == null ? new hisMemberInfo { iChairId = c } : new hisMemberInfo { bIsSet = true, bIsPlay = true, name = s.Account.NickName, iChairId = s.Chair, icon = s.Account.Icon, winJetton = s == winner ? round.Pot : 0, totalJetton = Stacks.ContainsKey(s) ? Stacks[s] : 0, handCards = round.Hands[s].ToArray() }).ToArray(),
 				});
 			}
 			rounds.Remove(roomId);

@@ -160,11 +160,11 @@ public class CardRoundTests
             {
                 if (turn == 0)
                 {
-                    // The second player sits once the player's first round is dealt, and plays from the next round on.
+                    // The second player sits (at chair 3, the player at 2) once the player's first round is dealt, and plays from the next round on.
                     lock (world)
                     {
                         game.Enter(world, other, "1", 0);
-                        game.SitDown(world, other, game.MinGold * 10);
+                        game.SitDown(world, other, game.MinGold * 10, 3);
                     }
                 }
                 if (turn == 1)
@@ -178,7 +178,7 @@ public class CardRoundTests
                     CardTable.Until(() => table.Sent(16) == 1 && !bigTile.gameObject.activeSelf && CardTable.Field<object>(mine, "enCurHandleType").ToString() == "paizhuozi");
                 }
                 Tap(items[items[1].gameObject.activeSelf ? 1 : 2]);
-            });
+            }, 2);
             // The next two rounds, with the second player: the player checks (or calls) at its turns, the second player after it, and its
             // call settles the round. The server deals the next round only once the result is shown (its 11.5 s, here taken in frames
             // of a second): its end gives each seat the chips the server settled; after the third round the second player stands up.
@@ -226,9 +226,13 @@ public class CardRoundTests
             Assert.Equal(new[] { 3, 4, 3, 4, 3, 4 }, hand);
             Assert.All(table.Account.History["5"].Skip(1), round => Assert.Contains("\"name\":\"other\"", round));
 
-            Game5.UIGame5HistoryPage history = CardTable.Build<Game5.UIGame5HistoryPage>(10, new[] { "Text" });
+            Game5.UIGame5HistoryPage history = CardTable.Build<Game5.UIGame5HistoryPage>(10, DominoParts, ("mGame5PlayerArray", 7));
             history.OpenHistoryPage();
             CardTable.Until(() => CardTable.Field<System.Collections.IList>(history, "mHistoryList").Count == 3);
+            // Each round's row, and the first seat of the newest round's table, show the player's seat, read at its chair among all the table's.
+            IEnumerable<Game5.UIGame5Player> rows = CardTable.Field<Game5.UIGame5HistoryPageItem[]>(history, "mHistoryPageItemArray").Take(3).Select(item => CardTable.Field<Game5.UIGame5Player>(item, "mPlayer"));
+            Assert.All(rows.Append(CardTable.Field<Game5.UIGame5Player[]>(history, "mGame5PlayerArray")[0]), row => Assert.Equal(table.Account.NickName,
+                CardTable.Field<Text>(CardTable.Field<object>(row, "mUIGame4PlayerPokerGame"), "mNickName").text));
 
             // Standing up, then leaving, through the back page: the stand-up reply slides the page away, the leave's takes the client to the lobby.
             Game5.UIGame5BackPage back = CardTable.Build<Game5.UIGame5BackPage>(1, new string[0]);
@@ -323,7 +327,9 @@ public class CardRoundTests
             CardTable.Click(bar, "mBetButton");
             CardTable.Until(() => betButton.color.a == 1 && table.Sent(4) == 5);
             CardTable.Click(bar, "mFoldButton");
-            CardTable.Until(() => table.Account.History["6"].Count == 2);
+            // The next round is dealt after the fold (and the coin out before it) with no revert asked (cmd 51).
+            CardTable.Until(() => table.Account.History["6"].Count == 2 && root.CurCard.Length == 3 && betButton.color.a == 1);
+            Assert.Equal(0, table.SentCmd(51));
             Game6.UIGame6HistoryPage history = CardTable.Build<Game6.UIGame6HistoryPage>(10, new string[0]);
             history.OpenHistoryPage(6, 1);
             CardTable.Until(() => CardTable.Field<List<Game6.UIGame6HistoryPage.HistoryItem>>(history, "historyItemsLst")?.Count == 2);
