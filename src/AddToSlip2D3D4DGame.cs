@@ -611,7 +611,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
             }
             for (int i = 0; i < bets.Count; i++)
             {
-                objSlip[i].GetComponent<GameSlipItem>().WriteAllData(bets[i], 1);
+                objSlip[i].GetComponent<GameSlipItem>().WriteAllData(bets[i], UIGame40Root.GetInstance().speace4D);
             }
             UIGame40Root.GetInstance().WriteAllJetton(allJetton, bets);
         }
