@@ -142,11 +142,8 @@ public class AddToSlipKombinasiGame : GameIDManager
 				{
 					if (typeBetOn[i] == j)
 					{
-						typeNum.RemoveAt(i);
-						// The changed pick is moved to the end of typeNum while its dropdown stays
-						// in place in typeBetOn, so the two lists only pair up when the entry was
-						// already last.
-						typeNum.Add(x);
+						// The changed pick replaces the entry at its dropdown's position in typeNum.
+						typeNum[i] = x;
 						break;
 					}
 				}
@@ -195,7 +192,9 @@ public class AddToSlipKombinasiGame : GameIDManager
 		}
 		else
 		{
-			SetTextActive(false);
+			numType = -1;
+			numType2 = -1;
+			WirteOddsDisc(curBet);
 		}
 	}
 

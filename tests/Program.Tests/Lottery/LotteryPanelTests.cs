@@ -199,11 +199,12 @@ public class LotteryPanelTests
             }
         }));
     
-        // Kombinasi: two picks (Kop small, Ekor even here) make one bet of both types.
+        // Kombinasi: two picks (Kop small, Ekor even here) make one bet of both types; a pick changed afterwards keeps its place.
         Assert.Equal(new[] { "13/2002/0/5000" }, Bets<AddToSlipKombinasiGame, GameSlipItem>(13, (panel, rows) =>
         {
-            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 1;
+            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 0;
             LotteryUi.Get<Dropdown[]>(panel, "typeObj")[3].value = 3;
+            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 1;
             Tap(panel, "payBet", -1, 5);
             add(panel);
         }, rowsField: "objList", prepare: panel =>
