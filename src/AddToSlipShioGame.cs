@@ -72,9 +72,8 @@ public class AddToSlipShioGame : GameIDManager
 
     void Update()
     {
-        // Polls the dropdown each frame; option 0 returns early, so the type==0 branch below is
-        // never reached.
-        if (type.value <= 0) return;
+        // Polls the dropdown each frame; switching back to option 0 runs the type==0 branch below.
+        if (type.value < 0) return;
         if (recordValue != type.value)
         {
             recordValue = type.value;
@@ -82,6 +81,7 @@ public class AddToSlipShioGame : GameIDManager
             {
                 numType = 0;
                 SetTextActive(false);
+                UIGame40Root.GetInstance().ChangeAddSlip(false);
             }
             else
             {
