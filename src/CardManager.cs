@@ -912,7 +912,8 @@ public class CardManager : MonoBehaviour
         cardNum.SetActive(true);
         cardNumS.SetActive(true);
         Debug.Log("当前我剩余的牌数为" + myCardNum);
-        ShowCardN(13);
+        myCardNum = 13;
+        ShowCardN(myCardNum);
         ReductionCard(false);
         dealCardNum = 0;
         CardDataManager.GetInstance().WeiterData();
