@@ -105,7 +105,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                 ((Component)itemNum[i].transform.Find("TextNum")).gameObject.SetActive(false);
             }
             // Types 21 and 22 carry three odds. The main odds are lifted to y 24.4 to stack above
-            // the other two, and reset to y 0 otherwise, so a reused row does not keep the offset.
+            // the other two, and reset to y 0 for other types up to 29, so a reused row does not keep the offset.
             if (bet.betType == 22 || bet.betType == 21)
             {
                 WriteAllCoinData.WirteOddsNum(oddsText[1], bet.odds_1);
@@ -114,7 +114,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                 ((Component)oddsText[2]).gameObject.SetActive(true);
                 ((Component)oddsText[0]).transform.localPosition = new Vector3(((Component)oddsText[0]).transform.localPosition.x, 24.4f, 0f);
             }
-            else
+            else if (bet.betType <= 29)
             {
                 ((Component)oddsText[1]).gameObject.SetActive(false);
                 ((Component)oddsText[2]).gameObject.SetActive(false);
@@ -321,7 +321,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
             }
         }
         WriteAllCoinData.WirteOddsNum(oddsText[0], data.odds);
-        // Unlike WriteAllData, the single-odds layout reset is limited to types 29 or lower.
+        // As in WriteAllData, the single-odds layout reset is limited to types 29 or lower.
         // Higher types keep their current odds visibility and position.
         if (roomType <= 2)
         {
