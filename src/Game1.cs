@@ -111,8 +111,8 @@ public class Game1 : GameIDManager
                 {
                     if (curRoomList.specailOdds[i].detail[j].specalNum == curNum)
                     {
-                        // The odds written are those of detail[0], not of the matched entry j.
-                        objItem[ItemId].GetComponent<Game1Item>().WriteOdds(curRoomList.specailOdds[i].detail[0].odds);
+                        // The odds written are those of the matched entry j.
+                        objItem[ItemId].GetComponent<Game1Item>().WriteOdds(curRoomList.specailOdds[i].detail[j].odds);
                         return;
                     }
                 }
