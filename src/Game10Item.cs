@@ -377,13 +377,13 @@ public class Game10Item : MonoBehaviour
             {
                 transform.Find("TextType").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_MIDDLE);
                 // Turns the stored odds back into their scaled-by-10000 integer form for display.
-                num = (int)(oddsN * 10000);
+                num = (int)System.Math.Round(oddsN * 10000);
                 WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], num);
             }
             else
             {
                 transform.Find("TextType").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Edge);
-                num = (int)(oddsO * 10000);
+                num = (int)System.Math.Round(oddsO * 10000);
                 WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], num);
 
             }
@@ -458,10 +458,12 @@ public class Game10Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
-        // numType is not reset here, so a cleared row still reports its last type until a toggle
+        // numType is reset here too, so a cleared row reports no type until a toggle
         // is clicked.
+        numType = -1;
         typeLast = -1;
         discN = 0;
         subtoN = 0;

@@ -132,7 +132,13 @@ public class LotteryPanelTests
     public void ThePickPanelsAndTheQuickBetBetTheKindPicked()
     {
         // Tengah-tepi, Dasar and 50-50 rows pick one of two kinds; Silang-homo and Kembang-kempis rows are a kind each.
-        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }, after: (panel, rows) =>
+        {
+            // Every row emptied, its kind too: a second confirm finds nothing to send.
+            UIMessageBoxPage box = LotteryUi.MessageBox();
+            Key("confirm");
+            Assert.Equal("Please check again the detail ", LotteryUi.Get<Text>(box, "mContentText").text);
+        }));
         Assert.Equal(new[] { "9/702/0/5000" }, Bets<Game11Dasar, Game11Item>(9, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
         Assert.Equal(new[] { "10/808/0/5000" }, Bets<Game1250, Game12Item>(10, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
         Assert.Equal(new[] { "11/903/0/5000" }, Bets<Game13SilangHomo, Game13Item>(11, (panel, rows) => Tap(rows[1], "payBet", -1, 5)));
