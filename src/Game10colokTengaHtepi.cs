@@ -176,15 +176,17 @@ public class Game10ColokTengaHtepi : GameIDManager
 
     public override void ClearGameData()
     {
-        objItem[ItemId].GetComponent<Game10Item>().ResetItemData();
+        for (int i = 0; i < objItem.Length; i++)
+        {
+            objItem[i].GetComponent<Game10Item>().ResetItemData();
+        }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
         objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
     }
 
     /// <summary>
-    /// Each call runs InitItemID, which adds another writeOdds handler per row; several room
-    /// updates make WrietCurOdds run several times per event.
+    /// Each call runs InitItemID, which keeps one writeOdds handler per row.
     /// </summary>
     public override void WriteOddsDisc(oneRoom roomData)
     {
@@ -210,6 +212,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<Game10Item>().WirteItemId(i);
+            objItem[i].GetComponent<Game10Item>().writeOdds -= WrietCurOdds;
             objItem[i].GetComponent<Game10Item>().writeOdds += WrietCurOdds;
 
         }

@@ -132,7 +132,13 @@ public class LotteryPanelTests
     public void ThePickPanelsAndTheQuickBetBetTheKindPicked()
     {
         // Tengah-tepi, Dasar and 50-50 rows pick one of two kinds; Silang-homo and Kembang-kempis rows are a kind each.
-        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }, after: (panel, rows) =>
+        Assert.Equal(new[] { "8/602/0/5000", "8/601/0/3000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) =>
+        {
+            Tap(rows[1], "toogleType", 1);
+            Tap(rows[1], "payBet", -1, 5);
+            Tap(rows[2], "toogleType", 0);
+            Tap(rows[2], "payBet", -1, 3);
+        }, after: (panel, rows) =>
         {
             // Every row emptied, its kind too: a second confirm finds nothing to send.
             UIMessageBoxPage box = LotteryUi.MessageBox();
