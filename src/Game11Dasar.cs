@@ -199,8 +199,7 @@ public class Game11Dasar : GameIDManager
     //写赔率和折扣
     public override void WriteOddsDisc(oneRoom roomData)
     {
-        // Runs on every room update and adds WrietCurOdds again each time, so the handler stacks
-        // and runs once per call made so far.
+        // Runs on every room update; each row keeps WrietCurOdds subscribed only once.
         InitItemID();
         curRoomList = roomData;
         txtMultiple.text = "(x" + roomData.multiple + ")";
@@ -219,6 +218,7 @@ public class Game11Dasar : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<Game11Item>().WirteItemId(i);
+            objItem[i].GetComponent<Game11Item>().writeOdds -= WrietCurOdds;
             objItem[i].GetComponent<Game11Item>().writeOdds += WrietCurOdds;
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
