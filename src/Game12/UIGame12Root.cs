@@ -512,6 +512,7 @@ public class UIGame12Root : MonoBehaviour {
             this.SaveTotalConfmFromOneBet(oneBet);
         }
         bool isOutRang = true;
+        int prevErrorIndex = this.CurErrorOddsIndex;
         this.CurErrorOddsIndex = (int) oneBet.betType;
         long totalBetCount = 0;
         if (mUnConfirmNumberDic.ContainsKey(index)) {
@@ -525,7 +526,7 @@ public class UIGame12Root : MonoBehaviour {
         if (this.CurAllMinBlind[(int) oneBet.betType] <= totalBetCount &&
             totalBetCount <= this.CurAllMaxBlind[(int) oneBet.betType]) {
             isOutRang = false;
-            CurErrorOddsIndex = -1;
+            CurErrorOddsIndex = prevErrorIndex == (int) oneBet.betType ? -1 : prevErrorIndex;
         }
         if (isUnConfirm) {
             // In SetOneBet, -1 appears to mean "leave this figure unchanged": unconfirmed updates

@@ -44,8 +44,13 @@ public class NumberRulesTests
         }
     }
 
-    /// <summary>Two 5000 chips fill a cell limited to 10000: a third chip and a double send nothing.</summary>
-    static void KeepsToTheCellsLimit(NumberTable table, params object[] cell)
+    /// <summary>
+    /// Two 5000 chips fill a cell limited to 10000: a third chip and a double send nothing. A quick
+    /// triple tap on a cell of another kind (over) takes it past its limit, as each chip goes out
+    /// before the last is answered; a chip within its limits on a cell of a third kind (other)
+    /// leaves the confirm blocked.
+    /// </summary>
+    static void KeepsToTheCellsLimit(NumberTable table, int over, int other, params object[] cell)
     {
         NumberTable.Until(() => !string.IsNullOrEmpty(table.Value<string>("CurUniqueId")));
         table.Click("mTableButtonsScp", "mBetChipsButtonsK", 1);
@@ -58,6 +63,17 @@ public class NumberRulesTests
         NumberTable.Until(() => table.Value<long>("CurConfirmBetChips") == 10000);
         Assert.Equal(2, table.Sent(1));
         Assert.Equal(0, table.Sent(6));
+
+        object[] tapped = cell.Take(cell.Length - 1).Append(over).ToArray();
+        table.Click(tapped);
+        table.Click(tapped);
+        table.Click(tapped);
+        NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 15000);
+        table.Click("mTableButtonsScp", "mBetChipsButtonsK", 0);
+        table.Click(cell.Take(cell.Length - 1).Append(other).ToArray());
+        NumberTable.Until(() => table.Value<long>("CurUnConfirmChips") == 16000);
+        table.Click("mTableButtonsScp", "mConfirmButtonH");
+        Assert.False(Frames.Until(() => table.Sent(2) > 1, 2f));
     }
 
     [Fact]
@@ -65,11 +81,11 @@ public class NumberRulesTests
     {
         using (NumberTable table = NumberRoundTests.Oglok(10000, 30))
         {
-            KeepsToTheCellsLimit(table, "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 2);
+            KeepsToTheCellsLimit(table, 7, 13, "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 2);
         }
         using (NumberTable table = NumberRoundTests.Sicbo(10000, 30))
         {
-            KeepsToTheCellsLimit(table, "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 0);
+            KeepsToTheCellsLimit(table, 2, 4, "mTableChipsScp", "mTableChipsItem", "m_TableButtonH", 0);
         }
     }
 
