@@ -368,7 +368,7 @@ namespace Game12
                 if (curShowText.text.CompareTo("?") == 0)
                 {
                     LetBetChipMoveY(mBetChipsButtonsK[CurJumpedChipsBtnIndex].gameObject, 0);
-                    LetBetChipMoveY(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].gameObject, 0);
+                    LetBetChipMoveY(mBetChipsButtonsTextK[CurJumpedChipsBtnIndex].transform.parent.gameObject, 0);
                     // The fallback chip is put back to the raised height so it again looks
                     // selected.
                     LetBetChipMoveY(mBetChipsButtonsK[PreJumpedChipsBtnIndex].gameObject, BetJumpY);
@@ -610,6 +610,8 @@ namespace Game12
                     else
                     {
                         mBetChipsButtonsTextK[i].text = OneChips[i] + "";
+                        mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
+                        mBetChipsButtonsK[i].enabled = true;
                         UIGame12Config.AutoFixTextSize(mBetChipsButtonsTextK[i], 18);
                     }   
                     if (OneChips[i] < UIGame12Root.Instance.CurMinBlindForChips)
