@@ -20,6 +20,8 @@ namespace Game12
         private UIGame12TableChipsItem CurTableChipsItem = null;
         private Tweener[] TableTweenersH = new Tweener[3];
         private Tweener[] TableTweenersV = new Tweener[3];
+        private Tweener[] TableTextTweenersH = new Tweener[3];
+        private Tweener[] TableTextTweenersV = new Tweener[3];
         private Tweener[] TableChipsTweenersH = new Tweener[3];
         private Tweener[] TableChipsTweenersV = new Tweener[3];
 
@@ -55,6 +57,12 @@ namespace Game12
             TableTweenersV[0].Kill(false);
             TableTweenersV[1].Kill(false);
             TableTweenersV[2].Kill(false);
+            TableTextTweenersH[0].Kill(false);
+            TableTextTweenersH[1].Kill(false);
+            TableTextTweenersH[2].Kill(false);
+            TableTextTweenersV[0].Kill(false);
+            TableTextTweenersV[1].Kill(false);
+            TableTextTweenersV[2].Kill(false);
             TableChipsTweenersH[0].Kill(false);
             TableChipsTweenersH[1].Kill(false);
             TableChipsTweenersH[2].Kill(false);
@@ -215,15 +223,14 @@ namespace Game12
             Vector3 scale = isTo3d ? UIGame12Config.Table3DScaleH : Vector3.one;
             Vector3 scale2 = isTo3d ? UIGame12Config.Table3DScaleV : Vector3.one;
 
-            // The image and text rects share one tweener array, so the second call overwrites the
-            // handles from the first and StopTween can only kill the text tweens.
+            // The image and text rects keep their own tweener arrays so StopTween can kill both.
             TableTo3DTween(mTableImgH, position, rotation, scale, TableTweenersH, isTween);
-            TableTo3DTween(mTableTextH, position, rotation, scale, TableTweenersH, isTween);
+            TableTo3DTween(mTableTextH, position, rotation, scale, TableTextTweenersH, isTween);
             TableTo3DTween(CurTableChipsItem.GetHorizontalRect(), position, rotation, scale, TableChipsTweenersH, isTween);
 
             // The vertical layout moves and scales but is never rotated.
             TableTo3DTween(mTableImgV, position2, Vector2.zero, scale2, TableTweenersV, isTween);
-            TableTo3DTween(mTableTextV, position2, Vector2.zero, scale2, TableTweenersV, isTween);
+            TableTo3DTween(mTableTextV, position2, Vector2.zero, scale2, TableTextTweenersV, isTween);
             TableTo3DTween(CurTableChipsItem.GetVerticalRect(), position2, Vector2.zero, scale2, TableChipsTweenersV, isTween);
 
             // Runs after the layout calls so the chip image aspect matches the chosen view even
