@@ -495,6 +495,8 @@ namespace Game12
             // -1 makes Update skip the decrement and colour change, leaving the result colour set
             // here in place.
             CurTimeCount = -1;
+            IsCount = false;
+            IsTick = false;
             IsRecetCount = false;
             IsStartDealing = false;
             mDaojishiInfoTextH.enabled = false;
