@@ -274,6 +274,8 @@ namespace Game13 {
         private void AddKuangKuangData( params int[] vals ) {
             int i = 0;
             Data newData;
+            List< List< Data > > vLst = new List< List< Data > >();
+            foreach ( List< Data > run in CurDataKuangKuangLst ) { vLst.Add( new List< Data >( run ) ); }
             for ( ; i < vals.Length ; ++i ) {
                 // An even value is labelled Odd here and an odd value Even; the sprites in
                 // SetTargetValue follow these labels.
@@ -287,8 +289,8 @@ namespace Game13 {
                 SetTargetValue( mKuangKuang, newData );
             }
 
-            // The second pass shares the same list with the first pass, so it continues placing
-            // from where the first pass stopped and does not start fresh.
+            // The second pass works on a copy of the runs taken before the first pass, so it
+            // places the same cells on the V grid.
             for ( i = 0 ; i < vals.Length ; ++i ) {
                 enDataType type = ( vals[i] % 2 == 0 ) ? enDataType.Odd : enDataType.Even;
                 newData = new Data {
@@ -296,7 +298,7 @@ namespace Game13 {
                     type = type,
                     isRight = false
                 };
-                newData = AddNextData( CurDataKuangKuangLst, newData, mKuangKuangV );
+                newData = AddNextData( vLst, newData, mKuangKuangV );
                 SetTargetValue( mKuangKuangV, newData );
             }
             
@@ -308,6 +310,8 @@ namespace Game13 {
         private void AddQuanQuanData( int bigVal, params int[] vals ) {
             int i = 0;
             Data newData;
+            List< List< Data > > vLst = new List< List< Data > >();
+            foreach ( List< Data > run in CurDataQuanQuanLst ) { vLst.Add( new List< Data >( run ) ); }
             for ( ; i < vals.Length ; ++i ) {
                 enDataType type = ( vals[i] >= bigVal ) ? enDataType.Big : enDataType.Small;
                 newData = new Data {
@@ -325,7 +329,7 @@ namespace Game13 {
                     type = type,
                     isRight = false
                 };
-                newData = AddNextData( CurDataQuanQuanLst, newData, mQuanQuanV );
+                newData = AddNextData( vLst, newData, mQuanQuanV );
                 SetTargetValue( mQuanQuanV, newData );
             }
         }
@@ -347,7 +351,7 @@ namespace Game13 {
             int i = vals.Length - 1;
             for ( int w = dt.Count - 1 ; w >= 0 ; --w ) {
             for ( int h = dt[w].Count - 1 ; h >= 0 ; --h ) {
-                if ( dt[w][h].val != vals[i] ) {
+                if ( i < 0 || dt[w][h].val != vals[i] ) {
                     return false;
                 }
                 --i;
