@@ -720,6 +720,7 @@ namespace Game13
             bool isErrorShow = true;
             // The error index is the enum value, not the table index. It also serves as an index
             // into CurAllMinBlind and CurAllMaxBlind.
+            int prevErrorIndex = CurErrorOddsIndex;
             CurErrorOddsIndex = (int)oneBet.betType;
             long curValue = 0;
             if (mUnConfirmNumberDic.ContainsKey(type))
@@ -737,7 +738,7 @@ namespace Game13
             if (CurAllMinBlind[(int)oneBet.betType] <= curValue && curValue <= CurAllMaxBlind[(int)oneBet.betType])
             {
                 isErrorShow = false;
-                CurErrorOddsIndex = -1;
+                CurErrorOddsIndex = prevErrorIndex == (int)oneBet.betType ? -1 : prevErrorIndex;
             }
             if (isUnConfirm)
             {
@@ -1763,9 +1764,8 @@ namespace Game13
                 mTextInfoScp.SetPlayerInfoText(CurPlayerInfo.playerNickName, CurTotalJotten, true, 1f);
                 mTextInfoScp.SetWinLose(CurWinLose);
 
-                // winBet is read without a null check here, even though the guard above allows
-                // null.
-                if (res.winBet.Length != 0)
+                // winBet may be null here, as the guard above allows.
+                if (res.winBet != null && res.winBet.Length != 0)
                 {
                     bool isSoundIsLuck = false;
                     for (int i = 0; i < res.winBet.Length; ++i)
