@@ -373,10 +373,9 @@ public class Game15Item : MonoBehaviour
 
     private void WriteDiscSubt(float dis,int bet)
     {
-        // Uses a fixed factor of 1000 instead of the room multiple, so this per-line display can
-        // differ from the totals when the multiple is not 1000.
-        txtSubtotal.text = MoneyConvert.GetThousandsSeparator((int)(bet * 1000 - (bet * 1000) * (dis / 10000f)));
-        txtDiscount.text = MoneyConvert.GetThousandsSeparator((int)(bet * 1000 * (dis / 10000f)));
+        // Uses the room multiple, so this per-line display matches the amounts bet and summed.
+        txtSubtotal.text = MoneyConvert.GetThousandsSeparator((int)(bet * multiple - (bet * multiple) * (dis / 10000f)));
+        txtDiscount.text = MoneyConvert.GetThousandsSeparator((int)(bet * multiple * (dis / 10000f)));
         // With no stake or no discount, the placeholder texts are shown instead of the numbers.
         if (bet==0||dis==0)
         {
@@ -444,6 +443,7 @@ public class Game15Item : MonoBehaviour
             typeObj[i].transform.Find("ImageGuess").gameObject.SetActive(true);
             typeObj[i].transform.Find("ImageMask").gameObject.SetActive(false);
         }
+        StopCoroutine("LoopFlash");
         payBet.transform.Find("ImageBg").gameObject.SetActive(false);
         payBet.transform.Find("TextS").gameObject.SetActive(false);
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
