@@ -62,7 +62,7 @@ public class Game16Item1 : MonoBehaviour, IGame16ItemManager
             if (j == i)
             {
                 // typeLast holds the mapped offset 1..4, not the button index j.
-                if (typeLast == j)
+                if (typeLast == (j + 2) % 4 + 1)
                 {
                     typeLast = -1;
                     toogleType[j].transform.Find("Image").gameObject.SetActive(false);
