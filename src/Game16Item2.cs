@@ -74,10 +74,9 @@ public class Game16Item2 : MonoBehaviour, IGame16ItemManager
         {
             if (j == i)
             {
-                // The deselect check compares typeLast with j, but after selecting, typeLast holds
-                // the remapped 1..4 value, not the button index. Clicking button 2 sets typeLast
-                // to 1, so a later click on button 1 is taken as a deselect.
-                if (typeLast == j)
+                // After selecting, typeLast holds the remapped 1..4 value, not the button index, so
+                // the deselect check maps j the same way as the switch below before comparing.
+                if (typeLast == (j + 2) % 4 + 1)
                 {
                     typeLast = -1;
                     toogleType[j].transform.Find("Image").gameObject.SetActive(false);
