@@ -141,9 +141,9 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextNum").GetComponent<Text>().text = curBet;
             payBtn.transform.Find("TextNum").gameObject.SetActive(true);
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
-            // This needs ItemId >= 0; with ItemId still -1, before any item is clicked, the index
-            // is out of range.
-            float a = objItem[ItemId].GetComponent<IGame16ItemManager>().GetOddsNum();
+            // ItemId is -1 before any item is clicked; the odds are then treated as -1 and pricing
+            // is skipped.
+            float a = ItemId < 0 ? -1 : objItem[ItemId].GetComponent<IGame16ItemManager>().GetOddsNum();
             int b = curRoomOne.multiple;
             Debug.Log("当前的倍率："+b+" 当前的钱数："+curBet+" 当前的DISC："+curRoomOne.disc.disc_normal/10000.0f);
             if (a < 0)
