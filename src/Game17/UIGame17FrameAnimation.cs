@@ -725,9 +725,9 @@ namespace Game17
             m_Fly3DCoinGO.transform.rotation = m_Coin3DAni[x*3+y].transform.rotation;
             // The trail is off while the coin jumps to the reel cell, so the jump draws no streak.
             // It comes back on only after the catch delay.
-            m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>().enabled = false;
+            m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>(true).enabled = false;
             yield return new WaitForSeconds(UIGame17Config._3D_COIN_FLY_CATCH_TIME_);
-            m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>().enabled = true;
+            m_Fly3DCoinGO.GetComponentInChildren<TrailRenderer>(true).enabled = true;
             m_Fly3DCoinGO.gameObject.SetActive(true);
             Vector3 targetPst = m_IngostGO[x].transform.position;
             _freegameCoinMoveTw = m_Fly3DCoinGO.transform.DOMove(targetPst, UIGame17Config._3D_COIN_FLY_TIME_)
