@@ -1075,12 +1075,12 @@ namespace Game17
             PasumeAuto();
             if (m_GambleScp != null)
             {
-                // Shown amounts are divided by room type. Suit pays are shown at twice the stake
-                // and colour pays at four times.
+                // Shown amounts are divided by room type. Suit pays are shown at four times the stake
+                // and colour pays at twice.
                 long amount = UIGame17Config.FloatToLong(start.GambleAmount / RoomType);
                 m_GambleScp.SetGambleAmountText(amount);
-                m_GambleScp.SetGambleSuitToWIn(amount * 2);
-                m_GambleScp.SetGambleRedOrBlackToWin(amount * 4);
+                m_GambleScp.SetGambleSuitToWIn(amount * 4);
+                m_GambleScp.SetGambleRedOrBlackToWin(amount * 2);
                 m_GambleScp.SetHistory(start.cardHistory);
             }
             this._lGambleAmount = start.GambleAmount;
@@ -1094,8 +1094,8 @@ namespace Game17
                 m_GambleScp.SetCardShow((enCardSelect)select.selectNextCardSuit, select.cardValue);
                 long amount = UIGame17Config.FloatToLong(select.GambleAmount / RoomType);
                 m_GambleScp.SetGambleAmountTextWithAni(amount);
-                m_GambleScp.SetGambleSuitToWInWithAni(amount * 2);
-                m_GambleScp.SetGambleRedOrBlackToWinWithAni(amount * 4);
+                m_GambleScp.SetGambleSuitToWInWithAni(amount * 4);
+                m_GambleScp.SetGambleRedOrBlackToWinWithAni(amount * 2);
             }
             this._lGambleAmount = select.GambleAmount;
         }
@@ -1177,12 +1177,12 @@ namespace Game17
             this._lFreeGameTotalWin = freeGame.totalWin;
             m_GameTextScp.SetFreeGameTime(freeGame.curFreeTimes, freeGame.TotalFreeTimes);
             m_GameTextScp.SetFreeGameAllowTimes(freeGame.rmaindSelectDragonTimes);
-            // Free spins left are total minus used. When used is not above total, the state is set
+            // Free spins left are total minus used. When used is not below total, the state is set
             // back to the main game.
             this._iFreeTimes = freeGame.TotalFreeTimes - freeGame.curFreeTimes;
             this._iFreeGameAllowTimes = freeGame.rmaindSelectDragonTimes;
             ChoiceDragonName =  freeGame.selectDragonName;
-            if(freeGame.curFreeTimes - freeGame.TotalFreeTimes <= 0)
+            if(freeGame.curFreeTimes - freeGame.TotalFreeTimes >= 0)
             {
                 this.SetGameStatus(enGameState.enGameState_In_CommonGame);
             }
