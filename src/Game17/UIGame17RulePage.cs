@@ -66,8 +66,8 @@ namespace Game17
             }
             if(m_whirlScp != null)
             {
-                // This handler is added on every enable and no code shown here removes it, so each
-                // reopen adds one more call per turn.
+                // This handler is added on every enable and removed on disable, so each reopen
+                // keeps one call per turn.
                 m_whirlScp.onWhirlChange += OnWhirlChange;
             }
         }
@@ -91,9 +91,16 @@ namespace Game17
         {
             if(m_RuleCloseButton != null)
             {
-                // Only the horizontal button is cleared here, so the vertical button keeps its
-                // listener across enables.
+                // Both buttons are cleared here, so neither keeps its listener across enables.
                 m_RuleCloseButton.onClick.RemoveAllListeners();
+            }
+            if(m_RuleCloseButtonV != null)
+            {
+                m_RuleCloseButtonV.onClick.RemoveAllListeners();
+            }
+            if(m_whirlScp != null)
+            {
+                m_whirlScp.onWhirlChange -= OnWhirlChange;
             }
         }
         void HandleRuleCloseButtonClick()
