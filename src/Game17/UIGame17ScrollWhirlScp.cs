@@ -1074,6 +1074,7 @@ namespace Game17
                     colIndex = ((++colIndex >= UIGame17Config._SCROLL_LIGHT_COLOR_.Length) ? 0 : colIndex);
                     yield return new WaitForSeconds(0.3f);
                 }
+                yield return null;
             }
         }
 
@@ -1227,7 +1228,8 @@ namespace Game17
 
         /// <summary>
         /// Puts every reel back to rest. It clears the amounts and lines, restores the scale of the
-        /// first three children, and re-shows the resting cells hidden by MaskLocalSpecialIcon.
+        /// icons of the last three children (the resting cells that the win lines shrink), and
+        /// re-shows the resting cells hidden by MaskLocalSpecialIcon.
         /// Each reel needs at least three children.
         /// </summary>
         private void RestSceneStatus()
@@ -1241,9 +1243,9 @@ namespace Game17
             }
             if (m_ScrollOne != null)
             {
-                m_ScrollOne.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollOne.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollOne.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17ScrollWhirlItem[] componentsInChildren = m_ScrollOne.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 if (componentsInChildren != null)
                 {
@@ -1256,9 +1258,9 @@ namespace Game17
             }
             if (m_ScrollTwo != null)
             {
-                m_ScrollTwo.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollTwo.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollTwo.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17ScrollWhirlItem[] componentsInChildren2 = m_ScrollTwo.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 if (componentsInChildren2 != null)
                 {
@@ -1271,9 +1273,9 @@ namespace Game17
             }
             if (m_ScrollThree != null)
             {
-                m_ScrollThree.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollThree.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollThree.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17ScrollWhirlItem[] componentsInChildren3 = m_ScrollThree.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 if (componentsInChildren3 != null)
                 {
@@ -1286,9 +1288,9 @@ namespace Game17
             }
             if (m_ScrollFour != null)
             {
-                m_ScrollFour.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollFour.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollFour.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17ScrollWhirlItem[] componentsInChildren4 = m_ScrollFour.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 if (componentsInChildren4 != null)
                 {
@@ -1301,9 +1303,9 @@ namespace Game17
             }
             if (m_ScrollFive != null)
             {
-                m_ScrollFive.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollFive.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollFive.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17ScrollWhirlItem[] componentsInChildren5 = m_ScrollFive.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 if (componentsInChildren5 != null)
                 {
