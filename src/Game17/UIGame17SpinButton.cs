@@ -114,7 +114,7 @@ namespace Game17
             {
                 _clickDuringTime = -1;
             }
-            else
+            else if (_enButtonStatus != EnButtonStatus.CanNotClick)
             {
                 DoButtonSortClick();
             }
