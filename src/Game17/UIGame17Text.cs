@@ -336,9 +336,8 @@ namespace Game17
             }
             if (m_GameRoomIDTextV != null)
             {
-                // The portrait text reuses the landscape string, so the label is looked up only
-                // once.
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                // The portrait text shows the same label and room id as the landscape text.
+                m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_FIVEDRAGON.KEY_GAME17_TEXT_ROOMID) + " " + roomId;
             }
         }
 
@@ -376,8 +375,8 @@ namespace Game17
         #region SCRIPT_FUNCTION  投入总额
 
         /// <summary>
-        /// The bet is formatted with thousands separators. The portrait field copies the formatted
-        /// landscape text.
+        /// The bet is formatted with thousands separators. The portrait field gets the same
+        /// formatted text.
         /// </summary>
         internal void SetTotalBetForGame(long totalBet)
         {
@@ -387,7 +386,7 @@ namespace Game17
             }
             if (m_GameTotalBetTextV)
             {
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                m_GameTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
             }
         }
 
@@ -399,7 +398,7 @@ namespace Game17
             }
             if (m_JackpotTotalBetTextV)
             {
-                m_JackpotTotalBetTextV.text = m_JackpotTotalBetText.text;
+                m_JackpotTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
             }
         }
 
@@ -415,7 +414,7 @@ namespace Game17
             }
             if (m_GameTotalWinTextV)
             {
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
             }
         }
 
@@ -481,7 +480,7 @@ namespace Game17
             }
             if (m_JackpotTotalWinTextV)
             {
-                m_JackpotTotalWinTextV.text = m_JackpotTotalWinText.text;
+                m_JackpotTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
             }
         }
 
