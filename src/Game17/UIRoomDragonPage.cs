@@ -302,6 +302,8 @@ namespace Game17
         _roomInfoShowLst.Add(x);
       });
 
+      // The refilled list is in server order, so the requested order is applied again.
+      _curSortStatus = enButtonSort.None;
       RefreshScrollShow();
     }
 
@@ -497,7 +499,10 @@ namespace Game17
       {
         for (int i = _roomTypeButtonsV.Length - 1; i >= 0; i--)
         {
-          _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+          if (null != _roomTypeButtonsV[i])
+          {
+            _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+          }
         }
       }
 
@@ -704,6 +709,8 @@ namespace Game17
         // list until it is cleared and refilled.
         _roomInfoShowLst = _roomInfobothLst.FindAll(x => x.roomId.ToString().StartsWith(value));
       }
+      // The refilled or filtered rows are in server order, so the current order is applied again.
+      _curSortStatus = enButtonSort.None;
 
       RefreshScrollShow();
     }
@@ -751,12 +758,15 @@ namespace Game17
       // _roomInfoShowLst.
       SortByCurrentStatus();
       UpdateRoomView(m_ScrollRect.normalizedPosition);
-      UpdateRoomViewV(m_ScrollRectV.normalizedPosition);
+      if (m_ScrollRectV != null)
+      {
+        UpdateRoomViewV(m_ScrollRectV.normalizedPosition);
+      }
     }
 
     /// <summary>
-    /// A sort runs only when the requested order differs from the last applied one. A list that is
-    /// refilled under an unchanged order is not sorted again.
+    /// A sort runs only when the requested order differs from the last applied one. A caller that
+    /// refills the list clears the applied order so the list is sorted again.
     /// </summary>
     private void SortByCurrentStatus()
     {
@@ -1296,7 +1306,7 @@ namespace Game17
       {
         for (int i = 0; i < _roomTypeButtonsV.Length; i++)
         {
-          SetTabButtonStatus(_roomTypeButtonsV[i], _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
+          SetTabButtonStatus(_roomTypeButtonsV[i], null != _roomTypeButtonsV[i] && _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
         }
       }
 
@@ -1321,7 +1331,7 @@ namespace Game17
           {
             break;
           }
-          SetTabButtonStatus(_jackpotButtonsV[i], _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
+          SetTabButtonStatus(_jackpotButtonsV[i], null != _jackpotButtonsV[i] && _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
         }
       }
     }
@@ -1446,9 +1456,12 @@ namespace Game17
             }
             _jackpotButtonsV[i].onClick.AddListener(() => { HandleJackpotButtonClick(jackpotLst[currentIndex]); });
           }
-          distance = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-          distance.x = widthV;
-          _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = distance;
+          if (_jackpotButtonsV[i] != null)
+          {
+            distance = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+            distance.x = widthV;
+            _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = distance;
+          }
         }
       }
     }
@@ -1512,16 +1525,16 @@ namespace Game17
           }
           else
           {
-            // A reused button is rewired only when its value has changed. Unchanged buttons keep
-            // their existing handler.
+            // A reused button is relabelled only when its value has changed. Every reused button
+            // is rewired, because disabling the page drops its handlers.
             if (!_roomTypeButtons[i].gameObject.name.Equals(typeLst[i].ToString()))
             {
               _roomTypeButtons[i].gameObject.name = typeLst[i].ToString();
               _roomTypeButtons[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i];
               _roomTypeButtons[i].gameObject.SetActive(true);
-              _roomTypeButtons[i].onClick.RemoveAllListeners();
-              _roomTypeButtons[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[currIndex]); });
             }
+            _roomTypeButtons[i].onClick.RemoveAllListeners();
+            _roomTypeButtons[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[currIndex]); });
           }
           distance = _roomTypeButtons[i].GetComponent<RectTransform>().sizeDelta;
           distance.y = height;
@@ -1542,13 +1555,16 @@ namespace Game17
               _roomTypeButtonsV[i].gameObject.name = typeLst[i].ToString();
               _roomTypeButtonsV[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i];
               _roomTypeButtonsV[i].gameObject.SetActive(true);
-              _roomTypeButtonsV[i].onClick.RemoveAllListeners();
-              _roomTypeButtonsV[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[currIndex]); });
             }
+            _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+            _roomTypeButtonsV[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[currIndex]); });
           }
-          distance = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-          distance.x = width;
-          _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta = distance;
+          if (_roomTypeButtonsV[i] != null)
+          {
+            distance = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+            distance.x = width;
+            _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta = distance;
+          }
         }
       }
     }
