@@ -80,12 +80,12 @@ namespace Game17
         internal bool SetData(int index, UIRoomDragonPage.RoomInfo roomInfo)
         {
             this.gameObject.SetActive(true);
-            // Rows are named after their index, so a repeat call with the same index returns false
-            // and leaves the text, colours and stored room id as they were, even if roomInfo has
-            // changed.
+            // Rows are named after their index, so a repeat call with the same index returns false,
+            // but the text, colours and stored room id are still refreshed from roomInfo.
+            bool sameIndex = false;
             if (this.gameObject.name.CompareTo(index.ToString()) == 0)
             {
-                return false;
+                sameIndex = true;
             }
             this.name = index.ToString();
 
@@ -104,7 +104,7 @@ namespace Game17
             // the button would enter the previous room.
             _roomId = roomInfo.roomId;
             _index = index;
-            return true;
+            return !sameIndex;
         }
 
         private void SetPlayButtonStatus(bool isOn)
