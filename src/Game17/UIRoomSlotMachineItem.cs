@@ -73,6 +73,21 @@ namespace Game17
             }
         }
 
+        void OnDestroy()
+        {
+            if (_topTextTweener != null)
+            {
+                _topTextTweener.Kill();
+                _topTextTweener = null;
+            }
+
+            if (_botTextTweener != null)
+            {
+                _botTextTweener.Kill();
+                _botTextTweener = null;
+            }
+        }
+
         /// <summary>
         /// A null info shows the no-game state instead of throwing.
         /// </summary>
@@ -149,8 +164,8 @@ namespace Game17
         /// </summary>
         void LetTextJump(UIGame17ImageNumberText target, long targetValue, DG.Tweening.Tweener targetTw)
         {
-            // targetTw is a by-value copy of the field, so the new tween is never stored back into
-            // _topTextTweener or _botTextTweener.
+            // targetTw is a by-value copy of the field, so the new tween is stored back into
+            // _topTextTweener or _botTextTweener below.
             if (targetTw != null)
             {
                 targetTw.Kill();
@@ -168,6 +183,15 @@ namespace Game17
             {
                 targetTw = null;
             });
+
+            if (target == m_TopImgText)
+            {
+                _topTextTweener = targetTw;
+            }
+            else
+            {
+                _botTextTweener = targetTw;
+            }
         }
 
         /// <summary>
