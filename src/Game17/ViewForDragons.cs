@@ -83,7 +83,7 @@ namespace Game17
         {
             // Eases toward the page stop each frame, then sets it exactly once within 0.00375,
             // which ends the easing.
-            if (_isDragEnd == true)
+            if (_isDragEnd == true && _totalCount > 0)
             {
                 _curIndex = Mathf.Clamp(_curIndex, 0, _totalCount - 1);
                 var currentX = Mathf.Lerp(_scrollRect.horizontalNormalizedPosition, _normalizedForPage[_curIndex], _recoverSpeed * Time.deltaTime);
@@ -131,7 +131,7 @@ namespace Game17
             float curSubX = _scrollRect.horizontalNormalizedPosition - _startX;
             if (Mathf.Abs(curSubX) > _normalizedForOneOffset)
             {
-                _curIndex += Mathf.FloorToInt(curSubX / _normalizedForOneOffset);
+                _curIndex += (int)(curSubX / _normalizedForOneOffset);
             }
             curSubX = curSubX % _normalizedForOneOffset;
             float curLimit = _normalizedForOneOffset * _nextPageCount;
@@ -153,15 +153,15 @@ namespace Game17
         void Init()
         {
             _items = _scrollContent.GetComponentsInChildren<ViewForDragonsItem>(false);
-            if (_items == null)
+            if (_items == null || _items.Length == 0)
             {
                 return;
             }
             _totalCount = _items.Length;
             var cellOffset = _items[0].gameObject.GetComponent<RectTransform>().sizeDelta.x;
             _scrollContent.sizeDelta = new Vector2(_totalCount * cellOffset, m_ContenHeight);
-            // Page stops are evenly spaced from 0 to 1, so one item gives a division by zero.
-            _normalizedForOneOffset = 1f / (_totalCount - 1);
+            // Page stops are evenly spaced from 0 to 1; a single item keeps its stop at 0.
+            _normalizedForOneOffset = _totalCount > 1 ? 1f / (_totalCount - 1) : 1f;
             _normalizedForPage = new float[_items.Length];
             for (int i = 0; i < _items.Length; i++)
             {
