@@ -309,10 +309,18 @@ namespace Game17New
                 return;
             }
 
-            // Both arrays are sized from the first non-empty betArry they see and are never
-            // resized. A later call with a longer array would index past their end.
+            // Both arrays are sized from the first non-empty betArry they see and grow when a
+            // later call brings more bet levels.
             _BetMenuButtonsH = _BetMenuButtonsH ?? new Button[betArry.Length];
             _BetMenuButtonsV = _BetMenuButtonsV ?? new Button[betArry.Length];
+            if (_BetMenuButtonsH.Length < betArry.Length)
+            {
+                Array.Resize(ref _BetMenuButtonsH, betArry.Length);
+            }
+            if (_BetMenuButtonsV.Length < betArry.Length)
+            {
+                Array.Resize(ref _BetMenuButtonsV, betArry.Length);
+            }
             // This walks the bet levels from last to first. A button that already exists is
             // relabelled in place, and a missing slot is filled from the prefab. The sibling index
             // Length - i puts lower indices further down the layout.
@@ -326,6 +334,7 @@ namespace Game17New
                 if (_BetMenuButtonsH[i] != null)
                 {
                     _BetMenuButtonsH[i].GetComponentInChildren<Text>().text = des;
+                    _BetMenuButtonsH[i].gameObject.SetActive(true);
                 }
                 else
                 {
@@ -338,7 +347,10 @@ namespace Game17New
             for(int i = betArry.Length; i< _BetMenuButtonsH.Length; i++)
             {
                 _BetMenuButtonsH[i].gameObject.SetActive(false);
-                _BetMenuButtonsV[i].gameObject.SetActive(false);
+                if (_BetMenuButtonsV[i] != null)
+                {
+                    _BetMenuButtonsV[i].gameObject.SetActive(false);
+                }
             }
         }
 
