@@ -273,6 +273,7 @@ namespace Game17New
                         _textJumpTweener = null;
                         // Sets the final text with separators once the count-up ends.
                         m_PlayerChipsText.text = MoneyConvert.GetThousandsSeparator(_chipsCountForShow);
+                        UpdateTextLength();
                     });
             }
             
