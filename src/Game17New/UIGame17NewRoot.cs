@@ -1030,11 +1030,11 @@ namespace Game17New
             if (m_GambleScp != null)
             {
                 // Amounts from the server are scaled by room type, so they are divided down for
-                // display. The suit and colour choices show 2× and 4× the stake.
+                // display. The suit and colour choices show 4× and 2× the stake.
                 long amount = UIGame17NewConfig.FloatToLong(start.GambleAmount / RoomType);
                 m_GambleScp.SetGambleAmountText(amount);
-                m_GambleScp.SetGambleSuitToWIn(amount * 2);
-                m_GambleScp.SetGambleRedOrBlackToWin(amount * 4);
+                m_GambleScp.SetGambleSuitToWIn(amount * 4);
+                m_GambleScp.SetGambleRedOrBlackToWin(amount * 2);
                 m_GambleScp.SetHistory(start.cardHistory);
             }
             // The unscaled stake is kept, because collecting it adds real chips.
@@ -1048,8 +1048,8 @@ namespace Game17New
                 m_GambleScp.SetCardShow((Dragons5Proto.enCardSelect)select.selectNextCardSuit, select.cardValue);
                 long amount = UIGame17NewConfig.FloatToLong(select.GambleAmount / RoomType);
                 m_GambleScp.SetGambleAmountTextWithAni(amount);
-                m_GambleScp.SetGambleSuitToWInWithAni(amount * 2);
-                m_GambleScp.SetGambleRedOrBlackToWinWithAni(amount * 4);
+                m_GambleScp.SetGambleSuitToWInWithAni(amount * 4);
+                m_GambleScp.SetGambleRedOrBlackToWinWithAni(amount * 2);
             }
             _lGambleAmount = select.GambleAmount;
         }
@@ -1116,7 +1116,7 @@ namespace Game17New
             _iFreeTimes = scene.TotalFreeTimes - scene.curFreeTimes;
             _iFreeGameAllowTimes = scene.rmaindSelectDragonTimes;
             ChoiceDragonName = scene.selectDragonName;
-            if (scene.curFreeTimes - scene.TotalFreeTimes <= 0)
+            if (scene.curFreeTimes - scene.TotalFreeTimes >= 0)
             {
                 SetGameStatus(Dragons5Proto.enGameState.enGameState_In_CommonGame);
             }
@@ -2502,7 +2502,7 @@ namespace Game17New
                 return;
             }
             // An already visible lianhua is not restarted.
-            if (m_FreeLianhuaRoot.activeSelf && m_FreeLianhuaRootV.activeSelf)
+            if ((m_FreeLianhuaRoot == null || m_FreeLianhuaRoot.activeSelf) && (m_FreeLianhuaRootV == null || m_FreeLianhuaRootV.activeSelf))
             {
                 return;
             }

@@ -213,6 +213,10 @@ public class Game17Tests
             Assert.Equal(reply.iTotalWinScore, start.GambleAmount);
             Assert.Equal(before - start.GambleAmount, balance());
             Assert.Equal(Dragons5Proto.enGameState.enGameState_In_GAMBLE, SlotClient.Get(root, "_curGameStatus"));
+            // The page offers what the server pays: a right colour twice the stake, a right suit four times.
+            Func<string, long> shown = name => long.Parse(((Text)SlotClient.Get(page, name)).text.Replace(",", ""));
+            Assert.Equal(2 * shown("m_GambleAmountText"), shown("m_GambleColorToWinText"));
+            Assert.Equal(4 * shown("m_GambleAmountText"), shown("m_GambleSuitToWinText"));
             Button red = (Button)SlotClient.Get(page, "m_GambleRedButton");
             for (int guess = 0; guess < guesses; guess++)
             {
