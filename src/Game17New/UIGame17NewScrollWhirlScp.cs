@@ -1073,6 +1073,7 @@ namespace Game17New
                     ++seqIndex;
                     yield return new WaitForSeconds(0.3f);
                 }
+                yield return null;
             }
 
         }
@@ -1368,9 +1369,9 @@ namespace Game17New
                 SetChildBoxStastus(m_ScrollOne, 1, _boxHideCol);
                 SetChildBoxStastus(m_ScrollOne, 2, _boxHideCol);
 
-                m_ScrollOne.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollOne.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollOne.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17NewScrollWhirlItem[] cubeChild = m_ScrollOne.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (cubeChild != null)
                 {
@@ -1387,9 +1388,9 @@ namespace Game17New
                 SetChildBoxStastus(m_ScrollTwo, 1, _boxHideCol);
                 SetChildBoxStastus(m_ScrollTwo, 2, _boxHideCol);
 
-                m_ScrollTwo.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollTwo.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollTwo.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17NewScrollWhirlItem[] cubeChild = m_ScrollTwo.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (cubeChild != null)
                 {
@@ -1406,9 +1407,9 @@ namespace Game17New
                 SetChildBoxStastus(m_ScrollThree, 1, _boxHideCol);
                 SetChildBoxStastus(m_ScrollThree, 2, _boxHideCol);
 
-                m_ScrollThree.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollThree.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollThree.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17NewScrollWhirlItem[] cubeChild = m_ScrollThree.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (cubeChild != null)
                 {
@@ -1425,9 +1426,9 @@ namespace Game17New
                 SetChildBoxStastus(m_ScrollFour, 1, _boxHideCol);
                 SetChildBoxStastus(m_ScrollFour, 2, _boxHideCol);
 
-                m_ScrollFour.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollFour.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollFour.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17NewScrollWhirlItem[] cubeChild = m_ScrollFour.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (cubeChild != null)
                 {
@@ -1444,9 +1445,9 @@ namespace Game17New
                 SetChildBoxStastus(m_ScrollFive, 1, _boxHideCol);
                 SetChildBoxStastus(m_ScrollFive, 2, _boxHideCol);
 
-                m_ScrollFive.content.GetChild(0).localScale = Vector3.one;
-                m_ScrollFive.content.GetChild(1).localScale = Vector3.one;
-                m_ScrollFive.content.GetChild(2).localScale = Vector3.one;
+                m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 1).GetChild(0).localScale = Vector3.one;
+                m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 2).GetChild(0).localScale = Vector3.one;
+                m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 3).GetChild(0).localScale = Vector3.one;
                 UIGame17NewScrollWhirlItem[] cubeChild = m_ScrollFive.content.GetComponentsInChildren<UIGame17NewScrollWhirlItem>();
                 if (cubeChild != null)
                 {
