@@ -211,7 +211,7 @@ namespace Game17New
             // If the current text does not parse as a whole number, TryParse leaves targetVal at
             // 0, and the count starts from 0.
             long targetVal = 0;
-            Int64.TryParse(target.text, out targetVal);
+            Int64.TryParse(target.text.Replace(",", string.Empty), out targetVal);
 
             return UIGame17NewConfig.DoTextJump(target, targetVal, endValue, false);
         }
@@ -233,8 +233,7 @@ namespace Game17New
         }
 
         /// <summary>
-        /// The room label is the localized room-ID prefix, a space, then the ID. The portrait label
-        /// copies the landscape text, so it depends on the landscape label being assigned.
+        /// The room label is the localized room-ID prefix, a space, then the ID, in both layouts.
         /// </summary>
         internal void SetRoomIDForGame(string roomId)
         {
@@ -242,7 +241,7 @@ namespace Game17New
                 m_GameRoomIDText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_FIVEDRAGON.KEY_GAME17_TEXT_ROOMID) + " " + roomId;
 
             if (m_GameRoomIDTextV != null)
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_FIVEDRAGON.KEY_GAME17_TEXT_ROOMID) + " " + roomId;
         }
 
         internal void SetRoomUniqueIDForJackpot(string id)
@@ -270,10 +269,8 @@ namespace Game17New
             if (m_GameTotalBetText != null)
                 m_GameTotalBetText.text = MoneyConvert.GetThousandsSeparator(totalBet);
 
-            // The portrait label copies the already formatted landscape text rather than
-            // formatting again.
             if (m_GameTotalBetTextV != null)
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                m_GameTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
         }
 
         internal void SetTotalBetForJackpot(long totalBet)
@@ -282,7 +279,7 @@ namespace Game17New
                 m_JackpotTotalBetText.text = MoneyConvert.GetThousandsSeparator(totalBet);
 
             if (m_JackpotTotalBetTextV != null)
-                m_JackpotTotalBetTextV.text = m_JackpotTotalBetText.text;
+                m_JackpotTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
         }
 
         internal void SetTotalWInForGame(long totalWin)
@@ -294,7 +291,7 @@ namespace Game17New
 
             if (m_GameTotalWinTextV != null)
             {
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
             }
         }
 
@@ -349,7 +346,7 @@ namespace Game17New
             }
             if (m_JackpotTotalWinTextV != null)
             {
-                m_JackpotTotalWinTextV.text = m_JackpotTotalWinText.text;
+                m_JackpotTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
             }
         }
 
