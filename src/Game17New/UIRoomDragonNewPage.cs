@@ -760,7 +760,10 @@ namespace Game17New
             {
                 for (int i = _roomTypeButtonsV.Length - 1; i >= 0; i--)
                 {
-                    _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+                    if (_roomTypeButtonsV[i] != null)
+                    {
+                        _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+                    }
                 }
             }
             if (_jackpotButtons != null)
@@ -1019,8 +1022,11 @@ namespace Game17New
             SortByCurrentStatus();
 
             UpdateRoomView(m_ScrollRect.normalizedPosition);
-            // Called without a null check on m_ScrollRectV, unlike the sizing just above.
-            UpdateRoomViewV(m_ScrollRectV.normalizedPosition);
+            // Like the sizing just above, the vertical view is optional.
+            if (m_ScrollRectV != null)
+            {
+                UpdateRoomViewV(m_ScrollRectV.normalizedPosition);
+            }
         }
 
         /// <summary>
@@ -1028,9 +1034,9 @@ namespace Game17New
         /// </summary>
         private void SortByCurrentStatus()
         {
-            // The list is re-sorted only when the requested order changes. A refresh that keeps
-            // the same order leaves the rebuilt list in server order.
-            if (_curSortStatus != _willSortStatus)
+            // The list is re-sorted when the requested order changes or any order is set. With no
+            // order, the rebuilt list stays in server order.
+            if (_curSortStatus != _willSortStatus || _willSortStatus != enButtonSort.None)
             {
                 _curSortStatus = _willSortStatus;
                 SortShowDatalst(_curSortStatus);
@@ -1574,7 +1580,7 @@ namespace Game17New
             {
                 for (int i = 0; i < _roomTypeButtonsV.Length; i++)
                 {
-                    SetTabButtonStatus(_roomTypeButtonsV[i], _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
+                    SetTabButtonStatus(_roomTypeButtonsV[i], _roomTypeButtonsV[i] != null && _roomTypeButtonsV[i].name.Equals(_iRoomTypeIndex.ToString()));
                 }
             }
             if (_jackpotButtons != null)
@@ -1590,7 +1596,7 @@ namespace Game17New
                 // must stay the same length.
                 for (int i = 0; i < _jackpotButtonsV.Length && _jackpotButtons[i] != null; i++)
                 {
-                    SetTabButtonStatus(_jackpotButtonsV[i], _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
+                    SetTabButtonStatus(_jackpotButtonsV[i], _jackpotButtonsV[i] != null && _jackpotButtonsV[i].name.Equals(_iJackpotIndex.ToString()));
                 }
             }
         }
@@ -1719,9 +1725,12 @@ namespace Game17New
                             HandleJackpotButtonClick(jackpotLst[index]);
                         });
                     }
-                    sizeDelta = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-                    sizeDelta.x = widV;
-                    _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    if (_jackpotButtonsV[i] != null)
+                    {
+                        sizeDelta = _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+                        sizeDelta.x = widV;
+                        _jackpotButtonsV[i].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    }
                 }
             }
         }
@@ -1796,19 +1805,19 @@ namespace Game17New
                     }
                     else
                     {
-                        // Renames and rewires only when the tab's value changed, so unchanged tabs
-                        // keep their single listener.
+                        // Renames only when the tab's value changed. Listeners are always rewired,
+                        // so each tab keeps a single one.
                         if (!_roomTypeButtons[i].gameObject.name.Equals(typeLst[i].ToString()))
                         {
                             _roomTypeButtons[i].gameObject.name = typeLst[i].ToString();
                             _roomTypeButtons[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i].ToString();
                             _roomTypeButtons[i].gameObject.SetActive(true);
-                            _roomTypeButtons[i].onClick.RemoveAllListeners();
-                            _roomTypeButtons[i].onClick.AddListener(() =>
-                            {
-                                HandleRoomTypeButtonClick(typeLst[index]);
-                            });
                         }
+                        _roomTypeButtons[i].onClick.RemoveAllListeners();
+                        _roomTypeButtons[i].onClick.AddListener(() =>
+                        {
+                            HandleRoomTypeButtonClick(typeLst[index]);
+                        });
                     }
                     // This throws if the slot stayed null because the root or prefab is missing.
                     sizeDelta = _roomTypeButtons[i].GetComponent<RectTransform>().sizeDelta;
@@ -1834,16 +1843,19 @@ namespace Game17New
                             _roomTypeButtonsV[i].gameObject.name = typeLst[i].ToString();
                             _roomTypeButtonsV[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i].ToString();
                             _roomTypeButtonsV[i].gameObject.SetActive(true);
-                            _roomTypeButtonsV[i].onClick.RemoveAllListeners();
-                            _roomTypeButtonsV[i].onClick.AddListener(() =>
-                            {
-                                HandleRoomTypeButtonClick(typeLst[index]);
-                            });
                         }
+                        _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+                        _roomTypeButtonsV[i].onClick.AddListener(() =>
+                        {
+                            HandleRoomTypeButtonClick(typeLst[index]);
+                        });
                     }
-                    sizeDelta = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
-                    sizeDelta.x = heiV;
-                    _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    if (_roomTypeButtonsV[i] != null)
+                    {
+                        sizeDelta = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
+                        sizeDelta.x = heiV;
+                        _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta = sizeDelta;
+                    }
                 }
             }
         }
