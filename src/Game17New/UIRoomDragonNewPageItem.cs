@@ -88,10 +88,9 @@ namespace Game17New
         {
             gameObject.SetActive(true);
 
-            // Returns false without refreshing when this row's object already carries the index as
-            // its name, so a row that keeps the same index keeps its old texts even if the room
-            // data changed.
-            if (gameObject.name.CompareTo(index.ToString()) == 0) return false;
+            // Returns false when this row's object already carries the index as its name, but the
+            // texts and room id are still refreshed so changed room data is shown.
+            bool sameIndex = gameObject.name.CompareTo(index.ToString()) == 0;
             // The object name is used as the index tag for the check above and is printed when the
             // play button is clicked.
             name = index.ToString();
@@ -110,7 +109,7 @@ namespace Game17New
             this._roomId = roomInfo.roomId;
 
             _index = index;
-            return true;
+            return !sameIndex;
         }
 
         private void SetPlayButtonStatus(bool isOn)
