@@ -81,11 +81,11 @@ namespace Game18
                 {
                     // betMul is the bet divided by the game's bet multiple, truncated to int.
                     // Example: bet 50 with a multiple of 25 gives 2, so a te of 400 reads as 200
-                    // per line. A bet below the multiple gives 0 and the division below throws.
+                    // per line. A bet below the multiple gives 0, which shows 0 per line.
                     int betMul = (int) (betCnt / UIGame18Root._betMultiple);
-                    long reWardPerLine = data.te / betMul;
+                    long reWardPerLine = betMul != 0 ? data.te / betMul : 0;
                     builder.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CASHCOVE.KEY_GAME18_RECORDS_BASEGAME_WIN), reWardPerLine, betMul, data.te));
-                    for (int i = 0; i < winLineInfoStr.Length; i++)
+                    for (int i = 0; (winLineInfoStr != null) && (i < winLineInfoStr.Length); i++)
                     {
                         builder.Append(", ");
                         builder.Append(winLineInfoStr[i]);
@@ -138,7 +138,7 @@ namespace Game18
                     long reWardPerLine = data.tw / data.rts;
                     totalWin = data.tw;
                     builder.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CASHCOVE.KEY_GAME18_RECORDS_FREEGAME_WIN), reWardPerLine, data.rts, data.tw));
-                    for (int i = 0; i < winLineInfoStr.Length; i++)
+                    for (int i = 0; (winLineInfoStr != null) && (i < winLineInfoStr.Length); i++)
                     {
                         builder.Append(", ");
                         builder.Append(winLineInfoStr[i]);
@@ -258,8 +258,8 @@ namespace Game18
             {
                 Debug.LogError("error at scroll show " + exception.Message);
                 this.Hide();
-                // winSymbol is null after a failure, so callers that loop over it on a win would
-                // throw.
+                // winSymbol is null after a failure, so callers must check it before looping over
+                // it.
                 winSymbol = null;
                 return 0L;
             }
