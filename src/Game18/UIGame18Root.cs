@@ -1003,7 +1003,7 @@ namespace Game18
             _iFreeTimes = scene.TotalFreeTimes - scene.curFreeTimes;
             _iFreeGameAllowTimes = 0;
 
-            if (scene.curFreeTimes - scene.TotalFreeTimes <= 0)
+            if (scene.curFreeTimes - scene.TotalFreeTimes >= 0)
             {
                 SetGameStatus(CashCoveProto.enGameState.enGameState_In_CommonGame);
             }
@@ -1532,7 +1532,10 @@ namespace Game18
 
                 //屏蔽所有按钮
                 m_SpinButton.SetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
-                m_SpinButtonV.SetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
+                if (m_SpinButtonV != null)
+                {
+                    m_SpinButtonV.SetButtonStatus(UIGame18SpinButton.EnButtonStatus.CanNotClick);
+                }
                 //横版
                 if (m_FreeGamesquare != null)
                 {
