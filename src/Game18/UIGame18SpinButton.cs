@@ -109,8 +109,7 @@ namespace Game18
 
         public void OnPointerDown(UnityEngine.EventSystems.PointerEventData eventData)
         {
-            // A press on a grayed button is not timed, but OnPointerUp still runs and can still
-            // send a short click.
+            // A press on a grayed button is not timed, and OnPointerUp sends no short click for it.
             if (_enButtonStatus != EnButtonStatus.CanNotClick)
             {
                 _clickStartTime = Time.time;
@@ -126,12 +125,12 @@ namespace Game18
             // A release always ends timing, even when the long press already fired.
             _clickStartTime = -1;
             // After a long press the release is consumed and the duration reset; otherwise the
-            // release counts as a short tap.
+            // release counts as a short tap unless the button is grayed.
             if (_clickDuringTime >= UIGame18Config._SPIN_BUTTON_LONG_CLICK_TIME_)
             {
                 _clickDuringTime = -1;
             }
-            else
+            else if (_enButtonStatus != EnButtonStatus.CanNotClick)
             {
                 DoButtonSortClick();
             }
@@ -182,9 +181,11 @@ namespace Game18
                 return;
             }
             _enClickStatus = enClickStatus;
-            // Passing the current status hits the early return in SetButtonStatus, so the labels
-            // are not redrawn for the new click mode here.
-            SetButtonStatus(_enButtonStatus);
+            // Clearing the stored status first skips the early return in SetButtonStatus, so the
+            // labels are redrawn for the new click mode here.
+            EnButtonStatus curButtonStatus = _enButtonStatus;
+            _enButtonStatus = EnButtonStatus.None;
+            SetButtonStatus(curButtonStatus);
         }
 
         private void SetButtonGreen()
@@ -295,7 +296,7 @@ namespace Game18
         internal enum EnButtonStatus : int
         {
             /// <summary>
-            /// None is never set here; it differs from the default field value only by name, so the
+            /// None is only set briefly by SetClickStatus to force a redraw; it differs from the default field value only by name, so the
             /// first SetButtonStatus(Defalut) call always paints.
             /// </summary>
             None,
