@@ -117,9 +117,8 @@ namespace Game18
             }
             if (m_GameRoomIDTextV != null)
             {
-                // Copies the text from the horizontal label, so it needs m_GameRoomIDText to be
-                // assigned.
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                // Builds the same text as the horizontal label.
+                m_GameRoomIDTextV.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_FIVEDRAGON.KEY_GAME17_TEXT_ROOMID) + " " + roomId; //语言
             }
         }
 
@@ -135,8 +134,8 @@ namespace Game18
             }
             if (m_GameTotalBetTextV)
             {
-                // The V label mirrors the horizontal one and needs it assigned.
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                // The V label shows the same value as the horizontal one.
+                m_GameTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
             }
         }
 
@@ -148,7 +147,7 @@ namespace Game18
             }
             if (m_GameTotalWinTextV)
             {
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
             }
         }
 
@@ -178,13 +177,16 @@ namespace Game18
                     _tweenerLst.Remove(tweenerScropWillWin);
                 }).SetDelay(delayTime);
                 _tweenerLst.Add(tweenerScropWillWin);
-                Tweener tweenerScropWillWinV = null;
-                tweenerScropWillWinV = UIGame18Config.DoTextJump(m_GameTotalWinTextV, curShowValue, addCount, false).OnComplete(delegate
+                if (m_GameTotalWinTextV)
                 {
-                    m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(addCount);
-                    _tweenerLst.Remove(tweenerScropWillWinV);
-                }).SetDelay(delayTime);
-                _tweenerLst.Add(tweenerScropWillWinV);
+                    Tweener tweenerScropWillWinV = null;
+                    tweenerScropWillWinV = UIGame18Config.DoTextJump(m_GameTotalWinTextV, curShowValue, addCount, false).OnComplete(delegate
+                    {
+                        m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(addCount);
+                        _tweenerLst.Remove(tweenerScropWillWinV);
+                    }).SetDelay(delayTime);
+                    _tweenerLst.Add(tweenerScropWillWinV);
+                }
             }
         }
 
