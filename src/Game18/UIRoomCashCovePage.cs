@@ -595,6 +595,8 @@ namespace Game18
                 _roomInfoShowLst = _roomInfobothLst.FindAll(x => x.roomId.ToString().StartsWith(value));
             }
 
+            // Both branches rebuild the rows in server order, so the chosen sort has to run again.
+            _curSortStatus = enButtonSort.None;
             RefreshScrollShow();
         }
 
@@ -1109,19 +1111,19 @@ namespace Game18
                     }
                     else
                     {
-                        // Rebinding happens only when the type at this slot changes. Otherwise the
-                        // existing listener already passes the right value.
+                        // Relabelling happens only when the type at this slot changes. The listener
+                        // is always rebound, since RemoveListener clears it on disable.
                         if(!_roomTypeButtons[i].gameObject.name.Equals(typeLst[i].ToString()))
                         {
                             _roomTypeButtons[i].gameObject.name = typeLst[i].ToString();
                             _roomTypeButtons[i].transform.GetComponentInChildren<Text>().text = "x"+ typeLst[i].ToString();
                             _roomTypeButtons[i].gameObject.SetActive(true);
-                            _roomTypeButtons[i].onClick.RemoveAllListeners();
-                            _roomTypeButtons[i].onClick.AddListener(() =>
-                            {
-                                HandleRoomTypeButtonClick(typeLst[index]);
-                            });
                         }
+                        _roomTypeButtons[i].onClick.RemoveAllListeners();
+                        _roomTypeButtons[i].onClick.AddListener(() =>
+                        {
+                            HandleRoomTypeButtonClick(typeLst[index]);
+                        });
                     }
                     RectTransform trans = _roomTypeButtons[i].GetComponent<RectTransform>();
                     trans.sizeDelta = new Vector2(trans.sizeDelta.x,prefabWidth);
@@ -1140,11 +1142,11 @@ namespace Game18
                             _roomTypeButtonsV[i].gameObject.name = typeLst[i].ToString();
                             _roomTypeButtonsV[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i].ToString();
                             _roomTypeButtonsV[i].gameObject.SetActive(true);
-                            _roomTypeButtonsV[i].onClick.RemoveAllListeners();
-                            _roomTypeButtonsV[i].onClick.AddListener(() => {
-                                HandleRoomTypeButtonClick(typeLst[index]);
-                            });
                         }
+                        _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+                        _roomTypeButtonsV[i].onClick.AddListener(() => {
+                            HandleRoomTypeButtonClick(typeLst[index]);
+                        });
                     }
                     trans = _roomTypeButtonsV[i].GetComponent<RectTransform>();
                     trans.sizeDelta = new Vector2(prefabWidthV, trans.sizeDelta.y);
@@ -1262,6 +1264,8 @@ namespace Game18
             if (m_TableIdSearchInputFieldV != null) {
                 m_TableIdSearchInputFieldV.text = string.Empty;
             }
+            // The empty refreshes above already took the sort state, so mark it as not applied.
+            _curSortStatus = enButtonSort.None;
             InitData(data.roomList);
 
             // showJetton is shown as received, with no division by 100 as in OnEnable.
