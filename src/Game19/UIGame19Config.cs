@@ -108,9 +108,9 @@ namespace Game19
 
         /// <summary>
         /// Counts a label from startValue to endValue, showing each step with thousands separators.
-        /// The tween runs on floats and every step is floored, so the label can never show more
-        /// than the value reached. Long values above about 16 million lose precision as floats, so
-        /// large jumps may show rounded steps.
+        /// The tween runs a 0 to 1 progress value and every step is floored, so the label can never
+        /// show more than the value reached; the amount is worked out in double and long, so large
+        /// totals stay exact.
         /// </summary>
         internal static Tweener DoTextJump(this Text target, long startValue, long endValue, bool needLongTime = false)
         {
@@ -120,9 +120,9 @@ namespace Game19
             Tweener tw = DOTween.To(
                 new DOSetter<float>((value) =>
                 {
-                    long tempValue = (long)Mathf.Floor(value);
+                    long tempValue = startValue + (long)Math.Floor((endValue - startValue) * (double)value);
                     target.text = MoneyConvert.GetThousandsSeparator(tempValue);
-                }), startValue, endValue, jumpTime);
+                }), 0f, 1f, jumpTime);
             return tw;
         }
 
@@ -156,7 +156,7 @@ namespace Game19
             Tweener tw = DOTween.To(
                 new DOSetter<float>((value) =>
                 {
-                    long tempValue = (long)Mathf.Floor(value);
+                    long tempValue = startValue + (long)Math.Floor((endValue - startValue) * (double)value);
                     target.text = MoneyConvert.GetThousandsSeparator(tempValue);
                     // If the parent or the named sibling is missing, the error is logged on every
                     // tween step. The label still updates, because the text is set before the
@@ -170,7 +170,7 @@ namespace Game19
                     {
                         Debug.LogError("Can't find free game total win text parent. " + ex.Message);
                     }
-                }), startValue, endValue, _TEXT_JUMP_TIME_WIN_);
+                }), 0f, 1f, _TEXT_JUMP_TIME_WIN_);
             return tw;
         }
 
@@ -254,15 +254,15 @@ namespace Game19
         /// <summary>
         /// Moves the particle renderers into the canvas's sorting range while keeping their
         /// relative order. For example, with rends[1] at order 5, rends[2] at order 7 and the
-        /// canvas at 10, they become 11 and 13. Element 0 is skipped. The array must hold at least
-        /// two renderers, or reading rends[1] throws.
+        /// canvas at 10, they become 11 and 13. Element 0 is skipped. With fewer than two
+        /// renderers, nothing changes.
         /// </summary>
         internal static void ChangeParticleRenderOrder(this ParticleSystem ps, Canvas targetCanvas)
         {
             if(targetCanvas != null)
             {
                 Renderer[] rends = ps.GetComponentsInChildren<Renderer>(true);
-                if(rends != null)
+                if(rends != null && rends.Length > 1)
                 {
                     var t_TargetSortOrder = targetCanvas.sortingOrder;
                     var t_CurSortOrder = rends[1].sortingOrder;
