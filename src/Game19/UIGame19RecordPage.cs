@@ -239,8 +239,8 @@ namespace Game19
                   if (baseGameRecord.te > 0)
                   {
                       // The multiplier divides the win by the displayed bet, for example te 1500
-                      // with a bet of 50 gives 30; a displayed bet of 0 throws here.
-                      int langthScale = baseGameRecord.te / (int)betCount;
+                      // with a bet of 50 gives 30; a displayed bet of 0 shows a multiplier of 0.
+                      int langthScale = betCount != 0 ? baseGameRecord.te / (int)betCount : 0;
                       sb.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_SUPERDRAGON.KEY_GAME19_RECORDS_BASEGAME_WIN), betCount, langthScale, baseGameRecord.te));
                   }
                   else
