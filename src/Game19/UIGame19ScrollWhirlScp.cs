@@ -412,6 +412,11 @@ namespace Game19
                 StopCoroutine(_autoStopCor);
 
             _curStopScrollCount = 0;
+            for (int j = 0; j < _enCurWhirlStatus.Length; j++)
+            {
+                if (_enCurWhirlStatus[j] != EnWhirlStatus.Scrolling && Array.IndexOf(scrollIndex, j) < 0)
+                    _curStopScrollCount += 1;
+            }
             int tempIndex = -1;
             for (int i = 0; i < scrollIndex.Length; i++)
             {
@@ -1104,9 +1109,11 @@ namespace Game19
         private void HandleSkipAniButtonClick()
         {
             // The animations stop and the scene resets first. Ending the win afterwards leaves the
-            // state at None and still reports the win.
+            // state at None and reports the win, unless it was already reported.
+            bool tempWinReported = CurWhirlStatus == EnWhirlStatus.None;
             StopBothAniAndRestSceneStatus();
-            DoSomethingsEndOfWin();
+            if (!tempWinReported)
+                DoSomethingsEndOfWin();
         }
         #endregion
 
