@@ -127,6 +127,7 @@ namespace Game19
             {
                 //do nothing
                 Debug.Log(GameConfig.GetColorContent(4, "on point down  but can't do"));
+                _clickDuringTime = UIGame19Config._SPIN_BUTTON_LONG_CLICK_TIME_;
                 return;
             }
 
@@ -137,8 +138,8 @@ namespace Game19
         public void OnPointerUp(PointerEventData eventData)
         {
             _clickStartTime = -1;
-            // A rejected press on CanNotClick leaves this value from the previous press. If that
-            // press was short, releasing still triggers a short click.
+            // A rejected press on CanNotClick sets this value to the threshold, so releasing it
+            // does not trigger a short click.
             if (_clickDuringTime < UIGame19Config._SPIN_BUTTON_LONG_CLICK_TIME_)
             {
                 // is Click
@@ -227,9 +228,10 @@ namespace Game19
                 return;
             }
             _enClickStatus = enClickStatus;
-            // This passes the current status, which the early return in SetButtonStatus ignores.
-            // As a result, the bottom label does not change here.
-            SetButtonStatus(_enButtonStatus);
+            // The stored status is cleared first so that SetButtonStatus rebuilds the labels.
+            EnButtonStatus curStatus = _enButtonStatus;
+            _enButtonStatus = EnButtonStatus.None;
+            SetButtonStatus(curStatus);
         }
 
         private void ClearButtonShow()
