@@ -126,11 +126,11 @@ namespace Game20
 
             Tweener tweener = DOTween.To(text =>
             {
-                // The tween runs on floats, which hold whole numbers exactly only up to 2^24
-                // (16,777,216), so larger totals can show rounded steps.
-                long endFormatRealMoney = (long)Mathf.Floor(text);
+                // The tween runs a 0 to 1 progress value, and the shown amount is worked out in
+                // double and long so large totals stay exact.
+                long endFormatRealMoney = startValue + (long)Math.Floor((endValue - startValue) * (double)text);
                 target.text = MoneyConvert.GetThousandsSeparator(endFormatRealMoney);
-            }, startValue, endValue, time);
+            }, 0f, 1f, time);
 
             return tweener;
         }
@@ -161,7 +161,7 @@ namespace Game20
         {
             Tweener tweener = DOTween.To(text =>
             {
-                long endFormatRealMoney = (long)Mathf.Floor(text);
+                long endFormatRealMoney = startValue + (long)Math.Floor((endValue - startValue) * (double)text);
                 target.text = MoneyConvert.GetThousandsSeparator(endFormatRealMoney);
                 try
                 {
@@ -174,7 +174,7 @@ namespace Game20
                 {
                     Debug.LogError("Can't find free game total win text parent. " + e.Message);
                 }
-            }, startValue, endValue, _TEXT_JUMP_TIME_WIN_);
+            }, 0f, 1f, _TEXT_JUMP_TIME_WIN_);
 
             return tweener;
         }
