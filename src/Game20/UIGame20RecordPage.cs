@@ -289,8 +289,8 @@ namespace Game20
                 if (showData.te > 0)
                 {
                     // Gives the win as a multiple of the shown bet, e.g. te 500 with curBet 25
-                    // gives 20. A curBet of 0 throws here.
-                    int iTimes = showData.te / curBet;
+                    // gives 20. A curBet of 0 shows a multiple of 0.
+                    int iTimes = curBet > 0 ? showData.te / curBet : 0;
                     builder.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_SDDELUXE.KEY_GAME20_RECORDS_BASEGAME_WIN), curBet, iTimes, showData.te));
                 }
                 else
