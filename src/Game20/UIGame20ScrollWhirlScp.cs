@@ -337,8 +337,8 @@ namespace Game20
             {
                 StopCoroutine(_autoStopCor);
             }
-            // The counter restarts here and is rebuilt from the reels passed in, so reels left out
-            // of scrollIndex are not counted until they report their own end.
+            // The counter restarts here and is rebuilt from the reels passed in; reels left out
+            // of scrollIndex that have already stopped are counted after the loop.
             _curStopScrollCount = 0;
             int curScrollIndex = -1;
             for (int i = 0; i < scrollIndex.Length; i++)
@@ -355,6 +355,13 @@ namespace Game20
                     m_NewAniForScroll2.StopWhirl(curScrollIndex);
                 }
                 else
+                {
+                    _curStopScrollCount++;
+                }
+            }
+            for (int i = 0; i < _enCurWhirlStatus.Length; i++)
+            {
+                if (_enCurWhirlStatus[i] != EnWhirlStatus.Scrolling && Array.IndexOf(scrollIndex, i) < 0)
                 {
                     _curStopScrollCount++;
                 }
@@ -1016,7 +1023,10 @@ namespace Game20
             // Reset first and then end the round, so the status change and win report are sent
             // after every animation is stopped.
             StopBothAniAndRestSceneStatus();
-            DoSomethingsEndOfWin();
+            if (CurWhirlStatus != EnWhirlStatus.None)
+            {
+                DoSomethingsEndOfWin();
+            }
         }
         #endregion
 
