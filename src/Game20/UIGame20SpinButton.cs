@@ -139,18 +139,17 @@ namespace Game20
 
         public void OnPointerUp(PointerEventData eventData)
         {
-            // A release with the button locked still reaches the short-click path, because
-            // OnPointerUp does not check CanNotClick.
+            // A release with the button locked never reaches the short-click path.
             _clickStartTime = -1;
             // After a long click, releasing the pointer only resets the duration. Any other
-            // release counts as a short click.
+            // release counts as a short click unless the button is locked.
             if (_clickDuringTime >= UIGame20Config._SPIN_BUTTON_LONG_CLICK_TIME_)
             {
                 // Resetting the duration here lets the next press start fresh. Without it, every
                 // later release would be treated as long.
                 _clickDuringTime = -1;
             }
-            else
+            else if (_enButtonStatus != EnButtonStatus.CanNotClick)
             {
                 //short click
                 DoButtonSortClick();
