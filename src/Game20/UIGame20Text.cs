@@ -109,8 +109,7 @@ namespace Game20
         }
 
         /// <summary>
-        /// The portrait label copies the landscape label's text, so it needs m_GameRoomIDText
-        /// assigned as well.
+        /// The portrait label shows the same text as the landscape label.
         /// </summary>
         internal void SetRoomIDForGame(string roomId)
         {
@@ -120,7 +119,7 @@ namespace Game20
             }
             if (m_GameRoomIDTextV != null)
             {
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                m_GameRoomIDTextV.text = roomId;
             }
         }
 
@@ -182,8 +181,7 @@ namespace Game20
         }
 
         /// <summary>
-        /// Formats the amount with thousands separators once, then mirrors that text to the
-        /// portrait label. A missing landscape label makes the copy throw.
+        /// Formats the amount with thousands separators for both labels.
         /// </summary>
         internal void SetTotalBetForGame(long totalBet)
         {
@@ -193,7 +191,7 @@ namespace Game20
             }
             if (m_GameTotalBetTextV != null)
             {
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                m_GameTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
             }
         }
 
@@ -205,7 +203,7 @@ namespace Game20
             }
             if (m_GameTotalWinTextV != null)
             {
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
             }
         }
 
@@ -238,14 +236,17 @@ namespace Game20
 
                 // The portrait label starts from the landscape label's value, so both run the same
                 // range. The portrait part is reached only when the landscape label is assigned,
-                // and it is not null-checked itself.
-                Tweener t2 = null;
-                t2 = UIGame20Config.DoTextJump(m_GameTotalWinTextV, iCurShowCount, addCount, false).OnComplete(() =>
+                // and runs only when the portrait label is assigned as well.
+                if (m_GameTotalWinTextV != null)
                 {
-                    m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(addCount);
-                    _tweenerLst.Remove(t2);
-                }).SetDelay(delayTime);
-                _tweenerLst.Add(t2);
+                    Tweener t2 = null;
+                    t2 = UIGame20Config.DoTextJump(m_GameTotalWinTextV, iCurShowCount, addCount, false).OnComplete(() =>
+                    {
+                        m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(addCount);
+                        _tweenerLst.Remove(t2);
+                    }).SetDelay(delayTime);
+                    _tweenerLst.Add(t2);
+                }
             }
         }
 
