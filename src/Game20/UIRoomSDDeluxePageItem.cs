@@ -107,11 +107,12 @@ namespace Game20
             // unchanged.
             gameObject.SetActive(true);
             //檢查這個是否已經被設定過了，如果已經設定過了就略過此動作。
-            if (gameObject.name.CompareTo(index.ToString()) == 0)
+            if (gameObject.name.CompareTo(index.ToString()) == 0 && _roomId == roomId
+                && m_NickNameText.text == (nickName ?? string.Empty))
             {
                 // The game object's name doubles as a cache key of the index. If the same index
-                // comes again, the texts, button state and _roomId all stay as they were, even if
-                // roomId or nickName has changed. Returns false to say nothing was applied.
+                // comes again with the same roomId and nickName, the texts, button state and
+                // _roomId all stay as they were. Returns false to say nothing was applied.
                 return false;
             }
             gameObject.name = index.ToString();
