@@ -508,7 +508,7 @@ namespace Game21
             // the round total.
             if (_curRoundWinOdds >= UIGame21Config._BIG_WIN_ODDS_)
             {
-                StartCoroutine(DoForBigWin());
+                _bigwinCor = StartCoroutine(DoForBigWin());
             }
             else
             {
@@ -651,7 +651,7 @@ namespace Game21
             int wileCount = 0;
             int tempCacheCount = 0;
             // The 300 pass cap ends the loop even if groups never drain, since a group made only
-            // of off-board low symbols is skipped forever and _curDelDataCache is never emptied.
+            // of off-board low symbols may be skipped forever and _curDelDataCache never emptied.
             while (_curDelDataCache.Count != 0 && wileCount < 300)
             {
                 wileCount++;
@@ -715,12 +715,12 @@ namespace Game21
                             Debug.Log("-----------error" + e.Message);
                         }
 
-                        // Groups whose first symbol is above 5 move their off-board entries down
+                        // Groups with entries left move their off-board entries down
                         // by the number of cells just removed from that column, then re-sort by
                         // row so the visible part stays at the front.
                         foreach (var item2 in dropSymbolCache)
                         {
-                            if (item2.Count > 0 && item2[0].symbol > 5)
+                            if (item2.Count > 0)
                             {
                                 foreach (var item3 in item2)
                                 {
@@ -1048,6 +1048,7 @@ namespace Game21
                 _leavesRootDropFromTopTw[i] = tempRt.DOAnchorPosY(_leavesRTDefaultPstY[indexForPst], m_LeavesDropFromTopTime).SetDelay(dropClipTime);
 
                 tempRt = m_SpriteFrameAniScpV[leaveStartIndex].gameObject.GetComponent<RectTransform>();
+                tempRt.anchoredPosition = tempPst;
                 tempRt.gameObject.SetActive(true);
                 _leavesRootDropFromTopTwV[i] = tempRt.DOAnchorPosY(_leavesRTDefaultPstY[indexForPst], m_LeavesDropFromTopTime).SetDelay(dropClipTime);
                 leaveStartIndex++;
