@@ -292,7 +292,10 @@ namespace Game21
             // 0, and the tall text uses the same start value.
             this._chipsCountForShow = this._curChipsCount / UIGame21Root.Instance.RoomType;
             long chipsReal = 0;
-            long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out chipsReal);
+            if (this.m_PlayerChipsText)
+            {
+                long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out chipsReal);
+            }
             if(this.m_PlayerChipsText)
             {
                 _textJumpTweener = UIGame21Config.DoTextJump(this.m_PlayerChipsText, chipsReal, this._chipsCountForShow, false).OnComplete(() =>
