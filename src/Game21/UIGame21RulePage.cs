@@ -80,6 +80,10 @@ namespace Game21
             {
                 this.m_RuleCloseButtonV.onClick.RemoveAllListeners();
             }
+            if (this.m_whirlScp != null)
+            {
+                this.m_whirlScp.onWhirlChange -= this.OnWhirlChange;
+            }
         }
 
         /// <summary>
