@@ -181,7 +181,7 @@ namespace Game21
             {
                 this._clickDuringTime = -1f;
             }
-            else
+            else if (this._enButtonStatus != EnButtonStatus.CanNotClick)
             {
                 this.DoButtonSortClick();
             }
@@ -262,7 +262,9 @@ namespace Game21
             }
 
             this._enClickStatus = enClickStatus;
-            this.SetButtonStatus(this._enButtonStatus);
+            EnButtonStatus curStatus = this._enButtonStatus;
+            this._enButtonStatus = EnButtonStatus.None;
+            this.SetButtonStatus(curStatus);
         }
 
         private void ClearButtonShow()
