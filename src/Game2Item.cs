@@ -178,9 +178,10 @@ public class Game2Item : MonoBehaviour {
 	void WriteDiscSubt(float dis,long bet)
 	{
 		// Discount is in hundredths of a percent (divided by 10000) and the display scales the
-		// stake by 1000. Example: bet 5, dis 1500 gives discount 750 and subtotal 4250.
-		txtSubtotal.text = MoneyConvert.GetThousandsSeparator ((long)(bet*1000 - bet*1000 * (dis / 10000f)));
-		txtDiscount.text = MoneyConvert.GetThousandsSeparator ((long)(bet *1000* (dis / 10000f)));
+		// stake by the room multiple. Example: bet 5, multiple 1000, dis 1500 gives discount 750
+		// and subtotal 4250.
+		txtSubtotal.text = MoneyConvert.GetThousandsSeparator ((long)(bet*multiple - bet*multiple * (dis / 10000f)));
+		txtDiscount.text = MoneyConvert.GetThousandsSeparator ((long)(bet *multiple* (dis / 10000f)));
 		if (bet <= 0) {
 			transform.Find ("TextDis").GetComponent<Text> ().enabled = false;
 			transform.Find ("TextSubtotal").GetComponent<Text> ().enabled = false;
@@ -586,8 +587,7 @@ public class Game2Item : MonoBehaviour {
     /// <returns></returns>
     public long CurSubtotal()
 	{
-		// The subtotal here uses multiple instead of the display's fixed 1000, so the figure shown
-		// and the figure returned match only when multiple is 1000. Throws if curBet is empty.
+		// The subtotal uses the room multiple, as the display does. Throws if curBet is empty.
 		return (long)(long.Parse (curBet) * multiple - long.Parse (curBet) * multiple * (curDisNum / 10000f));
 	}
 
@@ -680,11 +680,10 @@ public class Game2Item : MonoBehaviour {
 		daTa.disc = (int)curDisNum;
 		daTa.betJetton = long.Parse(curBet)*multiple;
 		daTa.betType_2 = 0;
-		// The payable amount is stake times multiple minus the discount share, computed in float
-		// and then truncated to long. Example: stake 10, multiple 100, disc 2000 gives 1000 - 200
-		// = 800.
-		float xia = long.Parse (curBet) * multiple - long.Parse (curBet) * multiple * (curDisNum / 10000f);
-		daTa.betActualJetton = (long)xia;
+		// The payable amount is stake times multiple minus the discount share, computed in whole
+		// numbers. Example: stake 10, multiple 100, disc 2000 gives 1000 - 200 = 800.
+		long xia = daTa.betJetton - daTa.betJetton * (long)curDisNum / 10000;
+		daTa.betActualJetton = xia;
 		Debug.Log("当前传入服务器真实的钱数为：" + xia);
 		return daTa;
 	}
@@ -721,6 +720,7 @@ public class Game2Item : MonoBehaviour {
 
         RegestODSData ();
 
+		StopCoroutine ("LoopFlash");
 		curBtn = null; //当前按钮
 		index = -1; //当前数字的索引--numBet[]
 		for (int i = 0; i < numBet.Length; i++) 

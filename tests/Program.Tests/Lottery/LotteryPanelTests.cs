@@ -104,7 +104,12 @@ public class LotteryPanelTests
             Assert.Equal("Please check again the detail ", LotteryUi.Get<Text>(box, "mContentText").text);
         }));
         // Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
-        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, Rows4D<Game2Item>));
+        // The 4D stake of 5 pays 5000 less the room's 66%.
+        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) =>
+        {
+            Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5);
+            Assert.Equal(1700, rows[1].CurBetData().betActualJetton);
+        }, 0, 1, Rows4D<Game2Item>));
     }
 
     [Fact]
