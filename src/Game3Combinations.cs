@@ -105,6 +105,11 @@ public class Game3Combinations : GameIDManager
         combinations.SetActive (true);
 
         illegalItem.Clear ();
+        for (int i = 0; i < toggleComb.Length; i++) {
+            if (toggleComb [i].isOn) {
+                illegalItem.Add (i);
+            }
+        }
         for (int i = 0; i < objItem.Length; i++) {
             // The handler is subscribed here and removed in OnDisable, so repeated enabling does
             // not stack handlers.
