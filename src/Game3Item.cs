@@ -252,7 +252,7 @@ public class Game3Item : MonoBehaviour
             }
         }
         //如果本项有特殊赔率，进行替换
-        ChangeSpecialOdds(roomData, numType, myNums, txtOdds);
+        ChangeSpecialOdds(roomData, numType, curBet, txtOdds);
         if (numType == 21)
         {
             txtOdds.transform.Find("TextOdds1").gameObject.SetActive(true);
