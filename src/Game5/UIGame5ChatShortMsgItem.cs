@@ -23,14 +23,13 @@ namespace Game5
         }
         private void OnEnable()
         {
-            // Added on every enable but never removed, so each re-enable adds another handler and
-            // one click then fires several times.
+            // Added on every enable and removed again on disable.
             mItemButton.onClick.AddListener(HandleItemEvent);
         }
 
         private void OnDisable()
         {
-
+            mItemButton.onClick.RemoveListener(HandleItemEvent);
         }
         public void SetDisplay(FenbeNex.ChatCommonItem chatCommonItem)
         {
