@@ -101,7 +101,7 @@ namespace Game5
             GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
 
-            // The network page is pushed here; the handler later pops S_WAITPAGE, not this one.
+            // The network page is pushed here; the reply handler pops it.
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             ClientProto.CS_CMD_QUERY_GAMEHISTORY pak = new ClientProto.CS_CMD_QUERY_GAMEHISTORY();
             pak.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY;
@@ -340,7 +340,7 @@ namespace Game5
 
         void HandleQueryHistoryEvent(int iEventID, object args)
         {
-            UGUITools.Pop(UGUITools.S_WAITPAGE);
+            UGUITools.Pop(UGUITools.S_NETWORKPAGE);
             print("history page get from server time : " + Time.realtimeSinceStartup);
             EventArgs_GameHistory tempArgs = (EventArgs_GameHistory)args;
             mHistoryList.Clear();
