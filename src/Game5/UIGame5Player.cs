@@ -279,6 +279,7 @@ namespace Game5
                 // matches tables of up to 7 slots.
                 s.SetId("Move" + mCurPosition);
                 s.Append(transform.DOMove(pathMovePosition[1].position, time).SetEase(Ease.Linear));
+                s.OnComplete(ResetChipAnchors);
                 //播放寻找位置
                 if (pathMovePosition.Count > 2)
                 {
@@ -295,20 +296,7 @@ namespace Game5
                                 {
                                     // Chip anchors are recomputed only after the seat arrives,
                                     // because they depend on where the seat ends up.
-                                    if (mPlayerStartUpChip != null)
-                                    {
-                                        mPlayerStartUpChip.InitLocalPostion(mCurRoomCount);
-                                    }
-
-                                    if (mUIGame4PlayerPokerGame != null)
-                                    {
-                                        mUIGame4PlayerPokerGame.InitChipsPostion(mCurRoomCount, false);
-                                    }
-
-                                    if (mUIGame4PlayerPokerWatch != null)
-                                    {
-                                        mUIGame4PlayerPokerWatch.InitChipsPostion(mCurRoomCount, false);
-                                    }
+                                    ResetChipAnchors();
                                 }
                             });
                     }
@@ -321,6 +309,24 @@ namespace Game5
         IEnumerator enDoPlayerMove()
         {
             yield return new WaitForSeconds(1f);
+        }
+
+        private void ResetChipAnchors()
+        {
+            if (mPlayerStartUpChip != null)
+            {
+                mPlayerStartUpChip.InitLocalPostion(mCurRoomCount);
+            }
+
+            if (mUIGame4PlayerPokerGame != null)
+            {
+                mUIGame4PlayerPokerGame.InitChipsPostion(mCurRoomCount, false);
+            }
+
+            if (mUIGame4PlayerPokerWatch != null)
+            {
+                mUIGame4PlayerPokerWatch.InitChipsPostion(mCurRoomCount, false);
+            }
         }
 
         /// <summary>
