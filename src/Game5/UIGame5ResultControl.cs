@@ -134,7 +134,8 @@ namespace Game5
         void PlayWinSound()
         {
             bool playBigWin = false;
-            // Throws if AllJackpotWinRes is null, unlike ProcessJackpotWin, which checks for it.
+            // Skipped if AllJackpotWinRes is null, as in ProcessJackpotWin.
+            if (mResultData.AllJackpotWinRes != null)
             foreach(JackpotRes res in mResultData.AllJackpotWinRes)
             {
                 if (res.CharId == LMMonoSingleton<LobbyManager>.GetInstance().mChairId)
