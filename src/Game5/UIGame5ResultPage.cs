@@ -64,8 +64,8 @@ namespace Game5
                     LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enDominoSound.DOMINO_SIX_GOD));
             }
             // cardType is 1-based into mResultItemArray; a cardType of 0 gives index -1 and
-            // throws.
-            if (cmpPlayer[0].cardType - 1 < mResultItemArray.Length)
+            // is logged as missing.
+            if (cmpPlayer[0].cardType >= 1 && cmpPlayer[0].cardType - 1 < mResultItemArray.Length)
             {
                 mResultItemArray[cmpPlayer[0].cardType - 1].SetDisplay(showCards, winNoticeType);
             }
