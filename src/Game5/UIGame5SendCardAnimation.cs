@@ -40,10 +40,9 @@ namespace Game5
             if (!isInit)
             {
                 mSeqId = seqId;
-                // Each instance uses ids "seq"+mSeqId up to "seq"+(mSeqId+3), four ids, yet the
-                // counter only advances by 2. Two instances created one after another therefore
-                // share two ids, and a DOTween.Kill on one can stop the other's cards.
-                seqId += 2;
+                // Each instance uses ids "seq"+mSeqId up to "seq"+(mSeqId+3), four ids, so the
+                // counter advances by 4 and instances created one after another share no id.
+                seqId += 4;
                 isInit = true;
                 // Once SetCardPosition has run, the layout it computed takes priority over the
                 // positions authored in the scene.
