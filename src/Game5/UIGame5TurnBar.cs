@@ -18,6 +18,7 @@ namespace Game5
         private long mMyJetton;//我身上的筹码
 
         private Tween mCloseTween = null;
+        private bool mActionTaken = false;
         void Start()
         {
         }
@@ -51,6 +52,7 @@ namespace Game5
         public void Open(SC_SUBS_NOTICE_BET noticeBet, long iTurnBet, long iMyJetton)
         {
             mNoticeBet = noticeBet;
+            mActionTaken = false;
             mTurnBet = iTurnBet;
             mMyJetton = iMyJetton;
             bool bShowCheck = noticeBet.bShowCheck;//是否有过牌
@@ -117,6 +119,10 @@ namespace Game5
                 mTurnOperTapArray[0].gameObject.SetActive(false);
                 mTurnOperTapArray[4].gameObject.SetActive(false);
                 mTurnOperTapArray[5].gameObject.SetActive(false);
+            }
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill();
             }
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuart).OnComplete(() =>
             {
@@ -193,6 +199,10 @@ namespace Game5
         {
             // The tween is stored so CloseImmediately can stop the slide before snapping to y
             // -110.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill();
+            }
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(-110, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuart).OnComplete(() =>
             {
                 mCloseTween = null;
@@ -271,6 +281,11 @@ namespace Game5
         {
             // eventData may be null because the preselection replay calls this directly.
             Debug.LogError("Handler:" + obj.name);
+            if (mActionTaken)
+            {
+                return;
+            }
+            mActionTaken = true;
             UIGame5TurnBarItem item = obj.GetComponent<UIGame5TurnBarItem>();
             if (item != null)
             {

@@ -166,6 +166,9 @@ public class CardRoundTests
                         game.Enter(world, other, "1", 0);
                         game.SitDown(world, other, game.MinGold * 10, 3);
                     }
+                    // A double tap on the check, a tenth of a second apart: it is sent once.
+                    Tap(items[items[1].gameObject.activeSelf ? 1 : 2]);
+                    Frames.Run(6);
                 }
                 if (turn == 1)
                 {
@@ -179,6 +182,7 @@ public class CardRoundTests
                 }
                 Tap(items[items[1].gameObject.activeSelf ? 1 : 2]);
             }, 2);
+            Assert.Equal(hand.Count, table.Sent(4));
             // The next two rounds, with the second player: the player checks (or calls) at its turns, the second player after it, and its
             // call settles the round. The server deals the next round only once the result is shown (its 11.5 s, here taken in frames
             // of a second): its end gives each seat the chips the server settled; after the third round the second player stands up.
