@@ -209,6 +209,12 @@ namespace Game6
             }
 
 
+            // A step that the remaining balance cannot cover is ignored.
+            if (mAllChips - (long)curCount * mCurMultipe < 0)
+            {
+                return;
+            }
+
             // A step that would take the total below zero resets both the total and the balance to
             // where they started.
             if (mCurChips + curCount > -1)
