@@ -1254,7 +1254,7 @@ namespace Game6
                         // This walks later slices until the elapsed time is used up. A slice that
                         // is only partly done adds only its elapsed part, scaled by its digit
                         // weight.
-                        while (tempTime > 0)
+                        while (tempTime > 0 && j < tempList.Count)
                         {
                             float tempVal = tempList[j] - tempTime;
                             if (tempVal > 0)
