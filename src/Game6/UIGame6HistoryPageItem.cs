@@ -50,6 +50,7 @@ namespace Game6
                     mCardList.Add(item.Card[i]);
                 }
 
+                SetCard(mCardList);
                 SetInfo();
             }
         }
