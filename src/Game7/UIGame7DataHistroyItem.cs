@@ -61,7 +61,7 @@ namespace Game7 {
                 if (IsShowWinValue) {
                     // The array is passed as the params object array, so its elements fill {0},
                     // {1} and so on in the localized format.
-                    mTitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_DETAIL_WINTITLE), ball);
+                    mTitleText.text = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_DETAIL_WINTITLE), Array.ConvertAll(ball, b => (object)b));
                 } else {
                     mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_DETAIL_BETTITLE);
                 }
