@@ -279,7 +279,7 @@ namespace Game7 {
         private bool JudgeValueSame(List<List<Data>> dt, int[] vals) {
 
             // True only when vals has exactly one entry per streak. With that length check, any
-            // streak holding more than one entry runs valIndex below zero and throws.
+            // streak holding more than one entry runs valIndex below zero and gives false.
             if (vals.Length != dt.Count) {
                 return false;
             }
@@ -291,7 +291,7 @@ namespace Game7 {
             int valIndex = vals.Length - 1;
             for (int i = dt.Count - 1; i >= 0; i--) {
                 for (int j = dt[i].Count - 1; j >= 0; j--) {
-                    if (dt[i][j].val != vals[valIndex]) {
+                    if (valIndex < 0 || dt[i][j].val != vals[valIndex]) {
                         return false;
                     }
                     valIndex--;
@@ -309,9 +309,9 @@ namespace Game7 {
 
             try {
 
-                // The upper clamp keeps the start index inside the slot count when val is shorter
-                // than target.
-                int ValIndex = Mathf.Clamp(val.Length - target.Length, 0, target.Length - 1);
+                // The start index is never below zero, so a val shorter than target starts at its
+                // first entry.
+                int ValIndex = Mathf.Max(val.Length - target.Length, 0);
                 for (int i = 0; i < target.Length; i++) {
                     if (i < val.Length) {
                         Color HistoryColor = UIGame7Root.Instance.GetNumberColor(val[ValIndex]);
