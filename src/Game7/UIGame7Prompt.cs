@@ -85,7 +85,7 @@ namespace Game7
 
             // The frame is collapsed first, so the old size never shows before the next Update
             // relayout.
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            mInfoText.GetComponentsInParent<RectTransform>(true)[1].sizeDelta = new Vector2(0, 0);
             this.gameObject.SetActive(true);
             this.mInfoText.text = info;
             mInfoImg.gameObject.SetActive(false);
@@ -97,7 +97,7 @@ namespace Game7
 
         public void Show(Sprite spt, float time = 2f)
         {
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            mInfoText.GetComponentsInParent<RectTransform>(true)[1].sizeDelta = new Vector2(0, 0);
             this.gameObject.SetActive(true);
             this.mInfoText.text = string.Empty;
             this.mInfoImg.sprite = spt;

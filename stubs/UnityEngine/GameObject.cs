@@ -111,11 +111,12 @@ namespace UnityEngine
         }
 
         public T GetComponentInParent<T>() { return GetComponentsInParent<T>().FirstOrDefault(); }
-        public T[] GetComponentsInParent<T>()
+        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
+        public T[] GetComponentsInParent<T>(bool includeInactive)
         {
             var found = new List<Component>();
             for (Transform t = transformValue; t != null; t = t.parentValue)
-                if (t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(typeof(T)));
+                if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(typeof(T)));
             return found.Cast<T>().ToArray();
         }
 
@@ -163,6 +164,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
         public T[] GetComponentsInParent<T>() { return gameObject.GetComponentsInParent<T>(); }
+        public T[] GetComponentsInParent<T>(bool includeInactive) { return gameObject.GetComponentsInParent<T>(includeInactive); }
         public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
     }
