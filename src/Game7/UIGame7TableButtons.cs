@@ -597,6 +597,8 @@ namespace Game7
                     else
                     {
                         mBetChipsButtonsK[i].GetComponentInChildren<Text>().text = OneChips[i] + string.Empty;
+                        mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = Color.white;
+                        mBetChipsButtonsK[i].enabled = true;
                         UIGame7Config.AutoFixTextSize(mBetChipsButtonsK[i].GetComponentInChildren<Text>());
                     }
 
