@@ -79,7 +79,7 @@ namespace GameBD
         {
             // Index 1 is the first parent above the text's own RectTransform; zeroing it collapses
             // the text area before the sprite is shown.
-            mInfoText.GetComponentsInParent<RectTransform>()[1].sizeDelta = new Vector2(0, 0);
+            mInfoText.GetComponentsInParent<RectTransform>(true)[1].sizeDelta = new Vector2(0, 0);
 
             gameObject.SetActive(true);
 
