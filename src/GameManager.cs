@@ -301,9 +301,9 @@ public class GameManager : LMMonoSingleton<GameManager>
     internal bool CheckForGameHave(string gameId)
     {
         string[] curAllGameIndex = LocalGameList;
-        // LocalGameList is read here before its null check below, so a null result from
-        // GetCurAllGameIndex throws at this line rather than returning false.
-        int len = curAllGameIndex.Length;
+        // LocalGameList may be null when GetCurAllGameIndex finds nothing; then len is 0 and
+        // the method returns false.
+        int len = curAllGameIndex != null ? curAllGameIndex.Length : 0;
         bool isFind = false;
         if (curAllGameIndex != null)
         {
