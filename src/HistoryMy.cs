@@ -202,6 +202,7 @@ public class HistoryMy : MonoBehaviour {
             if (i >= origCard.Count) {
                 cardNormal.Find((i + 1).ToString()).gameObject.SetActive(false);
             } else {
+                cardNormal.Find((i + 1).ToString()).gameObject.SetActive(true);
                 switch (origCard[i] / 100) {
                     case 1:
                         cardNormal.Find((i + 1).ToString()).gameObject.GetComponent<Image>().sprite = UIGame14Root.GetInstance().GetPokerSprite(origCard[i] % 100);
