@@ -79,7 +79,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 			}
 			else
 			{
-				num = sizeDelta.y / (float)this.m_iConstraintCount / 2f;
+				num = sizeDelta.x / (float)this.m_iConstraintCount / 2f;
 				num2 = this.m_fXFixedValue;
 			}
 			int num3 = 1;
