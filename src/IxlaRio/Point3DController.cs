@@ -618,7 +618,7 @@ namespace IxlaRio
             {
                 return;
             }
-            StopTableTween(stackNumber);
+            _tableChips[stackNumber].StopBothAni();
             _tableChips[stackNumber].SetChips(enChipType.NONE, chipsCount);
         }
 
@@ -674,13 +674,19 @@ namespace IxlaRio
                 return;
             }
             // The seat piles are cleared before the pool stacks fly to the winner's hand. The
-            // winner's hand and info update in each stack's fold callback.
+            // winner's hand and info update once, in the first stack fold callback that runs.
             ClearChips();
+            bool isHavenCallBack = false;
 
             for (int i = 0; i < _tableChips.Length; i++)
             {
                 _tableChips[i].FoldChips(needAni, _playerChips[chairId].handChips.GetTopWorldPst(_CHIPS_HEAP_CLIP_.Length), (bool back) =>
                  {
+                     if (isHavenCallBack)
+                     {
+                         return;
+                     }
+                     isHavenCallBack = true;
                      _playerChips[chairId].handChips.AddChips(totalCount);
                      _playerInfo[chairId].SetPlayerWinInfo(totalCount, winCount, freeCount);
                      SetTableBetCount(0);
@@ -964,6 +970,7 @@ namespace IxlaRio
                     if (heapAry[i] <= 0)
                     {
                         heapAry[i] = _CHIPS_HEAP_CLIP_[i];
+                        count = i + 1;
                     }
                     else
                     {
@@ -977,8 +984,7 @@ namespace IxlaRio
                 lastChips -= heapAry[i];
             }
 
-            // count stays -1 when no heap has a non-zero remainder. For example, exactly 100000
-            // takes this path.
+            // count stays -1 when no heap is filled.
             if (count == -1)
             {
                 Debug.LogError("error at calc heap array: " + chips);
