@@ -45,6 +45,7 @@ namespace IxlaRio
 			// The player id is captured now so the callback can skip the update if the seat now
 			// holds a different player.
 			mPlayerId = gamePoker.GetPlayerId();
+			string playerId = mPlayerId;
 			if (!base.transform.IsChildOf(mFather))
 			{
 				base.GetComponent<RectTransform>().SetParent(mFather);
@@ -65,7 +66,7 @@ namespace IxlaRio
 			{
 				mRootImage.gameObject.SetActive(false);
 				mRootImage.transform.position = mInitPos;
-				if (gamePoker.GetPlayerId() == mPlayerId)
+				if (gamePoker.GetPlayerId() == playerId)
 				{
 					gamePoker.SetChips(iRealChips, false);
 				}
