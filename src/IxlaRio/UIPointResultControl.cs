@@ -141,6 +141,7 @@ namespace IxlaRio
             bool isHaveBigWin = false;
 
             // Any jackpot entry for the local chair of at least 100,000 selects the big-win sound.
+            if (mResultData.AllJackpotWinRes != null)
             foreach (var item in mResultData.AllJackpotWinRes)
             {
                 if (item.CharId == LMMonoSingleton<LobbyManager>.GetInstance().mChairId)
