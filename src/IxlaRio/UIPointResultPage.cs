@@ -63,7 +63,7 @@ namespace IxlaRio
 
             // cardType n maps to result item n-1; cardType must be at least 1 or the index goes
             // negative.
-            if (mComPlayer[0].cardType - 1 < mResultItemArray.Length)
+            if (mComPlayer[0].cardType - 1 >= 0 && mComPlayer[0].cardType - 1 < mResultItemArray.Length)
             {
                 mResultItemArray[mComPlayer[0].cardType - 1].SetDisplay(key, noticeType);
             }
