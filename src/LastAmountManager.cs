@@ -19,6 +19,7 @@ public class LastAmountManager : MonoBehaviour {
     private int[] pos3 = { -77, -2, 72 };
     private int[] pos4 = { -113, -40, 35, 110 };
     private bool isH = true;
+    private int pendingDigits;
     void Start () {
 		
 	}
@@ -29,13 +30,19 @@ public class LastAmountManager : MonoBehaviour {
 
     void OnEnable()
     {
-        // Only the first digit's end event is listened to; it ends the whole amount animation.
-        localBouns[0].aniEnd += new LastAmountAni.AniEnd(EndLastAmount);
+        // Every digit's end event is listened to; the last rolling digit ends the whole amount animation.
+        for (int i = 0; i < localBouns.Length; i++)
+        {
+            localBouns[i].aniEnd += new LastAmountAni.AniEnd(OnDigitEnd);
+        }
     }
 
     void OnDisable()
     {
-        localBouns[0].aniEnd -= new LastAmountAni.AniEnd(EndLastAmount);
+        for (int i = 0; i < localBouns.Length; i++)
+        {
+            localBouns[i].aniEnd -= new LastAmountAni.AniEnd(OnDigitEnd);
+        }
     }
 
     public void StartLastAmountAni(int digits = 4, int start = 0, int endValue = 9999)
@@ -77,10 +84,12 @@ public class LastAmountManager : MonoBehaviour {
                 localBouns[3].SetCurTargetPos(pos4[3]);
                 break;
         }
+        pendingDigits = 0;
         for (int i = 0; i < digits; i++)
         {
             if (b[i] != a[i])
             {
+                pendingDigits++;
                 localBouns[i].SetCurBouns(int.Parse(b[i].ToString()), int.Parse(a[i].ToString()));
             }
             else
@@ -102,6 +111,14 @@ public class LastAmountManager : MonoBehaviour {
         }
         UIGame40Root.GetInstance().CurClickNum(target);
         this.gameObject.SetActive(false);
+    }
+
+    private void OnDigitEnd()
+    {
+        if (pendingDigits > 0 && --pendingDigits == 0)
+        {
+            EndLastAmount();
+        }
     }
 
     void EndLastAmount()
