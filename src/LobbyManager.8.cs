@@ -303,7 +303,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                         str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_MARQUEE_MSG_JACKPOT);
                         str = str.Replace("{NAME}", gameMessage.body.szParamList[0]);
                         str = str.Replace("{ROOMID}", gameMessage.body.szParamList[1]);
-                        str = str.Replace("{MONEY}", gameMessage.body.szParamList[4]);
+                        str = str.Replace("{MONEY}", gameMessage.body.szParamList.Length > 4 ? gameMessage.body.szParamList[4] : string.Empty);
                     }
                     else
                     {
@@ -400,7 +400,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                         str = str.Replace("{CARDTYPE}", gameMessage.body.szParamList[4]);
                         otherEmotion += gameMessage.body.szParamList[4];
                     }
-                    else
+                    else if (str != null)
                     {
                         str = str.Replace("{CARDTYPE}", string.Empty);
                     }
@@ -459,7 +459,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                             emotionId = LanguageId;
                         }
                         str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_5Poker)emotionId));
-                    }else
+                    }else if (str != null)
 	                {
                         str = str.Replace("{CARDTYPE}", string.Empty);
 	                }
@@ -552,7 +552,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                         str = str.Replace("{CARDTYPE}", gameMessage.body.szParamList[4]);
                         otherEmotion += gameMessage.body.szParamList[4];
                     }
-                    else
+                    else if (str != null)
                     {
                         str = str.Replace("{CARDTYPE}", string.Empty);
                     }
@@ -583,12 +583,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                        
                         str = str.Replace("{CARDTYPE}", LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_5Poker)emotionId));
                     }
-                    else
+                    else if (str != null)
                     {
                         str = str.Replace("{CARDTYPE}", string.Empty);
                     }
                 }
-                else
+                else if (str != null)
                 {
                     str = str.Replace("{CARDTYPE}", string.Empty);
                 }
@@ -599,9 +599,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 {
                     str = gameMessage.body.szParamList[0];
                     // For "7", szParamList[1] adds a two-character prefix only when it is "0",
-                    // "24", "36" or "50"; "0" is written as "00". A list with only one entry fails
-                    // on this index.
-                    if(gameMessage.body.gameid == "7")
+                    // "24", "36" or "50"; "0" is written as "00". A list with only one entry gets
+                    // no prefix.
+                    if(gameMessage.body.gameid == "7" && gameMessage.body.szParamList.Length > 1)
                     {
                         if(gameMessage.body.szParamList[1] == "0")
                         {

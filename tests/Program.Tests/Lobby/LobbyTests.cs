@@ -224,6 +224,10 @@ public class LobbyTests
             Frames.Run(10);
             Assert.Equal("Welcome", ((UnityEngine.UI.Text)LobbyWorld.Get(ticker, "m_ValueTextH")).text);
             Assert.Equal("0KEY_MARQUEE_MSG_WINBIG lee 7 5000 ^", LobbyManager.GetInstance().msgQueue.Peek());
+
+            // A number game's notice with its text alone is queued as it is.
+            world.Server.Push("{\"cmd\":27,\"body\":{\"tmpId\":-1,\"gameid\":\"7\",\"szParamList\":[\"Draw at 8\"]}}");
+            Assert.True(Frames.Until(() => LobbyManager.GetInstance().msgQueue.Contains("7Draw at 8^")));
         }
     }
 
