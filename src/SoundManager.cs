@@ -1064,7 +1064,8 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	{
 
 		// This clears loop as well, so StopLoopSound will not treat these channels as looping
-		// afterwards. PlayCount is not reset here.
+		// afterwards. PlayCount is reset here too.
+		PlayCount = 0;
 		mAudioSourcesArray[1].Stop();
 		mAudioSourcesArray[1].clip = null;
 		mAudioSourcesArray[1].loop = false;
