@@ -44,8 +44,11 @@ public class TextAnimationtest : MonoBehaviour
             this.curNum = curNumS;
         }
         this.targetNum = targetNumS;
-        // The previous coroutine is not stopped here, so calling again while one runs leaves two
-        // coroutines stepping the same digit.
+        // The previous coroutine is stopped here, so only one coroutine steps the digit.
+        if (coroutine != null)
+        {
+            StopCoroutine(coroutine);
+        }
         coroutine = StartCoroutine(IEDoTextUpDown(direction));
     }
 
