@@ -127,13 +127,14 @@ public class UGUIScrollTurnBtnScp : MonoBehaviour
     //--|更新目前视窗应该处于的页码
     private void UpdatePageIndex()
     {
+        _pageIndex = _pageTotal - 1;
         for (int i = 0; i < _pageTotal; i++)
         {
             //--|对于横向ScrollView
             if (m_ScrollRect.horizontal)
             {
                 // Takes the page before the first start value that lies past the current position.
-                // If none lies past it, as at the very end, the index keeps its previous value.
+                // If none lies past it, as at the very end, the index stays on the last page.
                 if(m_ScrollRect.normalizedPosition.x < _pageValInScroll[i])
                 {
                     _pageIndex = i - 1;
