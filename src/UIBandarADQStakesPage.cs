@@ -227,7 +227,7 @@ public class UIBandarADQStakesPage : MonoBehaviour {
         mScrollClickBar_v.onPointDown = OnPointerDown;
     }
 
-    void OnDisEnable() {
+    void OnDisable() {
         mCloseBtn.onClick.RemoveListener(ClosePage);
         mClear.onClick.RemoveListener(ClearData);
         mConfirm.onClick.RemoveListener(ConfirmButton);
@@ -313,10 +313,10 @@ public class UIBandarADQStakesPage : MonoBehaviour {
     }
     void HandleAddEvent() {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
-        // Plus clamps at maxCoin, not at curLimit.
+        // Plus clamps at the smaller of myCoin and maxCoin.
         curCoin = curCoin + mStepMinMoney;
-        if (curCoin >= maxCoin) {
-            curCoin = maxCoin;
+        if (curCoin >= maxCoin || curCoin >= myCoin) {
+            curCoin = myCoin > maxCoin ? maxCoin : myCoin;
         }
         curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
         curStakes_v.text = MoneyConvert.GetThousandsSeparator(curCoin);
@@ -392,7 +392,10 @@ public class UIBandarADQStakesPage : MonoBehaviour {
                 Debug.Log("当前的钱为" + count + "mStepMinMoney" + mStepMinMoney + "minCoin" + minCoin);
                 // The amount above minCoin is rounded down to a multiple of the step. With value
                 // 0.5, count 10000, minCoin 1000 and step 50: 4500 / 50 * 50 + 1000 = 5500.
-                curCoin = (long)(value * (count - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;
+                if (mStepMinMoney > 0)
+                    curCoin = (long)(value * (count - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;
+                else
+                    curCoin = (long)(value * (count - minCoin)) + minCoin;
             }
             curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
             curStakes_v.text = MoneyConvert.GetThousandsSeparator(curCoin);
