@@ -50,7 +50,7 @@ public class UIBandarADQTip : MonoBehaviour {
         Buy_In_v.onClick.AddListener(BuyIn);
     }
 
-    void OnDisEnable() {
+    void OnDisable() {
         no.onClick.RemoveListener(No);
         Buy_In.onClick.RemoveListener(BuyIn);
         no_v.onClick.RemoveListener(No);
