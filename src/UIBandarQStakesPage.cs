@@ -232,8 +232,8 @@ public class UIBandarQStakesPage : MonoBehaviour
     }
 
     /// <summary>
-    /// Unity calls OnDisable, not this name, so these removals are not run by the engine and
-    /// listeners added in OnEnable build up on re-enable.
+    /// Called from OnDisable so the close, clear and confirm listeners added in OnEnable are
+    /// removed and do not build up on re-enable.
     /// </summary>
     void OnDisEnable()
     {
@@ -244,6 +244,11 @@ public class UIBandarQStakesPage : MonoBehaviour
         mCloseBtn_v.onClick.RemoveListener(ClosePage);
         mClear_v.onClick.RemoveListener(ClearData);
         mConfirm_v.onClick.RemoveListener(ConfirmButton);
+    }
+
+    void OnDisable()
+    {
+        OnDisEnable();
     }
 
     private void OnDestroy()
@@ -339,11 +344,11 @@ public class UIBandarQStakesPage : MonoBehaviour
     void HandleAddEvent()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderQ.BANDERQ_UICLICK));
-        // Add is capped by maxCoin only, not by own money, and does not move the slider.
+        // Add is capped by the smaller of own money and maxCoin, and does not move the slider.
         curCoin += mStepMinMoney;                    
-        if (curCoin >= maxCoin)
+        if (curCoin >= maxCoin || curCoin >= myCoin)
         {
-            curCoin = maxCoin;
+            curCoin = myCoin > maxCoin ? maxCoin : myCoin;
         }
 
         curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
