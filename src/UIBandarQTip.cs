@@ -55,9 +55,14 @@ public class UIBandarQTip : MonoBehaviour
         Buy_In_v.onClick.AddListener(BuyIn);
     }
 
+    void OnDisable()
+    {
+        OnDisEnable();
+    }
+
     /// <summary>
-    /// Unity calls OnDisable, not this name, so these removals are not run by the engine and
-    /// listeners added in OnEnable build up on re-enable.
+    /// Unity calls OnDisable, not this name; OnDisable forwards here so listeners added in
+    /// OnEnable are removed on disable.
     /// </summary>
     void OnDisEnable()
     {
