@@ -58,6 +58,7 @@ public class UIBandarSaKongTip : MonoBehaviour
 
     private void OnEnable()
     {
+        OnDisEnable();
         no.onClick.AddListener(No);
         Buy_In.onClick.AddListener(BuyIn);
         no_v.onClick.AddListener(No);
