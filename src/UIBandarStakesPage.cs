@@ -216,7 +216,7 @@ public class UIBandarStakesPage : MonoBehaviour {
         mScrollClickBar_v.onPointDown = OnPointerDown;
     }
 
-    void OnDisEnable()
+    void OnDisable()
     {
         mCloseBtn.onClick.RemoveListener(ClosePage);
         mClear.onClick.RemoveListener(ClearData);
@@ -315,10 +315,10 @@ public class UIBandarStakesPage : MonoBehaviour {
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderDaDu.BANDERDADU_UICLICK));
         curCoin += mStepMinMoney;
-        // Steps are capped at maxCoin only, not at the player's money.
-        if (curCoin >= maxCoin)
+        // Steps are capped at the lower of the player's money and maxCoin.
+        if (curCoin >= maxCoin || curCoin >= myCoin)
         {
-            curCoin = maxCoin;
+            curCoin = myCoin > maxCoin ? maxCoin : myCoin;
         }
         this.curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
         this.curStakes_v.text = MoneyConvert.GetThousandsSeparator(curCoin);

@@ -20,7 +20,7 @@ public class BandarRulesTests
     /// <summary>
     /// A typed stake is held between the room's minimum and the lower of the player's money and
     /// the room's maximum; plus and minus step by a 200th of that limit, plus stopping at the
-    /// room's maximum and minus at its minimum.
+    /// room's maximum or the player's money, whichever is lower, and minus at its minimum.
     /// </summary>
     [Theory]
     [InlineData(typeof(UIBandarStakesPage))]
@@ -45,6 +45,11 @@ public class BandarRulesTests
         Stake(page, 1010);
         Field<Button>(page, "mSubBtn").onClick.Invoke();
         Assert.Equal(1000L.GetThousandsSeparator(), Field<Text>(page, "curStakes").text);
+
+        type.GetMethod("OpenStakes").Invoke(page, new object[] { 1000, 100000, 5000L, 9 });
+        Stake(page, 4990);
+        Field<Button>(page, "mAddBtn").onClick.Invoke();
+        Assert.Equal(5000L.GetThousandsSeparator(), Field<Text>(page, "curStakes").text);
         EngineLoop.Reset();
     }
 
