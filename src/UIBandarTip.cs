@@ -45,7 +45,7 @@ public class UIBandarTip : MonoBehaviour {
         Buy_In_v.onClick.AddListener(BuyIn);
     }
 
-    void OnDisEnable()
+    void OnDisable()
     {
         no.onClick.RemoveListener(No);
         Buy_In.onClick.RemoveListener(BuyIn);
