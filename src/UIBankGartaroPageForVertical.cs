@@ -131,8 +131,10 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
             mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
             mWithdrawSubmit.gameObject.SetActive(false);
         }
-        // Subscribed here rather than in OnEnable, and released in OnDestroy, so repeated opens
-        // add extra subscriptions.
+        // Subscribed here rather than in OnEnable, and released in OnDestroy; any earlier
+        // subscription is removed first so repeated opens keep a single one.
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
         GlobalEventNotify.GetInstance().SubscribeEvent(20, HandleQueryBankEvent);
         GlobalEventNotify.GetInstance().SubscribeEvent(21, HandleDoingBankEvent);
 
