@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using ClientProto;
 using Game6;
 using UnityEngine;
@@ -309,9 +310,9 @@ public class UIBankRecordPage : MonoBehaviour
             // truncates toward zero: "12.7" adds 12 and "-3.9" adds -3. double.Parse throws on an
             // empty or non-numeric string, and that stops the loop partway through with some rows
             // already built.
-            totalDp += (long) double.Parse(queryTrans.body.info[i].dep);
-            totalWd += (long) double.Parse(queryTrans.body.info[i].wd);
-            totalWl += (long) double.Parse(queryTrans.body.info[i].wl);
+            totalDp += (long) double.Parse(queryTrans.body.info[i].dep, CultureInfo.InvariantCulture);
+            totalWd += (long) double.Parse(queryTrans.body.info[i].wd, CultureInfo.InvariantCulture);
+            totalWl += (long) double.Parse(queryTrans.body.info[i].wl, CultureInfo.InvariantCulture);
         }
 
         // Totals are written only after every row has parsed. Until then the footer shows the
