@@ -773,13 +773,19 @@ public class UIBig2RoomPage : MonoBehaviour
     /// </summary>
     void SetPlayerCount(RoomInfo fixRoomInfo)
     {
-        // The room is matched by GameObject name, and only active items are updated. The portrait
-        // item at the same pool index is updated alongside it.
+        // The room is matched by GameObject name, and only active items are updated. Portrait
+        // items are matched the same way in their own pool.
         for (int i = 0; i < mItemCache.Length; i++)
         {
             if (mItemCache[i].gameObject.activeSelf && mItemCache[i].name == fixRoomInfo.roomId.ToString())
             {
                 mItemCache[i].SetPlayerCount(fixRoomInfo);
+            }
+        }
+        for (int i = 0; i < mItemCacheS.Length; i++)
+        {
+            if (mItemCacheS[i].gameObject.activeSelf && mItemCacheS[i].name == fixRoomInfo.roomId.ToString())
+            {
                 mItemCacheS[i].SetPlayerCount(fixRoomInfo);
             }
         }
