@@ -40,6 +40,7 @@ internal sealed class UIDownload : MonoBehaviour
     DownLoadProgress DownloadProgress = null;
 
     List<string> s_gameNameFormZipLst = null;
+    Coroutine mDownloadCoroutine = null;
 
     private void Start()
     {
@@ -56,7 +57,7 @@ internal sealed class UIDownload : MonoBehaviour
             CurGameIndex = 1;
             GameCount = 0;
             GameRes.Init();
-            StartCoroutine(DoDownload());
+            mDownloadCoroutine = StartCoroutine(DoDownload());
         }
     }
 
@@ -107,6 +108,7 @@ internal sealed class UIDownload : MonoBehaviour
                 if (GameCount == 0)
                 {
                     StopLoadNow();
+                    yield break;
                 }
                 else
                 {
@@ -190,7 +192,8 @@ internal sealed class UIDownload : MonoBehaviour
     void StopLoadNow()
     {
         IsLoading = false;
-        StopCoroutine(DoDownload());
+        if (mDownloadCoroutine != null)
+            StopCoroutine(mDownloadCoroutine);
         AssetBundleManager.StopLoad();
         StartCoroutine(OnGameLoadEnd());
     }
@@ -251,6 +254,7 @@ internal sealed class UIDownload : MonoBehaviour
                         error = "no network";
                         break;
                     }
+                    yield return null;
                 }
                 else
                 {
