@@ -390,6 +390,7 @@ public class UIDownloadTest : MonoBehaviour
                         error = "no network";
                         break;
                     }
+                    yield return null;
                 }
                 else
                 {
