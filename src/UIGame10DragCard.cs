@@ -331,7 +331,7 @@ public class UIGame10DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            RotateC(num, 1);
+            RotateC(num, cardFont ? 1 : 0);
         }
         else
         {
