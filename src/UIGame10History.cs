@@ -251,9 +251,8 @@ public class UIGame10History : MonoBehaviour
         mHistoryList.Clear();
         if (game_History.historyList != null)
         {
-            // Reversed so the newest item comes first. The loop stops at i > 0, so entry 0 of the
-            // incoming list is never added.
-            for (int i = game_History.historyList.Count - 1; i > 0; i--)
+            // Reversed so the newest item comes first. Every entry of the incoming list is added.
+            for (int i = game_History.historyList.Count - 1; i >= 0; i--)
             {
                 mHistoryList.Add(game_History.historyList[i]);
             }
