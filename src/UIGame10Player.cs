@@ -972,7 +972,7 @@ public class UIGame10Player : MonoBehaviour
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf_v.localPosition;
 
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0.0f, 0.0f, 0.0f);
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0.0f, 0.0f);
 
                 mPsRootGo1.transform.localScale = mRpEndTf1_v.localScale;
             }
@@ -980,7 +980,7 @@ public class UIGame10Player : MonoBehaviour
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf.localPosition;
 
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0.0f, 0.0f, 0.0f);
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0.0f, 0.0f);
 
                 mPsRootGo1.transform.localScale = mRpEndTf1.localScale;
             }
@@ -995,7 +995,7 @@ public class UIGame10Player : MonoBehaviour
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf_v.localPosition;
 
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0.0f, 0.0f, 0.0f);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0.0f, 0.0f);
 
                 mPsRootGo2.transform.localScale = mRpEndTf2_v.localScale;
             }
@@ -1003,7 +1003,7 @@ public class UIGame10Player : MonoBehaviour
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf.localPosition;
 
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0.0f, 0.0f, 0.0f);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0.0f, 0.0f);
 
                 mPsRootGo2.transform.localScale = mRpEndTf2.localScale;
             }
