@@ -261,7 +261,7 @@ public class UIGame11History : MonoBehaviour
         if (roomInfo.historyList != null)
         {
             // Rows are copied from the received list in reverse order.
-            for(int i = roomInfo.historyList.Count-1; i > 0; i--)
+            for(int i = roomInfo.historyList.Count-1; i >= 0; i--)
             {
                 mHistoryList.Add(roomInfo.historyList[i]);
             }
