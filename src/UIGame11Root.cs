@@ -589,12 +589,10 @@ public class UIGame11Root : MonoBehaviour
 		RefresHis(gameStart.shortHistory);
 		ShowMask(gameStart.playerIdList);
 		bandarId = gameStart.button;
-		// A button of -1 means no banker this round: no betting state is entered and myChair is
-		// cleared.
+		// A button of -1 means no banker this round: no betting state is entered and nobody plays.
 		if (gameStart.button == -1)
 		{
 			Debug.Log("当前没有Bander 无人参加游戏");
-			myChair = -1;
 			isPlay = false;
 			for (int i = 0; i < 6; i++)
 			{
@@ -615,12 +613,11 @@ public class UIGame11Root : MonoBehaviour
 				curTableS[gameStart.playerIdList[j].charId].ShowMoneyData(show: true, gameStart.playerIdList[j].bet, gameStart.playerIdList[j].jetton);
 			}
 		}
-		// With repeat betting on, the stake page is not opened and myChair and isPlay stay at
-		// their previous values.
+		// With repeat betting on, the stake page is not opened; myChair and isPlay are still set
+		// below.
 		if (sameGameBet)
 		{
 			Debug.Log("我点击了自动下注");
-			return;
 		}
 		for (int k = 0; k < gameStart.playerIdList.Length; k++)
 		{
@@ -629,7 +626,7 @@ public class UIGame11Root : MonoBehaviour
 				myChair = gameStart.playerIdList[k].charId;
 				isPlay = true;
 				Debug.Log("自己的座位号为" + myChair);
-				if (gameStart.button != gameStart.playerIdList[k].charId)
+				if (!sameGameBet && gameStart.button != gameStart.playerIdList[k].charId)
 				{
 					Debug.Log("当前我拿上桌子的钱为" + gameStart.playerIdList[k].jetton);
 					// The banker never gets the stake page.
@@ -784,8 +781,9 @@ public class UIGame11Root : MonoBehaviour
 	private void ProcessSieveDealing(SC_SUBS_GAME_DEALING mDeling)
 	{
 		Debug.Log("等待接收卡牌信息");
-		// This sets the same index that the betting countdown uses; both timers reset it to 9 when
-		// it runs out.
+		// This sets the same index that the betting countdown uses, so the betting countdown is
+		// stopped; the timer resets it to 9 when it runs out.
+		gameStar = false;
 		tipsCD = true;
 		index = mDeling.waitTime / 1000;
 	}
@@ -1283,7 +1281,7 @@ public class UIGame11Root : MonoBehaviour
 			CuoPai_v.SetActive(value: false);
 			mask.SetActive(value: false);
 		}
-		for (int i = 0; i < 6; i++)
+		for (int i = 0; i < 6 && i < chairState.Length; i++)
 		{
 			curTableS[i].ShowSieveAni(chairState[i].holeCards);
 			yield return new WaitForSeconds(1f);
