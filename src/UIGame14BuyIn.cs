@@ -313,6 +313,10 @@ public class UIGame14BuyIn : MonoBehaviour {
             {
                 title = myCoin;
             }
+            else if (mStepMinMoney == 0)
+            {
+                title = (long)(value * (myCoin - minCoin)) + minCoin;
+            }
             else
             {
                 title = (long)(value * (myCoin - minCoin)) / mStepMinMoney * mStepMinMoney + minCoin;

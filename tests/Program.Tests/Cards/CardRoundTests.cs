@@ -391,6 +391,13 @@ public class CardRoundTests
             root.gameObject.SetActive(true);
             Frames.Run(2);
             root.MyStart();
+            // With under 2,000 coins (a buy-in step of 0) the buy-in bar still sets the amount: 1,500 at a small stake of 20 gives 740 to 1,500.
+            UIGame14BuyIn small = CardTable.Prepare<UIGame14BuyIn>(1, new string[0]);
+            small.OpenTakeCoinPage(1500, 20, "1", 0);
+            small.gameObject.SetActive(true);
+            Frames.Run(2);
+            CardTable.Field<Scrollbar>(small, "mScrollbar").value = 0.5f;
+            Assert.Equal("1,120", CardTable.Field<Text>(small, "curMoney").text);
             UIGame14BuyIn buy = CardTable.Build<UIGame14BuyIn>(1, new string[0]);
             Frames.Run(2);
             buy.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 100, "1", 0);
