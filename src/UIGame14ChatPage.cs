@@ -680,7 +680,7 @@ public class UIGame14ChatPage : MonoBehaviour
         {
 
         });
-        this.mRootImageS.rectTransform.DOLocalMoveX(2, 1256.5f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
+        this.mRootImageS.rectTransform.DOLocalMoveX(1256.5f, 2).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(() =>
         {
 
         });
@@ -721,7 +721,7 @@ public class UIGame14ChatPage : MonoBehaviour
             UGUITools.Pop(UGUITools.S_GAME14_BIG2ChatPage);
         });
 
-        this.mRootImageS.rectTransform.DOLocalMoveX(2, 2015.25f).SetEase(Ease.OutQuad).OnComplete(() =>
+        this.mRootImageS.rectTransform.DOLocalMoveX(2015.25f, 2).SetEase(Ease.OutQuad).OnComplete(() =>
         {
             UGUITools.Pop(UGUITools.S_GAME14_BIG2ChatPage);
         });
