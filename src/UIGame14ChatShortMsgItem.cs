@@ -26,7 +26,7 @@ public class UIGame14ChatShortMsgItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds the click listener on every enable and never removes it.
+    /// Adds the click listener on every enable; it is removed again on disable.
     /// </summary>
     void OnEnable()
     {
@@ -35,6 +35,7 @@ public class UIGame14ChatShortMsgItem : MonoBehaviour
 
     void OnDisable()
     {
+        mItemButton.onClick.RemoveListener(HandleItemEvent);
     }
 
     public void SetDisplay(ChatCommonItem chatCommonItem)
