@@ -4,6 +4,7 @@ using UnityEngine.UI;
 using ClientProto;
 using Big2Proto;
 using Game14;
+using UnityEngine.Events;
 
 /// <summary>
 /// Drives a landscape and a portrait copy of the same history view; fields ending in S belong to
@@ -33,6 +34,9 @@ public class UIGame14HistoryPage : MonoBehaviour
 	private UIGame14HistoryPageItem[] mHistoryPageItemArray;
 
 	private List<string> mHistoryList = new List<string>();
+
+	private List<UnityAction> mItemActions = new List<UnityAction>();
+	private List<UnityAction> mItemActionsS = new List<UnityAction>();
 
 	[SerializeField]
 	private GameObject mLeftRootS;
@@ -93,18 +97,27 @@ public class UIGame14HistoryPage : MonoBehaviour
 			// Copying i gives each lambda its own index; capturing i directly would leave every
 			// button reading the final loop value.
 			int tempI = i;
-			mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.AddListener(()=> {
+			UnityAction action = ()=> {
 				HandleHistoryItemEvent(mHistoryPageItemArray[tempI].gameObject);
-			});
+			};
+			mItemActions.Add(action);
+			mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.AddListener(action);
 
-			mHistoryPageItemArrayS[i].gameObject.GetComponent<Button>().onClick.AddListener(() => {
+			UnityAction actionS = () => {
 				HandleHistoryItemEvent(mHistoryPageItemArrayS[tempI].gameObject);
-			});
+			};
+			mItemActionsS.Add(actionS);
+			mHistoryPageItemArrayS[i].gameObject.GetComponent<Button>().onClick.AddListener(actionS);
 		}
 	}
 
+	void OnDisable()
+	{
+		OnDisEnable();
+	}
+
 	/// <summary>
-	/// Unity only calls OnDisable, so this method is not called by the engine as named.
+	/// Unity only calls OnDisable, not this name, so OnDisable calls it.
 	/// </summary>
 	void OnDisEnable()
 	{
@@ -112,21 +125,16 @@ public class UIGame14HistoryPage : MonoBehaviour
 		btnCloseS.onClick.RemoveListener(BtnClose);
 
 
-		for (int i = 0; i < mHistoryPageItemArray.Length; i++)
+		for (int i = 0; i < mItemActions.Count; i++)
 		{
-			// A new lambda is a different delegate from the one added in OnEnable, so
-			// RemoveListener here does not match it.
-			mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.RemoveListener(() =>
-			{
-				HandleHistoryItemEvent(mHistoryPageItemArray[i].gameObject);
-			});
+			// The delegates stored in OnEnable are removed so they match the ones added there.
+			mHistoryPageItemArray[i].gameObject.GetComponent<Button>().onClick.RemoveListener(mItemActions[i]);
 
-			mHistoryPageItemArrayS[i].gameObject.GetComponent<Button>().onClick.RemoveListener(() =>
-			{
-				HandleHistoryItemEvent(mHistoryPageItemArrayS[i].gameObject);
-			});
+			mHistoryPageItemArrayS[i].gameObject.GetComponent<Button>().onClick.RemoveListener(mItemActionsS[i]);
 
 		}
+		mItemActions.Clear();
+		mItemActionsS.Clear();
 	}
 
     void OnDestroy()
@@ -189,7 +197,7 @@ public class UIGame14HistoryPage : MonoBehaviour
 				mHistoryList.Add(eventArgs.historyList[i]);
 			}
 		}
-		// With an empty or null history the roots stay hidden and the wait page is not popped.
+		// With an empty or null history the roots stay hidden and the network page is not popped.
 		if (mHistoryList.Count > 0)
 		{
 			// Items past the history count are hidden; history entries beyond the item count are
@@ -224,7 +232,7 @@ public class UIGame14HistoryPage : MonoBehaviour
 			mLeftRootS.SetActive(true);
 			mRightRootS.SetActive(true);
 
-			UGUITools.Pop(UGUITools.S_WAITPAGE);
+			UGUITools.Pop(UGUITools.S_NETWORKPAGE);
 		}
 		print("history page open over time : " + Time.realtimeSinceStartup);
 	}
