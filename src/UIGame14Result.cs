@@ -81,19 +81,15 @@ public class UIGame14Result : MonoBehaviour
 		// The backdrop height grows by 100 per member plus 80. For example, 3 members give a
 		// height of 380.
 		bkgBlack.GetComponent<RectTransform>().sizeDelta = new Vector2(490f, (float)(roomEnterBody.memberlist.Length * 100 + 80));
-		// Entries with a nickName sort by winJetton, highest first. Entries without one compare as
-		// equal. Row index i follows this sorted order.
+		// Entries with a nickName sort by winJetton, highest first. Entries without one sort after
+		// them. Row index i follows this sorted order.
 		Array.Sort(gameStart, delegate(Big2Proto.CmpPlayer p1, Big2Proto.CmpPlayer p2)
 		{
-			if (p1.nickName != null)
+			if (p1.nickName != null && p2.nickName != null)
 			{
-				if (p1.winJetton > p2.winJetton)
-				{
-					return -1;
-				}
-				return 1;
+				return p2.winJetton.CompareTo(p1.winJetton);
 			}
-			return 0;
+			return (p1.nickName == null).CompareTo(p2.nickName == null);
 		});
 		for (int i = 0; i < gameStart.Length; i++)
 		{
