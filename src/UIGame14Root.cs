@@ -1260,13 +1260,12 @@ public class UIGame14Root : MonoBehaviour
 
         
 
-        AddStandUpHistory(mGame14PlayerArray[standUpEvent.iChairID].GetPlayerIcon(), mGame14PlayerArray[standUpEvent.iChairID].GetPlayerName());
-
         // 清理对应座位信息
         for (int i = 0; i < 4; i++)
         {
             if (standUpEvent.iChairID == mGame14PlayerArray[i].mCurPosition)
             {
+                AddStandUpHistory(mGame14PlayerArray[i].GetPlayerIcon(), mGame14PlayerArray[i].GetPlayerName());
                 mGame14PlayerArray[i].ClearData();
                 mGame14PlayerArrayS[i].ClearData();
                 break;
