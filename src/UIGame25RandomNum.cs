@@ -69,6 +69,7 @@ public static  class UIGame25RandomNum
     public static List<int> GetSpriteNum(int count,float mProbability0=0.03f, float mProbability1= 0.12f, float mProbability2=0.85f)
     {
         int indexCur = -1;//本次随机值
+        RandomArry(imgCount);
         spriteArr.Clear();
         int numA = 0;
         int numB = 0;
