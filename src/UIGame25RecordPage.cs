@@ -300,6 +300,14 @@ public class UIGame25RecordPage : MonoBehaviour
                 fiveLine[i].SetActive(false);
                 fiveLineV[i].SetActive(false);
             }
+            for (int i = 0; i < lineData.Length; i++)
+            {
+                lineData[i].SetActive(false);
+            }
+            for (int i = 0; i < lineDataS.Length; i++)
+            {
+                lineDataS[i].SetActive(false);
+            }
             // Lines 1-3 are the middle, first and third entries of allImg; lines 4 and 5 are the
             // two diagonals.
             string[] line4 = { allImg[0][0], allImg[1][1], allImg[2][2] };
