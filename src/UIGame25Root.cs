@@ -7,6 +7,7 @@ using ClientProto;
 using NostrumProto;
 using com.CalriTia.StateMachine;
 using System.Collections;
+using System.Globalization;
 
 public class UIGame25Root : MonoBehaviour
 {
@@ -189,6 +190,7 @@ public class UIGame25Root : MonoBehaviour
     private int mLogicSeq = 0;
     private float betArryintH = 0.0f;
     private float betArryintS = 0.0f;
+    private int betCount = 0;
     private SuperDragonProto.GameOddsUnit[] oddUnit = null;
     private LineBase[] winLine = null;
     private Dictionary<int, int[]> winRecord = new Dictionary<int, int[]>();
@@ -1226,6 +1228,7 @@ public class UIGame25Root : MonoBehaviour
         // The open position depends on how many bets there are. With 5 bets the landscape list
         // opens at 15 and the portrait list at 0.
         betArryintH = num.Length * 70 + (-335);
+        betCount = Mathf.Min(num.Length, coinBtnList.Length);
         betArryintS = num.Length * 70 + (-350);
         for (int i = 0; i < coinBtnList.Length; i++)
         {
@@ -1262,11 +1265,11 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     private void OnClickPlusg()
     {
-        for (int i = 0; i < coinBtnList.Length; i++)
+        for (int i = 0; i < betCount; i++)
         {
             if (totelBetN == int.Parse(coinBtnList[i].name))
             {
-                if (i == (coinBtnList.Length - 1))
+                if (i == (betCount - 1))
                 {
                     totelBetN = int.Parse(coinBtnList[0].name);
                 }
@@ -1288,13 +1291,13 @@ public class UIGame25Root : MonoBehaviour
     /// </summary>
     private void OnClickMinus()
     {
-        for (int i = 0; i < coinBtnList.Length; i++)
+        for (int i = 0; i < betCount; i++)
         {
             if (totelBetN == int.Parse(coinBtnList[i].name))
             {
                 if (i == 0)
                 {
-                    totelBetN = int.Parse(coinBtnList[coinBtnList.Length - 1].name);
+                    totelBetN = int.Parse(coinBtnList[betCount - 1].name);
                 }
                 else
                 {
@@ -1445,7 +1448,7 @@ public class UIGame25Root : MonoBehaviour
     /// <summary>
     /// Animates a Text from the number it currently shows to targetCount, scaled down by the room
     /// type. It only acts when the part after the last ':' parses as a long once commas are
-    /// removed; otherwise nothing changes and 0 is returned. The tween runs from 0 to jumpT over
+    /// removed; otherwise the text is kept, endVoid still runs and 0 is returned. The tween runs from 0 to jumpT over
     /// delayTime seconds, or over jumpT seconds when delayTime is 0.
     /// </summary>
     private float OnlyWinTextJump(long targetCount, Text targetText, bool isAddComma, bool isAddLeftZero, float delayTime, System.Action endVoid = null, float jumpTime = -1)
@@ -1485,10 +1488,14 @@ public class UIGame25Root : MonoBehaviour
             }
 
             // A difference of zero yields no steps, so the final value is written at once and no
-            // tween or callback runs.
+            // tween runs; the callback is called directly.
             if (tempList.Count <= 0)
             {
                 SetTextFormat(targetCount, targetText, isAddComma, isAddLeftZero, null);
+                if (endVoid != null)
+                {
+                    endVoid();
+                }
                 return 0;
             }
 
@@ -1555,6 +1562,10 @@ public class UIGame25Root : MonoBehaviour
             // Kept so ResetInit and ProcessGameStart can kill counters that are still running
             // before a new round.
             mCountJumpTweenLst.Add(tween);
+        }
+        else if (endVoid != null)
+        {
+            endVoid();
         }
         return jumpT;
     }
@@ -1637,7 +1648,7 @@ public class UIGame25Root : MonoBehaviour
 
         if (tempVal > 0)
         {
-            post = "." + tempVal.ToString("f1").Split('.')[1];
+            post = "." + tempVal.ToString("f1", CultureInfo.InvariantCulture).Split('.')[1];
         }
         return result + post;
     }

@@ -81,6 +81,22 @@ public class Game25Tests
         }
     }
 
+    /// <summary>The bet steps down from the lowest to the highest of the room's bets, and the next spin bets it.</summary>
+    [Fact]
+    public void The_bet_steps_round_from_the_lowest_to_the_highest()
+    {
+        using (SlotClient client = new SlotClient("25"))
+        {
+            UIGame25Root root = Machine();
+
+            ((Button)SlotClient.Get(root, "btnMinus")).onClick.Invoke();
+            ((Button)SlotClient.Get(root, "fullScrBtn")).onClick.Invoke();
+            client.Until(() => client.Sent(1).Any());
+
+            Assert.Equal(100, (int)client.Sent(1).Single()["iBet"]);
+        }
+    }
+
     [Fact]
     public void Leaving_asks_first_and_takes_the_player_back_to_the_lobby()
     {
