@@ -373,9 +373,12 @@ public class UIGame30Gamble : MonoBehaviour {
         gambolWin = gameStart.gambolWin;
         allJetton = gameStart.allPacketJetton;
         UIGame30Root.GetInstance().SetMyMoney(gameStart.allPacketJetton);
-        // On a win the halve and double highlights are reset, because betType is not reset here
-        // and the buttons must match the next choice.
+        // On a win the halve and double choice and highlights are reset, so the buttons match the
+        // next choice.
         if (gameStart.curWin > 0) {
+            betType = enGambleBetType.enGambleBetType_Normal;
+            halfState = false;
+            doubleState = false;
             ShowDoubleBtn(false);
             ShowHaldBtn(false);
 
@@ -399,6 +402,19 @@ public class UIGame30Gamble : MonoBehaviour {
                     }
                     if (myBtnState.Contains(3)) {
                         Debug.Log("能下双倍赌注");
+                        if (isHalfBtn && UIGame30Root.GetInstance().state != UIGame30Root.myState.meAudience) {
+                            btnSmall.GetComponent<Button>().enabled = true;
+                            btnSmallS.GetComponent<Button>().enabled = true;
+                            btnBig.GetComponent<Button>().enabled = true;
+                            btnBigS.GetComponent<Button>().enabled = true;
+                        }
+                        isHalfBtn = false;
+                        btnDoubleBet.GetComponent<Button>().enabled = true;
+                        btnDoubleBetS.GetComponent<Button>().enabled = true;
+                        btnDoubleBet.onClick.RemoveListener(OnClickDoubleBet);
+                        btnDoubleBetS.onClick.RemoveListener(OnClickDoubleBet);
+                        btnDoubleBet.onClick.AddListener(OnClickDoubleBet);
+                        btnDoubleBetS.onClick.AddListener(OnClickDoubleBet);
                     } else if (myBtnState.Contains(1)) {
                         btnDoubleBet.GetComponent<Button>().enabled = false;
                         btnDoubleBetS.GetComponent<Button>().enabled = false;
@@ -516,6 +532,12 @@ public class UIGame30Gamble : MonoBehaviour {
         doubleState = false;
         ShowDoubleBtn(false);
         ShowDoubleBtnS(false);
+        if (isHalfBtn) {
+            btnSmall.GetComponent<Button>().enabled = halfState;
+            btnSmallS.GetComponent<Button>().enabled = halfState;
+            btnBig.GetComponent<Button>().enabled = halfState;
+            btnBigS.GetComponent<Button>().enabled = halfState;
+        }
     }
 
     /// <summary>
@@ -610,6 +632,7 @@ public class UIGame30Gamble : MonoBehaviour {
     /// </summary>
     void SkipAnima() {
         if (isSend) {
+            isSend = false;
             if (sendBack != null) {
                 StopCoroutine(sendBack);
             }
@@ -617,7 +640,8 @@ public class UIGame30Gamble : MonoBehaviour {
             txtCumulativeS.text = (0).ToString();
             txtCoin.text = allJetton.ToString();
             txtCoinS.text = allJetton.ToString();
-            StartCoroutine(SendBackBet(0.3f));
+            sendBack = SendBackBet(0.3f);
+            StartCoroutine(sendBack);
         }
     }
 
@@ -627,6 +651,7 @@ public class UIGame30Gamble : MonoBehaviour {
     /// </summary>
     private IEnumerator SendBackBet(float time) {
         yield return new WaitForSeconds(time);
+        isSend = false;
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_FivePoker.FivePoker_CLICK));
         SuperDragonProto.CS_SUBS_GAME_START nullMsg = new SuperDragonProto.CS_SUBS_GAME_START();
         nullMsg.iBet = (int)myWinCoin;

@@ -102,6 +102,47 @@ public class Game30Tests
         }
     }
 
+    /// <summary>A half stake chosen for a guess that wins is not kept: the next guess goes at the normal stake the page shows again.</summary>
+    [Fact]
+    public void A_half_stake_lasts_one_guess()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            // This shuffle draws two pair when no card is held, then a nine (high) in the gamble.
+            ((GameServer.Games.Game30)client.Server.World.Games.Get("30")).Cards = new System.Random(1);
+            UIGame30Root root = Table(out GameObject[] cards);
+            JokerPokerProto.SC_SUBS_HOLD_CARD draw = null;
+            JokerPokerProto.SC_SUBS_GAMBLE_SELECT_START start = null;
+            JokerPokerProto.SC_SUBS_GAMBLE_SELECT guess = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game30_EventArgs_GameMsg msg)
+                {
+                    draw = draw ?? msg.mHoldCard;
+                    start = start ?? msg.mSelectStart;
+                    guess = guess ?? msg.mSelect;
+                }
+            });
+            DealAndDraw(client, root, () => draw != null);
+            new GameObject("DyUIRoot");
+            UIGame30Gamble page = LotteryUi.Push(GamblePage(), UGUITools.S_GAME30_5JOKERGAMBLE);
+            ((Button)SlotClient.Get(root, "btnGmable")).onClick.Invoke();
+            client.Until(() => start != null);
+            Button big = (Button)SlotClient.Get(page, "btnBig");
+            Func<int[]> guesses = () => client.Sent((int)JokerPokerProto.command.SUBS_GAMBLE_SELECT).Select(m => (int)m["gambleBetType"]).ToArray();
+
+            ((Button)SlotClient.Get(page, "btnHalfBet")).onClick.Invoke();
+            big.onClick.Invoke();
+            client.Until(() => guess != null);
+            SlotClient.Play(() => ((GameObject)SlotClient.Get(page, "myWin")).activeSelf);
+            Assert.True(guess.bPlayNext);
+            big.onClick.Invoke();
+            client.Until(() => guesses().Length == 2);
+
+            Assert.Equal(new[] { (int)JokerPokerProto.enGambleBetType.enGambleBetType_Half, (int)JokerPokerProto.enGambleBetType.enGambleBetType_Normal }, guesses());
+        }
+    }
+
     /// <summary>A won hand saved with the save button (twice: the count, then its end) reaches the balance.</summary>
     [Fact]
     public void A_winning_hand_saved_reaches_the_balance()
