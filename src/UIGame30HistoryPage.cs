@@ -155,9 +155,9 @@ public class UIGame30HistoryPage : MonoBehaviour
     }
     void InitLeftBtn(int num)
     {
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < mLeftButtonArray.Length; i++)
         {
-            mLeftButtonArray[i].gameObject.SetActive(true);
+            mLeftButtonArray[i].gameObject.SetActive(i < num);
         }
     }
     /// <summary>
