@@ -203,9 +203,9 @@ public class UIGame30RecordPage : MonoBehaviour
                     if (winScore < 0)
                     {
                         
-                        m_WinScoreText.text = MoneyConvert.GetThousandsSeparator(winScore * -1) ;
+                        m_WinScoreText.text = MoneyConvert.GetThousandsSeparator(winScore / -100) + " Coin";
                         m_WinScoreText.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
-                        m_WinScoreTextV.text = MoneyConvert.GetThousandsSeparator(winScore * -1);
+                        m_WinScoreTextV.text = MoneyConvert.GetThousandsSeparator(winScore / -100) + " Coin";
                         m_WinScoreTextV.transform.parent.GetComponent<Text>().text = "GAME LOSE:";
                     }
                     else
