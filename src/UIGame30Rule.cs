@@ -32,8 +32,9 @@ public class UIGame30Rule : MonoBehaviour {
 	}
     private void OnEnable()
     {
-        // curPage is not reset here, so a reopened screen shows the title of the last page viewed
-        // while the loop below shows page 0.
+        // curPage is reset here, so a reopened screen shows the title of page 0
+        // as the loop below shows page 0.
+        curPage = 0;
         tabT.sprite = title[curPage];
         tabTS.sprite = title[curPage];
         for (int i = 0; i < obj.Length; i++)
