@@ -138,6 +138,7 @@ public class UIGame40HisTrans : MonoBehaviour
         his = (EventArgs_GameHistoryLottery)args;
         // For example, 12 rounds give 12 / 5 = 2.4, which rounds up to 3 pages.
         allTab = Math.Ceiling(his.historyList.Count / 5.0f);
+        curTab = 1;
         txtTab.text = curTab + "/" + allTab;
         txtTabS.text = curTab + "/" + allTab;
 
