@@ -221,12 +221,12 @@ public class UIGame40Keys : MonoBehaviour
         {
             if (isShow == true)
             {
-                // The width is taken from img.anchoredPosition.x, not from the current sizeDelta.
-                img.sizeDelta = new Vector2(img.anchoredPosition.x, 677);
+                // The width is kept from the current sizeDelta.
+                img.sizeDelta = new Vector2(img.sizeDelta.x, 677);
             }
             else
             {
-                img.sizeDelta = new Vector2(img.anchoredPosition.x, 480);
+                img.sizeDelta = new Vector2(img.sizeDelta.x, 480);
                 payBet.transform.Find("TextS").gameObject.SetActive(false);
             }
         }
