@@ -1191,11 +1191,11 @@ public class UIGame40Root : MonoBehaviour
         // WriteCurGameDisc.
         if (odds < 0)
         {
-            money = curbet * odds + curbet - (curbet * odds + curbet) * disc;
+            money = curbet * odds + curbet - (curbet * odds + curbet) * (disc / 10000f);
         }
         else
         {
-            money = curbet - curbet * disc;
+            money = curbet - curbet * (disc / 10000f);
         }
 
         return money;
@@ -1278,11 +1278,10 @@ public class UIGame40Root : MonoBehaviour
         // room's multiple.
         zBetData.betJetton = long.Parse(curBet) * roomData.multiple;
         zBetData.betType_2 = typeBet_2;
-        // The discounted amount is computed in float and truncated to long. Example: bet "100",
-        // multiple 2, disc 2950 gives 200 − 59 = 141.
-        float str = int.Parse(curBet) * roomData.multiple -
-                    int.Parse(curBet) * roomData.multiple * (dis / 10000f);
-        zBetData.betActualJetton = (long) str;
+        // The discounted amount is computed in whole numbers. Example: bet "100", multiple 2,
+        // disc 2950 gives 200 − 59 = 141.
+        long str = zBetData.betJetton - zBetData.betJetton * dis / 10000;
+        zBetData.betActualJetton = str;
         Debug.Log("当前传入服务器真实的钱数为：" + str);
         return zBetData;
     }
