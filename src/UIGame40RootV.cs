@@ -295,15 +295,16 @@ public class UIGame40RootV : MonoBehaviour {
 			myName.text = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().name;
 
 			// QUICK BET is added before the server's rooms so that it always sits at index 0.
-			InDropdownWriteGameName (14);      // 增加自动填充
-			for (int i = 0; i < gameStatus.roomLists.Length; i++) {
-				InDropdownWriteGameName (gameStatus.roomLists [i].roomType);
-			}
+			if (allGame.Count == 0) {
+				InDropdownWriteGameName (14);      // 增加自动填充
+				for (int i = 0; i < gameStatus.roomLists.Length; i++) {
+					InDropdownWriteGameName (gameStatus.roomLists [i].roomType);
+				}
 
-			InstantceGameItem ();
-			// Options are appended to the dropdown, so each call adds entries on top of the
-			// existing ones.
-			dropDown.AddOptions (options);
+				InstantceGameItem ();
+				// Options and game items are built only once; later calls reuse them.
+				dropDown.AddOptions (options);
+			}
 			for (int i = 0; i < allGame.Count; i++) {
 				allGame [i].GetComponent<GameIDManager> ().WriteTitleData (gameStatus.countryType, gameStatus.gameUniqueId, gameStatus.dateStr);
 				for (int j = 0; j < gameStatus.roomLists.Length; j++) {
@@ -544,8 +545,8 @@ public class UIGame40RootV : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// With positive odds the result is curbet - curbet * disc, so curbet 100 with disc 0 gives
-	/// 100.
+	/// disc is scaled by 10000. With positive odds the result is curbet - curbet * disc / 10000,
+	/// so curbet 100 with disc 0 gives 100.
 	/// </summary>
 	public double  WriteCurGameSubtotal(int curbet,int odds,int disc){
 		if (curbet <= 0) {
@@ -554,9 +555,9 @@ public class UIGame40RootV : MonoBehaviour {
 		double ff = 0f;
 
 		if (odds < 0) {
-			ff = curbet * odds + curbet - (curbet * odds + curbet) * disc;
+			ff = curbet * odds + curbet - (curbet * odds + curbet) * (disc / 10000f);
 		} else {
-			ff = curbet - curbet * disc;
+			ff = curbet - curbet * (disc / 10000f);
 		}
 
 		return ff;
@@ -567,7 +568,7 @@ public class UIGame40RootV : MonoBehaviour {
 		double ff = 0;
 
 		for (int i = 0; i < gameStatus.roomLists.Length; i++) {
-			if (currentItem == gameStatus.roomLists[i].roomType) {
+			if (curGameId == gameStatus.roomLists[i].roomType) {
 				for (int j = 0; j < gameStatus.roomLists[i].specailOdds.Length; j++) {
 					if (betType == gameStatus.roomLists [i].specailOdds [j].betType) {
 						for (int k = 0; k < gameStatus.roomLists [i].specailOdds [j].detail.Length;k++){
@@ -589,7 +590,7 @@ public class UIGame40RootV : MonoBehaviour {
 	public roomOdds WriteCurGameOrdinaryOdds(int betType){
 		roomOdds odds = new roomOdds ();
 		for (int i = 0; i < gameStatus.roomLists.Length; i++) {
-			if (currentItem == gameStatus.roomLists[i].roomType) {
+			if (curGameId == gameStatus.roomLists[i].roomType) {
 				for (int j = 0; j < gameStatus.roomLists[i].odds.Length; j++) {
 					if (betType == gameStatus.roomLists [i].odds [j].betType) {
 						odds = gameStatus.roomLists [i].odds [j];
