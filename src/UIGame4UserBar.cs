@@ -190,6 +190,10 @@ public class UIGame4UserBar : MonoBehaviour
 
         // Slides up to local y 0; mCloseTween also keeps this open tween, so CloseImmediately can
         // cancel it.
+        if (mCloseTween != null)
+        {
+            mCloseTween.Kill();
+        }
         mCloseTween = mRootImage.rectTransform.DOLocalMoveY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuint).OnComplete(() =>
         {
         });
@@ -203,6 +207,10 @@ public class UIGame4UserBar : MonoBehaviour
     public void Close()
     {
         // -110 is the hidden position, the same y that CloseImmediately snaps to.
+        if (mCloseTween != null)
+        {
+            mCloseTween.Kill();
+        }
         mCloseTween = mRootImage.rectTransform.DOLocalMoveY(-110, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuint).OnComplete(() =>
         {
             // Cleared on completion so CloseImmediately only kills a tween that is still running.
