@@ -135,8 +135,8 @@ public class UIGame5JackpotWin : MonoBehaviour
                 mJackpotCountText[i].transform.localPosition = new Vector3(
                     mJackpotCountText[i].transform.localPosition.x, mPositionFromY);
                 // Text i shows the digit for 10^i, e.g. 4823 gives 3, 2, 8, 4 for i = 0..3;
-                // Mathf.Pow uses float, so very large values can lose digits.
-                mJackpotCountText[i].text = ((int)(jackpotValue / Mathf.Pow(10, i) % 10)).ToString();
+                // the power of ten is taken as long, so the digit arithmetic stays exact.
+                mJackpotCountText[i].text = (jackpotValue / (long)System.Math.Pow(10, i) % 10).ToString();
                 mJackpotCountText[i].gameObject.SetActive(false);
             }
         }
