@@ -85,6 +85,10 @@ public class UIGame7LiveStream : MonoBehaviour
         }
         if (m_UMPPlayer != null && m_LiveOffInfoGo != null)
         {
+            if (m_UMPPlayer.IsPlaying)
+            {
+                IsShowWaiteTexture = false;
+            }
             // && binds tighter than ||. The label is hidden when playing starts, or when the
             // waiting image is shown, even before playback begins.
             if (m_UMPPlayer.IsPlaying && IsShowLiveOffText || IsShowLiveOffText && IsShowWaiteTexture)
