@@ -254,9 +254,9 @@ public class UIGame8History : MonoBehaviour
         mHistoryList.Clear();
         if (gameHistory.historyList != null)
         {
-            // Newest entries come first; the loop stops at i > 0, so historyList[0] is never
-            // added.
-            for(int i = gameHistory.historyList.Count-1; i > 0; i--)
+            // Newest entries come first; the loop adds every entry, ending with
+            // historyList[0].
+            for(int i = gameHistory.historyList.Count-1; i >= 0; i--)
             {
                 mHistoryList.Add(gameHistory.historyList[i]);
             }
