@@ -601,11 +601,10 @@ public class UIGame8Root : MonoBehaviour
         ShowMask(gameStart.playerIdList);
         bandarId = gameStart.button;
         // A button of -1 means no banker, so no round is played. The local player is marked as not
-        // seated in a round, and every banker marker is hidden.
+        // playing this round, and every banker marker is hidden.
         if (gameStart.button == -1)
         {
             Debug.Log("当前没有Bander 无人参加游戏");
-            myChair = -1;
             isPlay = false;
             for (int i = 0; i < 8; i++)
             {
@@ -630,12 +629,11 @@ public class UIGame8Root : MonoBehaviour
                 }
 
             }
-            // With auto-bet (same game) on, the stake page is not opened and myChair/isPlay are
-            // not updated from this message.
+            // With auto-bet (same game) on, the stake page is not opened; myChair/isPlay are still
+            // updated below.
             if (sameGameBet)
             {
                 Debug.Log("我点击了自动下注");
-                return;
 
             }
             for (int i = 0; i < gameStart.playerIdList.Length; i++)
@@ -648,7 +646,7 @@ public class UIGame8Root : MonoBehaviour
 
                     // The banker does not stake, so the stake page opens only for non-banker
                     // players.
-                    if (gameStart.button != gameStart.playerIdList[i].charId)
+                    if (!sameGameBet && gameStart.button != gameStart.playerIdList[i].charId)
                     {
                         Debug.Log("当前我拿上桌子的钱为" + gameStart.playerIdList[i].jetton);
                         StartCoroutine(ShowStakesPage(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].jetton));
@@ -837,6 +835,7 @@ public class UIGame8Root : MonoBehaviour
     private void ProcessSieveDealing(SC_SUBS_GAME_DEALING mDeling)
     {
         Debug.Log("进入筛子转动页面");
+        gameStar = false;
         index = mDeling.waitTime / 1000;
         tipsCD = true;
         for (int i = 0; i < curTableS.Length; i++)
