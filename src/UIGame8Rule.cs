@@ -42,7 +42,7 @@ public class UIGame8Rule : MonoBehaviour
  
     }
 
-    private void OnDisEnable()
+    private void OnDisable()
     {
        
         close.onClick.RemoveListener(ClosePage);
