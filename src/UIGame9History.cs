@@ -226,8 +226,8 @@ public class UIGame9History : MonoBehaviour
         mHistoryList.Clear();
         if (mCbArgs.historyList != null)
         {
-            // Entries are copied in reverse order, and the loop stops before index 0.
-            for (int i = mCbArgs.historyList.Count - 1; i > 0; i--)
+            // Entries are copied in reverse order, down to and including index 0.
+            for (int i = mCbArgs.historyList.Count - 1; i >= 0; i--)
             {
                 mHistoryList.Add(mCbArgs.historyList[i]);
             }

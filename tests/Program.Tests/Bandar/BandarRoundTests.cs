@@ -67,7 +67,7 @@ public class BandarRoundTests
     {
         using (BandarTable table = new BandarTable(gameId))
         {
-            // The player has played a round before; the history pages leave the list's first round out.
+            // The player has played a round before; the history page shows it below the new round.
             GameServer.Account player = table.Server.World.Accounts["player"];
             player.History[gameId] = new List<string> { JsonUtility.ToJson(new AduQProto.GameHistory()) };
             // The stake page's prefab as the root pushes it: on the screen stack, awake once opened.
@@ -118,6 +118,8 @@ public class BandarRoundTests
             Transform row = Field<Transform[]>(history, "mHistoryPageItemArray")[0];
             BandarTable.Until(() => row.Find("TextID").GetComponent<Text>().text == round.uniqueId.ToString());
             Assert.Equal((won > 0 ? "+" : "") + won.GetThousandsSeparator(), row.Find("Img661/TextMoney").GetComponent<Text>().text);
+            Transform earlier = Field<Transform[]>(history, "mHistoryPageItemArray")[1];
+            Assert.True(earlier.gameObject.activeSelf && earlier.Find("TextID").GetComponent<Text>().text == "0");
         }
     }
 
