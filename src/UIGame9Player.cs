@@ -694,16 +694,15 @@ public class UIGame9Player : MonoBehaviour
             if (gameObject.transform.localRotation.z > 0)
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf_v.localPosition;
-                // The Euler x angle in degrees is used as the quaternion's x part, with w left at
-                // 0. The particle root's start rotation therefore comes from this raw value, not
-                // from a rotation about x.
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0, 0);
+                // The Euler x angle in degrees is turned into a rotation about x. The particle
+                // root's start rotation therefore comes from that rotation about x.
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo1.transform.localScale = mRpEndTf1_v.localScale;
             }
             else
             {
                 mPsRootGo1.transform.localPosition = mRpStartTf.localPosition;
-                mPsRootGo1.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo1.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo1.transform.localScale = mRpEndTf1.localScale;
             }
             mPsRootGo1.SetActive(true);            
@@ -714,13 +713,13 @@ public class UIGame9Player : MonoBehaviour
             if (gameObject.transform.localRotation.z > 0)
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf_v.localPosition;
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf_v.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo2.transform.localScale = mRpEndTf2_v.localScale;
             }
             else
             {
                 mPsRootGo2.transform.localPosition = mRpStartTf.localPosition;
-                mPsRootGo2.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo2.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo2.transform.localScale = mRpEndTf2.localScale;
             }
             mPsRootGo2.SetActive(true);
