@@ -613,13 +613,11 @@ public class UIGame9Root : MonoBehaviour
         gameStar = true;
         RefresHis(gameStart.shortHistory);
         ShowMask(gameStart.playerIdList);
-        // A button value of -1 means nobody is dealer, so nobody plays this round and the local
-        // seat is cleared.
+        // A button value of -1 means nobody is dealer, so nobody plays this round.
         bandarId = gameStart.button;
         if (gameStart.button == -1)
         {
             Debug.Log("当前没有Bander 无人参加游戏");
-            myChair = -1;
             isPlay = false;
             for (int i = 0; i < 9; i++)
             {
@@ -643,11 +641,10 @@ public class UIGame9Root : MonoBehaviour
             }
 
             // When auto-bet is on, the server places the stake, so the manual stake page is not
-            // opened. The early return also leaves myChair and isPlay as they were.
+            // opened. myChair and isPlay are still set below.
             if (sameGameBet)
             {
                 Debug.Log("我点击了自动下注");
-                return;
             }
 
             for (int i = 0; i < gameStart.playerIdList.Length; i++)
@@ -659,7 +656,7 @@ public class UIGame9Root : MonoBehaviour
                     Debug.Log("自己的座位号为" + myChair);
                     // The dealer does not stake against itself, so only non-dealer seats get the
                     // stake page.
-                    if (gameStart.button != gameStart.playerIdList[i].charId)
+                    if (!sameGameBet && gameStart.button != gameStart.playerIdList[i].charId)
                     {
                         Debug.Log("当前我拿上桌子的钱为" + gameStart.playerIdList[i].jetton);
                         StartCoroutine(ShowStakesPage(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].jetton));
@@ -817,7 +814,10 @@ public class UIGame9Root : MonoBehaviour
 
             // The coroutine handle is only set by HitCardAnimation. If the squeeze view never
             // opened for this seat, coroutine can still be null or point at an earlier round.
-            StopCoroutine(coroutine); //结算后停止播放手牌动画
+            if (coroutine != null)
+            {
+                StopCoroutine(coroutine); //结算后停止播放手牌动画
+            }
         }
         // Seats listed here have already revealed their cards; settlement skips flipping their
         // cards again.
@@ -849,6 +849,7 @@ public class UIGame9Root : MonoBehaviour
 
     void ProcessSieveDealing(BandarQProto.SC_SUBS_GAME_DEALING mDeling)//转筛子阶段
     {
+        gameStar = false;
         tipsCD = true;
         // The dealing message restarts the reveal countdown. Its wait time is converted from
         // milliseconds, the same as the game-start countdown.
