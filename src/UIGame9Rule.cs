@@ -43,10 +43,15 @@ public class UIGame9Rule : MonoBehaviour
 
     private void OnEnable()
     {
-        // Listeners are added on every enable, so each enable adds one more ClosePage call per
-        // click.
+        // Listeners are added on every enable and removed again on disable, so each click makes
+        // one ClosePage call.
         close.onClick.AddListener(ClosePage);
         close_v.onClick.AddListener(ClosePage);
+    }
+
+    private void OnDisable()
+    {
+        OnDisEnable();
     }
 
     private void OnDisEnable()
