@@ -93,8 +93,8 @@ public class UIInputNamePage : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call creates one item per avatar under mRootObject without clearing existing children,
-    /// so opening the page again adds duplicates. A non-numeric icon string makes int.Parse throw.
+    /// Each call removes the existing avatar items under mRootObject and creates one item per
+    /// avatar. A non-numeric icon string makes int.Parse throw.
     /// </summary>
     private void InitHead()
     {
@@ -119,6 +119,14 @@ public class UIInputNamePage : MonoBehaviour
             mHeadImage.sprite = headSprite;
         }
         Sprite[] headSpriteAray = UGUITools.GetAllHead();
+        for (int i = mRootObject.transform.childCount - 1; i >= 0; i--)
+        {
+            GameObject child = mRootObject.transform.GetChild(i).gameObject;
+            if (child != mHeadItemPrefab)
+            {
+                GameObject.Destroy(child);
+            }
+        }
         for (int i = 0; i < headSpriteAray.Length; i++)
         {
             GameObject item = GameObject.Instantiate(mHeadItemPrefab) as GameObject;
