@@ -1572,9 +1572,8 @@ public class UILobby : MonoBehaviour
         }
         else if (type == enBoxType.OK)
         {
-            // For the number game the first URL argument is this fixed address. The second
-            // argument is the login's DownloadURL, which the seven card pack passes for both.
-            string testURL = "ftp://192.168.0.104/download";
+            // Both URL arguments are the login's DownloadURL, as for the seven card pack.
+            string testURL = LMMonoSingleton<LoginManager>.GetInstance().DownloadURL;
 			AssetBundleManager.InitlizeAssetBundle (GameConfig.GAME_NAME_NUMBERGAME, testURL, LMMonoSingleton<LoginManager>.GetInstance().DownloadURL, OnAssetBundleInitFinishNumberGame, OnAssetBundleProgressNumberGame);
 
 			if (mNumbergameDownloadBtnImg) {
