@@ -2720,7 +2720,7 @@ public class UILobbyForVerticalReal : MonoBehaviour
                 }
             }))
             {
-                return false;
+                return true;
             }
         }
         return false;
