@@ -56,6 +56,10 @@ public class UILotteryDetailsPage : MonoBehaviour {
 
     private bool isGamef;
 
+    private bool totalLineBuilt;
+
+    private bool totalLineBuiltS;
+
 	private long total;
 
 	private EventArgs_GameHistoryLottery his123 = new EventArgs_GameHistoryLottery();
@@ -273,6 +277,8 @@ public class UILotteryDetailsPage : MonoBehaviour {
 
 		itemPool.InitItemPool();
 		strf = his.strRef;
+		totalLineBuilt = false;
+		totalLineBuiltS = false;
 		isGamef = isGameFinish; 
 		int YSet = -62;
 		float X = 0;
@@ -408,11 +414,11 @@ public class UILotteryDetailsPage : MonoBehaviour {
 
                         perableobj.transform.Find("TextSub").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator( itemBetListV[s].sub);
 
-                        // Cleared at once so the overall win line is built only once. That line is
+                        // Marked at once so the overall win line is built only once. That line is
                         // not pooled and is placed 100 below the totals row.
-                        if (isGamef)
+                        if (isGamef && !totalLineBuiltS)
                         {
-                            isGamef = false;
+                            totalLineBuiltS = true;
 
 
                             var notalobj = Instantiate(totalTextS, setParentS.transform) as GameObject;
@@ -602,8 +608,8 @@ public class UILotteryDetailsPage : MonoBehaviour {
 						JudgeTextSize (perableobj.transform.Find ("TextDis").GetComponent<Text> (), itemBetList [s].bet);
 						JudgeTextSize (perableobj.transform.Find ("TextSub").GetComponent<Text> (), itemBetList [s].bet);
 
-						if (isGamef) {
-							isGamef = false;
+						if (isGamef && !totalLineBuilt) {
+							totalLineBuilt = true;
 
 
 							var notalobj = Instantiate (totalText, setParent.transform) as GameObject;

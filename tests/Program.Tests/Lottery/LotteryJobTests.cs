@@ -303,10 +303,13 @@ public class LotteryJobTests
             Assert.True(Frames.Until(() => list.childCount == 4));
             Assert.Equal(reference.text, "Ref: " + Text(list.GetChild(0), "ref").text);
             UILotteryDetailsPage details = LotteryUi.Push(LotteryUi.Make<UILotteryDetailsPage>(), UGUITools.S_GAME40_SENDBET);
-            // The 4D room's line row has four digit slots.
-            DetailsDataItem4DC line = LotteryUi.Get<GameObject[]>(details, "objItem")[1].AddComponent<DetailsDataItem4DC>();
-            LotteryUi.Fill(line, 1);
-            LotteryUi.Set(line, "itemNum", LotteryUi.Get<GameObject[]>(line, "itemNum").Take(4).ToArray());
+            // The 4D room's line row has four digit slots, in either layout.
+            foreach (string rowsField in new[] { "objItem", "objItemS" })
+            {
+                DetailsDataItem4DC line = LotteryUi.Get<GameObject[]>(details, rowsField)[1].AddComponent<DetailsDataItem4DC>();
+                LotteryUi.Fill(line, 1);
+                LotteryUi.Set(line, "itemNum", LotteryUi.Get<GameObject[]>(line, "itemNum").Take(4).ToArray());
+            }
             list.GetChild(0).GetComponent<Button>().onClick.Invoke();
             Assert.True(Frames.Until(() => LotteryUi.Get<Text>(details, "titleTxt").text == "Details of Bet"));
             Assert.Equal(7920, LotteryUi.Get<long>(details, "myTotalBet"));
@@ -315,6 +318,10 @@ public class LotteryJobTests
             Transform sheet = LotteryUi.Get<GameObject>(details, "setParent").transform;
             Assert.True(Frames.Until(() => sheet.GetComponentsInChildren<Text>().Any(t => t.text == "Total :")));
             Assert.Equal("1,220,000", Text(sheet.GetComponentsInChildren<Text>().First(t => t.text == "Total :").transform.parent, "TextSub").text);
+            // Off the lottery's own page both layouts are filled, and the portrait sheet shows the same total.
+            Transform sheetS = LotteryUi.Get<GameObject>(details, "setParentS").transform;
+            Assert.True(Frames.Until(() => sheetS.GetComponentsInChildren<Text>().Any(t => t.text == "Total :")));
+            Assert.Equal("1,220,000", Text(sheetS.GetComponentsInChildren<Text>().First(t => t.text == "Total :").transform.parent, "TextSub").text);
         }
     }
 }
