@@ -84,6 +84,10 @@ public class UILotteryLiveStream : MonoBehaviour
         }
         if (m_UMPPlayer != null && m_LiveOffInfoGo != null)
         {
+            if (m_UMPPlayer.IsPlaying)
+            {
+                IsShowWaiteTexture = false;
+            }
             // While the wait texture is showing, the live-off notice stays hidden even if nothing
             // plays yet, so starting a stream does not flash the notice.
             if ((m_UMPPlayer.IsPlaying && IsShowLiveOffText) || (IsShowLiveOffText && IsShowWaiteTexture))
@@ -132,7 +136,7 @@ public class UILotteryLiveStream : MonoBehaviour
     /// </summary>
     private void OnApplicationFocus(bool hasFocus)
     {
-        if (hasFocus)
+        if (hasFocus && m_RawImage.enabled)
         {
             m_UMPPlayer.Play();
             m_RawImage.texture = m_WaiteTexture;
