@@ -125,13 +125,13 @@ public class UIMailPage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The tab sprites always show the inbox as selected, but the query uses mSelectedInbox. If the
-	/// outbox was the last box shown, the highlight and the list can disagree.
+	/// The tab sprites and the query both follow mSelectedInbox, so the page reopens on the last
+	/// box shown.
 	/// </summary>
 	public void OpenMailPage()
 	{
-		this.mInboxImage.sprite = this.mSelectSprite;
-		this.mOutboxImage.sprite = this.mUnSelectSprite;
+		this.mInboxImage.sprite = this.mSelectedInbox ? this.mSelectSprite : this.mUnSelectSprite;
+		this.mOutboxImage.sprite = this.mSelectedInbox ? this.mUnSelectSprite : this.mSelectSprite;
 		this.SendQueryMail(this.mSelectedInbox);
 	}
 
