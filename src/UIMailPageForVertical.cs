@@ -133,11 +133,12 @@ public class UIMailPageForVertical : MonoBehaviour
     }
 
     /// <summary>
-    /// Paints the tab sprites as inbox-selected but queries whichever box mSelectedInbox holds, so
-    /// after the outbox was last chosen the tabs and the list can disagree.
+    /// Selects the inbox, paints the tab sprites as inbox-selected and queries the inbox, so the
+    /// tabs and the list agree.
     /// </summary>
     public void OpenMailPage()
     {
+        mSelectedInbox = true;
         m_InboxImageH.sprite = mSelectSprite;
         m_InboxImageV.sprite = mSelectSprite;
         m_OutboxImageH.sprite = mUnSelectSprite;
