@@ -64,6 +64,7 @@ public class UIMessageBoxPage : MonoBehaviour
         mCallback = callback;
         mTitleText.text = strTitle;
         mContentText.text = strContent;
+        mCloseButton.gameObject.SetActive(true);
         if (messageboxType == enMessageBoxType.enMessageBoxType_OK)
         {
             mOkButton.gameObject.SetActive(false);
@@ -85,7 +86,7 @@ public class UIMessageBoxPage : MonoBehaviour
             mOkButton.gameObject.SetActive(false);
             mCancelButton.gameObject.SetActive(false);
             mSingleOkButton.gameObject.SetActive(true);
-            // Only this type changes the close button's visibility.
+            // Only this type hides the close button.
             mCloseButton.gameObject.SetActive(false);
         }
         else if (messageboxType == enMessageBoxType.enMessageBoxType_READ_CLOSE)
