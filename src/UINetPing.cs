@@ -65,6 +65,8 @@ public class UINetPing : MonoBehaviour
             {
                 mCurPing = mPing.time;
                 SetDisplay(mPing.time);
+                mPing.DestroyPing();
+                mPing = new Ping(mCurIp);
             }
         }
     }

@@ -148,6 +148,7 @@ namespace UnityEngine
         public string ip { get; }
         public bool isDone { get { return task.IsCompleted; } }
         public int time { get { return task.IsCompleted ? (int)task.Result : -1; } }
+        public void DestroyPing() { }
     }
 
     public sealed class SerializeField : Attribute { }
