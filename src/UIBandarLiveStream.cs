@@ -70,6 +70,10 @@ public class UIBandarLiveStream : MonoBehaviour
         }
         if (m_UMPPlayer != null && m_LiveOffInfoGo != null)
         {
+            if (m_UMPPlayer.IsPlaying)
+            {
+                IsShowWaiteTexture = false;
+            }
             // While the waiting texture is up, the live-off notice stays hidden even though
             // nothing is playing yet.
             if (m_UMPPlayer.IsPlaying && IsShowLiveOffText ||
@@ -112,12 +116,12 @@ public class UIBandarLiveStream : MonoBehaviour
         ShowNetTipsCor = null;
     }
     /// <summary>
-    /// Regaining focus restarts playback and shows the waiting texture until frames arrive; pausing
-    /// stops it and clears the image.
+    /// Regaining focus restarts playback, unless the player turned it off, and shows the waiting
+    /// texture until frames arrive; pausing stops it and clears the image.
     /// </summary>
     private void OnApplicationFocus(bool hasFocus)
     {
-        if (hasFocus)
+        if (hasFocus && m_RawImage.enabled)
         {
             m_UMPPlayer.Play();
             m_RawImage.texture = m_WaiteTexture;
