@@ -553,6 +553,7 @@ public class Game5ColokItem : MonoBehaviour
 		this.RegestODSData();
 		this.MaskOtherBtn(false);
 		this.openFlash = false;
+		base.StopCoroutine("LoopFlash");
 		this.curBtn = null;
 		this.index = -1;
 		for (int j = 0; j < this.numBet.Length; j++)
