@@ -423,6 +423,7 @@ public class Game7Item : MonoBehaviour {
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
         openFlash = false;      
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
         for (int i = 0; i < numBet.Length; i++) {
