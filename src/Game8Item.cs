@@ -563,6 +563,7 @@ public class Game8Item : MonoBehaviour
 
         openFlash = false;
 
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
 
