@@ -519,6 +519,7 @@ public class Game11Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
