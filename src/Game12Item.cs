@@ -724,6 +724,7 @@ public class Game12Item : MonoBehaviour
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
+        StopCoroutine("LoopFlash");
         curBtn = null;
         curBet = string.Empty;
         typeLast = -1;
