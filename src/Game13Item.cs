@@ -509,6 +509,7 @@ public class Game13Item : MonoBehaviour
         this.payBet.transform.Find("Texth").gameObject.SetActive(true);
         this.RegestODSData();
         this.openFlash = false;
+        base.StopCoroutine("LoopFlash");
         this.curBtn = null;
         this.index = -1;
         // Clears every digit slot back to the -1 "unset" marker.
