@@ -561,6 +561,7 @@ public class Game14Item : MonoBehaviour
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
         openFlash = false;
+        StopCoroutine("LoopFlash");
         curBtn = null;
         index = -1;
         // Every slot returns to the -1 "empty" marker.
