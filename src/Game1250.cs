@@ -198,8 +198,7 @@ public class Game1250 : GameIDManager
     }
     public override void WriteOddsDisc(LotteryProto.oneRoom roomData)
     {
-        // This runs on every room update and adds the handler again each time, so after repeated
-        // updates one type click recalculates the totals once per call made so far.
+        // This runs on every room update; each row keeps WrietCurOdds subscribed only once.
         InitItemID();
         curRoomList = roomData;
         txtMultiple.text = "(x" + roomData.multiple.ToString() + ")";
@@ -220,6 +219,7 @@ public class Game1250 : GameIDManager
         for (int i = 0; i < objItem.Length; i++)
         {
             objItem[i].GetComponent<Game12Item>().WirteItemId(i);
+            objItem[i].GetComponent<Game12Item>().writeOdds -= WrietCurOdds;
             objItem[i].GetComponent<Game12Item>().writeOdds += WrietCurOdds;
         }
         objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
