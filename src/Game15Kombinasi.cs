@@ -45,8 +45,8 @@ public class Game15Kombinasi : GameIDManager
 		for (int i = 0; i < objItem.Length; i++)
 		{
 			objItem[i].GetComponent<Game15Item>().WirteItemId(i);
-			// Adds a handler each time room data arrives. Repeated WriteOddsDisc calls stack
-			// WrietCurOdds on every item.
+			// Runs each time room data arrives; each item keeps WrietCurOdds subscribed only once.
+			objItem[i].GetComponent<Game15Item>().writeOdds -= WrietCurOdds;
 			objItem[i].GetComponent<Game15Item>().writeOdds += WrietCurOdds;
 		}
 		objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
