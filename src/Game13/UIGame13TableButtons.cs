@@ -717,8 +717,8 @@ namespace Game13
                     if (OneChips[i] >= 1000)
                     {
                         mBetChipsButtonsTextK[i].text = UIGame13Config.GetKg(OneChips[i]);
-                        // Only values of 1000 or more are restored to white and enabled here.
-                        // Smaller values keep whatever color and state they had before.
+                        // Every value is restored to white and enabled here; the check below
+                        // greys the ones under the minimum again.
                         mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = new Color(1, 1, 1);
                         mBetChipsButtonsK[i].enabled = true;
                         UIGame13Config.AutoFixTextSize(mBetChipsButtonsTextK[i], 18);
@@ -726,6 +726,8 @@ namespace Game13
                     else
                     {
                         mBetChipsButtonsTextK[i].text = OneChips[i] + "";
+                        mBetChipsButtonsK[i].GetComponentInChildren<Image>().color = new Color(1, 1, 1);
+                        mBetChipsButtonsK[i].enabled = true;
                         UIGame13Config.AutoFixTextSize(mBetChipsButtonsTextK[i], 18);
                     }
                     // This check runs after the label branch, so a chip below the minimum blind is
