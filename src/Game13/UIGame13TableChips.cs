@@ -45,9 +45,11 @@ namespace Game13
         private Tweener[] TableTweenersH = new Tweener[3];
         /// <summary>
         /// Each array holds the move, rotate and scale tweener of one group, in that order;
-        /// StopTween kills all twelve before a new transition starts.
+        /// StopTween kills all eighteen before a new transition starts.
         /// </summary>
         private Tweener[] TableTweenersV = new Tweener[3];
+        private Tweener[] TableTextTweenersH = new Tweener[3];
+        private Tweener[] TableTextTweenersV = new Tweener[3];
         private Tweener[] TableChipsTweenersH = new Tweener[3];
         private Tweener[] TableChipsTweenersV = new Tweener[3];
 
@@ -64,6 +66,12 @@ namespace Game13
             TableTweenersV[0].Kill(false);
             TableTweenersV[1].Kill(false);
             TableTweenersV[2].Kill(false);
+            TableTextTweenersH[0].Kill(false);
+            TableTextTweenersH[1].Kill(false);
+            TableTextTweenersH[2].Kill(false);
+            TableTextTweenersV[0].Kill(false);
+            TableTextTweenersV[1].Kill(false);
+            TableTextTweenersV[2].Kill(false);
             TableChipsTweenersH[0].Kill(false);
             TableChipsTweenersH[1].Kill(false);
             TableChipsTweenersH[2].Kill(false);
@@ -248,15 +256,14 @@ namespace Game13
             var vScale = isTo3d ? UIGame13Config.Table3DScaleV : Vector3.one;
             // 水平
             TableTo3DTween(mTableImgH, hPos, hRot, hScale, TableTweenersH, isTween);
-            // The horizontal image and text share the TableTweenersH slots, so the text tweens
-            // overwrite the image tweens in the array and StopTween can only kill the text ones.
-            TableTo3DTween(mTableTextH, hPos, hRot, hScale, TableTweenersH, isTween);
+            // The horizontal image and text keep their own tweener arrays so StopTween can kill
+            // both.
+            TableTo3DTween(mTableTextH, hPos, hRot, hScale, TableTextTweenersH, isTween);
             TableTo3DTween(CurTableChipsItem.GetHorizontalRect(), hPos, hRot, hScale, TableChipsTweenersH, isTween);
             // 垂直
             TableTo3DTween(mTableImgV, vPos, Vector3.zero, vScale, TableTweenersV, isTween);
-            // The vertical image and text share TableTweenersV in the same way, so only the text
-            // tweens stay reachable for killing.
-            TableTo3DTween(mTableTextV, vPos, Vector3.zero, vScale, TableTweenersV, isTween);
+            // The vertical image and text keep their own arrays in the same way.
+            TableTo3DTween(mTableTextV, vPos, Vector3.zero, vScale, TableTextTweenersV, isTween);
             TableTo3DTween(CurTableChipsItem.GetVerticalRect(), vPos, Vector3.zero, vScale, TableChipsTweenersV, isTween);
 
             // 设置底部节点
