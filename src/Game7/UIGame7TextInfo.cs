@@ -557,8 +557,10 @@ namespace Game7
         {
             mDaojishiVerticalBKGImg.enabled = true;
 
-            // -1 makes Update stop decrementing and colouring while counting is still on.
+            // Counting stops, so Update leaves the result display alone.
             CurTimeCount = -1;
+            IsCount = false;
+            IsTick = false;
             IsRecetCount = false;
             IsStartDealing = false;
             mDaojishiInfoTextH.enabled = false;
