@@ -482,9 +482,10 @@ namespace Game13
         {
             mDaojishiVerticalBKGImg.enabled = true;
             mDaojishiHorizontalBKGImg.enabled = true;
-            // At -1 the next Update pass, if counting is still on, skips the step and the colour
-            // change, so the result colour set below stays.
+            // Counting stops, so Update leaves the result colour set below in place.
             CurTimeCount = -1;
+            IsCount = false;
+            IsTick = false;
             IsRecetCount = false;
             IsStartDealing = false;
 
