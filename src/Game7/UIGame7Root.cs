@@ -701,8 +701,9 @@ namespace Game7
 
             bool isEnough = true;
             // CurErrorOddsIndex holds the bet type of the last saved cell that is out of range, or
-            // -1 when that cell is within limits; each save overwrites it, so only the most recent
-            // cell counts. SendConfirmBet blocks while it is not -1.
+            // -1; a save within limits clears it only when it held this bet's type. SendConfirmBet
+            // blocks while it is not -1.
+            int prevErrorIndex = CurErrorOddsIndex;
             CurErrorOddsIndex = oneBet.betType;
             long tOneLallBets = 0;
             if (mUnConfirmNumberDic.ContainsKey(tIndex)) tOneLallBets += mUnConfirmNumberDic[tIndex];
@@ -713,7 +714,7 @@ namespace Game7
             if (CurAllMinBlind[oneBet.betType] <= tOneLallBets && tOneLallBets <= CurAllMaxBlind[oneBet.betType])
             {
                 isEnough = false;
-                CurErrorOddsIndex = -1;
+                CurErrorOddsIndex = prevErrorIndex == oneBet.betType ? -1 : prevErrorIndex;
             }
             if (isUnComnfirm)
             {
