@@ -63,8 +63,7 @@ namespace Game17New
             }
             if (m_whirlScp != null)
             {
-                // This subscription is never removed in OnDisable, so each enable adds another
-                // handler.
+                // This subscription is removed in OnDisable, so each enable keeps one handler.
                 m_whirlScp.onWhirlChange += OnWhirlChange;
             }
         }
@@ -92,6 +91,8 @@ namespace Game17New
                 m_RuleCloseButton.onClick.RemoveAllListeners();
             if (m_RuleCloseButtonV != null)
                 m_RuleCloseButtonV.onClick.RemoveAllListeners();
+            if (m_whirlScp != null)
+                m_whirlScp.onWhirlChange -= OnWhirlChange;
         }
 
         void HandleRuleCloseButtonClick()
