@@ -84,9 +84,10 @@ namespace Game18
         {
             gameObject.SetActive(true);
             // The GameObject name doubles as the index of the last bound row. A matching name
-            // returns false and leaves texts, colours and _roomId unchanged, even if roomInfo
-            // differs.
-            if (this.gameObject.name.CompareTo(index.ToString()) == 0)
+            // with the same room and nickname returns false and leaves texts, colours and _roomId
+            // unchanged.
+            if (this.gameObject.name.CompareTo(index.ToString()) == 0 && _roomId == roomInfo.roomId
+                && m_NickNameText.text == (roomInfo.nickname ?? string.Empty))
             {
                 return false;
             }
