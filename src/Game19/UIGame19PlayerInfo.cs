@@ -312,7 +312,10 @@ namespace Game19
             // the count animates from what is on screen rather than from a stored figure. If the
             // text does not parse, the jump starts from zero. Both labels start from this same
             // figure.
-            long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out oldChipsCount);
+            if (m_PlayerChipsText)
+            {
+                long.TryParse(m_PlayerChipsText.text.Replace(",", string.Empty), out oldChipsCount);
+            }
 
             if (m_PlayerChipsText)
             {
