@@ -666,6 +666,8 @@ namespace Game20
                     return x.roomId.ToString().StartsWith(value);
                 });
             }
+            // Both branches rebuild the rows in server order, so the chosen sort has to run again.
+            _curSortStatus = enButtonSort.None;
             RefreshScrollShow();
         }
 
@@ -753,8 +755,8 @@ namespace Game20
 
         void SortByCurrentStatus()
         {
-            // A repeated request with the same order is skipped; filtering or a new room list can
-            // leave the shown list unsorted until a different order is chosen.
+            // A repeated request with the same order is skipped; filtering and a new room list
+            // reset _curSortStatus so their rows are sorted again.
             if (_curSortStatus != _willSortStatus)
             {
                 _curSortStatus = _willSortStatus;
@@ -1295,16 +1297,16 @@ namespace Game20
                     }
                     else
                     {
-                        // An existing tab is renamed and its listener rebuilt only when its type
-                        // value changed; otherwise its current click handler is kept.
+                        // An existing tab is renamed only when its type value changed. Its
+                        // listener is always rebuilt, since RemoveListener clears it on disable.
                         if (!_roomTypeButtons[i].gameObject.name.Equals(typeLst[i].ToString()))
                         {
                             _roomTypeButtons[i].gameObject.name = typeLst[i].ToString();
                             _roomTypeButtons[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i].ToString();
                             _roomTypeButtons[i].gameObject.SetActive(true);
-                            _roomTypeButtons[i].onClick.RemoveAllListeners();
-                            _roomTypeButtons[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[_index]); });
                         }
+                        _roomTypeButtons[i].onClick.RemoveAllListeners();
+                        _roomTypeButtons[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[_index]); });
                     }
                     Vector2 sizeDeltaTemp = _roomTypeButtons[i].GetComponent<RectTransform>().sizeDelta;
                     sizeDeltaTemp.y = buttonHeight;
@@ -1325,9 +1327,9 @@ namespace Game20
                             _roomTypeButtonsV[i].gameObject.name = typeLst[i].ToString();
                             _roomTypeButtonsV[i].transform.GetComponentInChildren<Text>().text = "x" + typeLst[i].ToString();
                             _roomTypeButtonsV[i].gameObject.SetActive(true);
-                            _roomTypeButtonsV[i].onClick.RemoveAllListeners();
-                            _roomTypeButtonsV[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[_index]); });
                         }
+                        _roomTypeButtonsV[i].onClick.RemoveAllListeners();
+                        _roomTypeButtonsV[i].onClick.AddListener(() => { HandleRoomTypeButtonClick(typeLst[_index]); });
                     }
                     Vector2 sizeDeltaTempV = _roomTypeButtonsV[i].GetComponent<RectTransform>().sizeDelta;
                     sizeDeltaTempV.x = buttonHeightV;
@@ -1440,6 +1442,8 @@ namespace Game20
             }
 
             // Search fields are cleared before the new rows load so the whole list is shown.
+            // The empty refreshes above already took the sort state, so mark it as not applied.
+            _curSortStatus = enButtonSort.None;
             InitData(rsp.roomList);
 
             // The response's showJetton is shown unscaled, unlike the OnEnable path which divides
