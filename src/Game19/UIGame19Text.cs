@@ -93,10 +93,9 @@ namespace Game19
             if (m_GameRoomIDText != null)
                 m_GameRoomIDText.text = roomId;
 
-            // Copies from the horizontal label, so with only the vertical label assigned this
-            // throws a null reference.
+            // Shows the same text as the horizontal label, which may be unassigned.
             if (m_GameRoomIDTextV != null)
-                m_GameRoomIDTextV.text = m_GameRoomIDText.text;
+                m_GameRoomIDTextV.text = roomId;
         }
 
         internal void SetLineCount(int lineCount)
@@ -144,7 +143,7 @@ namespace Game19
                 m_GameTotalBetText.text = MoneyConvert.GetThousandsSeparator(totalBet);
 
             if (m_GameTotalBetTextV)
-                m_GameTotalBetTextV.text = m_GameTotalBetText.text;
+                m_GameTotalBetTextV.text = MoneyConvert.GetThousandsSeparator(totalBet);
         }
 
         internal void SetTotalWInForGame(long totalWin)
@@ -153,7 +152,7 @@ namespace Game19
                 m_GameTotalWinText.text = MoneyConvert.GetThousandsSeparator(totalWin);
 
             if (m_GameTotalWinTextV)
-                m_GameTotalWinTextV.text = m_GameTotalWinText.text;
+                m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(totalWin);
         }
 
         internal void SetTotalWinForGameWithAni(double fAddCount, float delayTime = 0f, bool must = false)
@@ -170,11 +169,14 @@ namespace Game19
                 // value even if the tween's last frame differs.
                 tween = UIGame19Config.DoTextJump(m_GameTotalWinText, lastCount, addCount, false).OnComplete(() => { m_GameTotalWinText.text = MoneyConvert.GetThousandsSeparator(addCount); _tweenerLst.Remove(tween); }).SetDelay(delayTime);
                 _tweenerLst.Add(tween);
-                Tweener tweenV = null;
                 // Uses the same start value as the horizontal counter, read from the horizontal
                 // label, so both layouts count identically.
-                tweenV = UIGame19Config.DoTextJump(m_GameTotalWinTextV, lastCount, addCount, false).OnComplete(() => { m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(addCount); _tweenerLst.Remove(tweenV); }).SetDelay(delayTime);
-                _tweenerLst.Add(tweenV);
+                if (m_GameTotalWinTextV)
+                {
+                    Tweener tweenV = null;
+                    tweenV = UIGame19Config.DoTextJump(m_GameTotalWinTextV, lastCount, addCount, false).OnComplete(() => { m_GameTotalWinTextV.text = MoneyConvert.GetThousandsSeparator(addCount); _tweenerLst.Remove(tweenV); }).SetDelay(delayTime);
+                    _tweenerLst.Add(tweenV);
+                }
             }
         }
 
