@@ -137,17 +137,17 @@ namespace Game18
         #region Tweener
 
         /// <summary>
-        /// Interpolates as a float and floors each frame, so values beyond float precision (about
-        /// 16.7 million) can display rounded steps.
+        /// Interpolates a 0 to 1 progress value and floors each frame; the amount is worked out in
+        /// double and long, so values beyond float precision stay exact.
         /// </summary>
         internal static Tweener DoTextJump(this Text target, long startValue, long endValue, bool needLongTime = false)
         {
             float timeJump = needLongTime ? _TEXT_JUMP_TIME_LONG_ : _TEXT_JUMP_TIME_DEFALUT_;
             Tweener tw = DOTween.To((float value) =>
             {
-                long lValue = (long)Mathf.Floor(value);
+                long lValue = startValue + (long)Math.Floor((endValue - startValue) * (double)value);
                 target.text = MoneyConvert.GetThousandsSeparator(lValue);
-            }, startValue, endValue, timeJump);
+            }, 0f, 1f, timeJump);
             return tw;
         }
 
@@ -169,7 +169,7 @@ namespace Game18
         {
             Tweener tw = DOTween.To((float value) =>
             {
-                long lValue = (long)Mathf.Floor(value);
+                long lValue = startValue + (long)Math.Floor((endValue - startValue) * (double)value);
                 target.text = MoneyConvert.GetThousandsSeparator(lValue);
                 try
                 {
@@ -182,7 +182,7 @@ namespace Game18
                     Debug.LogError("Can't find free game total win text parent. " + e.Message);
                 }
 
-            }, startValue, endValue, _TEXT_JUMP_TIME_WIN_);
+            }, 0f, 1f, _TEXT_JUMP_TIME_WIN_);
             return tw;
         }
 
