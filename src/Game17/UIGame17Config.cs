@@ -158,9 +158,9 @@ namespace Game17
             float jumpTime = needLongTime ? _TEXT_JUMP_TIME_LONG_ : _TEXT_JUMP_TIME_DEFALUT_;
             Tweener myTweener = DOTween.To(value =>
             {
-                long intValue = (long)Mathf.Floor(value);// 文本变化
+                long intValue = startValue + (long)Math.Floor((endValue - startValue) * (double)value);// 文本变化
                 target.text = MoneyConvert.GetThousandsSeparator(intValue);// 逗号相连的数据
-            }, startValue, endValue, jumpTime);
+            }, 0f, 1f, jumpTime);
             return myTweener;
         }
 
@@ -172,7 +172,7 @@ namespace Game17
         {
             Tweener myTweener = DOTween.To(value =>
             {
-                long intValue = (long)Mathf.Floor(value);// 文本变化
+                long intValue = startValue + (long)Math.Floor((endValue - startValue) * (double)value);// 文本变化
                 target.text = MoneyConvert.GetThousandsSeparator(intValue);// 逗号相连的数据
 
                 try {
@@ -184,7 +184,7 @@ namespace Game17
                 catch (System.Exception e) {
                 	Debug.LogError("Can't find free game total win text parent. " + e.Message);
                 }
-            }, startValue, endValue, _TEXT_JUMP_TIME_WIN_);
+            }, 0f, 1f, _TEXT_JUMP_TIME_WIN_);
             return myTweener;
         }
 
