@@ -273,12 +273,11 @@ namespace Game17New
             if (targetCanvas != null)
             {
                 Renderer[] renders = ps.GetComponentsInChildren<Renderer>(true);
-                if (renders != null)
+                if (renders != null && renders.Length > 1)
                 {
                     int targetSortingOrder = targetCanvas.sortingOrder;
-                    // Index 0 is skipped and index 1 is the baseline, so at least two renderers
-                    // are required or this throws. The null check never fires, because
-                    // GetComponentsInChildren returns an array.
+                    // Index 0 is skipped and index 1 is the baseline, so with fewer than two
+                    // renderers nothing changes.
                     int currSortingOrder = renders[1].sortingOrder;//因为scale = 0 所以第一个是不显示的mat球，为了去掉偏差了；
                     for (int i = 1, length = renders.Length; i < length; i++)
                     {
