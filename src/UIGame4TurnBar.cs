@@ -19,6 +19,8 @@ public class UIGame4TurnBar : MonoBehaviour
 
     private Tween mCloseTween;
 
+    private bool mActionTaken = false;
+
     private SC_SUBS_NOTICE_BET mNoticeBet;
 
     private long mTurnBet;
@@ -59,6 +61,8 @@ public class UIGame4TurnBar : MonoBehaviour
     public void Open(SC_SUBS_NOTICE_BET noticeBet, long iTurnBet, long iMyJetton)
     {
         mNoticeBet = noticeBet;
+
+        mActionTaken = false;
 
         mTurnBet = iTurnBet;
 
@@ -136,6 +140,10 @@ public class UIGame4TurnBar : MonoBehaviour
                mTurnOperTapArray[5].gameObject.SetActive(false);
         }
 
+        if (mCloseTween != null)
+        {
+            mCloseTween.Kill(false);
+        }
         mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutBack).OnComplete(delegate
         {
             // The pre-selection is read and reset to 0 before acting, so it fires only on this
@@ -211,6 +219,10 @@ public class UIGame4TurnBar : MonoBehaviour
 
     public void Close()
     {
+        if (mCloseTween != null)
+        {
+            mCloseTween.Kill(false);
+        }
         mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(-110.0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutBack).OnComplete(delegate
         {
             mCloseTween = null;
@@ -294,6 +306,11 @@ public class UIGame4TurnBar : MonoBehaviour
     private void HandleTurnTapEvent(GameObject obj, PointerEventData eventData)
     {
         Debug.LogError("Handler:"+obj.name);
+        if (mActionTaken)
+        {
+            return;
+        }
+        mActionTaken = true;
 
         UIGame4TurnBarItem item = obj.GetComponent<UIGame4TurnBarItem>();
         
