@@ -42,6 +42,7 @@ namespace IxlaRio
         /// 关闭动画
         /// </summary>
         private Tween mCloseTween;
+        private bool mActionTaken = false;
 
 
 		/// <summary>
@@ -92,6 +93,7 @@ namespace IxlaRio
 		  public void Open(SC_SUBS_NOTICE_BET noticeBet, long iTurnBet, long iMyJetton)
 		{
 			mNoticeBet = noticeBet;
+			mActionTaken = false;
 
 			mTurnBet = iTurnBet;
 
@@ -177,6 +179,10 @@ namespace IxlaRio
             #region DOTween
             // The pre-selected action runs only after the bar has finished sliding in, so the
             // button states set above are final.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill();
+            }
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(0.0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutCubic).OnComplete(() =>
             {
                 int iIndex = RootForIxlaRio.GetInstance().GetPreSelectIndex();
@@ -257,6 +263,10 @@ namespace IxlaRio
         {
             // Close returns the bar to Y -110, its hidden position; mCloseTween is cleared when
             // the slide finishes.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill();
+            }
             mCloseTween = mTurnRootImage.rectTransform.DOLocalMoveY(-110.0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutCubic).OnComplete(() =>
             {
                 mCloseTween = null;
@@ -351,6 +361,11 @@ namespace IxlaRio
 		private void HandleTurnTapEvent(GameObject obj, PointerEventData eventData)
 		{
             Debug.LogError("Handler:" + obj.name);
+            if (mActionTaken)
+            {
+                return;
+            }
+            mActionTaken = true;
             UIPointTurnBarItem uiPTurnItem = obj.GetComponent<UIPointTurnBarItem>();
             if (uiPTurnItem != null)
             {
