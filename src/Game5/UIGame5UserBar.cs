@@ -200,6 +200,10 @@ namespace Game5
             }
 
             // Slides the bar up to y 0 after 0.1 s over 0.4 s; Close slides it back to -110.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill();
+            }
             mCloseTween = mRootImage.rectTransform.DOLocalMoveY(0, 0.4f).SetDelay(0.1f).SetEase(Ease.OutBack).OnComplete(() =>
             {
             });
@@ -212,6 +216,10 @@ namespace Game5
         {
             // The completion callback clears the handle so CloseImmediately skips a tween that has
             // already ended.
+            if (mCloseTween != null)
+            {
+                mCloseTween.Kill();
+            }
             mCloseTween = mRootImage.rectTransform.DOLocalMoveY(-110, 0.4f).SetDelay(0.1f).SetEase(Ease.OutBack).OnComplete(() =>
             {
                 mCloseTween = null;
