@@ -182,6 +182,10 @@ namespace IxlaRio
             mUserBarItemArray[RootForIxlaRio.GetInstance().GetPreSelectIndex()].Selcet();
         }
 
+        if (mCloseTween != null)
+        {
+            mCloseTween.Kill();
+        }
         // 动画
         mCloseTween = mRootImage.rectTransform.DOLocalMoveY(0.0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate
         {
@@ -194,6 +198,10 @@ namespace IxlaRio
     /// </summary>
     public void Close()
     {
+        if (mCloseTween != null)
+        {
+            mCloseTween.Kill();
+        }
         mCloseTween = mRootImage.rectTransform.DOLocalMoveY(-110.0f, 0.4f).SetDelay(0.1f).SetEase(Ease.OutQuad).OnComplete(delegate
         {
             mCloseTween = null;
