@@ -2155,7 +2155,7 @@ public class UIGame30Root : MonoBehaviour
                     //加上第一个肯定永安到顶的数
                     nowCurCount = (long)(tempList[0] * 100);
                     int index = 1;
-                    while (tempF > 0)
+                    while (tempF > 0 && index < tempList.Count)
                     {
                         float resTempF = tempList[index] - tempF;
                         if (resTempF > 0)
