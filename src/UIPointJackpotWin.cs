@@ -149,7 +149,7 @@ public class UIPointJackpotWin : MonoBehaviour
                 mJackpotCountText[i].transform.localPosition = new Vector3(mJackpotCountText[i].transform.localPosition.x, mPositionFromY);
                 // Digit i shows the 10^i place; e.g. 4,705 gives slot 0 = 5, slot 1 = 0, slot 2 =
                 // 7. Digits beyond the slot count are dropped.
-                mJackpotCountText[i].text = ((int)(jackpotValue / Mathf.Pow(10, i) % 10)).ToString();
+                mJackpotCountText[i].text = (jackpotValue / (long)System.Math.Pow(10, i) % 10).ToString();
                 mJackpotCountText[i].gameObject.SetActive(false);
             }
         }
