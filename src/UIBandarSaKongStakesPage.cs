@@ -230,10 +230,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
         mScrollClickBar_v.onPointDown = OnPointerDown;
     }
 
-    /// <summary>
-    /// Unity calls OnDisable, not this name, so these removals never run automatically.
-    /// </summary>
-    void OnDisEnable()
+    void OnDisable()
     {
         mCloseBtn.onClick.RemoveListener(ClosePage);
         mClear.onClick.RemoveListener(ClearData);
@@ -331,10 +328,10 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_WelmeTor.WELMETOR_UICLICK));
         curCoin += mStepMinMoney;
-        // Clamped to the table maximum, not to the balance.
-        if (curCoin >= maxCoin)
+        // Clamped to the lower of the table maximum and the balance.
+        if (curCoin >= maxCoin || curCoin >= myCoin)
         {
-            curCoin = maxCoin;
+            curCoin = myCoin > maxCoin ? maxCoin : myCoin;
         }
         curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
         curStakes_v.text = MoneyConvert.GetThousandsSeparator(curCoin);
@@ -411,8 +408,9 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
                 Debug.Log("当前的钱为" + cointmp + "mStepMinMoney" + mStepMinMoney + "minCoin" + minCoin);
                 // The range above minCoin is snapped down to a multiple of the step. For example,
                 // value 0.5, cap 5000, min 100 and step 25 gives 2450 / 25 * 25 + 100 = 2550. A
-                // zero step throws DivideByZeroException.
-                curCoin = ((long)(value * (cointmp - minCoin)) / mStepMinMoney) * mStepMinMoney + minCoin;
+                // zero step counts as 1.
+                long step = mStepMinMoney > 0 ? mStepMinMoney : 1;
+                curCoin = ((long)(value * (cointmp - minCoin)) / step) * step + minCoin;
             }
             curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
             curStakes_v.text = MoneyConvert.GetThousandsSeparator(curCoin);
