@@ -564,11 +564,10 @@ public class UIGame10Root : MonoBehaviour
         ShowMask(gameStart.playerIdList);
         bandarId = gameStart.button;
         // A button value of -1 means no seat holds the bandar this round. The client then treats
-        // itself as not seated and not playing, and it clears every bandar marker.
+        // itself as not playing, and it clears every bandar marker.
         if (gameStart.button == -1)
         {
             Debug.Log("当前没有Bander 无人参加游戏");
-            myChair = -1;
             isPlay = false;
             for (int i = 0; i < 9; i++)
             {
@@ -592,12 +591,10 @@ public class UIGame10Root : MonoBehaviour
             }
         }
 
-        // With repeat-bet on, the method returns here, so myChair and isPlay keep the values they
-        // had before this round.
+        // With repeat-bet on, the stake page is not opened; myChair and isPlay are still set below.
         if (sameGameBet)
         {
             Debug.Log("我点击了自动下注");
-            return;
         }
 
         for (int i = 0; i < gameStart.playerIdList.Length; i++)
@@ -607,7 +604,7 @@ public class UIGame10Root : MonoBehaviour
                 myChair = gameStart.playerIdList[i].charId;
                 isPlay = gameStart.playerIdList[i].isPlaying;
                 Debug.Log("自己的座位号为" + myChair);
-                if (gameStart.button != gameStart.playerIdList[i].charId)
+                if (!sameGameBet && gameStart.button != gameStart.playerIdList[i].charId)
                 {
                     Debug.Log("当前我拿上桌子的钱为" + gameStart.playerIdList[i].jetton);
                     StartCoroutine(ShowStakesPage(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].jetton));
@@ -782,7 +779,10 @@ public class UIGame10Root : MonoBehaviour
             Debug.Log("已经砸过卡牌 停止继续往下走");
             HandCard.SetActive(false);
             HandCard_v.SetActive(false);
-            StopCoroutine(coroutine);
+            if (coroutine != null)
+            {
+                StopCoroutine(coroutine);
+            }
         }
 
         hitCardP.Add(showCard.charId);
@@ -818,6 +818,7 @@ public class UIGame10Root : MonoBehaviour
     private void ProcessSieveDealing(AduQProto.SC_SUBS_GAME_DEALING mDeling)
     {
         Debug.Log("等待接收卡牌信息");
+        gameStar = false;
         tipsCD = true;
         index = mDeling.waitTime / 1000;
     }
