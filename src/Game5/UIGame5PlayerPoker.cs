@@ -1861,7 +1861,7 @@ namespace Game5
             if (mPsRootGo != null)
             {
                 mPsRootGo.transform.position = mRpStartTf.position;
-                mPsRootGo.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0, 0, 0);
+                mPsRootGo.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0, 0);
                 mPsRootGo.transform.localScale = new Vector3(mRpEndTf.localScale.x * 1.5f, mRpEndTf.localScale.x * 1.5f, mRpEndTf.localScale.x * 1.5f);
                 mPsRootGo.gameObject.SetActive(true);
                 mPsRootGo.transform.GetChild(0).GetComponent<ParticleSystem>().Stop();
