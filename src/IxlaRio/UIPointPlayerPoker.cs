@@ -1877,9 +1877,9 @@ namespace IxlaRio
             if (null != mPsRootGo)
             {
                 mPsRootGo.transform.position = mRpStartTf.position;
-                // The effect rotation is built from a raw quaternion whose x is an Euler angle in
-                // degrees, not from Quaternion.Euler.
-                mPsRootGo.transform.localRotation = new Quaternion(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f, 0f);
+                // The effect rotation is built with Quaternion.Euler from the start point's Euler x
+                // angle in degrees.
+                mPsRootGo.transform.localRotation = Quaternion.Euler(mRpStartTf.localRotation.eulerAngles.x, 0f, 0f);
                 // The effect starts at 1.5 times the end scale's x on every axis. After the 0.3 s
                 // move it shrinks to the end scale over 0.15 s.
                 mPsRootGo.transform.localScale = new Vector3(mRpEndTf.localScale.x * 1.5f, mRpEndTf.localScale.x * 1.5f, mRpEndTf.localScale.x * 1.5f);
