@@ -301,13 +301,13 @@ public class UIGame9DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
     /// <param name="num"></param>
     public void RotateEnd(int[] num)
     {
-        // If the card was never revealed, it is snapped to the reveal point and shows num[1].
-        // Otherwise the value follows the current flip state.
+        // If the card was never revealed, it is snapped to the reveal point. Either way the value
+        // follows the current flip state.
         if (mIsDragCard)
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            RotateC(num, 1);
+            RotateC(num, cardFont ? 1 : 0);
         }
         else
         {
