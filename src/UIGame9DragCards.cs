@@ -331,7 +331,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
 
     /// <summary>
     /// While dragging is still allowed the card has not been lifted, so it is first moved to the
-    /// half position and always shows num[1].
+    /// half position and shows the value the top card is not showing.
     /// </summary>
     public void RotateEnd(int[] num)
     {
@@ -339,7 +339,7 @@ public class UIGame9DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, IB
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            RotateC(num, 1);
+            RotateC(num, cardFont ? 1 : 0);
             return;
         }
         Debug.Log("打开了第二张牌");
