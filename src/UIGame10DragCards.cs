@@ -303,8 +303,8 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
         }
     }
     /// <summary>
-    /// If the player never dragged far enough, the card is forced to the bottom position and num[1]
-    /// is flipped. Otherwise the index follows which card the rotate button left showing.
+    /// If the player never dragged far enough, the card is forced to the bottom position first. The
+    /// index follows which card the rotate button left showing.
     /// </summary>
     public void RotateEnd(int[] num)
     {
@@ -312,7 +312,7 @@ public class UIGame10DragCards : MonoBehaviour, IDragHandler, IEndDragHandler, I
         {
             Debug.Log("没打开第二张牌");
             mCardGo.transform.localPosition = new Vector3(126, 5, 0);
-            RotateC(num, 1);
+            RotateC(num, cardFont ? 1 : 0);
         }
         else
         {
