@@ -123,9 +123,17 @@ public class UIProfilePage : MonoBehaviour
 		// they throw.
 		UnityEngine.Debug.Log("MyheadTexure:" + this.mHeadImage.sprite.texture);
 		UnityEngine.Debug.Log("MyheadTexure2:" + this.mHeadImage.sprite.texture.name);
-		// New cells are added on each call without clearing the old ones. Opening the page again
-		// adds another full set of avatars to mRootObject.
+		// The cells of an earlier call are removed first, so opening the page again does not add
+		// another full set of avatars to mRootObject.
 		Sprite[] allHead = UGUITools.GetAllHead();
+		for (int i = this.mRootObject.transform.childCount - 1; i >= 0; i--)
+		{
+			GameObject child = this.mRootObject.transform.GetChild(i).gameObject;
+			if (child != this.mHeadItemPrefab)
+			{
+				UnityEngine.Object.Destroy(child);
+			}
+		}
 		for (int i = 0; i < allHead.Length; i++)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mHeadItemPrefab);
