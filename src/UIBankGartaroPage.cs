@@ -128,6 +128,9 @@ public class UIBankGartaroPage : MonoBehaviour
             mBankTapArray[0].transform.parent.GetComponent<Image>().enabled = false;
             mWithdrawSubmit.gameObject.SetActive(false);
         }
+        // Any earlier subscription is removed first, so repeated opens keep a single one.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
     }
