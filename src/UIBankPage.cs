@@ -192,8 +192,10 @@ public class UIBankPage : MonoBehaviour
             mWithdrawSubmit.gameObject.SetActive(false);
         }
 
-        // Handlers are subscribed on every open and removed only in OnDestroy. Opening the same
-        // instance more than once may register duplicates, depending on GlobalEventNotify.
+        // Handlers are subscribed on every open and removed in OnDestroy; any earlier
+        // subscription is removed first so opening the same instance again keeps a single one.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(20, HandleQueryBankEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(21, HandleDoingBankEvent);
     }
