@@ -455,8 +455,11 @@ public class UIBankPageForVertical : MonoBehaviour
 
 
 
-        // Subscribes on every call but only unsubscribes in OnDestroy, so calling OpenBankPage
-        // twice on one instance gives duplicate handlers.
+        // Subscribes on every call and unsubscribes in OnDestroy; any earlier subscription is
+        // removed first, so calling OpenBankPage twice on one instance keeps a single handler.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, HandleQueryBankRule);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, HandleQueryBankRule);
