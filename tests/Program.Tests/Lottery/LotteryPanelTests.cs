@@ -104,7 +104,12 @@ public class LotteryPanelTests
             Assert.Equal("Please check again the detail ", LotteryUi.Get<Text>(box, "mContentText").text);
         }));
         // Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
-        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) => Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5), 0, 1, Rows4D<Game2Item>));
+        // The 4D stake of 5 pays 5000 less the room's 66%.
+        Assert.Equal(new[] { "2/21/1234/5000" }, Bets<Game2Special, Game2Item>(2, (panel, rows) =>
+        {
+            Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5);
+            Assert.Equal(1700, rows[1].CurBetData().betActualJetton);
+        }, 0, 1, Rows4D<Game2Item>));
     }
 
     [Fact]
@@ -132,7 +137,19 @@ public class LotteryPanelTests
     public void ThePickPanelsAndTheQuickBetBetTheKindPicked()
     {
         // Tengah-tepi, Dasar and 50-50 rows pick one of two kinds; Silang-homo and Kembang-kempis rows are a kind each.
-        Assert.Equal(new[] { "8/602/0/5000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
+        Assert.Equal(new[] { "8/602/0/5000", "8/601/0/3000" }, Bets<Game10ColokTengaHtepi, Game10Item>(8, (panel, rows) =>
+        {
+            Tap(rows[1], "toogleType", 1);
+            Tap(rows[1], "payBet", -1, 5);
+            Tap(rows[2], "toogleType", 0);
+            Tap(rows[2], "payBet", -1, 3);
+        }, after: (panel, rows) =>
+        {
+            // Every row emptied, its kind too: a second confirm finds nothing to send.
+            UIMessageBoxPage box = LotteryUi.MessageBox();
+            Key("confirm");
+            Assert.Equal("Please check again the detail ", LotteryUi.Get<Text>(box, "mContentText").text);
+        }));
         Assert.Equal(new[] { "9/702/0/5000" }, Bets<Game11Dasar, Game11Item>(9, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
         Assert.Equal(new[] { "10/808/0/5000" }, Bets<Game1250, Game12Item>(10, (panel, rows) => { Tap(rows[1], "toogleType", 1); Tap(rows[1], "payBet", -1, 5); }));
         Assert.Equal(new[] { "11/903/0/5000" }, Bets<Game13SilangHomo, Game13Item>(11, (panel, rows) => Tap(rows[1], "payBet", -1, 5)));
@@ -199,11 +216,12 @@ public class LotteryPanelTests
             }
         }));
     
-        // Kombinasi: two picks (Kop small, Ekor even here) make one bet of both types.
+        // Kombinasi: two picks (Kop small, Ekor even here) make one bet of both types; a pick changed afterwards keeps its place.
         Assert.Equal(new[] { "13/2002/0/5000" }, Bets<AddToSlipKombinasiGame, GameSlipItem>(13, (panel, rows) =>
         {
-            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 1;
+            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 0;
             LotteryUi.Get<Dropdown[]>(panel, "typeObj")[3].value = 3;
+            LotteryUi.Get<Dropdown[]>(panel, "typeObj")[0].value = 1;
             Tap(panel, "payBet", -1, 5);
             add(panel);
         }, rowsField: "objList", prepare: panel =>
