@@ -763,7 +763,7 @@ public class UIRoom25Page : MonoBehaviour
             Image image = mSortButton[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
             if (mSortButton[i].name == type)
             {
-                image.rectTransform.localRotation = new Quaternion(0, 0, image.rectTransform.localRotation.z == 1 ? 0 : 1, 0);
+                image.rectTransform.localRotation = image.rectTransform.localRotation.z == 1 ? Quaternion.identity : new Quaternion(0, 0, 1, 0);
                 image.color = Color.green;
                 SortList(type, image.rectTransform.localRotation.z == 1 ? true : false);
                 // Tells Update to do a full rebuild next frame.
@@ -782,7 +782,7 @@ public class UIRoom25Page : MonoBehaviour
             Image image = mSortButtonS[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
             if (mSortButtonS[i].name == type)
             {
-                image.rectTransform.localRotation = new Quaternion(0, 0, image.rectTransform.localRotation.z == 1 ? 0 : 1, 0);
+                image.rectTransform.localRotation = image.rectTransform.localRotation.z == 1 ? Quaternion.identity : new Quaternion(0, 0, 1, 0);
                 image.color = Color.green;
                 SortList(type, image.rectTransform.localRotation.z == 1 ? true : false);
                 isSortRefreash = true;
@@ -808,7 +808,7 @@ public class UIRoom25Page : MonoBehaviour
             if (mSortButton[i] != null)
             {
                 Image image = mSortButton[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
-                image.rectTransform.localRotation = new Quaternion(0, 0, 0, 0);
+                image.rectTransform.localRotation = Quaternion.identity;
                 image.color = Color.white;
 
                 if (CurSortIndex == i)
@@ -828,7 +828,7 @@ public class UIRoom25Page : MonoBehaviour
             if (mSortButtonS[i] != null)
             {
                 Image image = mSortButtonS[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
-                image.rectTransform.localRotation = new Quaternion(0, 0, 0, 0);
+                image.rectTransform.localRotation = Quaternion.identity;
                 image.color = Color.white;
 
                 if (CurSortIndex == i)
@@ -1150,7 +1150,10 @@ public class UIRoom25Page : MonoBehaviour
         // showJetton is shown as received, with no division by 100, unlike the start-up value.
         ChangeChipTextDisplay(roomList.showJetton);
         SetData(roomList);
-        SetDefaultSort();
+        if (mRoomCatchLst != null)
+        {
+            SetDefaultSort();
+        }
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
     }
     //MessageBox
