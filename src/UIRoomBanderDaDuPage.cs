@@ -116,8 +116,10 @@ public class UIRoomBanderDaDuPage : MonoBehaviour {
         // 显示兑现按钮
         if (LoginManager.GetInstance().GetIsShowCashier()) {
             mCashierButton.gameObject.SetActive(true);
+            mCashierButton_v.gameObject.SetActive(true);
         } else {
             mCashierButton.gameObject.SetActive(false);
+            mCashierButton_v.gameObject.SetActive(false);
         }
     }
 
@@ -399,9 +401,9 @@ public class UIRoomBanderDaDuPage : MonoBehaviour {
             // Every fresh list starts sorted by player count, highest first, and this resets any
             // sort the user chose before.
             SetData(TYPE_SORT_PLAYER_DOWN);
-            // The horizontal list scrolls back to its top (1). The vertical list is set to 0.
+            // Both lists scroll back to their top (1).
             mTableScroll.verticalNormalizedPosition = 1;
-            mTableScroll_v.verticalNormalizedPosition = 0;
+            mTableScroll_v.verticalNormalizedPosition = 1;
             // 设置自己的钱数，刷新等级、奖励领取信息
             LoginManager.GetInstance().SetMyCoin(roomListData.body.allCoin);
             GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
@@ -1185,9 +1187,9 @@ public class UIRoomBanderDaDuPage : MonoBehaviour {
         {
             //获得搜索的字符串
             string searchStr = null;
-            if (mSearchInputField.text != null) {
+            if (!string.IsNullOrEmpty(mSearchInputField.text)) {
                 searchStr = mSearchInputField.text;
-            } else if (mSearchInputField_v.text != null) {
+            } else if (!string.IsNullOrEmpty(mSearchInputField_v.text)) {
                 searchStr = mSearchInputField_v.text;
             }
 
