@@ -138,10 +138,12 @@ public class UIRoomBanderQPage : MonoBehaviour
 		if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
 		{
 			((Component)mCashierButton).gameObject.SetActive(true);
+			((Component)mCashierButton_v).gameObject.SetActive(true);
 		}
 		else
 		{
 			((Component)mCashierButton).gameObject.SetActive(false);
+			((Component)mCashierButton_v).gameObject.SetActive(false);
 		}
 	}
 
@@ -349,7 +351,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// <summary>
 	/// Shows any server message first. A numeric message is treated as a localisation key and any
 	/// other text is shown as it stands. The reply's room type is then adopted, and the list is
-	/// reset to descending id order and scrolled back to the top.
+	/// reset to most players first and scrolled back to the top.
 	/// </summary>
 	private void HandleQueryRoomListEvent(int iEventID, object args)
 	{
@@ -1071,9 +1073,9 @@ public class UIRoomBanderQPage : MonoBehaviour
 		if (mRoomList != null)
 		{
 			string text = null;
-			// The landscape field wins whenever its text is not null, so the vertical field is
+			// The landscape field wins whenever its text is not empty, so the vertical field is
 			// read only as a fallback.
-			if (mSearchInputField.text != null)
+			if (!string.IsNullOrEmpty(mSearchInputField.text))
 			{
 				text = mSearchInputField.text;
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -9,7 +10,8 @@ using command = ClientProto.command;
 public class BandarLobbyTests
 {
     // Each Bandar game's room page asks for its rooms and shows a row for each table of the reply
-    // (its rooms named as the page reads them); a DaDu row's tap enters its table (cmd 31).
+    // (its rooms named as the page reads them), the portrait search narrows the rows; a DaDu row's
+    // tap enters its table (cmd 31).
     [Fact]
     public void EachRoomPageListsItsTablesAndARowEntersItsTable()
     {
@@ -38,7 +40,11 @@ public class BandarLobbyTests
                 }
                 LobbyWorld.Call(room, "OpenRoomPage", gameId);
                 string[] tables = world.Server.World.Games.Get(gameId).RoomIds;
-                Assert.True(Frames.Until(() => ((Array)LobbyWorld.Get(room, "mItemCache")).Cast<Component>().Where(item => item.gameObject.activeSelf).Select(item => item.gameObject.name).OrderBy(name => name).SequenceEqual(tables.OrderBy(name => name))));
+                Func<IEnumerable<string>> rows = () => ((Array)LobbyWorld.Get(room, "mItemCache")).Cast<Component>().Where(item => item.gameObject.activeSelf).Select(item => item.gameObject.name).OrderBy(name => name);
+                Assert.True(Frames.Until(() => rows().SequenceEqual(tables.OrderBy(name => name))));
+                // A number typed in the portrait layout's search field keeps the rooms whose number ends with it.
+                ((InputField)LobbyWorld.Get(room, "mSearchInputField_v")).text = "2";
+                Assert.True(Frames.Until(() => rows().SequenceEqual(tables.Where(name => name.EndsWith("2")).OrderBy(name => name))));
             }
             Component row = ((Array)LobbyWorld.Get(dadu, "mItemCache")).Cast<Component>().First(item => item.gameObject.name == "BD02");
             var enter = world.Await((int)command.CMD_ROOM_ENTER, () => ((Button)LobbyWorld.Get(row, "mPlayItemButton")).onClick.Invoke());
