@@ -872,6 +872,7 @@ public class UIRoomDuominoPage : MonoBehaviour
         {
             //显示tap,根据包房间里的房间类型
             SetTapBar(queryRoomListRes.body.roomType - 2);
+            mNowRoomType = queryRoomListRes.body.roomType;
             
             // A new list always starts sorted by player count, most players first.
             SetData((int)UIRoomDuominoPage.TYPE_SORT_PLAYER_DOWN);
