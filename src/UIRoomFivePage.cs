@@ -345,13 +345,11 @@ public class UIRoomFivePage : MonoBehaviour
                     mRoomTypeButton[j] = temp.GetComponent<Button>();
 
                 }
-                // A group with no room IDs logs an error and removes its multiplier button. The
-                // lookup uses the roomType plus "X" as a child name, so the prefab copies must
-                // carry that name for Find to succeed.
+                // A group with no room IDs logs an error and removes its multiplier button.
                 if (roomList.jackpotRoomType[i].jackpotList.Length == 0)
                 {
                     Debug.LogError("The " + roomList.jackpotRoomType[i].roomType + " room is 0");
-                    DestroyObject(multipParent.Find(roomList.jackpotRoomType[i].roomType + "X").gameObject);
+                    DestroyObject(mRoomRatioButton[i].gameObject);
                 }
                 else
                 {
@@ -715,7 +713,7 @@ public class UIRoomFivePage : MonoBehaviour
             {
                 // The icon's z is used as a 0/1 flag: 1 is a 180° turn about z, meaning the
                 // reversed direction. Each click on the same header flips it.
-                icon.rectTransform.localRotation = new Quaternion(0, 0, icon.rectTransform.localRotation.z == 1 ? 0 : 1, 0);
+                icon.rectTransform.localRotation = icon.rectTransform.localRotation.z == 1 ? Quaternion.identity : new Quaternion(0, 0, 1, 0);
                 icon.color = Color.yellow;
                 SortList(type, icon.rectTransform.localRotation.z == 1);
                 isSortRefreash = true;
@@ -744,7 +742,7 @@ public class UIRoomFivePage : MonoBehaviour
             if (mSortButton[i] != null)
             {
                 Image icon = mSortButton[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
-                icon.rectTransform.localRotation = new Quaternion();
+                icon.rectTransform.localRotation = Quaternion.identity;
                 icon.color = Color.white;
 
                 if (CurSortIndex == i)
@@ -1198,7 +1196,7 @@ public class UIRoomFivePage : MonoBehaviour
                 if (roomList.jackpotRoomType[i].jackpotList.Length == 0)
                 {
                     Debug.LogError("The " + roomList.jackpotRoomType[i].roomType + " room is 0");
-                    DestroyObject(multipParentS.Find(roomList.jackpotRoomType[i].roomType + "X").gameObject);
+                    DestroyObject(mRoomRatioButtonS[i].gameObject);
                 }
                 else
                 {
@@ -1520,7 +1518,7 @@ public class UIRoomFivePage : MonoBehaviour
             Image icon = mSortButtonS[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
             if (mSortButtonS[i].name == type)
             {
-                icon.rectTransform.localRotation = new Quaternion(0, 0, icon.rectTransform.localRotation.z == 1 ? 0 : 1, 0);
+                icon.rectTransform.localRotation = icon.rectTransform.localRotation.z == 1 ? Quaternion.identity : new Quaternion(0, 0, 1, 0);
                 icon.color = Color.yellow;
                 SortListS(type, icon.rectTransform.localRotation.z == 1);
                 isSortRefreash = true;
@@ -1547,7 +1545,7 @@ public class UIRoomFivePage : MonoBehaviour
             if (mSortButtonS[i] != null)
             {
                 Image icon = mSortButtonS[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
-                icon.rectTransform.localRotation = new Quaternion();
+                icon.rectTransform.localRotation = Quaternion.identity;
                 icon.color = Color.white;
 
                 if (CurSortIndex == i)
