@@ -95,7 +95,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     /// <summary>
     /// The tables and the side button panel stay hidden until the room list event arrives.
     /// </summary>
-    private void Start()
+    private void OnEnable()
     {
         mOklgTableRoot.SetActive(false);
         mOklgTableRootV.SetActive(false);
@@ -146,8 +146,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
     }
 
     /// <summary>
-    /// The listeners are only added in Start, so after the object is disabled and enabled again the
-    /// buttons stay unwired.
+    /// The listeners and the event subscription are added again in OnEnable when the object is
+    /// enabled again.
     /// </summary>
     private void OnDisable()
     {
