@@ -164,9 +164,9 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
 
     /// <summary>
     /// Clears every button listener and the event subscription. Start runs only once per component,
-    /// so after a disable and enable the buttons stay without listeners.
+    /// so they are kept while the page is disabled and cleared only when it is destroyed.
     /// </summary>
-    private void OnDisable()
+    private void OnDestroy()
     {
         mTable1Btn.onClick.RemoveAllListeners();
         mTable1BtnV.onClick.RemoveAllListeners();
