@@ -595,7 +595,7 @@ public class UIRoomSevenPage : MonoBehaviour
             {
                 // The icon turns 180 degrees about z on each click, since (0,0,1,0) is a half
                 // turn. z == 1 marks ascending order.
-                img.rectTransform.localRotation = new Quaternion(0, 0, (img.rectTransform.localRotation.z == 1) ? 0 : 1, 0);
+                img.rectTransform.localRotation = (img.rectTransform.localRotation.z == 1) ? Quaternion.identity : new Quaternion(0, 0, 1, 0);
 
                 img.color = Color.yellow;
 
@@ -630,7 +630,7 @@ public class UIRoomSevenPage : MonoBehaviour
             {
 
                 Image img = mSortButton[i].gameObject.transform.Find("Text/IconSort").GetComponent<Image>();
-                img.rectTransform.localRotation = new Quaternion(0, 0, 0, 0);
+                img.rectTransform.localRotation = Quaternion.identity;
                 img.color = Color.white;
                 if (CurSortIndex == i)
                 {
@@ -952,7 +952,10 @@ public class UIRoomSevenPage : MonoBehaviour
         // The data is applied even when a notice was shown. SetDefaultSort has to follow SetData
         // because it sorts the new list.
         SetData(queryRoomListRes);
-        SetDefaultSort();
+        if (mRoomCatchLst != null)
+        {
+            SetDefaultSort();
+        }
         SetTypeButtonBkg((queryRoomListRes.roomType - HideTypeButton).ToString());
         // Other listeners are notified only after this page has applied the new list.
         GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
