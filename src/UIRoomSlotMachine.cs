@@ -274,7 +274,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
             SetGameListShow();
         }
         //------- reset next requre time
-        _nextRequreTime = Time.realtimeSinceStartup + _requreGameListClipTime;
+        _nextRequreTime = UnityEngine.Time.time + _requreGameListClipTime;
     }
 
     #region enter page
