@@ -43,6 +43,7 @@ public class UISettingGame40Page : MonoBehaviour
     [SerializeField]
     private ToggleGroup toggleG;
     private bool isHeng=true;
+    private bool mLanguageOptionsAdded = false;
 
     // Use this for initialization
     void Start()
@@ -144,12 +145,15 @@ public class UISettingGame40Page : MonoBehaviour
     {
         string tag = PlayerPrefs.GetString(GameConfig.LANGUAGE_TAG, "EN");
         List<FenbeNex.LocalizationItem> allItemList = LocManager.GetInstance().GetAllLanguageList();
-        // Adds every language as a new option on each call, so repeated calls append the list
-        // again.
+        // Adds every language as an option on the first call only, so repeated calls do not
+        // append the list again.
         mSettingDropdown.onItemEvent = HandleChangeLanguage;
         for (int i = 0; i < allItemList.Count; i++)
         {
-            mSettingDropdown.AddOneOption(allItemList[i].mLanguageDes);
+            if (!mLanguageOptionsAdded)
+            {
+                mSettingDropdown.AddOneOption(allItemList[i].mLanguageDes);
+            }
             // Marks the saved tag, defaulting to "EN", as the current choice; if none matches, the
             // text stays as it was.
             if (tag.Equals(allItemList[i].mLanguage))
@@ -157,6 +161,7 @@ public class UISettingGame40Page : MonoBehaviour
                 mSettingDropdown.mCurText.text = allItemList[i].mLanguageDes;
             }
         }
+        mLanguageOptionsAdded = true;
     }
 
     private void HandleChangeLanguage(int index)
