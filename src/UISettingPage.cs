@@ -42,6 +42,8 @@ public class UISettingPage : MonoBehaviour
     [SerializeField]
     private UIDropDown mSettingDropdown;
 
+    private bool mLanguageOptionsAdded = false;
+
     [SerializeField]
     private Text mTitleText;
     [SerializeField]
@@ -140,12 +142,15 @@ public class UISettingPage : MonoBehaviour
         string strCurLanguage = UIDropDown.GetLanguageName();
         List<FenbeNex.LocalizationItem> arrLanguagelist = LMMonoSingleton<LocManager>.GetInstance().GetAllLanguageList();
 
-        // Options are appended on every call and never cleared here, so opening the page again
-        // adds the list once more.
+        // Options are appended only on the first call, so opening the page again does not
+        // add the list once more.
         mSettingDropdown.onItemEvent = HandleChangeLanguage;
         for (int i = 0; i < arrLanguagelist.Count; i++)
         {
-            mSettingDropdown.AddOneOption(arrLanguagelist[i].mLanguageDes);
+            if (!mLanguageOptionsAdded)
+            {
+                mSettingDropdown.AddOneOption(arrLanguagelist[i].mLanguageDes);
+            }
             // The shown text is set only when a language matches the current name; with no match
             // the dropdown keeps its previous text.
             if (strCurLanguage.Equals(arrLanguagelist[i].mLanguage))
@@ -153,6 +158,7 @@ public class UISettingPage : MonoBehaviour
                 mSettingDropdown.mCurText.text = arrLanguagelist[i].mLanguageDes;
             }
         }
+        mLanguageOptionsAdded = true;
     }
 
     /// <summary>
