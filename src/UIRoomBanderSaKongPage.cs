@@ -132,10 +132,12 @@ public class UIRoomBanderSaKongPage : MonoBehaviour
         if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
+            mCashierButton_v.gameObject.SetActive(true);
         }
         else
         {
             mCashierButton.gameObject.SetActive(false);
+            mCashierButton_v.gameObject.SetActive(false);
         }
     }
 
