@@ -20,7 +20,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game10_EventArgs_GameMsg();
             args.iCmd = (int)AduQProto.command.SUBS_SHOW_CARD;
             args.mHitCard = hitCard;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -43,7 +43,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     args.historyList.Add(msg.body.hisList[i]);
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
             }
         }
     }
@@ -63,7 +63,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The logic sequence is processed before the event is raised, so it is already handled
             // when the screen reacts to the hand.
             ProcessLogicSeq(handCard.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -79,7 +79,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // ProcessLogicSeq runs before SetEvent, so listeners always see the sequence already
             // processed.
             ProcessLogicSeq(compCardRes.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -95,7 +95,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // The sequence is read back through args, which holds the same start object just
             // parsed.
             ProcessLogicSeq(args.mGameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -109,7 +109,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game11_EventArgs_GameMsg();
             args.iCmd = (int)SAKONGProto.command.SUBS_GAME_STATUS;
             args.mGameStatus = gameStatus;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -123,7 +123,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_ADD_CHIPS;
             args.mAddChips = addChips;
             ProcessLogicSeq(addChips.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -137,7 +137,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_SEND_BET;
             args.mSendBet = sendBet;
             ProcessLogicSeq(sendBet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -151,7 +151,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_WILL_SAME_GAME;
             args.mSameGame = sameGame;
             ProcessLogicSeq(sameGame.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     private void HandLobbyEvent_Game11(JsonMessage jsonMsg)
@@ -166,7 +166,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_WILL_LOBBY;
             args.mBackLobby = backLobby;
             ProcessLogicSeq(backLobby.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     
@@ -182,7 +182,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_WILL_STANDUP;
             args.mStandUp = standUp;
             ProcessLogicSeq(standUp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     private void HandStopBetEvent_Game11(JsonMessage jsonMsg)
@@ -195,7 +195,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_GAME_STOP_BET;
             args.mStopBet = stopBet;
             ProcessLogicSeq(stopBet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -209,7 +209,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)SAKONGProto.command.SUBS_GAME_DEALING;
             args.mDealing = dealing;
             ProcessLogicSeq(dealing.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -253,7 +253,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     args.historyList.Add(msg.body.hisList[i]);
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
             }
         }
     }
@@ -272,7 +272,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_SEND_HAND_CARD;
             args.mSendHandCard = handCard;
             ProcessLogicSeq(handCard.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -288,7 +288,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_COMP_CARDS_RES;
             args.mCompCardsRes = compCardRes;
             ProcessLogicSeq(compCardRes.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -302,7 +302,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_GAME_START;
             args.mGameStart = start;
             ProcessLogicSeq(args.mGameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -316,7 +316,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game14_EventArgs_GameMsg();
             args.iCmd = (int)Big2Proto.command.SUBS_GAME_STATUS;
             args.mGameStatus = gameStatus;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     private void HandSendBetEvent_Game14(JsonMessage jsonMsg)
@@ -329,7 +329,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_SEND_BET;
             args.mSendBet = sendBet;
             ProcessLogicSeq(sendBet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -343,7 +343,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_NOTICE_BET;
             args.mNoticeBet = noticeBet;
             ProcessLogicSeq(noticeBet.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     
@@ -384,7 +384,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 {
                     args.historyList.Add(msg.body.hisList[i]);
                 }
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
             }
         }
     }
@@ -400,7 +400,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_WILL_STAND_UP;
             args.mStandUp = standUp;
             ProcessLogicSeq(standUp.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     private void HandReturnLobbyEvent_Game14(JsonMessage jsonMsg)
@@ -416,7 +416,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_WILL_LOBBY;
             args.mLobby = lobby;
             ProcessLogicSeq(lobby.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -432,7 +432,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)Big2Proto.command.SUBS_CANCEL_AUTOPLAY;
             args.mAutoPlay = autoPlay;
             ProcessLogicSeq(autoPlay.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -452,7 +452,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             args.iCmd = (int)JokerPokerProto.command.SUBS_GAME_START;
             args.mGameStart = star;
             ProcessLogicSeq(args.mGameStart.logicSeq);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -466,7 +466,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_HOLD_CARD;
             args.mHoldCard = hold;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -487,7 +487,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT;
             args.mSelect = select;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -500,7 +500,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_START;
             args.mSelectStart = selectStart;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -513,7 +513,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_GAMBLE_SELECT_CLOSE_WINDOW;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -525,7 +525,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_SAVE_SCORE;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -538,7 +538,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_GM_MESSAGE;
             args.mGmMessage = gmMessage;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -552,7 +552,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_LEAVE;
             args.mLeave = leave;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     
@@ -578,7 +578,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     var args = new Game30_EventArgs_GameMsg();
                     args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_ROOM_GAME_LOG;
                     args.mRoomGameLog = json;
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
                 }
                 else
                 {
@@ -586,7 +586,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                     // EventArgs_GameHistory. HistoryNotice listeners may therefore receive either
                     // type and must check which one they got.
                     var json1 = JsonUtility.FromJson<JokerPokerProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(msg.body.subMsg);
-                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, json1);
+                    LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, json1);
                 }
             }
         }
@@ -605,7 +605,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_REFRESH_BALANCE;
             args.mRefreshCoin = refreshMsg;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -620,7 +620,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_JACKPOT;
             args.mRefreshJackpot = refreshmsg;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -634,7 +634,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game30_EventArgs_GameMsg();
             args.iCmd = (int)JokerPokerProto.command.SUBS_QUERY_ROOM_GAME_LOG;
             args.mRoomGameLog = refreshmsg;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
     #endregion
@@ -651,7 +651,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game40_EventArgs_GameMsg();
             args.iCmd = (int)LotteryProto.command.SUBS_LEAVE;
             args.mBackLobby = back;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 
@@ -666,7 +666,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             var args = new Game40_EventArgs_GameMsg();
             args.iCmd = (int)LotteryProto.command.SUBS_QUERY_COUNTRYLISTS;
             args.mRoomList = roomList;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, args);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, args);
         }
     }
 

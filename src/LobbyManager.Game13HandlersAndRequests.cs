@@ -23,7 +23,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_CONFIRM;
             gameMsg.mConfirmBet = confirmBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -40,7 +40,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_UNDO;
             gameMsg.mUndoBet = undoBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -57,7 +57,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_CLEAR;
             gameMsg.mClearBet = clearBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -74,7 +74,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_SAME_GAME;
             gameMsg.mSameBet = sameBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -91,7 +91,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET_2X;
             gameMsg.m2xBet = setBet_2x;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -108,7 +108,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_RESULET;
             gameMsg.mGameRes = gameRes;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -125,7 +125,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_START;
             gameMsg.mStart = startBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -142,7 +142,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_STOP_BET;
             gameMsg.mStopBet = stopBet;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 
@@ -159,7 +159,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_GAME_DEALING;
             gameMsg.mDealing = dealing;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleLeave_Game13(JsonMessage jsonMsg) {
@@ -173,7 +173,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_ROOM_BACKLOBBY;
             gameMsg.mLeaveGame = leaveGame;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     /// <summary>
@@ -191,7 +191,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_QUERY_HISTORY;
             gameMsg.mHistory = history_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleHistoryBallEvent_Game13(JsonMessage jsonMsg) {
@@ -207,7 +207,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_QUERY_BALL_HISTORY;
             gameMsg.mRowHistoy = rowHistoy_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     /// <summary>
@@ -227,7 +227,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             gameMsg.mRowsHistoy = rowsHistoy_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleHistoryDetailEvent_Game13(JsonMessage jsonMsg)
@@ -243,7 +243,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             gameMsg.mHistoyDetail = historyDetail_game;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
     private void HandleBetErrorEvent_Game13(JsonMessage jsonMsg)
@@ -261,7 +261,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             gameMsg.iCmd = (int)SICBOProto.command.SUBS_BET_ERROR;
             gameMsg.m_BetError = gameBetError;
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, gameMsg);
         }
     }
 

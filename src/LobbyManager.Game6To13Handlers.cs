@@ -32,7 +32,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // All game messages share the single Games_DigDig event and are told apart only by the
             // args type and iCmd. A new handler must set both, or the game screens cannot route
             // the message.
-            GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     ///////////////GAME6///////////
@@ -46,7 +46,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_BET_FOLD;
             mGame1_EventArgs_GameMsg.mSendBet = bet;
             ProcessLogicSeq(bet.logicSeq); 
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -66,7 +66,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_SEND_HAND_CARD;
             mGame1_EventArgs_GameMsg.mSendHandCard = bet;
              ProcessLogicSeq (bet.logicSeq);
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -87,7 +87,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_COMP_CARDS_RES;
 			mGame1_EventArgs_GameMsg.mCompCardsRes = bet;
 			ProcessLogicSeq (bet.logicSeq);
-			GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+			GlobalEventNotify.GetInstance ().SetEvent (GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
 		}
 
 	}
@@ -109,7 +109,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			// can be told apart by the reader.
 			mGame1_EventArgs_GameMsg.mCompCardsRes2 = bet;
 			ProcessLogicSeq (bet.logicSeq);
-			GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+			GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
 		}
 
 	}
@@ -127,7 +127,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mGameStart = bet;
             ProcessLogicSeq (bet.logicSeq);
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -146,7 +146,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mBackLobby = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -163,7 +163,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game6_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)Poker7Proto.command.SUBS_REFRESH_BALANCE;
             mGame1_EventArgs_GameMsg.mRefreshBalance = re;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
 
         }
 
@@ -181,7 +181,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -195,7 +195,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -212,7 +212,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_2X;
             mGame1_EventArgs_GameMsg.m2xBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleUndoBet_Game7(JsonMessage jsonMsg)
@@ -225,7 +225,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -241,7 +241,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_SAME_GAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -255,7 +255,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -269,7 +269,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -283,7 +283,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -297,7 +297,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -313,7 +313,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -327,7 +327,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -344,7 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY;
             mGame1_EventArgs_GameMsg.mHistory = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -365,7 +365,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             mEventArgs_QueryRoomList_Game1.mQueryRoomListRes = game;
             // The room list does not go to Games_DigDig. It goes to a dedicated per-game event, so
             // a subscriber only needs to listen for that one list.
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, (object)mEventArgs_QueryRoomList_Game1);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME7, mEventArgs_QueryRoomList_Game1);
         }
     }
     void HandleHistoryRowEvent_Game7(JsonMessage jsonMsg)
@@ -378,7 +378,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleHistoryDetailEvent_Game7(JsonMessage jsonMsg)
@@ -391,7 +391,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -408,7 +408,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game7_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game7_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_BET_ERROR;
             mGame1_EventArgs_GameMsg.m_BetError = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     ///////////////end game 7 
@@ -428,7 +428,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             OGLOKProto.SC_SUBS_QUERY_ROOMLIST game = JsonUtility.FromJson<OGLOKProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             EventArgs_QueryRoomList_Game12 mEventArgs_QueryRoomList_Game2 = new EventArgs_QueryRoomList_Game12();
             mEventArgs_QueryRoomList_Game2.mQueryRoomListRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, (object)mEventArgs_QueryRoomList_Game2);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, mEventArgs_QueryRoomList_Game2);
         }
     }
     /// <summary>
@@ -447,7 +447,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             SICBOProto.SC_SUBS_QUERY_ROOMLIST game = JsonUtility.FromJson<SICBOProto.SC_SUBS_QUERY_ROOMLIST>(msg.body.privatedata);
             EventArgs_QueryRoomList_Game13 mEventArgs_QueryRoomList_Game2 = new EventArgs_QueryRoomList_Game13();
             mEventArgs_QueryRoomList_Game2.mQueryRoomListRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, (object)mEventArgs_QueryRoomList_Game2);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, mEventArgs_QueryRoomList_Game2);
         }
     }
 
@@ -466,7 +466,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY readdata = jsonMsg.Parse<ClientProto.SC_SUBS_LEAVE_NUMBERGAME_LOBBY>();
             EventArgs_LeaveRoulette mEventArgs_LevealobbyData1 = new EventArgs_LeaveRoulette();
             mEventArgs_LevealobbyData1.mLeaveLobby = readdata;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, (object)mEventArgs_LevealobbyData1);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LEAVE_ROULETTE_GAME7, mEventArgs_LevealobbyData1);
 
         }
 
@@ -486,7 +486,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
 
     }
@@ -500,7 +500,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_CONFIRM;
             mGame1_EventArgs_GameMsg.mConfirmBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleUndoBet_Game12(JsonMessage jsonMsg)
@@ -513,7 +513,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_UNDO;
             mGame1_EventArgs_GameMsg.mUndoBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleClearBet_Game12(JsonMessage jsonMsg)
@@ -526,7 +526,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_CLEAR;
             mGame1_EventArgs_GameMsg.mClearBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleSameBet_Game12(JsonMessage jsonMsg)
@@ -539,7 +539,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_SAME_GAME;
             mGame1_EventArgs_GameMsg.mSameBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void Handle2xBet_Game12(JsonMessage jsonMsg)
@@ -552,7 +552,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_SEND_BET_2X;
             mGame1_EventArgs_GameMsg.m2xBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleCompGameRes_Game12(JsonMessage jsonMsg)
@@ -565,7 +565,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_RESULET;
             mGame1_EventArgs_GameMsg.mGameRes = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameStart_Game12(JsonMessage jsonMsg)
@@ -578,7 +578,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_START;
             mGame1_EventArgs_GameMsg.mStart = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameStopBet_Game12(JsonMessage jsonMsg)
@@ -591,7 +591,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_STOP_BET;
             mGame1_EventArgs_GameMsg.mStopBet = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleGameDealing_Game12(JsonMessage jsonMsg)
@@ -604,7 +604,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_GAME_DEALING;
             mGame1_EventArgs_GameMsg.mDealing = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     void HandleLeave_Game12(JsonMessage jsonMsg)
@@ -617,7 +617,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_ROOM_BACKLOBBY;
             mGame1_EventArgs_GameMsg.mLeaveGame = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -634,7 +634,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)OGLOKProto.command.SUBS_QUERY_BALL_LIST;
             mGame1_EventArgs_GameMsg.mHistory = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
 
@@ -655,7 +655,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_ROW_HISTORY;
             mGame1_EventArgs_GameMsg.mRowHistoy = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -672,7 +672,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game12_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game12_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_QUERY_HISTORY_Detail;
             mGame1_EventArgs_GameMsg.mHistoyDetail = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     /// <summary>
@@ -691,7 +691,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // Game12_Cmds value. The args type alone does not settle which command this is.
             mGame1_EventArgs_GameMsg.iCmd = (int)RouletteProto.command.SUBS_BET_ERROR;
             mGame1_EventArgs_GameMsg.m_BetError = game;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
     }
     //game 12 end//
@@ -707,7 +707,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             Game13_EventArgs_GameMsg mGame1_EventArgs_GameMsg = new Game13_EventArgs_GameMsg();
             mGame1_EventArgs_GameMsg.iCmd = (int)SICBOProto.command.SUBS_SEND_BET;
             mGame1_EventArgs_GameMsg.mBet = bet;
-            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (object)mGame1_EventArgs_GameMsg);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mGame1_EventArgs_GameMsg);
         }
 
     }

@@ -34,7 +34,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 // The latest quick-seat info replaces the previous one, and QuickSeatInfo carries
                 // no argument, so listeners read mQuickSeatInfo.
                 mQuickSeatInfo = info.body;
-                GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, null);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, null);
             }
         }
     }
@@ -122,7 +122,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 for ( int i = 0; i < info.body.hisList.Length; i++ ) {
                     eventArgs.historyList.Add(info.body.hisList[i]);
                 }
-                GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_HISTORY), (object)eventArgs);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, eventArgs);
             }
             else {
             }
@@ -143,7 +143,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 for (int i = 0; i < info.body.hisList.Length; i++) {
                     eventArgs.historyList.Add(info.body.hisList[i]);
                 }
-                GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_HISTORY), (object)eventArgs);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, eventArgs);
             }
             else {
             }
@@ -195,7 +195,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 eventArgs.bIsCancel = bIsCancel;
                 eventArgs.iTime = iTime;
                 eventArgs.iLogicSeq = info.body.logicSeq;
-                GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN), (object)eventArgs);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_COUNTDOWN, eventArgs);
             }
         }
     }
@@ -222,7 +222,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
         // UpdateSitDown is raised on every path, including a null message or a failure, so the
         // seating UI always refreshes.
-        GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN), null);
+        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, null);
     }
 
     private void HandStandUpEvent(JsonMessage jsonMsg) {
@@ -242,7 +242,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             }
         }
         // UpdateStandUp is raised even when the stand-up failed or jsonMsg was null.
-        GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP), null);
+        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_UPDATE_STANDUP, null);
     }
 
     private void HandQueryRoomListEvent(JsonMessage jsonMsg) {
@@ -254,7 +254,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 EventArgs_QueryRoomList eventArgs;
                 eventArgs = new EventArgs_QueryRoomList();
                 eventArgs.mQueryRoomListRes = info;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST), (object)eventArgs);            
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, eventArgs);            
         }
     }
 
@@ -269,7 +269,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             EventArgs_QueryRoomList_Game6 eventArgs = new EventArgs_QueryRoomList_Game6() {
                 mQueryRoomListRes = body
             };
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME6), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME6, eventArgs);
         }
     }
 
@@ -280,7 +280,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             // field. The string itself is passed as the event argument.
             SC_SUBS_LOBBY_WORD_7POKER info = jsonMsg.Parse<SC_SUBS_LOBBY_WORD_7POKER>();
             string mSC_CMD_LOBBY_WORD = info.word;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER), (object)mSC_CMD_LOBBY_WORD);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, mSC_CMD_LOBBY_WORD);
         }
     }
 
@@ -296,7 +296,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             {
                 mQueryRoomListRes = body
             };
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, eventArgs);
         }
     }
 
@@ -307,7 +307,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
         {
             SC_SUBS_LOBBY_WORD_7POKER info = jsonMsg.Parse<SC_SUBS_LOBBY_WORD_7POKER>();
             string mSC_CMD_LOBBY_WORD = info.word;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER), (object)mSC_CMD_LOBBY_WORD);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, mSC_CMD_LOBBY_WORD);
         }
     }
 
@@ -324,7 +324,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             {
                 mQuickRoomListRes = body
             };
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, eventArgs);
         }
     }
 
@@ -342,7 +342,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             {
                 mQueryRoomListRes = body
             };
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME30), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME30, eventArgs);
         }
     }
 
@@ -353,7 +353,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             SC_CMD_LOBBY_WORD_GAME_body mSC_CMD_LOBBY_WORD = info.body;
             // Unlike the per-game handlers, this one passes the whole body object as the argument
             // for UpdateRoomMessageBox, so listeners must handle both types.
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER), (object)mSC_CMD_LOBBY_WORD);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, mSC_CMD_LOBBY_WORD);
         }
     }
 
@@ -381,7 +381,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             // listeners read the new icon. The result flag is not checked here.
             mIngamePlayerInfo.icon = info.body.headicon;
             
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_CHANGE_HEAD), null);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, null);
         }
     }
 
@@ -429,7 +429,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             if ( info.body.result ) {
                 ClientProto.AccountBaseInfo mIngamePlayerInfo = LoginManager.GetInstance().GetAccountBaseInfo();
                 mIngamePlayerInfo.name = info.body.nickName;
-                GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_CHANGE_HEAD), null);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, null);
             }
             else {
 
@@ -452,7 +452,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             EventArgs_PlayerCountAndJackPot eventArgs;
                 eventArgs = new EventArgs_PlayerCountAndJackPot();
                 eventArgs.mPlayerCountAndJackpotPushRes = info;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, eventArgs);
         }
     }
 
@@ -463,7 +463,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             EventArgs_JackpotPush eventArgs;
             eventArgs = new EventArgs_JackpotPush();
             eventArgs.mJackpotPushRes = info;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, eventArgs);
         }                
     }
 
@@ -471,7 +471,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
 
         if ( jsonMsg != null ) {
             SC_CMD_JACKPOT_BUY_FALSE info = jsonMsg.Parse<SC_CMD_JACKPOT_BUY_FALSE>();
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE), null);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_BUY_JACKPOT_FALSE, null);
         }
     }
 
@@ -512,7 +512,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             eventArgs.mJackpotPushRes.body = new SC_CMD_JACKPOT_PUSH_body();
             eventArgs.mJackpotPushRes.body.coin = info.body.jackpot;
             eventArgs.mJackpotPushRes.body.name = info.body.name;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, eventArgs);
         }
     }
 
@@ -538,7 +538,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             EventArgs_jackpotWinList eventArgs;
             eventArgs = new EventArgs_jackpotWinList();
             eventArgs.info = info;
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_QUERY_JACKPOT_WINLIST), (object)eventArgs);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_JACKPOT_WINLIST, eventArgs);
         }
     }
 
@@ -551,7 +551,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             UGUITools.Pop(UGUITools.S_NETWORKPAGE);
             // UpdateSitDown is raised before the reply is parsed. Listeners refresh seating
             // whether the enter succeeded or failed.
-            GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN), null);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_UPDATE_SITDOWN, null);
             SC_CMD_ROOM_ENTER info = jsonMsg.Parse<SC_CMD_ROOM_ENTER>();
             if ( info.body.result ) {
 
@@ -610,7 +610,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                     //如果是游戏状态，则直接调用进入游戏，否则，改变状态为游戏状态
                     if ( CStateMachine.GetCurrentState() == "CStateGame" ) {
                         Debug.LogError("reEnter:" + jsonMsg);
-                        GlobalEventNotify.GetInstance().SetEvent((int)(GlobalEventDef.EVENT_CMD_ROOM_ENTER), new EventArgs_RoomEnter());
+                        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, new EventArgs_RoomEnter());
                     }
                     else if ( CStateMachine.GetCurrentState() != "CStateLogin" ) {
                         CStateMachine.ChangeState("CStateGame", false);
@@ -674,7 +674,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                     mBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Purchase Success", string.Format("Purchase {0} success.",MoneyConvert.GetThousandsSeparator(info.addMoney)), delegate (enBoxType type) {
                         // StoreBuySuccess is raised only when the player closes the success box,
                         // not when the purchase arrives.
-                        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, new EventArgs_StoreAddChips { addMoney = info.addMoney, balance = info.balance });
+                        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, new EventArgs_StoreAddChips { addMoney = info.addMoney, balance = info.balance });
                         UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                     });
                 }

@@ -264,19 +264,19 @@ public class UIBig2RoomPage : MonoBehaviour
         roomType = roomTypeIndex;
         // Each event is unsubscribed before subscribing, so calling OpenRoomPage repeatedly does
         // not register the handlers twice.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
 
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
 
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, 
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, 
             HandleJackpotAndPlayerCountPushEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, 
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, 
             HandleJackpotAndPlayerCountPushEvent);
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
             HandleLobbyBoxShowEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
             HandleLobbyBoxShowEvent);
 
 
@@ -291,12 +291,12 @@ public class UIBig2RoomPage : MonoBehaviour
         // unsubscribe from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
+            GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
 
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT,
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT,
                 HandleJackpotAndPlayerCountPushEvent);
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
+            GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER,
                 HandleLobbyBoxShowEvent);
         }
         mHomeButton = null;
@@ -1130,9 +1130,9 @@ public class UIBig2RoomPage : MonoBehaviour
         SoundManager.GetInstance().PlaySound(SoundConfig.CLICK);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME14, HandleQueryRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUICK_ROOMLIST_GAME14, HandQuickRoomListEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         UILobbyForVerticalReal.GetInstance().CloseRoomPage();
     }

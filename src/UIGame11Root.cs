@@ -208,8 +208,8 @@ public class UIGame11Root : MonoBehaviour
 		LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_WelmeTor;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(6, HandleUpdateRoomDataEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, HandleGameMessageEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14, HandleRoomRevertEvent);
 		m_LiveStream.MyStart();
 		UpdateRoomInfo();
@@ -402,8 +402,8 @@ public class UIGame11Root : MonoBehaviour
 		{
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(6, HandleUpdateRoomDataEvent);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(9, HandleGameMessageEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(14, HandleRoomRevertEvent);
 		}
 	}

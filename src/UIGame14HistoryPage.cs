@@ -143,7 +143,7 @@ public class UIGame14HistoryPage : MonoBehaviour
 
 	    if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
 	    {
-		    GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
+		    GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
 			    new EventNotify(HandleQueryHistoryEvent));
 	    }
 
@@ -159,10 +159,10 @@ public class UIGame14HistoryPage : MonoBehaviour
 
 
 		// Removing before adding keeps repeated opens from stacking handlers for the same event.
-		GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
+		GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
 			new EventNotify(HandleQueryHistoryEvent));
 
-		GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
+		GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
 			new EventNotify(HandleQueryHistoryEvent));
 
         // Shows the network page while the history request is outstanding.

@@ -328,7 +328,7 @@ public class UIGame14Options : MonoBehaviour
 			FixRoomInfo roomInfo = roomEnterBody2.roomInfo;
 			Big2Proto.FixRoomBig2Info fixRoomBig2Info = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(roomInfo.fixRoomPrivate);
 			long coin = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
-			Debug.Log((object)("当前我的钱为++++++++++++++" + coin));
+			Debug.Log("当前我的钱为++++++++++++++" + coin);
 			GameObject gameObject2 = UGUITools.Push(UGUITools.S_GAME14_BIG2BuyIn, GameConfig.GAME_NAME_BIG2);
 			if (gameObject2 != null)
 			{
@@ -360,7 +360,7 @@ public class UIGame14Options : MonoBehaviour
 	/// </summary>
 	private void HandleBackRoomEvent()
 	{
-		Debug.LogError((object)"BackLobbyEventHandleBackRoomEvent");
+		Debug.LogError("BackLobbyEventHandleBackRoomEvent");
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
 		if (roomEnterBody != null)

@@ -178,9 +178,9 @@ public class UIGame14Result : MonoBehaviour
 			else if (pop.CharId == UIGame14Root.GetInstance().mGame14PlayerArray[k].mCurPosition)
 			{
 				people[i].transform.Find("ImageCard").gameObject.SetActive(true);
-				Debug.Log((object)("当前的剩余卡牌数为+++++++++++++" + UIGame14Root.GetInstance().mGame14PlayerArray[k].myCardNum));
+				Debug.Log("当前的剩余卡牌数为+++++++++++++" + UIGame14Root.GetInstance().mGame14PlayerArray[k].myCardNum);
 				int myCardNum = UIGame14Root.GetInstance().mGame14PlayerArray[k].myCardNum;
-				Debug.Log((object)("当前的座位号是" + pop.CharId + "   剩余牌数为" + myCardNum));
+				Debug.Log("当前的座位号是" + pop.CharId + "   剩余牌数为" + myCardNum);
 				if (myCardNum > 9)
 				{
 					people[i].transform.Find("ImageCard/ImageD").gameObject.SetActive(true);

@@ -58,7 +58,7 @@ public class UIGame14SeatPage : MonoBehaviour
         // unsubscribe.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, HandleQueryQuickseatInfoEvent);
+            GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, HandleQueryQuickseatInfoEvent);
         }
     }
 
@@ -74,7 +74,7 @@ public class UIGame14SeatPage : MonoBehaviour
     public void OpenQuickSeatPage(string gameId)
     {
         mGameId = gameId;
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, HandleQueryQuickseatInfoEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, HandleQueryQuickseatInfoEvent);
         for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
             Button button = mTableLimitTapBar[i];

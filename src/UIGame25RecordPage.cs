@@ -154,7 +154,7 @@ public class UIGame25RecordPage : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         winRect.Clear();
         allImg.Clear();
     }
@@ -176,7 +176,7 @@ public class UIGame25RecordPage : MonoBehaviour
             m_WhirlScp.onWhirlChange += HandleWhirlChangeEvent;
         }
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
         SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL cs = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
         {

@@ -76,7 +76,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     }
     void OnDestroy()
     {
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
     public void SendOpenHistory(int roomid)
     {
@@ -92,8 +92,8 @@ public class UIGame30HistoryPage : MonoBehaviour
         string strMsg = JsonUtility.ToJson(sendmsg);
         NetworkManager.Send(strMsg);
         //注册一下接受历史数据
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
     void HandleQueryHistoryEvent(int iEventID, System.Object args)
     {

@@ -106,7 +106,7 @@ public class UIGame30RecordPage : MonoBehaviour
     }
     private void OnDisable()
     {
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
     }
     //注册按钮事件
     public void OpenPage(string roomIdStr,string periodeStr)
@@ -119,7 +119,7 @@ public class UIGame30RecordPage : MonoBehaviour
         {
             m_CloseButtonV.onClick.AddListener(ClosePage);
         }
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         //发送获取战绩详情消息
         JokerPokerProto.CS_SUBS_QUERY_ROOM_GAME_LOG sendGameLogMsg = new JokerPokerProto.CS_SUBS_QUERY_ROOM_GAME_LOG();
         // A failed parse leaves the id at 0 and the request is still sent.

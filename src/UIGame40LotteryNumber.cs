@@ -92,7 +92,7 @@ public class UIGame40LotteryNumber : MonoBehaviour
     }
     private void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, HandleQueryHistoryEvent);
     }
     /// <summary>
     /// 向服务器发消息请求数据
@@ -126,8 +126,8 @@ public class UIGame40LotteryNumber : MonoBehaviour
         string sendData = JsonUtility.ToJson(getWinnerList);
         NetworkManager.Send(sendData);
         // Unsubscribing first keeps repeated queries from attaching the handler more than once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, HandleQueryHistoryEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, HandleQueryHistoryEvent);
     }
     /// <summary>
     /// 接收到数据

@@ -52,7 +52,7 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
     }
     private void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
     }
     public void SendDetailProto(string pId, int country)
     {
@@ -67,8 +67,8 @@ public class UIGame40LotteryNumberDetails : MonoBehaviour
         NetworkManager.Send(sendData);
 
         // Unsubscribe before subscribe so repeated requests register the handler once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, ReceiveDetailData);
     }
     void ReceiveDetailData(Int32 iEventID, System.Object args)
     {

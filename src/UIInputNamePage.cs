@@ -45,7 +45,7 @@ public class UIInputNamePage : MonoBehaviour
         mHeadItemPrefab = null;
         mHeadImage = null;
         mNameInputField = null;
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
     }
 
     private void OnEnable()
@@ -79,7 +79,7 @@ public class UIInputNamePage : MonoBehaviour
 
     public void OpenInputNamePage()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
         InitHead();
 
         AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
@@ -206,7 +206,7 @@ public class UIInputNamePage : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLOSE);
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
         }
 
         // Asks the server whether mail is read only when the store is not being shown.

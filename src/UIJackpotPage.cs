@@ -43,7 +43,7 @@ public class UIJackpotPage : MonoBehaviour
         mDuominoButton.gameObject.transform.Find("Value").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_TITLE);
 		// Subscribed in Awake and released in OnDestroy, so replies are handled even while the
 		// page is disabled.
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent( (int)GlobalEventDef.EVENT_CMD_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList );
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent( GlobalEventDef.EVENT_CMD_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList );
         mTapBar[0].GetComponent<Button>().onClick.AddListener(OnClickTabbar_0);
         mTapBar[1].GetComponent<Button>().onClick.AddListener(OnClickTabbar_1);
         mTapBar[2].GetComponent<Button>().onClick .AddListener (OnClickTabbar_2);
@@ -61,7 +61,7 @@ public class UIJackpotPage : MonoBehaviour
     private void OnDestroy()
     {
         mBackButton = null;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent( (int)GlobalEventDef.EVENT_CMD_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList );
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent( GlobalEventDef.EVENT_CMD_QUERY_JACKPOT_WINLIST, HandleQueryJackpotWinList );
     }
     /// <summary>
     /// The back listener is added on enable and removed on disable, so showing the page again does

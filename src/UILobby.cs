@@ -230,8 +230,8 @@ public class UILobby : MonoBehaviour
         }
 
 		AccountBaseInfo accountInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD,HandleQueryMailReadEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD,HandleQueryMailReadEvent);
         // The first timed jackpot query is pushed 10 s out and the first balance check 11 s out,
         // because a jackpot query is sent right away. The one-second offset keeps the two timers
         // from firing on the same frame.
@@ -960,8 +960,8 @@ public class UILobby : MonoBehaviour
         // unsubscribe from it.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_JACKPOT_PUSH, HandleJackpotPushEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
         }
 
         mMailButton = null;

@@ -105,7 +105,7 @@ public class UILobbyForVertical : MonoBehaviour
         ClientProto.AccountBaseInfo info = LoginManager.GetInstance().GetAccountBaseInfo();
         // Subscribed here and removed in OnDestroy, so the handler lives as long as this object,
         // not only while it is enabled.
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
         // First balance check comes 11 seconds after Start; Update then repeats it every 11
         // seconds.
         mNextCheckBalanceTime = Time.time + 11;
@@ -345,7 +345,7 @@ public class UILobbyForVertical : MonoBehaviour
         // already gone.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, HandleQueryMailReadEvent);
         }
         m_MailButtonH = null;
         m_MailButtonV = null;

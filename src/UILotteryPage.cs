@@ -284,7 +284,7 @@ public class UILotteryPage : MonoBehaviour
 
         // BoxShow is subscribed in OpenRoomPage but dropped here. After a disable and re-enable,
         // notices arrive only if OpenRoomPage is called again.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
     }
 
     void OnDestroy()
@@ -293,7 +293,7 @@ public class UILotteryPage : MonoBehaviour
         {
             // Checked without creating the singleton, so teardown at shutdown does not build a new
             // event hub just to unsubscribe.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         }
         // Leaving this page hands rotation back to the device, re-allowing all four orientations.
         UnityEngine.Screen.orientation = ScreenOrientation.AutoRotation;
@@ -315,13 +315,13 @@ public class UILotteryPage : MonoBehaviour
         mGameID = strGameID;
         // Unsubscribing first keeps a single handler when OpenRoomPage is called more than once.
         // Without it, every call would add another handler and process each message repeatedly.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
         LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(strGameID, -8);
 
         // Same unsubscribe-then-subscribe pattern, so one notice produces one message box.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleLobbyBoxShowEvent);
         SendBoxShowRequest();
     }
     #endregion

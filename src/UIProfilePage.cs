@@ -83,7 +83,7 @@ public class UIProfilePage : MonoBehaviour
 	/// </summary>
 	public void OpenProfilePage()
 	{
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD, new EventNotify(this.HandleChangeHeadEvent));
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, new EventNotify(this.HandleChangeHeadEvent));
 		this.InitHead();
 		AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfo != null)
@@ -222,7 +222,7 @@ public class UIProfilePage : MonoBehaviour
 		UnityEngine.Debug.Log("关闭用户详情");
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD, new EventNotify(this.HandleChangeHeadEvent));
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, new EventNotify(this.HandleChangeHeadEvent));
 		}
 		UGUITools.Pop(UGUITools.S_PRPFILEPAGE);
 	}

@@ -76,13 +76,13 @@ public class UIRoomPage : MonoBehaviour
     {
         // Unsubscribing first means a repeated Start never registers the handler twice.
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+            .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+            .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance()
-            .SubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+            .SubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         if(LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
         {
             mCashierButton.gameObject.SetActive(true);
@@ -149,9 +149,9 @@ public class UIRoomPage : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         mHomeButton = null;
         mQuickStartButton = null;
@@ -899,7 +899,7 @@ public class UIRoomPage : MonoBehaviour
             // The reply also carries the player's coin total. The chip-update event tells other
             // views to redraw it.
             LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
-            GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
             
         }
         else
@@ -918,9 +918,9 @@ public class UIRoomPage : MonoBehaviour
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
             LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate()
-                .UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+                .UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         if (UILobby.GetInstance() != null)
         {

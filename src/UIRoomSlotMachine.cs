@@ -323,7 +323,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         if (null != GlobalEventNotify.GetInstanceWithoutCreate())
         {
             // GetInstanceWithoutCreate avoids creating the singletons again during teardown.
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, HandleSlotGameListQuery);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, HandleSlotGameListQuery);
         }
         
         if (null != SoundManager.GetInstanceWithoutCreate())
@@ -749,7 +749,7 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         }
 
         // The subscription happens on every call. OnDestroy removes it once.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, HandleSlotGameListQuery);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, HandleSlotGameListQuery);
     }
 
     /// <summary>

@@ -63,7 +63,7 @@ public class UISettingGame40Page : MonoBehaviour
         {
             // GetInstanceWithoutCreate avoids making the notifier during teardown just to
             // unsubscribe.
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
         }
         mOpenSprite = null;
         mCloseSprite = null;
@@ -113,8 +113,8 @@ public class UISettingGame40Page : MonoBehaviour
     public void OpenSettingPage()
     {
         // Unsubscribing first keeps repeat openings from registering the handler twice.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
         InitLanguageSetting();
         int sound = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
         // A stored value above 0 means off, so the closed sprite shows; the default 0 means on.
@@ -171,7 +171,7 @@ public class UISettingGame40Page : MonoBehaviour
         string language = LocManager.GetInstance().GetAllLanguageList()[index].mLanguage;
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, language);
         // Raises the event so subscribers refresh, then refreshes every UGUILocText in the scene.
-        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
+        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
         UGUILocText[] allText = FindObjectsOfType<UGUILocText>();
         foreach (UGUILocText item in allText)
         {
@@ -187,7 +187,7 @@ public class UISettingGame40Page : MonoBehaviour
         }
         item.SetSelect(true);
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, item.GetLanguageTag());
-        GlobalEventNotify.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
+        GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
     }
 
     private void HandleLanguageChangeEvent(int iEventID, object args)
@@ -206,7 +206,7 @@ public class UISettingGame40Page : MonoBehaviour
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
             // Unsubscribes before popping so no handler is left on a closed page.
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
         }
         UGUITools.Pop(UGUITools.S_GAME40_SETPAGE);
     }

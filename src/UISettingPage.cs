@@ -67,7 +67,7 @@ public class UISettingPage : MonoBehaviour
         // gone.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
         }
 
         mOpenSprite = null;
@@ -107,8 +107,8 @@ public class UISettingPage : MonoBehaviour
     {
         // Unsubscribing first keeps a single subscription when the page is opened more than once,
         // so the language handler runs once per change.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int) GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int) GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
         InitLanguageSetting();
         // A stored value above zero means the sound is switched off, so the close sprite is shown.
         // With no saved value the default of 0 shows the sound as on.
@@ -171,7 +171,7 @@ public class UISettingPage : MonoBehaviour
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, strLanguage);
         // Saving the tag comes before the change event, so listeners that read the saved language
         // see the new one.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
 
         // Localized texts that are inactive at this moment are not found by FindObjectsOfType and
         // are not refreshed here.
@@ -198,7 +198,7 @@ public class UISettingPage : MonoBehaviour
         item.SetSelect(true);
         PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, item.GetLanguageTag());
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
 
     }
 
@@ -222,7 +222,7 @@ public class UISettingPage : MonoBehaviour
         // unsubscribe from it.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, HandleLanguageChangeEvent);
         }
         UGUITools.Pop(UGUITools.S_SETTINGPAGE);
     }

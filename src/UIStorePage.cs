@@ -177,14 +177,14 @@ public class UIStorePage : MonoBehaviour, IStoreListener
 
         UnityPurchasing.Initialize(this, builder);
         Debug.Log("start initiialize now");
-        LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, HandleAddChips);
+        LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().SubscribeEvent(GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, HandleAddChips);
     }
 
     void OnDestroy()
     {
         _realProductNamesForShow = null;
         m_Controller = null;
-        LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, HandleAddChips);
+        LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_STORE_ADD_CHIPS, HandleAddChips);
     }
 
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
@@ -441,7 +441,7 @@ public class UIStorePage : MonoBehaviour, IStoreListener
         ShowPurchasePrompt(enMessageBoxType.enMessageBoxType_OK, "Purchase Success",
             String.Format("Purchase {0} success.", MoneyConvert.GetThousandsSeparator(eventArgs.addMoney)), type =>
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
                 UGUITools.Pop(UGUITools.S_MESSAGEBOX);
             });
 

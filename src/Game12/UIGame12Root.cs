@@ -81,8 +81,8 @@ public class UIGame12Root : MonoBehaviour {
         if (LMMonoSingleton<GameManager>.GetInstance().curNumberSceneIsHorizontal) {
             HandleSpecialOpen();
         }
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 
         this.CurErrorOddsIndex = -1;
         IsFirst = true;
@@ -132,8 +132,8 @@ public class UIGame12Root : MonoBehaviour {
 
     void OnDestroy() {
         if (GlobalEventNotify.GetInstanceWithoutCreate()) {
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
-            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
         }
         _instance = null;
         mTextInfoScp = null;

@@ -142,8 +142,8 @@ namespace Game13
 
             LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SICBO.SICBO_BG), true);
             HandleSpecialOpen();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             CurErrorOddsIndex = -1;
 
             IsFirst = true;
@@ -212,8 +212,8 @@ namespace Game13
         {
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             _instances = null;
             mTextInfoScp = null;

@@ -166,7 +166,7 @@ namespace Game17
 
             // The handler must be subscribed before the request is sent, so the reply cannot
             // arrive unheard.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
             //发起请求游戏详细记录的请求
             #region 发起请求
@@ -212,7 +212,7 @@ namespace Game17
 
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             }
         }
 

@@ -86,7 +86,7 @@ namespace Game19
 
             // Subscribes before sending so the reply cannot arrive before the handler is
             // registered.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
             SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL reqDetail = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL()
             {
@@ -134,7 +134,7 @@ namespace Game19
             // shutting down.
             if(LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             }
         }
 

@@ -39,7 +39,7 @@ namespace Game19
             SetPlayerChipsShow(param.mQueryRoomListRes.showJetton);
 
             // tell music to play bgm
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent((int)GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
 
             // show message need
             if (!string.IsNullOrEmpty(resp.willShowMessage))

@@ -95,7 +95,7 @@ namespace Game20
             ClearDragonShow();
             // Subscribe before sending, so the reply to the request sent below reaches
             // HandleGameMessageEvent.
-            GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 
             SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msg_logic = new SuperDragonDeluxeProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL();
             msg_logic.cmd = (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL;
@@ -144,7 +144,7 @@ namespace Game20
 
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
             {
-                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
             }
         }
         #endregion

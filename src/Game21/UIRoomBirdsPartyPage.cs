@@ -37,7 +37,7 @@ namespace Game21
             this.SetPlayerChipsShow(queryRoomListEventArgs.mQueryRoomListRes.showJetton);
 
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(
-                (int) GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
+                GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_FINISH, null);
 
             if (!string.IsNullOrEmpty(queryRoomListRes.willShowMessage))
             {

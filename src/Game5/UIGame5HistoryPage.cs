@@ -34,7 +34,7 @@ namespace Game5
             mRightRoot = null;
 
             if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
-                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
+                GlobalEventNotify.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                     new EventNotify(HandleQueryHistoryEvent));
 
             mHistoryPageItemArray = null;
@@ -96,9 +96,9 @@ namespace Game5
             mRightRoot.SetActive(false);
             // Unsubscribing first keeps repeated opens from registering the handler twice and
             // firing it more than once per reply.
-            GlobalEventNotify.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
+            GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
-            GlobalEventNotify.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
+            GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY,
                 new EventNotify(HandleQueryHistoryEvent));
 
             // The network page is pushed here; the reply handler pops it.

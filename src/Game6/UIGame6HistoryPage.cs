@@ -84,7 +84,7 @@ namespace Game6
 
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
             }
         }
 
@@ -98,8 +98,8 @@ namespace Game6
 
             // Unsubscribing first keeps repeated opens from registering the handler twice and
             // receiving each reply more than once.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
 
             ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7 cs_query = new ClientProto.CS_CMD_QUERY_GAMEHISTORY_POKER7();
             cs_query.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY_POKER7;

@@ -48,8 +48,8 @@ namespace IxlaRio
         {
             // Subscribed in Start and released in OnDestroy, so the handlers stay live while the
             // page is disabled; a stand-up reply from the server closes the menu.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
         }
 
         private void OnDestroy()
@@ -58,8 +58,8 @@ namespace IxlaRio
             // create a new notifier only to unsubscribe from it.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent((int)GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, this.HandleStanUpEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, this.HandleSitDownEvent);
             }
 
             mCloseMask = null;
