@@ -22,7 +22,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             // balance refresh below shares event 9 with iCmd 14.
             mEvent.iCmd = 1;
             mEvent.mSendBet = mSendBet;
-            GlobalEventNotify.GetInstance().SetEvent(9, mEvent);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mEvent);
         }
     }
 
@@ -51,7 +51,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
                 for (int i = 0; i < mQueryHistroy.betList.Length; i++)
                     args.historyList.Add(mQueryHistroy.betList[i]);
 
-                GlobalEventNotify.GetInstance().SetEvent(11, args);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, args);
             }
 
         }
@@ -70,7 +70,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             ClientProto.SC_WIN_NUMBER_LOTTERY mQueryHistroy = jsonMsg.Parse<ClientProto.SC_WIN_NUMBER_LOTTERY>();
             if (mQueryHistroy != null)
             {
-                GlobalEventNotify.GetInstance().SetEvent(43, mQueryHistroy);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNER_GAME40, mQueryHistroy);
             }
 
         }
@@ -87,7 +87,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             ClientProto.SC_WIN_WINNER_LOTTERY mQueryHistroy = jsonMsg.Parse<ClientProto.SC_WIN_WINNER_LOTTERY>();
             if (mQueryHistroy != null)
             {
-                GlobalEventNotify.GetInstance().SetEvent(44, mQueryHistroy);
+                GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LOTTERY_WINNERPEOP_GAME40, mQueryHistroy);
             }
 
         }
@@ -148,7 +148,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager> {
             // as iCmd 1.
             mEvent.iCmd = 14;
             mEvent.mRefreshCoin = mRefreshCoin;
-            GlobalEventNotify.GetInstance().SetEvent(9, mEvent);
+            GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, mEvent);
         }
     }
     /// <summary>

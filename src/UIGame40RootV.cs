@@ -111,9 +111,9 @@ public class UIGame40RootV : MonoBehaviour {
 		//设置特殊4d
 		speace4D = PlayerPrefs.GetInt("Special4D");
 
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(6, HandleUpdateRoomDataEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, HandleGameMessageEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent (14, HandleRoomRevertEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent (GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 
 		UpdateRoomInfo();
 
@@ -149,9 +149,9 @@ public class UIGame40RootV : MonoBehaviour {
 	}
 	void OnDestroy(){
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate () != null) {
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(6, HandleUpdateRoomDataEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(9, HandleGameMessageEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(14, HandleRoomRevertEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 		}
 
 		imageMask.GetComponent<Button> ().onClick.RemoveListener (EndKLucklyAni);

@@ -65,8 +65,8 @@ public class UIPlayerInfo : MonoBehaviour
     {
         // Events 3 and 18 refresh the head and name, and the chips; both are unsubscribed in
         // OnDisable.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(3, HandleChangeHeadEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(18, HandleChangeHeadChipsEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, HandleChangeHeadChipsEvent);
         mHeadButton.onClick.AddListener(HandleHeadEvent);
 
     }
@@ -75,8 +75,8 @@ public class UIPlayerInfo : MonoBehaviour
         // GetInstanceWithoutCreate keeps teardown from creating a new notifier.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(3, HandleChangeHeadEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(18, HandleChangeHeadChipsEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD, HandleChangeHeadEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, HandleChangeHeadChipsEvent);
         }
         mHeadButton.onClick.RemoveListener(HandleHeadEvent);
     }

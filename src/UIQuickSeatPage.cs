@@ -52,7 +52,7 @@ public class UIQuickSeatPage : MonoBehaviour
 		// GlobalEventNotify.
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent (19, HandleQueryQuickseatInfoEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent (GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, HandleQueryQuickseatInfoEvent);
 		}
 	}
 	void OnEnable(){
@@ -63,7 +63,7 @@ public class UIQuickSeatPage : MonoBehaviour
     {
         mGameId = gameId;
 		// Event 19 fires when quick-seat info arrives. The handler rebuilds the bars from it.
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(19, HandleQueryQuickseatInfoEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_QUICKSEAT_INFO, HandleQueryQuickseatInfoEvent);
 		for (int i = 0; i < mTableLimitTapBar.Length; i++)
         {
             var tmpBtn = mTableLimitTapBar[i];

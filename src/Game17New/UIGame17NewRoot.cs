@@ -311,8 +311,8 @@ namespace Game17New
             }
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate())
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(9, HandleGameMessageEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(14, HandleRoomRevertEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             _gTuichuBox = null;
             _instance = null;
@@ -407,8 +407,8 @@ namespace Game17New
 
             //登入，可以接收消息
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14, HandleRoomRevertEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             CloseRulePage();
             UpdateRoom();
             m_GameTextScp.SetSpecialText(string.Empty);

@@ -112,7 +112,7 @@ namespace Game21
             ClearDisplay();
             // The reply comes back through event 9 and is handled in HandleGameMessageEvent. The
             // subscription is made before the request is sent.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, (HandleGameMessageEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (HandleGameMessageEvent));
             //请求数据
             SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msgBody = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = 17, body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body() };
             // If either id does not parse, TryParse leaves it at 0 and the request is still sent.
@@ -180,7 +180,7 @@ namespace Game21
             }
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(9, (HandleGameMessageEvent));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (HandleGameMessageEvent));
             }
         }
         #endregion

@@ -116,8 +116,8 @@ namespace Game21
             // handled.
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(
-                9, HandleGameMessageEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14,
+                GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER,
                 HandleRoomRevertEvent);
             UpdateRoom();
 
@@ -166,9 +166,9 @@ namespace Game21
             if(LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(
-                9, HandleGameMessageEvent);
+                GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
                 LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(
-                    14, HandleRoomRevertEvent);
+                    GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
             }
             if (m_WhrilScp != null)
             {

@@ -32,8 +32,8 @@ namespace Game5
         {
             // Event 7 closes this page, and event 8 has an empty handler. Both must be removed in
             // OnDestroy, or the singleton keeps calling into a destroyed object.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(7, HandleStanUpEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(8, HandleSitDownEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
         }
 
         private void OnDestroy()
@@ -42,8 +42,8 @@ namespace Game5
             // a new notifier only to unsubscribe from it.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(7, HandleStanUpEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(8, HandleSitDownEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
             }
             mCloseMask = null;
             mRootImage = null;
