@@ -112,12 +112,12 @@ public class UIMailPageItem : MonoBehaviour
 	private void HandleReadEvent()
 	{
 		UGUITools.Push(UGUITools.S_WAITPAGE, false);
-		ClientProto.CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new ClientProto.CS_CMD_READ_MAIL();
-		cS_CMD_READ_MAIL.cmd = (int)command.CMD_READ_MAIL;
-		cS_CMD_READ_MAIL.body = new ClientProto.CS_CMD_READ_MAIL_body();
-		cS_CMD_READ_MAIL.body.isRead = true;
-		cS_CMD_READ_MAIL.body.mailId = this.mMail.mailid;
-		string msg = JsonUtility.ToJson(cS_CMD_READ_MAIL);
+		ClientProto.CS_CMD_READ_MAIL readMailReq = new ClientProto.CS_CMD_READ_MAIL();
+		readMailReq.cmd = (int)command.CMD_READ_MAIL;
+		readMailReq.body = new ClientProto.CS_CMD_READ_MAIL_body();
+		readMailReq.body.isRead = true;
+		readMailReq.body.mailId = this.mMail.mailid;
+		string msg = JsonUtility.ToJson(readMailReq);
 		NetworkManager.Send(msg, false);
 	}
 
@@ -128,12 +128,12 @@ public class UIMailPageItem : MonoBehaviour
 	private void HandleDelEvent()
 	{
 		UGUITools.Push(UGUITools.S_WAITPAGE, false);
-		ClientProto.CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new ClientProto.CS_CMD_READ_MAIL();
-		cS_CMD_READ_MAIL.cmd = (int)command.CMD_READ_MAIL;
-		cS_CMD_READ_MAIL.body = new ClientProto.CS_CMD_READ_MAIL_body();
-		cS_CMD_READ_MAIL.body.isRead = false;
-		cS_CMD_READ_MAIL.body.mailId = this.mMail.mailid;
-		string msg = JsonUtility.ToJson(cS_CMD_READ_MAIL);
+		ClientProto.CS_CMD_READ_MAIL readMailReq = new ClientProto.CS_CMD_READ_MAIL();
+		readMailReq.cmd = (int)command.CMD_READ_MAIL;
+		readMailReq.body = new ClientProto.CS_CMD_READ_MAIL_body();
+		readMailReq.body.isRead = false;
+		readMailReq.body.mailId = this.mMail.mailid;
+		string msg = JsonUtility.ToJson(readMailReq);
 		NetworkManager.Send(msg, false);
 	}
 }

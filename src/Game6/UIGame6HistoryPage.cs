@@ -297,12 +297,12 @@ namespace Game6
             // Closes the waiting overlay whether or not the reply contains rounds.
             UGUITools.Pop(UGUITools.S_WAITPAGE);
 
-            EventArgs_GameHistory eventArgs_GameHistory = (EventArgs_GameHistory)args;
+            EventArgs_GameHistory historyArgs = (EventArgs_GameHistory)args;
             // The list is replaced before the null check, so a null reply leaves an empty list and
             // later item clicks return early.
             historyItemsLst = new List<HistoryItem>();
 
-            if (eventArgs_GameHistory.historyList == null)
+            if (historyArgs.historyList == null)
             {
                 Debug.LogError("empty history");
                 return;
@@ -311,9 +311,9 @@ namespace Game6
             int roomId = 0;
             // The reply is walked from last to first, so the server's final entry becomes row 0
             // and is shown first.
-            for (int i = eventArgs_GameHistory.historyList.Count - 1; i >= 0; i--)
+            for (int i = historyArgs.historyList.Count - 1; i >= 0; i--)
             {
-                Poker7Proto.GameHistory gh = JsonUtility.FromJson<Poker7Proto.GameHistory>(eventArgs_GameHistory.historyList[i]);
+                Poker7Proto.GameHistory gh = JsonUtility.FromJson<Poker7Proto.GameHistory>(historyArgs.historyList[i]);
                 // The room id shown comes from the last parsed entry, which is the server's first
                 // entry.
                 roomId = gh.roomId;

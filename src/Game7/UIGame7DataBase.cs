@@ -83,7 +83,7 @@ namespace Game7
         /// </summary>
         public bool ShowDataPage(enDataPageType type, bool isVertical)
         {
-            UIGame7DataBase uIGame7DataBase = null;
+            UIGame7DataBase pageToShow = null;
             if(CurShowingPage != null)
             {
                 CurShowingPage.Close();
@@ -91,26 +91,26 @@ namespace Game7
             switch(type)
             {
                 case enDataPageType.Payout:
-                uIGame7DataBase = mDataPayout;
+                pageToShow = mDataPayout;
                 break;
 
                 case enDataPageType.Statistic:
-                uIGame7DataBase = mDataStatistic;
+                pageToShow = mDataStatistic;
                 break;
 
                 case enDataPageType.History:
-                uIGame7DataBase = mDataHistory;
+                pageToShow = mDataHistory;
                 break;
 
                 case enDataPageType.Limit:
-                uIGame7DataBase = mDataLimit;
+                pageToShow = mDataLimit;
                 break;
             }
             if(isVertical)
             {
-                if(CurShowingPage != uIGame7DataBase)
+                if(CurShowingPage != pageToShow)
                 {
-                    CurShowingPage = uIGame7DataBase;
+                    CurShowingPage = pageToShow;
                 }
                 else
                 {
@@ -120,7 +120,7 @@ namespace Game7
             }
             else
             {
-                CurShowingPage = uIGame7DataBase;
+                CurShowingPage = pageToShow;
             }
             // A type outside the enum leaves the page null, and this call then throws.
             CurShowingPage.Show();
