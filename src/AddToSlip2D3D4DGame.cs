@@ -303,7 +303,7 @@ public class AddToSlip2D3D4DGame : GameIDManager
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
         string data = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET() { betLists = bets.ToArray() });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, data);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, data);
     }
 
     public override void OnClickMask()

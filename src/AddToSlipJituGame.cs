@@ -316,9 +316,9 @@ public class AddToSlipJituGame : GameIDManager
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
         //下注的格式
-        CS_SUBS_SEND_BET b = new CS_SUBS_SEND_BET();
-        b.betLists = bets.ToArray();
-        string ss = JsonUtility.ToJson(b);
+        CS_SUBS_SEND_BET betMsg = new CS_SUBS_SEND_BET();
+        betMsg.betLists = bets.ToArray();
+        string ss = JsonUtility.ToJson(betMsg);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // The whole slip goes out as JSON in one message. An empty list sends an empty array.
         UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, ss);

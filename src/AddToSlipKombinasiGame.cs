@@ -360,24 +360,24 @@ public class AddToSlipKombinasiGame : GameIDManager
 			lastAmountAni.gameObject.SetActive(true);
 			// The last stake is shown without the room multiple, the reverse of the check in
 			// OnClickAddSlip.
-			long num = bets[bets.Count - 1].betJetton / roomDatas.multiple;
-			int num2 = 0;
+			long stakeAmount = bets[bets.Count - 1].betJetton / roomDatas.multiple;
+			int typedStake = 0;
 			if (curBet != string.Empty)
 			{
-				if (num.ToString().Length >= curBet.Length)
+				if (stakeAmount.ToString().Length >= curBet.Length)
 				{
-					num2 = int.Parse(curBet);
+					typedStake = int.Parse(curBet);
 				}
 				else
 				{
 					// Keeps only the trailing digits of the typed stake, as many as the last
 					// amount has, to start the replay animation.
-					num2 = int.Parse(curBet.Remove(0, curBet.Length - num.ToString().Length));
+					typedStake = int.Parse(curBet.Remove(0, curBet.Length - stakeAmount.ToString().Length));
 				}
 			}
 			// The typed stake is dropped when the last amount is replayed.
 			curBet = string.Empty;
-			lastAmountAni.GetComponent<LastAmountManager>().StartLastAmountAni(num.ToString().Length, num2, (int)num);
+			lastAmountAni.GetComponent<LastAmountManager>().StartLastAmountAni(stakeAmount.ToString().Length, typedStake, (int)stakeAmount);
 		}
 	}
 
@@ -411,12 +411,12 @@ public class AddToSlipKombinasiGame : GameIDManager
 	public override void SendBitJudgeCorrect()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
-		string text = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
+		string data = JsonUtility.ToJson(new LotteryProto.CS_SUBS_SEND_BET
 		{
 			betLists = bets.ToArray()
 		});
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, data);
 	}
 
 	private void DeleteItem(int id)

@@ -257,7 +257,7 @@ public class Game11Dasar : GameIDManager
         // The bets are sent as JSON text under game id "40".
         string str = JsonUtility.ToJson(send);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, str);
     }
     //计算总钱数
     private void WriteDownAllMoney()

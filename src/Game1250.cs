@@ -265,7 +265,7 @@ public class Game1250 : GameIDManager
 
         string str = JsonUtility.ToJson(sendBetData);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, str);
     }
 
     private void WriteDownAllMoney()

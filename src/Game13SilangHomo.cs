@@ -275,7 +275,7 @@ public class Game13SilangHomo : GameIDManager
             });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // Shows the network page until the server's reply arrives.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, jsonData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, jsonData);
     }
 
     private void WriteDownAllMoney()

@@ -366,7 +366,7 @@ public class Game16QuickBet : GameIDManager
         gameMsg.betLists = bets.ToArray();
         string text = JsonUtility.ToJson(gameMsg);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, text);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, text);
     }
 
     IEnumerator LoopFlash()
