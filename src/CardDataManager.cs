@@ -524,13 +524,13 @@ public class CardDataManager : MonoBehaviour
     /// cleared only when a key was free. With all six keys in use, the cards still leave the hand
     /// but no group receives them.
     /// </summary>
-    private void RemoveHand(List<int> num)
+    private void RemoveHand(List<int> handIndexes)
     {
 
         List<int> groupCopy = new List<int>();
-        for (int i = 0; i < num.Count; i++)
+        for (int i = 0; i < handIndexes.Count; i++)
         {
-            groupCopy.Add(originalCard[num[i]]);
+            groupCopy.Add(originalCard[handIndexes[i]]);
         }
 
         if (groupCopy.Count == 5)
@@ -1064,11 +1064,11 @@ public class CardDataManager : MonoBehaviour
     /// Each group is placed left of the previous one by a distance that grows with the previous
     /// group's card count.
     /// </summary>
-    private void HiddenCard(GameObject obj,List<int>num)
+    private void HiddenCard(GameObject obj,List<int>handIndexes)
     {
         if (obj.name == "CardNormal")
         {
-            RemoveHand(num);
+            RemoveHand(handIndexes);
         }
         else
         {
@@ -2953,7 +2953,7 @@ public class CardDataManager : MonoBehaviour
  /// </summary>
  public List<int> BtnGrouplistWhetherClick(){
 
-     int num = -1;
+     int groupCode = -1;
      List<int> strNum = new List<int>();
 
      if (cardGroup.Count > 0)
@@ -2963,28 +2963,28 @@ public class CardDataManager : MonoBehaviour
             if(cardGroup[i].Count == 5){
                 if (Straight(cardGroup[i]) && Flush_1(cardGroup[i]))
                 {                           
-                    num = 4;                 
-                    strNum.Add(num);
+                    groupCode = 4;                 
+                    strNum.Add(groupCode);
                 }
                 if (Straight(cardGroup[i]))
                 {
-                    num = 0;
-                    strNum.Add(num);
+                    groupCode = 0;
+                    strNum.Add(groupCode);
                 }
                 if (Flush_1(cardGroup[i]))
                 {
-                    num = 1;
-                    strNum.Add(num);
+                    groupCode = 1;
+                    strNum.Add(groupCode);
                 }
                 if (FullHouse(cardGroup[i]))
                 {
-                    num = 2;
-                    strNum.Add(num);
+                    groupCode = 2;
+                    strNum.Add(groupCode);
                 }
                 if (FourKind(cardGroup[i]))
                 {
-                    num = 3;
-                    strNum.Add(num);
+                    groupCode = 3;
+                    strNum.Add(groupCode);
                 }
             }
      
@@ -3096,14 +3096,14 @@ public class CardDataManager : MonoBehaviour
     /// <summary>
     /// 删除手牌(点完play之后 发送了之后 删除id对应的牌)
     /// </summary>
-    /// <param name="array"></param>
-    private void RemoveH(List<int> array)
+    /// <param name="playedCards"></param>
+    private void RemoveH(List<int> playedCards)
     {
-        for (int i = 0; i < array.Count; i++)
+        for (int i = 0; i < playedCards.Count; i++)
         {
             // List.Remove deletes the first equal value only, so each listed card removes at most
             // one entry. Values not in the hand are ignored.
-            originalCard.Remove(array[i]);
+            originalCard.Remove(playedCards[i]);
 
         }
 
