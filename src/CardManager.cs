@@ -83,7 +83,7 @@ public class CardManager : MonoBehaviour
     private List<int> card = new List<int>();//点击出牌按钮的牌
     ClientProto.RoomMember mRoomMember = new ClientProto.RoomMember();//玩家数据
     private string strPassTitle = string.Empty;//不出pass状态所需的读秒文本
-    private string str = string.Empty;
+    private string mustCardText = string.Empty;
 
     [SerializeField]
     Button hintS;//提示按钮
@@ -776,14 +776,14 @@ public class CardManager : MonoBehaviour
     {
         Debug.Log("向服务器发送了PASS");
         // A pass carries no cards and an invalid card type.
-        string str = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
+        string passJson = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
         {
             betType = Big2Proto.enTPBetState.enTPBetState_PASS,
             playCardType = Big2Proto.enTPCardType.CT_INVALID,
             cardList = null
         });
 
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_SEND_BET, passJson);
     }
 
     /// <summary>
@@ -827,8 +827,8 @@ public class CardManager : MonoBehaviour
         data.playCardType = (enTPCardType)CardDataManager.GetInstance().handCType;
         data.cardList = arrToPlayCards;
 
-        string str = JsonUtility.ToJson(data);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
+        string playJson = JsonUtility.ToJson(data);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_SEND_BET, playJson);
 
         foreach (var item in arrToPlayCards)
         {
@@ -1174,12 +1174,12 @@ public class CardManager : MonoBehaviour
             // or compared. The hint and play checks rely on that converted form.
             mustHaveCard = CardDataManager.GetInstance().GetPokerNum(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
-            str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Big2.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+            mustCardText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Big2.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
             // Uses the same swap of suits 2 and 3 as SendCard to pick the suit label for the
             // required card. Example: 305 uses index 1 and 205 uses index 2.
-            str = str.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[((mustHaveCard / 100 == 3 ? 2 : (mustHaveCard / 100 == 2 ? 3 : mustHaveCard / 100)) - 1)]);
-            mMustCardTitle.GetComponent<Text>().text = str;
-            mMustCardTitleS.GetComponent<Text>().text = str;
+            mustCardText = mustCardText.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[((mustHaveCard / 100 == 3 ? 2 : (mustHaveCard / 100 == 2 ? 3 : mustHaveCard / 100)) - 1)]);
+            mMustCardTitle.GetComponent<Text>().text = mustCardText;
+            mMustCardTitleS.GetComponent<Text>().text = mustCardText;
         }
         else
         {
