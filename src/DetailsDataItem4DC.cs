@@ -58,7 +58,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         typeText.gameObject.SetActive(false);
         gameObject.SetActive(true);
         betText.text = MoneyConvert.GetThousandsSeparator(bet.betJetton);
-        ((Component)((Component)betText).transform.parent).GetComponent<Image>().enabled = false;
+        betText.transform.parent.GetComponent<Image>().enabled = false;
         // With PlayerPrefs "Screen" set to 1 the layout is larger: 40pt, or 30pt from one million
         // up. Any other value uses 30pt, or 20pt from one million up.
         if (PlayerPrefs.GetInt("Screen") == 1)
@@ -85,16 +85,16 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         // betJetton*disc/10000, so a stake of 2000 with disc 500 gives 100. Negative odds multiply
         // the stake by (1 - odds/10000), so odds -5000 give 2000*1.5*0.05 = 150. The float result
         // is truncated by the int cast.
-        double num = 0.0;
+        double discount = 0.0;
         if (bet.odds < 0)
         {
-            num = (double)((float)bet.betJetton * (1f - (float)bet.odds / 10000f) * ((float)bet.disc / 10000f));
+            discount = (float)bet.betJetton * (1f - (float)bet.odds / 10000f) * ((float)bet.disc / 10000f);
         }
         else
         {
-            num = (double)((float)bet.betJetton * ((float)bet.disc / 10000f));
+            discount = (float)bet.betJetton * ((float)bet.disc / 10000f);
         }
-        disCountText.text = MoneyConvert.GetThousandsSeparator((int)num);
+        disCountText.text = MoneyConvert.GetThousandsSeparator((int)discount);
         WriteAllCoinData.WirteOddsNum(oddsText[0], bet.odds);
         // The digit slots are cleared only for roomType 2 or lower. In other rooms, slots a case
         // does not write keep earlier text.
@@ -102,7 +102,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         {
             for (int i = 0; i < itemNum.Length; i++)
             {
-                ((Component)itemNum[i].transform.Find("TextNum")).gameObject.SetActive(false);
+                itemNum[i].transform.Find("TextNum").gameObject.SetActive(false);
             }
             // Types 21 and 22 carry three odds. The main odds are lifted to y 24.4 to stack above
             // the other two, and reset to y 0 for other types up to 29, so a reused row does not keep the offset.
@@ -110,15 +110,15 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
             {
                 WriteAllCoinData.WirteOddsNum(oddsText[1], bet.odds_1);
                 WriteAllCoinData.WirteOddsNum(oddsText[2], bet.odds_2);
-                ((Component)oddsText[1]).gameObject.SetActive(true);
-                ((Component)oddsText[2]).gameObject.SetActive(true);
-                ((Component)oddsText[0]).transform.localPosition = new Vector3(((Component)oddsText[0]).transform.localPosition.x, 24.4f, 0f);
+                oddsText[1].gameObject.SetActive(true);
+                oddsText[2].gameObject.SetActive(true);
+                oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 24.4f, 0f);
             }
             else if (bet.betType <= 29)
             {
-                ((Component)oddsText[1]).gameObject.SetActive(false);
-                ((Component)oddsText[2]).gameObject.SetActive(false);
-                ((Component)oddsText[0]).transform.localPosition = new Vector3(((Component)oddsText[0]).transform.localPosition.x, 0f, 0f);
+                oddsText[1].gameObject.SetActive(false);
+                oddsText[2].gameObject.SetActive(false);
+                oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 0f, 0f);
             }
         }
         ((Graphic)textWl).color = new Color(0.24f, 0.6f, 0f, 1f);
@@ -134,8 +134,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     typeText.fontSize = 35;
                     for (int l = 0; l < itemNum.Length; l++)
                     {
-                        ((Component)itemNum[l].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[l].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber[l].ToString();
+                        itemNum[l].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[l].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber[l].ToString();
                     }
                     break;
                 }
@@ -148,8 +148,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     // right with the last three of a 4D number.
                     for (int m = 1; m < itemNum.Length; m++)
                     {
-                        ((Component)itemNum[m].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[m].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber[m - 1].ToString();
+                        itemNum[m].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[m].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber[m - 1].ToString();
                     }
                     break;
                 }
@@ -161,8 +161,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     // Front 2D uses slots 0–1.
                     for (int j = 0; j < 2; j++)
                     {
-                        ((Component)itemNum[j].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[j].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber[j].ToString();
+                        itemNum[j].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[j].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber[j].ToString();
                     }
                     break;
                 }
@@ -174,8 +174,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     // Middle 2D puts characters 0–1 into slots 1–2.
                     for (int n = 1; n < 3; n++)
                     {
-                        ((Component)itemNum[n].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[n].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber[n - 1].ToString();
+                        itemNum[n].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[n].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber[n - 1].ToString();
                     }
                     break;
                 }
@@ -187,8 +187,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     // Rear 2D puts characters 0–1 into slots 2–3.
                     for (int k = 2; k < 4; k++)
                     {
-                        ((Component)itemNum[k].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[k].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber[k - 2].ToString();
+                        itemNum[k].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[k].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber[k - 2].ToString();
                     }
                     break;
                 }
@@ -197,38 +197,38 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     // Types 101–104 put the whole betNumber string into slot 0 instead of one
                     // character per slot.
                     typeText.text = "As";
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber;
                     break;
                 }
             case 102:
                 {
                     typeText.text = "Kop";
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber;
                     break;
                 }
             case 103:
                 {
                     typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Head);
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber;
                     break;
                 }
             case 104:
                 {
                     typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Tail);
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber;
                     break;
                 }
             case 201:
-                ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber;
+                itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber;
                 break;
             // Types 3xx write three odds and 4xx write two. They set the odds texts but do not
             // toggle their visibility, so they rely on the state already in the prefab.
@@ -272,7 +272,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         gameObject.SetActive(true);
         typeText.gameObject.SetActive(false);
         betText.text = MoneyConvert.GetThousandsSeparator(data.betJetton);
-        ((Component)((Component)betText).transform.parent).GetComponent<Image>().enabled = false;
+        betText.transform.parent.GetComponent<Image>().enabled = false;
         // Outside "Screen" 1, stakes from 1000 up are shortened by integer division: 1500 shows
         // "1k" and 2999 shows "2k". The font size below is then chosen from the raw stake, not
         // from this text.
@@ -288,16 +288,16 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         {
             betText.fontSize = 40;
         }
-        double num = 0.0;
+        double discount = 0.0;
         if (data.odds < 0)
         {
-            num = (double)((float)data.betJetton * (1f - (float)data.odds / 10000f) * ((float)data.disc / 10000f));
+            discount = (float)data.betJetton * (1f - (float)data.odds / 10000f) * ((float)data.disc / 10000f);
         }
         else
         {
-            num = (double)((float)data.betJetton * ((float)data.disc / 10000f));
+            discount = (float)data.betJetton * ((float)data.disc / 10000f);
         }
-        disCountText.text = MoneyConvert.GetThousandsSeparator((int)num);
+        disCountText.text = MoneyConvert.GetThousandsSeparator((int)discount);
         subText.text = MoneyConvert.GetThousandsSeparator(data.actualBetJetton);
         // The win/loss text is written only outside the bet list. In the bet list it keeps its
         // previous text and color.
@@ -327,21 +327,21 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         {
             for (int i = 0; i < itemNum.Length; i++)
             {
-                ((Component)itemNum[i].transform.Find("TextNum")).gameObject.SetActive(false);
+                itemNum[i].transform.Find("TextNum").gameObject.SetActive(false);
             }
             if (data.betType == 22 || data.betType == 21)
             {
                 WriteAllCoinData.WirteOddsNum(oddsText[1], data.odds_1);
                 WriteAllCoinData.WirteOddsNum(oddsText[2], data.odds_2);
-                ((Component)oddsText[1]).gameObject.SetActive(true);
-                ((Component)oddsText[2]).gameObject.SetActive(true);
-                ((Component)oddsText[0]).transform.localPosition = new Vector3(((Component)oddsText[0]).transform.localPosition.x, 24.4f, 0f);
+                oddsText[1].gameObject.SetActive(true);
+                oddsText[2].gameObject.SetActive(true);
+                oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 24.4f, 0f);
             }
             else if (data.betType <= 29)
             {
-                ((Component)oddsText[1]).gameObject.SetActive(false);
-                ((Component)oddsText[2]).gameObject.SetActive(false);
-                ((Component)oddsText[0]).transform.localPosition = new Vector3(((Component)oddsText[0]).transform.localPosition.x, 0f, 0f);
+                oddsText[1].gameObject.SetActive(false);
+                oddsText[2].gameObject.SetActive(false);
+                oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 0f, 0f);
             }
         }
         switch (data.betType)
@@ -353,8 +353,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     typeText.fontSize = 35;
                     for (int j = 0; j < itemNum.Length; j++)
                     {
-                        ((Component)itemNum[j].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[j].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber[j].ToString();
+                        itemNum[j].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[j].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber[j].ToString();
                     }
                     break;
                 }
@@ -365,8 +365,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     typeText.fontSize = 35;
                     for (int k = 1; k < itemNum.Length; k++)
                     {
-                        ((Component)itemNum[k].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[k].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber[k - 1].ToString();
+                        itemNum[k].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[k].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber[k - 1].ToString();
                     }
                     break;
                 }
@@ -377,8 +377,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     typeText.fontSize = 25;
                     for (int l = 0; l < 2; l++)
                     {
-                        ((Component)itemNum[l].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[l].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber[l].ToString();
+                        itemNum[l].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[l].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber[l].ToString();
                     }
                     break;
                 }
@@ -389,8 +389,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     typeText.fontSize = 25;
                     for (int m = 1; m < 3; m++)
                     {
-                        ((Component)itemNum[m].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[m].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber[m - 1].ToString();
+                        itemNum[m].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[m].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber[m - 1].ToString();
                     }
                     break;
                 }
@@ -401,46 +401,46 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                     typeText.fontSize = 25;
                     for (int i = 2; i < 4; i++)
                     {
-                        ((Component)itemNum[i].transform.Find("TextNum")).gameObject.SetActive(true);
-                        ((Component)itemNum[i].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber[i - 2].ToString();
+                        itemNum[i].transform.Find("TextNum").gameObject.SetActive(true);
+                        itemNum[i].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber[i - 2].ToString();
                     }
                     break;
                 }
             case 101:
                 {
                     typeText.text = "As";
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber;
                     break;
                 }
             case 102:
                 {
                     typeText.text = "Kop";
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber;
                     break;
                 }
             case 103:
                 {
                     typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Head);
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber;
                     break;
                 }
             case 104:
                 {
                     typeText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Tail);
-                    ((Component)typeText).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                    ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber;
+                    typeText.gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                    itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber;
                     break;
                 }
             case 201:
-                ((Component)itemNum[0].transform.Find("TextNum")).gameObject.SetActive(true);
-                ((Component)itemNum[0].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber;
+                itemNum[0].transform.Find("TextNum").gameObject.SetActive(true);
+                itemNum[0].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber;
                 break;
             case 301:
                 WriteAllCoinData.WirteOddsNum(oddsText[0], data.odds);
@@ -465,13 +465,13 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                 // 4xx rows hide the type label again after the digits are written.
                 WriteAllCoinData.WirteOddsNum(oddsText[1], data.odds_1);
                 WriteBetNumberA(data);
-                ((Component)typeText).gameObject.SetActive(false);
+                typeText.gameObject.SetActive(false);
                 break;
             case 402:
                 WriteAllCoinData.WirteOddsNum(oddsText[0], data.odds);
                 WriteAllCoinData.WirteOddsNum(oddsText[1], data.odds_1);
                 WriteBetNumberA(data);
-                ((Component)typeText).gameObject.SetActive(false);
+                typeText.gameObject.SetActive(false);
                 break;
         }
     }
@@ -484,8 +484,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
     {
         for (int i = 0; i < bet.betNumber.Length; i++)
         {
-            ((Component)itemNum[i].transform.Find("TextNum")).gameObject.SetActive(true);
-            ((Component)itemNum[i].transform.Find("TextNum")).GetComponent<Text>().text = bet.betNumber[i].ToString();
+            itemNum[i].transform.Find("TextNum").gameObject.SetActive(true);
+            itemNum[i].transform.Find("TextNum").GetComponent<Text>().text = bet.betNumber[i].ToString();
         }
     }
 
@@ -496,8 +496,8 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
     {
         for (int i = 0; i < data.betNumber.Length; i++)
         {
-            ((Component)itemNum[i].transform.Find("TextNum")).gameObject.SetActive(true);
-            ((Component)itemNum[i].transform.Find("TextNum")).GetComponent<Text>().text = data.betNumber[i].ToString();
+            itemNum[i].transform.Find("TextNum").gameObject.SetActive(true);
+            itemNum[i].transform.Find("TextNum").GetComponent<Text>().text = data.betNumber[i].ToString();
         }
     }
 }
