@@ -372,19 +372,19 @@ public class Game10Item : MonoBehaviour
             txtDiscount.text = disc + "%";
             txtSubtotal.text = "Subtotal: " + MoneyConvert.GetThousandsSeparator((int)subtoN);
             txtDiscountS.text = "Discount: " + MoneyConvert.GetThousandsSeparator((int)discN);
-            int num = 0;
+            int scaledOdds = 0;
             if (numType == 601)
             {
                 transform.Find("TextType").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_MIDDLE);
                 // Turns the stored odds back into their scaled-by-10000 integer form for display.
-                num = (int)System.Math.Round(oddsN * 10000);
-                WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], num);
+                scaledOdds = (int)System.Math.Round(oddsN * 10000);
+                WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], scaledOdds);
             }
             else
             {
                 transform.Find("TextType").GetComponent<Text>().text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Edge);
-                num = (int)System.Math.Round(oddsO * 10000);
-                WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], num);
+                scaledOdds = (int)System.Math.Round(oddsO * 10000);
+                WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], scaledOdds);
 
             }
         }

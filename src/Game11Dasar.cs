@@ -255,9 +255,9 @@ public class Game11Dasar : GameIDManager
         CS_SUBS_SEND_BET send = new CS_SUBS_SEND_BET();
         send.betLists = bets.ToArray();
         // The bets are sent as JSON text under game id "40".
-        string str = JsonUtility.ToJson(send);
+        string betJson = JsonUtility.ToJson(send);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, betJson);
     }
     //计算总钱数
     private void WriteDownAllMoney()

@@ -120,8 +120,8 @@ public class Game1250 : GameIDManager
                 }
                 else
                 {
-                    int num = (i + 1);
-                    string value = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" + num;
+                    int rowNumber = (i + 1);
+                    string value = "The bet Number must be >= " + minCoin + " and <= " + maxCoin + " in row" + rowNumber;
                     UIGame40Root.GetInstance().ShowMessageTips(value);
                     return;
                 }
@@ -263,14 +263,14 @@ public class Game1250 : GameIDManager
         // dialog.
         sendBetData.betLists = bets.ToArray();
 
-        string str = JsonUtility.ToJson(sendBetData);
+        string betJson = JsonUtility.ToJson(sendBetData);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, betJson);
     }
 
     private void WriteDownAllMoney()
     {
-        int num = 0;
+        int totalBet = 0;
         long dis = 0;
         long sublt = 0;
         for (int i = 0; i < objItem.Length; i++)
@@ -279,15 +279,15 @@ public class Game1250 : GameIDManager
             // rule in SendBitJudgeCorrect.
             if (objItem[i].GetComponent<Game12Item>().CurBetNum() > 0 && objItem[i].GetComponent<Game12Item>().GetTypeN() > 0)
             {
-                num += objItem[i].GetComponent<Game12Item>().CurBetNum();
+                totalBet += objItem[i].GetComponent<Game12Item>().CurBetNum();
                 dis += objItem[i].GetComponent<Game12Item>().CurDisCount();
                 sublt += objItem[i].GetComponent<Game12Item>().CurSubtotal();
             }
         }
         // If no row counts, all three totals show "-" instead of 0.
-        if (num > 0)
+        if (totalBet > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num);
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalBet);
         }
         else
         {

@@ -524,12 +524,12 @@ public class Game12Item : MonoBehaviour
     }
 
     /// <summary>
-    /// dis is the discount in units of 1/10000. Example: dis 500, bet 20, multiple 100 gives num
+    /// dis is the discount in units of 1/10000. Example: dis 500, bet 20, multiple 100 gives stakeAmount
     /// 2000, a rate of 0.05, a discount of 100, a subtotal of 1900, and "5%" shown through SetShow.
     /// </summary>
     private void WriteDiscSubt(float dis, int bet)
     {
-        long num = bet * multiple;
+        long stakeAmount = bet * multiple;
 
         discN = dis / 10000f;
         subtoN = 0;
@@ -543,8 +543,8 @@ public class Game12Item : MonoBehaviour
             }
             else
             {
-                discN = num * discN;
-                subtoN = num - discN;
+                discN = stakeAmount * discN;
+                subtoN = stakeAmount - discN;
             }
         }
         else
@@ -554,8 +554,8 @@ public class Game12Item : MonoBehaviour
             }
             else
             {
-                discN = num * discN;
-                subtoN = num - discN;
+                discN = stakeAmount * discN;
+                subtoN = stakeAmount - discN;
             }
         }
 
