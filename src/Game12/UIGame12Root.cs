@@ -1391,9 +1391,9 @@ public class UIGame12Root : MonoBehaviour {
                 // A numeric reason is looked up as a localized text key; any other non-empty text
                 // except "0" is shown as it is.
                 if (!string.IsNullOrEmpty(leave.reason) && leave.reason != "0") {
-                    int num = 0;
-                    if (Int32.TryParse(leave.reason, out num)) {
-                        LMMonoSingleton<LobbyManager>.GetInstance().mBackLobbyInfo = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)num);
+                    int reasonId = 0;
+                    if (Int32.TryParse(leave.reason, out reasonId)) {
+                        LMMonoSingleton<LobbyManager>.GetInstance().mBackLobbyInfo = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)reasonId);
 
                     }
                     else {

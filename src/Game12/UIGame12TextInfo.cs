@@ -269,9 +269,8 @@ namespace Game12
                  {
                      // The tweened float is truncated to long; the exact end value is written on
                      // completion so rounding never leaves a wrong final number.
-                     long val = (long)value;
-                     long setVal = val;
-                     target.text = MoneyConvert.GetThousandsSeparator(setVal);
+                     long shownValue = (long)value;
+                     target.text = MoneyConvert.GetThousandsSeparator(shownValue);
 
                  }, startCount, endCount, jumpTime).SetDelay(delayTime)
                  .OnComplete(() =>
