@@ -255,18 +255,18 @@ namespace Game13
         /// <returns></returns>
         private string GetWinLoseStr(long win)
         {
-            string str = null;
+            string winLoseText = null;
             // Zero counts as a win. The "({NUM})" span is stripped because the detail view has no
             // count to show.
             if (win < 0)
             {//输
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", MoneyConvert.GetThousandsSeparator(win)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+                winLoseText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_STR_LOSE).Replace("{WIN}", MoneyConvert.GetThousandsSeparator(win)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
             else
             {//赢
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", MoneyConvert.GetThousandsSeparator(win)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
+                winLoseText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_HISTORY_STR_WIN).Replace("{WIN}", MoneyConvert.GetThousandsSeparator(win)).Replace("<color=#f5e100>({NUM})</color>", string.Empty);
             }
-            return str;
+            return winLoseText;
         }
 
         /// <summary>

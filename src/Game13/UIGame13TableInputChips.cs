@@ -72,10 +72,10 @@ namespace Game13
                 return;
             // The button's GameObject name is parsed as the digit, so each number button must be
             // named "0" to "9"; any other name throws here.
-            int num = int.Parse(go.name);
+            int digit = int.Parse(go.name);
             // Appends the digit on the right: 12 then 3 gives 123. A leading 0 leaves the value at
             // 0, so it never shows.
-            mNowNum = mNowNum * 10 + num;
+            mNowNum = mNowNum * 10 + digit;
             SetNumShow();
         }
 
