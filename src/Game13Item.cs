@@ -407,18 +407,18 @@ public class Game13Item : MonoBehaviour
     {
         // Stake times room multiple, then discount in basis points; for example, stake 10,
         // multiple 100 and disc 500 gives base 1000, discount 50 and subtotal 950.
-        float num = (float)(bet * this.multiple);
+        float stakeAmount = bet * this.multiple;
         if (this.oddsN >= 0f)
         {
-            this.txtDiscount.text = MoneyConvert.GetThousandsSeparator((long)(num * (dis / 10000f)));
-            this.txtSubtotal.text = MoneyConvert.GetThousandsSeparator((long)(num - num * (dis / 10000f)));
-            this.discN = num * (dis / 10000f);
-            this.subtoN = num - num * (dis / 10000f);
+            this.txtDiscount.text = MoneyConvert.GetThousandsSeparator((long)(stakeAmount * (dis / 10000f)));
+            this.txtSubtotal.text = MoneyConvert.GetThousandsSeparator((long)(stakeAmount - stakeAmount * (dis / 10000f)));
+            this.discN = stakeAmount * (dis / 10000f);
+            this.subtoN = stakeAmount - stakeAmount * (dis / 10000f);
         }
         else
         {
-            this.txtDiscount.text = MoneyConvert.GetThousandsSeparator((long)((num * this.oddsN * -1f + num) * (dis / 10000f)));
-            this.txtSubtotal.text = MoneyConvert.GetThousandsSeparator((long)(num * this.oddsN * -1f + num - (num * this.oddsN * -1f + num) * (dis / 10000f)));
+            this.txtDiscount.text = MoneyConvert.GetThousandsSeparator((long)((stakeAmount * this.oddsN * -1f + stakeAmount) * (dis / 10000f)));
+            this.txtSubtotal.text = MoneyConvert.GetThousandsSeparator((long)(stakeAmount * this.oddsN * -1f + stakeAmount - (stakeAmount * this.oddsN * -1f + stakeAmount) * (dis / 10000f)));
             Debug.Log(string.Concat(new object[]
             {
                 "当前的ODDS: ",
@@ -426,8 +426,8 @@ public class Game13Item : MonoBehaviour
                 " 当前的discount：",
                 this.curDisNum
             }));
-            this.discN = (num * this.oddsN * -1f + num) * (dis / 10000f);
-            this.subtoN = num * this.oddsN * -1f + num - (num * this.oddsN * -1f + num) * (dis / 10000f);
+            this.discN = (stakeAmount * this.oddsN * -1f + stakeAmount) * (dis / 10000f);
+            this.subtoN = stakeAmount * this.oddsN * -1f + stakeAmount - (stakeAmount * this.oddsN * -1f + stakeAmount) * (dis / 10000f);
         }
         // Bet type 0 or a zero stake shows the placeholder instead of numbers.
         if (this.numType == 0 || bet == 0)
