@@ -143,22 +143,22 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
             // ItemId is -1 before any item is clicked; the odds are then treated as -1 and pricing
             // is skipped.
-            float a = ItemId < 0 ? -1 : objItem[ItemId].GetComponent<IGame16ItemManager>().GetOddsNum();
-            int b = curRoomOne.multiple;
-            Debug.Log("当前的倍率："+b+" 当前的钱数："+curBet+" 当前的DISC："+curRoomOne.disc.disc_normal/10000.0f);
-            if (a < 0)
+            float odds = ItemId < 0 ? -1 : objItem[ItemId].GetComponent<IGame16ItemManager>().GetOddsNum();
+            int roomMultiple = curRoomOne.multiple;
+            Debug.Log("当前的倍率："+roomMultiple+" 当前的钱数："+curBet+" 当前的DISC："+curRoomOne.disc.disc_normal/10000.0f);
+            if (odds < 0)
             {
                 return;
             }
 
             // Cost is stake × multiple × (1 − disc/10000). For example, 100 × 10 with disc_normal
             // 500 gives 1000 × 0.95 = 950.
-            long pp = (long)(int.Parse(curBet) * b * (1-curRoomOne.disc.disc_normal/10000.0f));
-            pay.text = MoneyConvert.GetThousandsSeparator(pp);
+            long cost = (long)(int.Parse(curBet) * roomMultiple * (1-curRoomOne.disc.disc_normal/10000.0f));
+            pay.text = MoneyConvert.GetThousandsSeparator(cost);
             // The win amount is stake × multiple × odds, truncated to long. The payout shown adds
             // the cost back on top.
-            string i = ((long)(int.Parse(curBet) * b * a)).ToString();
-            payOut.text = MoneyConvert.GetThousandsSeparator(long.Parse(i) + pp);
+            string winAmount = ((long)(int.Parse(curBet) * roomMultiple * odds)).ToString();
+            payOut.text = MoneyConvert.GetThousandsSeparator(long.Parse(winAmount) + cost);
 
         }
         else
@@ -364,9 +364,9 @@ public class Game16QuickBet : GameIDManager
         bets.Add(one);
 
         gameMsg.betLists = bets.ToArray();
-        string text = JsonUtility.ToJson(gameMsg);
+        string betJson = JsonUtility.ToJson(gameMsg);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, text);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, betJson);
     }
 
     IEnumerator LoopFlash()
