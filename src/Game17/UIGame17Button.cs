@@ -301,32 +301,32 @@ namespace Game17
 			if (betArry != null && betArry.Length != 0 && !(m_BetMenuButtonPrefab == null))
 			{
 				_BetMenuButtons = new Button[betArry.Length];
-				// The loop runs from the last stake to the first. Sibling index is Length - num,
-				// so with 3 stakes: num 2 gets index 1, num 1 gets 2 and num 0 gets 3.
-				for (int num = betArry.Length - 1; num >= 0; num--)
+				// The loop runs from the last stake to the first. Sibling index is Length - betIndex,
+				// so with 3 stakes: betIndex 2 gets index 1, betIndex 1 gets 2 and betIndex 0 gets 3.
+				for (int betIndex = betArry.Length - 1; betIndex >= 0; betIndex--)
 				{
 					// The closure captures this per-iteration copy, so each button sends its own
 					// index rather than the final loop value.
-					int index = num;
-					GameObject gameObject = UnityEngine.Object.Instantiate(m_BetMenuButtonPrefab, m_BetMenuRoot.transform);
-					gameObject.name = num.ToString();
-					gameObject.SetActive(true);
-					gameObject.transform.localScale = Vector3.one;
-					gameObject.transform.SetSiblingIndex(betArry.Length - num);
-					Button component = gameObject.GetComponent<Button>();
-					if (component == null)
+					int index = betIndex;
+					GameObject buttonObj = UnityEngine.Object.Instantiate(m_BetMenuButtonPrefab, m_BetMenuRoot.transform);
+					buttonObj.name = betIndex.ToString();
+					buttonObj.SetActive(true);
+					buttonObj.transform.localScale = Vector3.one;
+					buttonObj.transform.SetSiblingIndex(betArry.Length - betIndex);
+					Button button = buttonObj.GetComponent<Button>();
+					if (button == null)
 					{
-						UnityEngine.Object.Destroy(component);
+						UnityEngine.Object.Destroy(button);
 						continue;
 					}
-					component.onClick.AddListener(delegate
+					button.onClick.AddListener(delegate
 					{
 						HandleBetChange(index);
 					});
 					// Stakes are shown divided by 10. For example, 25 shows as "2.5" and 100 as
 					// "10".
-					component.GetComponentInChildren<Text>().text = ((float)betArry[num] / 10f).ToString();
-					_BetMenuButtons[num] = component;
+					button.GetComponentInChildren<Text>().text = (betArry[betIndex] / 10f).ToString();
+					_BetMenuButtons[betIndex] = button;
 				}
 			}
 		}
