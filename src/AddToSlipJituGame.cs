@@ -318,10 +318,10 @@ public class AddToSlipJituGame : GameIDManager
         //下注的格式
         CS_SUBS_SEND_BET betMsg = new CS_SUBS_SEND_BET();
         betMsg.betLists = bets.ToArray();
-        string ss = JsonUtility.ToJson(betMsg);
+        string betJson = JsonUtility.ToJson(betMsg);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // The whole slip goes out as JSON in one message. An empty list sends an empty array.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, ss);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, betJson);
     }
 
     /// <summary>
@@ -430,13 +430,13 @@ public class AddToSlipJituGame : GameIDManager
         if (numType > 0 && myCoin != string.Empty)
         {
             //倍率这里隐藏所以不用显示
-            roomOdds x = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(numType, (int)gameType.colokJitu);
-            WriteAllCoinData.WirteOddsNum(odds[0], x.odds);
+            roomOdds ordinaryOdds = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(numType, (int)gameType.colokJitu);
+            WriteAllCoinData.WirteOddsNum(odds[0], ordinaryOdds.odds);
             //特殊赔率判断 这里显示的数据往后移动了10000倍
-            double x1 = UIGame40Root.GetInstance().WriteCurGameSpecialOdds(numType, betNum);
-            if (x1 != 0)
+            double specialOdds = UIGame40Root.GetInstance().WriteCurGameSpecialOdds(numType, betNum);
+            if (specialOdds != 0)
             {
-                WriteAllCoinData.WirteOddsNum(odds[0], (int)(x1 * 10000));
+                WriteAllCoinData.WirteOddsNum(odds[0], (int)(specialOdds * 10000));
 
             }
             odds[0].fontSize = 60;
