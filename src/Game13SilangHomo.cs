@@ -200,10 +200,10 @@ public class Game13SilangHomo : GameIDManager
             string text = ",";
             if (messageBox != null)
             {
-                UIMessageBoxPage mbox2 = messageBox.GetComponent<UIMessageBoxPage>();
-                if (mbox2 != null)
+                UIMessageBoxPage mbox = messageBox.GetComponent<UIMessageBoxPage>();
+                if (mbox != null)
                 {
-                    mbox2.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
+                    mbox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
                     {
                         if (x == enBoxType.OK)
                         {
@@ -280,29 +280,29 @@ public class Game13SilangHomo : GameIDManager
 
     private void WriteDownAllMoney()
     {
-        int num = 0;
-        long num2 = 0L;
-        long num3 = 0L;
+        int totalBet = 0;
+        long totalDiscount = 0L;
+        long totalSubtotal = 0L;
         for (int i = 0; i < this.objItem.Length; i++)
         {
             // Rows with bet type 0 are left out of the totals.
             if (this.objItem[i].GetComponent<Game13Item>().CurBetNum() > 0 && this.objItem[i].GetComponent<Game13Item>().CurNumType() > 0)
             {
-                num += this.objItem[i].GetComponent<Game13Item>().CurBetNum();
-                num2 += this.objItem[i].GetComponent<Game13Item>().CurDisCount();
-                num3 += this.objItem[i].GetComponent<Game13Item>().CurSubtotal();
+                totalBet += this.objItem[i].GetComponent<Game13Item>().CurBetNum();
+                totalDiscount += this.objItem[i].GetComponent<Game13Item>().CurDisCount();
+                totalSubtotal += this.objItem[i].GetComponent<Game13Item>().CurSubtotal();
             }
         }
         // A total of zero shows dashes rather than 0.
-        if (num <= 0)
+        if (totalBet <= 0)
         {
             this.objAllMoney.Find("TextNum").GetComponent<Text>().text = "-";
             this.objAllMoney.Find("TextDis").GetComponent<Text>().text = "-";
             this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
             return;
         }
-        this.objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num);
-        this.objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num2);
-        this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num3);
+        this.objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalBet);
+        this.objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalDiscount);
+        this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalSubtotal);
     }
 }
