@@ -2273,51 +2273,51 @@ public class CardDataManager : MonoBehaviour
         }
 
 
-        int temp1 = 1;
+        int nextIndex = 1;
        for (int i = 0; i < originalCopy.Count-1; i++)
        {
-           if (temp1 >= originalCopy.Count)
+           if (nextIndex >= originalCopy.Count)
            {
-               temp1 = originalCopy.Count - 1;
+               nextIndex = originalCopy.Count - 1;
            }
-           if(originalCopy[i]%100==originalCopy[temp1]%100&&originalCopy[temp1]%100==num%100)
+           if(originalCopy[i]%100==originalCopy[nextIndex]%100&&originalCopy[nextIndex]%100==num%100)
            {
-                if(originalCopy[temp1]/100>num / 100)
+                if(originalCopy[nextIndex]/100>num / 100)
                 {
                     List<int> card = new List<int>();
                     index++;
                     lastCardType.Add(index, card);
                     lastCardType[index].Add(i);
-                    lastCardType[index].Add(temp1);
+                    lastCardType[index].Add(nextIndex);
                 }   
            }
-           else if(originalCopy[i]%100==originalCopy[temp1]%100 && originalCopy[temp1]%100>num%100)
+           else if(originalCopy[i]%100==originalCopy[nextIndex]%100 && originalCopy[nextIndex]%100>num%100)
            {
                 List<int> card = new List<int>();
                 index ++ ;
                 lastCardType.Add(index,card);
                 lastCardType[index].Add(i);
-                lastCardType[index].Add(temp1);
+                lastCardType[index].Add(nextIndex);
                     
 
                 // After a pair is stored, i-- retries the same card against the next one when
                 // three cards share a rank. That yields pairs (0,1) and (0,2), and so on.
                 // Otherwise the scan jumps past the pair.
-                if(temp1+1>=originalCopy.Count)
+                if(nextIndex+1>=originalCopy.Count)
                 {
                     break;
                 }
-                else if(originalCopy[i]%100==originalCopy[temp1+1]%100)
+                else if(originalCopy[i]%100==originalCopy[nextIndex+1]%100)
                 {
                     i--;
                 }
                 else
                 {
-                    i = temp1 - 1;
+                    i = nextIndex - 1;
                 }
            }
             
-           temp1 ++;
+           nextIndex ++;
        }
         index = 0;
     Debug.Log(lastCardType.Count);
@@ -2356,19 +2356,19 @@ public class CardDataManager : MonoBehaviour
 
     /// <summary>
     /// Walks originalCopy recursively and tracks the length of the current equal-rank run in
-    /// start2. Once the run reaches 3 cards above lastNum, it stores positions i, i+1 and temp1. A
+    /// start2. Once the run reaches 3 cards above lastNum, it stores positions i, i+1 and nextIndex. A
     /// run of four therefore also stores (i, i+1, i+3). The recursion depth grows with the hand
     /// size, up to 13.
     /// </summary>
-    private void Recursive(int i, int temp1, int lastNum)
+    private void Recursive(int i, int nextIndex, int lastNum)
     {
-        if (temp1 >= originalCopy.Count)
+        if (nextIndex >= originalCopy.Count)
         {
             start2 = 1;
             index = -1;
             return;
         }
-        if (originalCopy[i] % 100 == originalCopy[temp1] % 100 && originalCopy[temp1] % 100 > lastNum%100)
+        if (originalCopy[i] % 100 == originalCopy[nextIndex] % 100 && originalCopy[nextIndex] % 100 > lastNum%100)
         {
             start2++;
             if (start2 >= 3)
@@ -2378,45 +2378,45 @@ public class CardDataManager : MonoBehaviour
                 lastCardType.Add(index, card);
                 lastCardType[index].Add(i);
                 lastCardType[index].Add(i + 1);
-                lastCardType[index].Add(temp1);
+                lastCardType[index].Add(nextIndex);
             }
         }
         else
         {
             start2 = 1;
-            i = temp1;
+            i = nextIndex;
         }
 
-        Recursive(i, temp1 + 1, lastNum);
+        Recursive(i, nextIndex + 1, lastNum);
 
     }
     #endregion
     #region --筛查三代二--
     /// <summary>
-    /// Stores every pair of positions (i, temp1) that share i's rank, with no rank limit, as pair
+    /// Stores every pair of positions (i, nextIndex) that share i's rank, with no rank limit, as pair
     /// candidates for full houses. Like the other searches, it assumes a rank-sorted originalCopy.
     /// </summary>
-    private void RecursiveFair(int i, int temp1)
+    private void RecursiveFair(int i, int nextIndex)
     {
-        if (temp1 >= originalCopy.Count)
+        if (nextIndex >= originalCopy.Count)
         {
             index = -1;
             return;
         }
-        if (originalCopy[i] % 100 == originalCopy[temp1] % 100)
+        if (originalCopy[i] % 100 == originalCopy[nextIndex] % 100)
         {
             List<int> card = new List<int>();
             index++;
             fairType.Add(index, card);
             fairType[index].Add(i);
-            fairType[index].Add(temp1);
+            fairType[index].Add(nextIndex);
 
         }
         else
         {
-            i = temp1;
+            i = nextIndex;
         }
-        RecursiveFair(i, temp1 + 1);
+        RecursiveFair(i, nextIndex + 1);
     }
 
 
@@ -2477,17 +2477,17 @@ public class CardDataManager : MonoBehaviour
     #region --筛选四带一--
     /// <summary>
     /// Same scan as Recursive, but it needs a run of 4 equal ranks above lastNum and stores
-    /// positions i, i+1, i+2 and temp1.
+    /// positions i, i+1, i+2 and nextIndex.
     /// </summary>
-    private void RecursiveFour(int i, int temp1, int lastNum)
+    private void RecursiveFour(int i, int nextIndex, int lastNum)
     {
-        if (temp1 >= originalCopy.Count)
+        if (nextIndex >= originalCopy.Count)
         {
             start2 = 1;
             index = -1;
             return;
         }
-        if (originalCopy[i] % 100 == originalCopy[temp1] % 100 && originalCopy[temp1] % 100 > lastNum%100)
+        if (originalCopy[i] % 100 == originalCopy[nextIndex] % 100 && originalCopy[nextIndex] % 100 > lastNum%100)
         {
             start2++;
             if (start2 >= 4)
@@ -2498,16 +2498,16 @@ public class CardDataManager : MonoBehaviour
                 lastCardType[index].Add(i);
                 lastCardType[index].Add(i + 1);
                 lastCardType[index].Add(i + 2);
-                lastCardType[index].Add(temp1);
+                lastCardType[index].Add(nextIndex);
             }
         }
         else
         {
             start2 = 1;
-            i = temp1;
+            i = nextIndex;
         }
 
-        RecursiveFour(i, temp1 + 1, lastNum);
+        RecursiveFour(i, nextIndex + 1, lastNum);
 
     }
     private void FindFullOfKindIndex(int num)
@@ -2568,18 +2568,18 @@ public class CardDataManager : MonoBehaviour
     /// Duplicate ranks are skipped by the middle branch, and LastNum adds one variant per duplicate
     /// of the top card.
     /// </summary>
-    private void RecursiveStraight(int i, int temp1)
+    private void RecursiveStraight(int i, int nextIndex)
     {
-        if (temp1 >= originalCopy.Count)
+        if (nextIndex >= originalCopy.Count)
         {
             start2 = 1;
             index = -1;
             return;
         }
-        if (originalCopy[i] % 100 + start2 == originalCopy[temp1] % 100&&originalCopy[temp1] % 100 <15 )
+        if (originalCopy[i] % 100 + start2 == originalCopy[nextIndex] % 100&&originalCopy[nextIndex] % 100 <15 )
         {
             start2++;
-            copy.Add(temp1);
+            copy.Add(nextIndex);
             if (start2 >= 5)
             {
                 List<int> card = new List<int>();
@@ -2590,9 +2590,9 @@ public class CardDataManager : MonoBehaviour
                 fiveCardType[index].Add(copy[1]);
                 fiveCardType[index].Add(copy[2]);
                 fiveCardType[index].Add(copy[3]);
-                fiveCardType[index].Add(temp1);
+                fiveCardType[index].Add(nextIndex);
                 start2 = 1;
-                LastNum(ref index, ref temp1);
+                LastNum(ref index, ref nextIndex);
                 for (int j = i + 1; j < originalCopy.Count; j++)
                 {
                     if(originalCopy[j]%100!=originalCopy[i]%100)
@@ -2606,36 +2606,36 @@ public class CardDataManager : MonoBehaviour
                 }   
               
             }
-            RecursiveStraight(i, temp1 + 1);
+            RecursiveStraight(i, nextIndex + 1);
         }
-        else if(originalCopy[i] % 100 + start2 > originalCopy[temp1] % 100&&originalCopy[temp1] % 100 <15)
+        else if(originalCopy[i] % 100 + start2 > originalCopy[nextIndex] % 100&&originalCopy[nextIndex] % 100 <15)
         {
-            RecursiveStraight(i, temp1 + 1);
+            RecursiveStraight(i, nextIndex + 1);
         }
-        else if(originalCopy[temp1]%100<15)
+        else if(originalCopy[nextIndex]%100<15)
         {
             start2 = 1;
-            i = temp1;
+            i = nextIndex;
             copy.Clear();
             copy.Add(i);
             Debug.Log("此时既不相等也不相连");
-            RecursiveStraight(i, temp1 + 1);
+            RecursiveStraight(i, nextIndex + 1);
         }
        
     }
     /// <summary>
-    /// While the card after temp1 has the same rank, another run is stored with that card as the
-    /// fifth. temp1 and index are passed by ref, so the caller continues after the duplicates.
+    /// While the card after nextIndex has the same rank, another run is stored with that card as the
+    /// fifth. nextIndex and index are passed by ref, so the caller continues after the duplicates.
     /// </summary>
-    private void LastNum(ref int index,ref int temp1)
+    private void LastNum(ref int index,ref int nextIndex)
     {
-        if (temp1+1 >= originalCopy.Count)
+        if (nextIndex+1 >= originalCopy.Count)
         {
             return;
         }
-        if (originalCopy[temp1] % 100 == originalCopy[temp1 + 1] % 100)
+        if (originalCopy[nextIndex] % 100 == originalCopy[nextIndex + 1] % 100)
         {
-            temp1 = temp1 + 1;
+            nextIndex = nextIndex + 1;
             index = index + 1;
             List<int> card = new List<int>();
             fiveCardType.Add(index, card);
@@ -2643,8 +2643,8 @@ public class CardDataManager : MonoBehaviour
             fiveCardType[index].Add(copy[1]);
             fiveCardType[index].Add(copy[2]);
             fiveCardType[index].Add(copy[3]);
-            fiveCardType[index].Add(temp1);
-            LastNum(ref index,ref temp1);
+            fiveCardType[index].Add(nextIndex);
+            LastNum(ref index,ref nextIndex);
         }
 
     }
@@ -2773,15 +2773,15 @@ public class CardDataManager : MonoBehaviour
     /// </summary>
     private void GetFlush()
     {
-        List<int> c1 = new List<int>();
-        List<int> c2 = new List<int>();
-        List<int> c3 = new List<int>();
-        List<int> c4 = new List<int>();
+        List<int> suit1Cards = new List<int>();
+        List<int> suit2Cards = new List<int>();
+        List<int> suit3Cards = new List<int>();
+        List<int> suit4Cards = new List<int>();
         //把手牌分类
-        fairType.Add(1,c1);
-        fairType.Add(2,c2);
-        fairType.Add(3,c3);
-        fairType.Add(4,c4);
+        fairType.Add(1,suit1Cards);
+        fairType.Add(2,suit2Cards);
+        fairType.Add(3,suit3Cards);
+        fairType.Add(4,suit4Cards);
         for (int i = 0; i < originalCard.Count; i++)
         {
             switch(originalCard[i]/100){
