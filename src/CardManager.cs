@@ -764,9 +764,9 @@ public class CardManager : MonoBehaviour
         cardNormal.GetChild(cardN).gameObject.SetActive(true);
         cardNormal.GetChild(cardN).DOLocalMove(pos, 0.5f);//0.5秒时间内移动
 
-        Vector3 pos1 = new Vector3(-455 + (cardN) * 70, 0, 0);
+        Vector3 posS = new Vector3(-455 + (cardN) * 70, 0, 0);
         cardNormalS.GetChild(cardN).gameObject.SetActive(true);
-        cardNormalS.GetChild(cardN).DOLocalMove(pos1, 0.5f);
+        cardNormalS.GetChild(cardN).DOLocalMove(posS, 0.5f);
     }
 
     /// <summary>
@@ -979,11 +979,11 @@ public class CardManager : MonoBehaviour
         //显示钱数
         myBetS.text = MoneyConvert.GetThousandsSeparator(winCoin);
 
-        float value1 = myBetS.preferredWidth;//文本宽度
+        float textWidth = myBetS.preferredWidth;//文本宽度
         myBetS.transform.localPosition = new Vector3(myBetS.transform.localPosition.x + 20, myBetS.transform.localPosition.y, 0);
-        ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(value1 + 60, 25);//图片宽度
-        ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(value1 / 2 - 4), 0, 0);
-        ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(value1 / 2 + 20), 0, 0);
+        ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(textWidth + 60, 25);//图片宽度
+        ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(textWidth / 2 - 4), 0, 0);
+        ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(textWidth / 2 + 20), 0, 0);
 
         ImgCoinS.transform.DOLocalMoveY(40, 1).OnComplete(() =>
         {
