@@ -304,7 +304,7 @@ public class Game13Item : MonoBehaviour
             {
                 // int.Parse is reached only with a non-empty, zero-free-leading digit string, but
                 // a betCount above 9 could overflow int.
-                this.WriteDiscSubt((float)this.curDisNum, int.Parse(this.curBet));
+                this.WriteDiscSubt(this.curDisNum, int.Parse(this.curBet));
                 this.curBtn.transform.Find("TextNum").GetComponent<Text>().text = this.curBet;
                 this.curBtn.transform.Find("TextS").gameObject.SetActive(false);
                 this.curBtn.transform.Find("TextNum").gameObject.SetActive(true);
@@ -389,7 +389,7 @@ public class Game13Item : MonoBehaviour
     public void WriteOdds(int odds)
     {
         // Odds arrive scaled by 10000; for example, 9500 becomes 0.95.
-        this.oddsN = (float)odds / 10000f;
+        this.oddsN = odds / 10000f;
         WriteAllCoinData.WriteOddsQuickGame(this.txtOdds, odds);
     }
 
