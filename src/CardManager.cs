@@ -1455,34 +1455,34 @@ public class CardManager : MonoBehaviour
             }
 
         }
-        foreach (pokerType a in System.Enum.GetValues(typeof(pokerType)))
+        foreach (pokerType cardType in System.Enum.GetValues(typeof(pokerType)))
         {
-            if (a >= pokerType.straight)
+            if (cardType >= pokerType.straight)
             {
-                if (CardDataManager.GetInstance().BtnlistWhetherClick1((int)a))
+                if (CardDataManager.GetInstance().BtnlistWhetherClick1((int)cardType))
                 {
-                    Debug.Log("当前a为" + a + "这个状态存在");
+                    Debug.Log("当前a为" + cardType + "这个状态存在");
                     // Five-card pokerType values start at straight, mapped to button index 0, so
                     // subtracting 4 assumes straight equals 4 and SFlush is the fifth button.
-                    objButton[(int)a - 4].transform.Find("Text").gameObject.SetActive(true);
-                    objButton[(int)a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
-                    objButton[(int)a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
+                    objButton[(int)cardType - 4].transform.Find("Text").gameObject.SetActive(true);
+                    objButton[(int)cardType - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
+                    objButton[(int)cardType - 4].transform.Find("Text (1)").gameObject.SetActive(false);
                     //防止多次绑定同一个按钮
-                    if (EventTriggerListener.Get(objButton[(int)a - 4]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[(int)cardType - 4]).onClick == null)
                     {
-                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)a - 4].name);
-                        EventTriggerListener.Get(objButton[(int)a - 4]).onClick += CardTypeButton;
+                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)cardType - 4].name);
+                        EventTriggerListener.Get(objButton[(int)cardType - 4]).onClick += CardTypeButton;
                     }
 
 
-                    objButtonS[(int)a - 4].transform.Find("Text").gameObject.SetActive(true);
-                    objButtonS[(int)a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
-                    objButtonS[(int)a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
+                    objButtonS[(int)cardType - 4].transform.Find("Text").gameObject.SetActive(true);
+                    objButtonS[(int)cardType - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
+                    objButtonS[(int)cardType - 4].transform.Find("Text (1)").gameObject.SetActive(false);
                     //防止多次绑定同一个按钮
-                    if (EventTriggerListener.Get(objButtonS[(int)a - 4]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[(int)cardType - 4]).onClick == null)
                     {
-                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)a - 4].name);
-                        EventTriggerListener.Get(objButtonS[(int)a - 4]).onClick += CardTypeButton;
+                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)cardType - 4].name);
+                        EventTriggerListener.Get(objButtonS[(int)cardType - 4]).onClick += CardTypeButton;
                     }
                 }
             }
