@@ -3058,10 +3058,10 @@ public class CardDataManager : MonoBehaviour
     public void RemoveCard(int[] card)
     {
         bool isOut = false;
-        List<int> cc = new List<int>();
+        List<int> convertedCards = new List<int>();
         for (int i = 0; i < card.Length; i++)
         {
-            cc.Add(GetPokerNum(card[i]));
+            convertedCards.Add(GetPokerNum(card[i]));
         }
 
         if (cardGroup.Count > 0)
@@ -3072,7 +3072,7 @@ public class CardDataManager : MonoBehaviour
                 {
                     for (int k = 0; k < card.Length; k++)
                     {
-                        if (cc[k] == cardGroup[i + 1][j])
+                        if (convertedCards[k] == cardGroup[i + 1][j])
                         {
                             groupIndex = i + 1;
                             RemoveGroup();
@@ -3090,7 +3090,7 @@ public class CardDataManager : MonoBehaviour
         }
 
         PutDownCard();
-        RemoveH(cc);
+        RemoveH(convertedCards);
 
     }
     /// <summary>
