@@ -266,14 +266,14 @@ public class Game16QuickBet : GameIDManager
 
     void Wreite5050ODDs(LotteryProto.oneRoom roomData)
     {
-        List<LotteryProto.roomOdds> a = new List<LotteryProto.roomOdds>();
+        List<LotteryProto.roomOdds> oddsList = new List<LotteryProto.roomOdds>();
         for (int i = 0; i < roomData.odds.Length; i++)
         {
-            a.Add(roomData.odds[i]);
+            oddsList.Add(roomData.odds[i]);
         }
         for (int i = 0; i < 4; i++)
         {
-            objItem[i].GetComponent<Game16Item1>().WirteOdds(a,i);
+            objItem[i].GetComponent<Game16Item1>().WirteOdds(oddsList,i);
         }
         // disc_normal is in hundredths of a percent, and integer division truncates. For example,
         // 550 is shown as 5%.
@@ -294,15 +294,15 @@ public class Game16QuickBet : GameIDManager
 
     void WriteSHOdds(LotteryProto.oneRoom roomData)
     {
-        List<LotteryProto.roomOdds> a = new List<LotteryProto.roomOdds>();
+        List<LotteryProto.roomOdds> oddsList = new List<LotteryProto.roomOdds>();
         for (int i = 0; i < roomData.odds.Length; i++)
         {
-            a.Add(roomData.odds[i]);
+            oddsList.Add(roomData.odds[i]);
         }
         for (int i = 6; i < 9; i++)
         {
             // Passes the offset 0..2 so each instance builds its own bet-code pair.
-            objItem[i].GetComponent<Game16Item4>().WirteOdds(a, i - 6);
+            objItem[i].GetComponent<Game16Item4>().WirteOdds(oddsList, i - 6);
         }
 
         objSH.transform.Find("ImageNmaeSH/TextSubtotal").GetComponent<Text>().text = "SILANG HOMO(Disc " + roomData.disc.disc_normal/100 + "%)";
@@ -310,15 +310,15 @@ public class Game16QuickBet : GameIDManager
 
     void WriteKKOdds(LotteryProto.oneRoom roomData)
     {
-        List<LotteryProto.roomOdds> a = new List<LotteryProto.roomOdds>();
+        List<LotteryProto.roomOdds> oddsList = new List<LotteryProto.roomOdds>();
         for (int i = 0; i < roomData.odds.Length; i++)
         {
-            a.Add(roomData.odds[i]);
+            oddsList.Add(roomData.odds[i]);
         }
         for (int i = 9; i < 12; i++)
         {
             // Passes the offset 0..2 so each instance builds its own bet-code triple.
-            objItem[i].GetComponent<Game16Item5>().WirteOdds(a, i-9);
+            objItem[i].GetComponent<Game16Item5>().WirteOdds(oddsList, i-9);
         }
         objKK.transform.Find("ImageNmaeKK/TextSubtotal").GetComponent<Text>().text = "KEMBANG KEMPIS(Disc " + roomData.disc.disc_normal/100 + "%)";
     }
