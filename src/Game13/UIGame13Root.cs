@@ -1276,7 +1276,7 @@ namespace Game13
         {
             SC_SUBS_SEND_BET_UNDO undoBody = new SC_SUBS_SEND_BET_UNDO();
             string strJson = JsonUtility.ToJson(undoBody);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 3, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_SEND_BET_UNDO, strJson);
         }
 
         internal void SendSameBet()
@@ -1304,7 +1304,7 @@ namespace Game13
 
             SC_SUBS_SEND_BET_2X bet2xBody = new SC_SUBS_SEND_BET_2X();
             string strJson = JsonUtility.ToJson(bet2xBody);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 6, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_SEND_BET_2X, strJson);
         }
         /// <summary>
         /// 请求数据
@@ -1321,7 +1321,7 @@ namespace Game13
             {
                 SC_SUBS_QUERY_BALL_HISTORY req = new SC_SUBS_QUERY_BALL_HISTORY();
                 string strJson = JsonUtility.ToJson(req);
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 16, strJson);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_QUERY_BALL_HISTORY, strJson);
 
             }
             else if (type != enButtonType.Rule)
@@ -1331,7 +1331,7 @@ namespace Game13
                     SC_SUBS_QUERY_HISTORY req = new SC_SUBS_QUERY_HISTORY();
                     string strJson = JsonUtility.ToJson(req);
                    
-                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 13, strJson);
+                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_QUERY_HISTORY, strJson);
                 }
 
             }
@@ -1342,7 +1342,7 @@ namespace Game13
                 SC_SUBS_QUERY_ROW_HISTORY req = new SC_SUBS_QUERY_ROW_HISTORY();
 
                 string strJson = JsonUtility.ToJson(req);
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 14, strJson);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_QUERY_ROW_HISTORY, strJson);
             }
         }
         /// <summary>
@@ -1375,7 +1375,7 @@ namespace Game13
             OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail history = new OGLOKProto.CS_SUBS_QUERY_HISTORY_Detail();
             history.historyUniqueId = roomid;
             string strJson = JsonUtility.ToJson(history);
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, 15, strJson);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, CurGameId, (int)SICBOProto.command.SUBS_QUERY_HISTORY_Detail, strJson);
         }
         #endregion
 
