@@ -309,7 +309,7 @@ public class AddToSlipKombinasiGame : GameIDManager
 		// ClearWriteData sets the types to -1 to fail this test.
 		if (numType > 0 && numType2 > 0 && myCoin != string.Empty)
 		{
-			var tempOdds = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(numType, 13);
+			var tempOdds = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(numType, (int)gameType.mix2D);
 
 			WriteAllCoinData.WirteOddsNum(odds[0], tempOdds.odds);
 			// disc_normal is divided by 100 as an integer, so a stored 250 shows as "2%".

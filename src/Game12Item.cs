@@ -598,7 +598,7 @@ public class Game12Item : MonoBehaviour
             txtOdds[0].gameObject.SetActive(isT);
             transform.Find("TextType").gameObject.SetActive(isT);
             txtDiscount.text = disc+"%";
-            int maxW = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(GetTypeN(), 10).odds;
+            int maxW = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(GetTypeN(), (int)gameType.lookLow).odds;
             WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], maxW); 
             // Offsets the code so that 801 maps to 0. The % 4 then maps to Big, Small, Odd, Even:
             // 806 gives 5, and 5 % 4 = 1, Small. Values below 801, such as typeNum 0 with no
