@@ -343,7 +343,7 @@ public class AddToSlipKombinasiGame : GameIDManager
 				// The bet is added to the list that is sent and also drawn into the first inactive
 				// slip object, so list order matches slot order.
 				bets.Add(UIGame40Root.GetInstance().CurBetData(roomDatas, "0", curBet, numType, numType2));
-				objList[j].GetComponent<GameSlipItem>().WriteAllData(UIGame40Root.GetInstance().CurBetData(roomDatas, "0", curBet, numType, numType2), 13);
+				objList[j].GetComponent<GameSlipItem>().WriteAllData(UIGame40Root.GetInstance().CurBetData(roomDatas, "0", curBet, numType, numType2), (int)gameType.mix2D);
 
 				break;
 			}
@@ -433,7 +433,7 @@ public class AddToSlipKombinasiGame : GameIDManager
 			}
 			for (int j = 0; j < bets.Count; j++)
 			{
-				objList[j].GetComponent<GameSlipItem>().WriteAllData(bets[j], 13);
+				objList[j].GetComponent<GameSlipItem>().WriteAllData(bets[j], (int)gameType.mix2D);
 			}
 			UIGame40Root.GetInstance().WriteAllJetton(allJetton, bets);
 		}
