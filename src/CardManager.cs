@@ -83,7 +83,7 @@ public class CardManager : MonoBehaviour
     private List<int> card = new List<int>();//点击出牌按钮的牌
     ClientProto.RoomMember mRoomMember = new ClientProto.RoomMember();//玩家数据
     private string strPassTitle = string.Empty;//不出pass状态所需的读秒文本
-    private string str = string.Empty;
+    private string mustCardText = string.Empty;
 
     [SerializeField]
     Button hintS;//提示按钮
@@ -764,9 +764,9 @@ public class CardManager : MonoBehaviour
         cardNormal.GetChild(cardN).gameObject.SetActive(true);
         cardNormal.GetChild(cardN).DOLocalMove(pos, 0.5f);//0.5秒时间内移动
 
-        Vector3 pos1 = new Vector3(-455 + (cardN) * 70, 0, 0);
+        Vector3 posS = new Vector3(-455 + (cardN) * 70, 0, 0);
         cardNormalS.GetChild(cardN).gameObject.SetActive(true);
-        cardNormalS.GetChild(cardN).DOLocalMove(pos1, 0.5f);
+        cardNormalS.GetChild(cardN).DOLocalMove(posS, 0.5f);
     }
 
     /// <summary>
@@ -776,14 +776,14 @@ public class CardManager : MonoBehaviour
     {
         Debug.Log("向服务器发送了PASS");
         // A pass carries no cards and an invalid card type.
-        string str = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
+        string passJson = JsonUtility.ToJson(new Big2Proto.CS_SUBS_SEND_BET()
         {
             betType = Big2Proto.enTPBetState.enTPBetState_PASS,
             playCardType = Big2Proto.enTPCardType.CT_INVALID,
             cardList = null
         });
 
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_SEND_BET, passJson);
     }
 
     /// <summary>
@@ -827,8 +827,8 @@ public class CardManager : MonoBehaviour
         data.playCardType = (enTPCardType)CardDataManager.GetInstance().handCType;
         data.cardList = arrToPlayCards;
 
-        string str = JsonUtility.ToJson(data);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", 3, str);
+        string playJson = JsonUtility.ToJson(data);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_SEND_BET, playJson);
 
         foreach (var item in arrToPlayCards)
         {
@@ -979,11 +979,11 @@ public class CardManager : MonoBehaviour
         //显示钱数
         myBetS.text = MoneyConvert.GetThousandsSeparator(winCoin);
 
-        float value1 = myBetS.preferredWidth;//文本宽度
+        float textWidth = myBetS.preferredWidth;//文本宽度
         myBetS.transform.localPosition = new Vector3(myBetS.transform.localPosition.x + 20, myBetS.transform.localPosition.y, 0);
-        ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(value1 + 60, 25);//图片宽度
-        ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(value1 / 2 - 4), 0, 0);
-        ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(value1 / 2 + 20), 0, 0);
+        ImgCoinS.GetComponent<RectTransform>().sizeDelta = new Vector2(textWidth + 60, 25);//图片宽度
+        ImgCoinS.transform.Find("Image").localPosition = new Vector3(-(textWidth / 2 - 4), 0, 0);
+        ImgCoinS.transform.Find("ImgArrow").localPosition = new Vector3(-(textWidth / 2 + 20), 0, 0);
 
         ImgCoinS.transform.DOLocalMoveY(40, 1).OnComplete(() =>
         {
@@ -1174,12 +1174,12 @@ public class CardManager : MonoBehaviour
             // or compared. The hint and play checks rely on that converted form.
             mustHaveCard = CardDataManager.GetInstance().GetPokerNum(mustHaveCard);
             Debug.Log("转换后的mustHaveCard" + mustHaveCard);
-            str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Big2.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
+            mustCardText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Big2.KEY_GAME14_MUSTHAVECARD).Replace("{CARD}", (mustHaveCard % 100).ToString());
             // Uses the same swap of suits 2 and 3 as SendCard to pick the suit label for the
             // required card. Example: 305 uses index 1 and 205 uses index 2.
-            str = str.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[((mustHaveCard / 100 == 3 ? 2 : (mustHaveCard / 100 == 2 ? 3 : mustHaveCard / 100)) - 1)]);
-            mMustCardTitle.GetComponent<Text>().text = str;
-            mMustCardTitleS.GetComponent<Text>().text = str;
+            mustCardText = mustCardText.Replace("{CARDTYPE}", UIGame14Root.CARD_TYPE_SHOW[((mustHaveCard / 100 == 3 ? 2 : (mustHaveCard / 100 == 2 ? 3 : mustHaveCard / 100)) - 1)]);
+            mMustCardTitle.GetComponent<Text>().text = mustCardText;
+            mMustCardTitleS.GetComponent<Text>().text = mustCardText;
         }
         else
         {
@@ -1455,34 +1455,34 @@ public class CardManager : MonoBehaviour
             }
 
         }
-        foreach (pokerType a in System.Enum.GetValues(typeof(pokerType)))
+        foreach (pokerType cardType in System.Enum.GetValues(typeof(pokerType)))
         {
-            if (a >= pokerType.straight)
+            if (cardType >= pokerType.straight)
             {
-                if (CardDataManager.GetInstance().BtnlistWhetherClick1((int)a))
+                if (CardDataManager.GetInstance().BtnlistWhetherClick1((int)cardType))
                 {
-                    Debug.Log("当前a为" + a + "这个状态存在");
+                    Debug.Log("当前a为" + cardType + "这个状态存在");
                     // Five-card pokerType values start at straight, mapped to button index 0, so
                     // subtracting 4 assumes straight equals 4 and SFlush is the fifth button.
-                    objButton[(int)a - 4].transform.Find("Text").gameObject.SetActive(true);
-                    objButton[(int)a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
-                    objButton[(int)a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
+                    objButton[(int)cardType - 4].transform.Find("Text").gameObject.SetActive(true);
+                    objButton[(int)cardType - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
+                    objButton[(int)cardType - 4].transform.Find("Text (1)").gameObject.SetActive(false);
                     //防止多次绑定同一个按钮
-                    if (EventTriggerListener.Get(objButton[(int)a - 4]).onClick == null)
+                    if (EventTriggerListener.Get(objButton[(int)cardType - 4]).onClick == null)
                     {
-                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)a - 4].name);
-                        EventTriggerListener.Get(objButton[(int)a - 4]).onClick += CardTypeButton;
+                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)cardType - 4].name);
+                        EventTriggerListener.Get(objButton[(int)cardType - 4]).onClick += CardTypeButton;
                     }
 
 
-                    objButtonS[(int)a - 4].transform.Find("Text").gameObject.SetActive(true);
-                    objButtonS[(int)a - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
-                    objButtonS[(int)a - 4].transform.Find("Text (1)").gameObject.SetActive(false);
+                    objButtonS[(int)cardType - 4].transform.Find("Text").gameObject.SetActive(true);
+                    objButtonS[(int)cardType - 4].transform.Find("ImgBtn").gameObject.SetActive(true);
+                    objButtonS[(int)cardType - 4].transform.Find("Text (1)").gameObject.SetActive(false);
                     //防止多次绑定同一个按钮
-                    if (EventTriggerListener.Get(objButtonS[(int)a - 4]).onClick == null)
+                    if (EventTriggerListener.Get(objButtonS[(int)cardType - 4]).onClick == null)
                     {
-                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)a - 4].name);
-                        EventTriggerListener.Get(objButtonS[(int)a - 4]).onClick += CardTypeButton;
+                        Debug.Log("当前按钮已经绑定点击事件了" + objButton[(int)cardType - 4].name);
+                        EventTriggerListener.Get(objButtonS[(int)cardType - 4]).onClick += CardTypeButton;
                     }
                 }
             }

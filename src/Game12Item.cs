@@ -524,12 +524,12 @@ public class Game12Item : MonoBehaviour
     }
 
     /// <summary>
-    /// dis is the discount in units of 1/10000. Example: dis 500, bet 20, multiple 100 gives num
+    /// dis is the discount in units of 1/10000. Example: dis 500, bet 20, multiple 100 gives stakeAmount
     /// 2000, a rate of 0.05, a discount of 100, a subtotal of 1900, and "5%" shown through SetShow.
     /// </summary>
     private void WriteDiscSubt(float dis, int bet)
     {
-        long num = bet * multiple;
+        long stakeAmount = bet * multiple;
 
         discN = dis / 10000f;
         subtoN = 0;
@@ -543,8 +543,8 @@ public class Game12Item : MonoBehaviour
             }
             else
             {
-                discN = num * discN;
-                subtoN = num - discN;
+                discN = stakeAmount * discN;
+                subtoN = stakeAmount - discN;
             }
         }
         else
@@ -554,8 +554,8 @@ public class Game12Item : MonoBehaviour
             }
             else
             {
-                discN = num * discN;
-                subtoN = num - discN;
+                discN = stakeAmount * discN;
+                subtoN = stakeAmount - discN;
             }
         }
 
@@ -598,7 +598,7 @@ public class Game12Item : MonoBehaviour
             txtOdds[0].gameObject.SetActive(isT);
             transform.Find("TextType").gameObject.SetActive(isT);
             txtDiscount.text = disc+"%";
-            int maxW = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(GetTypeN(), 10).odds;
+            int maxW = UIGame40Root.GetInstance().WriteCurGameOrdinaryOdds(GetTypeN(), (int)gameType.lookLow).odds;
             WriteAllCoinData.WriteOddsQuickGame(txtOdds[0], maxW); 
             // Offsets the code so that 801 maps to 0. The % 4 then maps to Big, Small, Odd, Even:
             // 806 gives 5, and 5 % 4 = 1, Small. Values below 801, such as typeNum 0 with no

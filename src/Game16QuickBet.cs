@@ -143,22 +143,22 @@ public class Game16QuickBet : GameIDManager
             payBtn.transform.Find("TextS").gameObject.SetActive(false);
             // ItemId is -1 before any item is clicked; the odds are then treated as -1 and pricing
             // is skipped.
-            float a = ItemId < 0 ? -1 : objItem[ItemId].GetComponent<IGame16ItemManager>().GetOddsNum();
-            int b = curRoomOne.multiple;
-            Debug.Log("当前的倍率："+b+" 当前的钱数："+curBet+" 当前的DISC："+curRoomOne.disc.disc_normal/10000.0f);
-            if (a < 0)
+            float odds = ItemId < 0 ? -1 : objItem[ItemId].GetComponent<IGame16ItemManager>().GetOddsNum();
+            int roomMultiple = curRoomOne.multiple;
+            Debug.Log("当前的倍率："+roomMultiple+" 当前的钱数："+curBet+" 当前的DISC："+curRoomOne.disc.disc_normal/10000.0f);
+            if (odds < 0)
             {
                 return;
             }
 
             // Cost is stake × multiple × (1 − disc/10000). For example, 100 × 10 with disc_normal
             // 500 gives 1000 × 0.95 = 950.
-            long pp = (long)(int.Parse(curBet) * b * (1-curRoomOne.disc.disc_normal/10000.0f));
-            pay.text = MoneyConvert.GetThousandsSeparator(pp);
+            long cost = (long)(int.Parse(curBet) * roomMultiple * (1-curRoomOne.disc.disc_normal/10000.0f));
+            pay.text = MoneyConvert.GetThousandsSeparator(cost);
             // The win amount is stake × multiple × odds, truncated to long. The payout shown adds
             // the cost back on top.
-            string i = ((long)(int.Parse(curBet) * b * a)).ToString();
-            payOut.text = MoneyConvert.GetThousandsSeparator(long.Parse(i) + pp);
+            string winAmount = ((long)(int.Parse(curBet) * roomMultiple * odds)).ToString();
+            payOut.text = MoneyConvert.GetThousandsSeparator(long.Parse(winAmount) + cost);
 
         }
         else
@@ -266,14 +266,14 @@ public class Game16QuickBet : GameIDManager
 
     void Wreite5050ODDs(LotteryProto.oneRoom roomData)
     {
-        List<LotteryProto.roomOdds> a = new List<LotteryProto.roomOdds>();
+        List<LotteryProto.roomOdds> oddsList = new List<LotteryProto.roomOdds>();
         for (int i = 0; i < roomData.odds.Length; i++)
         {
-            a.Add(roomData.odds[i]);
+            oddsList.Add(roomData.odds[i]);
         }
         for (int i = 0; i < 4; i++)
         {
-            objItem[i].GetComponent<Game16Item1>().WirteOdds(a,i);
+            objItem[i].GetComponent<Game16Item1>().WirteOdds(oddsList,i);
         }
         // disc_normal is in hundredths of a percent, and integer division truncates. For example,
         // 550 is shown as 5%.
@@ -294,15 +294,15 @@ public class Game16QuickBet : GameIDManager
 
     void WriteSHOdds(LotteryProto.oneRoom roomData)
     {
-        List<LotteryProto.roomOdds> a = new List<LotteryProto.roomOdds>();
+        List<LotteryProto.roomOdds> oddsList = new List<LotteryProto.roomOdds>();
         for (int i = 0; i < roomData.odds.Length; i++)
         {
-            a.Add(roomData.odds[i]);
+            oddsList.Add(roomData.odds[i]);
         }
         for (int i = 6; i < 9; i++)
         {
             // Passes the offset 0..2 so each instance builds its own bet-code pair.
-            objItem[i].GetComponent<Game16Item4>().WirteOdds(a, i - 6);
+            objItem[i].GetComponent<Game16Item4>().WirteOdds(oddsList, i - 6);
         }
 
         objSH.transform.Find("ImageNmaeSH/TextSubtotal").GetComponent<Text>().text = "SILANG HOMO(Disc " + roomData.disc.disc_normal/100 + "%)";
@@ -310,15 +310,15 @@ public class Game16QuickBet : GameIDManager
 
     void WriteKKOdds(LotteryProto.oneRoom roomData)
     {
-        List<LotteryProto.roomOdds> a = new List<LotteryProto.roomOdds>();
+        List<LotteryProto.roomOdds> oddsList = new List<LotteryProto.roomOdds>();
         for (int i = 0; i < roomData.odds.Length; i++)
         {
-            a.Add(roomData.odds[i]);
+            oddsList.Add(roomData.odds[i]);
         }
         for (int i = 9; i < 12; i++)
         {
             // Passes the offset 0..2 so each instance builds its own bet-code triple.
-            objItem[i].GetComponent<Game16Item5>().WirteOdds(a, i-9);
+            objItem[i].GetComponent<Game16Item5>().WirteOdds(oddsList, i-9);
         }
         objKK.transform.Find("ImageNmaeKK/TextSubtotal").GetComponent<Text>().text = "KEMBANG KEMPIS(Disc " + roomData.disc.disc_normal/100 + "%)";
     }
@@ -364,9 +364,9 @@ public class Game16QuickBet : GameIDManager
         bets.Add(one);
 
         gameMsg.betLists = bets.ToArray();
-        string text = JsonUtility.ToJson(gameMsg);
+        string betJson = JsonUtility.ToJson(gameMsg);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, text);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, betJson);
     }
 
     IEnumerator LoopFlash()
