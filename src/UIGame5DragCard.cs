@@ -68,40 +68,40 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
         {
             // The spring targets the start positions until a drag has turned the card back. After
             // that it targets the fixed back positions.
-            Vector3 a = mIsBackStart ? mDragStartPtn : mDragBackPtn;
-            Vector3 b = mIsBackStart ? mHandStartTf.GetComponent<RectTransform>().anchoredPosition : mHandBackPtn;
-            Vector3 c = mIsBackStart ? mThumbStartTf.GetComponent<RectTransform>().anchoredPosition : mThumbBackPtn;
-            Vector3 d = Vector3.one;
-            // d only matters when mFingerGo is set. If there is no finger start transform, it
+            Vector3 cardTarget = mIsBackStart ? mDragStartPtn : mDragBackPtn;
+            Vector3 handTarget = mIsBackStart ? mHandStartTf.GetComponent<RectTransform>().anchoredPosition : mHandBackPtn;
+            Vector3 thumbTarget = mIsBackStart ? mThumbStartTf.GetComponent<RectTransform>().anchoredPosition : mThumbBackPtn;
+            Vector3 fingerTarget = Vector3.one;
+            // fingerTarget only matters when mFingerGo is set. If there is no finger start transform, it
             // stays at Vector3.one.
             if (mFingerStartRtf != null)
             {
-                d = mIsBackStart ? mFingerStartRtf.anchoredPosition : mFingerBackPtn;
+                fingerTarget = mIsBackStart ? mFingerStartRtf.anchoredPosition : mFingerBackPtn;
             }
 
             // Snapping happens when the card's x is within 0.1 of its target, and then the spring
             // stops. The lerps below still run this step, but toward the values just set.
-            if (Mathf.Abs(mCardGo.transform.localPosition.x - a.x) <= 0.1f)
+            if (Mathf.Abs(mCardGo.transform.localPosition.x - cardTarget.x) <= 0.1f)
             {
-                mCardGo.transform.GetComponent<RectTransform>().localPosition = a;
-                mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = b;
-                mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition = c;
+                mCardGo.transform.GetComponent<RectTransform>().localPosition = cardTarget;
+                mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = handTarget;
+                mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition = thumbTarget;
                 if (mFingerGo != null)
                 {
-                    mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = d;
+                    mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = fingerTarget;
                 }
                 mIsDragBack = false;
             }
 
             // The factor closes a fixed share of the gap each step. With mBackSpeed 10 and a 0.02
             // s step, 20% of the remaining distance goes per step.
-            mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mCardGo.transform.GetComponent<RectTransform>().anchoredPosition, a, mBackSpeed * Time.deltaTime);
-            mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition, c, mBackSpeed * Time.deltaTime);
+            mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mCardGo.transform.GetComponent<RectTransform>().anchoredPosition, cardTarget, mBackSpeed * Time.deltaTime);
+            mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition, thumbTarget, mBackSpeed * Time.deltaTime);
             if (mFingerGo != null)
             {
-                mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition, d, mBackSpeed * Time.deltaTime);
+                mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition, fingerTarget, mBackSpeed * Time.deltaTime);
             }
-            mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mHandGo.transform.GetComponent<RectTransform>().anchoredPosition, b, mBackSpeed * Time.deltaTime);
+            mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.Lerp(mHandGo.transform.GetComponent<RectTransform>().anchoredPosition, handTarget, mBackSpeed * Time.deltaTime);
         }
     }
 
