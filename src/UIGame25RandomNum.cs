@@ -78,10 +78,10 @@ public static  class UIGame25RandomNum
         {
             // The same symbol is never drawn twice in a row, so each new run is a different symbol
             // than the previous.
-            var num = random.Next(0, imgCount);
-            if (indexCur == num)
+            var drawnIndex = random.Next(0, imgCount);
+            if (indexCur == drawnIndex)
                 continue;
-            indexCur = num;
+            indexCur = drawnIndex;
             spriteArr.Add(spriteArrSelf[indexCur]);
             for (int i = 0; i < 100; i++)
             {
@@ -147,10 +147,10 @@ public static  class UIGame25RandomNum
         // returns an empty list.
         while (spriteArr.Count < mulN)
         {
-            var num = random.Next(0, multipleNum);
-            if (indexCur == num)
+            var drawnIndex = random.Next(0, multipleNum);
+            if (indexCur == drawnIndex)
                 continue;
-            indexCur = num;
+            indexCur = drawnIndex;
             spriteArr.Add(spriteArrSelf[indexCur]);
         }
         return spriteArr;

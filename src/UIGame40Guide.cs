@@ -68,11 +68,11 @@ public class UIGame40Guide : MonoBehaviour
                 curGameId = dropdown.value;
                 obj[curGameId].SetActive(true);
                 // The text key is the dropdown index plus one, so option 0 reads enum value 1.
-                string text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_Lottery)(curGameId + 1));
+                string guideText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_Lottery)(curGameId + 1));
                 // "{CM}" placeholders become commas and "<br>" becomes a line break before
                 // display.
-                text = text.Replace("{CM}", ",");
-                obj[curGameId].transform.Find("Scroll View/Viewport/Text").GetComponent<Text>().text = text.Replace("<br>", "\n");
+                guideText = guideText.Replace("{CM}", ",");
+                obj[curGameId].transform.Find("Scroll View/Viewport/Text").GetComponent<Text>().text = guideText.Replace("<br>", "\n");
             }
         }
         else
@@ -82,9 +82,9 @@ public class UIGame40Guide : MonoBehaviour
                 objS[curGameId].SetActive(false);
                 curGameId = dropdownS.value;
                 objS[curGameId].SetActive(true);
-                string text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_Lottery)(curGameId + 1));
-                text = text.Replace("{CM}", ",");
-                objS[curGameId].transform.Find("Scroll View/Viewport/Text").GetComponent<Text>().text = text.Replace("<br>", "\n");
+                string guideText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_Lottery)(curGameId + 1));
+                guideText = guideText.Replace("{CM}", ",");
+                objS[curGameId].transform.Find("Scroll View/Viewport/Text").GetComponent<Text>().text = guideText.Replace("<br>", "\n");
             }
 
         }

@@ -20,20 +20,20 @@ public class UIGame7LocText : MonoBehaviour
 
     public void changeText()
     {
-        string str = string.Empty;
+        string locText = string.Empty;
 
         if (locID > 0)
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_CasinoRoulette)locID);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_CasinoRoulette)locID);
         }
         else
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
         }
 
-        if (str != null && str.Length > 0)
+        if (locText != null && locText.Length > 0)
         {
-            GetComponent<Text>().text = str.Replace("<br>", "\n");
+            GetComponent<Text>().text = locText.Replace("<br>", "\n");
         }
         else
         {
