@@ -120,7 +120,7 @@ public class UIGame40HisTrans : MonoBehaviour
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 
         ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY reqPb = new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY();
-        reqPb.cmd = 106;
+        reqPb.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY_LOTTERY;
         // Country 0 with isBetList false asks for transactions rather than bet details.
         reqPb.countryType = 0;
         reqPb.isBetList = false;
@@ -146,21 +146,21 @@ public class UIGame40HisTrans : MonoBehaviour
     }
     void UpdataFiveItem()
     {
-        int num = 0;
+        int rowCount = 0;
         // A page shows 5 rows if it is full; otherwise it shows the remainder. With 12 rounds,
         // page 3 shows 12 % 5 = 2.
         if (curTab * 5 <= his.historyList.Count)
         {
-            num = 5;
+            rowCount = 5;
         }
         else
         {
-            num = his.historyList.Count % 5;
+            rowCount = his.historyList.Count % 5;
         }
         //有多少个
         for (int i = 0; i < 5; i++)
         {
-            if (i >= num)
+            if (i >= rowCount)
             {
                 obj[i].SetActive(false);
                 objS[i].SetActive(false);

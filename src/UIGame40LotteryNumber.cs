@@ -186,20 +186,20 @@ public class UIGame40LotteryNumber : MonoBehaviour
     /// </summary>
     void UpdataFiveItem()
     {
-        int num = 0;
+        int itemCount = 0;
         // Full pages show 5 items; the last partial page shows length % 5, e.g. 12 results show 2
         // items on page 3.
         if (curTable * 5 <= his.lists.Length)
         {
-            num = 5;
+            itemCount = 5;
         }
         else
         {
-            num = his.lists.Length % 5;
+            itemCount = his.lists.Length % 5;
         }
         for (int i = 0; i < 5; i++)
         {
-            if (i >= num)
+            if (i >= itemCount)
             {
                 obj[i].SetActive(false);
                 objS[i].SetActive(false);
