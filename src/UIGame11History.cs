@@ -57,7 +57,7 @@ public class UIGame11History : MonoBehaviour
     {
         // This drops the subscription that OpenHistory added, so the global notifier no longer
         // points at this destroyed component.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(11, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
         closrBtn = null;
     }
 
@@ -71,15 +71,15 @@ public class UIGame11History : MonoBehaviour
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         ClientProto.CS_CMD_QUERY_GAMEHISTORY data = new ClientProto.CS_CMD_QUERY_GAMEHISTORY()
         {
-            cmd = 99,
+            cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY_SAKONG,
             gameid = "11",
         };
         string message = JsonUtility.ToJson(data);
         NetworkManager.Send(message, false);
         // Removing the handler before adding it keeps repeated opens from stacking duplicate
         // handlers on event 11.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(11, HandleQueryHistoryEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(11, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
 
     /// <summary>
@@ -131,17 +131,17 @@ public class UIGame11History : MonoBehaviour
 
             // Seat curT (1 to 6) owns three consecutive cards: dice[curT*3-3] to dice[curT*3-1],
             // so seat 2 reads indices 3, 4 and 5. Ranks of 10 and above count as 10.
-            int num1 = GetPokerNum(his.dice[imgNum - 1]) >= 10 ? 10 : GetPokerNum(his.dice[imgNum - 1]);
-            int num2 = GetPokerNum(his.dice[imgNum - 2]) >= 10 ? 10 : GetPokerNum(his.dice[imgNum - 2]);
-            int num3 = GetPokerNum(his.dice[imgNum - 3]) >= 10 ? 10 : GetPokerNum(his.dice[imgNum - 3]);
+            int lastCardPoint = GetPokerNum(his.dice[imgNum - 1]) >= 10 ? 10 : GetPokerNum(his.dice[imgNum - 1]);
+            int middleCardPoint = GetPokerNum(his.dice[imgNum - 2]) >= 10 ? 10 : GetPokerNum(his.dice[imgNum - 2]);
+            int firstCardPoint = GetPokerNum(his.dice[imgNum - 3]) >= 10 ? 10 : GetPokerNum(his.dice[imgNum - 3]);
             // Three tens or face cards are marked by enabling the seat's background image, and
             // three aces by Image3a. Only other hands show the numeric score, although the score
             // text is still filled in below.
-            if (num1 >= 10 && num2 >= 10 && num3 >= 10)
+            if (lastCardPoint >= 10 && middleCardPoint >= 10 && firstCardPoint >= 10)
             {
                 tableData.GetComponent<Image>().enabled = true;
             }
-            else if((num1 == 1) && (num2 == 1) && (num3 == 1))
+            else if((lastCardPoint == 1) && (middleCardPoint == 1) && (firstCardPoint == 1))
             {
                 tableData.Find("Image3a").gameObject.SetActive(true);
             }
@@ -151,7 +151,7 @@ public class UIGame11History : MonoBehaviour
             }
             // The hand score is the card sum modulo 10, except that a nonzero multiple of 10 shows
             // as 10. For example, 7+8+5=20 shows 10, and 7+8+9=24 shows 4.
-            int pokersSUM = num1 + num2 + num3;
+            int pokersSUM = lastCardPoint + middleCardPoint + firstCardPoint;
             if(pokersSUM >= 10 && pokersSUM % 10 == 0)
             {
                 pokersSUM = 10;
