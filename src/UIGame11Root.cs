@@ -206,11 +206,11 @@ public class UIGame11Root : MonoBehaviour
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_WelmeTor.WELMETOR_BG));
 		LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_WelmeTor;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(6, HandleUpdateRoomDataEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, HandleGameMessageEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14, HandleRoomRevertEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 		m_LiveStream.MyStart();
 		UpdateRoomInfo();
 		renRoom.gameObject.GetComponent<Image>().sprite = btnDelay[1];
@@ -400,11 +400,11 @@ public class UIGame11Root : MonoBehaviour
 		m_LiveStream = null;
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(6, HandleUpdateRoomDataEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(9, HandleGameMessageEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleUpdateSitdownEvent);
 			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleUpdateStandUpEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(14, HandleRoomRevertEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 		}
 	}
 
@@ -471,78 +471,78 @@ public class UIGame11Root : MonoBehaviour
 		Debug.Log(args.ToString());
 		Game11_EventArgs_GameMsg game11_EventArgs_GameMsg = (Game11_EventArgs_GameMsg)args;
 		Debug.Log(game11_EventArgs_GameMsg);
-		bool flag = false;
+		bool needRevert = false;
 		Debug.Log("显示当前的CMD" + game11_EventArgs_GameMsg.iCmd);
 		// First pass only checks the sequence; the handler runs in the second switch, so a
 		// desynced message is never applied.
 		switch (game11_EventArgs_GameMsg.iCmd)
 		{
-		case 11:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mAddChips.logicSeq);
+		case (int)SAKONGProto.command.SUBS_ADD_CHIPS:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mAddChips.logicSeq);
 			break;
-		case 7:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mGameStart.logicSeq);
+		case (int)SAKONGProto.command.SUBS_GAME_START:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mGameStart.logicSeq);
 			break;
-		case 1:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mSendHandCard.logicSeq);
+		case (int)SAKONGProto.command.SUBS_SEND_HAND_CARD:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mSendHandCard.logicSeq);
 			break;
-		case 6:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mCompCardsRes.logicSeq);
+		case (int)SAKONGProto.command.SUBS_COMP_CARDS_RES:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mCompCardsRes.logicSeq);
 			break;
-		case 4:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mBackLobby.logicSeq);
+		case (int)SAKONGProto.command.SUBS_WILL_LOBBY:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mBackLobby.logicSeq);
 			break;
-		case 3:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mSameGame.logicSeq);
+		case (int)SAKONGProto.command.SUBS_WILL_SAME_GAME:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mSameGame.logicSeq);
 			break;
-		case 5:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mStandUp.logicSeq);
+		case (int)SAKONGProto.command.SUBS_WILL_STANDUP:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mStandUp.logicSeq);
 			break;
-		case 2:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mSendBet.logicSeq);
-			Debug.Log("发送赌注后接收赌注" + flag);
+		case (int)SAKONGProto.command.SUBS_SEND_BET:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mSendBet.logicSeq);
+			Debug.Log("发送赌注后接收赌注" + needRevert);
 			break;
-		case 9:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mStopBet.logicSeq);
+		case (int)SAKONGProto.command.SUBS_GAME_STOP_BET:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mStopBet.logicSeq);
 			break;
 		// Command 10 is sequence-checked and handled below, but it sits in neither pass's order
 		// with 1, so a dealing message arriving late still goes through the same window.
-		case 10:
-			flag = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mDealing.logicSeq);
+		case (int)SAKONGProto.command.SUBS_GAME_DEALING:
+			needRevert = ProcessNeedRevertGame(game11_EventArgs_GameMsg.mDealing.logicSeq);
 			break;
 		}
-		if (!flag)
+		if (!needRevert)
 		{
 			switch (game11_EventArgs_GameMsg.iCmd)
 			{
-			case 11:
+			case (int)SAKONGProto.command.SUBS_ADD_CHIPS:
 				ProcessAddChips(game11_EventArgs_GameMsg.mAddChips);
 				break;
-			case 7:
+			case (int)SAKONGProto.command.SUBS_GAME_START:
 				ProcessGameStart(game11_EventArgs_GameMsg.mGameStart);
 				break;
-			case 1:
+			case (int)SAKONGProto.command.SUBS_SEND_HAND_CARD:
 				ProcessSendHandCard(game11_EventArgs_GameMsg.mSendHandCard);
 				break;
-			case 10:
+			case (int)SAKONGProto.command.SUBS_GAME_DEALING:
 				ProcessSieveDealing(game11_EventArgs_GameMsg.mDealing);
 				break;
-			case 6:
+			case (int)SAKONGProto.command.SUBS_COMP_CARDS_RES:
 				ProcessCompCardsRes(game11_EventArgs_GameMsg.mCompCardsRes);
 				break;
-			case 4:
+			case (int)SAKONGProto.command.SUBS_WILL_LOBBY:
 				ProcessLobby(game11_EventArgs_GameMsg.mBackLobby);
 				break;
-			case 3:
+			case (int)SAKONGProto.command.SUBS_WILL_SAME_GAME:
 				ProcessSameGame(game11_EventArgs_GameMsg.mSameGame);
 				break;
-			case 5:
+			case (int)SAKONGProto.command.SUBS_WILL_STANDUP:
 				ProcessStandUp(game11_EventArgs_GameMsg.mStandUp);
 				break;
-			case 2:
+			case (int)SAKONGProto.command.SUBS_SEND_BET:
 				ProcessSendBet(game11_EventArgs_GameMsg.mSendBet);
 				break;
-			case 9:
+			case (int)SAKONGProto.command.SUBS_GAME_STOP_BET:
 				ProcessShowOtherBet(game11_EventArgs_GameMsg.mStopBet);
 				break;
 			}
@@ -657,14 +657,14 @@ public class UIGame11Root : MonoBehaviour
 	/// </summary>
 	private void BanderTween(int bander)
 	{
-		int num = -1;
-		Transform transform = null;
+		int activeIndex = -1;
+		Transform activeDTransform = null;
 		for (int i = 0; i < curTableS.Length; i++)
 		{
-			transform = curTableS[i].FindActiveDTransform();
-			if (transform != null)
+			activeDTransform = curTableS[i].FindActiveDTransform();
+			if (activeDTransform != null)
 			{
-				num = i;
+				activeIndex = i;
 				break;
 			}
 		}
@@ -672,9 +672,9 @@ public class UIGame11Root : MonoBehaviour
 		{
 			curTableS[j].SetDPlayer(false, null);
 		}
-		if (num >= 0)
+		if (activeIndex >= 0)
 		{
-			curTableS[bander].SetDPlayer(true, transform).OnComplete(delegate
+			curTableS[bander].SetDPlayer(true, activeDTransform).OnComplete(delegate
 			{
 			});
 		}
@@ -742,13 +742,13 @@ public class UIGame11Root : MonoBehaviour
 			// top-up page opens with the wallet balance not yet on the table.
 			if (betSure.totalJetton - betSure.bet < minCoin)
 			{
-				GameObject gameObject = UGUITools.Push(UGUITools.S_GAME11_UIBDSKTip, GameConfig.GAME_NAME_BANDARDADU);
-				if (gameObject != null)
+				GameObject tipObj = UGUITools.Push(UGUITools.S_GAME11_UIBDSKTip, GameConfig.GAME_NAME_BANDARDADU);
+				if (tipObj != null)
 				{
-					UIBandarSaKongTip component = gameObject.GetComponent<UIBandarSaKongTip>();
-					if (component != null)
+					UIBandarSaKongTip tipPage = tipObj.GetComponent<UIBandarSaKongTip>();
+					if (tipPage != null)
 					{
-						component.OpenTakeCoinPage(betSure.allPacketJetton - betSure.totalJetton, minCoin, banderBuy, roomId1, myChair);
+						tipPage.OpenTakeCoinPage(betSure.allPacketJetton - betSure.totalJetton, minCoin, banderBuy, roomId1, myChair);
 					}
 				}
 			}
@@ -771,9 +771,9 @@ public class UIGame11Root : MonoBehaviour
 			curTableS[myChair].AddChips(addChips.addToJetton - addChips.bet);
 			Debug.Log("当前我接收的筹码为" + addChips.addToJetton + "添加前我所有的筹码" + addChips.allPacketJetton + "当前我的押注为" + addChips.bet);
 			// Wallet left off the table equals the whole wallet minus what is now on the table.
-			long num = addChips.allPacketJetton - addChips.addToJetton;
-			myStakes.text = MoneyConvert.GetThousandsSeparator(num);
-			LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(num);
+			long walletLeft = addChips.allPacketJetton - addChips.addToJetton;
+			myStakes.text = MoneyConvert.GetThousandsSeparator(walletLeft);
+			LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(walletLeft);
 		}
 		UGUITools.Pop(UGUITools.S_GAME11_UIBDSKBUY);
 	}
@@ -1192,10 +1192,10 @@ public class UIGame11Root : MonoBehaviour
 			// remaining 15 gives 5 elapsed, so ShowPoker waits 5 seconds.
 			if (gameStatus.curOpAllSce - gameStatus.curOpRemainSec >= 16)
 			{
-				for (int num = 0; num < 6; num++)
+				for (int seat = 0; seat < 6; seat++)
 				{
-					curTableS[num].ShowSieveAni(chairStatusList[num].cardList);
-					curTableS[num].ShowCard(2);
+					curTableS[seat].ShowSieveAni(chairStatusList[seat].cardList);
+					curTableS[seat].ShowCard(2);
 				}
 			}
 			else if (gameStatus.curOpAllSce - gameStatus.curOpRemainSec < 8)
@@ -1223,10 +1223,10 @@ public class UIGame11Root : MonoBehaviour
 			for (int i = 0; i < curTableS.Length; i++)
 			{
 				curTableS[i].MoveCard();
-				for (int num2 = 0; num2 < 3; num2++)
+				for (int cardIndex = 0; cardIndex < 3; cardIndex++)
 				{
-					curTableS[i].SetCard(chairStatusList[i].cardList[num2]);
-					curTableS[i].ShowCard(num2);
+					curTableS[i].SetCard(chairStatusList[i].cardList[cardIndex]);
+					curTableS[i].ShowCard(cardIndex);
 				}
 			}
 			ShowMask(chairStatusList);
@@ -1237,21 +1237,21 @@ public class UIGame11Root : MonoBehaviour
 			Debug.Log("进入结算状态 让每个玩家都和Bander 比较大小");
 			if (gameStatus.lastResult.AllPlayerCmpRes.Length > 0)
 			{
-				for (int num3 = 0; num3 < allPlayerCmpRes.Length; num3++)
+				for (int resIndex = 0; resIndex < allPlayerCmpRes.Length; resIndex++)
 				{
-					if (allPlayerCmpRes[num3].winJetton > 0)
+					if (allPlayerCmpRes[resIndex].winJetton > 0)
 					{
-						Debug.Log("当前 赢家筹码为" + allPlayerCmpRes[num3].feeJetton);
-						Debug.Log("当前 赢家筹码为" + allPlayerCmpRes[num3].bet);
-						curTableS[allPlayerCmpRes[num3].CharId].ShowWinOrLoss(true, allPlayerCmpRes[num3].winJetton, 0L, allPlayerCmpRes[num3].totalJetton, allPlayerCmpRes[num3].bet);
+						Debug.Log("当前 赢家筹码为" + allPlayerCmpRes[resIndex].feeJetton);
+						Debug.Log("当前 赢家筹码为" + allPlayerCmpRes[resIndex].bet);
+						curTableS[allPlayerCmpRes[resIndex].CharId].ShowWinOrLoss(true, allPlayerCmpRes[resIndex].winJetton, 0L, allPlayerCmpRes[resIndex].totalJetton, allPlayerCmpRes[resIndex].bet);
 					}
 					else
 					{
-						Debug.Log("当前输家筹码为" + allPlayerCmpRes[num3].feeJetton);
-						Debug.Log("当前输家筹码为" + allPlayerCmpRes[num3].bet);
-						curTableS[allPlayerCmpRes[num3].CharId].ShowWinOrLoss(false, 0L, allPlayerCmpRes[num3].winJetton, allPlayerCmpRes[num3].totalJetton, allPlayerCmpRes[num3].bet);
+						Debug.Log("当前输家筹码为" + allPlayerCmpRes[resIndex].feeJetton);
+						Debug.Log("当前输家筹码为" + allPlayerCmpRes[resIndex].bet);
+						curTableS[allPlayerCmpRes[resIndex].CharId].ShowWinOrLoss(false, 0L, allPlayerCmpRes[resIndex].winJetton, allPlayerCmpRes[resIndex].totalJetton, allPlayerCmpRes[resIndex].bet);
 					}
-					curTableS[num3].ShowSieveAni(chairStatusList[num3].cardList);
+					curTableS[resIndex].ShowSieveAni(chairStatusList[resIndex].cardList);
 				}
 			}
 			StartCoroutine(InitPlayer(5.5f));
@@ -1300,13 +1300,13 @@ public class UIGame11Root : MonoBehaviour
 		// lists are left as they were.
 		if (iChairID < 0)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-			if (gameObject != null)
+			GameObject msgBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+			if (msgBoxObj != null)
 			{
-				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-				if (component != null)
+				UIMessageBoxPage msgBox = msgBoxObj.GetComponent<UIMessageBoxPage>();
+				if (msgBox != null)
 				{
-					component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_SITDOWN_FAIL_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_SITDOWN_FAIL_CONTENT), HandleSitdownMessageBoxEvent);
+					msgBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_SITDOWN_FAIL_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_SITDOWN_FAIL_CONTENT), HandleSitdownMessageBoxEvent);
 				}
 			}
 			return;
@@ -1317,9 +1317,9 @@ public class UIGame11Root : MonoBehaviour
 		if (member.id != accountBaseInfo.id)
 		{
 			Debug.Log("别人坐下了++++++++++++++++++++");
-			bool flag = eventArgs_SitDown.sitdownInfo.isPlaying;
-			curTableS[eventArgs_SitDown.iChairID].ShowWait(!flag);
-			curTableS[eventArgs_SitDown.iChairID].HiddenMask(!flag);
+			bool isPlaying = eventArgs_SitDown.sitdownInfo.isPlaying;
+			curTableS[eventArgs_SitDown.iChairID].ShowWait(!isPlaying);
+			curTableS[eventArgs_SitDown.iChairID].HiddenMask(!isPlaying);
 			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, false);
 		}
 		else
@@ -1463,39 +1463,39 @@ public class UIGame11Root : MonoBehaviour
 	/// </summary>
 	private void ShowTipFont()
 	{
-		int num = 0;
-		bool flag = false;
+		int playerCount = 0;
+		bool canBeBander = false;
 		for (int i = 0; i < curTableS.Length; i++)
 		{
 			if (curTableS[i].curJetton > 0)
 			{
-				num++;
+				playerCount++;
 			}
 		}
 		for (int j = 0; j < curTableS.Length; j++)
 		{
 			if (curTableS[j].curJetton >= banderBuy)
 			{
-				flag = true;
+				canBeBander = true;
 				break;
 			}
 		}
-		Debug.Log("当前玩家的人数为" + num + "当前是否有Bandar" + flag);
-		if (num >= 2 && !flag)
+		Debug.Log("当前玩家的人数为" + playerCount + "当前是否有Bandar" + canBeBander);
+		if (playerCount >= 2 && !canBeBander)
 		{
 			ShowTipText(show: true);
 			Debug.Log("玩家人数》2  等待bander");
 		}
-		else if (num >= 2 && flag)
+		else if (playerCount >= 2 && canBeBander)
 		{
 			ShowTipText(show: false);
 			// Once set, roomPlya is never cleared here, and it makes BandarEngh return false for
 			// good.
 			roomPlya = true;
 		}
-		if (num == 1)
+		if (playerCount == 1)
 		{
-			if (flag)
+			if (canBeBander)
 			{
 				ShowTipText(show: true, 1);
 				Debug.Log("只有自己一个玩家 顺便进来一个玩家");
@@ -1506,7 +1506,7 @@ public class UIGame11Root : MonoBehaviour
 				Debug.Log("只有自己一个玩家 等待其他玩家成为Bander");
 			}
 		}
-		if (num <= 0)
+		if (playerCount <= 0)
 		{
 			ShowTipText(show: false);
 		}
@@ -1573,10 +1573,10 @@ public class UIGame11Root : MonoBehaviour
 
 	private void RefresHis(enHistoryWinShortType[] his)
 	{
-		int num = 0;
+		int shownCount = 0;
 		// At most 9 history entries are drawn; older slots keep whatever they showed before.
-		num = ((his.Length < 9) ? his.Length : 9);
-		for (int i = 0; i < num; i++)
+		shownCount = ((his.Length < 9) ? his.Length : 9);
+		for (int i = 0; i < shownCount; i++)
 		{
 			contentHis.transform.GetChild(i).gameObject.SetActive(value: true);
 			contentHis_v.transform.GetChild(i).gameObject.SetActive(value: true);
@@ -1842,26 +1842,26 @@ public class UIGame11Root : MonoBehaviour
 	{
 		// Server ids come as four blocks of 13 (1-13, 17-29, 33-45, 49-61), each mapped onto 13
 		// sprites in turn; example: 20 maps to 20-16+12 = poker[16]. Any other id returns null.
-		int num = 0;
+		int rank = 0;
 		if (iServerPokerID >= 1 && iServerPokerID <= 13)
 		{
-			num = iServerPokerID;
-			return poker[num - 1];
+			rank = iServerPokerID;
+			return poker[rank - 1];
 		}
 		if (iServerPokerID >= 17 && iServerPokerID <= 29)
 		{
-			num = iServerPokerID - 16;
-			return poker[num + 12];
+			rank = iServerPokerID - 16;
+			return poker[rank + 12];
 		}
 		if (iServerPokerID >= 33 && iServerPokerID <= 45)
 		{
-			num = iServerPokerID - 32;
-			return poker[num + 25];
+			rank = iServerPokerID - 32;
+			return poker[rank + 25];
 		}
 		if (iServerPokerID >= 49 && iServerPokerID <= 61)
 		{
-			num = iServerPokerID - 48;
-			return poker[num + 38];
+			rank = iServerPokerID - 48;
+			return poker[rank + 38];
 		}
 		Debug.LogError("服务器发送下来的数字为++++++++++++++++++++ " + iServerPokerID);
 		return null;
