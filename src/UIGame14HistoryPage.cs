@@ -172,8 +172,8 @@ public class UIGame14HistoryPage : MonoBehaviour
 		    cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY,
 		    gameid = ((int)GameConfig.enGameName.Big2).ToString()
 	    };
-	    var text = JsonUtility.ToJson(req);
-	    NetworkManager.Send(text, false);
+	    var reqJson = JsonUtility.ToJson(req);
+	    NetworkManager.Send(reqJson, false);
 	    print("history page send to server: " + Time.realtimeSinceStartup);
     }
 
@@ -408,11 +408,11 @@ public class UIGame14HistoryPage : MonoBehaviour
 		}
 	}
 
-	void HandleHistoryItemEvent(GameObject obj)
+	void HandleHistoryItemEvent(GameObject itemObj)
 	{
 		SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enDominoSound.DOMINO_CLICK));
 		// The item's GameObject name must be its array index as an integer, or int.Parse throws.
-		int index = int.Parse(obj.name);
+		int index = int.Parse(itemObj.name);
 
 		for (int i = 0; i < mHistoryPageItemArray.Length; i++)
 		{

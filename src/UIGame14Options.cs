@@ -90,8 +90,8 @@ public class UIGame14Options : MonoBehaviour
 		// new notifier just to unsubscribe.
 		if ((UnityEngine.Object)LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != (UnityEngine.Object)null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(7, HandleStanUpEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(8, HandleSitDownEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
 		}
 		// The S-variant buttons are not cleared here. Only the listed references are nulled.
 		mCloseMask = null;
@@ -122,8 +122,8 @@ public class UIGame14Options : MonoBehaviour
 		RuleBtnS.onClick.AddListener(HandleRuleEvent);
 		mStandOprButtonS.onClick.AddListener(HandleStandOprEvent);
 		mBackToRoomButtonS.onClick.AddListener(HandleBackRoomEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(7, HandleStanUpEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(8, HandleSitDownEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
 	}
 
 	private void OnDisable()
@@ -137,8 +137,8 @@ public class UIGame14Options : MonoBehaviour
 		RuleBtnS.onClick.RemoveListener(HandleRuleEvent);
 		mStandOprButtonS.onClick.RemoveListener(HandleStandOprEvent);
 		mBackToRoomButtonS.onClick.RemoveListener(HandleBackRoomEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(7, HandleStanUpEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(8, HandleSitDownEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
 	}
 
 	/// <summary>
@@ -148,9 +148,9 @@ public class UIGame14Options : MonoBehaviour
 	/// </summary>
 	public void OpenGame14BackPage()
 	{
-		bool flag = false;
+		bool isSeated = false;
 		AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
-		// If there is no account or no room body, the flag stays false and the panel offers sit
+		// If there is no account or no room body, isSeated stays false and the panel offers sit
 		// down.
 		if (accountBaseInfo != null)
 		{
@@ -158,19 +158,19 @@ public class UIGame14Options : MonoBehaviour
 			SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
 			if (roomEnterBody != null)
 			{
-				int num = roomEnterBody.memberlist.Length;
-				for (int i = 0; i < num; i++)
+				int memberCount = roomEnterBody.memberlist.Length;
+				for (int i = 0; i < memberCount; i++)
 				{
 					RoomMember roomMember = roomEnterBody.memberlist[i];
 					if (roomMember.id == id)
 					{
-						flag = true;
+						isSeated = true;
 						break;
 					}
 				}
 			}
 		}
-		if (flag)
+		if (isSeated)
 		{
 			mStandOprUpImage.gameObject.SetActive(true);
 			mStandOprDownImage.gameObject.SetActive(false);
@@ -205,21 +205,21 @@ public class UIGame14Options : MonoBehaviour
 		SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
 		if (roomEnterBody != null)
 		{
-			int num = roomEnterBody.memberlist.Length;
+			int memberCount = roomEnterBody.memberlist.Length;
 			for (int i = 0; i < 4; i++)
 			{
-				bool flag = false;
-				for (int j = 0; j < num; j++)
+				bool isChairTaken = false;
+				for (int j = 0; j < memberCount; j++)
 				{
 					RoomMember roomMember = roomEnterBody.memberlist[j];
 					int chair = roomMember.chair;
 					if (i == chair)
 					{
-						flag = true;
+						isChairTaken = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!isChairTaken)
 				{
 					result = i;
 					break;
@@ -266,9 +266,9 @@ public class UIGame14Options : MonoBehaviour
 	private void HandleStandOprEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		bool flag = false;
-		bool flag2 = false;
-		string text = string.Empty;
+		bool isSeated = false;
+		bool isRoomFull = false;
+		string roomId = string.Empty;
 		AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfo != null)
 		{
@@ -276,19 +276,19 @@ public class UIGame14Options : MonoBehaviour
 			SC_CMD_ROOM_ENTER_body roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
 			if (roomEnterBody != null)
 			{
-				text = roomEnterBody.roomid;
-				int num = roomEnterBody.memberlist.Length;
+				roomId = roomEnterBody.roomid;
+				int memberCount = roomEnterBody.memberlist.Length;
 				// The room counts as full when the member count equals maxmember.
-				if (num == LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody.roomInfo.maxmember)
+				if (memberCount == LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody.roomInfo.maxmember)
 				{
-					flag2 = true;
+					isRoomFull = true;
 				}
-				for (int i = 0; i < num; i++)
+				for (int i = 0; i < memberCount; i++)
 				{
 					RoomMember roomMember = roomEnterBody.memberlist[i];
 					if (roomMember.id == id)
 					{
-						flag = true;
+						isSeated = true;
 						break;
 					}
 				}
@@ -296,27 +296,27 @@ public class UIGame14Options : MonoBehaviour
 		}
 		// The panel is popped before any request goes out, whichever branch follows.
 		UGUITools.Pop(UGUITools.S_GAME14_BIG2Options);
-		string text2 = string.Empty;
-		if (flag)
+		string betJson = string.Empty;
+		if (isSeated)
 		{
 			Big2Proto.CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new Big2Proto.CS_SUBS_SEND_BET();
 			cS_SUBS_SEND_BET.betType = Big2Proto.enTPBetState.enTPBetState_WAIT;
 			cS_SUBS_SEND_BET.playCardType = Big2Proto.enTPCardType.CT_INVALID;
 			cS_SUBS_SEND_BET.cardList = null;
-			text2 = JsonUtility.ToJson(cS_SUBS_SEND_BET);
+			betJson = JsonUtility.ToJson(cS_SUBS_SEND_BET);
 			UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-			UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 8, text2);
+			UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_STAND_UP, betJson);
 		}
-		else if (flag2)
+		else if (isRoomFull)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-			if (gameObject != null)
+			GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+			if (tipsObj != null)
 			{
-				UITipsPage component = gameObject.GetComponent<UITipsPage>();
-				if (component != null)
+				UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+				if (tipsPage != null)
 				{
-					string text3 = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_FAIL_FULL);
-					component.OpenTipsPage(text3, 1f);
+					string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_FAIL_FULL);
+					tipsPage.OpenTipsPage(tipText, 1f);
 				}
 			}
 		}
@@ -324,18 +324,18 @@ public class UIGame14Options : MonoBehaviour
 		{
 			// This branch reads roomEnterBody without a null check. It is only reached when the
 			// account and room were present, or when the account was null.
-			SC_CMD_ROOM_ENTER_body roomEnterBody2 = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
-			FixRoomInfo roomInfo = roomEnterBody2.roomInfo;
+			SC_CMD_ROOM_ENTER_body roomBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
+			FixRoomInfo roomInfo = roomBody.roomInfo;
 			Big2Proto.FixRoomBig2Info fixRoomBig2Info = JsonUtility.FromJson<Big2Proto.FixRoomBig2Info>(roomInfo.fixRoomPrivate);
 			long coin = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
 			Debug.Log("当前我的钱为++++++++++++++" + coin);
-			GameObject gameObject2 = UGUITools.Push(UGUITools.S_GAME14_BIG2BuyIn, GameConfig.GAME_NAME_BIG2);
-			if (gameObject2 != null)
+			GameObject buyInObj = UGUITools.Push(UGUITools.S_GAME14_BIG2BuyIn, GameConfig.GAME_NAME_BIG2);
+			if (buyInObj != null)
 			{
-				UIGame14BuyIn component2 = gameObject2.GetComponent<UIGame14BuyIn>();
-				if (component2 != null)
+				UIGame14BuyIn buyInPage = buyInObj.GetComponent<UIGame14BuyIn>();
+				if (buyInPage != null)
 				{
-					component2.OpenTakeCoinPage(coin, fixRoomBig2Info.smallStake, text, GetEmptyChairID(), false);
+					buyInPage.OpenTakeCoinPage(coin, fixRoomBig2Info.smallStake, roomId, GetEmptyChairID(), false);
 				}
 			}
 		}
@@ -372,11 +372,11 @@ public class UIGame14Options : MonoBehaviour
 
 	private void ShowTuiChuBox()
 	{
-		GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-		UIMessageBoxPage component = obj.GetComponent<UIMessageBoxPage>();
-		if (component != null)
+		GameObject msgBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+		UIMessageBoxPage msgBox = msgBoxObj.GetComponent<UIMessageBoxPage>();
+		if (msgBox != null)
 		{
-			component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), SendBackMsg);
+			msgBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), SendBackMsg);
 		}
 	}
 
@@ -395,7 +395,7 @@ public class UIGame14Options : MonoBehaviour
 			cS_SUBS_SEND_BET.playCardType = Big2Proto.enTPCardType.CT_SINGLE;
 			string data = JsonUtility.ToJson(cS_SUBS_SEND_BET);
 			UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-			UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 7, data);
+			UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_LOBBY, data);
 		}
 	}
 
@@ -408,6 +408,6 @@ public class UIGame14Options : MonoBehaviour
 		cS_SUBS_SEND_BET.playCardType = Big2Proto.enTPCardType.CT_SINGLE;
 		string data = JsonUtility.ToJson(cS_SUBS_SEND_BET);
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", 8, data);
+		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_STAND_UP, data);
 	}
 }

@@ -2026,8 +2026,8 @@ public class UIGame14Root : MonoBehaviour
                 UITipsPage tp = tipPanel.GetComponent<UITipsPage>();
                 if (tp != null)
                 {
-                    string str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_FAIL_FULL);
-                    tp.OpenTipsPage(str);
+                    string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_FAIL_FULL);
+                    tp.OpenTipsPage(tipText);
                 }
             }
         }
