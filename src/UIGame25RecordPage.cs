@@ -193,7 +193,7 @@ public class UIGame25RecordPage : MonoBehaviour
         // game "25".
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG csmsg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG()
         {
-            cmd = 0x012E,
+            cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG,
             body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body()
             {
                 gameId = "25",
@@ -329,9 +329,9 @@ public class UIGame25RecordPage : MonoBehaviour
                 // Integer maths: e.g. winScore 5000, bet 100 gives 5000/100/10 = 5; a bet below 10
                 // divides by zero.
                 var ttest = arrp[i].winScore / 100 / (pGameRecord.bet / 10); 
-                var num = arrp[i].winScore / 100 * pGameRecord.te;
-                lineData[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10+"*"+ ttest + "*" + pGameRecord.te + " =$" + num;
-                lineDataS[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10 + "*" + ttest + "*" + pGameRecord.te + " =$" + num;
+                var lineWin = arrp[i].winScore / 100 * pGameRecord.te;
+                lineData[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10+"*"+ ttest + "*" + pGameRecord.te + " =$" + lineWin;
+                lineDataS[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10 + "*" + ttest + "*" + pGameRecord.te + " =$" + lineWin;
                 lineData[i].SetActive(true);
                 lineDataS[i].SetActive(true);
             }

@@ -608,7 +608,7 @@ public class UIGame25Root : MonoBehaviour
                 for (int j = 0; j < winRecord[i].Length; j++)
                 {
                     List<Sprite> tempImg = new List<Sprite>();
-                    int num = winRecord[i][j];
+                    int symbolIndex = winRecord[i][j];
                     UISpriteAnimation mapImgAni = winRewardTrs.GetChild(i * 3 + j).Find("Img").GetComponent<UISpriteAnimation>();
                     UISpriteAnimation mapImgAniS = winRewardTrsS.GetChild(i * 3 + j).Find("Img").GetComponent<UISpriteAnimation>();
                     UISpriteAnimation mapBagImgAni = winRewardTrs.GetChild(i * 3 + j).Find("ImgBox").GetComponent<UISpriteAnimation>();
@@ -619,18 +619,18 @@ public class UIGame25Root : MonoBehaviour
                     mapBagImgAni.PlayFromStart();
                     mapBagImgAniS.Loop = true;
                     mapBagImgAniS.PlayFromStart();
-                    // The position and size tables have 8 entries, so num must be between 0 and 7.
-                    winRewardTrs.GetChild(i * 3 + j).Find("Img").localPosition = specialEffectPos[num];
-                    winRewardTrs.GetChild(i * 3 + j).Find("Img").GetComponent<RectTransform>().sizeDelta = specialEffectSize[num];
+                    // The position and size tables have 8 entries, so symbolIndex must be between 0 and 7.
+                    winRewardTrs.GetChild(i * 3 + j).Find("Img").localPosition = specialEffectPos[symbolIndex];
+                    winRewardTrs.GetChild(i * 3 + j).Find("Img").GetComponent<RectTransform>().sizeDelta = specialEffectSize[symbolIndex];
                     winRewardTrs.GetChild(i * 3 + j).Find("Img").GetComponent<Image>().preserveAspect = true;
 
-                    winRewardTrsS.GetChild(i * 3 + j).Find("Img").localPosition = specialEffectPosS[num];
-                    winRewardTrsS.GetChild(i * 3 + j).Find("Img").GetComponent<RectTransform>().sizeDelta = specialEffectSizeS[num];
+                    winRewardTrsS.GetChild(i * 3 + j).Find("Img").localPosition = specialEffectPosS[symbolIndex];
+                    winRewardTrsS.GetChild(i * 3 + j).Find("Img").GetComponent<RectTransform>().sizeDelta = specialEffectSizeS[symbolIndex];
                     winRewardTrsS.GetChild(i * 3 + j).Find("Img").GetComponent<Image>().preserveAspect = true;
-                    // num*8 >= 56 means symbol 7 and above. These use the laoTouImage frames at 13
+                    // symbolIndex*8 >= 56 means symbol 7 and above. These use the laoTouImage frames at 13
                     // FPS, played forward and back and scaled up. Lower symbols take their 8
-                    // frames from mAllSmallImage starting at num*8.
-                    if ((num * 8) >= 56)
+                    // frames from mAllSmallImage starting at symbolIndex*8.
+                    if ((symbolIndex * 8) >= 56)
                     {
                         tempImg = new List<Sprite>(laoTouImage);
                         winRewardTrs.GetChild(i * 3 + j).Find("Img").localScale = new Vector3(1.3f, 1.3f, 0);
@@ -641,7 +641,7 @@ public class UIGame25Root : MonoBehaviour
                     {
                         for (int k = 0; k < 8; k++)
                         {
-                            tempImg.Add(mAllSmallImage[num * 8 + k]);
+                            tempImg.Add(mAllSmallImage[symbolIndex * 8 + k]);
                         }
                         winRewardTrs.GetChild(i * 3 + j).Find("Img").localScale = new Vector3(1, 1, 0);
                         winRewardTrsS.GetChild(i * 3 + j).Find("Img").localScale = new Vector3(1, 1, 0);
@@ -659,7 +659,7 @@ public class UIGame25Root : MonoBehaviour
                     }
                     if (mapImgAni != null && mapImgAniS != null)
                     {
-                        if ((num * 8) >= 56)
+                        if ((symbolIndex * 8) >= 56)
                         {
                             mapImgAni.FPS = 13;
                             mapImgAniS.FPS = 13;
@@ -674,7 +674,7 @@ public class UIGame25Root : MonoBehaviour
                         mapImgAni.Loop = true;
                         mapImgAniS.SpriteFrames = allImg[i * 3 + j];
                         mapImgAniS.Loop = true;
-                        if ((num * 8) >= 56)
+                        if ((symbolIndex * 8) >= 56)
                         {
                             mapImgAni.PlayFromStartBackToStart();
                             mapImgAniS.PlayFromStartBackToStart();
@@ -941,9 +941,9 @@ public class UIGame25Root : MonoBehaviour
     public void SetWinRecord(SuperDragonProto.SymbolList[] win, enMultipleType mulN)
     {
         winRecord.Clear();
-        int[] a = new int[3];
-        int[] b = new int[3];
-        int[] c = new int[3];
+        int[] firstSymbols = new int[3];
+        int[] secondSymbols = new int[3];
+        int[] thirdSymbols = new int[3];
         for (int i = 0; i < win.Length; i++)
         {
             for (int j = 0; j < win[i].Symbol.Length; j++)
@@ -951,13 +951,13 @@ public class UIGame25Root : MonoBehaviour
                 switch (j)
                 {
                     case 0:
-                        a[i] = win[i].Symbol[j] - 1;
+                        firstSymbols[i] = win[i].Symbol[j] - 1;
                         break;
                     case 1:
-                        b[i] = win[i].Symbol[j] - 1;
+                        secondSymbols[i] = win[i].Symbol[j] - 1;
                         break;
                     case 2:
-                        c[i] = win[i].Symbol[j] - 1;
+                        thirdSymbols[i] = win[i].Symbol[j] - 1;
                         break;
                     default:
                         break;
@@ -965,9 +965,9 @@ public class UIGame25Root : MonoBehaviour
             }
         }
 
-        winRecord.Add(0, a);
-        winRecord.Add(1, b);
-        winRecord.Add(2, c);
+        winRecord.Add(0, firstSymbols);
+        winRecord.Add(1, secondSymbols);
+        winRecord.Add(2, thirdSymbols);
         for (int i = 0; i < 3; i++)
         {
             imgAni[i].SetWinRecord(winRecord[i]);
@@ -1197,10 +1197,10 @@ public class UIGame25Root : MonoBehaviour
 
     private void OpenRulePage()
     {
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME25_RulePage, GameConfig.GAME_NAME_NOSTRUMGEMS);
-        if (obj != null)
+        GameObject rulePageObj = UGUITools.Push(UGUITools.S_GAME25_RulePage, GameConfig.GAME_NAME_NOSTRUMGEMS);
+        if (rulePageObj != null)
         {
-            obj.GetComponent<UIGame25Rule>().WriteData(oddUnit);
+            rulePageObj.GetComponent<UIGame25Rule>().WriteData(oddUnit);
         }
     }
 
@@ -1208,28 +1208,28 @@ public class UIGame25Root : MonoBehaviour
     /// Each button's name holds the raw bet value, and the plus, minus and coin handlers parse it.
     /// Buttons beyond the given bets are hidden.
     /// </summary>
-    private void SetBetNum(int[] num)
+    private void SetBetNum(int[] betValues)
     {
         for (int i = 0; i < coinBtnList.Length; i++)
         {
-            if (i >= num.Length)
+            if (i >= betValues.Length)
             {
                 coinBtnList[i].gameObject.SetActive(false);
                 coinBtnListS[i].gameObject.SetActive(false);
             }
             else
             {
-                coinBtnList[i].transform.Find("Text").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num[i] / 10);
-                coinBtnListS[i].transform.Find("Text").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num[i] / 10);
-                coinBtnList[i].name = num[i].ToString();
-                coinBtnListS[i].name = num[i].ToString();
+                coinBtnList[i].transform.Find("Text").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(betValues[i] / 10);
+                coinBtnListS[i].transform.Find("Text").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(betValues[i] / 10);
+                coinBtnList[i].name = betValues[i].ToString();
+                coinBtnListS[i].name = betValues[i].ToString();
             }
         }
         // The open position depends on how many bets there are. With 5 bets the landscape list
         // opens at 15 and the portrait list at 0.
-        betArryintH = num.Length * 70 + (-335);
-        betCount = Mathf.Min(num.Length, coinBtnList.Length);
-        betArryintS = num.Length * 70 + (-350);
+        betArryintH = betValues.Length * 70 + (-335);
+        betCount = Mathf.Min(betValues.Length, coinBtnList.Length);
+        betArryintS = betValues.Length * 70 + (-350);
         for (int i = 0; i < coinBtnList.Length; i++)
         {
             // A local copy is needed so each listener keeps its own index rather than the loop's
@@ -1249,12 +1249,12 @@ public class UIGame25Root : MonoBehaviour
         }
     }
 
-    private void OnClickCoin(GameObject obj)
+    private void OnClickCoin(GameObject coinBtnObj)
     {
-        totalBet.text = MoneyConvert.GetThousandsSeparator(int.Parse(obj.name) / 10);
-        totalBetS.text = MoneyConvert.GetThousandsSeparator(int.Parse(obj.name) / 10);
+        totalBet.text = MoneyConvert.GetThousandsSeparator(int.Parse(coinBtnObj.name) / 10);
+        totalBetS.text = MoneyConvert.GetThousandsSeparator(int.Parse(coinBtnObj.name) / 10);
 
-        totelBetN = int.Parse(obj.name);
+        totelBetN = int.Parse(coinBtnObj.name);
         ShowCoinList();
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_GAME_BET));
     }
@@ -1353,8 +1353,8 @@ public class UIGame25Root : MonoBehaviour
     private void ShowTuiChuBox()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_NostrumGems.NostrumGems_GAME_BTN));
-        GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-        UIMessageBoxPage messageBox = obj.GetComponent<UIMessageBoxPage>();
+        GameObject msgBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+        UIMessageBoxPage messageBox = msgBoxObj.GetComponent<UIMessageBoxPage>();
         if (messageBox != null)
         {
             messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), SendBackMsg);
