@@ -233,9 +233,9 @@ public class UIGame6Root : MonoBehaviour
 		Screen.autorotateToPortraitUpsideDown = false;
 		LMMonoSingleton<SoundManager>.GetInstance().PlayBG(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SevenPoker.SevenPoker_BG), true);
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SevenPoker.SevenPoker_GAME_IN));
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(6, HandleUpdateRoomDataEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, HandleGameMessageEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14, HandleRoomRevertEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 		AddButtonListener();
 		mGameResulet.mMurniWin = SetMurniWin;
 		mGameResulet.mJpWin = SetJappyValueJump;
@@ -283,9 +283,9 @@ public class UIGame6Root : MonoBehaviour
 		}
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(6, HandleUpdateRoomDataEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(9, HandleGameMessageEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(14, HandleRoomRevertEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, HandleUpdateRoomDataEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, HandleGameMessageEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, HandleRoomRevertEvent);
 		}
 		RemoveButtonListener();
 		DestroyText();
@@ -676,13 +676,13 @@ public class UIGame6Root : MonoBehaviour
 	public void ShowTips(string strContent)
 	{
 		UGUITools.Pop(UIGame6Config.S_GAME6_TIPSPAGE);
-		GameObject gameObject = UGUITools.Push(UIGame6Config.S_GAME6_TIPSPAGE);
-		if ((bool)gameObject)
+		GameObject tipsObj = UGUITools.Push(UIGame6Config.S_GAME6_TIPSPAGE);
+		if ((bool)tipsObj)
 		{
-			UIGame6TipsPage component = gameObject.GetComponent<UIGame6TipsPage>();
-			if ((bool)component)
+			UIGame6TipsPage tipsPage = tipsObj.GetComponent<UIGame6TipsPage>();
+			if ((bool)tipsPage)
 			{
-				component.OpenTipsPage(strContent);
+				tipsPage.OpenTipsPage(strContent);
 			}
 		}
 	}
@@ -717,33 +717,33 @@ public class UIGame6Root : MonoBehaviour
 	public static Sprite GetPokerSprite(int iServerPokerID)
 	{
 		Sprite result = null;
-		int num = 0;
-		string text = string.Empty;
+		int rank = 0;
+		string suit = string.Empty;
 		if (iServerPokerID >= 1 && iServerPokerID <= 13)
 		{
-			num = iServerPokerID;
-			text = "D";
+			rank = iServerPokerID;
+			suit = "D";
 		}
 		else if (iServerPokerID >= 17 && iServerPokerID <= 29)
 		{
-			num = iServerPokerID - 16;
-			text = "H";
+			rank = iServerPokerID - 16;
+			suit = "H";
 		}
 		else if (iServerPokerID >= 33 && iServerPokerID <= 45)
 		{
-			num = iServerPokerID - 32;
-			text = "C";
+			rank = iServerPokerID - 32;
+			suit = "C";
 		}
 		else if (iServerPokerID >= 49 && iServerPokerID <= 61)
 		{
-			num = iServerPokerID - 48;
-			text = "S";
+			rank = iServerPokerID - 48;
+			suit = "S";
 		}
-		if (num == 0 || text.Length == 0)
+		if (rank == 0 || suit.Length == 0)
 		{
 			return null;
 		}
-		result = Resources.Load("Poker/" + num + text, typeof(Sprite)) as Sprite;
+		result = Resources.Load("Poker/" + rank + suit, typeof(Sprite)) as Sprite;
 		return result;
 	}
 
@@ -761,13 +761,13 @@ public class UIGame6Root : MonoBehaviour
 
 	private void OpenFulHouse()
 	{
-		GameObject gameObject = UGUITools.Push(UIGame6Config.S_GAME6_EDITFULPAGE);
-		if ((bool)gameObject)
+		GameObject fulPageObj = UGUITools.Push(UIGame6Config.S_GAME6_EDITFULPAGE);
+		if ((bool)fulPageObj)
 		{
-			UIGame6EditFULPage component = gameObject.GetComponent<UIGame6EditFULPage>();
-			if ((bool)component)
+			UIGame6EditFULPage fulPage = fulPageObj.GetComponent<UIGame6EditFULPage>();
+			if ((bool)fulPage)
 			{
-				component.OpenEidtFULPage(CurFulVal);
+				fulPage.OpenEidtFULPage(CurFulVal);
 			}
 		}
 	}
@@ -958,12 +958,12 @@ public class UIGame6Root : MonoBehaviour
 		}
 	}
 
-	private void SetFulValue(int val)
+	private void SetFulValue(int fulValue)
 	{
 		// A full value of 0 is treated as 1.
-		val = ((val == 0) ? 1 : val);
-		CurFulVal = val;
-		mGameChips.SetFulShow(val);
+		fulValue = ((fulValue == 0) ? 1 : fulValue);
+		CurFulVal = fulValue;
+		mGameChips.SetFulShow(fulValue);
 	}
 
 	private void SetRoomInfo()
@@ -1125,7 +1125,7 @@ public class UIGame6Root : MonoBehaviour
 			LMMonoSingleton<GameManager>.GetInstance().gameID = mGameId;
 			UGUITools.Push(UGUITools.S_NETWORKPAGE);
 			CS_CMD_ROOM_BACKLOBBY cS_CMD_ROOM_BACKLOBBY = new CS_CMD_ROOM_BACKLOBBY();
-			cS_CMD_ROOM_BACKLOBBY.cmd = 32;
+			cS_CMD_ROOM_BACKLOBBY.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
 			string msg = JsonUtility.ToJson(cS_CMD_ROOM_BACKLOBBY);
 			NetworkManager.Send(msg);
 		}
@@ -1139,36 +1139,36 @@ public class UIGame6Root : MonoBehaviour
 		// The live build uses the alternate page.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_BANKPAGE);
-			if (null != gameObject)
+			GameObject bankObj = UGUITools.Push(UGUITools.S_BANKPAGE);
+			if (null != bankObj)
 			{
 				if (LoginManager.IsBankRequireRule)
 				{
-					UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
-					if (null != component)
+					UIBankPageForVertical verticalBankPage = bankObj.GetComponent<UIBankPageForVertical>();
+					if (null != verticalBankPage)
 					{
-						component.OpenBankPage(true, false, mRoomId);
+						verticalBankPage.OpenBankPage(true, false, mRoomId);
 					}
 				}
 				else
 				{
-					UIBankPage component2 = gameObject.GetComponent<UIBankPage>();
-					if (null != component2)
+					UIBankPage bankPage = bankObj.GetComponent<UIBankPage>();
+					if (null != bankPage)
 					{
-						component2.OpenBankPage(true, false, mRoomId);
+						bankPage.OpenBankPage(true, false, mRoomId);
 					}
 				}
 			}
 		}
 		else
 		{
-			GameObject gameObject2 = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO);
-			if (null != gameObject2)
+			GameObject gartaroBankObj = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO);
+			if (null != gartaroBankObj)
 			{
-				UIBankGartaroPage component3 = gameObject2.GetComponent<UIBankGartaroPage>();
-				if (null != component3)
+				UIBankGartaroPage gartaroBankPage = gartaroBankObj.GetComponent<UIBankGartaroPage>();
+				if (null != gartaroBankPage)
 				{
-					component3.OpenBankPage(true, false, mRoomId);
+					gartaroBankPage.OpenBankPage(true, false, mRoomId);
 				}
 			}
 		}
@@ -1188,11 +1188,11 @@ public class UIGame6Root : MonoBehaviour
 
 	private void ShowTishiPage(enMessageBoxType type, string title, string content, HandleMessageBoxDelegate delage)
 	{
-		GameObject gameObject = UGUITools.Push(UIGame6Config.S_GAME6_TISHIPAGE);
-		UIGame6TishiPage component = gameObject.GetComponent<UIGame6TishiPage>();
-		if ((bool)component)
+		GameObject tishiObj = UGUITools.Push(UIGame6Config.S_GAME6_TISHIPAGE);
+		UIGame6TishiPage tishiPage = tishiObj.GetComponent<UIGame6TishiPage>();
+		if ((bool)tishiPage)
 		{
-			component.OpenMessageBox(type, title, content, delage);
+			tishiPage.OpenMessageBox(type, title, content, delage);
 		}
 	}
 
@@ -1315,38 +1315,38 @@ public class UIGame6Root : MonoBehaviour
 	private void HandleGameMessageEvent(int iEventID, object args)
 	{
 		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = (Game6_EventArgs_GameMsg)args;
-		bool flag = false;
+		bool needRevert = false;
 		switch (game6_EventArgs_GameMsg.iCmd)
 		{
 		case 1:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCallIn.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCallIn.logicSeq);
 			break;
 		case 3:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendFull.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendFull.logicSeq);
 			break;
 		case 4:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendBet.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendBet.logicSeq);
 			break;
 		case 6:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendHandCard.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendHandCard.logicSeq);
 			break;
 		case 7:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCompCardsRes.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCompCardsRes.logicSeq);
 			break;
 		case 9:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mGameStart.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mGameStart.logicSeq);
 			break;
 		case 10:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mGameStatus.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mGameStatus.logicSeq);
 			break;
 		case 8:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCompCardsRes2.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCompCardsRes2.logicSeq);
 			break;
 		case 15:
-			flag = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mRefreshBalance.logicSeq);
+			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mRefreshBalance.logicSeq);
 			break;
 		}
-		if (flag)
+		if (needRevert)
 		{
 			return;
 		}
@@ -1472,14 +1472,14 @@ public class UIGame6Root : MonoBehaviour
 		IsStart = false;
 		// Sums every win source. When the total is zero or less, IsCountWin is set, which lets
 		// StopWin send its request.
-		long num = res.nowPlayer.jpWin + res.nowPlayer.murniWin + res.nowPlayer.winJetton + res.nowPlayer.fullWin + res.nowPlayer.shadowWin;
+		long winSum = res.nowPlayer.jpWin + res.nowPlayer.murniWin + res.nowPlayer.winJetton + res.nowPlayer.fullWin + res.nowPlayer.shadowWin;
 		mCurChipsCount = res.nowPlayer.totalJetton;
 		IsCountWin = false;
 		mCardPoker.Init(CurCard, false);
 		mSprotPoker.Init(CurCard, false);
 		mGameChips.Init();
 		mUserBar.ShowBetFoldButton(false, false, false, false);
-		if (num <= 0)
+		if (winSum <= 0)
 		{
 			IsCountWin = true;
 			mUserBar.ShowBetFoldButton(false, false, false, false);
@@ -1603,8 +1603,8 @@ public class UIGame6Root : MonoBehaviour
 		IsStart = false;
 		// Here the sum is added to the local chips, whereas ProcessCompCardsRes takes totalJetton
 		// from the server instead.
-		long num = res.nowPlayer.jpWin + res.nowPlayer.murniWin + res.nowPlayer.winJetton + res.nowPlayer.fullWin + res.nowPlayer.shadowWin;
-		mCurChipsCount += num;
+		long winSum = res.nowPlayer.jpWin + res.nowPlayer.murniWin + res.nowPlayer.winJetton + res.nowPlayer.fullWin + res.nowPlayer.shadowWin;
+		mCurChipsCount += winSum;
 		IsCountWin = true;
 		mGameChips.Init();
 		mGameChips.SetChipsCount(enGameState.enGameState_sendCard_4, false, CurBetLst);
@@ -1632,14 +1632,14 @@ public class UIGame6Root : MonoBehaviour
 			mGameChips.SetValueRed(10 - res.cardType, res.nowPlayer.winJetton);
 		}
 		LMMonoSingleton<SoundManager>.GetInstance().StopSound();
-		PlayWinSound(num);
+		PlayWinSound(winSum);
 		EndWinCor = StartCoroutine(IEEndWin(res));
 	}
 
 	private void PlayWinSound(long value)
 	{
-		bool flag = value > 100000;
-		if (flag)
+		bool isBigWin = value > 100000;
+		if (isBigWin)
 		{
 			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SevenPoker.SevenPoker_GAME_WIN_BIG));
 		}
