@@ -1280,9 +1280,9 @@ public class UIGame40Root : MonoBehaviour
         zBetData.betType_2 = typeBet_2;
         // The discounted amount is computed in whole numbers. Example: bet "100", multiple 2,
         // disc 2950 gives 200 − 59 = 141.
-        long str = zBetData.betJetton - zBetData.betJetton * dis / 10000;
-        zBetData.betActualJetton = str;
-        Debug.Log("当前传入服务器真实的钱数为：" + str);
+        long actualJetton = zBetData.betJetton - zBetData.betJetton * dis / 10000;
+        zBetData.betActualJetton = actualJetton;
+        Debug.Log("当前传入服务器真实的钱数为：" + actualJetton);
         return zBetData;
     }
 

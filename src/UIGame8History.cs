@@ -160,16 +160,16 @@ public class UIGame8History : MonoBehaviour
             }
             else
             {
-                int num = his.dice[k-1] + his.dice[k - 2];
+                int diceSum = his.dice[k-1] + his.dice[k - 2];
                 tableData.GetComponent<Image>().enabled = false;
                 tableData.Find("TextNum").gameObject.SetActive(true);
                 
                 // Only the last digit of the total is shown. For example, 5 + 6 = 11 shows 1.
-                if (num >= 10)
+                if (diceSum >= 10)
                 {
-                    num = num - 10;
+                    diceSum = diceSum - 10;
                 }
-                tableData.Find("TextNum").GetComponent<Text>().text = num.ToString();
+                tableData.Find("TextNum").GetComponent<Text>().text = diceSum.ToString();
             }
             // Dice faces 1 to 6 map to sieve[0] to sieve[5].
             tableData.Find("ImgSieve1").GetComponent<Image>().sprite = sieve[his.dice[k-1] - 1];
