@@ -1770,18 +1770,18 @@ public class UIGame8Root : MonoBehaviour
     /// </summary>
     void RefresHis(enHistoryWinShortType[] his)
     {
-        int num = 0;
+        int shownCount = 0;
         if (his.Length >= 9)
         {
-            num = 9;
+            shownCount = 9;
 
         }
         else
         {
-            num = his.Length;
+            shownCount = his.Length;
         }
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < shownCount; i++)
         {
             contentHis.transform.GetChild(i).gameObject.SetActive(true);
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);

@@ -1181,12 +1181,12 @@ public class UIGame9Root : MonoBehaviour
             {
                 Debug.LogError("RoomInfo is null !!");
             }
-            string str = roomInfo.fixRoomPrivate;
-            if (str == null)
+            string fixRoomJson = roomInfo.fixRoomPrivate;
+            if (fixRoomJson == null)
             {
                 Debug.LogError("fixRoomPrivate is null !!");
             }
-            BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(str);
+            BandarQProto.FixRoomTexasInfo fixRoomTexasInfo = JsonUtility.FromJson<BandarQProto.FixRoomTexasInfo>(fixRoomJson);
             if (fixRoomTexasInfo == null)
             {
                 Debug.LogError("fixRoomTexasInfo is null !!");
@@ -1613,7 +1613,7 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     bool IsWatch()
     {
-        bool flag = true;
+        bool isWatcher = true;
         var accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
         var roomEnterBody = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
         ClientProto.FixRoomInfo roomInfo = roomEnterBody.roomInfo;
@@ -1631,7 +1631,7 @@ public class UIGame9Root : MonoBehaviour
                 {
                     myChair = member.chair;
                     Debug.Log("我的座位为++++++++++++++++" + myChair);
-                    flag = false;
+                    isWatcher = false;
                     Debug.Log("当前我的筹码为"+member.jetton);
                     Debug.Log("当前我钱包的钱为"+ chairState[member.chair].allPacketJetton);
                     myStakes.text = MoneyConvert.GetThousandsSeparator(chairState[member.chair].allPacketJetton - member.jetton);
@@ -1650,7 +1650,7 @@ public class UIGame9Root : MonoBehaviour
                 }
             }
         }
-        return flag;
+        return isWatcher;
     }
 
     void OpenRules()
@@ -1672,16 +1672,16 @@ public class UIGame9Root : MonoBehaviour
     /// </summary>
     void RefresHis(BandarQProto.enHistoryWinShortType[] his)
     {
-        int num = 0;
+        int shownCount = 0;
         if (his.Length >= 9)
         {
-            num = 9;
+            shownCount = 9;
         }
         else
         {
-            num = his.Length;
+            shownCount = his.Length;
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < shownCount; i++)
         {
             contentHis.transform.GetChild(i).gameObject.SetActive(true);
             contentHis_v.transform.GetChild(i).gameObject.SetActive(true);
@@ -2036,7 +2036,7 @@ public class UIGame9Root : MonoBehaviour
     /// player did not drag open, wait 1.5 seconds, then close the panels and hand the cards back to
     /// the seat.
     /// </summary>
-    IEnumerator RecycleCard(int[] num)
+    IEnumerator RecycleCard(int[] cardIds)
     {
         yield return new WaitForSeconds(6);
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().StopDrag(UIGame9DragCard.card2);
@@ -2048,17 +2048,17 @@ public class UIGame9Root : MonoBehaviour
         // uncovered by dragging, so it is turned face up here.
         if (!UIGame9DragCard.card2)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RotateEnd(num);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame9DragCard>().RotateEnd(cardIds);
         }
         
         if(!UIGame9DragCards.card2)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RotateEnd(num);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame9DragCards>().RotateEnd(cardIds);
         }
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].RecyclingCard(num);
+        curTableS[myChair].RecyclingCard(cardIds);
     }
 	void RestoreRCard()//初始化砸牌界面，图片
 	{
