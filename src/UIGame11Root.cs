@@ -1616,7 +1616,7 @@ public class UIGame11Root : MonoBehaviour
 		string gameMsg = JsonUtility.ToJson(send);
 		// The network page blocks input until the matching reply closes it.
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 3, gameMsg);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", (int)SAKONGProto.command.SUBS_WILL_SAME_GAME, gameMsg);
 	}
 
 	private void StandUp()
@@ -1628,7 +1628,7 @@ public class UIGame11Root : MonoBehaviour
 		};
 		string gameMsg = JsonUtility.ToJson(send);
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 5, gameMsg);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", (int)SAKONGProto.command.SUBS_WILL_STANDUP, gameMsg);
 	}
 
 	private void HandleBackRoomEvent()
@@ -1650,7 +1650,7 @@ public class UIGame11Root : MonoBehaviour
 		};
 		string gameMsg = JsonUtility.ToJson(send);
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 4, gameMsg);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", (int)SAKONGProto.command.SUBS_WILL_LOBBY, gameMsg);
 	}
 
 	/// <summary>

@@ -567,7 +567,7 @@ public class UIGame6Root : MonoBehaviour
 		print("----------------------------send save-----------------------------");
 		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
 		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 8, cs_CMD_GAME_MESSAGE_body_CMSG);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE, cs_CMD_GAME_MESSAGE_body_CMSG);
 	}
 
 	public void SendRefreshEvent()
@@ -575,7 +575,7 @@ public class UIGame6Root : MonoBehaviour
 		UGUITools.Push(UGUITools.S_WAITPAGE);
 		SC_SUBS_REFRESH_BALANCE sC_SUBS_REFRESH_BALANCE = new SC_SUBS_REFRESH_BALANCE();
 		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(sC_SUBS_REFRESH_BALANCE);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 15, cs_CMD_GAME_MESSAGE_body_CMSG);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_REFRESH_BALANCE, cs_CMD_GAME_MESSAGE_body_CMSG);
 	}
 
 	/// <summary>

@@ -1721,7 +1721,7 @@ public class UIGame9Root : MonoBehaviour
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // The network page stays open until the server reply for this seat closes it.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", 3, serializeData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", (int)BandarQProto.command.SUBS_WILL_SAME_GAME, serializeData);
     }
 
     void StandUp()
@@ -1732,7 +1732,7 @@ public class UIGame9Root : MonoBehaviour
             betCount = 0
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", 5, serializeData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", (int)BandarQProto.command.SUBS_WILL_STAND_UP, serializeData);
     }
 
     /// <summary>
@@ -1756,7 +1756,7 @@ public class UIGame9Root : MonoBehaviour
             betCount = 0
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", 4, serializeData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", (int)BandarQProto.command.SUBS_WILL_LOBBY, serializeData);
     }
 
 
@@ -1771,7 +1771,7 @@ public class UIGame9Root : MonoBehaviour
             betCount = 0
         });
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderQ.BANDERQ_LOST));
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", 13, serializeData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", (int)BandarQProto.command.SUBS_SHOW_CARD, serializeData);
         Debug.Log("发送砸牌协议");
     }
 
