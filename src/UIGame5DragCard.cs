@@ -120,10 +120,10 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
             if(RectTransformUtility.ScreenPointToLocalPointInRectangle(gameObject.transform.parent.gameObject.GetComponent<RectTransform>(), eventData.position, eventData.enterEventCamera, out localPtn))
             {
                 Vector2 pt = localPtn - mMoucePtn;
-                Vector2 m1 = Vector2.zero;
-                Vector2 m2 = Vector2.zero;
-                Vector2 m3 = Vector2.zero;
-                Vector2 m4 = Vector2.zero;
+                Vector2 cardPos = Vector2.zero;
+                Vector2 thumbPos = Vector2.zero;
+                Vector2 fingerPos = Vector2.zero;
+                Vector2 handPos = Vector2.zero;
                 // This branch is taken when the pointer has not moved right or has moved up,
                 // relative to the last stored offset.
                 if (pt.x - moveOffset.x <= 0 || pt.y - moveOffset.y >= 0)
@@ -137,39 +137,39 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
                     pt.x = Mathf.Clamp(pt.x, -65, 65);
                     pt.y = Mathf.Clamp(pt.y, -65, 65);
 
-                    m1 = mCardGo.transform.GetComponent<RectTransform>().anchoredPosition;
-                    m2 = mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                    cardPos = mCardGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                    thumbPos = mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition;
                     if (mFingerGo != null)
                     {
-                        m3 = mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                        fingerPos = mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition;
                     }
-                    m4 = mHandGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                    handPos = mHandGo.transform.GetComponent<RectTransform>().anchoredPosition;
 
                     // Once the card is left of -10 and above 15, the pieces keep their current
                     // positions. The mouse anchor is shifted so later movement counts from here,
                     // not from the drag start.
-                    if (m1.x < -10 && m1.y > 15)
+                    if (cardPos.x < -10 && cardPos.y > 15)
                     {
-                        m1 = mCardGo.transform.GetComponent<RectTransform>().anchoredPosition;
-                        m2 = mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                        cardPos = mCardGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                        thumbPos = mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition;
                         if (mFingerGo != null)
                         {
-                            m3 = mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                            fingerPos = mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition;
                         }
-                        m4 = mHandGo.transform.GetComponent<RectTransform>().anchoredPosition;
+                        handPos = mHandGo.transform.GetComponent<RectTransform>().anchoredPosition;
                         mMoucePtn = localPtn - moveOffset;
                     }
                     else
                     {
                         // Positions are rebuilt from the base set (start or back) plus the eased
                         // offset. They are not added to the previous frame's positions.
-                        m1 = mIsCardBack ? mDragBackPtn + pt : mDragStartPtn + pt;
-                        m2 = pt + (mIsCardBack ? mThumbBackPtn : mThumbStartTf.GetComponent<RectTransform>().anchoredPosition);
+                        cardPos = mIsCardBack ? mDragBackPtn + pt : mDragStartPtn + pt;
+                        thumbPos = pt + (mIsCardBack ? mThumbBackPtn : mThumbStartTf.GetComponent<RectTransform>().anchoredPosition);
                         if (mFingerStartRtf != null)
                         {
-                            m3 = pt + (mIsCardBack ? mFingerBackPtn : mFingerStartRtf.anchoredPosition);
+                            fingerPos = pt + (mIsCardBack ? mFingerBackPtn : mFingerStartRtf.anchoredPosition);
                         }
-                        m4 = pt + (mIsCardBack ? mHandBackPtn : mHandStartTf.GetComponent<RectTransform>().anchoredPosition);
+                        handPos = pt + (mIsCardBack ? mHandBackPtn : mHandStartTf.GetComponent<RectTransform>().anchoredPosition);
                         // The offset is remembered so the next check in the branch above compares
                         // against the latest movement.
                         moveOffset = localPtn - mMoucePtn;
@@ -180,23 +180,23 @@ public class UIGame5DragCard : MonoBehaviour, IDragHandler, IEndDragHandler, IBe
                     pt = pt.normalized * Mathf.Sqrt(Mathf.Abs(Vector2.Distance(new Vector2(pt.x, pt.y), Vector2.zero)) * mMoveModulus);
                     pt.x = Mathf.Clamp(pt.x, -65, 65);
                     pt.y = Mathf.Clamp(pt.y, -65, 65);
-                    m1 = mIsCardBack ? mDragBackPtn + pt : mDragStartPtn + pt;
-                    m2 = pt + (mIsCardBack ? mThumbBackPtn : mThumbStartTf.GetComponent<RectTransform>().anchoredPosition);
+                    cardPos = mIsCardBack ? mDragBackPtn + pt : mDragStartPtn + pt;
+                    thumbPos = pt + (mIsCardBack ? mThumbBackPtn : mThumbStartTf.GetComponent<RectTransform>().anchoredPosition);
                     if (mFingerStartRtf != null)
                     {
-                        m3 = pt + (mIsCardBack ? mFingerBackPtn : mFingerStartRtf.anchoredPosition);
+                        fingerPos = pt + (mIsCardBack ? mFingerBackPtn : mFingerStartRtf.anchoredPosition);
                     }
-                    m4 = pt + (mIsCardBack ? mHandBackPtn : mHandStartTf.GetComponent<RectTransform>().anchoredPosition);
+                    handPos = pt + (mIsCardBack ? mHandBackPtn : mHandStartTf.GetComponent<RectTransform>().anchoredPosition);
                     moveOffset = localPtn - mMoucePtn;
                 }
 
-                mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = m1;
-                mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition = m2;
+                mCardGo.transform.GetComponent<RectTransform>().anchoredPosition = cardPos;
+                mThumbGo.transform.GetComponent<RectTransform>().anchoredPosition = thumbPos;
                 if (mFingerGo != null)
                 {
-                    mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = m3;
+                    mFingerGo.transform.GetComponent<RectTransform>().anchoredPosition = fingerPos;
                 }
-                mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = m4;
+                mHandGo.transform.GetComponent<RectTransform>().anchoredPosition = handPos;
                 // The card only counts as pushed to the edge when it sits exactly on ±60 in y or
                 // ±65 in x.
                 if (Mathf.Abs(mCardGo.transform.GetComponent<RectTransform>().anchoredPosition.y) == 60 || Mathf.Abs(mCardGo.transform.GetComponent<RectTransform>().anchoredPosition.x) == 65)

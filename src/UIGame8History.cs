@@ -304,10 +304,10 @@ public class UIGame8History : MonoBehaviour
     {
         if (mHistoryList != null && mHistoryList.Count > 0) {
             string temp = mHistoryList[iIndex];
-            DaduProto.GameHistory data2 = JsonUtility.FromJson<DaduProto.GameHistory>(temp);
-            if (data2 != null)
+            DaduProto.GameHistory history = JsonUtility.FromJson<DaduProto.GameHistory>(temp);
+            if (history != null)
             {
-                HistoryData(data2, iIndex);
+                HistoryData(history, iIndex);
             }
         }
     }
