@@ -722,7 +722,7 @@ public class UIGame14Root : MonoBehaviour
         }
         
 
-        Debug.Log(((int)gameStart.iCharId + 1) + "号位出了牌   还剩下" + gameStart.leftCardCount + "张");
+        Debug.Log((gameStart.iCharId + 1) + "号位出了牌   还剩下" + gameStart.leftCardCount + "张");
 
         if (gameStart.isNewPlay)
         {
