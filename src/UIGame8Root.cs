@@ -1826,12 +1826,12 @@ public class UIGame8Root : MonoBehaviour
         // Auto-bet, stand-up, leave and stop-dice all send a CS_SUBS_SEND_BET with betCount 0 as
         // the body. Only the sub-command differs. The network page stays up until the matching
         // reply pops it.
-        string d = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET()
+        string betJson = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_SAME_GAME, d);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_SAME_GAME, betJson);
 
     }
     /// <summary>
@@ -1840,12 +1840,12 @@ public class UIGame8Root : MonoBehaviour
     private void StandUp()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderDaDu.BANDERDADU_UICLICK));
-        string d = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET()
+        string betJson = JsonUtility.ToJson(new DaduProto.CS_SUBS_SEND_BET()
         {
             betCount = 0,
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, GameConfig.GAME_NAME_BANDARDADU);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_STAND_UP, d);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_WILL_STAND_UP, betJson);
     }
     bool breakRoom = false;
     /// <summary>
