@@ -677,10 +677,10 @@ public class UIGame6Root : MonoBehaviour
 	{
 		UGUITools.Pop(UIGame6Config.S_GAME6_TIPSPAGE);
 		GameObject tipsObj = UGUITools.Push(UIGame6Config.S_GAME6_TIPSPAGE);
-		if ((bool)tipsObj)
+		if (tipsObj)
 		{
 			UIGame6TipsPage tipsPage = tipsObj.GetComponent<UIGame6TipsPage>();
-			if ((bool)tipsPage)
+			if (tipsPage)
 			{
 				tipsPage.OpenTipsPage(strContent);
 			}
@@ -762,10 +762,10 @@ public class UIGame6Root : MonoBehaviour
 	private void OpenFulHouse()
 	{
 		GameObject fulPageObj = UGUITools.Push(UIGame6Config.S_GAME6_EDITFULPAGE);
-		if ((bool)fulPageObj)
+		if (fulPageObj)
 		{
 			UIGame6EditFULPage fulPage = fulPageObj.GetComponent<UIGame6EditFULPage>();
-			if ((bool)fulPage)
+			if (fulPage)
 			{
 				fulPage.OpenEidtFULPage(CurFulVal);
 			}
@@ -1190,7 +1190,7 @@ public class UIGame6Root : MonoBehaviour
 	{
 		GameObject tishiObj = UGUITools.Push(UIGame6Config.S_GAME6_TISHIPAGE);
 		UIGame6TishiPage tishiPage = tishiObj.GetComponent<UIGame6TishiPage>();
-		if ((bool)tishiPage)
+		if (tishiPage)
 		{
 			tishiPage.OpenMessageBox(type, title, content, delage);
 		}
