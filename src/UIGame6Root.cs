@@ -1324,25 +1324,25 @@ public class UIGame6Root : MonoBehaviour
 		case 3:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendFull.logicSeq);
 			break;
-		case 4:
+		case (int)Poker7Proto.command.SUBS_SEND_BET:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendBet.logicSeq);
 			break;
-		case 6:
+		case (int)Poker7Proto.command.SUBS_SEND_HAND_CARD:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mSendHandCard.logicSeq);
 			break;
-		case 7:
+		case (int)Poker7Proto.command.SUBS_COMP_CARDS_RES:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCompCardsRes.logicSeq);
 			break;
-		case 9:
+		case (int)Poker7Proto.command.SUBS_GAME_START:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mGameStart.logicSeq);
 			break;
 		case 10:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mGameStatus.logicSeq);
 			break;
-		case 8:
+		case (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mCompCardsRes2.logicSeq);
 			break;
-		case 15:
+		case (int)Poker7Proto.command.SUBS_REFRESH_BALANCE:
 			needRevert = ProcessNeedRevertGame(game6_EventArgs_GameMsg.mRefreshBalance.logicSeq);
 			break;
 		}
@@ -1361,28 +1361,28 @@ public class UIGame6Root : MonoBehaviour
 		case 3:
 			ProcessSetFull(game6_EventArgs_GameMsg.mSendFull);
 			break;
-		case 4:
+		case (int)Poker7Proto.command.SUBS_SEND_BET:
 			ProcessBet(game6_EventArgs_GameMsg.mSendBet);
 			break;
-		case 5:
+		case (int)Poker7Proto.command.SUBS_SEND_BET_FOLD:
 			ProcessBet(game6_EventArgs_GameMsg.mSendBet);
 			break;
-		case 6:
+		case (int)Poker7Proto.command.SUBS_SEND_HAND_CARD:
 			ProcessSendCard(game6_EventArgs_GameMsg.mSendHandCard);
 			break;
-		case 7:
+		case (int)Poker7Proto.command.SUBS_COMP_CARDS_RES:
 			ProcessCompCardsRes(game6_EventArgs_GameMsg.mCompCardsRes);
 			break;
-		case 9:
+		case (int)Poker7Proto.command.SUBS_GAME_START:
 			ProcessGameStart(game6_EventArgs_GameMsg.mGameStart);
 			break;
-		case 13:
+		case (int)Poker7Proto.command.SUBS_ROOM_BACKLOBBY:
 			ProcessBackLobby(game6_EventArgs_GameMsg.mBackLobby);
 			break;
-		case 8:
+		case (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE:
 			ProcessSaveEvent(game6_EventArgs_GameMsg.mCompCardsRes2);
 			break;
-		case 15:
+		case (int)Poker7Proto.command.SUBS_REFRESH_BALANCE:
 			ProcessRefeshBanlace(game6_EventArgs_GameMsg.mRefreshBalance);
 			break;
 		}
