@@ -722,7 +722,7 @@ public class UIGame14Root : MonoBehaviour
         }
         
 
-        Debug.Log(((int)gameStart.iCharId + 1) + "号位出了牌   还剩下" + gameStart.leftCardCount + "张");
+        Debug.Log((gameStart.iCharId + 1) + "号位出了牌   还剩下" + gameStart.leftCardCount + "张");
 
         if (gameStart.isNewPlay)
         {
@@ -2026,8 +2026,8 @@ public class UIGame14Root : MonoBehaviour
                 UITipsPage tp = tipPanel.GetComponent<UITipsPage>();
                 if (tp != null)
                 {
-                    string str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_FAIL_FULL);
-                    tp.OpenTipsPage(str);
+                    string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_SITDOWN_FAIL_FULL);
+                    tp.OpenTipsPage(tipText);
                 }
             }
         }
