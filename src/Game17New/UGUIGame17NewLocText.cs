@@ -32,22 +32,22 @@ namespace Game17New
         /// </summary>
 	    public void changeText()
 	    {
-			string text = string.Empty;
+			string locText = string.Empty;
 
 			if ( locID > 0 )
 			{
-		        text = LMMonoSingleton<LocManager>.GetInstance().GetText<Game17NewLocManager>(locID);
+		        locText = LMMonoSingleton<LocManager>.GetInstance().GetText<Game17NewLocManager>(locID);
 			}
 
-		    if(text != null && text.Length > 0)
+		    if(locText != null && locText.Length > 0)
 		    {
 		        // Table strings mark line breaks as <br> and commas as <cm>, and these are turned
 		        // back into real characters here.
-		        text = text.Replace("<br>", "\n");
-		        text = text.Replace("<cm>", ",");
+		        locText = locText.Replace("<br>", "\n");
+		        locText = locText.Replace("<cm>", ",");
 		        if(GetComponent<Text>() != null)
 		        {
-		            GetComponent<Text>().text = text;
+		            GetComponent<Text>().text = locText;
 		        }
 		        else
 		        {

@@ -30,24 +30,24 @@ namespace Game18
 
 		public void changeText()
 		{
-			string str = string.Empty;
+			string locText = string.Empty;
 			// A positive locID wins over locType and is cast to the same enum, so both must use
 			// one numbering.
 			if (locID > 0) {
-				str = LMMonoSingleton<LocManager>.GetInstance ().GetText ((enLanguage_CASHCOVE)locID);
+				locText = LMMonoSingleton<LocManager>.GetInstance ().GetText ((enLanguage_CASHCOVE)locID);
 			}
 			else {
-				str = LMMonoSingleton<LocManager>.GetInstance ().GetText (locType);
+				locText = LMMonoSingleton<LocManager>.GetInstance ().GetText (locType);
 			}
 
-			if(str != null && str.Length > 0)
+			if(locText != null && locText.Length > 0)
 			{
 				// Stored strings mark line breaks as "<br>" and commas as "{CM}"; both are
 				// expanded before display.
-				str = str.Replace ("<br>", "\n");
-				str = str.Replace ("{CM}", ",");
+				locText = locText.Replace ("<br>", "\n");
+				locText = locText.Replace ("{CM}", ",");
 				if(GetComponent<Text>()!=null)
-					GetComponent<Text>().text = str;
+					GetComponent<Text>().text = locText;
 				else
 					Debug.Log ("-------------loc error---------" + this.gameObject.name);
 			}

@@ -31,27 +31,27 @@ namespace Game21
 
         public void changeText()
         {
-            string text = string.Empty;
+            string locText = string.Empty;
             if (locID > 0)
             {
-                text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_BirdsParty)locID);
+                locText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_BirdsParty)locID);
             }
             else
             {
-                text = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
+                locText = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
             }
 
             //<br> 实现 special char
-            if (text != null && text.Length > 0)
+            if (locText != null && locText.Length > 0)
             {
                 // Stored strings mark line breaks as <br> and commas as {CM}, and these are
                 // replaced before display.
-                text = text.Replace("<br>", "\n");
-                text = text.Replace("{CM}", ",");
+                locText = locText.Replace("<br>", "\n");
+                locText = locText.Replace("{CM}", ",");
 
                 if (GetComponent<UnityEngine.UI.Text>() != null)
                 {
-                    GetComponent<UnityEngine.UI.Text>().text = text;
+                    GetComponent<UnityEngine.UI.Text>().text = locText;
                 }
                 else
                 {
