@@ -29,18 +29,18 @@ internal sealed class UIGame20ScrollWhirlItem : MonoBehaviour {
 			return _sprite;
 		}
 		set{
-			Image obj = transform.GetChild(0).GetComponent<Image>();
-			if(obj != null){
+			Image symbolImage = transform.GetChild(0).GetComponent<Image>();
+			if(symbolImage != null){
 				// A null sprite is shown as fully transparent rather than as Unity's blank white
 				// image.
 				if(value != null){
-					obj.sprite = value;
-					obj.color = Color.white;
-					obj.SetNativeSize();
-					obj.gameObject.transform.localScale = Vector3.one;
+					symbolImage.sprite = value;
+					symbolImage.color = Color.white;
+					symbolImage.SetNativeSize();
+					symbolImage.gameObject.transform.localScale = Vector3.one;
 				}else{
-					obj.color = new Color(0,0,0,0);
-					obj.sprite = null;
+					symbolImage.color = new Color(0,0,0,0);
+					symbolImage.sprite = null;
 				}
 			}
 			_sprite = value;
@@ -59,46 +59,46 @@ internal sealed class UIGame20ScrollWhirlItem : MonoBehaviour {
 			return _bgSprite;
 		}
 		set{
-			Image obj = GetComponent<Image>();
-			if(obj != null){
-				obj.sprite = value;
+			Image bgImage = GetComponent<Image>();
+			if(bgImage != null){
+				bgImage.sprite = value;
 			}
 			_bgSprite = value;
 		}
 	}
 
 	internal void HideImageSprite(){
-		Image obj = transform.GetChild(0).GetComponent<Image>();
-		if(obj != null){
-			obj.color = new Color(0,0,0,0);
+		Image symbolImage = transform.GetChild(0).GetComponent<Image>();
+		if(symbolImage != null){
+			symbolImage.color = new Color(0,0,0,0);
 		}
 	}
 
 	internal void ReShowImageSprite(){
-		Image obj = transform.GetChild(0).GetComponent<Image>();
-		if(obj != null){
-			obj.color = UnityEngine.Color.white;
+		Image symbolImage = transform.GetChild(0).GetComponent<Image>();
+		if(symbolImage != null){
+			symbolImage.color = UnityEngine.Color.white;
 		}
 
 		// Runs even when no Image was found, so a missing Image component throws here.
-		obj.gameObject.transform.localScale = Vector3.one;
+		symbolImage.gameObject.transform.localScale = Vector3.one;
 	}
 
 	internal void ReItemStatus(){
-		Image obj = transform.GetChild(0).GetComponent<Image>();
-		if(obj != null){
-			obj.color = UnityEngine.Color.white;
+		Image image = transform.GetChild(0).GetComponent<Image>();
+		if(image != null){
+			image.color = UnityEngine.Color.white;
 		}
-		obj = transform.GetComponent<Image>();
-		if(obj != null){
-			obj.color = UnityEngine.Color.white;
+		image = transform.GetComponent<Image>();
+		if(image != null){
+			image.color = UnityEngine.Color.white;
 		}
 	}
 
 	internal void HideWinSquare(){
-		Image obj = transform.GetComponent<Image>();
-		if(obj != null){
-			obj.color = new Color(0,0,0,0);
+		Image bgImage = transform.GetComponent<Image>();
+		if(bgImage != null){
+			bgImage.color = new Color(0,0,0,0);
 		}
 	}
 	#endregion

@@ -199,12 +199,12 @@ namespace Game20
             {
                 // Clones are placed under the template's parent, not under imgRoot. Scale and
                 // position are reset after instantiation.
-                GameObject obj = Instantiate(prefab, prefab.transform.parent);
-                obj.transform.localScale = Vector3.one;
-                obj.transform.localPosition = Vector3.zero;
+                GameObject cloneObj = Instantiate(prefab, prefab.transform.parent);
+                cloneObj.transform.localScale = Vector3.one;
+                cloneObj.transform.localPosition = Vector3.zero;
 
-                obj.SetActive(true);
-                newImages[i] = obj.GetComponent<Image>();
+                cloneObj.SetActive(true);
+                newImages[i] = cloneObj.GetComponent<Image>();
             }
             return newImages;
         }
