@@ -219,16 +219,16 @@ namespace Game20 {
         {
             // Auto-spin is scheduled unless it is paused. A long press on spin overrides the
             // pause.
-            bool flag = false;
+            bool canAutoStart = false;
             if (!this._bIsAutoPasume)
             {
-                flag = true;
+                canAutoStart = true;
             }
             if ((this.m_SpinButton != null) && (this.m_SpinButton.CurClickStatus == UIGame20SpinButton.EnClickStatus.LongStatus))
             {
-                flag = true;
+                canAutoStart = true;
             }
-            if (flag)
+            if (canAutoStart)
             {
                 if (isNow)
                 {
@@ -252,8 +252,8 @@ namespace Game20 {
             Vector3 zero = Vector3.zero;
             // Converts a distance into canvas units. For example, 300 at scale 0.5 gives z = 600.
             // The y offset grows as the scale drops below 1.
-            zero.z = Mathf.CeilToInt((float) (startCoinRooot / canvasScale));
-            zero.y = -Mathf.CeilToInt((float) ((startCointYToSceneBot / canvasScale) * (1f - canvasScale)));
+            zero.z = Mathf.CeilToInt(startCoinRooot / canvasScale);
+            zero.y = -Mathf.CeilToInt((startCointYToSceneBot / canvasScale) * (1f - canvasScale));
             return zero;
         }
 
@@ -288,14 +288,14 @@ namespace Game20 {
 
         internal bool HandleScreenClick(int scrollIndex)
         {
-            bool flag = false;
+            bool isHandled = false;
             // A tap while the reels are idle starts a spin. During a spin, the tap asks to hold
             // the tapped reel.
             if (this.m_ScrollWhirlScp.CurWhirlStatus == UIGame20ScrollWhirlScp.EnWhirlStatus.Waiting)
             {
                 if (this.SendGameStart())
                 {
-                    flag = true;
+                    isHandled = true;
                     if (this.m_SpinButton != null)
                     {
                         this.m_SpinButton.SetButtonStatus(UIGame20SpinButton.EnButtonStatus.CanNotClick);
@@ -305,10 +305,10 @@ namespace Game20 {
                         this.m_SpinButtonV.SetButtonStatus(UIGame20SpinButton.EnButtonStatus.CanNotClick);
                     }
                 }
-                return flag;
+                return isHandled;
             }
-            flag = this.SendScrollHold(scrollIndex, false);
-            return flag;
+            isHandled = this.SendScrollHold(scrollIndex, false);
+            return isHandled;
         }
 
         private void HandleGameMessageEvent(int iEventID, object args)
@@ -512,10 +512,10 @@ namespace Game20 {
 
         internal void PlayOtherWinPlaySound(string jpType)
         {
-            int num;
+            int jpTypeValue;
             // Only whole-number types from 0 to 4 play the win sound. Non-numeric input plays
             // nothing.
-            if (int.TryParse(jpType, out num) && ((0 <= num) && (num <= 4)))
+            if (int.TryParse(jpType, out jpTypeValue) && ((0 <= jpTypeValue) && (jpTypeValue <= 4)))
             {
                 LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_SDDeluxe.SDDELUXE_WIN_WILD));
             }
@@ -523,22 +523,22 @@ namespace Game20 {
 
         internal bool PlayScrollAni_ANIH(int index, UIGame20FrameAnimation.enFrameAni frameAni)
         {
-            bool flag = false;
+            bool isPlayed = false;
             if (this.m_FrameAniScp != null)
             {
-                flag = this.m_FrameAniScp.PlayScrollAni(index, frameAni);
+                isPlayed = this.m_FrameAniScp.PlayScrollAni(index, frameAni);
             }
-            return flag;
+            return isPlayed;
         }
 
         internal bool PlayScrollAni_ANIHV(int index, UIGame20FrameAnimation.enFrameAni frameAni)
         {
-            bool flag = false;
+            bool isPlayed = false;
             if (this.m_FrameAniScpV != null)
             {
-                flag = this.m_FrameAniScpV.PlayScrollAni(index, frameAni);
+                isPlayed = this.m_FrameAniScpV.PlayScrollAni(index, frameAni);
             }
-            return flag;
+            return isPlayed;
         }
 
         internal void PlayWhirlSound(enSound_SDDeluxe soundName, bool needLoop)
@@ -611,7 +611,7 @@ namespace Game20 {
             // The bet arrives scaled by 10. Example: a bet of 25 gives 2.5 per line.
             this._iBetCount = bet.bet / 10f;
             this.m_GameTextScp.SetOneBet(this._iBetCount, this._iLineCount);
-            this.m_GameTextScp.SetTotalBetForGame(Convert.ToInt64((float) (this._iBetCount * this._iLineCount)));
+            this.m_GameTextScp.SetTotalBetForGame(Convert.ToInt64(this._iBetCount * this._iLineCount));
             this.m_GameButtonScp.HideBetMenu();
             if (this.m_GameButtonScpV != null)
             {
@@ -731,66 +731,66 @@ namespace Game20 {
 
         private string GetDragonByType(int dragonType)
         {
-            string text = string.Empty;
+            string dragonText = string.Empty;
             switch ((SuperDragonDeluxeProto.enDragon) dragonType)
             {
                 case SuperDragonDeluxeProto.enDragon.enDragon_EMPTY:
-                    text = "None ";
+                    dragonText = "None ";
                     break;
 
                 case SuperDragonDeluxeProto.enDragon.enDragon_BLUE:
-                    text = "Blue ";
+                    dragonText = "Blue ";
                     break;
 
                 case SuperDragonDeluxeProto.enDragon.enDragon_BLACK:
-                    text = "Black ";
+                    dragonText = "Black ";
                     break;
 
                 case SuperDragonDeluxeProto.enDragon.enDragon_RED:
-                    text = "Red ";
+                    dragonText = "Red ";
                     break;
 
                 case SuperDragonDeluxeProto.enDragon.enDragon_GOLD:
-                    text = "Gold ";
+                    dragonText = "Gold ";
                     break;
             }
-            return text;
+            return dragonText;
         }
 
         private string GetDragonWinByType(int dragonType)
         {
-            string text = string.Empty;
+            string winTypeText = string.Empty;
             switch ((SuperDragonDeluxeProto.enWinSuperDragonDeluxeType) dragonType)
             {
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_NONE:
-                    text = "None ";
+                    winTypeText = "None ";
                     break;
 
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_BLUE:
-                    text = "Blue ";
+                    winTypeText = "Blue ";
                     break;
 
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_BLACK:
-                    text = "Black ";
+                    winTypeText = "Black ";
                     break;
 
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_RED:
-                    text = "Red ";
+                    winTypeText = "Red ";
                     break;
 
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_ANY:
-                    text = "Any ";
+                    winTypeText = "Any ";
                     break;
 
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD:
-                    text = "Gold ";
+                    winTypeText = "Gold ";
                     break;
 
                 case SuperDragonDeluxeProto.enWinSuperDragonDeluxeType.enWinSuperDragonDeluxeType_GOLD1_ANY:
-                    text = "Gold+Any ";
+                    winTypeText = "Gold+Any ";
                     break;
             }
-            return text;
+            return winTypeText;
         }
 
         private void ProcessLeave(SuperDragonDeluxeProto.SC_SUBS_LEAVE leave)
@@ -917,8 +917,7 @@ namespace Game20 {
                     autoTimes = times
                 };
                 string message = JsonUtility.ToJson(cs_subs_set_auto_times);
-                int num = 15;
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num, message);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES, message);
                 this.AddHeartIfHaveLogicInMessage();
             }
         }
@@ -927,33 +926,32 @@ namespace Game20 {
         {
             if (this._bIsMyPlayNow && this.CheckForChangeBet())
             {
-                int num = 0;
+                int betIndex = 0;
                 // Finds the current bet in the table by its ×10 value and steps by addCount. If
-                // the bet is not found, num stays 0.
+                // the bet is not found, betIndex stays 0.
                 for (int i = 0; i < this._iBetAray.Length; i++)
                 {
                     if (Convert.ToInt64(this._iBetCount * 10f) == this._iBetAray[i])
                     {
-                        num = i + addCount;
+                        betIndex = i + addCount;
                         break;
                     }
                 }
                 // Stepping wraps around. Below index 0 goes to the last entry, and past the end
                 // goes to the first. For example, with 4 entries, index 3 + 1 becomes 0.
-                if (num < 0)
+                if (betIndex < 0)
                 {
-                    num = this._iBetAray.Length - 1;
+                    betIndex = this._iBetAray.Length - 1;
                 }
-                if (num >= this._iBetAray.Length)
+                if (betIndex >= this._iBetAray.Length)
                 {
-                    num = 0;
+                    betIndex = 0;
                 }
                 SuperDragonDeluxeProto.CS_SUBS_BROAD_CHANGE_BET cs_subs_broad_change_bet = new SuperDragonDeluxeProto.CS_SUBS_BROAD_CHANGE_BET {
-                    bet = this._iBetAray[num]
+                    bet = this._iBetAray[betIndex]
                 };
                 string message = JsonUtility.ToJson(cs_subs_broad_change_bet);
-                int num2 = 10;
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num2, message);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, message);
                 this.AddHeartIfHaveLogicInMessage();
                 return true;
             }
@@ -968,8 +966,7 @@ namespace Game20 {
                     bet = this._iBetAray[index]
                 };
                 string message = JsonUtility.ToJson(cs_subs_broad_change_bet);
-                int num = 10;
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num, message);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, message);
                 this.AddHeartIfHaveLogicInMessage();
             }
         }
@@ -1007,12 +1004,11 @@ namespace Game20 {
             }
             // The bet is sent back in the server's tenths unit. For example, 2.5 becomes 25.
             SuperDragonDeluxeProto.CS_SUBS_GAME_START cs_subs_game_start = new SuperDragonDeluxeProto.CS_SUBS_GAME_START {
-                iBet = Convert.ToInt32((float) (this._iBetCount * 10f)),
+                iBet = Convert.ToInt32(this._iBetCount * 10f),
                 bIsAuto = this._bIsAuto
             };
             string message = JsonUtility.ToJson(cs_subs_game_start);
-            int num = 1;
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num, message);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, (int)SuperDragonDeluxeProto.command.SUBS_GAME_START, message);
             // Every request that carries logic raises the expected sequence. Hold-reel sends do
             // not, even though their replies are checked against the sequence.
             this.AddHeartIfHaveLogicInMessage();
@@ -1032,19 +1028,17 @@ namespace Game20 {
 
         internal bool SendScrollHold(int scrollIndex, bool mustSend = false)
         {
-            bool flag = false;
             // A hold is sent only during a spin, unless mustSend is set, and always only for the
             // seated player.
             if ((!this.IsWhirlingNow && !mustSend) || !this.IsMyPlayNow)
             {
-                return flag;
+                return false;
             }
             SuperDragonDeluxeProto.CS_SUBS_HOLD_REEL cs_subs_hold_reel = new SuperDragonDeluxeProto.CS_SUBS_HOLD_REEL {
                 reel = scrollIndex
             };
             string message = JsonUtility.ToJson(cs_subs_hold_reel);
-            int num = 0x13;
-            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num, message);
+            UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL, message);
             return true;
         }
 
@@ -1177,7 +1171,7 @@ namespace Game20 {
                 this.SetCurPlayerInMe(this._bIsMyPlayNow);
                 this.m_GameTextScp.SetRoomUniqueIDForGame(data.gameUniqueId.ToString());
                 this.m_GameTextScp.SetRoomIDForGame(roomInfo.roomId);
-                long totalBet = Convert.ToInt64((float) (this._iBetCount * this._iLineCount));
+                long totalBet = Convert.ToInt64(this._iBetCount * this._iLineCount);
                 this.m_GameTextScp.SetTotalBetForGame(totalBet);
                 this.m_GameTextScp.SetTotalWInForGame(0L);
                 this._oddsCache = data.gameOddsList;
@@ -1204,15 +1198,15 @@ namespace Game20 {
                 // Replays the last sub-message from the room snapshot with isRevert true, so the
                 // reels and UI catch up to a round that was already in progress.
                 this.ReverseThePreviousProtocol(data.lastSubMessage);
-                GameObject obj3 = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-                if (obj3 != null)
+                GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+                if (tipsObj != null)
                 {
-                    UITipsPage component = obj3.GetComponent<UITipsPage>();
-                    if (component != null)
+                    UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+                    if (tipsPage != null)
                     {
                         // The room opening tip shows a 1 and the room multiplier.
                         string showStr = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_FIVEDRAGON.KEY_GAME17_OPEN_ROOM_TIPS), 1, this.RoomType);
-                        component.OpenTipsPage(showStr, 2f);
+                        tipsPage.OpenTipsPage(showStr, 2f);
                     }
                 }
             }
@@ -1419,7 +1413,7 @@ namespace Game20 {
                 {
                     try
                     {
-                        bool flag = true;
+                        bool isReplayed = true;
                         Game20_EventArgs_GameMsg gameMsg = new Game20_EventArgs_GameMsg {
                             iCmd = sc_cmd_game_message.subcmd
                         };
@@ -1453,10 +1447,10 @@ namespace Game20 {
                             // Other sub-commands, such as hold-reel or refresh-balance, are not
                             // replayed.
                             default:
-                                flag = false;
+                                isReplayed = false;
                                 break;
                         }
-                        if (flag)
+                        if (isReplayed)
                         {
                             this.ProcessGameMessage(gameMsg, true);
                         }
@@ -1479,13 +1473,13 @@ namespace Game20 {
             else
             {
                 this._gTuichuBox = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-                UIMessageBoxPage component = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
-                if (component != null)
+                UIMessageBoxPage messageBox = this._gTuichuBox.GetComponent<UIMessageBoxPage>();
+                if (messageBox != null)
                 {
-                    component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), delegate (enBoxType x) {
+                    messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BACKPAGE_BACK_MAKESURE), delegate (enBoxType x) {
                         // Box result 0 is the confirm choice and sends the leave request. The box
                         // stays open until the leave reply pops it.
-                        if (((int) x) == 0)
+                        if (x == enBoxType.OK)
                         {
                             this.SendLeaveGame();
                         }
@@ -1518,7 +1512,7 @@ namespace Game20 {
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             // Leaving goes through the room command channel, not the game sub-message channel. The
             // reply arrives as a game leave message.
-            string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = 32 });
+            string message = JsonUtility.ToJson(new ClientProto.CS_CMD_ROOM_BACKLOBBY { cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY });
             NetworkManager.Send(message, false);
         }
 
@@ -1532,8 +1526,7 @@ namespace Game20 {
                 // at their defaults.
                 SuperDragonProto.SC_SUBS_REFRESH_BALANCE sc_subs_refresh_balance = new SuperDragonProto.SC_SUBS_REFRESH_BALANCE();
                 string message = JsonUtility.ToJson(sc_subs_refresh_balance);
-                int num = 0x12;
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, num, message);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, this.GameId, (int)SuperDragonDeluxeProto.command.SUBS_REFRESH_BALANCE, message);
             }
         }
 
