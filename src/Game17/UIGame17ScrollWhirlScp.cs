@@ -359,9 +359,9 @@ namespace Game17
             // Elapsed time is clamped to 0 to _eachWhirlTime + 5 * _eachDelayTime. With the
             // defaults that is 6 + 5 * 0.4 = 8 s, so a late or negative gap cannot drive the
             // tweens past their ends.
-            float num = lastServerTimestamp - timeStamp;
-            float b = _eachWhirlTime + 5f * _eachDelayTime;
-            num = Mathf.Clamp(num, 0f, b);
+            float elapsedTime = lastServerTimestamp - timeStamp;
+            float maxElapsedTime = _eachWhirlTime + 5f * _eachDelayTime;
+            elapsedTime = Mathf.Clamp(elapsedTime, 0f, maxElapsedTime);
             if (onPlaySound != null)
             {
                 onPlaySound(enSound_FiveDragon.FIVEDRAGON_WHIRL_START, needLoop: true);
@@ -369,23 +369,23 @@ namespace Game17
             // Only the fifth reel gets SetStartSpriteAfterEndWhril, so settlement starts once,
             // after the last reel has stopped. The other reels only call PlaySoundForCoin.
             _coinSymbolCount = 0;
-            DoScrollMove(m_ScrollOne, num, 0f * timeClip, delegate
+            DoScrollMove(m_ScrollOne, elapsedTime, 0f * timeClip, delegate
             {
                 PlaySoundForCoin(0);
             });
-            DoScrollMove(m_ScrollTwo, num, 1f * timeClip, delegate
+            DoScrollMove(m_ScrollTwo, elapsedTime, 1f * timeClip, delegate
             {
                 PlaySoundForCoin(1);
             });
-            DoScrollMove(m_ScrollThree, num, 2f * timeClip, delegate
+            DoScrollMove(m_ScrollThree, elapsedTime, 2f * timeClip, delegate
             {
                 PlaySoundForCoin(2);
             });
-            DoScrollMove(m_ScrollFour, num, 3f * timeClip, delegate
+            DoScrollMove(m_ScrollFour, elapsedTime, 3f * timeClip, delegate
             {
                 PlaySoundForCoin(3);
             });
-            DoScrollMove(m_ScrollFive, num, 4f * timeClip, SetStartSpriteAfterEndWhril);
+            DoScrollMove(m_ScrollFive, elapsedTime, 4f * timeClip, SetStartSpriteAfterEndWhril);
         }
 
         /// <summary>
@@ -394,17 +394,17 @@ namespace Game17
         /// </summary>
         internal void SetWinSpriteBySymbolDefault(string[,] winSymbol, bool isHaveRedBag = false)
         {
-            int num = 0;
-            int num2 = 0;
+            int reelIndex = 0;
+            int firstRow = 0;
             _curWinSymbol = winSymbol;
             _bIsHaveRedBag = isHaveRedBag;
-            // num++ runs on the third index of each line, so each line fills one reel (0 to 4)
+            // reelIndex++ runs on the third index of each line, so each line fills one reel (0 to 4)
             // with rows 0, 1 and 2 for top, middle and bottom.
-            SetWillWinCubeSprite(m_ScrollOne, GetCurSpriteBySymbol(winSymbol[num, num2]), GetCurSpriteBySymbol(winSymbol[num, num2 + 1]), GetCurSpriteBySymbol(winSymbol[num++, num2 + 2]));
-            SetWillWinCubeSprite(m_ScrollTwo, GetCurSpriteBySymbol(winSymbol[num, num2]), GetCurSpriteBySymbol(winSymbol[num, num2 + 1]), GetCurSpriteBySymbol(winSymbol[num++, num2 + 2]));
-            SetWillWinCubeSprite(m_ScrollThree, GetCurSpriteBySymbol(winSymbol[num, num2]), GetCurSpriteBySymbol(winSymbol[num, num2 + 1]), GetCurSpriteBySymbol(winSymbol[num++, num2 + 2]));
-            SetWillWinCubeSprite(m_ScrollFour, GetCurSpriteBySymbol(winSymbol[num, num2]), GetCurSpriteBySymbol(winSymbol[num, num2 + 1]), GetCurSpriteBySymbol(winSymbol[num++, num2 + 2]));
-            SetWillWinCubeSprite(m_ScrollFive, GetCurSpriteBySymbol(winSymbol[num, num2]), GetCurSpriteBySymbol(winSymbol[num, num2 + 1]), GetCurSpriteBySymbol(winSymbol[num++, num2 + 2]));
+            SetWillWinCubeSprite(m_ScrollOne, GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(winSymbol[reelIndex++, firstRow + 2]));
+            SetWillWinCubeSprite(m_ScrollTwo, GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(winSymbol[reelIndex++, firstRow + 2]));
+            SetWillWinCubeSprite(m_ScrollThree, GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(winSymbol[reelIndex++, firstRow + 2]));
+            SetWillWinCubeSprite(m_ScrollFour, GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(winSymbol[reelIndex++, firstRow + 2]));
+            SetWillWinCubeSprite(m_ScrollFive, GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(winSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(winSymbol[reelIndex++, firstRow + 2]));
         }
 
         /// <summary>
@@ -487,26 +487,26 @@ namespace Game17
             {
                 if (_curWinPayLineInfo != null)
                 {
-                    string text = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_Scatter)[0];
+                    string scatterSymbol = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_Scatter)[0];
                     for (int i = 0; i < _curWinPayLineInfo.Length; i++)
                     {
-                        if (_curWinPayLineInfo[i].WinSymbol.Equals(text))
+                        if (_curWinPayLineInfo[i].WinSymbol.Equals(scatterSymbol))
                         {
-                            int[] array = UIGame17Config._PAY_LINE_30_[_curWinPayLineInfo[i].iLineNum];
-                            int num = 0;
-                            for (int j = 0; j < array.Length; j++)
+                            int[] payLine = UIGame17Config._PAY_LINE_30_[_curWinPayLineInfo[i].iLineNum];
+                            int scatterCount = 0;
+                            for (int j = 0; j < payLine.Length; j++)
                             {
-                                int num2 = j;
+                                int reelIndex = j;
                                 // Pay line entries count rows from the bottom (0 = bottom), while
                                 // the symbol grid counts from the top, so the row is 2 - entry.
-                                int num3 = 2 - array[j];
-                                if (_curWinSymbol[num2, num3].Equals(text))
+                                int rowIndex = 2 - payLine[j];
+                                if (_curWinSymbol[reelIndex, rowIndex].Equals(scatterSymbol))
                                 {
-                                    num++;
-                                    if (num == 3)
+                                    scatterCount++;
+                                    if (scatterCount == 3)
                                     {
-                                        _coinHavePS[0] = num2;
-                                        _coinHavePS[1] = num3;
+                                        _coinHavePS[0] = reelIndex;
+                                        _coinHavePS[1] = rowIndex;
                                         i = _curWinPayLineInfo.Length;
                                         break;
                                     }
@@ -545,27 +545,27 @@ namespace Game17
             };
             try
             {
-                string text = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_Scatter)[0];
-                List<int[]> list = new List<int[]>();
+                string scatterSymbol = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_Scatter)[0];
+                List<int[]> scatterCells = new List<int[]>();
                 for (int i = 1; i <= 3; i++)
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        if (_curWinSymbol[i, j].Equals(text))
+                        if (_curWinSymbol[i, j].Equals(scatterSymbol))
                         {
-                            int[] item = new int[2]
+                            int[] cell = new int[2]
                             {
                                 i,
                                 j
                             };
-                            list.Add(item);
+                            scatterCells.Add(cell);
                         }
                     }
                 }
-                if (list.Count > 0)
+                if (scatterCells.Count > 0)
                 {
-                    int index = UnityEngine.Random.Range(0, list.Count);
-                    _coinHavePS = list[index];
+                    int index = UnityEngine.Random.Range(0, scatterCells.Count);
+                    _coinHavePS = scatterCells[index];
                 }
             }
             catch (Exception ex)
@@ -583,17 +583,17 @@ namespace Game17
         /// <summary>
         /// Plays the wind-up, roll and drop for one reel. Each phase shortens itself by the time
         /// already used up, so a late client lands in sync. Example: with stampTime 0.3 and a 0
-        /// delay, num is 0.3 and the remaining time is 0.4 - 0.3 = 0.1. With stampTime 0, num is
+        /// delay, usedTime is 0.3 and the remaining time is 0.4 - 0.3 = 0.1. With stampTime 0, usedTime is
         /// not above 0, so the full _eachWhirlTime applies.
         /// </summary>
         private void DoScrollMove(ScrollRect scroll, float stampTime, float theoreticalDelayTime, TweenCallback callBack = null)
         {
-            float num = stampTime - theoreticalDelayTime;
+            float usedTime = stampTime - theoreticalDelayTime;
             float realDelayTime = theoreticalDelayTime;
             float remainTime = 0f;
-            if (num > 0f)
+            if (usedTime > 0f)
             {
-                remainTime = Mathf.Clamp(_eachDelayTime - num, 0f, _eachDelayTime);
+                remainTime = Mathf.Clamp(_eachDelayTime - usedTime, 0f, _eachDelayTime);
             }
             else
             {
@@ -618,7 +618,7 @@ namespace Game17
                 // 2: 2.5 + 1.0 = 3.5 s, one turn takes 3.5 / 3 ≈ 1.17 s, and a full 3.5 s roll
                 // gives CeilToInt(3.0) = 3 loops.
                 float realRollTime = timeRoll + realDelayTime;
-                float oneCircleTime = realRollTime / (float)quanshu;
+                float oneCircleTime = realRollTime / quanshu;
                 curScrollTime = ((remainTime < realRollTime) ? (realRollTime - remainTime) : realRollTime);
                 curScrollTime = ((remainTime <= 0f) ? 0f : curScrollTime);
                 int loops = Mathf.CeilToInt(curScrollTime / oneCircleTime);
@@ -664,23 +664,23 @@ namespace Game17
         /// </summary>
         private void DoEndScrollAni(ScrollRect scroll, float delayTime, TweenCallback callBack = null)
         {
-            float oneCircleTime3 = (timeRoll + delayTime) / (float)quanshu;
-            float num = scroll.verticalNormalizedPosition;
-            float num2 = (1f - num) * oneCircleTime3 * 0f;
+            float oneCircleTime3 = (timeRoll + delayTime) / quanshu;
+            float startPos = scroll.verticalNormalizedPosition;
+            float snapTime = (1f - startPos) * oneCircleTime3 * 0f;
             Tweener scrollMoveTween = null;
             scrollMoveTween = DOTween.To(delegate (float x)
             {
                 scroll.verticalNormalizedPosition = x;
-            }, num, roll1, num2).SetEase(Ease.Linear).OnComplete(delegate
+            }, startPos, roll1, snapTime).SetEase(Ease.Linear).OnComplete(delegate
             {
                 if (_curTweenerList.Contains(scrollMoveTween))
                 {
                     _curTweenerList.Remove(scrollMoveTween);
                 }
                 scrollMoveTween = null;
-                float curScrollTime = delayTime - num2;
+                float curScrollTime = delayTime - snapTime;
                 curScrollTime = ((curScrollTime <= 0f) ? 0f : curScrollTime);
-                int num3 = 1;
+                int loops = 1;
                 if (curScrollTime < oneCircleTime3)
                 {
                     oneCircleTime3 = curScrollTime;
@@ -689,7 +689,7 @@ namespace Game17
                 rollTween = DOTween.To(delegate (float x)
                 {
                     scroll.verticalNormalizedPosition = x;
-                }, roll0, roll1, oneCircleTime3).SetEase(Ease.Linear).SetLoops(num3)
+                }, roll0, roll1, oneCircleTime3).SetEase(Ease.Linear).SetLoops(loops)
                     .OnComplete(delegate
                     {
                         if (_curTweenerList.Contains(rollTween))
@@ -765,20 +765,20 @@ namespace Game17
         /// </summary>
         private void SetCurThreeCubeSprite(ScrollRect targetScroll, Sprite topSpt, Sprite midSpt, Sprite bottomSpt, bool needChangeBg = false)
         {
-            int num = 0;
+            int itemCount = 0;
             try
             {
                 UIGame17ScrollWhirlItem[] componentsInChildren = targetScroll.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                num = componentsInChildren.Length;
+                itemCount = componentsInChildren.Length;
                 targetScroll.verticalNormalizedPosition = 0f;
                 targetScroll.content.anchoredPosition = Vector2.zero;
-                componentsInChildren[num - 3].sprite = topSpt;
-                componentsInChildren[num - 2].sprite = midSpt;
-                componentsInChildren[num - 1].sprite = bottomSpt;
+                componentsInChildren[itemCount - 3].sprite = topSpt;
+                componentsInChildren[itemCount - 2].sprite = midSpt;
+                componentsInChildren[itemCount - 1].sprite = bottomSpt;
             }
             catch (Exception ex)
             {
-                Debug.Log(GameConfig.GetColorContent(4, ex.Message + " " + num + " " + targetScroll.name));
+                Debug.Log(GameConfig.GetColorContent(4, ex.Message + " " + itemCount + " " + targetScroll.name));
             }
         }
 
@@ -787,7 +787,7 @@ namespace Game17
         /// </summary>
         private void SetWillWinCubeSprite(ScrollRect targetScroll, Sprite topSpt, Sprite midSpt, Sprite bottomSpt, bool needChangeBg = false)
         {
-            int num = 0;
+            int itemCount = 0;
             try
             {
                 UIGame17ScrollWhirlItem[] componentsInChildren = targetScroll.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
@@ -799,7 +799,7 @@ namespace Game17
             }
             catch (Exception ex)
             {
-                Debug.Log(GameConfig.GetColorContent(4, ex.Message + " " + num + " " + targetScroll.name));
+                Debug.Log(GameConfig.GetColorContent(4, ex.Message + " " + itemCount + " " + targetScroll.name));
             }
         }
 
@@ -813,17 +813,17 @@ namespace Game17
         /// </summary>
         private void PlayRedEnvelopeAni()
         {
-            string text = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_RedEnvelope)[0];
-            List<int[]> list = new List<int[]>();
+            string redEnvelopeSymbol = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_RedEnvelope)[0];
+            List<int[]> redEnvelopeCells = new List<int[]>();
             for (int i = 0; i < 5; i++)
             {
                 if (i == 0 || i == 4)
                 {
                     for (int j = 0; j < 3; j++)
                     {
-                        if (text.Equals(_curWinSymbol[i, j]))
+                        if (redEnvelopeSymbol.Equals(_curWinSymbol[i, j]))
                         {
-                            list.Add(new int[2]
+                            redEnvelopeCells.Add(new int[2]
                             {
                                 i,
                                 j
@@ -834,7 +834,7 @@ namespace Game17
             }
             if (onRedBagFlyEvent != null)
             {
-                onRedBagFlyEvent(list.ToArray());
+                onRedBagFlyEvent(redEnvelopeCells.ToArray());
             }
         }
 
@@ -873,25 +873,25 @@ namespace Game17
 
         /// <summary>
         /// Copies the result into the resting cells of every reel. One bad cell stops the remaining
-        /// reels, and num in the log tells how far it got.
+        /// reels, and reelIndex in the log tells how far it got.
         /// </summary>
         private void ResetScrollForWin()
         {
             if (_curWinSymbol != null)
             {
-                int num = 0;
-                int num2 = 0;
+                int reelIndex = 0;
+                int firstRow = 0;
                 try
                 {
-                    SetCurThreeCubeSprite(m_ScrollOne, GetCurSpriteBySymbol(_curWinSymbol[num, num2]), GetCurSpriteBySymbol(_curWinSymbol[num, num2 + 1]), GetCurSpriteBySymbol(_curWinSymbol[num++, num2 + 2]));
-                    SetCurThreeCubeSprite(m_ScrollTwo, GetCurSpriteBySymbol(_curWinSymbol[num, num2]), GetCurSpriteBySymbol(_curWinSymbol[num, num2 + 1]), GetCurSpriteBySymbol(_curWinSymbol[num++, num2 + 2]));
-                    SetCurThreeCubeSprite(m_ScrollThree, GetCurSpriteBySymbol(_curWinSymbol[num, num2]), GetCurSpriteBySymbol(_curWinSymbol[num, num2 + 1]), GetCurSpriteBySymbol(_curWinSymbol[num++, num2 + 2]));
-                    SetCurThreeCubeSprite(m_ScrollFour, GetCurSpriteBySymbol(_curWinSymbol[num, num2]), GetCurSpriteBySymbol(_curWinSymbol[num, num2 + 1]), GetCurSpriteBySymbol(_curWinSymbol[num++, num2 + 2]));
-                    SetCurThreeCubeSprite(m_ScrollFive, GetCurSpriteBySymbol(_curWinSymbol[num, num2]), GetCurSpriteBySymbol(_curWinSymbol[num, num2 + 1]), GetCurSpriteBySymbol(_curWinSymbol[num++, num2 + 2]));
+                    SetCurThreeCubeSprite(m_ScrollOne, GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex++, firstRow + 2]));
+                    SetCurThreeCubeSprite(m_ScrollTwo, GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex++, firstRow + 2]));
+                    SetCurThreeCubeSprite(m_ScrollThree, GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex++, firstRow + 2]));
+                    SetCurThreeCubeSprite(m_ScrollFour, GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex++, firstRow + 2]));
+                    SetCurThreeCubeSprite(m_ScrollFive, GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex, firstRow + 1]), GetCurSpriteBySymbol(_curWinSymbol[reelIndex++, firstRow + 2]));
                 }
                 catch (Exception ex)
                 {
-                    Debug.Log(num.ToString() + "  " + ex.Message);
+                    Debug.Log(reelIndex.ToString() + "  " + ex.Message);
                 }
             }
         }
@@ -932,8 +932,8 @@ namespace Game17
                 {
                     try
                     {
-                        int num = 2 - tempLineInfo[j];
-                        if (!_curWinSymbol[j, num].Equals(_curWinPayLineInfo[i].WinSymbol) && !_curWinSymbol[j, num].Equals(wildSymbol))
+                        int rowIndex = 2 - tempLineInfo[j];
+                        if (!_curWinSymbol[j, rowIndex].Equals(_curWinPayLineInfo[i].WinSymbol) && !_curWinSymbol[j, rowIndex].Equals(wildSymbol))
                         {
                             winLineIndex[i, j] = -1;
                             isInWildArea = false;
@@ -945,7 +945,7 @@ namespace Game17
                             // The strongest special effect found across all winning cells picks
                             // the single win sound. This relies on the EnWinType order (None <
                             // Flicker < Frame < Coin < Dragon).
-                            winType = (EnWinType)Mathf.Max((int)winType, (int)AtferScrollWinPlaySpecialAniAndReturnRedBagHave(j, num));
+                            winType = (EnWinType)Mathf.Max((int)winType, (int)AtferScrollWinPlaySpecialAniAndReturnRedBagHave(j, rowIndex));
                         }
                         else
                         {
@@ -1170,39 +1170,39 @@ namespace Game17
                         m_WinLineItem[i].ClearAll();
                     }
                 }
-                int[] array = UIGame17Config._PAY_LINE_30_[payLineData.iLineNum];
-                bool flag = true;
-                m_WinLineItem[array[0]].SetWinLineItemShow(col, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.EnWinLineStatus.LeftMid);
+                int[] payLine = UIGame17Config._PAY_LINE_30_[payLineData.iLineNum];
+                bool isLineMatching = true;
+                m_WinLineItem[payLine[0]].SetWinLineItemShow(col, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.EnWinLineStatus.LeftMid);
                 UIGame17WinLineItem.EnWinLineStatus enWinLineStatus = UIGame17WinLineItem.EnWinLineStatus.None;
                 UIGame17WinLineItem.EnWinLineType enWinLineType = UIGame17WinLineItem.EnWinLineType.None;
                 UIGame17WinLineItem.EnWinLineType curWinLineType2 = UIGame17WinLineItem.EnWinLineType.None;
-                for (int j = 1; j < array.Length; j++)
+                for (int j = 1; j < payLine.Length; j++)
                 {
                     // wan is the row step between neighbouring reels. Status 3 + wan picks the
                     // incoming segment and 8 - wan picks the outgoing segment on the previous
                     // cell. With row values of 0 to 2, wan runs from -2 to 2.
-                    int index = j * 3 + array[j];
-                    int preIndex = (j - 1) * 3 + array[j - 1];
-                    int wan = array[j] - array[j - 1];
+                    int index = j * 3 + payLine[j];
+                    int preIndex = (j - 1) * 3 + payLine[j - 1];
+                    int wan = payLine[j] - payLine[j - 1];
                     enWinLineStatus = (UIGame17WinLineItem.EnWinLineStatus)(3 + wan);
-                    bool flag2 = false;
-                    if (flag)
+                    bool isMatch = false;
+                    if (isLineMatching)
                     {
-                        flag2 = _curWinSymbol[j, 2 - array[j]].Equals(payLineData.WinSymbol);
-                        string value = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_Wild)[0];
-                        if (_curWinSymbol[j, 2 - array[j]].Equals(value))
+                        isMatch = _curWinSymbol[j, 2 - payLine[j]].Equals(payLineData.WinSymbol);
+                        string wildSymbol = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(enDragon_Symbol.KEY_Wild)[0];
+                        if (_curWinSymbol[j, 2 - payLine[j]].Equals(wildSymbol))
                         {
-                            flag2 = true;
+                            isMatch = true;
                         }
                         // Matching stops at the first cell that is neither the win symbol nor
                         // wild. The line is capped at the previous cell, and the method returns.
-                        flag = flag2;
+                        isLineMatching = isMatch;
                     }
                     else
                     {
-                        flag2 = false;
+                        isMatch = false;
                     }
-                    if (flag2)
+                    if (isMatch)
                     {
                         enWinLineType = UIGame17WinLineItem.EnWinLineType.LongLine;
                         m_WinLineItem[index].SetWinLineItemShow(col, enWinLineType, enWinLineStatus);
@@ -1218,7 +1218,7 @@ namespace Game17
                 }
                 // Reached only when all five cells match, so the cap goes on the last reel (item
                 // 12 + row).
-                m_WinLineItem[array[4] + 12].SetWinLineItemShow(col, enWinLineType, UIGame17WinLineItem.EnWinLineStatus.RightMid, payLineData.iLineNum);
+                m_WinLineItem[payLine[4] + 12].SetWinLineItemShow(col, enWinLineType, UIGame17WinLineItem.EnWinLineStatus.RightMid, payLineData.iLineNum);
             }
             catch (Exception ex)
             {
@@ -1475,15 +1475,15 @@ namespace Game17
             StopBothAniAndRestSceneStatus();
             // This loop shows the multiplier once for each qualifying line in every cycle. The
             // array it fills is not read afterwards.
-            bool[,] array = new bool[5, 3];
+            bool[,] shownCells = new bool[5, 3];
             for (int i = 0; i < _cubeFlickerTimes; i++)
             {
                 for (int j = 0; j < _curWinPayLineInfo.Length && 0 < _curWinPayLineInfo[j].iLineNum && _curWinPayLineInfo[j].iLineNum < UIGame17Config._PAY_LINE_30_.Length && j < UIGame17Config._PAY_LINE_MAX_SHOW_; j++)
                 {
-                    int[] array2 = UIGame17Config._PAY_LINE_30_[_curWinPayLineInfo[j].iLineNum];
-                    for (int k = 0; k < array2.Length; k++)
+                    int[] payLine = UIGame17Config._PAY_LINE_30_[_curWinPayLineInfo[j].iLineNum];
+                    for (int k = 0; k < payLine.Length; k++)
                     {
-                        array[k, 2 - array2[k]] = true;
+                        shownCells[k, 2 - payLine[k]] = true;
                     }
                     if (_curWinPayLineInfo[j].WildCnt > 0 && _curWinPayLineInfo[j].SelectMultiplier > 1 && onPlayLianhuaEvent != null)
                     {
@@ -1532,131 +1532,131 @@ namespace Game17
                 Debug.LogError("get reel child error !!!!!!!!! " + targetRect.name);
                 return;
             }
-            int num = -1;
+            int stripLength = -1;
             // A draw of 0 to 99 is matched against the cumulative probability bands. A draw above
             // the summed bands is drawn again. Example: with 0.5, 0.3 and 0.2, the bands are 0 to
             // 49, 50 to 79 and 80 to 99.
-            while (num == -1)
+            while (stripLength == -1)
             {
-                int num2 = _rdmNum.Next(0, 100);
-                float num3 = dragonReelProbability.mProbability0 * 100f;
-                float num4 = (dragonReelProbability.mProbability0 + dragonReelProbability.mProbability1) * 100f;
-                float num5 = (dragonReelProbability.mProbability0 + dragonReelProbability.mProbability1 + dragonReelProbability.mProbability2) * 100f;
-                if (0f <= (float)num2 && (float)num2 < num3)
+                int draw = _rdmNum.Next(0, 100);
+                float band0End = dragonReelProbability.mProbability0 * 100f;
+                float band1End = (dragonReelProbability.mProbability0 + dragonReelProbability.mProbability1) * 100f;
+                float band2End = (dragonReelProbability.mProbability0 + dragonReelProbability.mProbability1 + dragonReelProbability.mProbability2) * 100f;
+                if (0f <= draw && draw < band0End)
                 {
-                    num = dragonReelProbability.mFakeSymbol0;
+                    stripLength = dragonReelProbability.mFakeSymbol0;
                     continue;
                 }
-                if (num3 <= (float)num2 && (float)num2 < num4)
+                if (band0End <= draw && draw < band1End)
                 {
-                    num = dragonReelProbability.mFakeSymbol1;
+                    stripLength = dragonReelProbability.mFakeSymbol1;
                     continue;
                 }
-                if (num4 <= (float)num2 && (float)num2 < num5)
+                if (band1End <= draw && draw < band2End)
                 {
-                    num = dragonReelProbability.mFakeSymbol2;
+                    stripLength = dragonReelProbability.mFakeSymbol2;
                     continue;
                 }
-                num = -1;
+                stripLength = -1;
             }
             // Adds room for the three result children at the top and the three resting children at
             // the bottom.
-            num += 6;
-            if (num > componentsInChildren.Length)
+            stripLength += 6;
+            if (stripLength > componentsInChildren.Length)
             {
-                UIGame17ScrollWhirlItem[] array = new UIGame17ScrollWhirlItem[num];
-                componentsInChildren.CopyTo(array, 0);
-                for (int i = componentsInChildren.Length; i < num; i++)
+                UIGame17ScrollWhirlItem[] grownItems = new UIGame17ScrollWhirlItem[stripLength];
+                componentsInChildren.CopyTo(grownItems, 0);
+                for (int i = componentsInChildren.Length; i < stripLength; i++)
                 {
-                    GameObject gameObject = array[0].gameObject;
-                    GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject, gameObject.transform.parent);
-                    gameObject2.transform.localScale = Vector3.one;
-                    gameObject2.transform.rotation = Quaternion.Euler(Vector3.zero);
+                    GameObject templateObj = grownItems[0].gameObject;
+                    GameObject cloneObj = UnityEngine.Object.Instantiate(templateObj, templateObj.transform.parent);
+                    cloneObj.transform.localScale = Vector3.one;
+                    cloneObj.transform.rotation = Quaternion.Euler(Vector3.zero);
                     // Clones copy child 0 and are placed from sibling 4 onwards. This keeps the
                     // first three result cells and the last three resting cells where the index
                     // math in this class expects them.
-                    gameObject2.transform.SetSiblingIndex(4);
-                    array[i] = gameObject2.GetComponent<UIGame17ScrollWhirlItem>();
+                    cloneObj.transform.SetSiblingIndex(4);
+                    grownItems[i] = cloneObj.GetComponent<UIGame17ScrollWhirlItem>();
                 }
-                componentsInChildren = (array.Clone() as UIGame17ScrollWhirlItem[]);
+                componentsInChildren = (grownItems.Clone() as UIGame17ScrollWhirlItem[]);
             }
-            // From here num marks the end of the filler. Only indices 3 to num - 1 are filled.
-            num -= 3;
-            for (int j = 3; j < num; j++)
+            // From here stripLength marks the end of the filler. Only indices 3 to stripLength - 1 are filled.
+            stripLength -= 3;
+            for (int j = 3; j < stripLength; j++)
             {
                 componentsInChildren[j].gameObject.SetActive(value: true);
-                string text = string.Empty;
-                int num6 = -1;
-                int num7 = 0;
+                string symbol = string.Empty;
+                int poolCount = -1;
+                int filledCount = 0;
                 // A cell is drawn again until it has a symbol and differs from the cell above. Its
                 // sprite can still match the next cell, which is filled later.
-                while (componentsInChildren[j].sprite == componentsInChildren[j - 1].sprite || string.IsNullOrEmpty(text))
+                while (componentsInChildren[j].sprite == componentsInChildren[j - 1].sprite || string.IsNullOrEmpty(symbol))
                 {
-                    num6 = -1;
-                    while (num6 <= 0)
+                    poolCount = -1;
+                    while (poolCount <= 0)
                     {
                         int index = _rdmNum.Next(0, LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbolCount());
-                        text = _symbolSortName[index];
-                        if (_symbolPoolDataDic.ContainsKey(text))
+                        symbol = _symbolSortName[index];
+                        if (_symbolPoolDataDic.ContainsKey(symbol))
                         {
                             if (UIGame17Root.Instance.CurGameStatus == Dragons5Proto.enGameState.enGameState_In_CommonGame)
                             {
-                                num6 = _symbolPoolDataDic[text].mainReelPool[(int)enReel];
+                                poolCount = _symbolPoolDataDic[symbol].mainReelPool[(int)enReel];
                             }
                             else if (UIGame17Root.Instance.CurGameStatus == Dragons5Proto.enGameState.enGameState_In_SmallGame)
                             {
-                                num6 = _symbolPoolDataDic[text].freeReelPool[(int)enReel];
+                                poolCount = _symbolPoolDataDic[symbol].freeReelPool[(int)enReel];
                             }
                             else
                             {
-                                num6 = -1;
+                                poolCount = -1;
                             }
                         }
                         else
                         {
-                            num6 = -1;
+                            poolCount = -1;
                         }
                     }
-                    componentsInChildren[j].sprite = GetCurSpriteBySymbol(text);
-                    num7 = 1;
+                    componentsInChildren[j].sprite = GetCurSpriteBySymbol(symbol);
+                    filledCount = 1;
                     if (componentsInChildren[j].sprite == null)
                     {
-                        Debug.Log(GameConfig.GetColorContent(5, "Will show symbol is " + text));
+                        Debug.Log(GameConfig.GetColorContent(5, "Will show symbol is " + symbol));
                     }
                 }
                 // The same draw checks the three-in-a-row chance first, then the two-in-a-row
                 // chance. A run needs enough filler left and enough pool count for its length.
-                int num8 = _rdmNum.Next(0, 100);
-                if (num - j >= 3 && num8 < (float)dragonReelProbability.mThreeSameSymbol * 100f && num6 >= 3)
+                int runDraw = _rdmNum.Next(0, 100);
+                if (stripLength - j >= 3 && runDraw < dragonReelProbability.mThreeSameSymbol * 100f && poolCount >= 3)
                 {
                     componentsInChildren[j + 1].sprite = componentsInChildren[j].sprite;
                     componentsInChildren[j + 2].sprite = componentsInChildren[j].sprite;
                     j += 2;
-                    num7 = 3;
+                    filledCount = 3;
                 }
-                else if (num - j >= 2 && num8 < (float)dragonReelProbability.mTwoSameSymbol * 100f && num6 >= 2)
+                else if (stripLength - j >= 2 && runDraw < dragonReelProbability.mTwoSameSymbol * 100f && poolCount >= 2)
                 {
                     componentsInChildren[j + 1].sprite = componentsInChildren[j].sprite;
                     j++;
-                    num7 = 2;
+                    filledCount = 2;
                 }
                 // The pool is charged for every cell the symbol filled (1, 2 or 3). Later draws on
                 // this reel therefore see fewer copies.
-                if (_symbolPoolDataDic.ContainsKey(text))
+                if (_symbolPoolDataDic.ContainsKey(symbol))
                 {
                     if (UIGame17Root.Instance.CurGameStatus == Dragons5Proto.enGameState.enGameState_In_CommonGame)
                     {
-                        _symbolPoolDataDic[text].mainReelPool[(int)enReel] -= num7;
+                        _symbolPoolDataDic[symbol].mainReelPool[(int)enReel] -= filledCount;
                     }
                     else if (UIGame17Root.Instance.CurGameStatus == Dragons5Proto.enGameState.enGameState_In_SmallGame)
                     {
-                        _symbolPoolDataDic[text].freeReelPool[(int)enReel] -= num7;
+                        _symbolPoolDataDic[symbol].freeReelPool[(int)enReel] -= filledCount;
                     }
                 }
             }
             // Filler beyond this spin's length is hidden, not destroyed, so a later, longer strip
             // can reuse it.
-            for (int k = num; k < componentsInChildren.Length - 3; k++)
+            for (int k = stripLength; k < componentsInChildren.Length - 3; k++)
             {
                 componentsInChildren[k].gameObject.SetActive(value: false);
             }
@@ -1682,35 +1682,35 @@ namespace Game17
             {
                 return null;
             }
-            string text = string.Empty;
+            string iconName = string.Empty;
             if (_symbolToIconDataDic.ContainsKey(willShowSymbol))
             {
                 switch (UIGame17Root.Instance.CurGameStatus)
                 {
                     case Dragons5Proto.enGameState.enGameState_Init:
                     case Dragons5Proto.enGameState.enGameState_In_CommonGame:
-                        text = _symbolToIconDataDic[willShowSymbol].defaultIcon;
+                        iconName = _symbolToIconDataDic[willShowSymbol].defaultIcon;
                         break;
                     case Dragons5Proto.enGameState.enGameState_In_SmallGame:
                         if (UIGame17Root.Instance.ChoiceDragonName.Equals(UIGame17Config._WILD_NAME_[0]))
                         {
-                            text = _symbolToIconDataDic[willShowSymbol].whiteDGIcon;
+                            iconName = _symbolToIconDataDic[willShowSymbol].whiteDGIcon;
                         }
                         else if (UIGame17Root.Instance.ChoiceDragonName.Equals(UIGame17Config._WILD_NAME_[1]))
                         {
-                            text = _symbolToIconDataDic[willShowSymbol].redDragIcon;
+                            iconName = _symbolToIconDataDic[willShowSymbol].redDragIcon;
                         }
                         else if (UIGame17Root.Instance.ChoiceDragonName.Equals(UIGame17Config._WILD_NAME_[2]))
                         {
-                            text = _symbolToIconDataDic[willShowSymbol].blackDGIcon;
+                            iconName = _symbolToIconDataDic[willShowSymbol].blackDGIcon;
                         }
                         else if (UIGame17Root.Instance.ChoiceDragonName.Equals(UIGame17Config._WILD_NAME_[3]))
                         {
-                            text = _symbolToIconDataDic[willShowSymbol].blueDraIcon;
+                            iconName = _symbolToIconDataDic[willShowSymbol].blueDraIcon;
                         }
                         else if (UIGame17Root.Instance.ChoiceDragonName.Equals(UIGame17Config._WILD_NAME_[4]))
                         {
-                            text = _symbolToIconDataDic[willShowSymbol].yellowDIcon;
+                            iconName = _symbolToIconDataDic[willShowSymbol].yellowDIcon;
                         }
                         else
                         {
@@ -1718,18 +1718,18 @@ namespace Game17
                         }
                         break;
                     case Dragons5Proto.enGameState.enGameState_In_TURNOVER_DRAGON:
-                        text = _symbolToIconDataDic[willShowSymbol].jackpotIcon;
+                        iconName = _symbolToIconDataDic[willShowSymbol].jackpotIcon;
                         break;
                     default:
                         Debug.LogError("error to load get symbol icon at unuseful scene !!!!");
                         break;
                 }
             }
-            if (_scrollIconDic.ContainsKey(text))
+            if (_scrollIconDic.ContainsKey(iconName))
             {
-                return _scrollIconDic[text];
+                return _scrollIconDic[iconName];
             }
-            Debug.Log("sptname " + text + " is null!!!!!!!!!" + willShowSymbol);
+            Debug.Log("sptname " + iconName + " is null!!!!!!!!!" + willShowSymbol);
             return null;
         }
 
