@@ -593,11 +593,11 @@ namespace Game17
             GameObject originObj = UGUITools.Push(UGUITools.S_TIPSPAGE);
             if (originObj != null)
             {
-                UITipsPage component = originObj.GetComponent<UITipsPage>();
-                if (component != null)
+                UITipsPage tipsPage = originObj.GetComponent<UITipsPage>();
+                if (tipsPage != null)
                 {
                     string tipss = string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_FIVEDRAGON.KEY_GAME17_OPEN_ROOM_TIPS), 1, RoomType);
-                    component.OpenTipsPage(tipss, 2f);
+                    tipsPage.OpenTipsPage(tipss, 2f);
                 }
             }
         }
