@@ -718,18 +718,18 @@ namespace Game21
                         // Groups with entries left move their off-board entries down
                         // by the number of cells just removed from that column, then re-sort by
                         // row so the visible part stays at the front.
-                        foreach (var item2 in dropSymbolCache)
+                        foreach (var dropGroup in dropSymbolCache)
                         {
-                            if (item2.Count > 0)
+                            if (dropGroup.Count > 0)
                             {
-                                foreach (var item3 in item2)
+                                foreach (var symbolInfo in dropGroup)
                                 {
-                                    if (item3.posy >= _sideMax && item3.posx == item.Key)
+                                    if (symbolInfo.posy >= _sideMax && symbolInfo.posx == item.Key)
                                     {
-                                        item3.posy -= havenChangeIndexLst[item.Key];
+                                        symbolInfo.posy -= havenChangeIndexLst[item.Key];
                                     }
                                 }
-                                item2.Sort(delegate (SymbolInfo x, SymbolInfo y)
+                                dropGroup.Sort(delegate (SymbolInfo x, SymbolInfo y)
                                 {
                                     return x.posy.CompareTo(y.posy);
                                 });
