@@ -1412,8 +1412,8 @@ namespace Game17New
                 // Characters other than digits and commas leave a null sprite in that slot.
                 if ('0' <= valueStr[i] && valueStr[i] <= '9')
                 {
-                    int num = (int)(valueStr[i] - '0');
-                    result[i] = spts[num];
+                    int digit = valueStr[i] - '0';
+                    result[i] = spts[digit];
                 }
                 else if (valueStr[i] == ',')
                 {
@@ -1470,8 +1470,8 @@ namespace Game17New
             {
                 if ('0' <= valueStr[i] && valueStr[i] <= '9')
                 {
-                    int num = (int)(valueStr[i] - '0');
-                    result[i] = spts[num];
+                    int digit = valueStr[i] - '0';
+                    result[i] = spts[digit];
                 }
             }
             return result;
@@ -1960,9 +1960,9 @@ namespace Game17New
         {
             ClientProto.CS_SUBS_LOBBY_WORD_7POKER data = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER();
             // Command code for the lobby text subscription; the request is sent as JSON.
-            data.cmd = 104;
-            string str = JsonUtility.ToJson(data);
-            NetworkManager.Send(str, false);
+            data.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_DRAGONS5;
+            string message = JsonUtility.ToJson(data);
+            NetworkManager.Send(message, false);
         }
 
         #region Event & Msg callback.
