@@ -2318,7 +2318,7 @@ namespace Game17
             UGUITools.Push(UGUITools.S_NETWORKPAGE);
             string str_msgbody = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
             {
-                cmd = 32
+                cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY
             });
             NetworkManager.Send(str_msgbody);
         }
