@@ -698,26 +698,26 @@ namespace Game18
             // moves last entries to the front, scrolling down moves front entries to the back.
             if (firstIndex > curFirstIndex)
             {
-                int num = firstIndex - curFirstIndex;
+                int shiftCount = firstIndex - curFirstIndex;
                 int i = _roomInfoItemLst.Count - 1;
-                while (num > 0)
+                while (shiftCount > 0)
                 {
                     var temp = _roomInfoItemLst[i];
                     _roomInfoItemLst.RemoveAt(i);
                     _roomInfoItemLst.Insert(0, temp);
-                    num--;
+                    shiftCount--;
                 }
             }
             else if (firstIndex < curFirstIndex)
             {
-                int num = curFirstIndex - firstIndex;
+                int shiftCount = curFirstIndex - firstIndex;
                 int i = _roomInfoItemLst.Count - 1;
-                while (num > 0)
+                while (shiftCount > 0)
                 {
                     var temp = _roomInfoItemLst[0];
                     _roomInfoItemLst.Insert(_roomInfoItemLst.Count , temp);
                     _roomInfoItemLst.RemoveAt(0);
-                    num--;
+                    shiftCount--;
                 }
             }
 
@@ -725,12 +725,12 @@ namespace Game18
             // last row are hidden.
             for (int j = 0; j < _roomInfoItemLst.Count; j++)
             {
-                int num2 = curFirstIndex;
-                if (0 <= num2 && num2 < _roomInfoShowLst.Count)
+                int rowIndex = curFirstIndex;
+                if (0 <= rowIndex && rowIndex < _roomInfoShowLst.Count)
                 {
                     // The row is placed and shown only when SetData returns true. curFirstIndex
                     // still advances either way.
-                    if (_roomInfoItemLst[j].SetData(num2, _roomInfoShowLst[num2]))
+                    if (_roomInfoItemLst[j].SetData(rowIndex, _roomInfoShowLst[rowIndex]))
                     {
                         // Row y is −(height × row) − 26. With height 80 and row 6 that is −506.
                         // The 26 shifts every row down equally.
@@ -779,30 +779,30 @@ namespace Game18
             }
 
             if (firstIndex > curFirstIndex) {
-                int num = firstIndex - curFirstIndex;
+                int shiftCount = firstIndex - curFirstIndex;
                 int i = _roomInfoItemLstV.Count - 1;
-                while (num > 0) {
+                while (shiftCount > 0) {
                     var temp = _roomInfoItemLstV[i];
                     _roomInfoItemLstV.RemoveAt(i);
                     _roomInfoItemLstV.Insert(0, temp);
-                    num--;
+                    shiftCount--;
                 }
             }
             else if (firstIndex < curFirstIndex) {
-                int num = curFirstIndex - firstIndex;
+                int shiftCount = curFirstIndex - firstIndex;
                 int i = _roomInfoItemLstV.Count - 1;
-                while (num > 0) {
+                while (shiftCount > 0) {
                     var temp = _roomInfoItemLstV[0];
                     _roomInfoItemLstV.Insert(_roomInfoItemLstV.Count, temp);
                     _roomInfoItemLstV.RemoveAt(0);
-                    num--;
+                    shiftCount--;
                 }
             }
 
             for (int j = 0; j < _roomInfoItemLstV.Count; j++) {
-                int num2 = curFirstIndex;
-                if (0 <= num2 && num2 < _roomInfoShowLst.Count) {
-                    if (_roomInfoItemLstV[j].SetData(num2, _roomInfoShowLst[num2])) {
+                int rowIndex = curFirstIndex;
+                if (0 <= rowIndex && rowIndex < _roomInfoShowLst.Count) {
+                    if (_roomInfoItemLstV[j].SetData(rowIndex, _roomInfoShowLst[rowIndex])) {
                         _roomInfoItemLstV[j].GetComponent<RectTransform>().localPosition = new Vector2(0f, -_roomInfoItemLstV[j].GetComponent<RectTransform>().sizeDelta.y * curFirstIndex );
                         _roomInfoItemLstV[j].gameObject.SetActive(true);
                     }
@@ -1207,7 +1207,7 @@ namespace Game18
         {
             CS_CMD_LOBBY_WORD_GAME request = new CS_CMD_LOBBY_WORD_GAME()
             {
-                cmd = 109,
+                cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME,
                 body = new CS_CMD_LOBBY_WORD_GAME_body()
                 {
                     gameId = UIRoomSlotMachine.GameCashCoveId
