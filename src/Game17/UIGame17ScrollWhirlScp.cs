@@ -625,16 +625,16 @@ namespace Game17
                 // Snaps to the wind-up end so the roll starts from a known position even if the
                 // previous tween was cut short.
                 scroll.verticalNormalizedPosition = raise1;
-                Tweener rollTween2 = null;
-                rollTween2 = DOTween.To(delegate (float x)
+                Tweener rollTween = null;
+                rollTween = DOTween.To(delegate (float x)
                 {
                     scroll.verticalNormalizedPosition = x;
                 }, roll0, roll1, oneCircleTime).SetEase(Ease.Linear).SetLoops(loops)
                     .OnComplete(delegate
                     {
-                        if (_curTweenerList.Contains(rollTween2))
+                        if (_curTweenerList.Contains(rollTween))
                         {
-                            _curTweenerList.Remove(rollTween2);
+                            _curTweenerList.Remove(rollTween);
                         }
                         remainTime -= realRollTime;
                         curScrollTime = ((remainTime < timeDown) ? (timeDown - remainTime) : timeDown);
@@ -652,7 +652,7 @@ namespace Game17
                         scroll.verticalNormalizedPosition = 0f;
                         ScrollEndMethod(scroll, curScrollTime, remainTime, callBack);
                     });
-                _curTweenerList.Add(rollTween2);
+                _curTweenerList.Add(rollTween);
             });
             _curTweenerList.Add(scrollMoveTween);
         }
@@ -664,9 +664,9 @@ namespace Game17
         /// </summary>
         private void DoEndScrollAni(ScrollRect scroll, float delayTime, TweenCallback callBack = null)
         {
-            float oneCircleTime3 = (timeRoll + delayTime) / quanshu;
+            float oneCircleTime = (timeRoll + delayTime) / quanshu;
             float startPos = scroll.verticalNormalizedPosition;
-            float snapTime = (1f - startPos) * oneCircleTime3 * 0f;
+            float snapTime = (1f - startPos) * oneCircleTime * 0f;
             Tweener scrollMoveTween = null;
             scrollMoveTween = DOTween.To(delegate (float x)
             {
@@ -681,15 +681,15 @@ namespace Game17
                 float curScrollTime = delayTime - snapTime;
                 curScrollTime = ((curScrollTime <= 0f) ? 0f : curScrollTime);
                 int loops = 1;
-                if (curScrollTime < oneCircleTime3)
+                if (curScrollTime < oneCircleTime)
                 {
-                    oneCircleTime3 = curScrollTime;
+                    oneCircleTime = curScrollTime;
                 }
                 Tweener rollTween = null;
                 rollTween = DOTween.To(delegate (float x)
                 {
                     scroll.verticalNormalizedPosition = x;
-                }, roll0, roll1, oneCircleTime3).SetEase(Ease.Linear).SetLoops(loops)
+                }, roll0, roll1, oneCircleTime).SetEase(Ease.Linear).SetLoops(loops)
                     .OnComplete(delegate
                     {
                         if (_curTweenerList.Contains(rollTween))
@@ -1017,9 +1017,9 @@ namespace Game17
             // scale zero.
             RestSceneStatus();
             bool needShowLianhua = false;
-            for (int i2 = 0; i2 < _curWinPayLineInfo.Length; i2++)
+            for (int lineIndex = 0; lineIndex < _curWinPayLineInfo.Length; lineIndex++)
             {
-                if (_curWinPayLineInfo[i2].WildCnt > 0 && _curWinPayLineInfo[i2].SelectMultiplier > 1)
+                if (_curWinPayLineInfo[lineIndex].WildCnt > 0 && _curWinPayLineInfo[lineIndex].SelectMultiplier > 1)
                 {
                     needShowLianhua = true;
                     break;
@@ -1175,7 +1175,7 @@ namespace Game17
                 m_WinLineItem[payLine[0]].SetWinLineItemShow(col, UIGame17WinLineItem.EnWinLineType.LongLine, UIGame17WinLineItem.EnWinLineStatus.LeftMid);
                 UIGame17WinLineItem.EnWinLineStatus enWinLineStatus = UIGame17WinLineItem.EnWinLineStatus.None;
                 UIGame17WinLineItem.EnWinLineType enWinLineType = UIGame17WinLineItem.EnWinLineType.None;
-                UIGame17WinLineItem.EnWinLineType curWinLineType2 = UIGame17WinLineItem.EnWinLineType.None;
+                UIGame17WinLineItem.EnWinLineType preWinLineType = UIGame17WinLineItem.EnWinLineType.None;
                 for (int j = 1; j < payLine.Length; j++)
                 {
                     // wan is the row step between neighbouring reels. Status 3 + wan picks the
@@ -1206,8 +1206,8 @@ namespace Game17
                     {
                         enWinLineType = UIGame17WinLineItem.EnWinLineType.LongLine;
                         m_WinLineItem[index].SetWinLineItemShow(col, enWinLineType, enWinLineStatus);
-                        curWinLineType2 = m_WinLineItem[preIndex].GetCurWinLineType();
-                        m_WinLineItem[preIndex].SetWinLineItemShow(col, curWinLineType2, (UIGame17WinLineItem.EnWinLineStatus)(8 - wan));
+                        preWinLineType = m_WinLineItem[preIndex].GetCurWinLineType();
+                        m_WinLineItem[preIndex].SetWinLineItemShow(col, preWinLineType, (UIGame17WinLineItem.EnWinLineStatus)(8 - wan));
                         m_WinLineItem[preIndex].HideSortLineWinNextIsLongLine();
                     }
                     else
@@ -1246,12 +1246,12 @@ namespace Game17
                 m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 1).GetChild(0).localScale = Vector3.one;
                 m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 2).GetChild(0).localScale = Vector3.one;
                 m_ScrollOne.content.GetChild(m_ScrollOne.content.childCount - 3).GetChild(0).localScale = Vector3.one;
-                UIGame17ScrollWhirlItem[] componentsInChildren = m_ScrollOne.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                if (componentsInChildren != null)
+                UIGame17ScrollWhirlItem[] reelOneItems = m_ScrollOne.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                if (reelOneItems != null)
                 {
-                    componentsInChildren[componentsInChildren.Length - 1].ReShowImageSprite();
-                    componentsInChildren[componentsInChildren.Length - 2].ReShowImageSprite();
-                    componentsInChildren[componentsInChildren.Length - 3].ReShowImageSprite();
+                    reelOneItems[reelOneItems.Length - 1].ReShowImageSprite();
+                    reelOneItems[reelOneItems.Length - 2].ReShowImageSprite();
+                    reelOneItems[reelOneItems.Length - 3].ReShowImageSprite();
                 }
                 m_ScrollOne.verticalNormalizedPosition = 0f;
                 m_ScrollOne.content.anchoredPosition = Vector2.zero;
@@ -1261,12 +1261,12 @@ namespace Game17
                 m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 1).GetChild(0).localScale = Vector3.one;
                 m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 2).GetChild(0).localScale = Vector3.one;
                 m_ScrollTwo.content.GetChild(m_ScrollTwo.content.childCount - 3).GetChild(0).localScale = Vector3.one;
-                UIGame17ScrollWhirlItem[] componentsInChildren2 = m_ScrollTwo.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                if (componentsInChildren2 != null)
+                UIGame17ScrollWhirlItem[] reelTwoItems = m_ScrollTwo.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                if (reelTwoItems != null)
                 {
-                    componentsInChildren2[componentsInChildren2.Length - 1].ReShowImageSprite();
-                    componentsInChildren2[componentsInChildren2.Length - 2].ReShowImageSprite();
-                    componentsInChildren2[componentsInChildren2.Length - 3].ReShowImageSprite();
+                    reelTwoItems[reelTwoItems.Length - 1].ReShowImageSprite();
+                    reelTwoItems[reelTwoItems.Length - 2].ReShowImageSprite();
+                    reelTwoItems[reelTwoItems.Length - 3].ReShowImageSprite();
                 }
                 m_ScrollTwo.verticalNormalizedPosition = 0f;
                 m_ScrollTwo.content.anchoredPosition = Vector2.zero;
@@ -1276,12 +1276,12 @@ namespace Game17
                 m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 1).GetChild(0).localScale = Vector3.one;
                 m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 2).GetChild(0).localScale = Vector3.one;
                 m_ScrollThree.content.GetChild(m_ScrollThree.content.childCount - 3).GetChild(0).localScale = Vector3.one;
-                UIGame17ScrollWhirlItem[] componentsInChildren3 = m_ScrollThree.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                if (componentsInChildren3 != null)
+                UIGame17ScrollWhirlItem[] reelThreeItems = m_ScrollThree.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                if (reelThreeItems != null)
                 {
-                    componentsInChildren3[componentsInChildren3.Length - 1].ReShowImageSprite();
-                    componentsInChildren3[componentsInChildren3.Length - 2].ReShowImageSprite();
-                    componentsInChildren3[componentsInChildren3.Length - 3].ReShowImageSprite();
+                    reelThreeItems[reelThreeItems.Length - 1].ReShowImageSprite();
+                    reelThreeItems[reelThreeItems.Length - 2].ReShowImageSprite();
+                    reelThreeItems[reelThreeItems.Length - 3].ReShowImageSprite();
                 }
                 m_ScrollThree.verticalNormalizedPosition = 0f;
                 m_ScrollThree.content.anchoredPosition = Vector2.zero;
@@ -1291,12 +1291,12 @@ namespace Game17
                 m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 1).GetChild(0).localScale = Vector3.one;
                 m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 2).GetChild(0).localScale = Vector3.one;
                 m_ScrollFour.content.GetChild(m_ScrollFour.content.childCount - 3).GetChild(0).localScale = Vector3.one;
-                UIGame17ScrollWhirlItem[] componentsInChildren4 = m_ScrollFour.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                if (componentsInChildren4 != null)
+                UIGame17ScrollWhirlItem[] reelFourItems = m_ScrollFour.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                if (reelFourItems != null)
                 {
-                    componentsInChildren4[componentsInChildren4.Length - 1].ReShowImageSprite();
-                    componentsInChildren4[componentsInChildren4.Length - 2].ReShowImageSprite();
-                    componentsInChildren4[componentsInChildren4.Length - 3].ReShowImageSprite();
+                    reelFourItems[reelFourItems.Length - 1].ReShowImageSprite();
+                    reelFourItems[reelFourItems.Length - 2].ReShowImageSprite();
+                    reelFourItems[reelFourItems.Length - 3].ReShowImageSprite();
                 }
                 m_ScrollFour.verticalNormalizedPosition = 0f;
                 m_ScrollFour.content.anchoredPosition = Vector2.zero;
@@ -1306,12 +1306,12 @@ namespace Game17
                 m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 1).GetChild(0).localScale = Vector3.one;
                 m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 2).GetChild(0).localScale = Vector3.one;
                 m_ScrollFive.content.GetChild(m_ScrollFive.content.childCount - 3).GetChild(0).localScale = Vector3.one;
-                UIGame17ScrollWhirlItem[] componentsInChildren5 = m_ScrollFive.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                if (componentsInChildren5 != null)
+                UIGame17ScrollWhirlItem[] reelFiveItems = m_ScrollFive.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                if (reelFiveItems != null)
                 {
-                    componentsInChildren5[componentsInChildren5.Length - 1].ReShowImageSprite();
-                    componentsInChildren5[componentsInChildren5.Length - 2].ReShowImageSprite();
-                    componentsInChildren5[componentsInChildren5.Length - 3].ReShowImageSprite();
+                    reelFiveItems[reelFiveItems.Length - 1].ReShowImageSprite();
+                    reelFiveItems[reelFiveItems.Length - 2].ReShowImageSprite();
+                    reelFiveItems[reelFiveItems.Length - 3].ReShowImageSprite();
                 }
                 m_ScrollFive.verticalNormalizedPosition = 0f;
                 m_ScrollFive.content.anchoredPosition = Vector2.zero;
