@@ -876,24 +876,24 @@ namespace Game18
             List<int> tempValueLst = new List<int>();
             // Reel indexes are looked up by count, so the reels in a way must be numbered from 0
             // with no gaps.
-            int flag = temp.Keys.Count - 1;
-            for (int i = 0; i < temp[flag].Count; i++)
+            int reelIndex = temp.Keys.Count - 1;
+            for (int i = 0; i < temp[reelIndex].Count; i++)
             {
                 tempValueLst = new List<int>();
-                tempValueLst.Add(temp[flag][i]);
+                tempValueLst.Add(temp[reelIndex][i]);
                 crtLst.Add(tempValueLst);
             }
-            flag -= 1;
-            for (; flag >= 0; flag--)
+            reelIndex -= 1;
+            for (; reelIndex >= 0; reelIndex--)
             {
                 tempLst = new List<List<int>>();
-                for (int i = 0; i < temp[flag].Count; i++)
+                for (int i = 0; i < temp[reelIndex].Count; i++)
                 {
                     for (int lenIndex = 0; lenIndex < crtLst.Count; lenIndex++)
                     {
                          tempValueLst = new List<int>();
                         crtLst[lenIndex].ForEach (x => { tempValueLst.Add(x); });
-                        tempValueLst.Add(temp[flag][i]);
+                        tempValueLst.Add(temp[reelIndex][i]);
                         tempLst.Add(tempValueLst);
                     }
                 }
