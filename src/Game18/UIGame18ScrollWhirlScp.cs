@@ -431,18 +431,18 @@ namespace Game18
                 remainTime = _eachWhirlTime;
             }
 
-            Tweener tweener1 = null;
+            Tweener raiseTween = null;
             // Each phase of the spin gets only the part of its time that is still left. If
             // remainTime is shorter than the phase, the tween length is shortened to timeRaise -
             // remainTime. If remainTime is zero or less, the next line makes the phase instant, so
             // a late joiner lands at once.
             float curScrollTime = (remainTime < timeRaise) ? timeRaise - remainTime : timeRaise;
             curScrollTime = remainTime <= 0 ? 0 : curScrollTime;
-            tweener1 = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, raise0, raise1, curScrollTime).SetEase(Ease.InOutCubic).OnComplete(() =>
+            raiseTween = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, raise0, raise1, curScrollTime).SetEase(Ease.InOutCubic).OnComplete(() =>
             {
-                if (_curTweenerList.Contains(tweener1))
+                if (_curTweenerList.Contains(raiseTween))
                 {
-                    _curTweenerList.Remove(tweener1);
+                    _curTweenerList.Remove(raiseTween);
                 }
 
                 remainTime -= timeRaise;
@@ -458,12 +458,12 @@ namespace Game18
                 // Example: 3.5 s at 1.167 s per turn gives 3 loops, and 2.0 s gives 2.
                 int loopTimes = Mathf.CeilToInt(curScrollTime / rollOneTurnTime);
                 scroll.verticalNormalizedPosition = raise1;
-                Tweener tweener2 = null;
-                tweener2 = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, roll0, roll1, rollOneTurnTime).SetEase(Ease.Linear).SetLoops(loopTimes).OnComplete(() =>
+                Tweener rollTween = null;
+                rollTween = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, roll0, roll1, rollOneTurnTime).SetEase(Ease.Linear).SetLoops(loopTimes).OnComplete(() =>
                 {
-                    if (_curTweenerList.Contains(tweener2))
+                    if (_curTweenerList.Contains(rollTween))
                     {
-                        _curTweenerList.Remove(tweener2);
+                        _curTweenerList.Remove(rollTween);
                     }
 
                     remainTime -= realRollTime;
@@ -487,9 +487,9 @@ namespace Game18
                     scroll.verticalNormalizedPosition = 0;
                     ScrollEndMethod(scroll, curScrollTime, remainTime, callBack);
                 });
-                _curTweenerList.Add(tweener2);
+                _curTweenerList.Add(rollTween);
             });
-            _curTweenerList.Add(tweener1);
+            _curTweenerList.Add(raiseTween);
         }
 
         private void DoEndScrollAni(ScrollRect scroll, float delayTime, TweenCallback callBack = null)
@@ -500,15 +500,15 @@ namespace Game18
             // final roll and landing.
             float toTopTime = ((1 - startScrollValue) * oneTurnTime) * 0;
 
-            Tweener tweener1 = null;
-            tweener1 = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, startScrollValue, roll1, toTopTime).SetEase(Ease.Linear).OnComplete(() =>
+            Tweener toTopTween = null;
+            toTopTween = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, startScrollValue, roll1, toTopTime).SetEase(Ease.Linear).OnComplete(() =>
             {
-                if (_curTweenerList.Contains(tweener1))
+                if (_curTweenerList.Contains(toTopTween))
                 {
-                    _curTweenerList.Remove(tweener1);
+                    _curTweenerList.Remove(toTopTween);
                 }
 
-                tweener1 = null;
+                toTopTween = null;
                 float curScrollTime = delayTime - toTopTime;
                 curScrollTime = curScrollTime <= 0 ? 0 : curScrollTime;
 
@@ -517,14 +517,14 @@ namespace Game18
                 // jumps straight to its landing.
                 if (curScrollTime<oneTurnTime)
                 { oneTurnTime = curScrollTime; }
-                Tweener tweener2 = null;
-                tweener2 = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, roll0, roll1, oneTurnTime).SetEase(Ease.Linear).SetLoops(loopTimes).OnComplete(() =>
+                Tweener rollTween = null;
+                rollTween = DOTween.To(x => { scroll.verticalNormalizedPosition = x; }, roll0, roll1, oneTurnTime).SetEase(Ease.Linear).SetLoops(loopTimes).OnComplete(() =>
                 {
-                    if (_curTweenerList.Contains(tweener2))
+                    if (_curTweenerList.Contains(rollTween))
                     {
-                        _curTweenerList.Remove(tweener2);
+                        _curTweenerList.Remove(rollTween);
                     }
-                    tweener2 = null;
+                    rollTween = null;
                     scroll.verticalNormalizedPosition = 0;
 
                     if (scroll == m_Scroll[0])
@@ -537,9 +537,9 @@ namespace Game18
                     // off timeDown, timeRebound is left, so the rebound plays its full length.
                     ScrollEndMethod(scroll, curScrollTime, timeDown + timeRebound, callBack);
                 });
-                _curTweenerList.Add(tweener2);
+                _curTweenerList.Add(rollTween);
             });
-            _curTweenerList.Add(tweener1);
+            _curTweenerList.Add(toTopTween);
         }
 
         private void ScrollEndMethod(ScrollRect scroll, float curScrollTime, float remainTime, TweenCallback callBack = null)
@@ -561,59 +561,59 @@ namespace Game18
             // place.
             float startAptY = scroll.content.anchoredPosition.y;
             float midPos = startAptY + downAxisY;
-            Tweener tweener2 = null;
-            tweener2 = scroll.content.DOAnchorPosY(midPos, curScrollTime, false).SetEase(Ease.OutCubic).OnComplete(() =>
+            Tweener downTween = null;
+            downTween = scroll.content.DOAnchorPosY(midPos, curScrollTime, false).SetEase(Ease.OutCubic).OnComplete(() =>
              {
                  remainTime -= timeDown;
                  curScrollTime = remainTime < timeRebound ? timeRebound - remainTime : timeRebound;
                  curScrollTime = remainTime <= 0 ? 0 : curScrollTime;
-                 if (_curTweenerList.Contains(tweener2))
+                 if (_curTweenerList.Contains(downTween))
                  {
-                     _curTweenerList.Remove(tweener2);
+                     _curTweenerList.Remove(downTween);
                  }
                  
-                     Tweener tweener3 = null;
-                     tweener3 = scroll.content.DOAnchorPosY(startAptY, curScrollTime).SetEase(Ease.OutCubic).OnComplete(() =>
+                     Tweener reboundTween = null;
+                     reboundTween = scroll.content.DOAnchorPosY(startAptY, curScrollTime).SetEase(Ease.OutCubic).OnComplete(() =>
                       {
                           scroll.verticalNormalizedPosition = 0f;
                           scroll.content.anchoredPosition = Vector2.zero;
-                          if (_curTweenerList.Contains(tweener3))
+                          if (_curTweenerList.Contains(reboundTween))
                           {
-                              _curTweenerList.Remove(tweener3);
+                              _curTweenerList.Remove(reboundTween);
                           }
                           if (callBack != null)
                           { callBack(); }
                       });
-                     _curTweenerList.Add(tweener3);
+                     _curTweenerList.Add(reboundTween);
              });
-            _curTweenerList.Add(tweener2);
+            _curTweenerList.Add(downTween);
         }
 
         private void SetCurThreeCubeSprite(ScrollRect targetScroll, Sprite topSpt, Sprite midSpt, Sprite bottomSpt, bool needChangeBg = false)
         {
-            int c = 0;
+            int itemCount = 0;
             try
             {
                  UIGame18ScrollWhirlItem[] tempItemAry = targetScroll.content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();
-                c = tempItemAry.Length;
+                itemCount = tempItemAry.Length;
                 targetScroll.verticalNormalizedPosition = 0f;
                 targetScroll.content.anchoredPosition = Vector2.zero;
 
                 // The last three items are the window shown at position 0. Fewer than three items
                 // throws, and the exception is only logged.
-                tempItemAry[c-3].sprite = topSpt;
-                tempItemAry[c-2].sprite = midSpt;
-                tempItemAry[c-1].sprite = bottomSpt;
+                tempItemAry[itemCount-3].sprite = topSpt;
+                tempItemAry[itemCount-2].sprite = midSpt;
+                tempItemAry[itemCount-1].sprite = bottomSpt;
             }
             catch (Exception e)
             {
-                Debug.Log(GameConfig.GetColorContent(4, e.Message+" "+c+ " "+targetScroll.name));
+                Debug.Log(GameConfig.GetColorContent(4, e.Message+" "+itemCount+ " "+targetScroll.name));
             }
         }
 
         private void SetWillWinCubeSprite(ScrollRect targetScroll, Sprite topSpt, Sprite midSpt, Sprite bottomSpt, bool needChangeBg = false)
         {
-            int c = 0;
+            int itemCount = 0;
             try
             {
                 UIGame18ScrollWhirlItem[] tempItemAry = targetScroll.content.GetComponentsInChildren<UIGame18ScrollWhirlItem>();  //0 1 2
@@ -628,7 +628,7 @@ namespace Game18
             }
             catch (Exception e)
             {
-                Debug.Log(GameConfig.GetColorContent(4, e.Message + " " + c + " " + targetScroll.name));
+                Debug.Log(GameConfig.GetColorContent(4, e.Message + " " + itemCount + " " + targetScroll.name));
             }
         }
 
@@ -1351,8 +1351,8 @@ namespace Game18
                 childImg.CopyTo(tempImgAry, 0);
                 for (int i = childImg.Length; i < willChildCount; i++)
                 {
-                    GameObject gameObject = tempImgAry[0].gameObject;
-                    GameObject childGameObject = Instantiate(gameObject, gameObject.transform.parent);
+                    GameObject templateObj = tempImgAry[0].gameObject;
+                    GameObject childGameObject = Instantiate(templateObj, templateObj.transform.parent);
                     childGameObject.transform.localScale = Vector3.one;
                     childGameObject.transform.rotation = Quaternion.Euler(Vector3.zero);
                     // New clones are placed at sibling index 4, inside the strip. The last three
