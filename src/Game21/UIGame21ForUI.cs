@@ -474,9 +474,9 @@ namespace Game21
 
         internal void SetLevelCount(int cur, int total)
         {
-            string str = string.Format("{0} / {1}", cur, total);
-            m_LevelInfoText.text = str;
-            m_LevelInfoTextV.text = str;
+            string levelText = string.Format("{0} / {1}", cur, total);
+            m_LevelInfoText.text = levelText;
+            m_LevelInfoTextV.text = levelText;
         }
 
         internal void SetFreeGameCount(int cur, int total)
