@@ -142,19 +142,19 @@ public class Game2Special : GameIDManager
     public override void ReciveNum(int num)
     {
         objItem[ItemId].GetComponent<Game2Item>().WirteNumData(num);
-        int a = objItem[ItemId].GetComponent<Game2Item>().CurNumType();
-        string b = objItem[ItemId].GetComponent<Game2Item>().CurNumsArray();
-        Debug.Log("当前类型为：" + a);
+        int numType = objItem[ItemId].GetComponent<Game2Item>().CurNumType();
+        string myNums = objItem[ItemId].GetComponent<Game2Item>().CurNumsArray();
+        Debug.Log("当前类型为：" + numType);
         // Type 0 means the number so far has no bet type yet. The row only gets ODS data, with no
         // odds, totals, block check or special odds.
-        if (a == 0)
+        if (numType == 0)
         {
             objItem[ItemId].GetComponent<Game2Item>().RegestODSData();
             return;
         }
         for (int i = 0; i < curRoomList.odds.Length; i++)
         {
-            if (a == curRoomList.odds[i].betType)
+            if (numType == curRoomList.odds[i].betType)
             {
                 Debug.Log("写入ODDS");
                 objItem[ItemId].GetComponent<Game2Item>().WriteOdds(curRoomList.odds[i]);
@@ -167,11 +167,11 @@ public class Game2Special : GameIDManager
         // A blocked number marks the row and returns, so no special odds are applied to it.
         for (int i = 0; i < curRoomList.blockNum.Length; i++)
         {
-            if(curRoomList.blockNum[i].betType == a)
+            if(curRoomList.blockNum[i].betType == numType)
             {
                 for (int j = 0; j < curRoomList.blockNum[i].detail.Length; j++)
                 {
-                    if(curRoomList.blockNum[i].detail[j].specalNum == b)
+                    if(curRoomList.blockNum[i].detail[j].specalNum == myNums)
                     {
                         objItem[ItemId].GetComponent<Game2Item>().WriteBlock();
                         return;
@@ -182,16 +182,16 @@ public class Game2Special : GameIDManager
 
         // The number's own type fills special slot 1. Type 21 also fills slots 2 and 3 from types
         // 28 and 29, and type 22 from types 26 and 27.
-        ChangeSpecialOdds(a,b,1);
-        if (a == 21)
+        ChangeSpecialOdds(numType,myNums,1);
+        if (numType == 21)
         {
-            ChangeSpecialOdds(28, b, 2);
-            ChangeSpecialOdds(29, b, 3);
+            ChangeSpecialOdds(28, myNums, 2);
+            ChangeSpecialOdds(29, myNums, 3);
         }
-        else if( a == 22)
+        else if( numType == 22)
         {
-            ChangeSpecialOdds(26, b, 2);
-            ChangeSpecialOdds(27, b, 3);
+            ChangeSpecialOdds(26, myNums, 2);
+            ChangeSpecialOdds(27, myNums, 3);
         }
     }
 
@@ -199,8 +199,8 @@ public class Game2Special : GameIDManager
     /// 修改特殊赔率
     /// </summary>
     /// <param name="type">类型</param>
-    /// <param name="num">第几个数</param>
-    void ChangeSpecialOdds(int type,string curNum, int num)
+    /// <param name="specialSlot">第几个数</param>
+    void ChangeSpecialOdds(int type,string curNum, int specialSlot)
     {
         // Only the first specailOdds entry whose betType matches is searched. If its details hold
         // no match, the method returns without looking at later entries.
@@ -212,7 +212,7 @@ public class Game2Special : GameIDManager
                 {
                     if (curRoomList.specailOdds[i].detail[j].specalNum == curNum)
                     {
-                        objItem[ItemId].GetComponent<Game2Item>().SpecialBet(curRoomList.specailOdds[i].detail[j].odds, num);
+                        objItem[ItemId].GetComponent<Game2Item>().SpecialBet(curRoomList.specailOdds[i].detail[j].odds, specialSlot);
                         return;
                     }
                 }
@@ -284,8 +284,8 @@ public class Game2Special : GameIDManager
         {
             if (objItem[i].GetComponent<Game2Item>().CurBlock())
             {
-                string b = objItem[i].GetComponent<Game2Item>().CurNumsArray() + " is block";
-                UIGame40Root.GetInstance().ShowMessageTips(b);
+                string tipsText = objItem[i].GetComponent<Game2Item>().CurNumsArray() + " is block";
+                UIGame40Root.GetInstance().ShowMessageTips(tipsText);
                 return;
 
             }
@@ -298,8 +298,8 @@ public class Game2Special : GameIDManager
             }
             if (objItem[i].GetComponent<Game2Item>().CurNumType() <= 0)
             {
-                string b = "Line " + (i+1) + " has the wrong type";
-                UIGame40Root.GetInstance().ShowMessageTips(b);
+                string tipsText = "Line " + (i+1) + " has the wrong type";
+                UIGame40Root.GetInstance().ShowMessageTips(tipsText);
                 return;
             }
             Debug.Log("当前为第 ：" + (i + 1) + "行  钱数为" + objItem[i].GetComponent<Game2Item>().CurBetNum());
@@ -310,14 +310,14 @@ public class Game2Special : GameIDManager
             }
             else
             {
-                string b = "The bet Number must be >= "+ minCoin + " and <= " + maxCoin + " in row" + (i + 1);
-                UIGame40Root.GetInstance().ShowMessageTips(b);
+                string tipsText = "The bet Number must be >= "+ minCoin + " and <= " + maxCoin + " in row" + (i + 1);
+                UIGame40Root.GetInstance().ShowMessageTips(tipsText);
                 return;
             }
         }
 
         //发送数据
-        var obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+        var msgBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
         // The message box is pushed before this branch, so both the "check again" and "confirm"
         // paths reuse it.
         if (bets.Count == 0)
@@ -334,9 +334,9 @@ public class Game2Special : GameIDManager
 				}
             }
 
-            if (obj != null)
+            if (msgBoxObj != null)
             {
-                UIMessageBoxPage msg = obj.GetComponent <UIMessageBoxPage>();
+                UIMessageBoxPage msg = msgBoxObj.GetComponent <UIMessageBoxPage>();
                 if (msg != null)
                 {
                     msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail ", delegate (enBoxType x)
@@ -356,9 +356,9 @@ public class Game2Special : GameIDManager
         {
             Debug.Log("没有不合法的 押注");
 
-            if (obj != null)
+            if (msgBoxObj != null)
             {
-                UIMessageBoxPage msg = obj.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage msg = msgBoxObj.GetComponent<UIMessageBoxPage>();
                 if (msg != null)
                 {
                     msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate (enBoxType x)
