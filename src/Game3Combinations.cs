@@ -194,17 +194,17 @@ public class Game3Combinations : GameIDManager
         }
     }
 
-    void ButtonData (Transform obj)
+    void ButtonData (Transform btnTrans)
     {
         StopCoroutine ("LoopFlash");
         UIGame40Root.GetInstance ().UpKeysData ();
         UIGame40Root.GetInstance ().ChangeLucklyData ();
-        obj.Find ("ImageBg").gameObject.SetActive (true);
-        obj.Find ("Texth").gameObject.SetActive (false);
+        btnTrans.Find ("ImageBg").gameObject.SetActive (true);
+        btnTrans.Find ("Texth").gameObject.SetActive (false);
         maskObj.gameObject.SetActive (true);
         // Before switching fields, the previously focused field gets its placeholder hint back if
         // empty, or hidden if it holds a value.
-        if (curBtn != obj.gameObject && curBtn != null) {
+        if (curBtn != btnTrans.gameObject && curBtn != null) {
             curBtn.transform.Find ("ImageBg").gameObject.SetActive (false);
             // The field is identified by the name "ButtonBet". Renaming that object would make it
             // be treated as the digit field.
@@ -534,9 +534,9 @@ public class Game3Combinations : GameIDManager
         }
         //提示语言
         if (keyStr != enLanguage_Lottery.KEY_NONE) {
-            GameObject obj = UGUITools.Push (UGUITools.S_TIPSPAGE);
-            if (obj != null) {
-                UITipsPage pagetip = obj.GetComponent<UITipsPage> ();
+            GameObject tipsObj = UGUITools.Push (UGUITools.S_TIPSPAGE);
+            if (tipsObj != null) {
+                UITipsPage pagetip = tipsObj.GetComponent<UITipsPage> ();
                 if (pagetip != null) {
                     string teststr = LMMonoSingleton<LocManager>.GetInstance ().GetText (keyStr);
                     pagetip.OpenTipsPage (teststr, 1.0f);
@@ -600,9 +600,9 @@ public class Game3Combinations : GameIDManager
                         if (m == n || n == j || n == i) {
                             continue;
                         }
-                        string str = a[i].ToString () + a[j].ToString () + a[m].ToString () + a[n].ToString ();
-                        if (!allTNums1.Contains (str)) {
-                            allTNums1.Add (str);
+                        string combo = a[i].ToString () + a[j].ToString () + a[m].ToString () + a[n].ToString ();
+                        if (!allTNums1.Contains (combo)) {
+                            allTNums1.Add (combo);
                         }
                     }
                 }
@@ -628,9 +628,9 @@ public class Game3Combinations : GameIDManager
                     if (j == m || m == i) {
                         continue;
                     }
-                    string str = a[i].ToString () + a[j].ToString () + a[m].ToString ();
-                    if (!allTNums1.Contains (str)) {
-                        allTNums1.Add (str);
+                    string combo = a[i].ToString () + a[j].ToString () + a[m].ToString ();
+                    if (!allTNums1.Contains (combo)) {
+                        allTNums1.Add (combo);
                     }
                 }
             }
@@ -652,9 +652,9 @@ public class Game3Combinations : GameIDManager
                 if (j == i) {
                     continue;
                 }
-                string str = a[i].ToString () + a[j].ToString () + type;
-                if (!allTNums1.Contains (str)) {
-                    allTNums1.Add (str);
+                string combo = a[i].ToString () + a[j].ToString () + type;
+                if (!allTNums1.Contains (combo)) {
+                    allTNums1.Add (combo);
                 }
 
             }
@@ -694,10 +694,10 @@ public class Game3Combinations : GameIDManager
         }
 
         string roomInfo = null;
-        Game3Item obj = null;
+        Game3Item cardItem = null;
         for (int i = mixh >= 0 ? mixh : 0; i < allTNums1.Count && i < maxh; i++) {
             roomInfo = allTNums1[i];
-            WriteCardData (obj, i, roomInfo, false);
+            WriteCardData (cardItem, i, roomInfo, false);
         }
         // The content height is at least 438. Otherwise it is rows times 80 plus 160 of room for
         // the totals block placed below the last row.
@@ -732,10 +732,10 @@ public class Game3Combinations : GameIDManager
         }
 
         string roomInfo = null;
-        Game3Item obj = null;
+        Game3Item cardItem = null;
         for (int i = mixh >= 0 ? mixh : 0; i < allTNums1.Count && i < maxh; i++) {
             roomInfo = allTNums1[i];
-            WriteCardData (obj, i, roomInfo, true);
+            WriteCardData (cardItem, i, roomInfo, true);
         }
         // The content height here is at least 438. Otherwise it is rows times 163 plus 300.
         mContent.GetComponent<RectTransform> ().sizeDelta = new Vector2 (1100, allTNums1.Count * 163 < 438 ? 438 : allTNums1.Count * 163 + 300);
@@ -750,11 +750,11 @@ public class Game3Combinations : GameIDManager
     }
 
     // 写入卡牌数据
-    void WriteCardData (Game3Item obj, int i, string roomInfo, bool isShu)
+    void WriteCardData (Game3Item cardItem, int i, string roomInfo, bool isShu)
     {
         //要显示的东西，先看object池是否有，若没有，再创建。
         bool isNew = false;
-        obj = null;
+        cardItem = null;
         // If an active item already shows row i, it is left in place. Only rows without one take a
         // free pooled item.
         for (int j = 0; j < objItem.Length; j++) {
@@ -768,7 +768,7 @@ public class Game3Combinations : GameIDManager
         if (!isNew) {
             for (int j = 0; j < objItem.Length; j++) {
                 if (!objItem [j].gameObject.activeSelf) {
-                    obj = objItem [j].GetComponent<Game3Item> ();
+                    cardItem = objItem [j].GetComponent<Game3Item> ();
                     break;
                 }
             }
@@ -776,8 +776,8 @@ public class Game3Combinations : GameIDManager
             /* 新出现的，创建。
              * 这里是创建，但无论如何这个item处于游戏池之中。在运行。
              * 是否找到 - 新游戏是否开始 - 数据是否不为空*/
-            if (obj != null && roomInfo != "0" && roomInfo != string.Empty && roomInfo != null) {
-                obj.gameObject.SetActive (true);
+            if (cardItem != null && roomInfo != "0" && roomInfo != string.Empty && roomInfo != null) {
+                cardItem.gameObject.SetActive (true);
                 float position = 0;
                 if (PlayerPrefs.GetInt ("Screen") == 1) {
                     // The row centre is offset by half a row height. Example: row 2 in landscape
@@ -786,11 +786,11 @@ public class Game3Combinations : GameIDManager
                 } else {
                     position = i * (-163) - 82;
                 }
-                obj.GetComponent<Game3Item> ().SetDisplay (i, curBetNum, allTNums1[i], curRoomList);
+                cardItem.GetComponent<Game3Item> ().SetDisplay (i, curBetNum, allTNums1[i], curRoomList);
                 if (isShu) {
-                    obj.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (568, position);
+                    cardItem.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (568, position);
                 } else {
-                    obj.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (538, position);
+                    cardItem.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (538, position);
                 }
             }
         }
