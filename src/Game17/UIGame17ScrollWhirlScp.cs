@@ -333,7 +333,7 @@ namespace Game17
 
         private void OnDestroy()
         {
-            if ((bool)m_SkipButton)
+            if (m_SkipButton)
             {
                 m_SkipButton.onClick.RemoveAllListeners();
             }
@@ -1331,7 +1331,7 @@ namespace Game17
         /// </summary>
         private void DoSomethingsEndOfWin()
         {
-            if ((bool)m_SkipButton)
+            if (m_SkipButton)
             {
                 m_SkipButton.gameObject.SetActive(value: false);
             }
@@ -1493,7 +1493,7 @@ namespace Game17
             }
             _doForWinCor = StartCoroutine(IEPlayWinLine());
             DoSomethingsEndOfWin();
-            if ((bool)m_SkipButton)
+            if (m_SkipButton)
             {
                 m_SkipButton.gameObject.SetActive(value: false);
             }
