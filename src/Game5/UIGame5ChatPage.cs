@@ -296,7 +296,7 @@ namespace Game5
 			for (int i = 0; i < chatEmojList.Count; i ++ ) {
 				
 				
-				GameObject newObj = (GameObject)GameObject.Instantiate (mEmotionPrefabObj);
+				GameObject newObj = GameObject.Instantiate (mEmotionPrefabObj);
 				
 				if (newObj != null) {
 					
@@ -319,7 +319,7 @@ namespace Game5
 			List<ChatCommonItem> chatCommonItem = LMMonoSingleton<LobbyManager> .GetInstance ().GetAllChatCommonList ("4");
 			for (int i = 0; i < chatCommonItem.Count; i ++ ) {
 				
-				GameObject newObj = (GameObject)GameObject.Instantiate (mShorMsgPrefabObj);
+				GameObject newObj = GameObject.Instantiate (mShorMsgPrefabObj);
 				
 				if (newObj != null) {
 					
