@@ -332,15 +332,15 @@ namespace Game20 {
             bool needRevert = false;
             switch (gameMsg.iCmd)
             {
-                case 1:
+                case (int)SuperDragonDeluxeProto.command.SUBS_GAME_START:
                     needRevert = this.ProcessNeedRevertGame(gameMsg.mStart.logicSeq);
                     break;
 
-                case 10:
+                case (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET:
                     needRevert = this.ProcessNeedRevertGame(gameMsg.mChangeBet.logicSeq);
                     break;
 
-                case 19:
+                case (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL:
                     needRevert = this.ProcessNeedRevertGame(gameMsg.mHoldReel.logicSeq);
                     break;
             }
@@ -623,27 +623,27 @@ namespace Game20 {
         {
             switch (gameMsg.iCmd)
             {
-                case 1:
+                case (int)SuperDragonDeluxeProto.command.SUBS_GAME_START:
                     this.ProcessGameStart(gameMsg.mStart, isRevert);
                     break;
 
-                case 8:
+                case (int)SuperDragonDeluxeProto.command.SUBS_LEAVE:
                     this.ProcessLeave(gameMsg.mLeave);
                     break;
 
-                case 10:
+                case (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET:
                     this.ProcessChangeBet(gameMsg.mChangeBet);
                     break;
 
-                case 15:
+                case (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES:
                     this.ProcessSetAutoTimes(gameMsg.mAutoTimes);
                     break;
 
-                case 18:
+                case (int)SuperDragonDeluxeProto.command.SUBS_REFRESH_BALANCE:
                     this.ProcessRefreshBalance(gameMsg.mRefreshBalance);
                     break;
 
-                case 19:
+                case (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL:
                     this.ProgressWhrilSkip(gameMsg.mHoldReel);
                     break;
             }
