@@ -1273,7 +1273,7 @@ namespace Game18
             if (m_PlayerChipsTextV != null) {
                 m_PlayerChipsTextV.text = MoneyConvert.GetThousandsSeparator(eventArgs.mQueryRoomListRes.showJetton);
             }
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(18, null);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
 
             if (!string.IsNullOrEmpty(data.willShowMessage))
             {
