@@ -214,15 +214,15 @@ namespace Game20
                 m_UniqueIdTextV.text = periode.ToString();
             }
 
-            string str = GameConfig.GetGameNameByGameId(recordData.gi);
+            string showStr = GameConfig.GetGameNameByGameId(recordData.gi);
             if (m_GameIdText != null)
             {
-                m_GameIdText.text = str;
+                m_GameIdText.text = showStr;
             }
 
             if (m_GameIdTextV != null)
             {
-                m_GameIdTextV.text = str;
+                m_GameIdTextV.text = showStr;
             }
 
             if (m_PlayerNameText != null)
@@ -244,25 +244,25 @@ namespace Game20
                 m_EndBalanceTextV.text = roomId.ToString();
             }
 
-            str = MoneyConvert.GetThousandsSeparator(recordData.we) + " coin";
+            showStr = MoneyConvert.GetThousandsSeparator(recordData.we) + " coin";
             if (m_WinScoreText != null)
             {
-                m_WinScoreText.text = str;
+                m_WinScoreText.text = showStr;
             }
             if (m_WinScoreTextV != null)
             {
-                m_WinScoreTextV.text = str;
+                m_WinScoreTextV.text = showStr;
             }
 
             System.DateTime dNowTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)).AddSeconds(recordData.tp); // LOCAL Time 
-            str = dNowTime.ToString("yyyy/MM/dd HH:mm:ss");
+            showStr = dNowTime.ToString("yyyy/MM/dd HH:mm:ss");
             if (m_TimeText != null)
             {
-                m_TimeText.text = str;
+                m_TimeText.text = showStr;
             }
             if (m_TimeTextV != null)
             {
-                m_TimeTextV.text = str;
+                m_TimeTextV.text = showStr;
             }
 
             // recordData.be holds the round details as JSON; if it parses to null, the bet, grid
@@ -273,15 +273,15 @@ namespace Game20
                 // The stored bet is divided by 10 with integer division, e.g. 250 shows as 25.
                 int curBet = showData.bet/10; // 当前压注
                 
-                str = curBet.ToString() + " coin";
+                showStr = curBet.ToString() + " coin";
 
                 if (m_TotalBetText != null)
                 {
-                    m_TotalBetText.text = str;
+                    m_TotalBetText.text = showStr;
                 }
                 if (m_TotalBetTextV != null)
                 {
-                    m_TotalBetTextV.text = str;
+                    m_TotalBetTextV.text = showStr;
                 }
 
                 SetShowImage(showData.lb);
@@ -298,15 +298,15 @@ namespace Game20
                     builder.Append(string.Format(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CASHCOVE.KEY_GAME18_RECORDS_BASEGAME_LOSS), 0));
                 }
 
-                str = builder.ToString();
+                showStr = builder.ToString();
 
                 if (m_GameWinText != null)
                 {
-                    m_GameWinText.text = str;
+                    m_GameWinText.text = showStr;
                 }
                 if (m_GameWinTextV != null)
                 {
-                    m_GameWinTextV.text = str;
+                    m_GameWinTextV.text = showStr;
                 }
             }
         }
