@@ -175,7 +175,7 @@ namespace Game5
 			mShowContentList.Clear ();
 
 
-			string str = string.Empty;
+			string movesText = string.Empty;
 			int endIndex = 0;
 
 			// Index 0 is the flag, so 190 elements give 189 moves and the list is still in append
@@ -214,17 +214,17 @@ namespace Game5
 			#region
 			for (int i = beginIndex; i < endIndex; i ++ ) {
 				
-				str += mShowContentList [i] + "\n";
+				movesText += mShowContentList [i] + "\n";
 
 			}
 
 			if (mOriginalGameMoveList.Count <= 190) {
 			
-				mGameMoveText.text += str;
+				mGameMoveText.text += movesText;
 			
 			} else {
 			
-				mGameMoveText.text = str;
+				mGameMoveText.text = movesText;
 			}
 			
 			#endregion
