@@ -768,13 +768,13 @@ namespace Game17
             int itemCount = 0;
             try
             {
-                UIGame17ScrollWhirlItem[] componentsInChildren = targetScroll.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
-                itemCount = componentsInChildren.Length;
+                UIGame17ScrollWhirlItem[] reelItems = targetScroll.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                itemCount = reelItems.Length;
                 targetScroll.verticalNormalizedPosition = 0f;
                 targetScroll.content.anchoredPosition = Vector2.zero;
-                componentsInChildren[itemCount - 3].sprite = topSpt;
-                componentsInChildren[itemCount - 2].sprite = midSpt;
-                componentsInChildren[itemCount - 1].sprite = bottomSpt;
+                reelItems[itemCount - 3].sprite = topSpt;
+                reelItems[itemCount - 2].sprite = midSpt;
+                reelItems[itemCount - 1].sprite = bottomSpt;
             }
             catch (Exception ex)
             {
@@ -790,12 +790,12 @@ namespace Game17
             int itemCount = 0;
             try
             {
-                UIGame17ScrollWhirlItem[] componentsInChildren = targetScroll.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                UIGame17ScrollWhirlItem[] reelItems = targetScroll.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 targetScroll.verticalNormalizedPosition = 0f;
                 targetScroll.content.anchoredPosition = Vector2.zero;
-                componentsInChildren[0].sprite = topSpt;
-                componentsInChildren[1].sprite = midSpt;
-                componentsInChildren[2].sprite = bottomSpt;
+                reelItems[0].sprite = topSpt;
+                reelItems[1].sprite = midSpt;
+                reelItems[2].sprite = bottomSpt;
             }
             catch (Exception ex)
             {
@@ -1455,9 +1455,9 @@ namespace Game17
                     default:
                         break;
                 }
-                UIGame17ScrollWhirlItem[] componentsInChildren = scrollRect.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
+                UIGame17ScrollWhirlItem[] reelItems = scrollRect.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>();
                 // y is the top-based row, so the cell is one of the last three resting children.
-                componentsInChildren[componentsInChildren.Length - 3 + y].HideImageSprite();
+                reelItems[reelItems.Length - 3 + y].HideImageSprite();
             }
             catch (Exception ex)
             {
@@ -1526,8 +1526,8 @@ namespace Game17
             {
                 return;
             }
-            UIGame17ScrollWhirlItem[] componentsInChildren = targetRect.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>(includeInactive: true);
-            if (componentsInChildren == null)
+            UIGame17ScrollWhirlItem[] reelItems = targetRect.content.GetComponentsInChildren<UIGame17ScrollWhirlItem>(includeInactive: true);
+            if (reelItems == null)
             {
                 Debug.LogError("get reel child error !!!!!!!!! " + targetRect.name);
                 return;
@@ -1562,11 +1562,11 @@ namespace Game17
             // Adds room for the three result children at the top and the three resting children at
             // the bottom.
             stripLength += 6;
-            if (stripLength > componentsInChildren.Length)
+            if (stripLength > reelItems.Length)
             {
                 UIGame17ScrollWhirlItem[] grownItems = new UIGame17ScrollWhirlItem[stripLength];
-                componentsInChildren.CopyTo(grownItems, 0);
-                for (int i = componentsInChildren.Length; i < stripLength; i++)
+                reelItems.CopyTo(grownItems, 0);
+                for (int i = reelItems.Length; i < stripLength; i++)
                 {
                     GameObject templateObj = grownItems[0].gameObject;
                     GameObject cloneObj = UnityEngine.Object.Instantiate(templateObj, templateObj.transform.parent);
@@ -1578,19 +1578,19 @@ namespace Game17
                     cloneObj.transform.SetSiblingIndex(4);
                     grownItems[i] = cloneObj.GetComponent<UIGame17ScrollWhirlItem>();
                 }
-                componentsInChildren = (grownItems.Clone() as UIGame17ScrollWhirlItem[]);
+                reelItems = (grownItems.Clone() as UIGame17ScrollWhirlItem[]);
             }
             // From here stripLength marks the end of the filler. Only indices 3 to stripLength - 1 are filled.
             stripLength -= 3;
             for (int j = 3; j < stripLength; j++)
             {
-                componentsInChildren[j].gameObject.SetActive(value: true);
+                reelItems[j].gameObject.SetActive(value: true);
                 string symbol = string.Empty;
                 int poolCount = -1;
                 int filledCount = 0;
                 // A cell is drawn again until it has a symbol and differs from the cell above. Its
                 // sprite can still match the next cell, which is filled later.
-                while (componentsInChildren[j].sprite == componentsInChildren[j - 1].sprite || string.IsNullOrEmpty(symbol))
+                while (reelItems[j].sprite == reelItems[j - 1].sprite || string.IsNullOrEmpty(symbol))
                 {
                     poolCount = -1;
                     while (poolCount <= 0)
@@ -1617,9 +1617,9 @@ namespace Game17
                             poolCount = -1;
                         }
                     }
-                    componentsInChildren[j].sprite = GetCurSpriteBySymbol(symbol);
+                    reelItems[j].sprite = GetCurSpriteBySymbol(symbol);
                     filledCount = 1;
-                    if (componentsInChildren[j].sprite == null)
+                    if (reelItems[j].sprite == null)
                     {
                         Debug.Log(GameConfig.GetColorContent(5, "Will show symbol is " + symbol));
                     }
@@ -1629,14 +1629,14 @@ namespace Game17
                 int runDraw = _rdmNum.Next(0, 100);
                 if (stripLength - j >= 3 && runDraw < dragonReelProbability.mThreeSameSymbol * 100f && poolCount >= 3)
                 {
-                    componentsInChildren[j + 1].sprite = componentsInChildren[j].sprite;
-                    componentsInChildren[j + 2].sprite = componentsInChildren[j].sprite;
+                    reelItems[j + 1].sprite = reelItems[j].sprite;
+                    reelItems[j + 2].sprite = reelItems[j].sprite;
                     j += 2;
                     filledCount = 3;
                 }
                 else if (stripLength - j >= 2 && runDraw < dragonReelProbability.mTwoSameSymbol * 100f && poolCount >= 2)
                 {
-                    componentsInChildren[j + 1].sprite = componentsInChildren[j].sprite;
+                    reelItems[j + 1].sprite = reelItems[j].sprite;
                     j++;
                     filledCount = 2;
                 }
@@ -1656,9 +1656,9 @@ namespace Game17
             }
             // Filler beyond this spin's length is hidden, not destroyed, so a later, longer strip
             // can reuse it.
-            for (int k = stripLength; k < componentsInChildren.Length - 3; k++)
+            for (int k = stripLength; k < reelItems.Length - 3; k++)
             {
-                componentsInChildren[k].gameObject.SetActive(value: false);
+                reelItems[k].gameObject.SetActive(value: false);
             }
         }
 
