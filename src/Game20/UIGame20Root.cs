@@ -249,12 +249,12 @@ namespace Game20 {
 
         private Vector3 CalcAdaptPst(float startCoinRooot, float startCointYToSceneBot, float canvasScale)
         {
-            Vector3 zero = Vector3.zero;
+            Vector3 adaptPst = Vector3.zero;
             // Converts a distance into canvas units. For example, 300 at scale 0.5 gives z = 600.
             // The y offset grows as the scale drops below 1.
-            zero.z = Mathf.CeilToInt(startCoinRooot / canvasScale);
-            zero.y = -Mathf.CeilToInt((startCointYToSceneBot / canvasScale) * (1f - canvasScale));
-            return zero;
+            adaptPst.z = Mathf.CeilToInt(startCoinRooot / canvasScale);
+            adaptPst.y = -Mathf.CeilToInt((startCointYToSceneBot / canvasScale) * (1f - canvasScale));
+            return adaptPst;
         }
 
         internal void CloseRulePage()
