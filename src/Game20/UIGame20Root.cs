@@ -355,11 +355,11 @@ namespace Game20 {
                 if (roomEnterBody.isReconnect)
                 {
                     ClientProto.FixRoomInfo roomInfo = roomEnterBody.roomInfo;
-                    SuperDragonDeluxeProto.TableInfo info2 = JsonUtility.FromJson<SuperDragonDeluxeProto.TableInfo>(roomInfo.fixRoomPrivate);
+                    SuperDragonDeluxeProto.TableInfo tableInfo = JsonUtility.FromJson<SuperDragonDeluxeProto.TableInfo>(roomInfo.fixRoomPrivate);
                     // On reconnect, a snapshot whose nonzero logicSeq matches ours means nothing
                     // changed, so the room is not rebuilt. A zero logicSeq always forces a
                     // rebuild.
-                    if ((info2.logicSeq != 0) && (info2.logicSeq == this.LogicSeq))
+                    if ((tableInfo.logicSeq != 0) && (tableInfo.logicSeq == this.LogicSeq))
                     {
                         return;
                     }
