@@ -266,23 +266,23 @@ namespace Game17
             // order must match GetDragonSymbolCount entries. Column 0 of each row is the key,
             // columns 1 to 7 are the icon names for each game mode, and column 8 is the display
             // name.
-            var iii = enDragon_Symbol.KEY_Phoenix;
-            var iNum = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbolCount();
-            for (int i = 0; i < iNum; i++)
+            var firstSymbol = enDragon_Symbol.KEY_Phoenix;
+            var symbolCount = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbolCount();
+            for (int i = 0; i < symbolCount; i++)
             {
                 try
                 {
                     SymbolToIconData symbolToIconData = default(SymbolToIconData);
-                    var sstr = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(iii + i);
-                    symbolToIconData.defaultIcon = sstr[1];
-                    symbolToIconData.jackpotIcon = sstr[2];
-                    symbolToIconData.whiteDGIcon = sstr[3];
-                    symbolToIconData.redDragIcon = sstr[4];
-                    symbolToIconData.blackDGIcon = sstr[5];
-                    symbolToIconData.blueDraIcon = sstr[6];
-                    symbolToIconData.yellowDIcon = sstr[7];
-                    symbolToIconData.symbolName = sstr[8];
-                    _symbolToIconDataDic.Add(sstr[0], symbolToIconData);
+                    var symbolRow = LMMonoSingleton<LocManager>.GetInstance().GetDragonSymbol(firstSymbol + i);
+                    symbolToIconData.defaultIcon = symbolRow[1];
+                    symbolToIconData.jackpotIcon = symbolRow[2];
+                    symbolToIconData.whiteDGIcon = symbolRow[3];
+                    symbolToIconData.redDragIcon = symbolRow[4];
+                    symbolToIconData.blackDGIcon = symbolRow[5];
+                    symbolToIconData.blueDraIcon = symbolRow[6];
+                    symbolToIconData.yellowDIcon = symbolRow[7];
+                    symbolToIconData.symbolName = symbolRow[8];
+                    _symbolToIconDataDic.Add(symbolRow[0], symbolToIconData);
                 }
                 catch (Exception ex)
                 {
