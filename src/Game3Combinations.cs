@@ -556,23 +556,23 @@ public class Game3Combinations : GameIDManager
     /// first when both are on. Toggles 2, 3 and 4 then add pairs in ascending toggle order, since
     /// illegalItem was sorted. Any other toggle index adds nothing here.
     /// </summary>
-    void ChangeType (char[] a)
+    void ChangeType (char[] digits)
     {
         if (illegalItem.Contains (0) && illegalItem.Contains (1)) {
-            FourArray (a);
-            ThreeArray (a);
+            FourArray (digits);
+            ThreeArray (digits);
         } else if (illegalItem.Contains (1)) {
-            ThreeArray (a);
+            ThreeArray (digits);
         } else if (illegalItem.Contains (0)) {
-            FourArray (a);
+            FourArray (digits);
         }
         for (int i = 0; i < illegalItem.Count; i++) {
             if (illegalItem[i] == 2) {
-                TwoArray (a, "F");
+                TwoArray (digits, "F");
             } else if (illegalItem[i] == 3) {
-                TwoArray (a, "M");
+                TwoArray (digits, "M");
             } else if (illegalItem[i] == 4) {
-                TwoArray (a, "R");
+                TwoArray (digits, "R");
             }
         }
     }
@@ -582,25 +582,25 @@ public class Game3Combinations : GameIDManager
     /// de-duplicates, so "1123" gives 12 unique strings instead of 24. With fewer than four digits
     /// nothing is added. With five or more digits, every 4-digit pick is added.
     /// </summary>
-    void FourArray (char[] a)
+    void FourArray (char[] digits)
     {
-        for (int i = 0; i < a.Length; i++) {
-            if (i < a.Length && i >= 1 && a[i] == a[i - 1]) {
+        for (int i = 0; i < digits.Length; i++) {
+            if (i < digits.Length && i >= 1 && digits[i] == digits[i - 1]) {
                 continue;
             }
-            for (int j = 0; j < a.Length; j++) {
+            for (int j = 0; j < digits.Length; j++) {
                 if (j == i) {
                     continue;
                 }
-                for (int m = 0; m < a.Length; m++) {
+                for (int m = 0; m < digits.Length; m++) {
                     if (j == m || m == i) {
                         continue;
                     }
-                    for (int n = 0; n < a.Length; n++) {
+                    for (int n = 0; n < digits.Length; n++) {
                         if (m == n || n == j || n == i) {
                             continue;
                         }
-                        string combo = a[i].ToString () + a[j].ToString () + a[m].ToString () + a[n].ToString ();
+                        string combo = digits[i].ToString () + digits[j].ToString () + digits[m].ToString () + digits[n].ToString ();
                         if (!allTNums1.Contains (combo)) {
                             allTNums1.Add (combo);
                         }
@@ -614,21 +614,21 @@ public class Game3Combinations : GameIDManager
     /// Builds every ordering of three distinct positions, such as "123" or "312". A 2-digit input
     /// adds nothing. Strings already in the list, including earlier 4-digit ones, are kept once.
     /// </summary>
-    void ThreeArray (char[] a)
+    void ThreeArray (char[] digits)
     {
-        for (int i = 0; i < a.Length; i++) {
-            if (i < a.Length && i >= 1 && a[i] == a[i - 1]) {
+        for (int i = 0; i < digits.Length; i++) {
+            if (i < digits.Length && i >= 1 && digits[i] == digits[i - 1]) {
                 continue;
             }
-            for (int j = 0; j < a.Length; j++) {
+            for (int j = 0; j < digits.Length; j++) {
                 if (j == i) {
                     continue;
                 }
-                for (int m = 0; m < a.Length; m++) {
+                for (int m = 0; m < digits.Length; m++) {
                     if (j == m || m == i) {
                         continue;
                     }
-                    string combo = a[i].ToString () + a[j].ToString () + a[m].ToString ();
+                    string combo = digits[i].ToString () + digits[j].ToString () + digits[m].ToString ();
                     if (!allTNums1.Contains (combo)) {
                         allTNums1.Add (combo);
                     }
@@ -642,17 +642,17 @@ public class Game3Combinations : GameIDManager
     /// bets. SendBitJudgeCorrect reads the letter to pick the bet type and strips it before
     /// sending. With "12", F gives "12F" and "21F".
     /// </summary>
-    void TwoArray (char[] a, string type)
+    void TwoArray (char[] digits, string type)
     {
-        for (int i = 0; i < a.Length; i++) {
-            if (i < a.Length && i >= 1 && a[i] == a[i - 1]) {
+        for (int i = 0; i < digits.Length; i++) {
+            if (i < digits.Length && i >= 1 && digits[i] == digits[i - 1]) {
                 continue;
             }
-            for (int j = 0; j < a.Length; j++) {
+            for (int j = 0; j < digits.Length; j++) {
                 if (j == i) {
                     continue;
                 }
-                string combo = a[i].ToString () + a[j].ToString () + type;
+                string combo = digits[i].ToString () + digits[j].ToString () + type;
                 if (!allTNums1.Contains (combo)) {
                     allTNums1.Add (combo);
                 }
