@@ -91,31 +91,31 @@ public class Game5Colok : GameIDManager
 	public override void ReciveNum(int num)
 	{
 		this.objItem[this.ItemId].GetComponent<Game5ColokItem>().WirteNumData(num);
-		int num2 = this.objItem[this.ItemId].GetComponent<Game5ColokItem>().CurNumType();
-		int[] array = this.objItem[this.ItemId].GetComponent<Game5ColokItem>().CurNumsArray();
-		string text = string.Empty;
+		int numType = this.objItem[this.ItemId].GetComponent<Game5ColokItem>().CurNumType();
+		int[] nums = this.objItem[this.ItemId].GetComponent<Game5ColokItem>().CurNumsArray();
+		string betDigits = string.Empty;
 		// Type 0 means no digit is set in the row, so odds, discount and subtotal go back to
 		// placeholders.
-		if (num2 == 0)
+		if (numType == 0)
 		{
 			this.objItem[this.ItemId].GetComponent<Game5ColokItem>().RegestODSData();
 		}
 		else
 		{
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < nums.Length; i++)
 			{
-				if (array[i] != -1)
+				if (nums[i] != -1)
 				{
 					// Digits are joined in position order with unset (-1) slots skipped, so digits
 					// 3 and 7 in the last two slots give "37"; this is the key compared with
 					// specalNum.
-					text += array[i];
+					betDigits += nums[i];
 				}
 			}
-			UnityEngine.Debug.Log("当前的押注数字为: " + text);
+			UnityEngine.Debug.Log("当前的押注数字为: " + betDigits);
 			for (int j = 0; j < this.curRoomList.odds.Length; j++)
 			{
-				if (num2 == this.curRoomList.odds[j].betType)
+				if (numType == this.curRoomList.odds[j].betType)
 				{
 					this.objItem[this.ItemId].GetComponent<Game5ColokItem>().WriteOdds(this.curRoomList.odds[j].odds);
 					break;
@@ -126,13 +126,13 @@ public class Game5Colok : GameIDManager
 			this.WriteDownAllMoney();
 			for (int j = 0; j < this.curRoomList.specailOdds.Length; j++)
 			{
-				if (this.curRoomList.specailOdds[j].betType != num2)
+				if (this.curRoomList.specailOdds[j].betType != numType)
 				{
 					continue;
 				}
 				for (int k = 0; k < this.curRoomList.specailOdds[j].detail.Length; k++)
 				{
-					if (this.curRoomList.specailOdds[j].detail[k].specalNum == text)
+					if (this.curRoomList.specailOdds[j].detail[k].specalNum == betDigits)
 					{
 						this.objItem[this.ItemId].GetComponent<Game5ColokItem>().WriteOdds(this.curRoomList.specailOdds[j].detail[k].odds);
 						break;
@@ -225,7 +225,7 @@ public class Game5Colok : GameIDManager
 				}
 				else
 				{
-					string message2 = string.Concat(new object[]
+					string message = string.Concat(new object[]
 					{
 						"The bet Number must be >= ",
 						this.minCoin,
@@ -234,7 +234,7 @@ public class Game5Colok : GameIDManager
 						"in row",
 						i + 1
 					});
-					UIGame40Root.GetInstance().ShowMessageTips(message2);
+					UIGame40Root.GetInstance().ShowMessageTips(message);
 					return;
 				}
 			}
@@ -246,10 +246,10 @@ public class Game5Colok : GameIDManager
 			UnityEngine.Debug.Log("没有不合法的 押注");
 			if (gameObject != null)
 			{
-				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-				if (component != null)
+				UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
+				if (messageBox != null)
 				{
-					component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
+					messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
 					{
 						UGUITools.Pop(UGUITools.S_MESSAGEBOX);
 						if (x == enBoxType.OK)
@@ -266,10 +266,10 @@ public class Game5Colok : GameIDManager
 			string str = ",";
 			if (gameObject != null)
 			{
-				UIMessageBoxPage component2 = gameObject.GetComponent<UIMessageBoxPage>();
-				if (component2 != null)
+				UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
+				if (messageBox != null)
 				{
-					component2.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", delegate(enBoxType x)
+					messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", delegate(enBoxType x)
 					{
 						if (x == enBoxType.OK)
 						{
@@ -333,22 +333,22 @@ public class Game5Colok : GameIDManager
 	/// </summary>
 	private void WriteDownAllMoney()
 	{
-		int num = 0;
-		long num2 = 0L;
-		long num3 = 0L;
+		int totalBet = 0;
+		long totalDiscount = 0L;
+		long totalSubtotal = 0L;
 		for (int i = 0; i < this.objItem.Length; i++)
 		{
 			if (this.objItem[i].GetComponent<Game5ColokItem>().CurBetNum() > 0 && this.objItem[i].GetComponent<Game5ColokItem>().CurNumType() > 0)
 			{
-				num += this.objItem[i].GetComponent<Game5ColokItem>().CurBetNum();
-				num2 += this.objItem[i].GetComponent<Game5ColokItem>().CurDisCount();
-				num3 += this.objItem[i].GetComponent<Game5ColokItem>().CurSubtotal();
+				totalBet += this.objItem[i].GetComponent<Game5ColokItem>().CurBetNum();
+				totalDiscount += this.objItem[i].GetComponent<Game5ColokItem>().CurDisCount();
+				totalSubtotal += this.objItem[i].GetComponent<Game5ColokItem>().CurSubtotal();
 			}
 		}
 		// With no counted stake all three totals show "-" instead of zeros.
-		if (num > 0)
+		if (totalBet > 0)
 		{
-			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num);
+			this.objAllMoney.Find("TextNum").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalBet);
 		}
 		else
 		{
@@ -357,7 +357,7 @@ public class Game5Colok : GameIDManager
 			this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = "-";
 			return;
 		}
-		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num2);
-		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(num3);
+		this.objAllMoney.Find("TextDis").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalDiscount);
+		this.objAllMoney.Find("TextSubtotal").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(totalSubtotal);
 	}
 }

@@ -109,38 +109,38 @@ public class Game5ColokItem : MonoBehaviour
 		base.transform.Find("TextTitle").GetComponent<Text>().text = this.curItemId + 1 + ".";
 	}
 
-	private void ClickBetBtn(Transform obj)
+	private void ClickBetBtn(Transform btn)
 	{
 		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.bet;
-		this.ButtonData(obj);
-		this.curBtn = obj.gameObject;
+		this.ButtonData(btn);
+		this.curBtn = btn.gameObject;
 		if (this.curBet != string.Empty)
 		{
-			obj.Find("TextS").gameObject.SetActive(false);
-			obj.Find("TextNum").gameObject.SetActive(true);
+			btn.Find("TextS").gameObject.SetActive(false);
+			btn.Find("TextNum").gameObject.SetActive(true);
 		}
 		else
 		{
 			base.StartCoroutine("LoopFlash");
-			obj.Find("TextNum").gameObject.SetActive(false);
+			btn.Find("TextNum").gameObject.SetActive(false);
 		}
 	}
 
-	private void ClickNumBtn(Transform obj, int j)
+	private void ClickNumBtn(Transform btn, int j)
 	{
 		UIGame40Root.GetInstance().btnData = UIGame40Root.BtnData.num;
-		this.ButtonData(obj);
+		this.ButtonData(btn);
 		this.index = j;
-		this.curBtn = obj.gameObject;
+		this.curBtn = btn.gameObject;
 		if (this.numBet[j] != -1)
 		{
-			obj.Find("TextS").gameObject.SetActive(false);
-			obj.Find("TextNum").gameObject.SetActive(true);
+			btn.Find("TextS").gameObject.SetActive(false);
+			btn.Find("TextNum").gameObject.SetActive(true);
 		}
 		else
 		{
 			base.StartCoroutine("LoopFlash");
-			obj.Find("TextNum").gameObject.SetActive(false);
+			btn.Find("TextNum").gameObject.SetActive(false);
 		}
 	}
 
@@ -160,17 +160,17 @@ public class Game5ColokItem : MonoBehaviour
 	/// Shared setup for any click in the row: stop flashing, open the keypad, mark this row active,
 	/// highlight the new button and restore the previous button's placeholder.
 	/// </summary>
-	private void ButtonData(Transform obj)
+	private void ButtonData(Transform btn)
 	{
 		base.StopCoroutine("LoopFlash");
 		UIGame40Root.GetInstance().UpKeysData();
 		UIGame40Root.GetInstance().ChangeLucklyData();
 		UIGame40Root.GetInstance().CurClickItem(this.curItemId);
-		obj.Find("ImageBg").gameObject.SetActive(true);
-		obj.Find("Texth").gameObject.SetActive(false);
-		// curBtn still refers to the previous button here; callers set it to obj only after this
+		btn.Find("ImageBg").gameObject.SetActive(true);
+		btn.Find("Texth").gameObject.SetActive(false);
+		// curBtn still refers to the previous button here; callers set it to btn only after this
 		// returns.
-		if (this.curBtn != obj.gameObject && this.curBtn != null)
+		if (this.curBtn != btn.gameObject && this.curBtn != null)
 		{
 			this.curBtn.transform.Find("ImageBg").gameObject.SetActive(false);
 			if (this.curBtn.name == "ButtonBet")
@@ -239,14 +239,14 @@ public class Game5ColokItem : MonoBehaviour
 
 	public void WirteLucklyNum(int num)
 	{
-		int num2 = 0;
+		int curDigit = 0;
 		if (this.numBet[this.index] != -1)
 		{
-			num2 = this.numBet[this.index];
+			curDigit = this.numBet[this.index];
 		}
 		// The new number must differ from the current digit so the animation moves: 0 becomes 1, 9
 		// becomes 0, any other value goes up by one.
-		if (num2 == num)
+		if (curDigit == num)
 		{
 			if (num == 0)
 			{
@@ -262,7 +262,7 @@ public class Game5ColokItem : MonoBehaviour
 			}
 		}
 		this.stopLucklyNum = num;
-		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendarAni(num2, num);
+		this.curBtn.transform.Find("GameObject").GetComponent<CalendarAni>().StartCalendarAni(curDigit, num);
 	}
 
 	public void WriteBetData(int bet)
@@ -350,31 +350,31 @@ public class Game5ColokItem : MonoBehaviour
 	private void WriteTypeText()
 	{
 		this.curDisNum = 0f;
-		string text = "-";
+		string typeText = "-";
 		this.numType = 0;
 		this.txtType.fontSize = 30;
 		if (this.numBet[0] != -1)
 		{
-			text = "As";
+			typeText = "As";
 			this.numType = 101;
 			this.curDisNum = this.discT.disc_normal;
 		}
 		else if (this.numBet[1] != -1)
 		{
-			text = "Kop";
+			typeText = "Kop";
 			this.numType = 102;
 			this.curDisNum = this.discT.disc_normal;
 		}
 		else if (this.numBet[2] != -1)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Head);
+			typeText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Head);
 			this.txtType.fontSize = 25;
 			this.numType = 103;
 			this.curDisNum = this.discT.disc_normal;
 		}
 		else if (this.numBet[3] != -1)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Tail);
+			typeText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_GAMETYPE_Tail);
 			this.numType = 104;
 			this.curDisNum = this.discT.disc_normal;
 		}
@@ -387,7 +387,7 @@ public class Game5ColokItem : MonoBehaviour
 		}
 		this.txtType.GetComponent<Text>().enabled = true;
 		this.txtType.transform.Find("Texth").gameObject.SetActive(false);
-		this.txtType.text = text;
+		this.txtType.text = typeText;
 		if (this.curBet != string.Empty)
 		{
 			this.WriteDiscSubt(this.curDisNum, int.Parse(this.curBet));
@@ -512,15 +512,15 @@ public class Game5ColokItem : MonoBehaviour
 		result.countryType = UIGame40Root.GetInstance().curCountryId;
 		result.roomType = 3;
 		result.betType = this.numType;
-		string text = string.Empty;
+		string betNumber = string.Empty;
 		for (int i = 0; i < this.numBet.Length; i++)
 		{
 			if (this.numBet[i] != -1)
 			{
-				text += this.numBet[i];
+				betNumber += this.numBet[i];
 			}
 		}
-		result.betNumber = text;
+		result.betNumber = betNumber;
 		// Parsed as long so the multiplied stake sent to the server is computed in 64 bits.
 		result.betJetton = long.Parse(this.curBet) * this.multiple;
 		result.betType_2 = 0;
