@@ -73,51 +73,51 @@ namespace Game6
         /// </summary>
         public static Sprite GetPokerSprite(int iServerPokerID)
         {
-            int num = 0;
+            int rank = 0;
             int man = 0;
             string type = string.Empty;
             // Each suit uses its own block of 16 ids: rank = id minus the block start. Example: 20
             // is rank 4 of hearts and loads sprite "4H".
             if (0 <= iServerPokerID && iServerPokerID <= 13)  //方片
             {
-                num = iServerPokerID;
+                rank = iServerPokerID;
                 man = 1;
                 type = "D";
             }
             else if (16 < iServerPokerID && iServerPokerID <= 29)  //红桃
             {
-                num = iServerPokerID - 16;
+                rank = iServerPokerID - 16;
                 man = 2;
                 type = "H";
             }
             else if (32 < iServerPokerID && iServerPokerID <= 45) //梅花
             {
-                num = iServerPokerID - 32;
+                rank = iServerPokerID - 32;
                 type = "C";
                 man = 0;
             }
             else if (48 < iServerPokerID && iServerPokerID <= 61)  //黑桃
             {
-                num = iServerPokerID - 48;
+                rank = iServerPokerID - 48;
                 man = 3;
                 type = "S";
             }
             else if (iServerPokerID == 65)//小王
             {
-                num = 14;
+                rank = 14;
                 man = 1;
                 type = "S";
             }
             else if (iServerPokerID == 66)
             {
-                num = 14;
+                rank = 14;
                 type = "H";
             }
 
-            if (num == 0 || type.Length == 0)
+            if (rank == 0 || type.Length == 0)
                 return null;
 
-            Sprite jSprite = AssetBundleManager.GetAssetObject(enResType.enResType_Texture, num.ToString() + type, GameConfig.GAME_NAME_SEVENPOKER) as Sprite;
+            Sprite jSprite = AssetBundleManager.GetAssetObject(enResType.enResType_Texture, rank.ToString() + type, GameConfig.GAME_NAME_SEVENPOKER) as Sprite;
 
             return jSprite;
         }

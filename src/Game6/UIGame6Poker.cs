@@ -140,10 +140,10 @@ namespace Game6
 			}
 			for (int i = 0; i < this.mPokerHandImg.Length; i++)
 			{
-				Animator component = this.mPokerHandImg[i].transform.parent.GetComponent<Animator>();
-				if (component != null)
+				Animator animator = this.mPokerHandImg[i].transform.parent.GetComponent<Animator>();
+				if (animator != null)
 				{
-					component.enabled = false;
+					animator.enabled = false;
 				}
 			}
 			this.InitCardRoatate();
@@ -414,10 +414,10 @@ namespace Game6
 				}
 				for (int j = 0; j < pokers.Length; j++)
 				{
-					int num = this.mCurHandCard.IndexOf(pokers[j]);
-					if (num != -1)
+					int handIndex = this.mCurHandCard.IndexOf(pokers[j]);
+					if (handIndex != -1)
 					{
-						this.mPokerHandImg[num].color = Color.white;
+						this.mPokerHandImg[handIndex].color = Color.white;
 					}
 				}
 			}
@@ -513,7 +513,7 @@ namespace Game6
 		public void SetHandCard(int[] pokers)
 		{
 			this.SetAllCardWhite();
-			int num = 0;
+			int shownCount = 0;
 			if (pokers != null)
 			{
 				int i = 0;
@@ -530,20 +530,20 @@ namespace Game6
 					}
 					else
 					{
-						Sprite sprite;
-						Sprite sprite2;
-						Color color;
-						UIGame6Root.GetInstance().GetSprotCardSpt(pokers[i], out sprite, out sprite2, out color);
-						if (sprite != null)
+						Sprite cardPattern;
+						Sprite cardNum;
+						Color cardNumColor;
+						UIGame6Root.GetInstance().GetSprotCardSpt(pokers[i], out cardPattern, out cardNum, out cardNumColor);
+						if (cardPattern != null)
 						{
-							this.mPokerHandImg[i].sprite = sprite;
+							this.mPokerHandImg[i].sprite = cardPattern;
 							if (this.mPokerHandImg[i].GetComponentsInChildren<Image>().Length >= 2)
 							{
-								if (sprite2 != null)
+								if (cardNum != null)
 								{
 									this.mPokerHandImg[i].GetComponentsInChildren<Image>()[1].enabled = true;
-									this.mPokerHandImg[i].GetComponentsInChildren<Image>()[1].sprite = sprite2;
-									this.mPokerHandImg[i].GetComponentsInChildren<Image>()[1].color = color;
+									this.mPokerHandImg[i].GetComponentsInChildren<Image>()[1].sprite = cardNum;
+									this.mPokerHandImg[i].GetComponentsInChildren<Image>()[1].color = cardNumColor;
 								}
 								else
 								{
@@ -553,7 +553,7 @@ namespace Game6
 						}
 					}
 					i++;
-					num = i;
+					shownCount = i;
 				}
 				this.mCurHandCard.Clear();
 				for (int j = 0; j < pokers.Length; j++)
@@ -561,7 +561,7 @@ namespace Game6
 					this.mCurHandCard.Add(pokers[j]);
 				}
 			}
-			for (int k = num; k < this.mPokerHandImg.Length; k++)
+			for (int k = shownCount; k < this.mPokerHandImg.Length; k++)
 			{
 				this.mPokerHandImg[k].transform.parent.gameObject.SetActive(false);
 				if (k % 2 != 0 || k == 5)

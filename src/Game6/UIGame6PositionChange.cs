@@ -135,8 +135,7 @@ namespace Game6
 			this.DoLocalPositionChange(transform.GetChild(5), targetPosition);
 			for (int i = 6; i < 10; i++)
 			{
-				int num = i;
-				this.DoLocalPositionChange(transform.GetChild(num), targetPosition - new Vector3(0f, sizeDelta.y * (float)(num - 5)));
+				this.DoLocalPositionChange(transform.GetChild(i), targetPosition - new Vector3(0f, sizeDelta.y * (float)(i - 5)));
 			}
 		}
 
