@@ -315,10 +315,10 @@ public class Game6ColokBebas : GameIDManager
                     GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
 
         //客户端发送数据给服务器
-        LotteryProto.CS_SUBS_SEND_BET list = new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() };
+        LotteryProto.CS_SUBS_SEND_BET request = new LotteryProto.CS_SUBS_SEND_BET { betLists = bets.ToArray() };
         // The bets array is serialised as it stands at confirm time; bets is not rebuilt between
         // the dialog and this call.
-        string message = JsonUtility.ToJson(list);
+        string message = JsonUtility.ToJson(request);
 
         // A network page is pushed before the request so the player cannot act while waiting.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
@@ -330,22 +330,22 @@ public class Game6ColokBebas : GameIDManager
     /// </summary>
     private void WriteDownAllMoney()
     {
-        int num = 0;
+        int totalBet = 0;
         // The rebate and subtotal are summed as long; the stake total is an int.
         long dis = 0, subtotal = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
             if (objItem[i].GetComponent<Game6Item>().CurBetNum() > 0)
             {
-                num += objItem[i].GetComponent<Game6Item>().CurBetNum();
+                totalBet += objItem[i].GetComponent<Game6Item>().CurBetNum();
                 dis += objItem[i].GetComponent<Game6Item>().CurDisCount();
                 subtotal += objItem[i].GetComponent<Game6Item>().CurSubtotal();
             }
         }
         // With no stake in any row, all three fields show "-" instead of zero.
-        if (num > 0)
+        if (totalBet > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = num.GetThousandsSeparator();
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = totalBet.GetThousandsSeparator();
         }
         else
         {

@@ -328,19 +328,19 @@ public class Game7ColokBebas2D : GameIDManager
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().
                     GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
-        LotteryProto.CS_SUBS_SEND_BET list = new LotteryProto.CS_SUBS_SEND_BET();
-        list.betLists = bets.ToArray();
+        LotteryProto.CS_SUBS_SEND_BET request = new LotteryProto.CS_SUBS_SEND_BET();
+        request.betLists = bets.ToArray();
 
         //客户端发送数据给服务器
 
-        string message = JsonUtility.ToJson(list);
+        string message = JsonUtility.ToJson(request);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, message);
     }
 
     private void WriteDownAllMoney()
     {
-        int num = 0;
+        int totalBet = 0;
         long dis = 0, subtotal = 0;
         for (int i = 0; i < objItem.Length; i++)
         {
@@ -348,14 +348,14 @@ public class Game7ColokBebas2D : GameIDManager
             // incomplete rows are left out of the footer.
             if (objItem[i].GetComponent<Game7Item>().CurBetNum() > 0 && objItem[i].GetComponent<Game7Item>().CurNumType() > 0)  //这一行有数据需要显示下注金额的
             {
-                num += objItem[i].GetComponent<Game7Item>().CurBetNum();
+                totalBet += objItem[i].GetComponent<Game7Item>().CurBetNum();
                 dis += objItem[i].GetComponent<Game7Item>().CurDisCount();
                 subtotal += objItem[i].GetComponent<Game7Item>().CurSubtotal();
             }
         }
-        if (num > 0)
+        if (totalBet > 0)
         {
-            objAllMoney.Find("TextNum").GetComponent<Text>().text = num.GetThousandsSeparator();
+            objAllMoney.Find("TextNum").GetComponent<Text>().text = totalBet.GetThousandsSeparator();
         }
         else
         {
