@@ -58,11 +58,11 @@ namespace Game7
                 int periode = 0;
                 if(int.TryParse(click.transform.Find("text_periode").GetComponent<Text>().text, out periode))
                 {
-                    string text = click.transform.Find("text_type").GetComponent<Text>().text;
+                    string typeText = click.transform.Find("text_type").GetComponent<Text>().text;
                     int bet_type_id = 0;
                     if(int.TryParse(click.transform.name, out bet_type_id))
                     {
-                        UIGame7Root.Instance.SendHistoryDetail(periode, text, bet_type_id);
+                        UIGame7Root.Instance.SendHistoryDetail(periode, typeText, bet_type_id);
                     }
                 }
             }

@@ -82,30 +82,30 @@ namespace Game7 {
             }
         }
 
-        private void CreateItem(float[] val, GameObject content, GameObject prefab, string leftStr) {
+        private void CreateItem(float[] values, GameObject content, GameObject prefab, string leftStr) {
             var go = Instantiate(prefab, content.transform) as GameObject;
             go.SetActive(true);
             // The prefab must have at least two Text components in hierarchy order: the first gets
             // the bet type name and the second the value.
             go.GetComponentsInChildren<Text>()[0].text = leftStr;
 
-            string str = string.Empty;
+            string rightStr = string.Empty;
             switch (CurType) {
                 case PayoutOrLimit.Payout:
-                    str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_PAYOUT_TYPE_VALUE);
+                    rightStr = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_CasinoRoulette.KEY_GAME7_PAYOUT_TYPE_VALUE);
                     // The localized payout text uses "{0}" and "{1}" as literal tokens that are
                     // replaced by string Replace, not string.Format, so other braces in the text
                     // are left alone.
-                    str = str.Replace(STR_TYPE_LEFT, val[0] + string.Empty);
-                    str = str.Replace(STR_TYPE_RIGHT, val[1] + string.Empty);
+                    rightStr = rightStr.Replace(STR_TYPE_LEFT, values[0] + string.Empty);
+                    rightStr = rightStr.Replace(STR_TYPE_RIGHT, values[1] + string.Empty);
                     break;
                 case PayoutOrLimit.Limit:
                     // Limits are cast to int before formatting, so any fractional part of the
                     // float values is dropped.
-                    str = UIGame7Config.GetKg((int)val[0]) + " - " + UIGame7Config.GetKg((int) val[1]);
+                    rightStr = UIGame7Config.GetKg((int)values[0]) + " - " + UIGame7Config.GetKg((int) values[1]);
                     break;
             }
-            go.GetComponentsInChildren<Text>()[1].text = str;
+            go.GetComponentsInChildren<Text>()[1].text = rightStr;
         }
 
         /// <summary>

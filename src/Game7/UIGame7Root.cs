@@ -1396,8 +1396,8 @@ namespace Game7
             UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
             var req = new CS_CMD_ROOM_BACKLOBBY();
             req.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
-            string str2 = JsonUtility.ToJson(req);
-            NetworkManager.Send(str2);
+            string str = JsonUtility.ToJson(req);
+            NetworkManager.Send(str);
         }
         #endregion
 

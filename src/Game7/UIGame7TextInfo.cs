@@ -306,14 +306,14 @@ namespace Game7
         {
             if (jumpTime == -1)
                 jumpTime = UIGame7Config.TWEEN_TIME_TEXTJUMP;
-            long num = 0;
+            long startCount = 0;
             // Only the part after the last colon is read, and thousands separators are stripped
             // before parsing.
             string[] strs = target.text.Split(':');
             // 千分符处理
-            if (long.TryParse(strs[strs.Length - 1].Replace(",", string.Empty), out num))
+            if (long.TryParse(strs[strs.Length - 1].Replace(",", string.Empty), out startCount))
             {
-                if (num == endCount)
+                if (startCount == endCount)
                 {
                     return null;
                 }
@@ -325,7 +325,7 @@ namespace Game7
                     {
                         long numTmp = (long)value;
                         target.text = MoneyConvert.GetThousandsSeparator(numTmp);
-                    }, num, endCount, jumpTime).SetDelay(delayTime).OnComplete(() =>
+                    }, startCount, endCount, jumpTime).SetDelay(delayTime).OnComplete(() =>
                     {
                         // Sets the exact final value, since the float steps can truncate short of
                         // endCount.
