@@ -118,7 +118,7 @@ internal class InfiniteLoopView : MonoBehaviour
 		InfiniteLoopViewItem[] componentsInChildren = base.GetComponentsInChildren<InfiniteLoopViewItem>();
 		if (componentsInChildren != null)
 		{
-			bool flag = false;
+			bool isKept = false;
             int i = 0;
 			while (i < componentsInChildren.Length)
 			{
@@ -127,33 +127,33 @@ internal class InfiniteLoopView : MonoBehaviour
 				// only when its name equals one of the player's game ids.
 				if (componentsInChildren[i].gameObject.name == "17")
 				{
-					flag = false;
+					isKept = false;
 					for (int j = 0; j < LMMonoSingleton<LoginManager>.GetInstance().GameId.Length; j++)
 					{
 						if (LMMonoSingleton<LoginManager>.GetInstance().GameId[j] == 17 || LMMonoSingleton<LoginManager>.GetInstance().GameId[j] == 18 || LMMonoSingleton<LoginManager>.GetInstance().GameId[j] == 19 || LMMonoSingleton<LoginManager>.GetInstance().GameId[j] == 20 || LMMonoSingleton<LoginManager>.GetInstance().GameId[j] == 21)
 						{
-							flag = true;
+							isKept = true;
 							break;
 						}
 					}
 				}
 				else if (componentsInChildren[i].gameObject.name != "4" && componentsInChildren[i].gameObject.name != "5" && componentsInChildren[i].gameObject.name != "6" && componentsInChildren[i].gameObject.name != "7" && !componentsInChildren[i].gameObject.name.EndsWith("_dontdestroy"))
 				{
-					flag = false;
+					isKept = false;
 					for (int k = 0; k < LMMonoSingleton<LoginManager>.GetInstance().GameId.Length; k++)
 					{
 						if (LMMonoSingleton<LoginManager>.GetInstance().GameId[k].ToString().Equals(componentsInChildren[i].gameObject.name))
 						{
-							flag = true;
+							isKept = true;
 							break;
 						}
 					}
 				}
 				else
 				{
-					flag = true;
+					isKept = true;
 				}
-				if (!flag)
+				if (!isKept)
 				{
 					// Destroy is deferred to the end of the frame. That is why Start delays Init
 					// by Invoke: Init's GetComponentsInChildren then no longer sees the removed
@@ -279,8 +279,8 @@ internal class InfiniteLoopView : MonoBehaviour
 		this.SortItem();
 		// The number of tiles between the old and new selection, by on-screen rank. SortItem runs
 		// first so Index reflects the current positions.
-		int num = Mathf.Abs(curItem.Index) - Mathf.Abs(preItem.Index);
-		return Mathf.Abs(num);
+		int rankDiff = Mathf.Abs(curItem.Index) - Mathf.Abs(preItem.Index);
+		return Mathf.Abs(rankDiff);
 	}
 	protected virtual void OnLeftBtnClick()
 	{
@@ -289,12 +289,12 @@ internal class InfiniteLoopView : MonoBehaviour
 			return;
 		}
 		// CurveIndex wraps, so Left on the first item selects the last one.
-		int num = this._curItem.CurveIndex - 1;
-		if (num < 0)
+		int prevIndex = this._curItem.CurveIndex - 1;
+		if (prevIndex < 0)
 		{
-			num = this.m_ItemLst.Count - 1;
+			prevIndex = this.m_ItemLst.Count - 1;
 		}
-		this.SetSeletItem(this.m_ItemLst[num]);
+		this.SetSeletItem(this.m_ItemLst[prevIndex]);
 	}
 	protected virtual void OnRightBtnClick()
 	{
@@ -302,12 +302,12 @@ internal class InfiniteLoopView : MonoBehaviour
 		{
 			return;
 		}
-		int num = this._curItem.CurveIndex + 1;
-		if (num > this.m_ItemLst.Count - 1)
+		int nextIndex = this._curItem.CurveIndex + 1;
+		if (nextIndex > this.m_ItemLst.Count - 1)
 		{
-			num = 0;
+			nextIndex = 0;
 		}
-		this.SetSeletItem(this.m_ItemLst[num]);
+		this.SetSeletItem(this.m_ItemLst[nextIndex]);
 	}
 	internal virtual void Init()
 	{
@@ -332,16 +332,16 @@ internal class InfiniteLoopView : MonoBehaviour
 		{
 			this._iCurIndex = count / 2 - 1;
 		}
-		int num = 0;
+		int stepFromEnd = 0;
 		// The list is walked backwards, so the last child gets the largest offset: with 5 items,
 		// item 4 gets +2 factors and item 0 gets -2.
 		for (int i = count - 1; i >= 0; i--)
 		{
 			this.m_ItemLst[i].CurveIndex = i;
-			this.m_ItemLst[i].OffsetFromCenter = this._fFactor * (float)(this._iCurIndex - num);
+			this.m_ItemLst[i].OffsetFromCenter = this._fFactor * (float)(this._iCurIndex - stepFromEnd);
 			this.m_ItemLst[i].SetSelectState(false);
 			this.m_ItemLst[i].SetLoopView(this);
-			num++;
+			stepFromEnd++;
 		}
 		// The start index is -1 when no tile matches CenterGameId, and the clamp turns that into
 		// 0.
@@ -407,76 +407,76 @@ internal class InfiniteLoopView : MonoBehaviour
 		this._curItem = selectItem;
 		// Screen position of the centre. A selected item past it means the slider must move
 		// negatively to bring that item in.
-		float num = this.m_PositionCurve.Evaluate(0.5f) * this._fTotalHorizontalWIdth;
-		bool flag = false;
+		float centerPos = this.m_PositionCurve.Evaluate(0.5f) * this._fTotalHorizontalWIdth;
+		bool isPastCenter = false;
 		if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
 		{
-			if (selectItem.transform.localPosition.x > num)
+			if (selectItem.transform.localPosition.x > centerPos)
 			{
-				flag = true;
+				isPastCenter = true;
 			}
 		}
-		else if (selectItem.transform.localPosition.y > num)
+		else if (selectItem.transform.localPosition.y > centerPos)
 		{
-			flag = true;
+			isPastCenter = true;
 		}
 		int moveCurveFactorCount = this.GetMoveCurveFactorCount(this._preItem, this._curItem);
-		float num2 = 0f;
-		if (flag)
+		float moveDelta = 0f;
+		if (isPastCenter)
 		{
-			num2 = -this._fFactor * (float)moveCurveFactorCount;
+			moveDelta = -this._fFactor * (float)moveCurveFactorCount;
 		}
 		else
 		{
-			num2 = this._fFactor * (float)moveCurveFactorCount;
+			moveDelta = this._fFactor * (float)moveCurveFactorCount;
 		}
 		float fOriginHorizontalValue = this.m_fCurHorizontalValue;
-		this.LerpTweenToTarget(fOriginHorizontalValue, this.m_fCurHorizontalValue + num2, true);
+		this.LerpTweenToTarget(fOriginHorizontalValue, this.m_fCurHorizontalValue + moveDelta, true);
 	}
 	internal virtual void OnDragMove(Vector2 delta)
 	{
-		float num = 0f;
+		float dragDelta = 0f;
 		if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
 		{
-			num = delta.x;
+			dragDelta = delta.x;
 		}
 		else
 		{
-			num = delta.y;
+			dragDelta = delta.y;
 		}
-		if (Mathf.Abs(num) > 0f)
+		if (Mathf.Abs(dragDelta) > 0f)
 		{
 			// The drag delta in pixels is scaled by the item spacing and m_fMoveFactor. The view
 			// jumps with no tween while the finger moves.
-			this.m_fCurHorizontalValue += num * this._fFactor * this.m_fMoveFactor;
+			this.m_fCurHorizontalValue += dragDelta * this._fFactor * this.m_fMoveFactor;
 			this.LerpTweenToTarget(0f, this.m_fCurHorizontalValue, false);
 		}
 	}
 	internal virtual void OnDragMoveEnd()
 	{
-		int num = 0;
+		int nearestIndex = 0;
 		// Only the fractional part of the value matters for snapping, because the curves are
 		// sampled over one period. The integer part is kept when building the target.
-		float num2 = this.m_fCurHorizontalValue - (float)((int)this.m_fCurHorizontalValue);
-		float num3 = float.MaxValue;
+		float fraction = this.m_fCurHorizontalValue - (float)((int)this.m_fCurHorizontalValue);
+		float minDistance = float.MaxValue;
 		// The sign of the half-period follows the value, so snapping also works when the slider
 		// has moved below zero.
-		float num4 = 0.5f * ((float)((this.m_fCurHorizontalValue >= 0f) ? 1 : -1));
+		float halfPeriod = 0.5f * ((float)((this.m_fCurHorizontalValue >= 0f) ? 1 : -1));
 		for (int i = 0; i < this.m_ItemLst.Count; i++)
 		{
 			// The item whose centred position (±0.5 - offset) is closest in fraction to the
 			// current value becomes the current item.
-			float num5 = Mathf.Abs(Mathf.Abs(num2) - Mathf.Abs(num4 - this.m_ItemLst[i].OffsetFromCenter));
-			if (num5 < num3)
+			float distance = Mathf.Abs(Mathf.Abs(fraction) - Mathf.Abs(halfPeriod - this.m_ItemLst[i].OffsetFromCenter));
+			if (distance < minDistance)
 			{
-				num = i;
-				num3 = num5;
+				nearestIndex = i;
+				minDistance = distance;
 			}
 		}
 		this.m_fOriginHorizontalValue = this.m_fCurHorizontalValue;
-		float fCurHorizontalValue = (float)((int)this.m_fCurHorizontalValue) + (num4 - this.m_ItemLst[num].OffsetFromCenter);
+		float fCurHorizontalValue = (float)((int)this.m_fCurHorizontalValue) + (halfPeriod - this.m_ItemLst[nearestIndex].OffsetFromCenter);
 		this._preItem = this._curItem;
-		this._curItem = this.m_ItemLst[num];
+		this._curItem = this.m_ItemLst[nearestIndex];
 		this.LerpTweenToTarget(this.m_fOriginHorizontalValue, fCurHorizontalValue, true);
 		this._bCanChangeItemStatus = false;
 	}
@@ -511,9 +511,9 @@ internal class InfiniteLoopView : MonoBehaviour
 		// shows a message naming that game and is refused.
 		if (!string.IsNullOrEmpty(LMMonoSingleton<LobbyManager>.GetInstance().PlayerMustInRoomId) && gameName.CompareTo(LMMonoSingleton<LobbyManager>.GetInstance().PlayerMustInRoomId) != 0)
 		{
-			string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_STILL_AT_GAME);
-			text = text.Replace("{GAMENAME}", GameConfig.GetGameNameByGameId(LMMonoSingleton<LobbyManager>.GetInstance().PlayerMustInRoomId));
-			GameManager.ShowReasonType(text, GameManager.enMessageType.enType_Box, string.Empty);
+			string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_STILL_AT_GAME);
+			tipText = tipText.Replace("{GAMENAME}", GameConfig.GetGameNameByGameId(LMMonoSingleton<LobbyManager>.GetInstance().PlayerMustInRoomId));
+			GameManager.ShowReasonType(tipText, GameManager.enMessageType.enType_Box, string.Empty);
 			result = false;
 		}
 		return result;

@@ -65,8 +65,8 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		}
 		if (this._fYAxisValueForPerGroup == null)
 		{
-			float num = 0f;
-			float num2 = 0f;
+			float rowSpacing = 0f;
+			float fixedValue = 0f;
 			this._fYAxisValueForPerGroup = new float[this.m_iConstraintCount];
 			Vector2 sizeDelta = base.GetComponent<RectTransform>().sizeDelta;
 			if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
@@ -74,26 +74,26 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 				// Row spacing is half of height / rows. Rows are placed symmetrically around the
 				// fixed value, with a centre row when the row count is odd. For example, 3 rows
 				// and height 300 give fixed+50, fixed, fixed-50.
-				num = sizeDelta.y / (float)this.m_iConstraintCount / 2f;
-				num2 = this.m_fYFixedValue;
+				rowSpacing = sizeDelta.y / (float)this.m_iConstraintCount / 2f;
+				fixedValue = this.m_fYFixedValue;
 			}
 			else
 			{
-				num = sizeDelta.x / (float)this.m_iConstraintCount / 2f;
-				num2 = this.m_fXFixedValue;
+				rowSpacing = sizeDelta.x / (float)this.m_iConstraintCount / 2f;
+				fixedValue = this.m_fXFixedValue;
 			}
-			int num3 = 1;
-			int num4 = this.m_iConstraintCount / 2;
-			int num5 = -1;
+			int firstOffset = 1;
+			int halfCount = this.m_iConstraintCount / 2;
+			int slot = -1;
 			if (this.m_iConstraintCount % 2 != 0)
 			{
-				num5 = 0;
-				this._fYAxisValueForPerGroup[0] = num2;
+				slot = 0;
+				this._fYAxisValueForPerGroup[0] = fixedValue;
 			}
-			for (int i = num3; i <= num4; i++)
+			for (int i = firstOffset; i <= halfCount; i++)
 			{
-				this._fYAxisValueForPerGroup[++num5] = num2 + num * (float)i;
-				this._fYAxisValueForPerGroup[++num5] = num2 - num * (float)i;
+				this._fYAxisValueForPerGroup[++slot] = fixedValue + rowSpacing * (float)i;
+				this._fYAxisValueForPerGroup[++slot] = fixedValue - rowSpacing * (float)i;
 			}
 			// The array is sorted in descending order, so row 0 is the top (largest) value.
 			Array.Sort<float>(this._fYAxisValueForPerGroup, delegate(float x, float y)
@@ -115,31 +115,31 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		{
 			this.SetItemForSpecial();
 		}
-		int num6 = this.m_ItemLst.Count;
-		if (num6 <= 0)
+		int slotCount = this.m_ItemLst.Count;
+		if (slotCount <= 0)
 		{
 			return;
 		}
 		// The count is rounded up to even so the spacing and centre slot match a grid of full
 		// columns.
-		if (this.m_iConstraintCount > 1 && num6 % 2 != 0)
+		if (this.m_iConstraintCount > 1 && slotCount % 2 != 0)
 		{
-			num6++;
+			slotCount++;
 		}
-		this._fFactor = (float)Mathf.RoundToInt(1f / (float)num6 * 10000f) * 0.0001f;
-		this._iCurIndex = num6 / 2;
-		if (num6 % 2 == 0)
+		this._fFactor = (float)Mathf.RoundToInt(1f / (float)slotCount * 10000f) * 0.0001f;
+		this._iCurIndex = slotCount / 2;
+		if (slotCount % 2 == 0)
 		{
-			this._iCurIndex = num6 / 2 - 1;
+			this._iCurIndex = slotCount / 2 - 1;
 		}
-		int num7 = 0;
+		int stepFromEnd = 0;
 		for (int j = this.m_ItemLst.Count - 1; j >= 0; j--)
 		{
 			this.m_ItemLst[j].CurveIndex = j;
-			this.m_ItemLst[j].OffsetFromCenter = this._fFactor * (float)(this._iCurIndex - num7);
+			this.m_ItemLst[j].OffsetFromCenter = this._fFactor * (float)(this._iCurIndex - stepFromEnd);
 			this.m_ItemLst[j].SetSelectState(false);
 			this.m_ItemLst[j].SetLoopView(this);
-			num7++;
+			stepFromEnd++;
 		}
 		if (this.m_iConstraintCount > 0)
 		{
@@ -163,11 +163,11 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		this.m_ItemSortedLst = new List<InfiniteLoopViewItem>(this.m_ItemLst.ToArray());
 		if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
 		{
-			this._fTotalHorizontalWIdth = this.m_fXIntervalWidth * (float)num6 / (float)this.m_iConstraintCount;
+			this._fTotalHorizontalWIdth = this.m_fXIntervalWidth * (float)slotCount / (float)this.m_iConstraintCount;
 		}
 		else
 		{
-			this._fTotalHorizontalWIdth = this.m_fYIntervalWidth * (float)num6 / (float)this.m_iConstraintCount;
+			this._fTotalHorizontalWIdth = this.m_fYIntervalWidth * (float)slotCount / (float)this.m_iConstraintCount;
 		}
 		this._curItem = this.m_ItemLst[this.m_iStartIndex];
 		this.m_fCurHorizontalValue = 0.5f - this._curItem.OffsetFromCenter;
@@ -246,16 +246,16 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		{
 			this.m_ItemSortedLst.Sort(new Comparison<InfiniteLoopViewItem>(this.CheckForPosition));
 		}
-		int num = 0;
+		int columnIndex = 0;
 		for (int i = 0; i < this.m_ItemSortedLst.Count; i++)
 		{
 			// Items at the same position along the slide axis share one Index, so Index numbers
 			// the columns.
 			if (i > 0 && this.CheckForPosition(this.m_ItemSortedLst[i], this.m_ItemSortedLst[i - 1]) != 0)
 			{
-				num++;
+				columnIndex++;
 			}
-			this.m_ItemSortedLst[i].Index = num;
+			this.m_ItemSortedLst[i].Index = columnIndex;
 		}
 	}
 	private int CheckForPosition(InfiniteLoopViewItem itemA, InfiniteLoopViewItem itemB)
@@ -345,28 +345,28 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 	/// </summary>
 	private int GetNextItemIndex(int changeCount)
 	{
-		int num = this._curItem.CurveIndex + changeCount;
+		int nextIndex = this._curItem.CurveIndex + changeCount;
 		while (true)
 		{
-			if (num < 0)
+			if (nextIndex < 0)
 			{
-				num = this.m_ItemLst.Count - 1;
+				nextIndex = this.m_ItemLst.Count - 1;
 			}
-			if (num >= this.m_ItemLst.Count)
+			if (nextIndex >= this.m_ItemLst.Count)
 			{
-				num = 0;
+				nextIndex = 0;
 			}
-			if (this.m_ItemLst[num].Index != this._curItem.Index)
+			if (this.m_ItemLst[nextIndex].Index != this._curItem.Index)
 			{
 				break;
 			}
-			num += changeCount;
-			if (num == this._curItem.CurveIndex)
+			nextIndex += changeCount;
+			if (nextIndex == this._curItem.CurveIndex)
 			{
-				num = -1;
+				nextIndex = -1;
 				break;
 			}
 		}
-		return num;
+		return nextIndex;
 	}
 }
