@@ -89,10 +89,10 @@ public class GameManager : LMMonoSingleton<GameManager>
         string content = string.Empty;
         if (reason != "0")
         {
-            int num = 0;
-            if (int.TryParse(reason, out num))
+            int langKey = 0;
+            if (int.TryParse(reason, out langKey))
             {
-                content = LocManager.GetInstance().GetText((enLanguage)num);
+                content = LocManager.GetInstance().GetText((enLanguage)langKey);
             }
             else
             {
@@ -131,10 +131,10 @@ public class GameManager : LMMonoSingleton<GameManager>
 		// and is shown as null text.
 		if (reason != "0")
 		{
-			int num = 0;
-			if (int.TryParse(reason, out num))
+			int langKey = 0;
+			if (int.TryParse(reason, out langKey))
 			{
-				content = LocManager.GetInstance().GetText((enLanguage)num);
+				content = LocManager.GetInstance().GetText((enLanguage)langKey);
 			}
 			else
 			{

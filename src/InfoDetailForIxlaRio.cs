@@ -59,11 +59,11 @@ public class InfoDetailForIxlaRio : MonoBehaviour
 
 	public void OpenPage(RoomMember roomMember)
 	{
-		int num = 0;
+		int iconId = 0;
 		// An empty or null icon falls back to head sprite 0; any other non-numeric string makes
 		// int.Parse throw.
-		num = ((roomMember.icon != null && (roomMember.icon == null || roomMember.icon.Length != 0)) ? int.Parse(roomMember.icon) : 0);
-		mHeadIconImage.sprite = UGUITools.GetHeadSprite(num);
+		iconId = ((roomMember.icon != null && (roomMember.icon == null || roomMember.icon.Length != 0)) ? int.Parse(roomMember.icon) : 0);
+		mHeadIconImage.sprite = UGUITools.GetHeadSprite(iconId);
 		// The total-chips line shows only for the local account and is coin minus chips at the
 		// table, e.g. 5000 coin with 1200 jetton shows 3800.
 		if (roomMember.id == LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
