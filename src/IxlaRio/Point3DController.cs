@@ -995,7 +995,7 @@ namespace IxlaRio
 
             // Heaps at or above count leave a null slot, or get no entry at all.
             meshAry = new Mesh[count][];
-            int num = 0;
+            int denomCount = 0;
             long value = 0;
 
             //count show how many chips used.
@@ -1003,31 +1003,31 @@ namespace IxlaRio
             List<Mesh> meshLst = new List<Mesh>();
             for (int i = 0; i < heapAry.Length; i++)
             {
-                num = 0;
+                denomCount = 0;
                 value = heapAry[i];
-                // num counts the denominations below both the clip and the heap value. After the
-                // decrement, the greedy fill uses only indexes below num-1. For example, heap 100
+                // denomCount counts the denominations below both the clip and the heap value. After the
+                // decrement, the greedy fill uses only indexes below denomCount-1. For example, heap 100
                 // reaches 20 at most and becomes five 20-chips.
                 for (int j = 0; j < _CHIPS_FIXED_VALUE_.Length; j++)
                 {
                     if (_CHIPS_HEAP_CLIP_[i] > _CHIPS_FIXED_VALUE_[j]
                         && value > _CHIPS_FIXED_VALUE_[j])
                     {
-                        num++;   //get the max number.
+                        denomCount++;   //get the max number.
                     }
                     else
                     {
                         break;
                     }
                 }
-                if (num != 0)
+                if (denomCount != 0)
                 {
-                    if (num > 0)
+                    if (denomCount > 0)
                     {
-                        num--;  //let num sub -1, for adapt the NUMS interval.
+                        denomCount--;  //let denomCount sub -1, for adapt the NUMS interval.
                     }
                     meshLst.Clear();
-                    for (int j = num - 1; j >= 0;)
+                    for (int j = denomCount - 1; j >= 0;)
                     {
                         if (value >= _CHIPS_FIXED_VALUE_[j])
                         {

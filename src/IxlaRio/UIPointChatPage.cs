@@ -106,7 +106,7 @@ namespace IxlaRio
 			// on are appended to the text while the list has not wrapped.
 			int count = this.mShowContentList.Count;
 			this.mShowContentList.Clear();
-			int num = 0;
+			int endIndex = 0;
 			// Up to 190 entries (flag plus 189 moves) the list grows linearly and the text is
 			// appended to incrementally.
 			if (this.mOriginalGameMoveList.Count <= 190)
@@ -115,40 +115,39 @@ namespace IxlaRio
 				{
 					this.mShowContentList.Add(this.mOriginalGameMoveList[i]);
 				}
-				num = this.mShowContentList.Count;
+				endIndex = this.mShowContentList.Count;
 			}
 			else
 			{
 				// Past 190 entries, element 190 holds an index into a ring of slots 1..190. Slots
 				// from that index up to 190 are emitted first, then 1 up to index-1. For example,
 				// with 50 stored there, the order is 50..190, then 1..49, giving 190 lines.
-				int num2 = int.Parse(this.mOriginalGameMoveList[190]);
-				for (int j = num2; j <= 190; j++)
+				int ringStart = int.Parse(this.mOriginalGameMoveList[190]);
+				for (int j = ringStart; j <= 190; j++)
 				{
 					this.mShowContentList.Add(this.mOriginalGameMoveList[j]);
 				}
-				for (int k = 1; k < num2; k++)
+				for (int k = 1; k < ringStart; k++)
 				{
 					this.mShowContentList.Add(this.mOriginalGameMoveList[k]);
 				}
 				// After wrapping the whole text is rebuilt, so output starts at 0 and replaces the
 				// old text instead of appending.
 				count = 0;
-				num = 190;
+				endIndex = 190;
 			}
-			string text = string.Empty;
-			for (int l = count; l < num; l++)
+			string newLines = string.Empty;
+			for (int l = count; l < endIndex; l++)
 			{
-				text = text + this.mShowContentList[l] + "\n";
+				newLines = newLines + this.mShowContentList[l] + "\n";
 			}
 			if (this.mOriginalGameMoveList.Count <= 190)
 			{
-				Text text2 = this.mGameMoveText;
-				text2.text += text;
+				this.mGameMoveText.text += newLines;
 			}
 			else
 			{
-				this.mGameMoveText.text = text;
+				this.mGameMoveText.text = newLines;
 			}
 		}
 
@@ -208,34 +207,34 @@ namespace IxlaRio
 			List<ChatEmojItem> allChatEmojList = LMMonoSingleton<LobbyManager>.GetInstance().GetAllChatEmojList("4");
 			for (int i = 0; i < allChatEmojList.Count; i++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mEmotionPrefabObj);
-				if (gameObject != null)
+				GameObject emotionObj = UnityEngine.Object.Instantiate<GameObject>(this.mEmotionPrefabObj);
+				if (emotionObj != null)
 				{
-					gameObject.transform.SetParent(this.mEmotionRootObj.transform);
-					gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-					gameObject.transform.localPosition = Vector3.zero;
-					UIPointChatEmotionItem component = gameObject.GetComponent<UIPointChatEmotionItem>();
-					if (component != null)
+					emotionObj.transform.SetParent(this.mEmotionRootObj.transform);
+					emotionObj.transform.localScale = new Vector3(1f, 1f, 1f);
+					emotionObj.transform.localPosition = Vector3.zero;
+					UIPointChatEmotionItem emotionItem = emotionObj.GetComponent<UIPointChatEmotionItem>();
+					if (emotionItem != null)
 					{
-						component.mFather = this;
-						component.SetDisplay(allChatEmojList[i], this.mEmojItemSprite);
+						emotionItem.mFather = this;
+						emotionItem.SetDisplay(allChatEmojList[i], this.mEmojItemSprite);
 					}
 				}
 			}
 			List<ChatCommonItem> allChatCommonList = LMMonoSingleton<LobbyManager>.GetInstance().GetAllChatCommonList("4");
 			for (int j = 0; j < allChatCommonList.Count; j++)
 			{
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.mShorMsgPrefabObj);
-				if (gameObject2 != null)
+				GameObject shortMsgObj = UnityEngine.Object.Instantiate<GameObject>(this.mShorMsgPrefabObj);
+				if (shortMsgObj != null)
 				{
-					gameObject2.transform.SetParent(this.mShorMsgRootObj.transform);
-					gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
-					gameObject2.transform.localPosition = Vector3.zero;
-					UIPointChatShortMsgItem component2 = gameObject2.GetComponent<UIPointChatShortMsgItem>();
-					if (component2 != null)
+					shortMsgObj.transform.SetParent(this.mShorMsgRootObj.transform);
+					shortMsgObj.transform.localScale = new Vector3(1f, 1f, 1f);
+					shortMsgObj.transform.localPosition = Vector3.zero;
+					UIPointChatShortMsgItem shortMsgItem = shortMsgObj.GetComponent<UIPointChatShortMsgItem>();
+					if (shortMsgItem != null)
 					{
-						component2.mFather = this;
-						component2.SetDisplay(allChatCommonList[j]);
+						shortMsgItem.mFather = this;
+						shortMsgItem.SetDisplay(allChatCommonList[j]);
 					}
 				}
 			}

@@ -42,8 +42,7 @@ namespace IxlaRio
 		public void SetDisplay(ChatCommonItem chatCommonItem)
 		{
 			mChatCommonItem = chatCommonItem;
-			string text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)mChatCommonItem.mLocID);
-			mItemText.text = text;
+			mItemText.text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)mChatCommonItem.mLocID);
 		}
 
 		private void HandleItemEvent()

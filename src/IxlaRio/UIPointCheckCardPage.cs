@@ -29,27 +29,27 @@ namespace IxlaRio
 			// 0.
 			if (this.mStopSeeTime > 0f)
 			{
-				float num = Time.realtimeSinceStartup - this.mStopSeeTime;
-				float num2 = 0f;
+				float elapsed = Time.realtimeSinceStartup - this.mStopSeeTime;
+				float progress = 0f;
 				if (this.isWillClosePage)
 				{
-					num2 = num + this.mMoveNormalizedTime;
-					if (num2 > 1f)
+					progress = elapsed + this.mMoveNormalizedTime;
+					if (progress > 1f)
 					{
-						num2 = 1f;
+						progress = 1f;
 					}
 				}
 				else
 				{
-					num2 = this.mMoveNormalizedTime - num;
-					if (num2 < 0f)
+					progress = this.mMoveNormalizedTime - elapsed;
+					if (progress < 0f)
 					{
-						num2 = 0f;
+						progress = 0f;
 					}
 				}
 				// Only the first 75% of the "checkCard" clip (OPEN_A) is driven by the drag; a
 				// normalized progress of 1 maps to 0.75.
-				this.ani.Play("checkCard", 0, num2 * 0.75f);
+				this.ani.Play("checkCard", 0, progress * 0.75f);
 			}
 		}
 
@@ -71,26 +71,26 @@ namespace IxlaRio
 			{
 				return;
 			}
-			Vector2 vector;
-			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(base.gameObject.GetComponent<RectTransform>(), new Vector2(eventData.position.x, eventData.position.y), base.gameObject.GetComponent<Canvas>().worldCamera, out vector))
+			Vector2 localPoint;
+			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(base.gameObject.GetComponent<RectTransform>(), new Vector2(eventData.position.x, eventData.position.y), base.gameObject.GetComponent<Canvas>().worldCamera, out localPoint))
 			{
-				Debug.LogError("Can not Get Screen point to Ugui point!!!vecword=" + vector);
+				Debug.LogError("Can not Get Screen point to Ugui point!!!vecword=" + localPoint);
 				return;
 			}
 			// Only upward drags reveal. 300 local units of travel give full progress, and the
 			// value is clamped to [0,1].
-			float num = vector.y - this.mTouchPoint.y;
-			if (num < 0f)
+			float dragDistance = localPoint.y - this.mTouchPoint.y;
+			if (dragDistance < 0f)
 			{
 				this.mMoveNormalizedTime = 0f;
 			}
-			else if (num > 300f)
+			else if (dragDistance > 300f)
 			{
 				this.mMoveNormalizedTime = 1f;
 			}
 			else
 			{
-				this.mMoveNormalizedTime = num / 300f;
+				this.mMoveNormalizedTime = dragDistance / 300f;
 			}
 			this.mStopSeeTime = -1f;
 			// The root scales up by as much as 0.1 and moves down by half of that growth in
@@ -106,16 +106,16 @@ namespace IxlaRio
 			{
 				return;
 			}
-			Vector2 vector;
-			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(base.gameObject.GetComponent<RectTransform>(), new Vector2(eventData.position.x, eventData.position.y), base.gameObject.GetComponent<Canvas>().worldCamera, out vector))
+			Vector2 localPoint;
+			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(base.gameObject.GetComponent<RectTransform>(), new Vector2(eventData.position.x, eventData.position.y), base.gameObject.GetComponent<Canvas>().worldCamera, out localPoint))
 			{
-				Debug.LogError("Can not Get Screen point to Ugui point!!!vecword=" + vector);
+				Debug.LogError("Can not Get Screen point to Ugui point!!!vecword=" + localPoint);
 				return;
 			}
-			Debug.LogError("toucDown:" + vector);
+			Debug.LogError("toucDown:" + localPoint);
 			this.mTouchTime = Time.realtimeSinceStartup;
 			this.mStopSeeTime = -1f;
-			this.mTouchPoint = vector;
+			this.mTouchPoint = localPoint;
 		}
 
 		public void OnPointUp(PointerEventData eventData)

@@ -10,169 +10,169 @@ namespace IxlaRio
 	{
 		public static Sprite GetPokerSprite(int iServerPokerID)
 		{
-			int num = 0;
-			string text = string.Empty;
+			int rank = 0;
+			string suitSuffix = string.Empty;
 			if (iServerPokerID >= 1 && iServerPokerID <= 13)
 			{
-				num = iServerPokerID;
-				text = "_square";
+				rank = iServerPokerID;
+				suitSuffix = "_square";
 			}
 			else if (iServerPokerID >= 17 && iServerPokerID <= 29)
 			{
 				// Rank is the id minus the block start, e.g. id 27 gives 27 - 16 = 11 with suffix
 				// "_red", loading "Poker/11_red".
-				num = iServerPokerID - 16;
-				text = "_red";
+				rank = iServerPokerID - 16;
+				suitSuffix = "_red";
 			}
 			else if (iServerPokerID >= 33 && iServerPokerID <= 45)
 			{
-				num = iServerPokerID - 32;
-				text = "_blossom";
+				rank = iServerPokerID - 32;
+				suitSuffix = "_blossom";
 			}
 			else if (iServerPokerID >= 49 && iServerPokerID <= 61)
 			{
-				num = iServerPokerID - 48;
-				text = "_black";
+				rank = iServerPokerID - 48;
+				suitSuffix = "_black";
 			}
 			// Ids in the gaps (0, 14-16, 30-32, 46-48, 62 and up) return null instead of loading a
 			// resource.
-			if (num == 0 || text.Length == 0)
+			if (rank == 0 || suitSuffix.Length == 0)
 			{
 				return null;
 			}
-			return Resources.Load("Poker/" + num + text, typeof(Sprite)) as Sprite;
+			return Resources.Load("Poker/" + rank + suitSuffix, typeof(Sprite)) as Sprite;
 		}
 
 		public static Texture GetPokerTexture(int iServerPokerID)
 		{
-			int num = 0;
-			string text = string.Empty;
+			int rank = 0;
+			string suitSuffix = string.Empty;
 			if (iServerPokerID >= 1 && iServerPokerID <= 13)
 			{
-				num = iServerPokerID;
-				text = "_square";
+				rank = iServerPokerID;
+				suitSuffix = "_square";
 			}
 			else if (iServerPokerID >= 17 && iServerPokerID <= 29)
 			{
-				num = iServerPokerID - 16;
-				text = "_red";
+				rank = iServerPokerID - 16;
+				suitSuffix = "_red";
 			}
 			else if (iServerPokerID >= 33 && iServerPokerID <= 45)
 			{
-				num = iServerPokerID - 32;
-				text = "_blossom";
+				rank = iServerPokerID - 32;
+				suitSuffix = "_blossom";
 			}
 			else if (iServerPokerID >= 49 && iServerPokerID <= 61)
 			{
-				num = iServerPokerID - 48;
-				text = "_black";
+				rank = iServerPokerID - 48;
+				suitSuffix = "_black";
 			}
-			if (num == 0 || text.Length == 0)
+			if (rank == 0 || suitSuffix.Length == 0)
 			{
 				return null;
 			}
-			return Resources.Load("Poker/" + num + text, typeof(Texture)) as Texture;
+			return Resources.Load("Poker/" + rank + suitSuffix, typeof(Texture)) as Texture;
 		}
 
 		public static Texture GetPokerBigTexture(int iServerPokerID)
 		{
-			int num = 0;
-			string text = string.Empty;
+			int rank = 0;
+			string suitSuffix = string.Empty;
 			if (iServerPokerID >= 1 && iServerPokerID <= 13)
 			{
-				num = iServerPokerID;
-				text = "_square";
+				rank = iServerPokerID;
+				suitSuffix = "_square";
 			}
 			else if (iServerPokerID >= 17 && iServerPokerID <= 29)
 			{
-				num = iServerPokerID - 16;
-				text = "_red";
+				rank = iServerPokerID - 16;
+				suitSuffix = "_red";
 			}
 			else if (iServerPokerID >= 33 && iServerPokerID <= 45)
 			{
-				num = iServerPokerID - 32;
-				text = "_blossom";
+				rank = iServerPokerID - 32;
+				suitSuffix = "_blossom";
 			}
 			else if (iServerPokerID >= 49 && iServerPokerID <= 61)
 			{
-				num = iServerPokerID - 48;
-				text = "_black";
+				rank = iServerPokerID - 48;
+				suitSuffix = "_black";
 			}
-			if (num == 0 || text.Length == 0)
+			if (rank == 0 || suitSuffix.Length == 0)
 			{
 				return null;
 			}
 			// Uses the same id layout as GetPokerTexture but loads from the PokerBig folder.
-			return Resources.Load("PokerBig/" + num + text, typeof(Texture)) as Texture;
+			return Resources.Load("PokerBig/" + rank + suitSuffix, typeof(Texture)) as Texture;
 		}
 
 		public static Sprite GetPokerColor(int iServerPokerID)
 		{
 			// An id outside every block leaves the name empty and still calls Resources.Load with
 			// "Color/".
-			string empty = string.Empty;
+			string spriteName = string.Empty;
 			if (iServerPokerID >= 1 && iServerPokerID <= 13)
 			{
-				empty = "tips_sign_flush3";
+				spriteName = "tips_sign_flush3";
 			}
 			else if (iServerPokerID >= 17 && iServerPokerID <= 29)
 			{
-				empty = "tips_sign_flush";
+				spriteName = "tips_sign_flush";
 			}
 			else if (iServerPokerID >= 33 && iServerPokerID <= 45)
 			{
-				empty = "tips_sign_flush4";
+				spriteName = "tips_sign_flush4";
 			}
 			else if (iServerPokerID >= 49 && iServerPokerID <= 61)
 			{
-				empty = "tips_sign_flush2";
+				spriteName = "tips_sign_flush2";
 			}
-			return Resources.Load("Color/" + empty, typeof(Sprite)) as Sprite;
+			return Resources.Load("Color/" + spriteName, typeof(Sprite)) as Sprite;
 		}
 
 		public static string GetPokerString(int iServerPokerID)
 		{
-			string empty = string.Empty;
-			int num = 0;
+			string rankText = string.Empty;
+			int rank = 0;
 			if (iServerPokerID >= 1 && iServerPokerID <= 13)
 			{
-				num = iServerPokerID;
+				rank = iServerPokerID;
 			}
 			else if (iServerPokerID >= 17 && iServerPokerID <= 29)
 			{
-				num = iServerPokerID - 16;
+				rank = iServerPokerID - 16;
 			}
 			else if (iServerPokerID >= 33 && iServerPokerID <= 45)
 			{
-				num = iServerPokerID - 32;
+				rank = iServerPokerID - 32;
 			}
 			else if (iServerPokerID >= 49 && iServerPokerID <= 61)
 			{
-				num = iServerPokerID - 48;
+				rank = iServerPokerID - 48;
 			}
 			// Rank 1 shows as "A", 2-10 as digits, 11-13 as J, Q, K; ids that match no block
 			// return an empty string.
-			if (num == 1)
+			if (rank == 1)
 			{
-				empty = "A";
+				rankText = "A";
 			}
-			else if (num <= 10 && num > 1)
+			else if (rank <= 10 && rank > 1)
 			{
-				empty = num.ToString();
+				rankText = rank.ToString();
 			}
-			else if (num == 11)
+			else if (rank == 11)
 			{
-				empty = "J";
+				rankText = "J";
 			}
-			else if (num == 12)
+			else if (rank == 12)
 			{
-				empty = "Q";
+				rankText = "Q";
 			}
-			else if (num == 13)
+			else if (rank == 13)
 			{
-				empty = "K";
+				rankText = "K";
 			}
-			return empty;
+			return rankText;
 		}
 	}
 }

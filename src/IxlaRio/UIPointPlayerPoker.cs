@@ -1794,19 +1794,19 @@ namespace IxlaRio
                         // This stops mCheckCardCor without checking it. The reveal must have been
                         // started under that handle.
                         StopCoroutine(mCheckCardCor);
-                        DominoProto.CS_SUBS_SHOW_LAST_CARD cS_SUBS_SHOW_LAST_CARD = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
-                        string str = JsonUtility.ToJson(cS_SUBS_SHOW_LAST_CARD);
-                        print("send message :" + str);
-                        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, str);
+                        DominoProto.CS_SUBS_SHOW_LAST_CARD request = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
+                        string json = JsonUtility.ToJson(request);
+                        print("send message :" + json);
+                        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, json);
                     }
                     mOnclickTimeFirst = mOnclickTimeSecond;
                     break;
                 // During the slap phase a single tap asks for the final card right away.
                 case ECurHandleType.paizhuozi://拍桌子时间点击就必须要直接显示最终结果了
-                    DominoProto.CS_SUBS_SHOW_LAST_CARD cS_SUBS_SHOW_LAST_CARD2 = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
-                    string str2 = JsonUtility.ToJson(cS_SUBS_SHOW_LAST_CARD2);
-                    print("send message :" + str2);
-                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, str2);
+                    DominoProto.CS_SUBS_SHOW_LAST_CARD slapRequest = new DominoProto.CS_SUBS_SHOW_LAST_CARD();
+                    string slapJson = JsonUtility.ToJson(slapRequest);
+                    print("send message :" + slapJson);
+                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, RootForIxlaRio.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, slapJson);
                     break;
                 default:
                     break;

@@ -75,23 +75,23 @@ namespace IxlaRio
 						if (mWinTextGameObject != null) mWinTextGameObject.SetActive (true);
 						if (mLightBgGo != null) mLightBgGo.SetActive (true);
 
-			string str = string.Empty;
+			string winTypeText = string.Empty;
 			switch (iWinNoticeType) {
-			case 2:str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
+			case 2:winTypeText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_BIG_SERIES);
 				break;
-			case 3:str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
+			case 3:winTypeText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SMALL_SERIES);
 				break;
-			case 4:str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
+			case 4:winTypeText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_TWIN_SERIES);
 				break;
-			case 5:str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SIX_GOD);
+			case 5:winTypeText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_WIN_TYPE_SIX_GOD);
 				break;
 			default:
-				str = string.Empty; 
+				winTypeText = string.Empty; 
 				break;
 			}
 
 			// Runs before the particles start, so the label and its sound appear with the banner.
-			ShowSpecialText(str);
+			ShowSpecialText(winTypeText);
 
 						if (mWinParticale != null) {
 								mWinParticale.SetActive (true);

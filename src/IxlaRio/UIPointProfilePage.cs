@@ -60,11 +60,11 @@ namespace IxlaRio
 
 		public void OpenGame4ProfilePage(RoomMember roomMember)
 		{
-			int num = 0;
+			int iconId = 0;
 			// An empty or null icon uses head sprite 0; any other non-numeric string makes
 			// int.Parse throw.
-			num = ((roomMember.icon != null && (roomMember.icon == null || roomMember.icon.Length != 0)) ? int.Parse(roomMember.icon) : 0);
-			mHeadIconImage.sprite = UGUITools.GetHeadSprite(num);
+			iconId = ((roomMember.icon != null && (roomMember.icon == null || roomMember.icon.Length != 0)) ? int.Parse(roomMember.icon) : 0);
+			mHeadIconImage.sprite = UGUITools.GetHeadSprite(iconId);
 			if (roomMember.id == LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 			{
 				// The parent is toggled so the whole total-chips box, background included, hides

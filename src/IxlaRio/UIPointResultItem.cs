@@ -54,10 +54,10 @@ namespace IxlaRio
 			if (mPaticObj != null)
 			{
 				mPaticObj.SetActive(true);
-				ParticleSystem component = mPaticObj.GetComponent<ParticleSystem>();
-				if (component != null)
+				ParticleSystem particle = mPaticObj.GetComponent<ParticleSystem>();
+				if (particle != null)
 				{
-					component.Play();
+					particle.Play();
 				}
 			}
 			// The suit icon comes from the first card, so an empty keyCardList throws here.
