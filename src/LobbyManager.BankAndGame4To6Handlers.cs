@@ -38,20 +38,20 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	private void UpdateRoomData(int iChair, RoomMember roomMember, bool bRemove)
 	{
 		// memberlist must already be set; a null array throws here.
-		int num = this.mRoomEnterBody.memberlist.Length;
-		List<RoomMember> list = new List<RoomMember>();
-		for (int i = 0; i < num; i++)
+		int memberCount = this.mRoomEnterBody.memberlist.Length;
+		List<RoomMember> members = new List<RoomMember>();
+		for (int i = 0; i < memberCount; i++)
 		{
-			list.Add(this.mRoomEnterBody.memberlist[i]);
+			members.Add(this.mRoomEnterBody.memberlist[i]);
 		}
 		// On removal only the first member whose chair equals iChair is dropped; if none matches
 		// the list stays as it was, and the event is still raised.
 		if (bRemove)
 		{
 			int index = -1;
-			for (int j = 0; j < list.Count; j++)
+			for (int j = 0; j < members.Count; j++)
 			{
-				if (list[j].chair == iChair)
+				if (members[j].chair == iChair)
 				{
 					index = j;
 					break;
@@ -59,16 +59,16 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			}
 			if (index >= 0)
 			{
-				list.RemoveAt(index);
+				members.RemoveAt(index);
 			}
 		}
 		else
 		{
 			// Adding does not check whether the chair is already taken, so a repeated sit-down
 			// message gives two entries for one chair.
-			list.Add(roomMember);
+			members.Add(roomMember);
 		}
-		this.mRoomEnterBody.memberlist = list.ToArray();
+		this.mRoomEnterBody.memberlist = members.ToArray();
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, null);
 	}
 
@@ -553,11 +553,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// sent back.
 		TexaspokerProto.CS_SUBS_IS_ONLINE cs_SUBS_IS_ONLINE = new TexaspokerProto.CS_SUBS_IS_ONLINE();
 		cs_SUBS_IS_ONLINE.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
-		string text = JsonUtility.ToJson(cs_SUBS_IS_ONLINE);
+		string replyJson = JsonUtility.ToJson(cs_SUBS_IS_ONLINE);
 		// The reply goes back as sub-command 15 under the same gameid the check arrived with,
 		// carrying only the uniqueId echoed from the request, so the server can pair the answer
 		// with its check.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, replyJson);
 	}
 
 	private void HandSendHandCardEvent_Game5(JsonMessage jsonMsg)
@@ -751,12 +751,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The reply is built from the server-to-client type itself, with only uniqueId set;
 		// JsonUtility.ToJson writes every serialized field, so other fields go out at their
 		// default values.
-		SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE2 = new SC_SUBS_IS_ONLINE();
-		sc_SUBS_IS_ONLINE2.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
-		string text = JsonUtility.ToJson(sc_SUBS_IS_ONLINE2);
+		SC_SUBS_IS_ONLINE reply = new SC_SUBS_IS_ONLINE();
+		reply.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
+		string replyJson = JsonUtility.ToJson(reply);
 		// Same reply shape as the Game4 online check: sub-command 15, the incoming gameid, and the
 		// echoed uniqueId as the only field set.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, replyJson);
 	}
 
 	private void HandCallIn_Game6(JsonMessage jsonMsg)

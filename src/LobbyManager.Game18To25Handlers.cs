@@ -21,11 +21,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             // privatedata is a JSON string nested inside the outer message, so it is parsed a
             // second time into the game-specific type.
             CashCoveProto.SC_SUBS_GAME_SMALLGAME_START cs = JsonUtility.FromJson<CashCoveProto.SC_SUBS_GAME_SMALLGAME_START>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_GAME_SMALLGAME_START, mFreeGame = cs };
+            Game18_EventArgs_GameMsg eventArgs = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_GAME_SMALLGAME_START, mFreeGame = cs };
 
             // Every game handler publishes under the one EventType_GameMsg. Listeners tell the
             // games apart by the args class and the iCmd value.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -38,8 +38,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE rls = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_LEAVE, mLeave = rls };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game18_EventArgs_GameMsg eventArgs = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_LEAVE, mLeave = rls };
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -52,9 +52,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET cs = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = cs };
+            Game18_EventArgs_GameMsg eventArgs = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = cs };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -68,9 +68,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
+            Game18_EventArgs_GameMsg eventArgs = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -84,12 +84,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() {
+            Game18_EventArgs_GameMsg eventArgs = new Game18_EventArgs_GameMsg() {
                 iCmd = (int)CashCoveProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -102,9 +102,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
     {
         if (jsonMsg != null)
         {
-            Game18_EventArgs_GameMsg obj = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT };
+            Game18_EventArgs_GameMsg eventArgs = new Game18_EventArgs_GameMsg() { iCmd = (int)CashCoveProto.command.SUBS_STOP_SHOWRESULT };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -120,10 +120,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
-            EventArgs_QueryRoomList_Game19 obj = new EventArgs_QueryRoomList_Game19() { mQueryRoomListRes = res };
+            EventArgs_QueryRoomList_Game19 eventArgs = new EventArgs_QueryRoomList_Game19() { mQueryRoomListRes = res };
             // This event type also carries the Game20 and Game21 room lists. Listeners must check
             // the args class to know which game the list is for.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, eventArgs);
         }
     }
 
@@ -136,9 +136,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_GAME_START, mStart = res };
+            Game19_EventArgs_GameMsg eventArgs = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_GAME_START, mStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -154,8 +154,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_LEAVE, mLeave = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game19_EventArgs_GameMsg eventArgs = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_LEAVE, mLeave = res };
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -169,9 +169,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
 
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
+            Game19_EventArgs_GameMsg eventArgs = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -185,9 +185,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
+            Game19_EventArgs_GameMsg eventArgs = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -201,12 +201,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() {
+            Game19_EventArgs_GameMsg eventArgs = new Game19_EventArgs_GameMsg() {
                 iCmd = (int)SuperDragonProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -220,9 +220,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
-            Game19_EventArgs_GameMsg obj = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_HOLD_REEL, mHoldReel = res };
+            Game19_EventArgs_GameMsg eventArgs = new Game19_EventArgs_GameMsg() { iCmd = (int)SuperDragonProto.command.SUBS_HOLD_REEL, mHoldReel = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -237,10 +237,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
-            EventArgs_QueryRoomList_Game20 obj = new EventArgs_QueryRoomList_Game20() { mQueryRoomListRes = res };
+            EventArgs_QueryRoomList_Game20 eventArgs = new EventArgs_QueryRoomList_Game20() { mQueryRoomListRes = res };
             // Published under the Game19 room-list event type with an
             // EventArgs_QueryRoomList_Game20 payload. Listeners on that type receive both.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, eventArgs);
         }
     }
 
@@ -253,9 +253,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_GAME_START, mStart = res };
+            Game20_EventArgs_GameMsg eventArgs = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_GAME_START, mStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -269,8 +269,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_LEAVE, mLeave = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game20_EventArgs_GameMsg eventArgs = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_LEAVE, mLeave = res };
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -284,9 +284,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
 
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
+            Game20_EventArgs_GameMsg eventArgs = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -302,9 +302,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
+            Game20_EventArgs_GameMsg eventArgs = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
     /// <summary>
@@ -316,12 +316,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() {
+            Game20_EventArgs_GameMsg eventArgs = new Game20_EventArgs_GameMsg() {
                 iCmd = (int)SuperDragonDeluxeProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -334,9 +334,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
-            Game20_EventArgs_GameMsg obj = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL, mHoldReel = res };
+            Game20_EventArgs_GameMsg eventArgs = new Game20_EventArgs_GameMsg() { iCmd = (int)SuperDragonDeluxeProto.command.SUBS_HOLD_REEL, mHoldReel = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -351,10 +351,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
-            EventArgs_QueryRoomList_Game21 obj = new EventArgs_QueryRoomList_Game21() { mQueryRoomListRes = res };
+            EventArgs_QueryRoomList_Game21 eventArgs = new EventArgs_QueryRoomList_Game21() { mQueryRoomListRes = res };
             // Shares the Game19 room-list event type. The payload class
             // EventArgs_QueryRoomList_Game21 marks it as Game21.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, obj);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME19, eventArgs);
         }
     }
 
@@ -367,9 +367,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_GAME_START, mStart = res };
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_GAME_START, mStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -383,9 +383,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START res = JsonUtility.FromJson<BirdsPartyProto.SC_SUBS_GAME_SMALLGAME_START>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd= (int)BirdsPartyProto.command.SUBS_GAME_SMALLGAME_START, mFreeStart = res };
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() { iCmd= (int)BirdsPartyProto.command.SUBS_GAME_SMALLGAME_START, mFreeStart = res };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -399,8 +399,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_LEAVE, mLeave = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_LEAVE, mLeave = res };
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -413,9 +413,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET argv = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_BROAD_CHANGE_BET>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_BROAD_CHANGE_BET, mChangeBet = argv };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -430,9 +430,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_SET_AUTO_TIMES autoTimes = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_SET_AUTO_TIMES>(body.body.privatedata);
 
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_SET_AUTO_TIMES, mAutoTimes = autoTimes };
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -446,11 +446,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_REFRESH_BALANCE args = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_REFRESH_BALANCE>(body.body.privatedata);
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() {
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() {
                 iCmd = (int)BirdsPartyProto.command.SUBS_REFRESH_BALANCE,
                 mRefreshBalance = args
             };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -463,9 +463,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         if (jsonMsg != null)
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
-            Game21_EventArgs_GameMsg obj = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_STOP_SHOWRESULT};
+            Game21_EventArgs_GameMsg eventArgs = new Game21_EventArgs_GameMsg() { iCmd = (int)BirdsPartyProto.command.SUBS_STOP_SHOWRESULT};
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -480,10 +480,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             NostrumProto.SC_SUBS_GAME_START res = JsonUtility.FromJson<NostrumProto.SC_SUBS_GAME_START>(body.body.privatedata);
-            Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
-            obj.iCmd = (int)NostrumProto.command.SUBS_GAME_START;
-            obj.mStart = res;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game25_EventArgs_GameMsg eventArgs = new Game25_EventArgs_GameMsg();
+            eventArgs.iCmd = (int)NostrumProto.command.SUBS_GAME_START;
+            eventArgs.mStart = res;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
     /// <summary>
@@ -495,10 +495,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_LEAVE res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_LEAVE>(body.body.privatedata);
-            Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
-            obj.iCmd = (int)NostrumProto.command.SUBS_LEAVE;
-            obj.mLeave = res;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game25_EventArgs_GameMsg eventArgs = new Game25_EventArgs_GameMsg();
+            eventArgs.iCmd = (int)NostrumProto.command.SUBS_LEAVE;
+            eventArgs.mLeave = res;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
     /// <summary>
@@ -512,8 +512,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_QUERY_ROOMLIST res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_QUERY_ROOMLIST>(body.body.privatedata);
 
-            EventArgs_QueryRoomList_Game25 obj = new EventArgs_QueryRoomList_Game25() { mQueryRoomListRes = res };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME25, obj);
+            EventArgs_QueryRoomList_Game25 eventArgs = new EventArgs_QueryRoomList_Game25() { mQueryRoomListRes = res };
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME25, eventArgs);
         }
     }
     /// <summary>
@@ -526,10 +526,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
         {
             ClientProto.SC_CMD_GAME_MESSAGE body = jsonMsg.Parse<ClientProto.SC_CMD_GAME_MESSAGE>();
             SuperDragonProto.SC_SUBS_HOLD_REEL res = JsonUtility.FromJson<SuperDragonProto.SC_SUBS_HOLD_REEL>(body.body.privatedata);
-            Game25_EventArgs_GameMsg obj = new Game25_EventArgs_GameMsg();
-            obj.iCmd = (int)NostrumProto.command.SUBS_HOLD_REEL;
-            obj.mHoldReel = res;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, obj);//执行监听
+            Game25_EventArgs_GameMsg eventArgs = new Game25_EventArgs_GameMsg();
+            eventArgs.iCmd = (int)NostrumProto.command.SUBS_HOLD_REEL;
+            eventArgs.mHoldReel = res;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);//执行监听
         }
     }
 
@@ -545,8 +545,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 
             // res.body.soltList is passed on as the same reference. Listeners that change it
             // change the parsed reply.
-            EventArgs_QueryGameList_Slot obj = new EventArgs_QueryGameList_Slot() { mSlotGameList = res.body.soltList };
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, obj);//执行监听
+            EventArgs_QueryGameList_Slot eventArgs = new EventArgs_QueryGameList_Slot() { mSlotGameList = res.body.soltList };
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_GAMELIST_SLOT, eventArgs);//执行监听
         }
     }
 
