@@ -335,7 +335,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody = null;
 		UGUITools.Push(UGUITools.S_WAITPAGE, false);
 		ClientProto.CS_CMD_LOGIN cs_CMD_LOGIN = new ClientProto.CS_CMD_LOGIN();
-		cs_CMD_LOGIN.cmd = 1;
+		cs_CMD_LOGIN.cmd = (int)ClientProto.command.CMD_LOGIN;
 		cs_CMD_LOGIN.body = new ClientProto.CS_CMD_LOGIN_body();
 		cs_CMD_LOGIN.body.account = username;
 		cs_CMD_LOGIN.body.password = password;
@@ -347,19 +347,17 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		cs_CMD_LOGIN.body.media = "android";
 		cs_CMD_LOGIN.body.language = UIDropDown.GetLanguageType();
 		Debug.LogError("loginReq.body.deviceToken:" + cs_CMD_LOGIN.body.deviceToken);
-		string text = JsonUtility.ToJson(cs_CMD_LOGIN);
-		NetworkManager.Send(text, false);
+		NetworkManager.Send(JsonUtility.ToJson(cs_CMD_LOGIN), false);
 	}
 
 	public void SendGetUrlAd()
 	{
 		LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody = null;
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		ClientProto.CS_GET_URL_AD cs_CMD_LOGIN = new ClientProto.CS_GET_URL_AD();
-		cs_CMD_LOGIN.cmd = 83;
-		cs_CMD_LOGIN.appId = ((Application.platform != RuntimePlatform.WindowsPlayer) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]);
-		string text = JsonUtility.ToJson(cs_CMD_LOGIN);
-		NetworkManager.Send(text, false);
+		ClientProto.CS_GET_URL_AD cs_GET_URL_AD = new ClientProto.CS_GET_URL_AD();
+		cs_GET_URL_AD.cmd = (int)ClientProto.command.CMD_GET_URL_AD;
+		cs_GET_URL_AD.appId = ((Application.platform != RuntimePlatform.WindowsPlayer) ? Application.identifier : LoginManager.NORMAL_APP_ID[0]);
+		NetworkManager.Send(JsonUtility.ToJson(cs_GET_URL_AD), false);
 	}
 
 	public void SendRegisterReq(string username, string password, string email, string phone)
@@ -368,7 +366,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		this.mRegisterUsername = username;
 		this.mRegisterPassword = password;
 		ClientProto.CS_CMD_REGISTER cs_CMD_REGISTER = new ClientProto.CS_CMD_REGISTER();
-		cs_CMD_REGISTER.cmd = 2;
+		cs_CMD_REGISTER.cmd = (int)ClientProto.command.CMD_REGISTER;
 		cs_CMD_REGISTER.body = new ClientProto.CS_CMD_REGISTER_body();
 		cs_CMD_REGISTER.body.account = username;
 		cs_CMD_REGISTER.body.password = password;
@@ -379,29 +377,26 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		cs_CMD_REGISTER.body.version = LoginManager.version;
 		cs_CMD_REGISTER.body.media = "android";
 		cs_CMD_REGISTER.body.language = UIDropDown.GetLanguageType();
-		string text = JsonUtility.ToJson(cs_CMD_REGISTER);
-		NetworkManager.Send(text, false);
+		NetworkManager.Send(JsonUtility.ToJson(cs_CMD_REGISTER), false);
 	}
 
 	public void SendQueryInRoomReq(string strGameID)
 	{
 		UGUITools.Push(UGUITools.S_WAITPAGE, false);
 		ClientProto.CS_CMD_QUERY_CURRENTFIXROOM cs_CMD_QUERY_CURRENTFIXROOM = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM();
-		cs_CMD_QUERY_CURRENTFIXROOM.cmd = 46;
+		cs_CMD_QUERY_CURRENTFIXROOM.cmd = (int)ClientProto.command.CMD_QUERY_CURRENTFIXROOM;
 		cs_CMD_QUERY_CURRENTFIXROOM.body = new ClientProto.CS_CMD_QUERY_CURRENTFIXROOM_body();
 		cs_CMD_QUERY_CURRENTFIXROOM.body.gameid = strGameID;
-		string text = JsonUtility.ToJson(cs_CMD_QUERY_CURRENTFIXROOM);
-		NetworkManager.Send(text, false);
+		NetworkManager.Send(JsonUtility.ToJson(cs_CMD_QUERY_CURRENTFIXROOM), false);
 	}
 
 	public void SendCurChoseLanguage()
 	{
 		ClientProto.CS_LANGUAGE_CHOOSE cs_CMD_LANGUAGE_CHOOSE = new ClientProto.CS_LANGUAGE_CHOOSE(){
-			cmd = 102,
+			cmd = (int)ClientProto.command.CMD_QUERY_CHOOSE_LANGUAGE,
 			language = UIDropDown.GetLanguageType()
 		};
-		string text = JsonUtility.ToJson(cs_CMD_LANGUAGE_CHOOSE);
-		NetworkManager.Send(text, false);
+		NetworkManager.Send(JsonUtility.ToJson(cs_CMD_LANGUAGE_CHOOSE), false);
 	}
 
 	private void HandRegisterEvent(JsonMessage jsonMsg)
@@ -415,11 +410,11 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 				GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
 				if (gameObject != null)
 				{
-					UITipsPage component = gameObject.GetComponent<UITipsPage>();
-					if (component != null)
+					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();
+					if (tipsPage != null)
 					{
-						int text = 1;
-						component.OpenTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_SUCCESS), (float)text);
+						int closeDelaySeconds = 1;
+						tipsPage.OpenTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_SUCCESS), (float)closeDelaySeconds);
 					}
 				}
 				UGUITools.Pop(UGUITools.S_REGISTERPAGE);
@@ -471,14 +466,14 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 				GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
 				if (gameObject != null)
 				{
-					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-					if (component != null)
+					UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
+					if (messageBox != null)
 					{
 						if (sc_CMD_LOGIN.body.errmsg == "329")
 						{
 							Debug.LogError("loginRes.body.updateUrl:" + sc_CMD_LOGIN.body.updateUrl);
 							this.updateUrl = sc_CMD_LOGIN.body.updateUrl;
-							component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_VERSION_IS_OLD), new HandleMessageBoxDelegate(this.HandleMessageBoxDownloadNewVersionEvent));
+							messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_VERSION_IS_OLD), new HandleMessageBoxDelegate(this.HandleMessageBoxDownloadNewVersionEvent));
 						}
 						else
 						{
@@ -545,10 +540,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 		GameObject gameObject = UGUITools.Push(UGUITools.S_ANNOUNCEMENTPAGE, false);
 		if (gameObject != null)
 		{
-			UIAnnouncementPage component = gameObject.GetComponent<UIAnnouncementPage>();
-			if (component != null)
+			UIAnnouncementPage announcementPage = gameObject.GetComponent<UIAnnouncementPage>();
+			if (announcementPage != null)
 			{
-				component.OpenAnnouncementPage(strContent);
+				announcementPage.OpenAnnouncementPage(strContent);
 			}
 		}
 	}
@@ -596,8 +591,8 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 				GameObject gameObject = UGUITools.Push(UGUITools.S_URLADS, false);
 				if (gameObject != null)
 				{
-					UIUrlAds component = gameObject.GetComponent<UIUrlAds>();
-					component.OpenPage(sc_GET_URL_AD.url);
+					UIUrlAds urlAds = gameObject.GetComponent<UIUrlAds>();
+					urlAds.OpenPage(sc_GET_URL_AD.url);
 				}
 			}
 		}
