@@ -239,14 +239,14 @@ public class Game5Colok : GameIDManager
 				}
 			}
 		}
-		GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+		GameObject msgBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
 		// An empty list means no row was used at all, because any bad row has already returned.
 		if (this.bets.Count != 0)
 		{
 			UnityEngine.Debug.Log("没有不合法的 押注");
-			if (gameObject != null)
+			if (msgBoxObj != null)
 			{
-				UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
+				UIMessageBoxPage messageBox = msgBoxObj.GetComponent<UIMessageBoxPage>();
 				if (messageBox != null)
 				{
 					messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Confirm", UIGame40Root.GetInstance().sendText, delegate(enBoxType x)
@@ -264,9 +264,9 @@ public class Game5Colok : GameIDManager
 		else
 		{
 			string str = ",";
-			if (gameObject != null)
+			if (msgBoxObj != null)
 			{
-				UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
+				UIMessageBoxPage messageBox = msgBoxObj.GetComponent<UIMessageBoxPage>();
 				if (messageBox != null)
 				{
 					messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_NO_CLOSE, "Title", "Please check again the detail", delegate(enBoxType x)

@@ -115,17 +115,17 @@ internal class InfiniteLoopView : MonoBehaviour
 		{
 			return;
 		}
-		InfiniteLoopViewItem[] componentsInChildren = base.GetComponentsInChildren<InfiniteLoopViewItem>();
-		if (componentsInChildren != null)
+		InfiniteLoopViewItem[] tiles = base.GetComponentsInChildren<InfiniteLoopViewItem>();
+		if (tiles != null)
 		{
 			bool isKept = false;
             int i = 0;
-			while (i < componentsInChildren.Length)
+			while (i < tiles.Length)
 			{
 				// Tile "17" is kept if any of ids 17 to 21 is in the player's list. Tiles "4" to
 				// "7" and names ending in "_dontdestroy" are always kept. Any other tile stays
 				// only when its name equals one of the player's game ids.
-				if (componentsInChildren[i].gameObject.name == "17")
+				if (tiles[i].gameObject.name == "17")
 				{
 					isKept = false;
 					for (int j = 0; j < LMMonoSingleton<LoginManager>.GetInstance().GameId.Length; j++)
@@ -137,12 +137,12 @@ internal class InfiniteLoopView : MonoBehaviour
 						}
 					}
 				}
-				else if (componentsInChildren[i].gameObject.name != "4" && componentsInChildren[i].gameObject.name != "5" && componentsInChildren[i].gameObject.name != "6" && componentsInChildren[i].gameObject.name != "7" && !componentsInChildren[i].gameObject.name.EndsWith("_dontdestroy"))
+				else if (tiles[i].gameObject.name != "4" && tiles[i].gameObject.name != "5" && tiles[i].gameObject.name != "6" && tiles[i].gameObject.name != "7" && !tiles[i].gameObject.name.EndsWith("_dontdestroy"))
 				{
 					isKept = false;
 					for (int k = 0; k < LMMonoSingleton<LoginManager>.GetInstance().GameId.Length; k++)
 					{
-						if (LMMonoSingleton<LoginManager>.GetInstance().GameId[k].ToString().Equals(componentsInChildren[i].gameObject.name))
+						if (LMMonoSingleton<LoginManager>.GetInstance().GameId[k].ToString().Equals(tiles[i].gameObject.name))
 						{
 							isKept = true;
 							break;
@@ -158,7 +158,7 @@ internal class InfiniteLoopView : MonoBehaviour
 					// Destroy is deferred to the end of the frame. That is why Start delays Init
 					// by Invoke: Init's GetComponentsInChildren then no longer sees the removed
 					// tiles.
-					UnityEngine.Object.Destroy(componentsInChildren[i].gameObject);
+					UnityEngine.Object.Destroy(tiles[i].gameObject);
 				}
 				i++;
 			}

@@ -407,10 +407,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 			ClientProto.SC_CMD_REGISTER sc_CMD_REGISTER = jsonMsg.Parse<ClientProto.SC_CMD_REGISTER>();
 			if (sc_CMD_REGISTER.body.result)
 			{
-				GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-				if (gameObject != null)
+				GameObject tipsPageObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+				if (tipsPageObj != null)
 				{
-					UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();
+					UITipsPage tipsPage = tipsPageObj.GetComponent<UITipsPage>();
 					if (tipsPage != null)
 					{
 						int closeDelaySeconds = 1;
@@ -463,10 +463,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 			else
 			{
 				UGUITools.Pop(UGUITools.S_WAITPAGE);
-				GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-				if (gameObject != null)
+				GameObject msgBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+				if (msgBoxObj != null)
 				{
-					UIMessageBoxPage messageBox = gameObject.GetComponent<UIMessageBoxPage>();
+					UIMessageBoxPage messageBox = msgBoxObj.GetComponent<UIMessageBoxPage>();
 					if (messageBox != null)
 					{
 						if (sc_CMD_LOGIN.body.errmsg == "329")
@@ -537,10 +537,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
 	private void ProccessAnnouncement(string strContent)
 	{
-		GameObject gameObject = UGUITools.Push(UGUITools.S_ANNOUNCEMENTPAGE, false);
-		if (gameObject != null)
+		GameObject announcementObj = UGUITools.Push(UGUITools.S_ANNOUNCEMENTPAGE, false);
+		if (announcementObj != null)
 		{
-			UIAnnouncementPage announcementPage = gameObject.GetComponent<UIAnnouncementPage>();
+			UIAnnouncementPage announcementPage = announcementObj.GetComponent<UIAnnouncementPage>();
 			if (announcementPage != null)
 			{
 				announcementPage.OpenAnnouncementPage(strContent);
@@ -588,10 +588,10 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 			LoginManager.isGetAdUrl = true;
 			if (sc_GET_URL_AD.isShow && sc_GET_URL_AD.url != null && sc_GET_URL_AD.url != string.Empty)
 			{
-				GameObject gameObject = UGUITools.Push(UGUITools.S_URLADS, false);
-				if (gameObject != null)
+				GameObject urlAdsObj = UGUITools.Push(UGUITools.S_URLADS, false);
+				if (urlAdsObj != null)
 				{
-					UIUrlAds urlAds = gameObject.GetComponent<UIUrlAds>();
+					UIUrlAds urlAds = urlAdsObj.GetComponent<UIUrlAds>();
 					urlAds.OpenPage(sc_GET_URL_AD.url);
 				}
 			}

@@ -98,26 +98,26 @@ namespace Game7
             {
                 try
                 {
-                    GameObject gameObject = UnityEngine.Object.Instantiate(prefab, content.transform) as GameObject;
-                    gameObject.SetActive(true);
-                    gameObject.GetComponentsInChildren<Text>()[0].text = dt.game;
-                    gameObject.GetComponentsInChildren<Text>()[1].text = dt.periode;
-                    gameObject.GetComponentsInChildren<Text>()[2].text = dt.type;
-                    gameObject.GetComponentsInChildren<Text>()[3].text = MoneyConvert.GetThousandsSeparator(dt.amount);
-                    gameObject.GetComponentsInChildren<Text>()[4].text = MoneyConvert.GetThousandsSeparator(dt.balance);
-                    Game7.UIGame7Config.AutoFixTextSize(gameObject.GetComponentsInChildren<Text>()[3], 18);
-                    Game7.UIGame7Config.AutoFixTextSize(gameObject.GetComponentsInChildren<Text>()[4], 18);
+                    GameObject rowObj = UnityEngine.Object.Instantiate(prefab, content.transform) as GameObject;
+                    rowObj.SetActive(true);
+                    rowObj.GetComponentsInChildren<Text>()[0].text = dt.game;
+                    rowObj.GetComponentsInChildren<Text>()[1].text = dt.periode;
+                    rowObj.GetComponentsInChildren<Text>()[2].text = dt.type;
+                    rowObj.GetComponentsInChildren<Text>()[3].text = MoneyConvert.GetThousandsSeparator(dt.amount);
+                    rowObj.GetComponentsInChildren<Text>()[4].text = MoneyConvert.GetThousandsSeparator(dt.balance);
+                    Game7.UIGame7Config.AutoFixTextSize(rowObj.GetComponentsInChildren<Text>()[3], 18);
+                    Game7.UIGame7Config.AutoFixTextSize(rowObj.GetComponentsInChildren<Text>()[4], 18);
                     // The row name holds roomId, and HandleWinLoseClick parses it back as the bet
                     // type id.
-                    gameObject.name = dt.roomId.ToString();
+                    rowObj.name = dt.roomId.ToString();
                     // The prefab is expected two levels below a ScrollRect. Scrolling to the top
                     // after each row keeps the newest row in view.
                     content.transform.parent.parent.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
-                    gameObject.GetComponent<Button>().onClick.AddListener(delegate
+                    rowObj.GetComponent<Button>().onClick.AddListener(delegate
                     {
-                        HandleWinLoseClick(gameObject);
+                        HandleWinLoseClick(rowObj);
                     });
-                    UIGame7Root.Instance.AddXiahuaxian(gameObject.GetComponentsInChildren<Text>()[2]);
+                    UIGame7Root.Instance.AddXiahuaxian(rowObj.GetComponentsInChildren<Text>()[2]);
                 }
                 catch(Exception ex)
                 {
