@@ -86,9 +86,9 @@ public class LotteryItemPool : MonoBehaviour {
     public void ClearItemPool()
     {
         // Empties the lists but keeps the keys; the pooled objects themselves are not destroyed.
-        foreach (List<GameObject> list in allPool.Values)
+        foreach (List<GameObject> pool in allPool.Values)
         {
-            list.Clear();
+            pool.Clear();
         }
     }
 }
