@@ -324,7 +324,7 @@ internal class InfiniteLoopView : MonoBehaviour
 		}
 		// _fFactor is the slider distance between neighbours, rounded to 4 decimals: 3 items give
 		// 0.3333, 4 give 0.25.
-		this._fFactor = (float)Mathf.RoundToInt(1f / (float)count * 10000f) * 0.0001f;
+		this._fFactor = Mathf.RoundToInt(1f / count * 10000f) * 0.0001f;
 		// The centre slot is count/2, or count/2 - 1 when count is even. For example 5 → 2 and 4 →
 		// 1.
 		this._iCurIndex = count / 2;
@@ -338,7 +338,7 @@ internal class InfiniteLoopView : MonoBehaviour
 		for (int i = count - 1; i >= 0; i--)
 		{
 			this.m_ItemLst[i].CurveIndex = i;
-			this.m_ItemLst[i].OffsetFromCenter = this._fFactor * (float)(this._iCurIndex - stepFromEnd);
+			this.m_ItemLst[i].OffsetFromCenter = this._fFactor * (this._iCurIndex - stepFromEnd);
 			this.m_ItemLst[i].SetSelectState(false);
 			this.m_ItemLst[i].SetLoopView(this);
 			stepFromEnd++;
@@ -349,11 +349,11 @@ internal class InfiniteLoopView : MonoBehaviour
 		this.m_ItemSortedLst = new List<InfiniteLoopViewItem>(this.m_ItemLst.ToArray());
 		if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
 		{
-			this._fTotalHorizontalWIdth = this.m_fXIntervalWidth * (float)count;
+			this._fTotalHorizontalWIdth = this.m_fXIntervalWidth * count;
 		}
 		else
 		{
-			this._fTotalHorizontalWIdth = this.m_fYIntervalWidth * (float)count;
+			this._fTotalHorizontalWIdth = this.m_fYIntervalWidth * count;
 		}
 		this._curItem = this.m_ItemLst[this.m_iStartIndex];
 		// Placing the item whose offset is o at slider value 0.5 - o puts it at curve input 0.5,
@@ -424,11 +424,11 @@ internal class InfiniteLoopView : MonoBehaviour
 		float moveDelta = 0f;
 		if (isPastCenter)
 		{
-			moveDelta = -this._fFactor * (float)moveCurveFactorCount;
+			moveDelta = -this._fFactor * moveCurveFactorCount;
 		}
 		else
 		{
-			moveDelta = this._fFactor * (float)moveCurveFactorCount;
+			moveDelta = this._fFactor * moveCurveFactorCount;
 		}
 		float fOriginHorizontalValue = this.m_fCurHorizontalValue;
 		this.LerpTweenToTarget(fOriginHorizontalValue, this.m_fCurHorizontalValue + moveDelta, true);
@@ -457,11 +457,11 @@ internal class InfiniteLoopView : MonoBehaviour
 		int nearestIndex = 0;
 		// Only the fractional part of the value matters for snapping, because the curves are
 		// sampled over one period. The integer part is kept when building the target.
-		float fraction = this.m_fCurHorizontalValue - (float)((int)this.m_fCurHorizontalValue);
+		float fraction = this.m_fCurHorizontalValue - (int)this.m_fCurHorizontalValue;
 		float minDistance = float.MaxValue;
 		// The sign of the half-period follows the value, so snapping also works when the slider
 		// has moved below zero.
-		float halfPeriod = 0.5f * ((float)((this.m_fCurHorizontalValue >= 0f) ? 1 : -1));
+		float halfPeriod = 0.5f * ((this.m_fCurHorizontalValue >= 0f) ? 1 : -1);
 		for (int i = 0; i < this.m_ItemLst.Count; i++)
 		{
 			// The item whose centred position (±0.5 - offset) is closest in fraction to the
@@ -474,7 +474,7 @@ internal class InfiniteLoopView : MonoBehaviour
 			}
 		}
 		this.m_fOriginHorizontalValue = this.m_fCurHorizontalValue;
-		float fCurHorizontalValue = (float)((int)this.m_fCurHorizontalValue) + (halfPeriod - this.m_ItemLst[nearestIndex].OffsetFromCenter);
+		float fCurHorizontalValue = (int)this.m_fCurHorizontalValue + (halfPeriod - this.m_ItemLst[nearestIndex].OffsetFromCenter);
 		this._preItem = this._curItem;
 		this._curItem = this.m_ItemLst[nearestIndex];
 		this.LerpTweenToTarget(this.m_fOriginHorizontalValue, fCurHorizontalValue, true);

@@ -74,12 +74,12 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 				// Row spacing is half of height / rows. Rows are placed symmetrically around the
 				// fixed value, with a centre row when the row count is odd. For example, 3 rows
 				// and height 300 give fixed+50, fixed, fixed-50.
-				rowSpacing = sizeDelta.y / (float)this.m_iConstraintCount / 2f;
+				rowSpacing = sizeDelta.y / this.m_iConstraintCount / 2f;
 				fixedValue = this.m_fYFixedValue;
 			}
 			else
 			{
-				rowSpacing = sizeDelta.x / (float)this.m_iConstraintCount / 2f;
+				rowSpacing = sizeDelta.x / this.m_iConstraintCount / 2f;
 				fixedValue = this.m_fXFixedValue;
 			}
 			int firstOffset = 1;
@@ -92,8 +92,8 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 			}
 			for (int i = firstOffset; i <= halfCount; i++)
 			{
-				this._fYAxisValueForPerGroup[++slot] = fixedValue + rowSpacing * (float)i;
-				this._fYAxisValueForPerGroup[++slot] = fixedValue - rowSpacing * (float)i;
+				this._fYAxisValueForPerGroup[++slot] = fixedValue + rowSpacing * i;
+				this._fYAxisValueForPerGroup[++slot] = fixedValue - rowSpacing * i;
 			}
 			// The array is sorted in descending order, so row 0 is the top (largest) value.
 			Array.Sort<float>(this._fYAxisValueForPerGroup, delegate(float x, float y)
@@ -126,7 +126,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		{
 			slotCount++;
 		}
-		this._fFactor = (float)Mathf.RoundToInt(1f / (float)slotCount * 10000f) * 0.0001f;
+		this._fFactor = Mathf.RoundToInt(1f / slotCount * 10000f) * 0.0001f;
 		this._iCurIndex = slotCount / 2;
 		if (slotCount % 2 == 0)
 		{
@@ -136,7 +136,7 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		for (int j = this.m_ItemLst.Count - 1; j >= 0; j--)
 		{
 			this.m_ItemLst[j].CurveIndex = j;
-			this.m_ItemLst[j].OffsetFromCenter = this._fFactor * (float)(this._iCurIndex - stepFromEnd);
+			this.m_ItemLst[j].OffsetFromCenter = this._fFactor * (this._iCurIndex - stepFromEnd);
 			this.m_ItemLst[j].SetSelectState(false);
 			this.m_ItemLst[j].SetLoopView(this);
 			stepFromEnd++;
@@ -163,11 +163,11 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 		this.m_ItemSortedLst = new List<InfiniteLoopViewItem>(this.m_ItemLst.ToArray());
 		if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
 		{
-			this._fTotalHorizontalWIdth = this.m_fXIntervalWidth * (float)slotCount / (float)this.m_iConstraintCount;
+			this._fTotalHorizontalWIdth = this.m_fXIntervalWidth * slotCount / this.m_iConstraintCount;
 		}
 		else
 		{
-			this._fTotalHorizontalWIdth = this.m_fYIntervalWidth * (float)slotCount / (float)this.m_iConstraintCount;
+			this._fTotalHorizontalWIdth = this.m_fYIntervalWidth * slotCount / this.m_iConstraintCount;
 		}
 		this._curItem = this.m_ItemLst[this.m_iStartIndex];
 		this.m_fCurHorizontalValue = 0.5f - this._curItem.OffsetFromCenter;

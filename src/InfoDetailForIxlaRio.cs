@@ -69,7 +69,7 @@ public class InfoDetailForIxlaRio : MonoBehaviour
 		if (roomMember.id == LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().id)
 		{
 			mChipsAll.gameObject.SetActive(true);
-			mChipsAll.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyConvert.GetThousandsSeparator(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - (long)roomMember.jetton);
+			mChipsAll.text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_PROFILE_ALLMONEY_PRE) + MoneyConvert.GetThousandsSeparator(LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo().coin - roomMember.jetton);
 		}
 		else
 		{

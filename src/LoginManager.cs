@@ -414,7 +414,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 					if (tipsPage != null)
 					{
 						int closeDelaySeconds = 1;
-						tipsPage.OpenTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_SUCCESS), (float)closeDelaySeconds);
+						tipsPage.OpenTipsPage(LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_SUCCESS), closeDelaySeconds);
 					}
 				}
 				UGUITools.Pop(UGUITools.S_REGISTERPAGE);

@@ -135,7 +135,7 @@ namespace Game6
 			this.DoLocalPositionChange(transform.GetChild(5), targetPosition);
 			for (int i = 6; i < 10; i++)
 			{
-				this.DoLocalPositionChange(transform.GetChild(i), targetPosition - new Vector3(0f, sizeDelta.y * (float)(i - 5)));
+				this.DoLocalPositionChange(transform.GetChild(i), targetPosition - new Vector3(0f, sizeDelta.y * (i - 5)));
 			}
 		}
 

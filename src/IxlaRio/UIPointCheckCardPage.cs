@@ -56,7 +56,7 @@ namespace IxlaRio
 		public void OpenCheckCardPage(int[] holeCard, int iCheckCardCd)
 		{
 			// The card-check countdown is given in milliseconds.
-			this.mCloseTime = Time.realtimeSinceStartup + (float)iCheckCardCd / 1000f;
+			this.mCloseTime = Time.realtimeSinceStartup + iCheckCardCd / 1000f;
 			this.mCard1.mainTexture = UIPointConfig.GetPokerBigTexture(holeCard[0]);
 			this.mCard2.mainTexture = UIPointConfig.GetPokerBigTexture(holeCard[1]);
 			// -1 means no release animation is running.
