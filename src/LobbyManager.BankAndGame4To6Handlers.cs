@@ -25,7 +25,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		MonoBehaviour.print("--------get from message last card------------");
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 16;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SHOW_LAST_CARD;
 		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
@@ -413,7 +413,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		TexaspokerProto.SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 4;
+		game4_EventArgs_GameMsg.iCmd = (int)TexaspokerProto.command.SUBS_SEND_BET;
 		game4_EventArgs_GameMsg.mSendBet = mSendBet;
 		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
@@ -572,7 +572,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		// Game5 reuses the Game4 iCmd numbering for the same kinds of messages, and adds 16 for
 		// the last-card message.
-		game5_EventArgs_GameMsg.iCmd = 1;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_HAND_CARD;
 		game5_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
@@ -588,7 +588,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 2;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS;
 		game5_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
@@ -604,7 +604,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 3;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_NOTICE_BET;
 		game5_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
@@ -620,7 +620,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 4;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_BET;
 		game5_EventArgs_GameMsg.mSendBet = mSendBet;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
@@ -637,7 +637,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 5;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_COMP_CARDS_RES;
 		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
@@ -652,7 +652,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 7;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_START;
 		game5_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
@@ -668,7 +668,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 8;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_STATUS;
 		game5_EventArgs_GameMsg.mGameStatus = mGameStatus;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
@@ -684,7 +684,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 9;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_PRE_SELECTION;
 		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
@@ -700,7 +700,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 10;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_PRESELECTION;
 		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
@@ -716,7 +716,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 12;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_POTLIST;
 		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
@@ -733,7 +733,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 14;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_ADD_CHIPS;
 		game5_EventArgs_GameMsg.mAddChips = mAddChips;
 		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
@@ -756,7 +756,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		string replyJson = JsonUtility.ToJson(reply);
 		// Same reply shape as the Game4 online check: sub-command 15, the incoming gameid, and the
 		// echoed uniqueId as the only field set.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, replyJson);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, (int)DominoProto.command.SUBS_IS_ONLINE, replyJson);
 	}
 
 	private void HandCallIn_Game6(JsonMessage jsonMsg)
