@@ -206,7 +206,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<Dragons5Proto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
                 Game17_EventArgs_GameMsg Msg = new Game17_EventArgs_GameMsg()
                 {
-                    iCmd = 17,
+                    iCmd = (int)Dragons5Proto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     mHistoryDetail = HistoryDetail
                 };
                 // All games publish on the same SlotGameMsgReport event. Listeners tell the games
@@ -219,7 +219,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<CashCoveProto.SC_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
                 Game18_EventArgs_GameMsg Msg = new Game18_EventArgs_GameMsg()
                 {
-                    iCmd = 19,
+                    iCmd = (int)CashCoveProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     mHistoryDetail = HistoryDetail
                 };
                 GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
@@ -229,7 +229,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
                 Game19_EventArgs_GameMsg Msg = new Game19_EventArgs_GameMsg()
                 {
-                    iCmd = 17,
+                    iCmd = (int)SuperDragonProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     mHistoryDetail = HistoryDetail
                 };
                 GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
@@ -239,7 +239,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 				SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<SuperDragonDeluxeProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
 				Game20_EventArgs_GameMsg Msg = new Game20_EventArgs_GameMsg()
 				{
-					iCmd = 17,
+					iCmd = (int)SuperDragonDeluxeProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
 					mHistoryDetail = HistoryDetail
 				};
 				GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
@@ -249,7 +249,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<BirdsPartyProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
                 Game21_EventArgs_GameMsg Msg = new Game21_EventArgs_GameMsg()
                 {
-                    iCmd = 17,
+                    iCmd = (int)BirdsPartyProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     mHistoryDetail = HistoryDetail
                 };
                 GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
@@ -260,7 +260,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
                 SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL HistoryDetail = JsonUtility.FromJson<SuperDragonProto.SC_CS_SUBS_QUERY_ROOM_HISTROY_DETAIL>(mObjectMsg.body.subMsg);
                 Game25_EventArgs_GameMsg Msg = new Game25_EventArgs_GameMsg()
                 {
-                    iCmd = 17,
+                    iCmd = (int)NostrumProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL,
                     mHistoryDetail = HistoryDetail
                 };
                 GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, Msg);
