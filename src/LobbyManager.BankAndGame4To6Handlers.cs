@@ -27,8 +27,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SHOW_LAST_CARD;
 		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -82,8 +81,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_StandUp = new EventArgs_StandUp();
 		eventArgs_StandUp.iChairID = iChair;
 		eventArgs_StandUp.standUpInfo = standUpInfo;
-		EventArgs_StandUp userDataObject = eventArgs_StandUp;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, eventArgs_StandUp);
 	}
 
 	/// <summary>
@@ -96,8 +94,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_SitDown = new EventArgs_SitDown();
 		eventArgs_SitDown.iChairID = iChair;
 		eventArgs_SitDown.sitdownInfo = sitdownInfo;
-		EventArgs_SitDown userDataObject = eventArgs_SitDown;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, eventArgs_SitDown);
 	}
 
 	/// <summary>
@@ -114,8 +111,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mQueryBank = sc_CMD_QUERY_BANK;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankBonusEvent(JsonMessage jsonMsg)
@@ -128,8 +124,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankBonus = sc_CMD_QUERY_BANK_BONUS;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankDepositEvent(JsonMessage jsonMsg)
@@ -142,8 +137,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankDesposit = sc_CMD_QUERY_BANK_DEPOSIT;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankWithdrowEvent(JsonMessage jsonMsg)
@@ -156,8 +150,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankWithDraw = sc_CMD_QUERY_BANK_WITHDRAW;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankStatusEvent(JsonMessage jsonMsg)
@@ -170,8 +163,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankHistory = sc_CMD_QUERY_BANK_STATUS;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandleQueryBankNameLength(JsonMessage jsonMsg)
@@ -183,8 +175,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_QUERY_BANK_NAME_LENGTH sc_CMD_QUERY_BANK_NAME_LENGTH = jsonMsg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
 		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankNameLength = sc_CMD_QUERY_BANK_NAME_LENGTH;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	/// <summary>
@@ -201,8 +192,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mInsertBank = sc_CMD_INSERT_BANK;
-		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
 
 	private void HandBankDoingDepositEvent(JsonMessage jsonMsg)
@@ -215,8 +205,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankDesposit = sc_CMD_DOING_BANK_DEPOSIT;
-		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
 
 	private void HandBankDoingWithdrawEvent(JsonMessage jsonMsg)
@@ -229,8 +218,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankWithDraw = sc_CMD_DOING_BANK_WITHDRAW;
-		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
 
 	private void HandQueryTransEvent(JsonMessage jsonMsg)
@@ -243,8 +231,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
 	}
 
 	/// <summary>
@@ -261,8 +248,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
 	}
 
 	private void HandQueryTransWlEvent(JsonMessage jsonMsg)
@@ -275,8 +261,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
 	}
 
 	/// <summary>
@@ -293,8 +278,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
 	}
 
 	/// <summary>
@@ -362,11 +346,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// these values, so they must stay in step with the event consumers.
 		game4_EventArgs_GameMsg.iCmd = 1;
 		game4_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		// ProcessLogicSeq runs before the event is raised, so listeners of the event see the
 		// sequence already processed.
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandSendPublicCardsEvent_Game4(JsonMessage jsonMsg)
@@ -381,9 +364,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 2;
 		game4_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandNoticeBetEvent_Game4(JsonMessage jsonMsg)
@@ -398,9 +380,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 3;
 		game4_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandSendBetEvent_Game4(JsonMessage jsonMsg)
@@ -415,9 +396,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = (int)TexaspokerProto.command.SUBS_SEND_BET;
 		game4_EventArgs_GameMsg.mSendBet = mSendBet;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandCompCardsResEvent_Game4(JsonMessage jsonMsg)
@@ -432,9 +412,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 5;
 		game4_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandGameStartEvent_Game4(JsonMessage jsonMsg)
@@ -447,11 +426,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 7;
 		game4_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		// The sequence is read from the event object's mGameStart, which was parsed straight into
 		// it above; a payload that gives no object there fails here before any event is raised.
-		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		this.ProcessLogicSeq(game4_EventArgs_GameMsg.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandGameStatusEvent_Game4(JsonMessage jsonMsg)
@@ -467,8 +445,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 8;
 		game4_EventArgs_GameMsg.mGameStatus = mGameStatus;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandPreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -483,8 +460,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 9;
 		game4_EventArgs_GameMsg.mPreSelection = mPreSelection;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -499,8 +475,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 10;
 		game4_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePotListEvent_Game4(JsonMessage jsonMsg)
@@ -515,9 +490,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 12;
 		game4_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandAddChipsEvent_Game4(JsonMessage jsonMsg)
@@ -532,9 +506,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 14;
 		game4_EventArgs_GameMsg.mAddChips = mAddChips;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -574,9 +547,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// the last-card message.
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_HAND_CARD;
 		game5_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandSendPublicCardsEvent_Game5(JsonMessage jsonMsg)
@@ -590,9 +562,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS;
 		game5_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandNoticeBetEvent_Game5(JsonMessage jsonMsg)
@@ -606,9 +577,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_NOTICE_BET;
 		game5_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandSendBetEvent_Game5(JsonMessage jsonMsg)
@@ -622,9 +592,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_BET;
 		game5_EventArgs_GameMsg.mSendBet = mSendBet;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandCompCardsResEvent_Game5(JsonMessage jsonMsg)
@@ -639,9 +608,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_COMP_CARDS_RES;
 		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandGameStartEvent_Game5(JsonMessage jsonMsg)
@@ -654,9 +622,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_START;
 		game5_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		this.ProcessLogicSeq(game5_EventArgs_GameMsg.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandGameStatusEvent_Game5(JsonMessage jsonMsg)
@@ -670,8 +637,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_STATUS;
 		game5_EventArgs_GameMsg.mGameStatus = mGameStatus;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandPreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -686,8 +652,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_PRE_SELECTION;
 		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -702,8 +667,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_PRESELECTION;
 		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePotListEvent_Game5(JsonMessage jsonMsg)
@@ -718,9 +682,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_POTLIST;
 		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandAddChipsEvent_Game5(JsonMessage jsonMsg)
@@ -735,9 +698,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_ADD_CHIPS;
 		game5_EventArgs_GameMsg.mAddChips = mAddChips;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandIsOnlineEvent_Game5(JsonMessage jsonMsg)
@@ -771,9 +733,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 1;
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
-		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -792,9 +753,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 2;
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
-		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -812,8 +772,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 3;
 		game6_EventArgs_GameMsg.mSendFull = mSendFull;
-		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendFull.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
 	}
 }
