@@ -223,16 +223,14 @@ internal class InfiniteLoopView : MonoBehaviour
 		{
 			this.m_ItemSortedLst.Sort(delegate(InfiniteLoopViewItem x, InfiniteLoopViewItem y)
 			{
-				Vector3 localPosition = x.transform.localPosition;
-				return localPosition.x.CompareTo(y.transform.localPosition.x);
+				return x.transform.localPosition.x.CompareTo(y.transform.localPosition.x);
 			});
 		}
 		else
 		{
 			this.m_ItemSortedLst.Sort(delegate(InfiniteLoopViewItem x, InfiniteLoopViewItem y)
 			{
-				Vector3 localPosition = x.transform.localPosition;
-				return localPosition.y.CompareTo(y.transform.localPosition.y);
+				return x.transform.localPosition.y.CompareTo(y.transform.localPosition.y);
 			});
 		}
 		for (int i = 0; i < this.m_ItemSortedLst.Count; i++)
@@ -261,18 +259,15 @@ internal class InfiniteLoopView : MonoBehaviour
 	/// </summary>
 	protected float GetXValue(float sliderValue, float offset)
 	{
-		float result = this.m_PositionCurve.Evaluate(sliderValue + offset) * this._fTotalHorizontalWIdth;
-		return result;
+		return this.m_PositionCurve.Evaluate(sliderValue + offset) * this._fTotalHorizontalWIdth;
 	}
 	protected float GetScaleValue(float sliderValue, float offset)
 	{
-		float result = this.m_ScaleCurve.Evaluate(sliderValue + offset);
-		return result;
+		return this.m_ScaleCurve.Evaluate(sliderValue + offset);
 	}
 	protected float GetDepthValue(float sliderValue, float offset)
 	{
-		float result = this.m_DepthCurve.Evaluate(sliderValue + offset);
-		return result;
+		return this.m_DepthCurve.Evaluate(sliderValue + offset);
 	}
 	protected virtual int GetMoveCurveFactorCount(InfiniteLoopViewItem preItem, InfiniteLoopViewItem curItem)
 	{

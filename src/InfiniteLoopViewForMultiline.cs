@@ -262,11 +262,9 @@ internal sealed class InfiniteLoopViewForMultiline : InfiniteLoopView
 	{
 		if (this.m_enSliderFace == InfiniteLoopView.EnSlideFace.Horizontal)
 		{
-			Vector3 localPosition = itemA.transform.localPosition;
-			return localPosition.x.CompareTo(itemB.transform.localPosition.x);
+			return itemA.transform.localPosition.x.CompareTo(itemB.transform.localPosition.x);
 		}
-		Vector3 localPosition2 = itemA.transform.localPosition;
-		return localPosition2.y.CompareTo(itemB.transform.localPosition.y);
+		return itemA.transform.localPosition.y.CompareTo(itemB.transform.localPosition.y);
 	}
 	internal override void OnDragMove(Vector2 delta)
 	{
