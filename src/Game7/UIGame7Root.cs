@@ -678,19 +678,19 @@ namespace Game7
             // Adds one bet into either the unconfirmed or the confirmed per-cell dictionary and
             // redraws that cell, flagging it when its combined amount is outside the type's
             // limits.
-            var tDic1 = isUnComnfirm ? mUnConfirmNumberDic : mConfirmBeNumberDic;
+            var tBetDic = isUnComnfirm ? mUnConfirmNumberDic : mConfirmBeNumberDic;
             int tIndex = TransformBetTypeIndex((RouletteProto.enOddsType)oneBet.betType, oneBet.betStart);
             // An unmappable bet (index -1) is not stored, yet the code below still looks it up and
             // redraws with index -1.
             if (tIndex != -1)
             {
-                if (tDic1.ContainsKey(tIndex))
+                if (tBetDic.ContainsKey(tIndex))
                 {
-                    tDic1[tIndex] += oneBet.betCount;
+                    tBetDic[tIndex] += oneBet.betCount;
                 }
                 else
                 {
-                    tDic1.Add(tIndex, oneBet.betCount);
+                    tBetDic.Add(tIndex, oneBet.betCount);
                 }
             }
 
