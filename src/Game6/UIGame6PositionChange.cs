@@ -121,8 +121,8 @@ namespace Game6
 		/// </summary>
 		private void ResetJackpotTextColumn()
 		{
-			Transform transform = base.transform.Find("Mid/BetAndJackpotText/JackpotText");
-			Vector2 sizeDelta = transform.GetChild(0).GetComponent<RectTransform>().sizeDelta;
+			Transform jackpotText = base.transform.Find("Mid/BetAndJackpotText/JackpotText");
+			Vector2 sizeDelta = jackpotText.GetChild(0).GetComponent<RectTransform>().sizeDelta;
 			Vector3 targetPosition;
 			if (this.curPositionType == UIGame6PositionChange.enPositionType.VerticalScreen)
 			{
@@ -132,10 +132,10 @@ namespace Game6
 			{
 				targetPosition = new Vector3(-156f + sizeDelta.x, 95f);
 			}
-			this.DoLocalPositionChange(transform.GetChild(5), targetPosition);
+			this.DoLocalPositionChange(jackpotText.GetChild(5), targetPosition);
 			for (int i = 6; i < 10; i++)
 			{
-				this.DoLocalPositionChange(transform.GetChild(i), targetPosition - new Vector3(0f, sizeDelta.y * (i - 5)));
+				this.DoLocalPositionChange(jackpotText.GetChild(i), targetPosition - new Vector3(0f, sizeDelta.y * (i - 5)));
 			}
 		}
 
@@ -166,24 +166,24 @@ namespace Game6
 				return;
 			}
 			this.StopTween();
-			Transform transform = null;
+			Transform layoutTf = null;
 			this.curPositionType = positionType;
 			switch (positionType)
 			{
 			case UIGame6PositionChange.enPositionType.HorizontalScreen:
-				transform = this.mHorizontalTf;
+				layoutTf = this.mHorizontalTf;
 				break;
 			case UIGame6PositionChange.enPositionType.VerticalScreen:
-				transform = this.mVerticalTf;
+				layoutTf = this.mVerticalTf;
 				break;
 			default:
-				transform = this.mHorizontalTf;
+				layoutTf = this.mHorizontalTf;
 				Debug.LogError("positon change error! cur position tye is " + positionType);
 				break;
 			}
-			this.UITopPositionChange(transform);
-			this.UIMidPositionChange(transform);
-			this.UIDownPositionChange(transform);
+			this.UITopPositionChange(layoutTf);
+			this.UIMidPositionChange(layoutTf);
+			this.UIDownPositionChange(layoutTf);
 			if (this.onWhirlEvent != null)
 			{
 				this.onWhirlEvent();
