@@ -324,7 +324,7 @@ public class Game5Colok : GameIDManager
 		// The network page is pushed before the request so input is blocked while waiting for the
 		// reply.
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, mess);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, mess);
 	}
 
 	/// <summary>

@@ -322,7 +322,7 @@ public class Game6ColokBebas : GameIDManager
 
         // A network page is pushed before the request so the player cannot act while waiting.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, message);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, message);
     }
 
     /// <summary>

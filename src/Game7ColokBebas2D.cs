@@ -335,7 +335,7 @@ public class Game7ColokBebas2D : GameIDManager
 
         string message = JsonUtility.ToJson(request);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, message);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, message);
     }
 
     private void WriteDownAllMoney()
