@@ -25,10 +25,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		MonoBehaviour.print("--------get from message last card------------");
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 16;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SHOW_LAST_CARD;
 		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -38,20 +37,20 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	private void UpdateRoomData(int iChair, RoomMember roomMember, bool bRemove)
 	{
 		// memberlist must already be set; a null array throws here.
-		int num = this.mRoomEnterBody.memberlist.Length;
-		List<RoomMember> list = new List<RoomMember>();
-		for (int i = 0; i < num; i++)
+		int memberCount = this.mRoomEnterBody.memberlist.Length;
+		List<RoomMember> members = new List<RoomMember>();
+		for (int i = 0; i < memberCount; i++)
 		{
-			list.Add(this.mRoomEnterBody.memberlist[i]);
+			members.Add(this.mRoomEnterBody.memberlist[i]);
 		}
 		// On removal only the first member whose chair equals iChair is dropped; if none matches
 		// the list stays as it was, and the event is still raised.
 		if (bRemove)
 		{
 			int index = -1;
-			for (int j = 0; j < list.Count; j++)
+			for (int j = 0; j < members.Count; j++)
 			{
-				if (list[j].chair == iChair)
+				if (members[j].chair == iChair)
 				{
 					index = j;
 					break;
@@ -59,16 +58,16 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			}
 			if (index >= 0)
 			{
-				list.RemoveAt(index);
+				members.RemoveAt(index);
 			}
 		}
 		else
 		{
 			// Adding does not check whether the chair is already taken, so a repeated sit-down
 			// message gives two entries for one chair.
-			list.Add(roomMember);
+			members.Add(roomMember);
 		}
-		this.mRoomEnterBody.memberlist = list.ToArray();
+		this.mRoomEnterBody.memberlist = members.ToArray();
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, null);
 	}
 
@@ -82,8 +81,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_StandUp = new EventArgs_StandUp();
 		eventArgs_StandUp.iChairID = iChair;
 		eventArgs_StandUp.standUpInfo = standUpInfo;
-		EventArgs_StandUp userDataObject = eventArgs_StandUp;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, eventArgs_StandUp);
 	}
 
 	/// <summary>
@@ -96,8 +94,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		eventArgs_SitDown = new EventArgs_SitDown();
 		eventArgs_SitDown.iChairID = iChair;
 		eventArgs_SitDown.sitdownInfo = sitdownInfo;
-		EventArgs_SitDown userDataObject = eventArgs_SitDown;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, eventArgs_SitDown);
 	}
 
 	/// <summary>
@@ -114,8 +111,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mQueryBank = sc_CMD_QUERY_BANK;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankBonusEvent(JsonMessage jsonMsg)
@@ -128,8 +124,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankBonus = sc_CMD_QUERY_BANK_BONUS;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankDepositEvent(JsonMessage jsonMsg)
@@ -142,8 +137,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankDesposit = sc_CMD_QUERY_BANK_DEPOSIT;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankWithdrowEvent(JsonMessage jsonMsg)
@@ -156,8 +150,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankWithDraw = sc_CMD_QUERY_BANK_WITHDRAW;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandQueryBankStatusEvent(JsonMessage jsonMsg)
@@ -170,8 +163,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
 		eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankHistory = sc_CMD_QUERY_BANK_STATUS;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	private void HandleQueryBankNameLength(JsonMessage jsonMsg)
@@ -183,8 +175,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_QUERY_BANK_NAME_LENGTH sc_CMD_QUERY_BANK_NAME_LENGTH = jsonMsg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
 		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankNameLength = sc_CMD_QUERY_BANK_NAME_LENGTH;
-		EventArgs_QueryBank userDataObject = eventArgs_QueryBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
 
 	/// <summary>
@@ -201,8 +192,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mInsertBank = sc_CMD_INSERT_BANK;
-		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
 
 	private void HandBankDoingDepositEvent(JsonMessage jsonMsg)
@@ -215,8 +205,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankDesposit = sc_CMD_DOING_BANK_DEPOSIT;
-		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
 
 	private void HandBankDoingWithdrawEvent(JsonMessage jsonMsg)
@@ -229,8 +218,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
 		eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankWithDraw = sc_CMD_DOING_BANK_WITHDRAW;
-		EventArgs_DoingBank userDataObject = eventArgs_DoingBank;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
 
 	private void HandQueryTransEvent(JsonMessage jsonMsg)
@@ -243,8 +231,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
 	}
 
 	/// <summary>
@@ -261,8 +248,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
 	}
 
 	private void HandQueryTransWlEvent(JsonMessage jsonMsg)
@@ -275,8 +261,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
 	}
 
 	/// <summary>
@@ -293,8 +278,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
 		eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
-		EventArgs_QueryTrans userDataObject = eventArgs_QueryTrans;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
 	}
 
 	/// <summary>
@@ -362,11 +346,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// these values, so they must stay in step with the event consumers.
 		game4_EventArgs_GameMsg.iCmd = 1;
 		game4_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		// ProcessLogicSeq runs before the event is raised, so listeners of the event see the
 		// sequence already processed.
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandSendPublicCardsEvent_Game4(JsonMessage jsonMsg)
@@ -381,9 +364,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 2;
 		game4_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandNoticeBetEvent_Game4(JsonMessage jsonMsg)
@@ -398,9 +380,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 3;
 		game4_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandSendBetEvent_Game4(JsonMessage jsonMsg)
@@ -413,11 +394,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		TexaspokerProto.SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 4;
+		game4_EventArgs_GameMsg.iCmd = (int)TexaspokerProto.command.SUBS_SEND_BET;
 		game4_EventArgs_GameMsg.mSendBet = mSendBet;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandCompCardsResEvent_Game4(JsonMessage jsonMsg)
@@ -432,9 +412,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 5;
 		game4_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandGameStartEvent_Game4(JsonMessage jsonMsg)
@@ -447,11 +426,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 7;
 		game4_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		// The sequence is read from the event object's mGameStart, which was parsed straight into
 		// it above; a payload that gives no object there fails here before any event is raised.
-		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		this.ProcessLogicSeq(game4_EventArgs_GameMsg.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandGameStatusEvent_Game4(JsonMessage jsonMsg)
@@ -467,8 +445,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 8;
 		game4_EventArgs_GameMsg.mGameStatus = mGameStatus;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandPreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -483,8 +460,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 9;
 		game4_EventArgs_GameMsg.mPreSelection = mPreSelection;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -499,8 +475,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 10;
 		game4_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePotListEvent_Game4(JsonMessage jsonMsg)
@@ -515,9 +490,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 12;
 		game4_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	private void HandAddChipsEvent_Game4(JsonMessage jsonMsg)
@@ -532,9 +506,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 14;
 		game4_EventArgs_GameMsg.mAddChips = mAddChips;
-		Game4_EventArgs_GameMsg userDataObject = game4_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -553,11 +526,11 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// sent back.
 		TexaspokerProto.CS_SUBS_IS_ONLINE cs_SUBS_IS_ONLINE = new TexaspokerProto.CS_SUBS_IS_ONLINE();
 		cs_SUBS_IS_ONLINE.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
-		string text = JsonUtility.ToJson(cs_SUBS_IS_ONLINE);
+		string replyJson = JsonUtility.ToJson(cs_SUBS_IS_ONLINE);
 		// The reply goes back as sub-command 15 under the same gameid the check arrived with,
 		// carrying only the uniqueId echoed from the request, so the server can pair the answer
 		// with its check.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, replyJson);
 	}
 
 	private void HandSendHandCardEvent_Game5(JsonMessage jsonMsg)
@@ -572,11 +545,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		// Game5 reuses the Game4 iCmd numbering for the same kinds of messages, and adds 16 for
 		// the last-card message.
-		game5_EventArgs_GameMsg.iCmd = 1;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_HAND_CARD;
 		game5_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandSendPublicCardsEvent_Game5(JsonMessage jsonMsg)
@@ -588,11 +560,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 2;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS;
 		game5_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandNoticeBetEvent_Game5(JsonMessage jsonMsg)
@@ -604,11 +575,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 3;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_NOTICE_BET;
 		game5_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandSendBetEvent_Game5(JsonMessage jsonMsg)
@@ -620,11 +590,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 4;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_BET;
 		game5_EventArgs_GameMsg.mSendBet = mSendBet;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandCompCardsResEvent_Game5(JsonMessage jsonMsg)
@@ -637,11 +606,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 5;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_COMP_CARDS_RES;
 		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandGameStartEvent_Game5(JsonMessage jsonMsg)
@@ -652,11 +620,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 7;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_START;
 		game5_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		this.ProcessLogicSeq(userDataObject.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		this.ProcessLogicSeq(game5_EventArgs_GameMsg.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandGameStatusEvent_Game5(JsonMessage jsonMsg)
@@ -668,10 +635,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 8;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_STATUS;
 		game5_EventArgs_GameMsg.mGameStatus = mGameStatus;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandPreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -684,10 +650,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 9;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_PRE_SELECTION;
 		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -700,10 +665,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 10;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_PRESELECTION;
 		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandUpdatePotListEvent_Game5(JsonMessage jsonMsg)
@@ -716,11 +680,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 12;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_POTLIST;
 		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandAddChipsEvent_Game5(JsonMessage jsonMsg)
@@ -733,11 +696,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
 		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = 14;
+		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_ADD_CHIPS;
 		game5_EventArgs_GameMsg.mAddChips = mAddChips;
-		Game5_EventArgs_GameMsg userDataObject = game5_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
 	}
 
 	private void HandIsOnlineEvent_Game5(JsonMessage jsonMsg)
@@ -751,12 +713,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// The reply is built from the server-to-client type itself, with only uniqueId set;
 		// JsonUtility.ToJson writes every serialized field, so other fields go out at their
 		// default values.
-		SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE2 = new SC_SUBS_IS_ONLINE();
-		sc_SUBS_IS_ONLINE2.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
-		string text = JsonUtility.ToJson(sc_SUBS_IS_ONLINE2);
+		SC_SUBS_IS_ONLINE reply = new SC_SUBS_IS_ONLINE();
+		reply.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
+		string replyJson = JsonUtility.ToJson(reply);
 		// Same reply shape as the Game4 online check: sub-command 15, the incoming gameid, and the
 		// echoed uniqueId as the only field set.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, text);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, (int)DominoProto.command.SUBS_IS_ONLINE, replyJson);
 	}
 
 	private void HandCallIn_Game6(JsonMessage jsonMsg)
@@ -771,9 +733,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 1;
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
-		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -792,9 +753,8 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 2;
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
-		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
 	}
 
 	/// <summary>
@@ -812,8 +772,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 3;
 		game6_EventArgs_GameMsg.mSendFull = mSendFull;
-		Game6_EventArgs_GameMsg userDataObject = game6_EventArgs_GameMsg;
 		this.ProcessLogicSeq(mSendFull.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, userDataObject);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
 	}
 }
