@@ -23,8 +23,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		// time, with JsonUtility, into the game-specific type.
 		SC_SUBS_SHOW_LAST_CARD mShowLastCard = JsonUtility.FromJson<SC_SUBS_SHOW_LAST_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
 		MonoBehaviour.print("--------get from message last card------------");
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SHOW_LAST_CARD;
 		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
@@ -77,8 +76,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	private void UpdateStandUp(int iChair, SC_CMD_ROOM_STANDUP_body standUpInfo)
 	{
-		EventArgs_StandUp eventArgs_StandUp = default(EventArgs_StandUp);
-		eventArgs_StandUp = new EventArgs_StandUp();
+		EventArgs_StandUp eventArgs_StandUp = new EventArgs_StandUp();
 		eventArgs_StandUp.iChairID = iChair;
 		eventArgs_StandUp.standUpInfo = standUpInfo;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, eventArgs_StandUp);
@@ -90,8 +88,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	private void UpdateSitDown(int iChair, SC_CMD_ROOM_SITDOWN_body sitdownInfo)
 	{
-		EventArgs_SitDown eventArgs_SitDown = default(EventArgs_SitDown);
-		eventArgs_SitDown = new EventArgs_SitDown();
+		EventArgs_SitDown eventArgs_SitDown = new EventArgs_SitDown();
 		eventArgs_SitDown.iChairID = iChair;
 		eventArgs_SitDown.sitdownInfo = sitdownInfo;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, eventArgs_SitDown);
@@ -108,8 +105,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_BANK sc_CMD_QUERY_BANK = jsonMsg.Parse<SC_CMD_QUERY_BANK>();
-		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
-		eventArgs_QueryBank = new EventArgs_QueryBank();
+		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mQueryBank = sc_CMD_QUERY_BANK;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
@@ -121,8 +117,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_BANK_BONUS sc_CMD_QUERY_BANK_BONUS = jsonMsg.Parse<SC_CMD_QUERY_BANK_BONUS>();
-		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
-		eventArgs_QueryBank = new EventArgs_QueryBank();
+		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankBonus = sc_CMD_QUERY_BANK_BONUS;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
@@ -134,8 +129,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_BANK_DEPOSIT sc_CMD_QUERY_BANK_DEPOSIT = jsonMsg.Parse<SC_CMD_QUERY_BANK_DEPOSIT>();
-		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
-		eventArgs_QueryBank = new EventArgs_QueryBank();
+		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankDesposit = sc_CMD_QUERY_BANK_DEPOSIT;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
@@ -147,8 +141,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_BANK_WITHDRAW sc_CMD_QUERY_BANK_WITHDRAW = jsonMsg.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
-		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
-		eventArgs_QueryBank = new EventArgs_QueryBank();
+		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankWithDraw = sc_CMD_QUERY_BANK_WITHDRAW;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
@@ -160,8 +153,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_BANK_STATUS sc_CMD_QUERY_BANK_STATUS = jsonMsg.Parse<SC_CMD_QUERY_BANK_STATUS>();
-		EventArgs_QueryBank eventArgs_QueryBank = default(EventArgs_QueryBank);
-		eventArgs_QueryBank = new EventArgs_QueryBank();
+		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
 		eventArgs_QueryBank.mBankHistory = sc_CMD_QUERY_BANK_STATUS;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
 	}
@@ -189,8 +181,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_INSERT_BANK sc_CMD_INSERT_BANK = jsonMsg.Parse<SC_CMD_INSERT_BANK>();
-		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
-		eventArgs_DoingBank = new EventArgs_DoingBank();
+		EventArgs_DoingBank eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mInsertBank = sc_CMD_INSERT_BANK;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
@@ -202,8 +193,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_DOING_BANK_DEPOSIT sc_CMD_DOING_BANK_DEPOSIT = jsonMsg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
-		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
-		eventArgs_DoingBank = new EventArgs_DoingBank();
+		EventArgs_DoingBank eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankDesposit = sc_CMD_DOING_BANK_DEPOSIT;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
@@ -215,8 +205,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_DOING_BANK_WITHDRAW sc_CMD_DOING_BANK_WITHDRAW = jsonMsg.Parse<SC_CMD_DOING_BANK_WITHDRAW>();
-		EventArgs_DoingBank eventArgs_DoingBank = default(EventArgs_DoingBank);
-		eventArgs_DoingBank = new EventArgs_DoingBank();
+		EventArgs_DoingBank eventArgs_DoingBank = new EventArgs_DoingBank();
 		eventArgs_DoingBank.mBankWithDraw = sc_CMD_DOING_BANK_WITHDRAW;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
 	}
@@ -228,8 +217,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_TRANS_ALL sc_CMD_QUERY_TRANS_ALL = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
-		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
 	}
@@ -245,8 +233,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_TRANS_ALL sc_CMD_QUERY_TRANS_ALL = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
-		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
 	}
@@ -258,8 +245,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_TRANS_WINLOSE sc_CMD_QUERY_TRANS_WINLOSE = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
-		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
 	}
@@ -275,8 +261,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 			return;
 		}
 		SC_CMD_QUERY_TRANS_WINLOSE sc_CMD_QUERY_TRANS_WINLOSE = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = default(EventArgs_QueryTrans);
-		eventArgs_QueryTrans = new EventArgs_QueryTrans();
+		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
 		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
 	}
@@ -338,8 +323,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		// iCmd tells listeners of Game4_EventArgs_GameMsg which member is filled: 1 hand card, 2
 		// public cards, 3 notice bet, 4 send bet, 5 compare result, 7 start, 8 status, 9
 		// pre-selection, 10 update pre-selection, 12 pot list, 14 add chips. Listeners switch on
@@ -360,8 +344,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 2;
 		game4_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
@@ -376,8 +359,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 3;
 		game4_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
@@ -392,8 +374,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = (int)TexaspokerProto.command.SUBS_SEND_BET;
 		game4_EventArgs_GameMsg.mSendBet = mSendBet;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
@@ -408,8 +389,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 5;
 		game4_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
@@ -456,8 +436,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 9;
 		game4_EventArgs_GameMsg.mPreSelection = mPreSelection;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
@@ -471,8 +450,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 10;
 		game4_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
@@ -486,8 +464,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 12;
 		game4_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
@@ -502,8 +479,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = default(Game4_EventArgs_GameMsg);
-		game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
 		game4_EventArgs_GameMsg.iCmd = 14;
 		game4_EventArgs_GameMsg.mAddChips = mAddChips;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
@@ -541,8 +517,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<SC_SUBS_SEND_HAND_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		// Game5 reuses the Game4 iCmd numbering for the same kinds of messages, and adds 16 for
 		// the last-card message.
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_HAND_CARD;
@@ -604,8 +579,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_COMP_CARDS_RES;
 		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
@@ -648,8 +622,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_PRE_SELECTION;
 		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
@@ -663,8 +636,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_PRESELECTION;
 		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
@@ -678,8 +650,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_POTLIST;
 		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
@@ -694,8 +665,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = default(Game5_EventArgs_GameMsg);
-		game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
 		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_ADD_CHIPS;
 		game5_EventArgs_GameMsg.mAddChips = mAddChips;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
@@ -729,8 +699,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = default(Game6_EventArgs_GameMsg);
-		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
+		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 1;
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
@@ -749,8 +718,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = default(Game6_EventArgs_GameMsg);
-		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
+		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 2;
 		game6_EventArgs_GameMsg.mCallIn = mCallIn;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
@@ -768,8 +736,7 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		}
 		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		Poker7Proto.SC_SUBS_SET_FULL mSendFull = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = default(Game6_EventArgs_GameMsg);
-		game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
+		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
 		game6_EventArgs_GameMsg.iCmd = 3;
 		game6_EventArgs_GameMsg.mSendFull = mSendFull;
 		this.ProcessLogicSeq(mSendFull.logicSeq);
