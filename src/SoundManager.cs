@@ -662,15 +662,15 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 
             for (int i = 0; i < soundConfigTypeArr.Length; ++i)
             {
-                object obj = soundConfigTypeArr.GetValue(i);
+                object enumValue = soundConfigTypeArr.GetValue(i);
                 // Mappings are keyed by the enum member name only. Two enum types that share a
                 // member name, for example two games each with a BGM member, overwrite each
                 // other's mapping, and the last load wins.
-                string type = obj.ToString();
+                string type = enumValue.ToString();
 
                 // The integer value of the enum, not its name, selects the sound name for this
                 // game.
-                string soundName = LocManager.GetInstance().GetSoundNameByGameID(gameType, (int)obj);
+                string soundName = LocManager.GetInstance().GetSoundNameByGameID(gameType, (int)enumValue);
 
                 AudioClip clip = AssetBundleManager.GetAssetObject(enResType.enResType_Sound, soundName, gameType.ToString()) as AudioClip;
 
@@ -756,8 +756,8 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     /// </summary>
     public void BGMude()
 	{
-        int num = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
-        mAudioSourcesArray[0].mute = (num == 0 ? false : true);
+        int musicSetting = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
+        mAudioSourcesArray[0].mute = (musicSetting == 0 ? false : true);
 	}
 
 
@@ -814,7 +814,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 
 		// Music always starts playing. The setting only mutes it, so turning music back on through
 		// BGMude resumes it mid-track.
-		int num = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
+		int musicSetting = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
 
 		// The lobby clip replaces bgName entirely. bgName is then ignored and does not even need
 		// to exist.
@@ -822,7 +822,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 		{
 			mAudioSourcesArray[0].clip = bgmClip;
 			mAudioSourcesArray[0].loop = true;
-			mAudioSourcesArray[0].mute = (num == 0 ? false : true);
+			mAudioSourcesArray[0].mute = (musicSetting == 0 ? false : true);
 			mAudioSourcesArray[0].Play();
 		}
 		else
@@ -837,7 +837,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 			{
 				mAudioSourcesArray[0].clip = mSoundDictionary[bgName];
 				mAudioSourcesArray[0].loop = true;
-				mAudioSourcesArray[0].mute = (num == 0 ? false : true);
+				mAudioSourcesArray[0].mute = (musicSetting == 0 ? false : true);
 				mAudioSourcesArray[0].Play();
 			}
 			else
@@ -911,8 +911,8 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	{
         // Sound setting rule: 0 means on. When the setting is non-zero nothing is started, so the
         // mute assignment below always evaluates to false.
-        int num = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
-        if (num == 0)
+        int soundSetting = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
+        if (soundSetting == 0)
         {
 			if (mSoundDictionary.ContainsKey(soundName))
 			{
@@ -920,7 +920,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 				// by name only checks channels 1 and 2.
 				player.clip = mSoundDictionary[soundName];
 				player.loop = false;
-				player.mute = (num > 0 ? true : false);
+				player.mute = (soundSetting > 0 ? true : false);
 				player.Play();
 			}
 			else
@@ -936,10 +936,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// <param name="soundName"></param>
 	public void PlaySound(string soundName)
 	{
-        int num = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
+        int soundSetting = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
         // Unlike music, which is muted but still played, effects are not started at all while the
         // sound setting is off.
-        if (num == 0)
+        if (soundSetting == 0)
         {
 			if (mSoundDictionary.ContainsKey(soundName))
 			{
@@ -948,7 +948,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 				{
 					mAudioSourcesArray[1].clip = mSoundDictionary[soundName];
 					mAudioSourcesArray[1].loop = false;
-					mAudioSourcesArray[1].mute = (num > 0 ? true : false);
+					mAudioSourcesArray[1].mute = (soundSetting > 0 ? true : false);
 					mAudioSourcesArray[1].Play();
 				}
 				else
@@ -957,7 +957,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 					// channel 1 pushes every new effect onto channel 2.
 					mAudioSourcesArray[2].clip = mSoundDictionary[soundName];
 					mAudioSourcesArray[2].loop = false;
-                    mAudioSourcesArray[2].mute = (num > 0 ? true : false);
+                    mAudioSourcesArray[2].mute = (soundSetting > 0 ? true : false);
 					mAudioSourcesArray[2].Play();
 				}
 			}
@@ -1014,8 +1014,8 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     {
         // Loop effects follow the same channel choice as one-shot effects. A loop started on
         // channel 2 can be replaced by the next effect.
-        int num = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
-        if (num == 0)
+        int soundSetting = PlayerPrefs.GetInt(GameConfig.SETTING_SOUND, 0);
+        if (soundSetting == 0)
         {
 			if (mSoundDictionary.ContainsKey(soundName))
 			{
@@ -1024,7 +1024,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 				{
 					mAudioSourcesArray[1].clip = mSoundDictionary[soundName];
                     mAudioSourcesArray[1].loop = true;
-                    mAudioSourcesArray[1].mute = (num > 0 ? true : false);
+                    mAudioSourcesArray[1].mute = (soundSetting > 0 ? true : false);
 					mAudioSourcesArray[1].Play();
 					// Every successful loop start adds one here. It is not incremented when the
 					// setting is off or the name is missing, and StopLoopSound relies on that
@@ -1035,7 +1035,7 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 				{
 					mAudioSourcesArray[2].clip = mSoundDictionary[soundName];
 					mAudioSourcesArray[2].loop = true;
-                    mAudioSourcesArray[2].mute = (num > 0 ? true : false);
+                    mAudioSourcesArray[2].mute = (soundSetting > 0 ? true : false);
 					mAudioSourcesArray[2].Play();
 					PlayCount++;
 				}
@@ -1136,10 +1136,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
         if (mAudioSourcesArray[0].clip != mSoundDictionary[bgName])
         {
             bool isPlaying = mAudioSourcesArray[0].isPlaying;
-            int num = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
+            int musicSetting = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
             mAudioSourcesArray[0].clip = mSoundDictionary[bgName];
             mAudioSourcesArray[0].loop = true;
-            mAudioSourcesArray[0].mute = (num == 0 ? false : true);
+            mAudioSourcesArray[0].mute = (musicSetting == 0 ? false : true);
             // Play is needed so the new clip becomes the active one. The pause below then restores
             // the previous idle state, leaving the new clip paused at its start.
             mAudioSourcesArray[0].Play();
