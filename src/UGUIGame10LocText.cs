@@ -22,21 +22,21 @@ public class UGUIGame10LocText : MonoBehaviour {
 
     public void changeText()
     {
-        string text = string.Empty;
+        string locText = string.Empty;
         // A positive locID takes precedence over locType; zero or negative falls back to the enum
         // field.
         if (locID > 0)
         {
-            text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_BanderADuQ)locID);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_BanderADuQ)locID);
         }
         else { 
-            text = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
         }
-        if (null != text && text.Length > 0)
+        if (null != locText && locText.Length > 0)
         {
             // Localized strings mark line breaks as "<br>", which Unity Text does not render, so
             // they become newlines.
-            this.GetComponent<Text>().text = text.Replace("<br>","\n");
+            this.GetComponent<Text>().text = locText.Replace("<br>","\n");
         }
         else
         {

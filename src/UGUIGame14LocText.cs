@@ -20,24 +20,24 @@ public class UGUIGame14LocText : MonoBehaviour
 
     public void changeText()
     {
-        string str = string.Empty;
+        string locText = string.Empty;
 
         // A positive locID takes priority over locType, so SetLocId overrides whatever locType was
         // set in the inspector; zero or negative falls back to locType.
         if (locID > 0)
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_Big2)locID);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_Big2)locID);
         }
         else
         {
-            str = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
         }
 
         // A null or empty lookup clears the label rather than leaving stale text from a previous
         // language.
-        if (str != null && str.Length > 0)
+        if (locText != null && locText.Length > 0)
         {
-            GetComponent<Text>().text = str.Replace("<br>", "\n");
+            GetComponent<Text>().text = locText.Replace("<br>", "\n");
         }
         else
         {

@@ -23,21 +23,21 @@ public class UGUIGame40LocText : MonoBehaviour
 
     public void changeText()
     {
-        string str = string.Empty;
+        string locText = string.Empty;
         // A positive locID wins over locType; SetLocId writes locID, so after it is called locType
         // stops being used.
         if (locID > 0)
         {
-            str = LocManager.GetInstance().GetText((enLanguage_Lottery)locID);
+            locText = LocManager.GetInstance().GetText((enLanguage_Lottery)locID);
         }
         else
         {
-            str = LocManager.GetInstance().GetText(locType);
+            locText = LocManager.GetInstance().GetText(locType);
         }
-        if (str != null && str.Length > 0)
+        if (locText != null && locText.Length > 0)
         {
             // Turns the table's <br> markers into real line breaks.
-            GetComponent<Text>().text = str.Replace("<br>", "\n");
+            GetComponent<Text>().text = locText.Replace("<br>", "\n");
         }
         else
         {

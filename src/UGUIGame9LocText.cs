@@ -29,20 +29,20 @@ public class UGUIGame9LocText : MonoBehaviour
 
     public void changeText()
     {
-        string text = string.Empty;
+        string locText = string.Empty;
         if (locID > 0)
         {
-            text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_BanderQ)locID);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_BanderQ)locID);
         }
         else
         {
-            text = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
+            locText = LMMonoSingleton<LocManager>.GetInstance().GetText(locType);
         }
 
-        if (text != null && text.Length > 0)
+        if (locText != null && locText.Length > 0)
         {
             // "<br>" tokens in the translated text become line breaks for the Text component.
-            GetComponent<Text>().text = text.Replace("<br>", "\n"); ;
+            GetComponent<Text>().text = locText.Replace("<br>", "\n"); ;
         }
         else
         {

@@ -16,18 +16,18 @@ public class UGUILocText : MonoBehaviour
 
 	public void changeText()
 	{
-		string text = string.Empty;
+		string locText = string.Empty;
 		if (this.locID > 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)this.locID);
+			locText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)this.locID);
 		}
 		else
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType);
+			locText = LMMonoSingleton<LocManager>.GetInstance().GetText(this.locType);
 		}
-		if (text != null && text.Length > 0)
+		if (locText != null && locText.Length > 0)
 		{
-			base.GetComponent<Text>().text = text.Replace("<br>", "\n");
+			base.GetComponent<Text>().text = locText.Replace("<br>", "\n");
 		}
 		else
 		{
