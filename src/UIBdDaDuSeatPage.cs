@@ -206,16 +206,16 @@ public class UIBdDaDuSeatPage : MonoBehaviour
             }
         }
 
-        Transform text = btn.transform.Find("Text");
-        if(text != null)
+        Transform textTrans = btn.transform.Find("Text");
+        if(textTrans != null)
         {
             if(isChoose)
             {
-                text.GetComponent<Text>().color = mTextChooseBlack;
+                textTrans.GetComponent<Text>().color = mTextChooseBlack;
             }
             else
             {
-                text.GetComponent<Text>().color = mTextUnChooseWhite;
+                textTrans.GetComponent<Text>().color = mTextUnChooseWhite;
             }
         }
     }

@@ -211,19 +211,19 @@ public class UIBdSKSeatPage : MonoBehaviour
                 bg.gameObject.SetActive(false);
             }
         }
-        Transform text = btn.transform.Find("Text");
+        Transform textTrans = btn.transform.Find("Text");
 
 
 
-        if (text != null)
+        if (textTrans != null)
         {
             if (isChoose)
             {
-                text.GetComponent<Text>().color = mTextChooseBlack;
+                textTrans.GetComponent<Text>().color = mTextChooseBlack;
             }
             else
             {
-                text.GetComponent<Text>().color = mTextUnChooseWhite;
+                textTrans.GetComponent<Text>().color = mTextUnChooseWhite;
             }
         }
 
