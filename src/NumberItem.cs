@@ -101,20 +101,20 @@ public class NumberItem : MonoBehaviour {
     private void OnClickNumber()
     {
         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_Lottery.Lottery_CLICK));
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME40_NUMBERDATA, GameConfig.GAME_NAME_LOTTERY);
-        if (obj != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_GAME40_NUMBERDATA, GameConfig.GAME_NAME_LOTTERY);
+        if (pageObj != null)
         {
-            UIGame40LotteryNumberData number40 = obj.GetComponent<UIGame40LotteryNumberData>();
+            UIGame40LotteryNumberData number40 = pageObj.GetComponent<UIGame40LotteryNumberData>();
             number40.WriteData(datas);
         }
     }
     private void OnClickDetails()
     {
         SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enSound_Lottery.Lottery_CLICK));
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME40_NUMBETDETAILS, GameConfig.GAME_NAME_LOTTERY);
-        if(obj != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_GAME40_NUMBETDETAILS, GameConfig.GAME_NAME_LOTTERY);
+        if(pageObj != null)
         {
-            UIGame40LotteryNumberDetails details = obj.GetComponent<UIGame40LotteryNumberDetails>();
+            UIGame40LotteryNumberDetails details = pageObj.GetComponent<UIGame40LotteryNumberDetails>();
             // The details page gets only the period and country and loads the rest itself.
             details.SendDetailProto(datas.periode,datas.countryType);
         }

@@ -840,8 +840,8 @@ public class UGUITools
     {
         if (headSpriteAtlas ==null)
         {
-            Object obj = Resources.Load("SpriteAtlas/headAtlas");
-            headSpriteAtlas = obj as SpriteAtlas;
+            Object atlasObj = Resources.Load("SpriteAtlas/headAtlas");
+            headSpriteAtlas = atlasObj as SpriteAtlas;
         }
 
         return headSpriteAtlas.GetSprite("actor_head_" + iHeadID);
@@ -855,8 +855,8 @@ public class UGUITools
     {
         if (headSpriteAtlas == null)
         {
-            Object obj = Resources.Load("SpriteAtlas/headAtlas");
-            headSpriteAtlas = obj as SpriteAtlas;
+            Object atlasObj = Resources.Load("SpriteAtlas/headAtlas");
+            headSpriteAtlas = atlasObj as SpriteAtlas;
         }
 
         List<Sprite> tSprites = new List<Sprite>();

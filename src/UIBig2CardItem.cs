@@ -29,8 +29,8 @@ public class UIBig2CardItem : MonoBehaviour
 		// The last split piece is skipped, so the data is expected to end with '?'.
 		for (int i = 0; i < cardInfo.Length - 1; i++) {
 			transform.GetChild (i).gameObject.SetActive (true);
-			int num = int.Parse (cardInfo [i]);
-			transform.GetChild (i).GetComponent<Image> ().sprite = UIGame14Root.GetInstance ().GetPokerSprite (num);
+			int pokerId = int.Parse (cardInfo [i]);
+			transform.GetChild (i).GetComponent<Image> ().sprite = UIGame14Root.GetInstance ().GetPokerSprite (pokerId);
 		}
 	}
 		

@@ -77,10 +77,10 @@ public class UIDropDown : MonoBehaviour
         int index = mItemList.Count;
         GameObject item = GameObject.Instantiate(m_ItemTemplate, m_ItemTemplate.transform.parent) as GameObject;
         item.SetActive(true);
-        Text text = item.GetComponentInChildren<Text>(true);
-        if (text != null)
+        Text itemText = item.GetComponentInChildren<Text>(true);
+        if (itemText != null)
         {
-            text.text = strText;
+            itemText.text = strText;
         }
         Button button = item.GetComponent<Button>();
         if (button != null)
