@@ -475,8 +475,8 @@ public class RootForIxlaRio : MonoBehaviour
         {
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string str = LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_CHECK_CARD_TIME);
-                mCheckCardTimeText.text = str.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
+                string checkTimeTemplate = LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_CHECK_CARD_TIME);
+                mCheckCardTimeText.text = checkTimeTemplate.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
             else
             {
@@ -2582,10 +2582,10 @@ public class RootForIxlaRio : MonoBehaviour
     public void ShowJackPotWin(TexaspokerProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME5_JACKPOTPAGE, false);
-        if (obj != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_GAME5_JACKPOTPAGE, false);
+        if (pageObj != null)
         {
-            UIPointWinJackpotPage script = obj.GetComponent<UIPointWinJackpotPage>();
+            UIPointWinJackpotPage script = pageObj.GetComponent<UIPointWinJackpotPage>();
             if (script != null)
             {
                 SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enDominoSound.DOMINO_JACKPOT));
@@ -3040,10 +3040,10 @@ public class RootForIxlaRio : MonoBehaviour
         int iSitDownChairId = argsSitDown.iChairID;
         if (iSitDownChairId < 0)
         {
-            GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-            if (obj != null)
+            GameObject pageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (pageObj != null)
             {
-                UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage script = pageObj.GetComponent<UIMessageBoxPage>();
                 if (script != null)
                 {
                     script.OpenMessageBox(
@@ -3449,10 +3449,10 @@ public class RootForIxlaRio : MonoBehaviour
         {
             mBackAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_BACKPAGE);
-        if (obj != null)
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_BACKPAGE);
+        if (pageObj != null)
         {
-            UIPointBackPage script = obj.GetComponent<UIPointBackPage>();
+            UIPointBackPage script = pageObj.GetComponent<UIPointBackPage>();
             if (script != null)
             {
                 script.OpenGame4BackPage();
@@ -3467,10 +3467,10 @@ public class RootForIxlaRio : MonoBehaviour
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_CHATPAGE);
-        if (obj != null)
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_CHATPAGE);
+        if (pageObj != null)
         {
-            UIPointChatPage script = obj.GetComponent<UIPointChatPage>();
+            UIPointChatPage script = pageObj.GetComponent<UIPointChatPage>();
             if (script != null)
             {
                 script.OpenChatPage(moveHistory, mChatPageIsChat);
@@ -3487,10 +3487,10 @@ public class RootForIxlaRio : MonoBehaviour
             return;
         }
 
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_JACKPOTPAGE);
-        if (obj != null)
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_JACKPOTPAGE);
+        if (pageObj != null)
         {
-            UIPointJackpotPage script = obj.GetComponent<UIPointJackpotPage>();
+            UIPointJackpotPage script = pageObj.GetComponent<UIPointJackpotPage>();
             if (script != null)
             {
                 script.OpenJackpotPage(mFixRoomTexasInfoCache);
@@ -3510,10 +3510,10 @@ public class RootForIxlaRio : MonoBehaviour
             return;
         }
         long myChips = mGamePlayerList[iMasterChair].GetPlayerJetton();
-        GameObject obj = UGUITools.Push(UGUITools.S_TAKECOINPAGE, false);
-        if (obj != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_TAKECOINPAGE, false);
+        if (pageObj != null)
         {
-            UITakeCoinPage script = obj.GetComponent<UITakeCoinPage>();
+            UITakeCoinPage script = pageObj.GetComponent<UITakeCoinPage>();
             if (script != null)
             {
                 script.OpenTakeCoinPage(myAllCoin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, mRoomID, 2, -1, false, myChips);
@@ -3536,11 +3536,11 @@ public class RootForIxlaRio : MonoBehaviour
             NetworkManager.SetGetHeartBeatTimeNow();
         }
         mOpenHistoryPageTimes++;
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_HISTORYPAGE);
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_HISTORYPAGE);
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
-        if (obj != null)
+        if (pageObj != null)
         {
-            UIPointHistoryPage script = obj.GetComponent<UIPointHistoryPage>();
+            UIPointHistoryPage script = pageObj.GetComponent<UIPointHistoryPage>();
             if (script != null)
             {
                 script.OpenHistoryPage();
