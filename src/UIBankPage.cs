@@ -355,10 +355,10 @@ public class UIBankPage : MonoBehaviour
             // Find returns null for a missing child, and calling .gameObject on it throws before
             // the null check runs. Every tab must therefore have children named "Image" and
             // "Text".
-            GameObject obj2 = canvas.GetChild(i).Find("Image").gameObject;
-            if (obj2 != null)
+            GameObject imageObj = canvas.GetChild(i).Find("Image").gameObject;
+            if (imageObj != null)
             {
-                obj2.SetActive(false);
+                imageObj.SetActive(false);
             }
             GameObject textObj = canvas.GetChild(i).Find("Text").gameObject;
             if (textObj != null)
@@ -376,10 +376,10 @@ public class UIBankPage : MonoBehaviour
         {
             go.SetActive(true);
         }
-        GameObject textObj2 = obj.transform.Find("Text").gameObject;
-        if (textObj2 != null)
+        GameObject tappedTextObj = obj.transform.Find("Text").gameObject;
+        if (tappedTextObj != null)
         {
-            Text text = textObj2.GetComponent<Text>();
+            Text text = tappedTextObj.GetComponent<Text>();
             if (text != null)
             {
                 text.color = Color.white;
@@ -564,9 +564,9 @@ public class UIBankPage : MonoBehaviour
         mInputNumPage.gameObject.SetActive(true);
     }
 
-    void HandDepositInputOk(long num)
+    void HandDepositInputOk(long amount)
     {
-        mDepositAmount.text = MoneyConvert.GetThousandsSeparator(num);
+        mDepositAmount.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     void HandleDepositSubmitEvent()
@@ -725,9 +725,9 @@ public class UIBankPage : MonoBehaviour
         mInputNumPage.gameObject.SetActive(true);
     }
 
-    void HandWithdrawInputOk(long num)
+    void HandWithdrawInputOk(long amount)
     {
-        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(num);
+        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     void HandleWithdrawSubmitEvent()
@@ -904,10 +904,10 @@ public class UIBankPage : MonoBehaviour
         else
         {
             string message = "The interval between two clicks of the button is one minute.";
-            GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-            if (obj)
+            GameObject pageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (pageObj)
             {
-                UIMessageBoxPage msg = obj.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage msg = pageObj.GetComponent<UIMessageBoxPage>();
                 msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", message, (enBoxType type) => {
                     UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                 });

@@ -681,16 +681,16 @@ public class UIBankPageForVertical : MonoBehaviour
         }
 
 
-        GameObject obj1 = m_BankTapArrayH[iIndex].transform.Find("Image").gameObject;
-        if (obj1 != null)
+        GameObject imageObjH = m_BankTapArrayH[iIndex].transform.Find("Image").gameObject;
+        if (imageObjH != null)
         {
-            obj1.SetActive(true);
+            imageObjH.SetActive(true);
         }
 
-        GameObject obj2 = m_BankTapArrayV[iIndex].transform.Find("Image").gameObject;
-        if (obj2 != null)
+        GameObject imageObjV = m_BankTapArrayV[iIndex].transform.Find("Image").gameObject;
+        if (imageObjV != null)
         {
-            obj2.SetActive(true);
+            imageObjV.SetActive(true);
         }
 
         // Only the clicked object's text turns white. Callers that invoke this for both H and V
@@ -946,10 +946,10 @@ public class UIBankPageForVertical : MonoBehaviour
         mInputNumPage.gameObject.SetActive(true);
     }
 
-    private void HandDepositInputOk(long num)
+    private void HandDepositInputOk(long amount)
     {
-        m_DepositAmountH.text = MoneyConvert.GetThousandsSeparator(num);
-        m_DepositAmountV.text = MoneyConvert.GetThousandsSeparator(num);
+        m_DepositAmountH.text = MoneyConvert.GetThousandsSeparator(amount);
+        m_DepositAmountV.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     private void HandleDepositSubmitEvent()
@@ -1144,10 +1144,10 @@ public class UIBankPageForVertical : MonoBehaviour
         mInputNumPage.gameObject.SetActive(true);
     }
 
-    private void HandWithdrawInputOk(long num)
+    private void HandWithdrawInputOk(long amount)
     {
-        m_WithdrawAmountH.text = MoneyConvert.GetThousandsSeparator(num);
-        m_WithdrawAmountV.text = MoneyConvert.GetThousandsSeparator(num);
+        m_WithdrawAmountH.text = MoneyConvert.GetThousandsSeparator(amount);
+        m_WithdrawAmountV.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     private void HandleWithdrawSubmitEvent()
