@@ -137,15 +137,15 @@ public class UIBankGartaroPage : MonoBehaviour
 
     private void OpenMessageBox(string strContent)
     {
-        string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE);
+        string titleText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE);
 
-        GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-        if (gameObject != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+        if (pageObj != null)
         {
-            UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-            if (component != null)
+            UIMessageBoxPage page = pageObj.GetComponent<UIMessageBoxPage>();
+            if (page != null)
             {
-                component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, text, strContent, new HandleMessageBoxDelegate(HandleMessageBoxEvent));
+                page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, titleText, strContent, new HandleMessageBoxDelegate(HandleMessageBoxEvent));
             }
         }
     }
@@ -202,10 +202,10 @@ public class UIBankGartaroPage : MonoBehaviour
     private long checkIsLong(string str)
     {
         string temStr = str.Trim().Replace(",", string.Empty);
-        long num = -1;
-        if (long.TryParse(temStr, out num))
+        long value = -1;
+        if (long.TryParse(temStr, out value))
         {
-            return num;
+            return value;
         }
         else
         {
@@ -245,44 +245,44 @@ public class UIBankGartaroPage : MonoBehaviour
     private void HandleBankTapEvent(GameObject obj, PointerEventData eventData)
     {
         Debug.Log("银行切页");
-        int num = int.Parse(obj.name);
+        int index = int.Parse(obj.name);
         Transform parent = obj.transform.parent;
         // Every sibling tab is reset to unselected before the tapped one is highlighted, so
         // exactly one tab looks active.
         for (int i = 0; i < parent.childCount; i++)
         {
-            GameObject gameObject = parent.GetChild(i).Find("Image").gameObject;
-            if (gameObject != null)
+            GameObject imageObj = parent.GetChild(i).Find("Image").gameObject;
+            if (imageObj != null)
             {
-                gameObject.SetActive(false);
+                imageObj.SetActive(false);
             }
-            GameObject gameObject2 = parent.GetChild(i).Find("Text").gameObject;
-            if (gameObject2 != null)
+            GameObject textObj = parent.GetChild(i).Find("Text").gameObject;
+            if (textObj != null)
             {
-                Text component = gameObject2.GetComponent<Text>();
-                if (component != null)
+                Text tabText = textObj.GetComponent<Text>();
+                if (tabText != null)
                 {
-                    component.color = Color.black;
+                    tabText.color = Color.black;
                 }
             }
         }
-        GameObject gameObject3 = obj.transform.Find("Image").gameObject;
-        if (gameObject3 != null)
+        GameObject tappedImageObj = obj.transform.Find("Image").gameObject;
+        if (tappedImageObj != null)
         {
-            gameObject3.SetActive(true);
+            tappedImageObj.SetActive(true);
         }
-        GameObject gameObject4 = obj.transform.Find("Text").gameObject;
-        if (gameObject4 != null)
+        GameObject tappedTextObj = obj.transform.Find("Text").gameObject;
+        if (tappedTextObj != null)
         {
-            Text component2 = gameObject4.GetComponent<Text>();
-            if (component2 != null)
+            Text tappedText = tappedTextObj.GetComponent<Text>();
+            if (tappedText != null)
             {
-                component2.color = Color.white;
+                tappedText.color = Color.white;
             }
         }
         // The server reply arrives later through HandleQueryBankEvent, which then shows the
         // matching subpage.
-        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryBank(1 + num, isLobby, tbcode);
+        LMMonoSingleton<LobbyManager>.GetInstance().SendQueryBank(1 + index, isLobby, tbcode);
     }
 
     protected void HandleQueryBankEvent(int iEventID, object args)
@@ -316,33 +316,33 @@ public class UIBankGartaroPage : MonoBehaviour
     {
         UGUITools.Pop(UGUITools.S_WAITPAGE);
         EventArgs_DoingBank eventArgs_DoingBank = (EventArgs_DoingBank)args;
-        string text = string.Empty;
+        string message = string.Empty;
         Debug.LogError("insertBack:" + eventArgs_DoingBank.mInsertBank + ":" + eventArgs_DoingBank.mBankDesposit + ":" + eventArgs_DoingBank.mBankWithDraw);
         bool flag = false;
         if (eventArgs_DoingBank.mBankWithDraw != null)
         {
             if (eventArgs_DoingBank.mBankWithDraw.body.result)
             {
-                text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_DOING_WITHDRAW_OK);
+                message = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdrawal the history tab is reloaded so the new transaction
                 // appears.
                 HandleBankTapEvent(mBankTapArray[1].gameObject, null);
             }
             else
             {
-                text = string.Empty;
+                message = string.Empty;
                 GameManager.ShowReasonType(eventArgs_DoingBank.mBankWithDraw.body.errmsg);
             }
         }
-        if (!string.IsNullOrEmpty(text))
+        if (!string.IsNullOrEmpty(message))
         {
-            GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-            if (gameObject != null)
+            GameObject pageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (pageObj != null)
             {
-                UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-                if (component != null)
+                UIMessageBoxPage page = pageObj.GetComponent<UIMessageBoxPage>();
+                if (page != null)
                 {
-                    component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), text, new HandleMessageBoxDelegate(HandleMessageBoxEvent));
+                    page.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, new HandleMessageBoxDelegate(HandleMessageBoxEvent));
                 }
             }
         }
@@ -425,13 +425,13 @@ public class UIBankGartaroPage : MonoBehaviour
         }
         if (errorString != null)
         {
-            GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-            if (gameObject != null)
+            GameObject pageObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+            if (pageObj != null)
             {
-                UITipsPage component = gameObject.GetComponent<UITipsPage>();
-                if (component != null)
+                UITipsPage page = pageObj.GetComponent<UITipsPage>();
+                if (page != null)
                 {
-                    component.OpenTipsPage(errorString, 1f);
+                    page.OpenTipsPage(errorString, 1f);
                 }
             }
         }
@@ -519,12 +519,12 @@ public class UIBankGartaroPage : MonoBehaviour
         }
         else
         {
-            string text = "The interval between two clicks of the button is one minute.";
+            string message = "The interval between two clicks of the button is one minute.";
             GameObject msgObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
             if (msgObj)
             {
                 UIMessageBoxPage msgPage = msgObj.GetComponent<UIMessageBoxPage>();
-                msgPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", text, (enBoxType type) => { UGUITools.Pop(UGUITools.S_MESSAGEBOX); });
+                msgPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", message, (enBoxType type) => { UGUITools.Pop(UGUITools.S_MESSAGEBOX); });
             }
             return false;
         }

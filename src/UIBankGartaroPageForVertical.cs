@@ -316,10 +316,10 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         {
             bImage.SetActive(true);
         }
-        GameObject txtObj2 = obj.transform.Find("Text").gameObject;
-        if (txtObj2 != null)
+        GameObject tappedTxtObj = obj.transform.Find("Text").gameObject;
+        if (tappedTxtObj != null)
         {
-            Text tex = txtObj2.GetComponent<Text>();
+            Text tex = tappedTxtObj.GetComponent<Text>();
             if (tex != null)
             {
                 tex.color = Color.white;
@@ -377,10 +377,10 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mInputNumPage.OpenPage();
         mInputNumPage.gameObject.SetActive(true);
     }
-    void HandWithdrawInputOk(long num)
+    void HandWithdrawInputOk(long amount)
     {
-        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(num);
-        mWithdrawAmountV.text = MoneyConvert.GetThousandsSeparator(num);
+        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(amount);
+        mWithdrawAmountV.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     /// <summary>
@@ -475,37 +475,37 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
     {
         ClearAllHistory();
 
-        GameObject obj = null;
+        GameObject itemObj = null;
         for (int i = 0; i < queryBank.body.trans.Length; i++)
         {
-            obj = Instantiate(mHistoryItemTemplate) as GameObject;
-            obj.SetActive(true);
+            itemObj = Instantiate(mHistoryItemTemplate) as GameObject;
+            itemObj.SetActive(true);
             // Resetting scale and position after parenting keeps rows from inheriting the
             // template's world transform.
-            obj.transform.SetParent(mHistoryItemContent.transform);
-            obj.transform.localScale = new Vector3(1, 1, 1);
-            obj.transform.localPosition = Vector3.zero;
+            itemObj.transform.SetParent(mHistoryItemContent.transform);
+            itemObj.transform.localScale = new Vector3(1, 1, 1);
+            itemObj.transform.localPosition = Vector3.zero;
 
 
-            obj.transform.Find("time").GetComponent<Text>().text = queryBank.body.trans[i].time;
-            obj.transform.Find("depositWithdraw").GetComponent<Text>().text = queryBank.body.trans[i].ket;
-            obj.transform.Find("amount").GetComponent<Text>().text = queryBank.body.trans[i].nominal;
-            obj.transform.Find("status").GetComponent<Text>().text = queryBank.body.trans[i].status;
+            itemObj.transform.Find("time").GetComponent<Text>().text = queryBank.body.trans[i].time;
+            itemObj.transform.Find("depositWithdraw").GetComponent<Text>().text = queryBank.body.trans[i].ket;
+            itemObj.transform.Find("amount").GetComponent<Text>().text = queryBank.body.trans[i].nominal;
+            itemObj.transform.Find("status").GetComponent<Text>().text = queryBank.body.trans[i].status;
         }
 
         for (int i = 0; i < queryBank.body.trans.Length; i++)
         {
-            obj = Instantiate(mHistoryItemTemplateV) as GameObject;
-            obj.SetActive(true);
-            obj.transform.SetParent(mHistoryItemContentV.transform);
-            obj.transform.localScale = new Vector3(1, 1, 1);
-            obj.transform.localPosition = Vector3.zero;
+            itemObj = Instantiate(mHistoryItemTemplateV) as GameObject;
+            itemObj.SetActive(true);
+            itemObj.transform.SetParent(mHistoryItemContentV.transform);
+            itemObj.transform.localScale = new Vector3(1, 1, 1);
+            itemObj.transform.localPosition = Vector3.zero;
 
 
-            obj.transform.Find("time").GetComponent<Text>().text = queryBank.body.trans[i].time;
-            obj.transform.Find("depositWithdraw").GetComponent<Text>().text = queryBank.body.trans[i].ket;
-            obj.transform.Find("amount").GetComponent<Text>().text = queryBank.body.trans[i].nominal;
-            obj.transform.Find("status").GetComponent<Text>().text = queryBank.body.trans[i].status;
+            itemObj.transform.Find("time").GetComponent<Text>().text = queryBank.body.trans[i].time;
+            itemObj.transform.Find("depositWithdraw").GetComponent<Text>().text = queryBank.body.trans[i].ket;
+            itemObj.transform.Find("amount").GetComponent<Text>().text = queryBank.body.trans[i].nominal;
+            itemObj.transform.Find("status").GetComponent<Text>().text = queryBank.body.trans[i].status;
         }
 
         mWithdrawPage.gameObject.SetActive(false);
