@@ -84,8 +84,8 @@ public class UIBankGartaroPage : MonoBehaviour
         mBankTapArray = null;
         // Unsubscribing happens here, but subscribing happens in OpenBankPage, so each
         // OpenBankPage call adds one more subscription until the page is destroyed.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, new EventNotify(HandleQueryBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, new EventNotify(HandleDoingBankEvent));
     }
 
     protected virtual void OnEnable()
@@ -129,10 +129,10 @@ public class UIBankGartaroPage : MonoBehaviour
             mWithdrawSubmit.gameObject.SetActive(false);
         }
         // Any earlier subscription is removed first, so repeated opens keep a single one.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(20, new EventNotify(HandleQueryBankEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(21, new EventNotify(HandleDoingBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, new EventNotify(HandleQueryBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, new EventNotify(HandleDoingBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, new EventNotify(HandleQueryBankEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, new EventNotify(HandleDoingBankEvent));
     }
 
     private void OpenMessageBox(string strContent)

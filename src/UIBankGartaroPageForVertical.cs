@@ -71,8 +71,8 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         mBackButtonV = null;
         mBankTapArray = null;
         mBankTapArrayV = null;
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
     }
 
     protected override void OnEnable()
@@ -133,10 +133,10 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         }
         // Subscribed here rather than in OnEnable, and released in OnDestroy; any earlier
         // subscription is removed first so repeated opens keep a single one.
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
-        GlobalEventNotify.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent(20, HandleQueryBankEvent);
-        GlobalEventNotify.GetInstance().SubscribeEvent(21, HandleDoingBankEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        GlobalEventNotify.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        GlobalEventNotify.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
 
         if (isFromGameIn)
         {

@@ -142,8 +142,8 @@ public class UIBankPage : MonoBehaviour
         mBackButton = null;
         mBankTapArray = null;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
     }
 
     void OnEnable()
@@ -194,10 +194,10 @@ public class UIBankPage : MonoBehaviour
 
         // Handlers are subscribed on every open and removed in OnDestroy; any earlier
         // subscription is removed first so opening the same instance again keeps a single one.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(20, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(21, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
     }
 
     private void OpenMessageBox(string strContent)
