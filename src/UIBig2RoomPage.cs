@@ -153,7 +153,7 @@ public class UIBig2RoomPage : MonoBehaviour
         public int[] playerIcon;
         public string[] playerName;
     }
-    private string text1 = string.Empty;
+    private string searchText = string.Empty;
     private float mNextQueryJeackPotTime = 0;
 
     private string mGameID = string.Empty;
@@ -1303,14 +1303,14 @@ public class UIBig2RoomPage : MonoBehaviour
         {
             // The landscape field is the source and is mirrored into the portrait field.
             // SearchRoomS does the reverse, so whichever layout is shown owns the text.
-            text1 = this.mSearchInputField.text;
-            mSearchInputFieldS.text = text1;
+            searchText = this.mSearchInputField.text;
+            mSearchInputFieldS.text = searchText;
             int iNumber = -1;
-            if (text1 == null || text1 == string.Empty)
+            if (searchText == null || searchText == string.Empty)
             {
                 iNumber = -1;
             }
-            else if (!int.TryParse(text1, out iNumber))
+            else if (!int.TryParse(searchText, out iNumber))
             {
                 iNumber = -1;
             }
@@ -1334,14 +1334,14 @@ public class UIBig2RoomPage : MonoBehaviour
     {
         if (this.mRoomList != null)
         {
-            text1 = this.mSearchInputFieldS.text;
-            mSearchInputField.text = text1;
+            searchText = this.mSearchInputFieldS.text;
+            mSearchInputField.text = searchText;
             int iNumber = -1;
-            if (text1 == null || text1 == string.Empty)
+            if (searchText == null || searchText == string.Empty)
             {
                 iNumber = -1;
             }
-            else if (!int.TryParse(text1, out iNumber))
+            else if (!int.TryParse(searchText, out iNumber))
             {
                 iNumber = -1;
             }
