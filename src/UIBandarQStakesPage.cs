@@ -271,27 +271,27 @@ public class UIBandarQStakesPage : MonoBehaviour
 
     public void InputNumPageOk(long money)
     {
-        long num = money;
+        long coin = money;
         // Keypad entry is clamped to [minCoin, curLimit]; minimum wins if curLimit is below
         // minCoin.
-        if (num > curLimit)
+        if (coin > curLimit)
         {
-            num = curLimit;
+            coin = curLimit;
         }
-        if (num <= minCoin)
+        if (coin <= minCoin)
         {
-            num = minCoin;
+            coin = minCoin;
         }
 
         // Marks this frame so the slider callbacks fired by setting its value below do not
         // recompute and overwrite curCoin.
         mAddSubFormCount = Time.frameCount;
 
-        // Slider fraction is num/curLimit, e.g. 50,000 of 200,000 is 0.25; curLimit of zero gives
+        // Slider fraction is coin/curLimit, e.g. 50,000 of 200,000 is 0.25; curLimit of zero gives
         // a non-finite value.
-        float value = (float)num / (float)curLimit;
+        float value = (float)coin / (float)curLimit;
 
-        curCoin = num;
+        curCoin = coin;
         curStakes.text = MoneyConvert.GetThousandsSeparator(curCoin);
         curStakes_v.text = MoneyConvert.GetThousandsSeparator(curCoin);
         mScrollbar.value = value;
