@@ -138,7 +138,7 @@ public class UIGame10History : MonoBehaviour
     {
         // Each seat owns two consecutive entries in dice: seat curT uses indexes 2curT-2 and
         // 2curT-1.
-        int num = curT * 2;
+        int diceEnd = curT * 2;
         // Length is read before the null check, so a null dice array throws here, not in the empty
         // branch.
         if (his.dice.Length == 0 || his.dice == null)
@@ -153,7 +153,7 @@ public class UIGame10History : MonoBehaviour
         {
             // Adds the ones and tens digits of both tiles, then keeps only the last digit, e.g. 34
             // and 52 give 3+4+5+2 = 14, shown as 4.
-            int temp_sieve = his.dice[num - 2] % 10 + his.dice[num - 2] / 10 % 10 + his.dice[num - 1] % 10 + his.dice[num - 1] / 10 % 10;
+            int temp_sieve = his.dice[diceEnd - 2] % 10 + his.dice[diceEnd - 2] / 10 % 10 + his.dice[diceEnd - 1] % 10 + his.dice[diceEnd - 1] / 10 % 10;
 
             tableData.GetComponent<Image>().enabled = false;
             tableData.Find("TextNum").gameObject.SetActive(true);
@@ -164,8 +164,8 @@ public class UIGame10History : MonoBehaviour
             tableData.Find("TextNum").GetComponent<Text>().text = temp_sieve.ToString();
             tableData.Find("ImgSieve1").gameObject.SetActive(true);
             tableData.Find("ImgSieve2").gameObject.SetActive(true);
-            UIGame10Root.GetInstance().SpliceCard(tableData.Find("ImgSieve1").GetComponent<Image>(), his.dice[num - 2]);
-            UIGame10Root.GetInstance().SpliceCard(tableData.Find("ImgSieve2").GetComponent<Image>(), his.dice[num - 1]);
+            UIGame10Root.GetInstance().SpliceCard(tableData.Find("ImgSieve1").GetComponent<Image>(), his.dice[diceEnd - 2]);
+            UIGame10Root.GetInstance().SpliceCard(tableData.Find("ImgSieve2").GetComponent<Image>(), his.dice[diceEnd - 1]);
         }
         // Name, money and house marker are hidden first, so a seat with no entry in memList shows
         // no player data.

@@ -453,11 +453,11 @@ public class UIGame10Player : MonoBehaviour
             // background is 150 wide and the icon sits at x = -75 + 5 = -70, at its left edge.
             ChangeTextCount(bet, addCoinNum, false, true, delegate
             {
-                float num = addCoinNum.preferredWidth;
+                float textWidth = addCoinNum.preferredWidth;
 
-                addCoinNum.transform.parent.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(num + 50, 26);
+                addCoinNum.transform.parent.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(textWidth + 50, 26);
 
-                addCoinNum.transform.parent.Find("Image").localPosition = new Vector3(-(num + 50) / 2.0f + 5, 0, 0);
+                addCoinNum.transform.parent.Find("Image").localPosition = new Vector3(-(textWidth + 50) / 2.0f + 5, 0, 0);
 
             }, 0L);
         }
@@ -619,13 +619,13 @@ public class UIGame10Player : MonoBehaviour
 
         winOrLoss.transform.Find("Text").GetComponent<Text>().text = MoneyConvert.GetThousandsSeparator(winCoin);
 
-        float num = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
+        float textWidth = winOrLoss.transform.Find("Text").GetComponent<Text>().preferredWidth;
 
         // Background width is the text width + 50, and the icon is placed 5 units inside its left
         // edge, the same layout as the bet badge.
-        winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(num + 50, 26);
+        winOrLoss.transform.Find("ImageBg").GetComponent<RectTransform>().sizeDelta = new Vector2(textWidth + 50, 26);
 
-        winOrLoss.transform.Find("Image").localPosition = new Vector3(-(num + 50) / 2.0f + 5, 0, 0);
+        winOrLoss.transform.Find("Image").localPosition = new Vector3(-(textWidth + 50) / 2.0f + 5, 0, 0);
 
         if (winCoin > 0)
         {
@@ -702,11 +702,11 @@ public class UIGame10Player : MonoBehaviour
 
             LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 
-            GameObject obj = UGUITools.Push(UGUITools.S_GAME10_UIBDBUY, GameConfig.GAME_NAME_BANDARDADU);
+            GameObject pageObj = UGUITools.Push(UGUITools.S_GAME10_UIBDBUY, GameConfig.GAME_NAME_BANDARDADU);
 
-            if (obj != null)
+            if (pageObj != null)
             {
-                UIBdADQBuyPage page = obj.GetComponent<UIBdADQBuyPage>();
+                UIBdADQBuyPage page = pageObj.GetComponent<UIBdADQBuyPage>();
 
                 if (page != null)
                 {
@@ -727,11 +727,11 @@ public class UIGame10Player : MonoBehaviour
     /// <param name="index"></param>
     public void ShowStakes(int minCoin, int maxCoin, long tableCoin, int index)
     {
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME10_UIBDSTAKES, GameConfig.GAME_NAME_BANDARDADU);
+        GameObject pageObj = UGUITools.Push(UGUITools.S_GAME10_UIBDSTAKES, GameConfig.GAME_NAME_BANDARDADU);
 
-        if (obj != null)
+        if (pageObj != null)
         {
-            UIBandarADQStakesPage page = obj.GetComponent<UIBandarADQStakesPage>();
+            UIBandarADQStakesPage page = pageObj.GetComponent<UIBandarADQStakesPage>();
 
             if (page != null)
             {

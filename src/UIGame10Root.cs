@@ -991,9 +991,9 @@ public class UIGame10Root : MonoBehaviour
     /// window by clearing zaiPai. The 8-second default matches the total of the waits in
     /// RecycleCard.
     /// </summary>
-    private IEnumerator RotateCard(float num = 8f)
+    private IEnumerator RotateCard(float delay = 8f)
     {
-        yield return new WaitForSeconds(num);
+        yield return new WaitForSeconds(delay);
         zaiPai = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
@@ -2184,7 +2184,7 @@ public class UIGame10Root : MonoBehaviour
     /// Ends the peek gesture on a timer. Dragging stops at 6 seconds, any card not yet turned is
     /// turned at 6.5 seconds, and at 8 seconds the panel closes and the seat shows the values.
     /// </summary>
-    private IEnumerator RecycleCard(int[] num)
+    private IEnumerator RecycleCard(int[] cardNums)
     {
         yield return new WaitForSeconds(6f);
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().StopDrag(UIGame10DragCard.card2);
@@ -2194,16 +2194,16 @@ public class UIGame10Root : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         if (!UIGame10DragCard.card2)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().RotateEnd(num);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().RotateEnd(cardNums);
         }
         if (!UIGame10DragCards.card2)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().RotateEnd(num);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().RotateEnd(cardNums);
         }
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].RecyclingCard(num);
+        curTableS[myChair].RecyclingCard(cardNums);
     }
     #endregion
 
