@@ -93,7 +93,7 @@ public class UIGame10History : MonoBehaviour
 
     void OnDestroy()
     {
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(11, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
         closrBtn = null;
     }
 
@@ -105,8 +105,8 @@ public class UIGame10History : MonoBehaviour
 
         NetworkManager.Send(cmdJson, false);
         // Unsubscribing first keeps repeated opens from stacking duplicate handlers.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(11, HandleQueryHistoryEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(11, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_HISTORY, HandleQueryHistoryEvent);
     }
     void HistoryData(AduQProto.GameHistory his, int index)
     {
