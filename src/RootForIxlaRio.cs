@@ -1131,7 +1131,7 @@ public class RootForIxlaRio : MonoBehaviour
     private void SendCardAnimation(int[] cardList, int leftSendCardTime, bool isFirstTurn)
     {
 
-        int iNeedShowTime = (int)(leftSendCardTime / 250);
+        int iNeedShowTime = leftSendCardTime / 250;
         List<int> sortPlayerLst = new List<int>();
 
         // Deal order starts at the seat after the dealer and wraps round, ending with the dealer.
@@ -1166,7 +1166,7 @@ public class RootForIxlaRio : MonoBehaviour
         }
         else
         {
-            needShowCardCount = (int)(sortPlayerLst.Count * 3);
+            needShowCardCount = sortPlayerLst.Count * 3;
             startPlayIndex = 0;
             cardPerHandCount = 3;
             mCountAllTime = 0;
@@ -1175,7 +1175,7 @@ public class RootForIxlaRio : MonoBehaviour
         // End time of the check countdown is the remaining deal time plus 0.5 s plus
         // mCountTableTime, in real seconds. For example, a leftSendCardTime of 1000 gives 4 cards,
         // so 4/4 + 0.5 + 8 = 9.5 s from now.
-        mCheckCardEndTime = (float)((float)(iNeedShowTime / 4f) + 0.5f + mCountTableTime + Time.realtimeSinceStartup);
+        mCheckCardEndTime = iNeedShowTime / 4f + 0.5f + mCountTableTime + Time.realtimeSinceStartup;
         if (isFirstTurn)
         {
             // On the first turn there is no countdown. A value of -1 keeps Update from showing
@@ -1376,7 +1376,7 @@ public class RootForIxlaRio : MonoBehaviour
             m_3DController.SetPlayerChips(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].totalJetton);
             if (gameStart.playerIdList[i].betType == (int)DominoProto.enTPBetState.enTPBetState_BET)
             {
-                sendBet.betType = (int)((DominoProto.enTPBetState)DominoProto.enTPBetState.enTPBetState_BET);
+                sendBet.betType = (int)DominoProto.enTPBetState.enTPBetState_BET;
                 sendBet.betCount = gameStart.playerIdList[i].iTurnJetton;
                 sendBet.totalJetton = gameStart.playerIdList[i].totalJetton;
                 sendBet.iCharId = gameStart.playerIdList[i].charId;
@@ -1499,7 +1499,7 @@ public class RootForIxlaRio : MonoBehaviour
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
         Debug.LogError("MyChairId:" + iMasterChair + ":" + noticeBet.iCharId);
         // A time already in the past ends the check countdown as soon as anyone is asked to bet.
-        mCheckCardEndTime = (float)(Time.realtimeSinceStartup - 1);
+        mCheckCardEndTime = Time.realtimeSinceStartup - 1;
 
         if (iMasterChair == iCharID)
         {
