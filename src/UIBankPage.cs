@@ -363,10 +363,10 @@ public class UIBankPage : MonoBehaviour
             GameObject textObj = canvas.GetChild(i).Find("Text").gameObject;
             if (textObj != null)
             {
-                Text text = textObj.GetComponent<Text>();
-                if (text != null)
+                Text tabText = textObj.GetComponent<Text>();
+                if (tabText != null)
                 {
-                    text.color = Color.black;
+                    tabText.color = Color.black;
                 }
             }
         }
@@ -379,10 +379,10 @@ public class UIBankPage : MonoBehaviour
         GameObject tappedTextObj = obj.transform.Find("Text").gameObject;
         if (tappedTextObj != null)
         {
-            Text text = tappedTextObj.GetComponent<Text>();
-            if (text != null)
+            Text tappedText = tappedTextObj.GetComponent<Text>();
+            if (tappedText != null)
             {
-                text.color = Color.white;
+                tappedText.color = Color.white;
             }
         }
 

@@ -651,10 +651,10 @@ public class UIBankPageForVertical : MonoBehaviour
             GameObject textObj = objParentH.GetChild(i).Find("Text").gameObject;
             if (textObj != null)
             {
-                Text text = textObj.GetComponent<Text>();
-                if (text != null)
+                Text tabText = textObj.GetComponent<Text>();
+                if (tabText != null)
                 {
-                    text.color = Color.black;
+                    tabText.color = Color.black;
                 }
             }
         }
@@ -672,10 +672,10 @@ public class UIBankPageForVertical : MonoBehaviour
             GameObject textObj = objParentV.GetChild(i).Find("Text").gameObject;
             if (textObj != null)
             {
-                Text text = textObj.GetComponent<Text>();
-                if (text != null)
+                Text tabText = textObj.GetComponent<Text>();
+                if (tabText != null)
                 {
-                    text.color = Color.black;
+                    tabText.color = Color.black;
                 }
             }
         }
@@ -698,10 +698,10 @@ public class UIBankPageForVertical : MonoBehaviour
         GameObject texObj = obj.transform.Find("Text").gameObject;
         if (texObj != null)
         {
-            Text text = texObj.GetComponent<Text>();
-            if (text != null)
+            Text tappedText = texObj.GetComponent<Text>();
+            if (tappedText != null)
             {
-                text.color = Color.white;
+                tappedText.color = Color.white;
             }
         }
 
