@@ -72,29 +72,29 @@ class UIDoItemDownPageScp : MonoBehaviour
     /// <summary>
     /// Opens the page if it is closed, so a progress update alone can bring the page up.
     /// </summary>
-    internal static void SetProcess(float val)
+    internal static void SetProcess(float progress)
     {
         if (!Open())
             return;
 
-        _ptr._setProcess(val);
+        _ptr._setProcess(progress);
     }
     #endregion
 
     //设置进度条进度
-    private void _setProcess(float val)
+    private void _setProcess(float progress)
     {
         // Clamps the value so both sliders and the text stay within 0..100%.
-        val = Mathf.Clamp01(val);
+        progress = Mathf.Clamp01(progress);
 
         if (null != m_SliderH)
-            m_SliderH.value = val;
+            m_SliderH.value = progress;
         if (null != m_SliderV)
-            m_SliderV.value = val;
+            m_SliderV.value = progress;
 
         // Truncates rather than rounds. For example 0.999 shows "99% loading...", while the tile's
         // own text shows 100% because it uses CeilToInt.
-        string str = ((int)(val * 100)).ToString() + "% loading...";
+        string str = ((int)(progress * 100)).ToString() + "% loading...";
         if (null != m_ProcessTxtH)
             m_ProcessTxtH.text = str;
         if (null != m_ProcessTxtV)
