@@ -101,7 +101,7 @@ public class UIGame10History : MonoBehaviour
     {
         // The network page is pushed before sending; closing it is not done here.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        string cmdJson = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY { cmd = 100, gameid = "10" });
+        string cmdJson = JsonUtility.ToJson(new ClientProto.CS_CMD_QUERY_GAMEHISTORY { cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY_ADUQ, gameid = "10" });
 
         NetworkManager.Send(cmdJson, false);
         // Unsubscribing first keeps repeated opens from stacking duplicate handlers.

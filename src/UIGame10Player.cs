@@ -672,7 +672,7 @@ public class UIGame10Player : MonoBehaviour
 
         CS_OPEN_INPUT_MONEY openInputMoneyObj = new CS_OPEN_INPUT_MONEY()
         {
-            cmd = 87,
+            cmd = (int)ClientProto.command.CMD_OPEN_INPUT_MONEY,
             gameid = roomInfo.gameid,
             sitNum = mChairID - 1
         };
