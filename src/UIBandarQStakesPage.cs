@@ -394,8 +394,8 @@ public class UIBandarQStakesPage : MonoBehaviour
         sendBet.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         string content = JsonUtility.ToJson(sendBet);
-        // "9" and 2 select the game and message type for the bet request.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", 2, content);
+        // "9" and SUBS_SEND_BET select the game and message type for the bet request.
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "9", (int)BandarQProto.command.SUBS_SEND_BET, content);
         UGUITools.Pop(UGUITools.S_GAME9_UIBDQSTAKES);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderQ.BANDERQ_UICLICK));        
     }
