@@ -1104,7 +1104,7 @@ public class RootForIxlaRio : MonoBehaviour
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
         for (int i = 0; i < gameStatus.chairStatusList.Length; ++i)
         {
-            if (gameStatus.chairStatusList[i].charId != iMasterChair && gameStatus.chairStatusList[i].isPlaying && gameStatus.chairStatusList[i].betType != 1)
+            if (gameStatus.chairStatusList[i].charId != iMasterChair && gameStatus.chairStatusList[i].isPlaying && gameStatus.chairStatusList[i].betType != (int)DominoProto.enTPBetState.enTPBetState_FOLD)
             {
                 if (gameStatus.gamePlayingStatus == 2)
                 {
@@ -1565,10 +1565,10 @@ public class RootForIxlaRio : MonoBehaviour
         long totalJetton = sendBet.totalJetton;
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
 
-        // Passes 3 as the bet type when the player has no chips left.
+        // Passes enTPBetState_MAXIMUM as the bet type when the player has no chips left.
         if (isAddHistory == true)
         {
-            AddBetHistory(mGamePlayerList[iCharID].GetPlayerName(), (sendBet.totalJetton <= 0) ? 3 : sendBet.betType, sendBet.betCount);
+            AddBetHistory(mGamePlayerList[iCharID].GetPlayerName(), (sendBet.totalJetton <= 0) ? (int)DominoProto.enTPBetState.enTPBetState_MAXIMUM : sendBet.betType, sendBet.betCount);
         }
         m_3DController.CloseTimeCutDownAnimation(iCharID);
 
@@ -2563,7 +2563,7 @@ public class RootForIxlaRio : MonoBehaviour
     public void ShowPot(TexaspokerProto.PotCmpRes potCmpRes, bool isLastOne)
     {
         PlayResultAnimation(potCmpRes, 4, isLastOne);
-        int winType = isLastOne == true ? 75 : 74;
+        int winType = isLastOne == true ? (int)enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_LASTPOT : (int)enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_POT;
         AddWinHistory(potCmpRes.CmpPlayerList[0].nickName, winType, potCmpRes.CmpPlayerList[0].winJetton, potCmpRes.CmpPlayerList[0].feeJetton, potCmpRes.CmpPlayerList[0].cardType, potCmpRes.CmpPlayerList[0].cardList);
     }
     /// <summary>
