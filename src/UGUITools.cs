@@ -696,37 +696,37 @@ public class UGUITools
                     // bank rule, or mustVertical instead reorder every nested canvas.
                     if (!LoginManager.IsVerticalMode && !LoginManager.IsBankRequireRule && !mustVertical)
                     {
-                        Canvas canvas2 = ret.GetComponent<Canvas>();
-                        if (canvas2 != null)
+                        Canvas rootCanvas = ret.GetComponent<Canvas>();
+                        if (rootCanvas != null)
                         {
-                            canvas2.sortingOrder = sortOrder + 2;
+                            rootCanvas.sortingOrder = sortOrder + 2;
                             // The camera is looked up by the object name "Camera". If that object
                             // is absent, this line throws after the screen is already
                             // instantiated.
-                            canvas2.worldCamera = (camera.GetComponent("Camera") as Camera);
+                            rootCanvas.worldCamera = (camera.GetComponent("Camera") as Camera);
                         }                        
                     }
                     else
                     {
-                        Canvas[] canvas2 = ret.GetComponentsInChildren<Canvas>();
-                        if (canvas2 != null)
+                        Canvas[] canvases = ret.GetComponentsInChildren<Canvas>();
+                        if (canvases != null)
                         {
-                            for (int i = 0; i < canvas2.Length; i++)
+                            for (int i = 0; i < canvases.Length; i++)
                             {
-                                if (canvas2[i] != null)
+                                if (canvases[i] != null)
                                 {
                                     // The first two canvases share one order and every later one
                                     // sits one higher. Example: with a top screen at 102, these
                                     // get 104 and the rest get 105.
                                     if (i < 2)
                                     {
-                                        canvas2[i].sortingOrder = sortOrder + 2;
+                                        canvases[i].sortingOrder = sortOrder + 2;
                                     }
                                     else
                                     {
-                                        canvas2[i].sortingOrder = sortOrder + 2 + 1;
+                                        canvases[i].sortingOrder = sortOrder + 2 + 1;
                                     }
-                                    canvas2[i].worldCamera = (camera.GetComponent("Camera") as Camera);
+                                    canvases[i].worldCamera = (camera.GetComponent("Camera") as Camera);
                                 }
 
                             }
@@ -792,22 +792,22 @@ public class UGUITools
                         }
                     }
 
-                    Canvas[] canvas2 = ret.GetComponentsInChildren<Canvas>();
-                    if (canvas2 != null)
+                    Canvas[] canvases = ret.GetComponentsInChildren<Canvas>();
+                    if (canvases != null)
                     {
-                        for (int i = 0; i < canvas2.Length; i++)
+                        for (int i = 0; i < canvases.Length; i++)
                         {
-                            if (canvas2[i] != null)
+                            if (canvases[i] != null)
                             {
                                 if (i < 2)
                                 {
-                                    canvas2[i].sortingOrder = sortOrder + 2;
+                                    canvases[i].sortingOrder = sortOrder + 2;
                                 }
                                 else
                                 {
-                                    canvas2[i].sortingOrder = sortOrder + 2+ 1;
+                                    canvases[i].sortingOrder = sortOrder + 2+ 1;
                                 }
-                                canvas2[i].worldCamera = (camera.GetComponent("Camera") as Camera);
+                                canvases[i].worldCamera = (camera.GetComponent("Camera") as Camera);
                             }
 
                         }
