@@ -451,10 +451,10 @@ public class UIBig2RoomPage : MonoBehaviour
         {
             imageGameObject.SetActive(true);
         }
-        GameObject textGameObject1 = this.mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
-        if (textGameObject1 != null)
+        GameObject chosenTextObj = this.mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
+        if (chosenTextObj != null)
         {
-            Text textObject = textGameObject1.GetComponent<Text>();
+            Text textObject = chosenTextObj.GetComponent<Text>();
             if (textObject != null)
             {
                 // 设置颜色
@@ -484,10 +484,10 @@ public class UIBig2RoomPage : MonoBehaviour
         {
             imageGameObject.SetActive(true);
         }
-        GameObject textGameObject2 = this.mRoomTapArrayS[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
-        if (textGameObject2 != null)
+        GameObject chosenTextObjS = this.mRoomTapArrayS[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
+        if (chosenTextObjS != null)
         {
-            Text textObject = textGameObject2.GetComponent<Text>();
+            Text textObject = chosenTextObjS.GetComponent<Text>();
             if (textObject != null)
             {
                 // 设置颜色
