@@ -485,8 +485,8 @@ public class UIBankPageForVertical : MonoBehaviour
             }
         };
 
-        string json8 = JsonUtility.ToJson(cs_cmd_bank_rule);
-        NetworkManager.Send(json8);
+        string json = JsonUtility.ToJson(cs_cmd_bank_rule);
+        NetworkManager.Send(json);
     }
 
     private void OpenMessageBox(string strContent)

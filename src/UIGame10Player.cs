@@ -566,14 +566,14 @@ public class UIGame10Player : MonoBehaviour
         // example {12, 35} gives 2+1+5+3 = 11, so sprite 1 is used. For a non-negative sum both
         // branches equal sum % 10, so sieveNums must hold at least 10 sprites. Num must have at
         // least two entries.
-        int sieveNum1 = Num[0] % 10 + Num[0] / 10 % 10 + Num[1] % 10 + Num[1] / 10 % 10;
-        if (sieveNum1 > 9)
+        int digitSum = Num[0] % 10 + Num[0] / 10 % 10 + Num[1] % 10 + Num[1] / 10 % 10;
+        if (digitSum > 9)
         {
-            sieveNum.sprite = sieveNums[sieveNum1 % 10];
+            sieveNum.sprite = sieveNums[digitSum % 10];
         }
         else
         {
-            sieveNum.sprite = sieveNums[sieveNum1];
+            sieveNum.sprite = sieveNums[digitSum];
         }
     }
 
