@@ -651,16 +651,16 @@ public class UGUITools
         GameObject go = Resources.Load(strPath) as GameObject;
         if (go != null)
         {
-            ret = GameObject.Instantiate(go) as GameObject;
+            ret = GameObject.Instantiate(go);
 
             if (ret != null)
             {
                 // 获取摄像机
-                GameObject camera = GameObject.Find("Camera") as GameObject;
+                GameObject camera = GameObject.Find("Camera");
 
                 // Unlike Push(GameObject), this path creates the root when it is absent, so the
                 // screen is always parented.
-                GameObject parent = GameObject.Find("DyUIRoot") as GameObject;
+                GameObject parent = GameObject.Find("DyUIRoot");
                 if (parent == null)
                 {
                     parent = new GameObject("DyUIRoot");
@@ -757,18 +757,18 @@ public class UGUITools
     public static GameObject Push(GameObject go)
     {
         GameObject ret = null;
-        GameObject prefab = go as GameObject;
+        GameObject prefab = go;
         if (prefab != null)
         {
             // 将界面实例化,并添加到界面管理栈里
-            ret = GameObject.Instantiate(prefab) as GameObject;
+            ret = GameObject.Instantiate(prefab);
 
             if (ret != null)
             {
                 // 获取摄像机
-                GameObject camera = GameObject.Find("Camera") as GameObject;
+                GameObject camera = GameObject.Find("Camera");
 
-                GameObject parent = GameObject.Find("DyUIRoot") as GameObject;
+                GameObject parent = GameObject.Find("DyUIRoot");
                 if (parent != null)
                 {
                     ret.name =go.name;

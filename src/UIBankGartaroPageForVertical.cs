@@ -478,7 +478,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
         GameObject itemObj = null;
         for (int i = 0; i < queryBank.body.trans.Length; i++)
         {
-            itemObj = Instantiate(mHistoryItemTemplate) as GameObject;
+            itemObj = Instantiate(mHistoryItemTemplate);
             itemObj.SetActive(true);
             // Resetting scale and position after parenting keeps rows from inheriting the
             // template's world transform.
@@ -495,7 +495,7 @@ public class UIBankGartaroPageForVertical : UIBankGartaroPage
 
         for (int i = 0; i < queryBank.body.trans.Length; i++)
         {
-            itemObj = Instantiate(mHistoryItemTemplateV) as GameObject;
+            itemObj = Instantiate(mHistoryItemTemplateV);
             itemObj.SetActive(true);
             itemObj.transform.SetParent(mHistoryItemContentV.transform);
             itemObj.transform.localScale = new Vector3(1, 1, 1);

@@ -131,7 +131,7 @@ class UIDoItemDownPageScp : MonoBehaviour
         try
         {
             UIDoItemDownpageDispayItem showItem = item.GetComponentInChildren<UIDoItemDownpageDispayItem>();
-            goNew = Object.Instantiate(showItem.GetDisplayRoot(), rootTf) as GameObject;
+            goNew = Object.Instantiate(showItem.GetDisplayRoot(), rootTf);
             goNew.SetActive(true);
             UIDoItemDownpageDispayItem goNewItem = goNew.GetComponent<UIDoItemDownpageDispayItem>();
             goNewItem.ShowInPage();

@@ -75,7 +75,7 @@ public class UIDropDown : MonoBehaviour
             return;
         }
         int index = mItemList.Count;
-        GameObject item = GameObject.Instantiate(m_ItemTemplate, m_ItemTemplate.transform.parent) as GameObject;
+        GameObject item = GameObject.Instantiate(m_ItemTemplate, m_ItemTemplate.transform.parent);
         item.SetActive(true);
         Text itemText = item.GetComponentInChildren<Text>(true);
         if (itemText != null)
