@@ -228,7 +228,7 @@ public class UIBdDaDuSeatPage : MonoBehaviour
         mNextShowSearchButtonTime = 1 + Time.realtimeSinceStartup;
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderDaDu.BANDERDADU_UICLICK));
         // The tier sent is the tab index plus 2, so the first tab sends 2.
-        LMMonoSingleton<LobbyManager>.GetInstance().SendAutoSeat(mGameId, sTableLimitIndex + 2, people, -1);
+        LMMonoSingleton<LobbyManager>.GetInstance().SendAutoSeat(mGameId, sTableLimitIndex + (int)ClientProto.enRoomType.enRoomType_Smallest, people, -1);
     }
     void HandleCloseEvent()
     {

@@ -243,7 +243,7 @@ public class UIBdSKSeatPage : MonoBehaviour
       
         // Table limit index is sent offset by two, so index 0 requests limit 2 and index 1
         // requests 3.
-        LobbyManager.GetInstance().SendAutoSeat(mGameId, sTableLimitIndex+2, people, -1);
+        LobbyManager.GetInstance().SendAutoSeat(mGameId, sTableLimitIndex+(int)ClientProto.enRoomType.enRoomType_Smallest, people, -1);
     }
     private void HandleCloseEvent()
     {
