@@ -772,10 +772,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	{
 		// The lookup uses the member name alone, so any value whose ToString matches a mapped
 		// member name plays that mapped clip.
-		string t = type.ToString();
-		if (mSoundNameDictionaryByTypeFromAB.ContainsKey(t))
+		string typeName = type.ToString();
+		if (mSoundNameDictionaryByTypeFromAB.ContainsKey(typeName))
 		{
-			PlayBG(mSoundNameDictionaryByTypeFromAB[t],isInGame);
+			PlayBG(mSoundNameDictionaryByTypeFromAB[typeName],isInGame);
 		}
 	}
 
@@ -893,10 +893,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// <param name="type"></param>
 	public void PlaySound<T>(T type)
 	{
-		string t = type.ToString();
-		if (mSoundNameDictionaryByTypeFromAB.ContainsKey(t))
+		string typeName = type.ToString();
+		if (mSoundNameDictionaryByTypeFromAB.ContainsKey(typeName))
 		{
-			PlaySound(mSoundNameDictionaryByTypeFromAB[t]);
+			PlaySound(mSoundNameDictionaryByTypeFromAB[typeName]);
 		}
 	}
 
@@ -1001,10 +1001,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     /// <param name="type"></param>
     public void PlaySoundLoop<T>(T type)
 	{
-        string t = type.ToString();
-        if (mSoundNameDictionaryByTypeFromAB.ContainsKey(t))
+        string typeName = type.ToString();
+        if (mSoundNameDictionaryByTypeFromAB.ContainsKey(typeName))
         {
-            PlaySoundLoop(mSoundNameDictionaryByTypeFromAB[t]);
+            PlaySoundLoop(mSoundNameDictionaryByTypeFromAB[typeName]);
         }
 	}
 	/// <summary>
@@ -1051,10 +1051,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
 	/// </summary>
 	public void StopSound<T>(T type)
     {
-        string t = type.ToString();
-        if (mSoundNameDictionaryByTypeFromAB.ContainsKey(t))
+        string typeName = type.ToString();
+        if (mSoundNameDictionaryByTypeFromAB.ContainsKey(typeName))
         {
-            StopSound(mSoundNameDictionaryByTypeFromAB[t]);
+            StopSound(mSoundNameDictionaryByTypeFromAB[typeName]);
         }
     }
 	/// <summary>
@@ -1109,10 +1109,10 @@ public class SoundManager : LMMonoSingleton<SoundManager>
     //切换声音
     public void ChangeTheBgmButNotTheStatus<T>(T type)
     {
-        string t = type.ToString();
-        if (mSoundNameDictionaryByTypeFromAB.ContainsKey(t))
+        string typeName = type.ToString();
+        if (mSoundNameDictionaryByTypeFromAB.ContainsKey(typeName))
         {
-            ChangeTheBgmButNotTheStatus(mSoundNameDictionaryByTypeFromAB[t]);
+            ChangeTheBgmButNotTheStatus(mSoundNameDictionaryByTypeFromAB[typeName]);
         }
     }
 
