@@ -956,14 +956,14 @@ public class UIGame10Player : MonoBehaviour
         }
 
         //获取玩家的牌点的和
-        int sieveNum1 = cardCount[0] % 10 + cardCount[0] / 10 % 10 + cardCount[1] % 10 + cardCount[1] / 10 % 10;
-        if (sieveNum1 > 9)
+        int digitSum = cardCount[0] % 10 + cardCount[0] / 10 % 10 + cardCount[1] % 10 + cardCount[1] / 10 % 10;
+        if (digitSum > 9)
         {
-            sieveNum.sprite = sieveNums[sieveNum1 % 10];
+            sieveNum.sprite = sieveNums[digitSum % 10];
         }
         else
         {
-            sieveNum.sprite = sieveNums[sieveNum1];
+            sieveNum.sprite = sieveNums[digitSum];
         }
 
         if (mPsRootGo1 != null)

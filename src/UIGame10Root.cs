@@ -1714,21 +1714,21 @@ public class UIGame10Root : MonoBehaviour
             isPlay = false;
             for (int i = 0; i < roomEnterBody.memberlist.Length; i++)
             {
-                RoomMember t = roomEnterBody.memberlist[i];
+                RoomMember member = roomEnterBody.memberlist[i];
 
-                if (t.id == myUserID)
+                if (member.id == myUserID)
                 {
-                    myChair = t.chair;
+                    myChair = member.chair;
                     Debug.Log("我的座位为++++++++++++++++" + myChair);
                     bWatching = false;
-                    Debug.Log("当前我的筹码为" + t.jetton);
-                    Debug.Log("当前我钱包的钱为" + Status[t.chair].allPacketJetton);
-                    myStakes.text = MoneyConvert.GetThousandsSeparator(Status[t.chair].allPacketJetton - t.jetton);
-                    tableMoney = t.jetton;
-                    LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(Status[t.chair].allPacketJetton);
-                    bool willStandUp = Status[t.chair].willStandUp;
-                    breakRoom = Status[t.chair].willLobby;
-                    isPlay = Status[t.chair].isPlaying;
+                    Debug.Log("当前我的筹码为" + member.jetton);
+                    Debug.Log("当前我钱包的钱为" + Status[member.chair].allPacketJetton);
+                    myStakes.text = MoneyConvert.GetThousandsSeparator(Status[member.chair].allPacketJetton - member.jetton);
+                    tableMoney = member.jetton;
+                    LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(Status[member.chair].allPacketJetton);
+                    bool willStandUp = Status[member.chair].willStandUp;
+                    breakRoom = Status[member.chair].willLobby;
+                    isPlay = Status[member.chair].isPlaying;
                     Debug.Log("断线重连后各个按钮状态为  坐下" + isSite + "返回房间" + breakRoom + "是否在游戏中" + isPlay);
                     BoolStand(willStandUp);
                     BoolLobby(breakRoom);
