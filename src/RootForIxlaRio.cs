@@ -475,8 +475,8 @@ public class RootForIxlaRio : MonoBehaviour
         {
             if (mCheckCardEndTime > Time.realtimeSinceStartup && mCheckCardEndTime - Time.realtimeSinceStartup - mCountSubTime <= mCountAllTime)
             {
-                string str = LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_CHECK_CARD_TIME);
-                mCheckCardTimeText.text = str.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
+                string checkTimeTemplate = LocManager.GetInstance().GetText(enLanguage_Domino.KEY_GAME5_CHECK_CARD_TIME);
+                mCheckCardTimeText.text = checkTimeTemplate.Replace(CHECK_CARD_KEY_TIME, Mathf.Ceil(mCheckCardEndTime - Time.realtimeSinceStartup).ToString());
             }
             else
             {
@@ -1104,7 +1104,7 @@ public class RootForIxlaRio : MonoBehaviour
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
         for (int i = 0; i < gameStatus.chairStatusList.Length; ++i)
         {
-            if (gameStatus.chairStatusList[i].charId != iMasterChair && gameStatus.chairStatusList[i].isPlaying && gameStatus.chairStatusList[i].betType != 1)
+            if (gameStatus.chairStatusList[i].charId != iMasterChair && gameStatus.chairStatusList[i].isPlaying && gameStatus.chairStatusList[i].betType != (int)DominoProto.enTPBetState.enTPBetState_FOLD)
             {
                 if (gameStatus.gamePlayingStatus == 2)
                 {
@@ -1131,7 +1131,7 @@ public class RootForIxlaRio : MonoBehaviour
     private void SendCardAnimation(int[] cardList, int leftSendCardTime, bool isFirstTurn)
     {
 
-        int iNeedShowTime = (int)(leftSendCardTime / 250);
+        int iNeedShowTime = leftSendCardTime / 250;
         List<int> sortPlayerLst = new List<int>();
 
         // Deal order starts at the seat after the dealer and wraps round, ending with the dealer.
@@ -1166,7 +1166,7 @@ public class RootForIxlaRio : MonoBehaviour
         }
         else
         {
-            needShowCardCount = (int)(sortPlayerLst.Count * 3);
+            needShowCardCount = sortPlayerLst.Count * 3;
             startPlayIndex = 0;
             cardPerHandCount = 3;
             mCountAllTime = 0;
@@ -1175,7 +1175,7 @@ public class RootForIxlaRio : MonoBehaviour
         // End time of the check countdown is the remaining deal time plus 0.5 s plus
         // mCountTableTime, in real seconds. For example, a leftSendCardTime of 1000 gives 4 cards,
         // so 4/4 + 0.5 + 8 = 9.5 s from now.
-        mCheckCardEndTime = (float)((float)(iNeedShowTime / 4f) + 0.5f + mCountTableTime + Time.realtimeSinceStartup);
+        mCheckCardEndTime = iNeedShowTime / 4f + 0.5f + mCountTableTime + Time.realtimeSinceStartup;
         if (isFirstTurn)
         {
             // On the first turn there is no countdown. A value of -1 keeps Update from showing
@@ -1376,7 +1376,7 @@ public class RootForIxlaRio : MonoBehaviour
             m_3DController.SetPlayerChips(gameStart.playerIdList[i].charId, gameStart.playerIdList[i].totalJetton);
             if (gameStart.playerIdList[i].betType == (int)DominoProto.enTPBetState.enTPBetState_BET)
             {
-                sendBet.betType = (int)((DominoProto.enTPBetState)DominoProto.enTPBetState.enTPBetState_BET);
+                sendBet.betType = (int)DominoProto.enTPBetState.enTPBetState_BET;
                 sendBet.betCount = gameStart.playerIdList[i].iTurnJetton;
                 sendBet.totalJetton = gameStart.playerIdList[i].totalJetton;
                 sendBet.iCharId = gameStart.playerIdList[i].charId;
@@ -1499,7 +1499,7 @@ public class RootForIxlaRio : MonoBehaviour
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
         Debug.LogError("MyChairId:" + iMasterChair + ":" + noticeBet.iCharId);
         // A time already in the past ends the check countdown as soon as anyone is asked to bet.
-        mCheckCardEndTime = (float)(Time.realtimeSinceStartup - 1);
+        mCheckCardEndTime = Time.realtimeSinceStartup - 1;
 
         if (iMasterChair == iCharID)
         {
@@ -1565,10 +1565,10 @@ public class RootForIxlaRio : MonoBehaviour
         long totalJetton = sendBet.totalJetton;
         int iMasterChair = LobbyManager.GetInstance().GetMasterChairIDReal();
 
-        // Passes 3 as the bet type when the player has no chips left.
+        // Passes enTPBetState_MAXIMUM as the bet type when the player has no chips left.
         if (isAddHistory == true)
         {
-            AddBetHistory(mGamePlayerList[iCharID].GetPlayerName(), (sendBet.totalJetton <= 0) ? 3 : sendBet.betType, sendBet.betCount);
+            AddBetHistory(mGamePlayerList[iCharID].GetPlayerName(), (sendBet.totalJetton <= 0) ? (int)DominoProto.enTPBetState.enTPBetState_MAXIMUM : sendBet.betType, sendBet.betCount);
         }
         m_3DController.CloseTimeCutDownAnimation(iCharID);
 
@@ -2563,7 +2563,7 @@ public class RootForIxlaRio : MonoBehaviour
     public void ShowPot(TexaspokerProto.PotCmpRes potCmpRes, bool isLastOne)
     {
         PlayResultAnimation(potCmpRes, 4, isLastOne);
-        int winType = isLastOne == true ? 75 : 74;
+        int winType = isLastOne == true ? (int)enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_LASTPOT : (int)enLanguage_Domino.KEY_GAME5_MOVEHISTORY_WIN_POT;
         AddWinHistory(potCmpRes.CmpPlayerList[0].nickName, winType, potCmpRes.CmpPlayerList[0].winJetton, potCmpRes.CmpPlayerList[0].feeJetton, potCmpRes.CmpPlayerList[0].cardType, potCmpRes.CmpPlayerList[0].cardList);
     }
     /// <summary>
@@ -2582,10 +2582,10 @@ public class RootForIxlaRio : MonoBehaviour
     public void ShowJackPotWin(TexaspokerProto.JackpotRes jackpotRes)
     {
         Debug.LogError("showJackPotWin");
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME5_JACKPOTPAGE, false);
-        if (obj != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_GAME5_JACKPOTPAGE, false);
+        if (pageObj != null)
         {
-            UIPointWinJackpotPage script = obj.GetComponent<UIPointWinJackpotPage>();
+            UIPointWinJackpotPage script = pageObj.GetComponent<UIPointWinJackpotPage>();
             if (script != null)
             {
                 SoundManager.GetInstance().PlaySound(LocManager.GetInstance().GetSoundName(enDominoSound.DOMINO_JACKPOT));
@@ -3040,10 +3040,10 @@ public class RootForIxlaRio : MonoBehaviour
         int iSitDownChairId = argsSitDown.iChairID;
         if (iSitDownChairId < 0)
         {
-            GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-            if (obj != null)
+            GameObject pageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (pageObj != null)
             {
-                UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage script = pageObj.GetComponent<UIMessageBoxPage>();
                 if (script != null)
                 {
                     script.OpenMessageBox(
@@ -3449,10 +3449,10 @@ public class RootForIxlaRio : MonoBehaviour
         {
             mBackAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_BACKPAGE);
-        if (obj != null)
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_BACKPAGE);
+        if (pageObj != null)
         {
-            UIPointBackPage script = obj.GetComponent<UIPointBackPage>();
+            UIPointBackPage script = pageObj.GetComponent<UIPointBackPage>();
             if (script != null)
             {
                 script.OpenGame4BackPage();
@@ -3467,10 +3467,10 @@ public class RootForIxlaRio : MonoBehaviour
         {
             mChatAnimator.Play("ui_quan", 0, 0f);
         }
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_CHATPAGE);
-        if (obj != null)
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_CHATPAGE);
+        if (pageObj != null)
         {
-            UIPointChatPage script = obj.GetComponent<UIPointChatPage>();
+            UIPointChatPage script = pageObj.GetComponent<UIPointChatPage>();
             if (script != null)
             {
                 script.OpenChatPage(moveHistory, mChatPageIsChat);
@@ -3487,10 +3487,10 @@ public class RootForIxlaRio : MonoBehaviour
             return;
         }
 
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_JACKPOTPAGE);
-        if (obj != null)
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_JACKPOTPAGE);
+        if (pageObj != null)
         {
-            UIPointJackpotPage script = obj.GetComponent<UIPointJackpotPage>();
+            UIPointJackpotPage script = pageObj.GetComponent<UIPointJackpotPage>();
             if (script != null)
             {
                 script.OpenJackpotPage(mFixRoomTexasInfoCache);
@@ -3510,10 +3510,10 @@ public class RootForIxlaRio : MonoBehaviour
             return;
         }
         long myChips = mGamePlayerList[iMasterChair].GetPlayerJetton();
-        GameObject obj = UGUITools.Push(UGUITools.S_TAKECOINPAGE, false);
-        if (obj != null)
+        GameObject pageObj = UGUITools.Push(UGUITools.S_TAKECOINPAGE, false);
+        if (pageObj != null)
         {
-            UITakeCoinPage script = obj.GetComponent<UITakeCoinPage>();
+            UITakeCoinPage script = pageObj.GetComponent<UITakeCoinPage>();
             if (script != null)
             {
                 script.OpenTakeCoinPage(myAllCoin, roomInfo.minGold, roomInfo.maxGold, enterBody.gameid, mRoomID, 2, -1, false, myChips);
@@ -3536,11 +3536,11 @@ public class RootForIxlaRio : MonoBehaviour
             NetworkManager.SetGetHeartBeatTimeNow();
         }
         mOpenHistoryPageTimes++;
-        GameObject obj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_HISTORYPAGE);
+        GameObject pageObj = UGUIHelper.Push(LMMonoSingleton<UGUIHelper>.GetInstance().S_IXLARIO_HISTORYPAGE);
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
-        if (obj != null)
+        if (pageObj != null)
         {
-            UIPointHistoryPage script = obj.GetComponent<UIPointHistoryPage>();
+            UIPointHistoryPage script = pageObj.GetComponent<UIPointHistoryPage>();
             if (script != null)
             {
                 script.OpenHistoryPage();

@@ -651,16 +651,16 @@ public class UGUITools
         GameObject go = Resources.Load(strPath) as GameObject;
         if (go != null)
         {
-            ret = GameObject.Instantiate(go) as GameObject;
+            ret = GameObject.Instantiate(go);
 
             if (ret != null)
             {
                 // 获取摄像机
-                GameObject camera = GameObject.Find("Camera") as GameObject;
+                GameObject camera = GameObject.Find("Camera");
 
                 // Unlike Push(GameObject), this path creates the root when it is absent, so the
                 // screen is always parented.
-                GameObject parent = GameObject.Find("DyUIRoot") as GameObject;
+                GameObject parent = GameObject.Find("DyUIRoot");
                 if (parent == null)
                 {
                     parent = new GameObject("DyUIRoot");
@@ -696,37 +696,37 @@ public class UGUITools
                     // bank rule, or mustVertical instead reorder every nested canvas.
                     if (!LoginManager.IsVerticalMode && !LoginManager.IsBankRequireRule && !mustVertical)
                     {
-                        Canvas canvas2 = ret.GetComponent<Canvas>();
-                        if (canvas2 != null)
+                        Canvas rootCanvas = ret.GetComponent<Canvas>();
+                        if (rootCanvas != null)
                         {
-                            canvas2.sortingOrder = sortOrder + 2;
+                            rootCanvas.sortingOrder = sortOrder + 2;
                             // The camera is looked up by the object name "Camera". If that object
                             // is absent, this line throws after the screen is already
                             // instantiated.
-                            canvas2.worldCamera = (camera.GetComponent("Camera") as Camera);
+                            rootCanvas.worldCamera = (camera.GetComponent("Camera") as Camera);
                         }                        
                     }
                     else
                     {
-                        Canvas[] canvas2 = ret.GetComponentsInChildren<Canvas>();
-                        if (canvas2 != null)
+                        Canvas[] canvases = ret.GetComponentsInChildren<Canvas>();
+                        if (canvases != null)
                         {
-                            for (int i = 0; i < canvas2.Length; i++)
+                            for (int i = 0; i < canvases.Length; i++)
                             {
-                                if (canvas2[i] != null)
+                                if (canvases[i] != null)
                                 {
                                     // The first two canvases share one order and every later one
                                     // sits one higher. Example: with a top screen at 102, these
                                     // get 104 and the rest get 105.
                                     if (i < 2)
                                     {
-                                        canvas2[i].sortingOrder = sortOrder + 2;
+                                        canvases[i].sortingOrder = sortOrder + 2;
                                     }
                                     else
                                     {
-                                        canvas2[i].sortingOrder = sortOrder + 2 + 1;
+                                        canvases[i].sortingOrder = sortOrder + 2 + 1;
                                     }
-                                    canvas2[i].worldCamera = (camera.GetComponent("Camera") as Camera);
+                                    canvases[i].worldCamera = (camera.GetComponent("Camera") as Camera);
                                 }
 
                             }
@@ -757,18 +757,18 @@ public class UGUITools
     public static GameObject Push(GameObject go)
     {
         GameObject ret = null;
-        GameObject prefab = go as GameObject;
+        GameObject prefab = go;
         if (prefab != null)
         {
             // 将界面实例化,并添加到界面管理栈里
-            ret = GameObject.Instantiate(prefab) as GameObject;
+            ret = GameObject.Instantiate(prefab);
 
             if (ret != null)
             {
                 // 获取摄像机
-                GameObject camera = GameObject.Find("Camera") as GameObject;
+                GameObject camera = GameObject.Find("Camera");
 
-                GameObject parent = GameObject.Find("DyUIRoot") as GameObject;
+                GameObject parent = GameObject.Find("DyUIRoot");
                 if (parent != null)
                 {
                     ret.name =go.name;
@@ -792,22 +792,22 @@ public class UGUITools
                         }
                     }
 
-                    Canvas[] canvas2 = ret.GetComponentsInChildren<Canvas>();
-                    if (canvas2 != null)
+                    Canvas[] canvases = ret.GetComponentsInChildren<Canvas>();
+                    if (canvases != null)
                     {
-                        for (int i = 0; i < canvas2.Length; i++)
+                        for (int i = 0; i < canvases.Length; i++)
                         {
-                            if (canvas2[i] != null)
+                            if (canvases[i] != null)
                             {
                                 if (i < 2)
                                 {
-                                    canvas2[i].sortingOrder = sortOrder + 2;
+                                    canvases[i].sortingOrder = sortOrder + 2;
                                 }
                                 else
                                 {
-                                    canvas2[i].sortingOrder = sortOrder + 2+ 1;
+                                    canvases[i].sortingOrder = sortOrder + 2+ 1;
                                 }
-                                canvas2[i].worldCamera = (camera.GetComponent("Camera") as Camera);
+                                canvases[i].worldCamera = (camera.GetComponent("Camera") as Camera);
                             }
 
                         }
@@ -840,8 +840,8 @@ public class UGUITools
     {
         if (headSpriteAtlas ==null)
         {
-            Object obj = Resources.Load("SpriteAtlas/headAtlas");
-            headSpriteAtlas = obj as SpriteAtlas;
+            Object atlasObj = Resources.Load("SpriteAtlas/headAtlas");
+            headSpriteAtlas = atlasObj as SpriteAtlas;
         }
 
         return headSpriteAtlas.GetSprite("actor_head_" + iHeadID);
@@ -855,8 +855,8 @@ public class UGUITools
     {
         if (headSpriteAtlas == null)
         {
-            Object obj = Resources.Load("SpriteAtlas/headAtlas");
-            headSpriteAtlas = obj as SpriteAtlas;
+            Object atlasObj = Resources.Load("SpriteAtlas/headAtlas");
+            headSpriteAtlas = atlasObj as SpriteAtlas;
         }
 
         List<Sprite> tSprites = new List<Sprite>();

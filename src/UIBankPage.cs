@@ -142,8 +142,8 @@ public class UIBankPage : MonoBehaviour
         mBackButton = null;
         mBankTapArray = null;
 
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
     }
 
     void OnEnable()
@@ -194,10 +194,10 @@ public class UIBankPage : MonoBehaviour
 
         // Handlers are subscribed on every open and removed in OnDestroy; any earlier
         // subscription is removed first so opening the same instance again keeps a single one.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(20, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(21, HandleDoingBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(20, HandleQueryBankEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(21, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, HandleQueryBankEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, HandleDoingBankEvent);
     }
 
     private void OpenMessageBox(string strContent)
@@ -355,18 +355,18 @@ public class UIBankPage : MonoBehaviour
             // Find returns null for a missing child, and calling .gameObject on it throws before
             // the null check runs. Every tab must therefore have children named "Image" and
             // "Text".
-            GameObject obj2 = canvas.GetChild(i).Find("Image").gameObject;
-            if (obj2 != null)
+            GameObject imageObj = canvas.GetChild(i).Find("Image").gameObject;
+            if (imageObj != null)
             {
-                obj2.SetActive(false);
+                imageObj.SetActive(false);
             }
             GameObject textObj = canvas.GetChild(i).Find("Text").gameObject;
             if (textObj != null)
             {
-                Text text = textObj.GetComponent<Text>();
-                if (text != null)
+                Text tabText = textObj.GetComponent<Text>();
+                if (tabText != null)
                 {
-                    text.color = Color.black;
+                    tabText.color = Color.black;
                 }
             }
         }
@@ -376,13 +376,13 @@ public class UIBankPage : MonoBehaviour
         {
             go.SetActive(true);
         }
-        GameObject textObj2 = obj.transform.Find("Text").gameObject;
-        if (textObj2 != null)
+        GameObject tappedTextObj = obj.transform.Find("Text").gameObject;
+        if (tappedTextObj != null)
         {
-            Text text = textObj2.GetComponent<Text>();
-            if (text != null)
+            Text tappedText = tappedTextObj.GetComponent<Text>();
+            if (tappedText != null)
             {
-                text.color = Color.white;
+                tappedText.color = Color.white;
             }
         }
 
@@ -564,9 +564,9 @@ public class UIBankPage : MonoBehaviour
         mInputNumPage.gameObject.SetActive(true);
     }
 
-    void HandDepositInputOk(long num)
+    void HandDepositInputOk(long amount)
     {
-        mDepositAmount.text = MoneyConvert.GetThousandsSeparator(num);
+        mDepositAmount.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     void HandleDepositSubmitEvent()
@@ -725,9 +725,9 @@ public class UIBankPage : MonoBehaviour
         mInputNumPage.gameObject.SetActive(true);
     }
 
-    void HandWithdrawInputOk(long num)
+    void HandWithdrawInputOk(long amount)
     {
-        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(num);
+        mWithdrawAmount.text = MoneyConvert.GetThousandsSeparator(amount);
     }
 
     void HandleWithdrawSubmitEvent()
@@ -904,10 +904,10 @@ public class UIBankPage : MonoBehaviour
         else
         {
             string message = "The interval between two clicks of the button is one minute.";
-            GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-            if (obj)
+            GameObject pageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+            if (pageObj)
             {
-                UIMessageBoxPage msg = obj.GetComponent<UIMessageBoxPage>();
+                UIMessageBoxPage msg = pageObj.GetComponent<UIMessageBoxPage>();
                 msg.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, "Please wait", message, (enBoxType type) => {
                     UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                 });

@@ -211,19 +211,19 @@ public class UIBdSKSeatPage : MonoBehaviour
                 bg.gameObject.SetActive(false);
             }
         }
-        Transform text = btn.transform.Find("Text");
+        Transform textTrans = btn.transform.Find("Text");
 
 
 
-        if (text != null)
+        if (textTrans != null)
         {
             if (isChoose)
             {
-                text.GetComponent<Text>().color = mTextChooseBlack;
+                textTrans.GetComponent<Text>().color = mTextChooseBlack;
             }
             else
             {
-                text.GetComponent<Text>().color = mTextUnChooseWhite;
+                textTrans.GetComponent<Text>().color = mTextUnChooseWhite;
             }
         }
 
@@ -243,7 +243,7 @@ public class UIBdSKSeatPage : MonoBehaviour
       
         // Table limit index is sent offset by two, so index 0 requests limit 2 and index 1
         // requests 3.
-        LobbyManager.GetInstance().SendAutoSeat(mGameId, sTableLimitIndex+2, people, -1);
+        LobbyManager.GetInstance().SendAutoSeat(mGameId, sTableLimitIndex+(int)ClientProto.enRoomType.enRoomType_Smallest, people, -1);
     }
     private void HandleCloseEvent()
     {

@@ -991,9 +991,9 @@ public class UIGame10Root : MonoBehaviour
     /// window by clearing zaiPai. The 8-second default matches the total of the waits in
     /// RecycleCard.
     /// </summary>
-    private IEnumerator RotateCard(float num = 8f)
+    private IEnumerator RotateCard(float delay = 8f)
     {
-        yield return new WaitForSeconds(num);
+        yield return new WaitForSeconds(delay);
         zaiPai = false;
         for (int i = 0; i < curTableS.Length; i++)
         {
@@ -1714,21 +1714,21 @@ public class UIGame10Root : MonoBehaviour
             isPlay = false;
             for (int i = 0; i < roomEnterBody.memberlist.Length; i++)
             {
-                RoomMember t = roomEnterBody.memberlist[i];
+                RoomMember member = roomEnterBody.memberlist[i];
 
-                if (t.id == myUserID)
+                if (member.id == myUserID)
                 {
-                    myChair = t.chair;
+                    myChair = member.chair;
                     Debug.Log("我的座位为++++++++++++++++" + myChair);
                     bWatching = false;
-                    Debug.Log("当前我的筹码为" + t.jetton);
-                    Debug.Log("当前我钱包的钱为" + Status[t.chair].allPacketJetton);
-                    myStakes.text = MoneyConvert.GetThousandsSeparator(Status[t.chair].allPacketJetton - t.jetton);
-                    tableMoney = t.jetton;
-                    LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(Status[t.chair].allPacketJetton);
-                    bool willStandUp = Status[t.chair].willStandUp;
-                    breakRoom = Status[t.chair].willLobby;
-                    isPlay = Status[t.chair].isPlaying;
+                    Debug.Log("当前我的筹码为" + member.jetton);
+                    Debug.Log("当前我钱包的钱为" + Status[member.chair].allPacketJetton);
+                    myStakes.text = MoneyConvert.GetThousandsSeparator(Status[member.chair].allPacketJetton - member.jetton);
+                    tableMoney = member.jetton;
+                    LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(Status[member.chair].allPacketJetton);
+                    bool willStandUp = Status[member.chair].willStandUp;
+                    breakRoom = Status[member.chair].willLobby;
+                    isPlay = Status[member.chair].isPlaying;
                     Debug.Log("断线重连后各个按钮状态为  坐下" + isSite + "返回房间" + breakRoom + "是否在游戏中" + isPlay);
                     BoolStand(willStandUp);
                     BoolLobby(breakRoom);
@@ -2184,7 +2184,7 @@ public class UIGame10Root : MonoBehaviour
     /// Ends the peek gesture on a timer. Dragging stops at 6 seconds, any card not yet turned is
     /// turned at 6.5 seconds, and at 8 seconds the panel closes and the seat shows the values.
     /// </summary>
-    private IEnumerator RecycleCard(int[] num)
+    private IEnumerator RecycleCard(int[] cardNums)
     {
         yield return new WaitForSeconds(6f);
         HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().StopDrag(UIGame10DragCard.card2);
@@ -2194,16 +2194,16 @@ public class UIGame10Root : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         if (!UIGame10DragCard.card2)
         {
-            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().RotateEnd(num);
+            HandCard.transform.Find("BigCardBkg").GetComponent<UIGame10DragCard>().RotateEnd(cardNums);
         }
         if (!UIGame10DragCards.card2)
         {
-            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().RotateEnd(num);
+            HandCard_v.transform.Find("BigCardBkg").GetComponent<UIGame10DragCards>().RotateEnd(cardNums);
         }
         yield return new WaitForSeconds(1.5f);
         HandCard.SetActive(false);
         HandCard_v.SetActive(false);
-        curTableS[myChair].RecyclingCard(num);
+        curTableS[myChair].RecyclingCard(cardNums);
     }
     #endregion
 
