@@ -70,8 +70,8 @@ public class UILogo : MonoBehaviour
 	{
 		if (NetworkConfig.UN_LOCAL_NET)
 		{
-			double num = (DateTime.Now - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
-			string url = NetworkConfig.JSON_CONFIG + "?time=" + num;
+			double secondsSinceEpoch = (DateTime.Now - new DateTime(1970, 1, 1).ToLocalTime()).TotalSeconds;
+			string url = NetworkConfig.JSON_CONFIG + "?time=" + secondsSinceEpoch;
 			base.StartCoroutine(this.Get(url));
 		}
 		else
