@@ -63,9 +63,9 @@ public class UITakeCoinInputNumPages : MonoBehaviour
         // are typed before input stops.
         if (mNumText.text.Length < 18)
         {
-            int num = int.Parse(go.name);
+            int digit = int.Parse(go.name);
             // Appends a digit, e.g. 12 then pressing 5 gives 125.
-            mNowNum = mNowNum * 10 + num;
+            mNowNum = mNowNum * 10 + digit;
             SetNumShow();
         }
     }
