@@ -27,14 +27,14 @@ public class WriteAllCoinData : MonoBehaviour
     /// </summary>
     public static void WirteOddsNum(Text tOdds,int odds)
     {
-        string str = (odds / 10000.0f).ToString();
-        if (str.Length <=5)
+        string oddsText = (odds / 10000.0f).ToString();
+        if (oddsText.Length <=5)
         {
             tOdds.text = (odds / 10000.0f) + "x";
         }
         else
         {
-            tOdds.text = str + "x";
+            tOdds.text = oddsText + "x";
         }
         tOdds.alignment = TextAnchor.MiddleCenter;
     }
