@@ -63,9 +63,9 @@ public class UIRoomBanderQPageItem : MonoBehaviour
         // This throws if the room id is shorter than two characters or is not numeric after its
         // first two characters. The value is parsed but never read.
         int roomIndex = int.Parse(this.mRoomID.Substring(2));
-        string text = string.Empty;
-        text = this.mRoomID.ToString();
-        this.mTableText.text = text;
+        string roomIdText = string.Empty;
+        roomIdText = this.mRoomID.ToString();
+        this.mTableText.text = roomIdText;
         this.mTableMemberCountText.text = fixRoomInfo.curMember + "/" + fixRoomInfo.maxmember;
 
         // Rows alternate between two background sprites by their position in the list, so btnList
