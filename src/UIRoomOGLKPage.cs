@@ -217,10 +217,10 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
 
             if (tMessage != null && tMessage != string.Empty)
             {
-                GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-                if (obj != null)
+                GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+                if (messageBoxObj != null)
                 {
-                    UIMessageBoxPage ui_messagebox = obj.GetComponent<UIMessageBoxPage>() as UIMessageBoxPage;
+                    UIMessageBoxPage ui_messagebox = messageBoxObj.GetComponent<UIMessageBoxPage>();
                     if (ui_messagebox != null)
                     {
                         ui_messagebox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK,
