@@ -219,24 +219,24 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         if (mQueryRoomListRes.willShowMessage != null && mQueryRoomListRes.willShowMessage.Length > 0)
         {
             int langID = 0;
-            string text = string.Empty;
+            string noticeText = string.Empty;
             if (int.TryParse(mQueryRoomListRes.willShowMessage, out langID))
             {
-                text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)langID);
+                noticeText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)langID);
             }
             else
             {
-                text = mQueryRoomListRes.willShowMessage;
+                noticeText = mQueryRoomListRes.willShowMessage;
             }
-            if (text != null && text != string.Empty)
+            if (noticeText != null && noticeText != string.Empty)
             {
-                GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-                if (gameObject != null)
+                GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+                if (messageBoxObj != null)
                 {
-                    UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-                    if (component != null)
+                    UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+                    if (messageBox != null)
                     {
-                        component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), text, delegate
+                        messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), noticeText, delegate
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         });
