@@ -98,7 +98,7 @@ public class UIRoomSevenPageItem : MonoBehaviour
         mFiveKText.text = MoneyConvert.GetThousandsSeparator(roomInfo.fiveKNum);
         mSTRText.text = MoneyConvert.GetThousandsSeparator(roomInfo.strNum);
         mFourKText.text = MoneyConvert.GetThousandsSeparator(roomInfo.fourKNum);
-        string str = string.Empty;
+        string historyStr = string.Empty;
 
         // Each entry is mapped to its short label and joined with single spaces. For example "m4K"
         // then "ROYAL" gives 4 + 6 = 10, then minus 1 for the trailing space, so 9.
@@ -118,25 +118,25 @@ public class UIRoomSevenPageItem : MonoBehaviour
                     toStr.CompareTo("JP4K") != 0 && toStr.CompareTo("JP4Kf") != 0
                     )
                 {
-                    str += "<color=#FF0000FF>" + toStr + "</color> ";
+                    historyStr += "<color=#FF0000FF>" + toStr + "</color> ";
                 }
                 else
                 {
-                    str = str + toStr + " ";
+                    historyStr = historyStr + toStr + " ";
                 }
                 mCurTextCount += toStr.ToCharArray().Length + 1;
             }
 
             // Removing the trailing space leaves the visible text one shorter than counted, so the
             // count drops by one to match.
-            str = str.TrimEnd(' ');
+            historyStr = historyStr.TrimEnd(' ');
             mCurTextCount--;
         }
         // The yesterday list is appended after " / ", which adds 3 to the count. If today's list
         // is empty, the text still starts with that separator.
         if (roomInfo.hisYsday.Length != 0)
         {
-            str += " / ";
+            historyStr += " / ";
             mCurTextCount += 3;
             HistoryValue = new int[roomInfo.hisYsday.Length];
             string toStr = string.Empty;
@@ -148,16 +148,16 @@ public class UIRoomSevenPageItem : MonoBehaviour
                     toStr.CompareTo("JP4K") != 0 && toStr.CompareTo("JP4Kf") != 0
                     )
                 {
-                    str += "<color=#FF0000FF>" + toStr + "</color> ";
+                    historyStr += "<color=#FF0000FF>" + toStr + "</color> ";
                 }
                 else
                 {
-                    str = str + toStr + " ";
+                    historyStr = historyStr + toStr + " ";
                 }
                 mCurTextCount += toStr.ToCharArray().Length + 1;
             }
 
-            str = str.TrimEnd(' ');
+            historyStr = historyStr.TrimEnd(' ');
             mCurTextCount--;
         }
 
@@ -165,7 +165,7 @@ public class UIRoomSevenPageItem : MonoBehaviour
         // laid out at its final size.
         SetHistoryTextSize();
 
-        mHistoryText.text = str;
+        mHistoryText.text = historyStr;
         mCurRoomInfo = roomInfo;
     }
 
