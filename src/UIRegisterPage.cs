@@ -83,19 +83,19 @@ public class UIRegisterPage : MonoBehaviour
 	public void OpenRegisterPage(Action closeEvent)
 	{
 		this.eventClose = closeEvent;
-		int num = UnityEngine.Random.Range(1000, 9999);
-		this.mCodeText.text = num.ToString();
+		int verifyCode = UnityEngine.Random.Range(1000, 9999);
+		this.mCodeText.text = verifyCode.ToString();
 	}
 
 	private void OpenMessageBox(enMessageBoxType messageboxType, string strTitle, string strContent, HandleMessageBoxDelegate callback)
 	{
-		GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-		if (gameObject != null)
+		GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+		if (messageBoxObj != null)
 		{
-			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-			if (component != null)
+			UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+			if (messageBox != null)
 			{
-				component.OpenMessageBox(messageboxType, strTitle, strContent, callback);
+				messageBox.OpenMessageBox(messageboxType, strTitle, strContent, callback);
 			}
 		}
 	}
@@ -117,50 +117,50 @@ public class UIRegisterPage : MonoBehaviour
 		this.CheckLowerCase();
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		string strTitle = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE);
-		string text = string.Empty;
+		string tipText = string.Empty;
 		if (this.mUserNameInputField == null || this.mPasswordInputField == null || this.mEmailInputField == null || this.mPhoneInputField == null || this.mConfirmPasswordInputField == null || this.mEnterTheCodeShowInputField == null)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_0);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_0);
 		}
 		if (this.mUserNameInputField.text.Length <= 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_1);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_1);
 		}
 		else if (this.mPasswordInputField.text.Length <= 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_2);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_2);
 		}
 		else if (this.mEmailInputField.text.Length <= 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_3);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_3);
 		}
 		else if (this.mPhoneInputField.text.Length <= 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_4);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_4);
 		}
 		else if (this.mConfirmPasswordInputField.text.Length <= 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_5);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_5);
 		}
 		else if (this.mEnterTheCodeShowInputField.text.Length <= 0)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_6);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_6);
 		}
 		else if (this.mConfirmPasswordInputField.text != this.mPasswordInputField.text)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_10);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_10);
 		}
 		else if (this.mEnterTheCodeShowInputField.text.Length > 0 && !this.mEnterTheCodeShowInputField.text.Equals(this.mCodeText.text))
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_8);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_8);
 		}
 		else if (this.mUserNameInputField.text.Length < 5)
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_11);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_REGISTER_LOCAL_TIPS_11);
 		}
-		if (text != null && text.Length > 1)
+		if (tipText != null && tipText.Length > 1)
 		{
-			this.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, strTitle, text, new HandleMessageBoxDelegate(this.HandleMessageBoxEvent));
+			this.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, strTitle, tipText, new HandleMessageBoxDelegate(this.HandleMessageBoxEvent));
 		}
 		else
 		{
@@ -178,11 +178,11 @@ public class UIRegisterPage : MonoBehaviour
 
 	private void CheckLowerCase()
 	{
-		string text = this.mUserNameInputField.text;
-		if (text.ToLower() != text)
+		string userName = this.mUserNameInputField.text;
+		if (userName.ToLower() != userName)
 		{
 			this.mValueChangeFrameCount = Time.frameCount;
-			this.mUserNameInputField.text = text.ToLower();
+			this.mUserNameInputField.text = userName.ToLower();
 		}
 	}
 
