@@ -253,12 +253,12 @@ public class UIRoomFivePageItem : MonoBehaviour
 
         // The history page is pushed first, then the wait page on top of it; the request is only
         // sent if the history component is found.
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME30_5JOKERHISTORY, GameConfig.GAME_NAME_FiveJoker);
+        GameObject historyObj = UGUITools.Push(UGUITools.S_GAME30_5JOKERHISTORY, GameConfig.GAME_NAME_FiveJoker);
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
 
-        if (obj != null)
+        if (historyObj != null)
         {
-            UIGame30HistoryPage uiGame6History = obj.GetComponent<UIGame30HistoryPage>();
+            UIGame30HistoryPage uiGame6History = historyObj.GetComponent<UIGame30HistoryPage>();
             if (uiGame6History != null)
             {
                 uiGame6History.SendOpenHistory(mRoomId);
