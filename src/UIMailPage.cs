@@ -228,17 +228,17 @@ public class UIMailPage : MonoBehaviour
 		{
 			SC_CMD_QUERY_MAILBOX sC_CMD_QUERY_MAILBOX = jsonMsg.Parse<SC_CMD_QUERY_MAILBOX>();
 			UnityEngine.Debug.LogError("queryMail:" + sC_CMD_QUERY_MAILBOX.body.mailList.Length);
-			GameObject gameObject = null;
+			GameObject mailItemObj = null;
 			for (int i = 0; i < sC_CMD_QUERY_MAILBOX.body.mailList.Length; i++)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mMailItemPrefab);
-				gameObject.SetActive(true);
+				mailItemObj = UnityEngine.Object.Instantiate<GameObject>(this.mMailItemPrefab);
+				mailItemObj.SetActive(true);
 				// SetParent uses its default worldPositionStays of true, which can change the
 				// local scale. The scale and position are reset right after to undo that.
-				gameObject.transform.SetParent(this.mRootObject.transform);
-				gameObject.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = UnityEngine.Vector3.zero;
-				gameObject.GetComponent<UIMailPageItem>().SetData(sC_CMD_QUERY_MAILBOX.body.mailList[i], this, sC_CMD_QUERY_MAILBOX.body.isInBox);
+				mailItemObj.transform.SetParent(this.mRootObject.transform);
+				mailItemObj.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+				mailItemObj.transform.localPosition = UnityEngine.Vector3.zero;
+				mailItemObj.GetComponent<UIMailPageItem>().SetData(sC_CMD_QUERY_MAILBOX.body.mailList[i], this, sC_CMD_QUERY_MAILBOX.body.isInBox);
 			}
 		}
 	}
@@ -284,14 +284,14 @@ public class UIMailPage : MonoBehaviour
 							break;
 						}
 					}
-					string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_OK);
-					GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-					if (gameObject != null)
+					string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_OK);
+					GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+					if (tipsObj != null)
 					{
-						UITipsPage component = gameObject.GetComponent<UITipsPage>();
-						if (component != null)
+						UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+						if (tipsPage != null)
 						{
-							component.OpenTipsPage(text, 1f);
+							tipsPage.OpenTipsPage(tipText, 1f);
 						}
 					}
 				}
@@ -331,14 +331,14 @@ public class UIMailPage : MonoBehaviour
 			if (sC_CMD_SEND_MAIL.body.result)
 			{
 				UGUITools.Pop(UGUITools.S_SENDMAILPAGE);
-				string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_SEND_MAIL_OK);
-				GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-				if (gameObject != null)
+				string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_SEND_MAIL_OK);
+				GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+				if (tipsObj != null)
 				{
-					UITipsPage component = gameObject.GetComponent<UITipsPage>();
-					if (component != null)
+					UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+					if (tipsPage != null)
 					{
-						component.OpenTipsPage(text, 1f);
+						tipsPage.OpenTipsPage(tipText, 1f);
 					}
 				}
 				this.SendQueryMail(this.mSelectedInbox);
@@ -385,13 +385,13 @@ public class UIMailPage : MonoBehaviour
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		UnityEngine.Debug.Log("发送");
-		GameObject gameObject = UGUITools.Push(UGUITools.S_SENDMAILPAGE, false);
-		if (gameObject != null)
+		GameObject sendMailObj = UGUITools.Push(UGUITools.S_SENDMAILPAGE, false);
+		if (sendMailObj != null)
 		{
-			UISendMailPage component = gameObject.GetComponent<UISendMailPage>();
-			if (component != null)
+			UISendMailPage sendMailPage = sendMailObj.GetComponent<UISendMailPage>();
+			if (sendMailPage != null)
 			{
-				component.OpenSendMailPage(string.Empty);
+				sendMailPage.OpenSendMailPage(string.Empty);
 			}
 		}
 	}
