@@ -99,21 +99,21 @@ public class UIProfilePage : MonoBehaviour
 	/// </summary>
 	private void InitHead()
 	{
-		int num = 0;
+		int headIndex = 0;
 		AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfo != null)
 		{
 			string icon = accountBaseInfo.icon;
 			if (icon == null || (icon != null && icon.Length == 0))
 			{
-				num = 0;
+				headIndex = 0;
 			}
 			else
 			{
-				num = int.Parse(icon);
+				headIndex = int.Parse(icon);
 			}
 		}
-		Sprite headSprite = UGUITools.GetHeadSprite(num);
+		Sprite headSprite = UGUITools.GetHeadSprite(headIndex);
 		if (headSprite != null)
 		{
 			this.mHeadImage.sprite = headSprite;
@@ -136,24 +136,24 @@ public class UIProfilePage : MonoBehaviour
 		}
 		for (int i = 0; i < allHead.Length; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mHeadItemPrefab);
-			if (gameObject != null)
+			GameObject headItemObj = UnityEngine.Object.Instantiate<GameObject>(this.mHeadItemPrefab);
+			if (headItemObj != null)
 			{
-				gameObject.SetActive(true);
-				gameObject.transform.SetParent(this.mRootObject.transform);
-				gameObject.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = UnityEngine.Vector3.zero;
-				UIProfilePageItem component = gameObject.GetComponent<UIProfilePageItem>();
-				if (component != null)
+				headItemObj.SetActive(true);
+				headItemObj.transform.SetParent(this.mRootObject.transform);
+				headItemObj.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+				headItemObj.transform.localPosition = UnityEngine.Vector3.zero;
+				UIProfilePageItem headItem = headItemObj.GetComponent<UIProfilePageItem>();
+				if (headItem != null)
 				{
-					component.SetDisplay(allHead[i], i, new UIProfilePageItem.HandleHeadItemDelegate(this.HandleHeadItemEvent));
-					if (num == i)
+					headItem.SetDisplay(allHead[i], i, new UIProfilePageItem.HandleHeadItemDelegate(this.HandleHeadItemEvent));
+					if (headIndex == i)
 					{
-						component.SetMask();
+						headItem.SetMask();
 					}
 					else
 					{
-						component.SetDefault();
+						headItem.SetDefault();
 					}
 				}
 			}
@@ -177,22 +177,22 @@ public class UIProfilePage : MonoBehaviour
 	/// </summary>
 	private void HandleChangeHeadEvent(int iEventID, object args)
 	{
-		int num = 0;
+		int headIndex = 0;
 		AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		if (accountBaseInfo != null)
 		{
 			string icon = accountBaseInfo.icon;
 			if (icon == null || (icon != null && icon.Length == 0))
 			{
-				num = 0;
+				headIndex = 0;
 			}
 			else
 			{
-				num = int.Parse(icon);
+				headIndex = int.Parse(icon);
 			}
 			this.mNameInputField.text = accountBaseInfo.name;
 		}
-		Sprite headSprite = UGUITools.GetHeadSprite(num);
+		Sprite headSprite = UGUITools.GetHeadSprite(headIndex);
 		if (headSprite != null && this.mHeadImage != null)
 		{
 			this.mHeadImage.sprite = headSprite;
@@ -243,7 +243,7 @@ public class UIProfilePage : MonoBehaviour
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		UnityEngine.Debug.Log("提交密码修改");
-		string text = string.Empty;
+		string tipText = string.Empty;
 		if (this.mOldPasswordInputField.text != null && this.mOldPasswordInputField.text.Length > 0)
 		{
 			if (this.mNewPasswordInputField.text != null && this.mNewPasswordInputField.text.Length > 0)
@@ -255,29 +255,29 @@ public class UIProfilePage : MonoBehaviour
 						LMMonoSingleton<LobbyManager>.GetInstance().SendModidyPassword(this.mOldPasswordInputField.text, this.mNewPasswordInputField.text);
 						return;
 					}
-					text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_OLD_AND_NEW);
+					tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_OLD_AND_NEW);
 				}
 				else
 				{
-					text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_CONFIRMPASS);
+					tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_CONFIRMPASS);
 				}
 			}
 			else
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_NEWPASS);
+				tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_NEWPASS);
 			}
 		}
 		else
 		{
-			text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_OLDPASS);
+			tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_PROFILE_CHECK_OLDPASS);
 		}
-		GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-		if (gameObject != null)
+		GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+		if (tipsObj != null)
 		{
-			UITipsPage component = gameObject.GetComponent<UITipsPage>();
-			if (component != null)
+			UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+			if (tipsPage != null)
 			{
-				component.OpenTipsPage(text, 1f);
+				tipsPage.OpenTipsPage(tipText, 1f);
 			}
 		}
 	}
