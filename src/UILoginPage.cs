@@ -99,13 +99,13 @@ public class UILoginPage : MonoBehaviour
 		}
 		if (LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason != string.Empty && LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason != null)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-			if (gameObject != null)
+			GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+			if (messageBoxObj != null)
 			{
-				UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-				if (component != null)
+				UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+				if (messageBox != null)
 				{
-					component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason, new HandleMessageBoxDelegate(this.HandleMessageBoxEvent));
+					messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason, new HandleMessageBoxDelegate(this.HandleMessageBoxEvent));
 				}
 				LMMonoSingleton<LoginManager>.GetInstance().mBackLoginReason = string.Empty;
 			}
@@ -207,10 +207,10 @@ public class UILoginPage : MonoBehaviour
 	private void ShowTuiChuBox()
 	{
 		this.mEscapeMessageBox = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-		UIMessageBoxPage component = this.mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
-		if (component != null)
+		UIMessageBoxPage messageBox = this.mEscapeMessageBox.GetComponent<UIMessageBoxPage>();
+		if (messageBox != null)
 		{
-			component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_ESCAPE_GAME), new HandleMessageBoxDelegate(this.SendBackMsg));
+			messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_ESCAPE_GAME), new HandleMessageBoxDelegate(this.SendBackMsg));
 		}
 	}
 
@@ -228,13 +228,13 @@ public class UILoginPage : MonoBehaviour
 
 	private void OpenMessageBox(enMessageBoxType messageboxType, string strTitle, string strContent, HandleMessageBoxDelegate callback)
 	{
-		GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-		if (gameObject != null)
+		GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+		if (messageBoxObj != null)
 		{
-			UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-			if (component != null)
+			UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+			if (messageBox != null)
 			{
-				component.OpenMessageBox(messageboxType, strTitle, strContent, callback);
+				messageBox.OpenMessageBox(messageboxType, strTitle, strContent, callback);
 			}
 		}
 	}
@@ -261,9 +261,9 @@ public class UILoginPage : MonoBehaviour
 	{
 		string mLanguage = LMMonoSingleton<LocManager>.GetInstance().GetAllLanguageList()[index].mLanguage;
 		PlayerPrefs.SetString(GameConfig.LANGUAGE_TAG, mLanguage);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(5, null);
-		UGUILocText[] array = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
-		foreach (UGUILocText uguiLocText in array)
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_LANGUAGE_CHANGE, null);
+		UGUILocText[] locTexts = UnityEngine.Object.FindObjectsOfType<UGUILocText>();
+		foreach (UGUILocText uguiLocText in locTexts)
 		{
 			uguiLocText.changeText();
 		}
@@ -280,11 +280,11 @@ public class UILoginPage : MonoBehaviour
 
 	private void CheckLowerCase()
 	{
-		string text = this.mUserNameInputField.text;
-		if (text.ToLower() != text)
+		string userName = this.mUserNameInputField.text;
+		if (userName.ToLower() != userName)
 		{
 			this.mValueChangeFrameCount = Time.frameCount;
-			this.mUserNameInputField.text = text.ToLower();
+			this.mUserNameInputField.text = userName.ToLower();
 		}
 	}
 
@@ -337,13 +337,13 @@ public class UILoginPage : MonoBehaviour
 			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 			if (this.mRegisterPage == null)
 			{
-				GameObject gameObject = UGUITools.Push(UGUITools.S_REGISTERPAGE, false);
-				if (gameObject != null)
+				GameObject registerPageObj = UGUITools.Push(UGUITools.S_REGISTERPAGE, false);
+				if (registerPageObj != null)
 				{
-					UIRegisterPage component = gameObject.GetComponent<UIRegisterPage>();
-					if (component != null)
+					UIRegisterPage registerPage = registerPageObj.GetComponent<UIRegisterPage>();
+					if (registerPage != null)
 					{
-						component.OpenRegisterPage(null);
+						registerPage.OpenRegisterPage(null);
 					}
 				}
 			}
@@ -374,18 +374,18 @@ public class UILoginPage : MonoBehaviour
 		{
 			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 			string strTitle = "NOTICE";
-			string text = string.Empty;
+			string tipText = string.Empty;
 			if (this.mUserNameInputField == null || this.mPasswordInputField == null)
 			{
-				text = "App is Error !!!";
+				tipText = "App is Error !!!";
 			}
 			if (this.mUserNameInputField.text.Length <= 0 || this.mPasswordInputField.text.Length <= 0)
 			{
-				text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_LOGIN_USENAMENULL);
+				tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_LOGIN_USENAMENULL);
 			}
-			if (text != null && text.Length > 1)
+			if (tipText != null && tipText.Length > 1)
 			{
-				this.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, strTitle, text, new HandleMessageBoxDelegate(this.HandleMessageBoxEvent));
+				this.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, strTitle, tipText, new HandleMessageBoxDelegate(this.HandleMessageBoxEvent));
 			}
 			else
 			{
