@@ -139,9 +139,9 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         mTableBtnV.onClick.AddListener(HandleTableClick);
         // Unsubscribing first stops a second Start-like call from registering the handler twice
         // and handling each event twice.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(31, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(31, HandleQueryRoomListEvent);
-        // The room list arrives later through event 31, which HandleQueryRoomListEvent receives.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, HandleQueryRoomListEvent);
+        // The room list arrives later through EVENT_CMD_QUERY_ROOMLIST_GAME12, which HandleQueryRoomListEvent receives.
         LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(GameID, -10);
     }
 
@@ -165,7 +165,7 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         // down.
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(31, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, HandleQueryRoomListEvent);
         }
     }
 

@@ -156,9 +156,9 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mTableBtnV.onClick.AddListener(new UnityEngine.Events.UnityAction(HandleTableClick));
         // Unsubscribing first keeps the handler from being registered twice, which would handle
         // each room-list reply twice.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(32, new EventNotify(HandleQueryRoomListEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(32, new EventNotify(HandleQueryRoomListEvent));
-        // The reply is delivered through event 32 to HandleQueryRoomListEvent.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, new EventNotify(HandleQueryRoomListEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, new EventNotify(HandleQueryRoomListEvent));
+        // The reply is delivered through EVENT_CMD_QUERY_ROOMLIST_GAME13 to HandleQueryRoomListEvent.
         LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(GameID, -10);
     }
 
@@ -180,7 +180,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mTableBtnV.onClick.RemoveAllListeners();
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(32, new EventNotify(HandleQueryRoomListEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, new EventNotify(HandleQueryRoomListEvent));
         }
     }
 
