@@ -238,8 +238,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mSearchInputField_v = null;
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 		}
 	}
 
@@ -251,10 +251,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 	public void OpenRoomPage(string strGameID)
 	{
 		mGameID = strGameID;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(1, HandleQueryRoomListEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 		SelectRoomTap(mGameID, -10);
 	}
 
@@ -393,7 +393,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			mTableScroll.verticalNormalizedPosition = 1f;
 			mTableScroll_v.verticalNormalizedPosition = 1f;
 			LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(18, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
 		}
 		else
 		{
@@ -680,8 +680,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// closed through the home button.
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 		}
 		if (UILobby.GetInstance() != null)
 		{

@@ -106,10 +106,10 @@ public class UIRoomDuominoPage : MonoBehaviour
     {
         // Unsubscribing first keeps the handlers from being registered twice if Start runs for a
         // second instance.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(1, HandleQueryRoomListEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 
         if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
         {
@@ -171,8 +171,8 @@ public class UIRoomDuominoPage : MonoBehaviour
     {
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
 
         {
@@ -894,8 +894,8 @@ public class UIRoomDuominoPage : MonoBehaviour
             // position.
             mTableScroll.horizontalNormalizedPosition = 0;
             LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
-            // Event 18 is raised only after a list has loaded and been shown.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(18, null);
+            // EVENT_CMD_CHANGE_HEAD_CHIPS is raised only after a list has loaded and been shown.
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
         }
         else
         {
@@ -920,8 +920,8 @@ public class UIRoomDuominoPage : MonoBehaviour
         // Unsubscribes before closing, so pushes arriving during teardown don't reach this page.
         if (GlobalEventNotify.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
         }
         // Both lobby variants are asked to close, since either may be the one that opened this
         // page.
