@@ -137,13 +137,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
 		{
-			((Component)mCashierButton).gameObject.SetActive(true);
-			((Component)mCashierButton_v).gameObject.SetActive(true);
+			mCashierButton.gameObject.SetActive(true);
+			mCashierButton_v.gameObject.SetActive(true);
 		}
 		else
 		{
-			((Component)mCashierButton).gameObject.SetActive(false);
-			((Component)mCashierButton_v).gameObject.SetActive(false);
+			mCashierButton.gameObject.SetActive(false);
+			mCashierButton_v.gameObject.SetActive(false);
 		}
 	}
 
@@ -182,11 +182,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mRoomHumanCountSortButton_v.onClick.AddListener(HandleHumanCountSortEvent);
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick += HandleRoomTapEvent;
+			EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += HandleRoomTapEvent;
 		}
 		for (int j = 0; j < mRoomTapArray.Length; j++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick += HandleRoomTapEvent;
+			EventTriggerListener.Get(mRoomTapArray_v[j].gameObject).onClick += HandleRoomTapEvent;
 		}
 	}
 
@@ -206,11 +206,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mRoomHumanCountSortButton_v.onClick.RemoveListener(HandleHumanCountSortEvent);
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
+			EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
 		}
 		for (int j = 0; j < mRoomTapArray.Length; j++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
+			EventTriggerListener.Get(mRoomTapArray_v[j].gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(mRoomTapArray_v[j].gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
 		}
 	}
 
@@ -281,62 +281,62 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			GameObject imageObj = ((Component)((Component)mRoomTapArray[i]).transform.Find("Image")).gameObject;
+			GameObject imageObj = mRoomTapArray[i].transform.Find("Image").gameObject;
 			if (imageObj != null)
 			{
 				imageObj.SetActive(false);
 			}
-			Transform textTrans = ((Component)mRoomTapArray[i]).transform.Find("Text");
+			Transform textTrans = mRoomTapArray[i].transform.Find("Text");
 			if (!(textTrans != null))
 			{
 				continue;
 			}
-			Text text = ((Component)textTrans).GetComponent<Text>();
-			if (text != null)
+			Text tabText = textTrans.GetComponent<Text>();
+			if (tabText != null)
 			{
-				((Graphic)text).color = Color.black;
+				tabText.color = Color.black;
 			}
 		}
 		for (int j = 0; j < mRoomTapArray_v.Length; j++)
 		{
-			GameObject imageObj_v = ((Component)((Component)mRoomTapArray_v[j]).transform.Find("Image")).gameObject;
+			GameObject imageObj_v = mRoomTapArray_v[j].transform.Find("Image").gameObject;
 			if (imageObj_v != null)
 			{
 				imageObj_v.SetActive(false);
 			}
-			Transform textTrans_v = ((Component)mRoomTapArray_v[j]).transform.Find("Text");
+			Transform textTrans_v = mRoomTapArray_v[j].transform.Find("Text");
 			if (!(textTrans_v != null))
 			{
 				continue;
 			}
-			Text text_v = ((Component)textTrans_v).GetComponent<Text>();
-			if (text_v != null)
+			Text tabText_v = textTrans_v.GetComponent<Text>();
+			if (tabText_v != null)
 			{
-				((Graphic)text_v).color = Color.black;
+				tabText_v.color = Color.black;
 			}
 		}
 		// The highlight is applied after every tab has been reset, so exactly one tab ends up
 		// highlighted in each layout.
-		GameObject selImageObj = ((Component)((Component)mRoomTapArray[iIndex < 0 ? 0 : iIndex]).transform.Find("Image")).gameObject;
+		GameObject selImageObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Image").gameObject;
 		if (selImageObj != null)
 		{
 			selImageObj.SetActive(true);
 		}
-		GameObject selTextObj = ((Component)((Component)mRoomTapArray[iIndex < 0 ? 0 : iIndex]).transform.Find("Text")).gameObject;
+		GameObject selTextObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
 		if (selTextObj != null)
 		{
 			Text selText = selTextObj.GetComponent<Text>();
 			if (selText != null)
 			{
-				((Graphic)selText).color = Color.white;
+				selText.color = Color.white;
 			}
 		}
-		GameObject selImageObj_v = ((Component)((Component)mRoomTapArray_v[iIndex < 0 ? 0 : iIndex]).transform.Find("Image")).gameObject;
+		GameObject selImageObj_v = mRoomTapArray_v[iIndex < 0 ? 0 : iIndex].transform.Find("Image").gameObject;
 		if (selImageObj_v != null)
 		{
 			selImageObj_v.SetActive(true);
 		}
-		GameObject selTextObj_v = ((Component)((Component)mRoomTapArray_v[iIndex < 0 ? 0 : iIndex]).transform.Find("Text")).gameObject;
+		GameObject selTextObj_v = mRoomTapArray_v[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
 		if (!(selTextObj_v != null))
 		{
 			return;
@@ -344,7 +344,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		Text selText_v = selTextObj_v.GetComponent<Text>();
 		if (selText_v != null)
 		{
-			((Graphic)selText_v).color = Color.white;
+			selText_v.color = Color.white;
 		}
 	}
 
@@ -371,13 +371,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 			if (message != null && message != string.Empty)
 			{
-				GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-				if (gameObject != null)
+				GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+				if (messageBoxObj != null)
 				{
-					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-					if (component != null)
+					UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+					if (messageBox != null)
 					{
-						component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, HandleMessageBoxEvent);
+						messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, HandleMessageBoxEvent);
 					}
 				}
 			}
@@ -602,13 +602,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (int.Parse(roomId) % 2 == 0)
 		{
-			string text = roomId.PadLeft(len, '0');
-			roomId = "BQ" + text;
+			string paddedId = roomId.PadLeft(len, '0');
+			roomId = "BQ" + paddedId;
 		}
 		else
 		{
-			string text2 = roomId.PadLeft(len, '0');
-			roomId = "AQ" + text2;
+			string paddedId = roomId.PadLeft(len, '0');
+			roomId = "AQ" + paddedId;
 		}
 		if (mRoomList != null)
 		{
@@ -637,36 +637,36 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// Windows player. Otherwise the alternative bank page is pushed.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_BANKPAGE, false);
-			if (gameObject != null)
+			GameObject bankPageObj = UGUITools.Push(UGUITools.S_BANKPAGE, false);
+			if (bankPageObj != null)
 			{
 				if (LoginManager.IsBankRequireRule)
 				{
-					UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
-					if (component != null)
+					UIBankPageForVertical bankPageForVertical = bankPageObj.GetComponent<UIBankPageForVertical>();
+					if (bankPageForVertical != null)
 					{
-						component.OpenBankPage(false, true, string.Empty, false);
+						bankPageForVertical.OpenBankPage(false, true, string.Empty, false);
 					}
 				}
 				else
 				{
-					UIBankPage component2 = gameObject.GetComponent<UIBankPage>();
-					if (component2 != null)
+					UIBankPage bankPage = bankPageObj.GetComponent<UIBankPage>();
+					if (bankPage != null)
 					{
-						component2.OpenBankPage(false, true, string.Empty);
+						bankPage.OpenBankPage(false, true, string.Empty);
 					}
 				}
 			}
 		}
 		else
 		{
-			GameObject gameObject2 = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
-			if (gameObject2 != null)
+			GameObject gartaroPageObj = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
+			if (gartaroPageObj != null)
 			{
-				UIBankGartaroPage component3 = gameObject2.GetComponent<UIBankGartaroPage>();
-				if (component3 != null)
+				UIBankGartaroPage gartaroPage = gartaroPageObj.GetComponent<UIBankGartaroPage>();
+				if (gartaroPage != null)
 				{
-					component3.OpenBankPage(false, true, string.Empty);
+					gartaroPage.OpenBankPage(false, true, string.Empty);
 				}
 			}
 		}
@@ -696,13 +696,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleQuickStartEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		GameObject gameObject = UGUITools.Push(UGUITools.S_GAME9_UIBDQSEATPAGE, GameConfig.GAME_NAME_BANDARDADU);
-		if (gameObject != null)
+		GameObject seatPageObj = UGUITools.Push(UGUITools.S_GAME9_UIBDQSEATPAGE, GameConfig.GAME_NAME_BANDARDADU);
+		if (seatPageObj != null)
 		{
-			UIBdQSeatPage component = gameObject.GetComponent<UIBdQSeatPage>();
-			if (component != null)
+			UIBdQSeatPage seatPage = seatPageObj.GetComponent<UIBdQSeatPage>();
+			if (seatPage != null)
 			{
-				component.OpenQuickSeatPage(mGameID);
+				seatPage.OpenQuickSeatPage(mGameID);
 			}
 		}
 	}
@@ -749,46 +749,46 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (iWishType == 1)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
 			if (mNowSortType == iWishType || mNowSortType == 0)
 			{
-				((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				mRoomIDSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomIDSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
 				return 2;
 			}
 		}
 		else if (iWishType == 3)
 		{
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
 			if (mNowSortType == iWishType)
 			{
-				((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
 				return 4;
 			}
 		}
 		else if (iWishType == 5)
 		{
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
 			if (mNowSortType == iWishType)
 			{
-				((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
+				mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
 				return 6;
 			}
 		}
@@ -816,48 +816,48 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (mNowSortType == 0 || mNowSortType == 1 || mNowSortType == 2)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
 		}
 		else if (mNowSortType == 3 || mNowSortType == 4)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
 		}
 		else if (mNowSortType == 5 || mNowSortType == 6)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
 		}
 	}
 
@@ -875,16 +875,16 @@ public class UIRoomBanderQPage : MonoBehaviour
 		{
 			for (int i = 0; i < mRoomList.Count; i++)
 			{
-				bool flag = false;
+				bool isMatch = false;
 				if (mNowSearchRoomNumber == -1)
 				{
-					flag = true;
+					isMatch = true;
 				}
 				else if (mRoomList[i].roomId.EndsWith(mNowSearchRoomNumber.ToString()))
 				{
-					flag = true;
+					isMatch = true;
 				}
-				if (flag)
+				if (isMatch)
 				{
 					mRoomListCache.Add(mRoomList[i]);
 				}
@@ -892,20 +892,20 @@ public class UIRoomBanderQPage : MonoBehaviour
 			// The content height equals the row height times the number of filtered rooms.
 			if (mTableRootObj != null || mTableItemObj != null)
 			{
-				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.x, ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
 			}
 			if (mTableRootObj_v != null || mTableItemObj_v != null)
 			{
-				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.x, ((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
 			}
 			SortRoomListCache();
 			for (int j = 0; j < mItemCache.Length; j++)
 			{
-				((Component)mItemCache[j]).gameObject.SetActive(false);
+				mItemCache[j].gameObject.SetActive(false);
 			}
 			for (int k = 0; k < mItemCache_v.Length; k++)
 			{
-				((Component)mItemCache_v[k]).gameObject.SetActive(false);
+				mItemCache_v[k].gameObject.SetActive(false);
 			}
 			SetShowContentItem();
 		}
@@ -971,8 +971,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		{
 			return;
 		}
-		int firstIndex = (int)(mTableRootObj.transform.localPosition.y / ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y);
-		int firstIndex_v = (int)(mTableRootObj_v.transform.localPosition.y / ((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.y);
+		int firstIndex = (int)(mTableRootObj.transform.localPosition.y / mTableItemObj.GetComponent<RectTransform>().sizeDelta.y);
+		int firstIndex_v = (int)(mTableRootObj_v.transform.localPosition.y / mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.y);
 		int lastIndex = firstIndex + ITEM_COUNT_MAX;
 		int lastIndex_v = firstIndex_v + ITEM_COUNT_MAX;
 		// First frees pooled rows whose room is outside the window or no longer in the filtered
@@ -980,9 +980,9 @@ public class UIRoomBanderQPage : MonoBehaviour
 		for (int i = 0; i < mItemCache.Length; i++)
 		{
 			int index = mRoomListCache.IndexOf(mItemCache[i].mFixRoomInfo);
-			if ((index < firstIndex || index >= lastIndex || index == -1) && ((Component)mItemCache[i]).gameObject.activeSelf)
+			if ((index < firstIndex || index >= lastIndex || index == -1) && mItemCache[i].gameObject.activeSelf)
 			{
-				((Component)mItemCache[i]).gameObject.SetActive(false);
+				mItemCache[i].gameObject.SetActive(false);
 			}
 		}
 		// A negative first index, from overscrolling past the top, is clamped to zero. If the pool
@@ -990,23 +990,23 @@ public class UIRoomBanderQPage : MonoBehaviour
 		for (int j = ((firstIndex >= 0) ? firstIndex : 0); j < lastIndex && j < mRoomListCache.Count; j++)
 		{
 			RoomInfo item = mRoomListCache[j];
-			bool flag = false;
+			bool isShown = false;
 			for (int k = 0; k < mItemCache.Length; k++)
 			{
-				if (((Component)mItemCache[k]).gameObject.activeSelf && mItemCache[k].mFixRoomInfo == item)
+				if (mItemCache[k].gameObject.activeSelf && mItemCache[k].mFixRoomInfo == item)
 				{
-					flag = true;
+					isShown = true;
 					break;
 				}
 			}
-			if (flag)
+			if (isShown)
 			{
 				continue;
 			}
 			UIRoomBanderQPageItem freeItem = null;
 			for (int l = 0; l < mItemCache.Length; l++)
 			{
-				if (!((Component)mItemCache[l]).gameObject.activeSelf)
+				if (!mItemCache[l].gameObject.activeSelf)
 				{
 					freeItem = mItemCache[l];
 					break;
@@ -1014,40 +1014,40 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 			if (freeItem != null)
 			{
-				((Component)freeItem).gameObject.name = item.roomId;
-				((Component)freeItem).gameObject.SetActive(true);
-				((Component)freeItem).transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y * (float)j);
+				freeItem.gameObject.name = item.roomId;
+				freeItem.gameObject.SetActive(true);
+				freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * (float)j);
 				freeItem.SetDisplay(mGameID, item, j);
 			}
 		}
 		for (int m = 0; m < mItemCache_v.Length; m++)
 		{
 			int index_v = mRoomListCache.IndexOf(mItemCache_v[m].mFixRoomInfo);
-			if ((index_v < firstIndex_v || index_v >= lastIndex_v || index_v == -1) && ((Component)mItemCache_v[m]).gameObject.activeSelf)
+			if ((index_v < firstIndex_v || index_v >= lastIndex_v || index_v == -1) && mItemCache_v[m].gameObject.activeSelf)
 			{
-				((Component)mItemCache_v[m]).gameObject.SetActive(false);
+				mItemCache_v[m].gameObject.SetActive(false);
 			}
 		}
 		for (int n = ((firstIndex_v >= 0) ? firstIndex_v : 0); n < lastIndex_v && n < mRoomListCache.Count; n++)
 		{
-			RoomInfo item2 = mRoomListCache[n];
-			bool flag2 = false;
+			RoomInfo item_v = mRoomListCache[n];
+			bool isShown_v = false;
 			for (int p = 0; p < mItemCache_v.Length; p++)
 			{
-				if (((Component)mItemCache_v[p]).gameObject.activeSelf && mItemCache_v[p].mFixRoomInfo == item2)
+				if (mItemCache_v[p].gameObject.activeSelf && mItemCache_v[p].mFixRoomInfo == item_v)
 				{
-					flag2 = true;
+					isShown_v = true;
 					break;
 				}
 			}
-			if (flag2)
+			if (isShown_v)
 			{
 				continue;
 			}
 			UIRoomBanderQPageItem freeItem_v = null;
 			for (int q = 0; q < mItemCache_v.Length; q++)
 			{
-				if (!((Component)mItemCache_v[q]).gameObject.activeSelf)
+				if (!mItemCache_v[q].gameObject.activeSelf)
 				{
 					freeItem_v = mItemCache_v[q];
 					break;
@@ -1055,10 +1055,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 			if (freeItem_v != null)
 			{
-				((Component)freeItem_v).gameObject.name = item2.roomId;
-				((Component)freeItem_v).gameObject.SetActive(true);
-				((Component)freeItem_v).transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * n);
-				freeItem_v.SetDisplay(mGameID, item2, n);
+				freeItem_v.gameObject.name = item_v.roomId;
+				freeItem_v.gameObject.SetActive(true);
+				freeItem_v.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * n);
+				freeItem_v.SetDisplay(mGameID, item_v, n);
 			}
 		}
 	}
@@ -1072,23 +1072,23 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (mRoomList != null)
 		{
-			string text = null;
+			string searchText = null;
 			// The landscape field wins whenever its text is not empty, so the vertical field is
 			// read only as a fallback.
 			if (!string.IsNullOrEmpty(mSearchInputField.text))
 			{
-				text = mSearchInputField.text;
+				searchText = mSearchInputField.text;
 			}
 			else if (mSearchInputField_v.text != null)
 			{
-				text = mSearchInputField_v.text;
+				searchText = mSearchInputField_v.text;
 			}
 			int result = -1;
-			if (text == null || text == string.Empty)
+			if (searchText == null || searchText == string.Empty)
 			{
 				result = -1;
 			}
-			else if (!int.TryParse(text, out result))
+			else if (!int.TryParse(searchText, out result))
 			{
 				result = -1;
 			}
@@ -1127,14 +1127,14 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		for (int i = 0; i < mItemCache.Length; i++)
 		{
-			if (((Component)mItemCache[i]).gameObject.activeSelf)
+			if (mItemCache[i].gameObject.activeSelf)
 			{
 				mItemCache[i].SetPlayerCount();
 			}
 		}
 		for (int j = 0; j < mItemCache_v.Length; j++)
 		{
-			if (((Component)mItemCache_v[j]).gameObject.activeSelf)
+			if (mItemCache_v[j].gameObject.activeSelf)
 			{
 				mItemCache_v[j].SetPlayerCount();
 			}
