@@ -248,10 +248,10 @@ public class UIRoomDuominoPage : MonoBehaviour
             Transform textTransform = mRoomTapArray[i].transform.Find("Text");
             if (textTransform != null)
             {
-                Text text = textTransform.GetComponent<Text>();
-                if (text != null)
+                Text tabText = textTransform.GetComponent<Text>();
+                if (tabText != null)
                 {
-                    text.color = Color.black;
+                    tabText.color = Color.black;
                 }
             }
         }
@@ -265,10 +265,10 @@ public class UIRoomDuominoPage : MonoBehaviour
         GameObject tapObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
         if (tapObj != null)
         {
-            Text text = tapObj.GetComponent<Text>();
-            if (text != null)
+            Text tapText = tapObj.GetComponent<Text>();
+            if (tapText != null)
             {
-                text.color = Color.white;
+                tapText.color = Color.white;
             }
         }
     }
@@ -700,11 +700,11 @@ public class UIRoomDuominoPage : MonoBehaviour
             }
             else
             {
-                var obj2 = mTableRootObj.GetComponent<RectTransform>().sizeDelta;
+                var tableSize = mTableRootObj.GetComponent<RectTransform>().sizeDelta;
                 // Content height is one 203-high row per pair of rooms, rounded up. Example: 7
                 // rooms give 4 * 203 = 812.
-                obj2.y = (mRoomListCache.Count / 2 + mRoomListCache.Count % 2) * 203;
-                mTableRootObj.GetComponent<RectTransform>().sizeDelta = obj2;
+                tableSize.y = (mRoomListCache.Count / 2 + mRoomListCache.Count % 2) * 203;
+                mTableRootObj.GetComponent<RectTransform>().sizeDelta = tableSize;
             }
             // Scrolls back to the start so the visible window computed next begins at index zero.
             mTableRootObj.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
@@ -850,10 +850,10 @@ public class UIRoomDuominoPage : MonoBehaviour
             }
             if (showMsg != null && showMsg != string.Empty)
             {
-                GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX);
-                if (obj != null)
+                GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX);
+                if (messageBoxObj != null)
                 {
-                    UIMessageBoxPage script = obj.GetComponent<UIMessageBoxPage>();
+                    UIMessageBoxPage script = messageBoxObj.GetComponent<UIMessageBoxPage>();
                     if (script != null)
                     {
                         script.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), showMsg, HandleMessageBoxEvent);
@@ -940,10 +940,10 @@ public class UIRoomDuominoPage : MonoBehaviour
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 
         Debug.Log("快速开始");
-        GameObject obj = UGUITools.Push(UGUITools.S_QUICKSEATPAGE);
-        if (obj != null)
+        GameObject quickSeatObj = UGUITools.Push(UGUITools.S_QUICKSEATPAGE);
+        if (quickSeatObj != null)
         {
-            UIQuickSeatPage script = obj.GetComponent<UIQuickSeatPage>();
+            UIQuickSeatPage script = quickSeatObj.GetComponent<UIQuickSeatPage>();
             if (script != null)
             {
                 script.OpenQuickSeatPage(mGameID);
