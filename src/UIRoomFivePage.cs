@@ -603,11 +603,11 @@ public class UIRoomFivePage : MonoBehaviour
     {
         for (int i = 0; i < mSortButton.Length; i++)
         {
-            Text text = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
+            Text sortText = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
             // The header labels use localization keys 1, 2, 3 in button order. The width is the
             // text's preferred width plus 30 of padding, so longer translations widen the header.
-            text.text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_7Poker)(i + 1));
-            text.GetComponent<RectTransform>().sizeDelta = new Vector2(text.preferredWidth + 30, text.GetComponent<RectTransform>().sizeDelta.y);
+            sortText.text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_7Poker)(i + 1));
+            sortText.GetComponent<RectTransform>().sizeDelta = new Vector2(sortText.preferredWidth + 30, sortText.GetComponent<RectTransform>().sizeDelta.y);
         }
 
     }
@@ -680,27 +680,27 @@ public class UIRoomFivePage : MonoBehaviour
     }
 
     /// <summary>
-    /// The starts are j × num + 1 for six blocks. With num = 20 they are 1, 21, 41 and so on. When
+    /// The starts are j × blockSize + 1 for six blocks. With blockSize = 20 they are 1, 21, 41 and so on. When
     /// isTwo is set, labels begin at the fourth block, for example "R61-80". More than six buttons,
     /// or more than three with isTwo, would index past the array.
     /// </summary>
-    private void SetRoomID(bool isTwo, int num)
+    private void SetRoomID(bool isTwo, int blockSize)
     {
         int[] roomStarts = new int[6];
 
         for (int j = 0; j < 6; j++)
         {
-            roomStarts[j] = j * num + 1;
+            roomStarts[j] = j * blockSize + 1;
         }
         for (int i = 0; i < mRoomTypeButton.Length; i++)
         {
             if (isTwo)
             {
-                mRoomTypeButton[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i + 3] + "-" + (roomStarts[i + 3] + num - 1);
+                mRoomTypeButton[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i + 3] + "-" + (roomStarts[i + 3] + blockSize - 1);
             }
             else
             {
-                mRoomTypeButton[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i] + "-" + (roomStarts[i] + num - 1);
+                mRoomTypeButton[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i] + "-" + (roomStarts[i] + blockSize - 1);
             }
         }
     }
@@ -1082,18 +1082,18 @@ public class UIRoomFivePage : MonoBehaviour
         if (roomList.willShowMessage != null && roomList.willShowMessage.Length > 0)
         {
             int res = 0;
-            string str = string.Empty;
+            string noticeText = string.Empty;
             // A numeric message is read as a localization key. Any other text is shown as it is,
             // and an empty result shows no box.
             if (int.TryParse(roomList.willShowMessage, out res))
             {
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)res);
+                noticeText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)res);
             }
             else
             {
-                str = roomList.willShowMessage;
+                noticeText = roomList.willShowMessage;
             }
-            if (str != null && str != string.Empty)
+            if (noticeText != null && noticeText != string.Empty)
             {
                 GameObject p = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
                 if (p != null)
@@ -1102,7 +1102,7 @@ public class UIRoomFivePage : MonoBehaviour
 
                     if (param != null)
                     {
-                        param.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), str, HandleMessageBoxEvent);
+                        param.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), noticeText, HandleMessageBoxEvent);
                     }
                 }
             }
@@ -1427,9 +1427,9 @@ public class UIRoomFivePage : MonoBehaviour
     {
         for (int i = 0; i < mSortButtonS.Length; i++)
         {
-            Text text = mSortButtonS[i].transform.GetChild(0).GetComponent<Text>();
-            text.text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_7Poker)(i + 1));
-            text.GetComponent<RectTransform>().sizeDelta = new Vector2(text.preferredWidth + 30, text.GetComponent<RectTransform>().sizeDelta.y);
+            Text sortText = mSortButtonS[i].transform.GetChild(0).GetComponent<Text>();
+            sortText.text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage_7Poker)(i + 1));
+            sortText.GetComponent<RectTransform>().sizeDelta = new Vector2(sortText.preferredWidth + 30, sortText.GetComponent<RectTransform>().sizeDelta.y);
         }
 
     }
@@ -1491,23 +1491,23 @@ public class UIRoomFivePage : MonoBehaviour
         }
     }
 
-    private void SetRoomIDS(bool isTwo, int num)
+    private void SetRoomIDS(bool isTwo, int blockSize)
     {
         int[] roomStarts = new int[6];
 
         for (int j = 0; j < 6; j++)
         {
-            roomStarts[j] = j * num + 1;
+            roomStarts[j] = j * blockSize + 1;
         }
         for (int i = 0; i < mRoomTypeButtonS.Length; i++)
         {
             if (isTwo)
             {
-                mRoomTypeButtonS[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i + 3] + "-" + (roomStarts[i + 3] + num - 1);
+                mRoomTypeButtonS[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i + 3] + "-" + (roomStarts[i + 3] + blockSize - 1);
             }
             else
             {
-                mRoomTypeButtonS[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i] + "-" + (roomStarts[i] + num - 1);
+                mRoomTypeButtonS[i].transform.Find("Text").GetComponent<Text>().text = "R" + roomStarts[i] + "-" + (roomStarts[i] + blockSize - 1);
             }
         }
     }
@@ -1759,16 +1759,16 @@ public class UIRoomFivePage : MonoBehaviour
         if (roomList.willShowMessage != null && roomList.willShowMessage.Length > 0)
         {
             int res = 0;
-            string str = string.Empty;
+            string noticeText = string.Empty;
             if (int.TryParse(roomList.willShowMessage, out res))
             {
-                str = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)res);
+                noticeText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)res);
             }
             else
             {
-                str = roomList.willShowMessage;
+                noticeText = roomList.willShowMessage;
             }
-            if (str != null && str != string.Empty)
+            if (noticeText != null && noticeText != string.Empty)
             {
                 GameObject p = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
                 if (p != null)
@@ -1777,7 +1777,7 @@ public class UIRoomFivePage : MonoBehaviour
 
                     if (param != null)
                     {
-                        param.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), str, HandleMessageBoxEvent);
+                        param.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), noticeText, HandleMessageBoxEvent);
                     }
                 }
             }
@@ -1856,9 +1856,9 @@ public class UIRoomFivePage : MonoBehaviour
     {
         Debug.Log("接收盒子信息");
         ClientProto.SC_CMD_LOBBY_WORD_GAME_body Tei = (ClientProto.SC_CMD_LOBBY_WORD_GAME_body)args;
-        string str = Tei.word;
+        string lobbyWord = Tei.word;
         // An empty or missing notice shows no box.
-        if (string.IsNullOrEmpty(str))
+        if (string.IsNullOrEmpty(lobbyWord))
         {
             return;
         }
@@ -1871,7 +1871,7 @@ public class UIRoomFivePage : MonoBehaviour
             if (param != null)
             {
                 param.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK,
-                    LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), str, delegate (enBoxType eType)
+                    LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), lobbyWord, delegate (enBoxType eType)
                     {
                         // Only the OK result closes the box.
                         if (eType == enBoxType.OK)
