@@ -937,10 +937,10 @@ public class UIRoomSevenPage : MonoBehaviour
 
             if (message != null && message != string.Empty)
             {
-                GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-                if (null != obj)
+                GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+                if (null != messageBoxObj)
                 {
-                    UIMessageBoxPage UIMessageBoxPage = obj.GetComponent<UIMessageBoxPage>();
+                    UIMessageBoxPage UIMessageBoxPage = messageBoxObj.GetComponent<UIMessageBoxPage>();
                     if (null != UIMessageBoxPage)
                     {
                         UIMessageBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, HandleMessageBoxEvent);
@@ -1012,11 +1012,11 @@ public class UIRoomSevenPage : MonoBehaviour
             return;
         }
 
-        GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+        GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
 
-        if (obj)
+        if (messageBoxObj)
         {
-            UIMessageBoxPage UIMessageBoxPage = obj.GetComponent<UIMessageBoxPage>();
+            UIMessageBoxPage UIMessageBoxPage = messageBoxObj.GetComponent<UIMessageBoxPage>();
             if (null != UIMessageBoxPage)
             {
                 UIMessageBoxPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LocManager.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE), 
