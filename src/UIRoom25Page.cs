@@ -353,7 +353,7 @@ public class UIRoom25Page : MonoBehaviour
         for (int i = 0; i < roomList.roomTypeList.Length; i++)
         {
             GameObject item = GameObject.Instantiate(mRoomTypeButtonItem, typeBtnParent.transform);
-            GameObject item2 = GameObject.Instantiate(mRoomTypeButtonItemS, typeBtnParentS.transform);
+            GameObject itemS = GameObject.Instantiate(mRoomTypeButtonItemS, typeBtnParentS.transform);
             item.SetActive(true);
             item.transform.localPosition = new Vector3(0, 0, 0);
             item.transform.Find("Text").GetComponent<Text>().text = "x" + roomList.roomTypeList[i];
@@ -362,17 +362,17 @@ public class UIRoom25Page : MonoBehaviour
             // parse.
             item.name = roomList.roomTypeList[i].ToString();
             
-            item2.SetActive(true);
-            item2.transform.localPosition = new Vector3(0, 0, 0);
-            item2.transform.Find("Text").GetComponent<Text>().text = "x" + roomList.roomTypeList[i];
-            item2.name = roomList.roomTypeList[i].ToString();
+            itemS.SetActive(true);
+            itemS.transform.localPosition = new Vector3(0, 0, 0);
+            itemS.transform.Find("Text").GetComponent<Text>().text = "x" + roomList.roomTypeList[i];
+            itemS.name = roomList.roomTypeList[i].ToString();
 
             // If the prefab has no Button, the method returns here. Listeners, the selected type
             // and the room lists are then left unchanged.
             if (item.GetComponent<Button>() != null)
             {
                 mRoomTypeButton.Add(item.GetComponent<Button>());
-                mRoomTypeButtonS.Add(item2.GetComponent<Button>());
+                mRoomTypeButtonS.Add(itemS.GetComponent<Button>());
             }
             else
             {
@@ -724,8 +724,8 @@ public class UIRoom25Page : MonoBehaviour
             Text item = mSortButton[i].transform.GetChild(0).GetComponent<Text>();
             item.GetComponent<RectTransform>().sizeDelta = new Vector2(item.preferredWidth + 30, item.GetComponent<RectTransform>().sizeDelta.y);
             
-            Text item2 = mSortButtonS[i].transform.GetChild(0).GetComponent<Text>();
-            item2.GetComponent<RectTransform>().sizeDelta = new Vector2(item2.preferredWidth + 30, item2.GetComponent<RectTransform>().sizeDelta.y);
+            Text itemS = mSortButtonS[i].transform.GetChild(0).GetComponent<Text>();
+            itemS.GetComponent<RectTransform>().sizeDelta = new Vector2(itemS.preferredWidth + 30, itemS.GetComponent<RectTransform>().sizeDelta.y);
         }
     }
 
