@@ -106,9 +106,9 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     /// GameConfig flags, drops the entries that lose, and returns a compacted array. The other
     /// entries pass through unchanged.
     /// </summary>
-    private UIRoomSlotMachineItem[] CheckForItemArray(UIRoomSlotMachineItem[] array)
+    private UIRoomSlotMachineItem[] CheckForItemArray(UIRoomSlotMachineItem[] items)
     {
-        List<UIRoomSlotMachineItem> TempSlotMachineItemArray = new List<UIRoomSlotMachineItem>(array);
+        List<UIRoomSlotMachineItem> TempSlotMachineItemArray = new List<UIRoomSlotMachineItem>(items);
 
         // Index 0 is the base id and index 1 the new-UI id. checkFlag[i] tells whether the entry
         // named changeName[i] stays.
@@ -124,13 +124,13 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
         {
             // Entries are matched by CurGameId here, while CheckForDisplay matches by GameObject
             // name. Both must agree for an entry to survive.
-            if (array[i].CurGameId == ((int)GameConfig.enGameName.SlotMachine).ToString())
+            if (items[i].CurGameId == ((int)GameConfig.enGameName.SlotMachine).ToString())
             {
-                TempSlotMachineItemArray[i] = CheckForDisplay(array[i], changeName, checkFlag);
+                TempSlotMachineItemArray[i] = CheckForDisplay(items[i], changeName, checkFlag);
             }
-            else if (array[i].CurGameId == ((int)GameConfig.enGameName.CashCove).ToString())
+            else if (items[i].CurGameId == ((int)GameConfig.enGameName.CashCove).ToString())
             {
-                TempSlotMachineItemArray[i] = CheckForDisplay(array[i], changeName1, checkFlag1);
+                TempSlotMachineItemArray[i] = CheckForDisplay(items[i], changeName1, checkFlag1);
             }
         }
 
@@ -534,8 +534,8 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
                 {
                     return false;
                 }
-                GameObject obj = UGUITools.Push(pageStr, ((GameConfig.enGameName)id).ToString());
-                if (obj != null && obj.activeSelf)
+                GameObject roomPageObj = UGUITools.Push(pageStr, ((GameConfig.enGameName)id).ToString());
+                if (roomPageObj != null && roomPageObj.activeSelf)
                 {
                     _pageOpenByGameIDStr = pageStr;
                     return true;
@@ -758,38 +758,38 @@ internal sealed class UIRoomSlotMachine : MonoBehaviour
     /// </summary>
     internal void OpenGamePage(string gameId)
     {
-        bool flag = false;
+        bool isOpened = false;
         if (_slotGameList.ContainsKey(gameId))
         {
             if (gameId == GameDragonId)
             {
                 //------------- 5dragon
-                flag = GameConfig.IsNewDragon5UI ? OpenRoomByGameId(((int)GameConfig.enGameName.FiveDragonNew).ToString()) : OpenDrogenPageRoom();
+                isOpened = GameConfig.IsNewDragon5UI ? OpenRoomByGameId(((int)GameConfig.enGameName.FiveDragonNew).ToString()) : OpenDrogenPageRoom();
             }
             else if (gameId == GameCashCoveId)
             {
-                flag = GameConfig.IsNewCashCoveUI ? OpenRoomByGameId(((int)GameConfig.enGameName.CashCoveNew).ToString()) : OpenCashCoveRoom();
+                isOpened = GameConfig.IsNewCashCoveUI ? OpenRoomByGameId(((int)GameConfig.enGameName.CashCoveNew).ToString()) : OpenCashCoveRoom();
             }
             else if (gameId == GameSuperDragonId)
             {
-                flag = OpenSuperDragonRoom();
+                isOpened = OpenSuperDragonRoom();
             }
             else if (gameId == GameSuperDragonDeluxeId)
             {
-                flag = OpenSDDeluxeRoom();
+                isOpened = OpenSDDeluxeRoom();
             }
             else if (gameId.Equals(((int)GameConfig.enGameName.BirdsParty).ToString()))
             {
-                flag = OpenBirdPartyRoom();
+                isOpened = OpenBirdPartyRoom();
             }
             else if (gameId == GameNostrumGemsID)
             {
-                flag = OpenNostrumGemsRoom();
+                isOpened = OpenNostrumGemsRoom();
             }
         }
         // Polling stops and the list is hidden only when a room actually opened. A started
         // download leaves both as they are.
-        if (flag)
+        if (isOpened)
         {
             _nextRequreTime = -1f;
             if (m_GameListRoot != null)
