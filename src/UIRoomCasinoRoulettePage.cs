@@ -537,10 +537,10 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
         Debug.Log("银行存取记录");
-        GameObject obj = UGUITools.Push(UGUITools.S_BANKRECORDPAGE);
-        if (obj != null)
+        GameObject bankRecordObj = UGUITools.Push(UGUITools.S_BANKRECORDPAGE);
+        if (bankRecordObj != null)
         {
-            var bankRecordPageSc = obj.GetComponent<UIBankRecordPage>();
+            var bankRecordPageSc = bankRecordObj.GetComponent<UIBankRecordPage>();
             if (bankRecordPageSc != null)
             {
                 bankRecordPageSc.OpenBankRecordPage(UIBankRecordPageWlClick.enCurPageType.NumberGame);
@@ -570,10 +570,10 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
             }
             if (errString != null && errString != string.Empty)
             {
-                GameObject obj = UGUITools.Push(UGUITools.S_MESSAGEBOX);
-                if (obj != null)
+                GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX);
+                if (messageBoxObj != null)
                 {
-                    var messageBoxScript = obj.GetComponent<UIMessageBoxPage>();
+                    var messageBoxScript = messageBoxObj.GetComponent<UIMessageBoxPage>();
                     if (messageBoxScript != null)
                     {
                         messageBoxScript.OpenMessageBox(
@@ -636,7 +636,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
                 // Each room's label is "min-max" in GetKg form, and the group card shows the
                 // widest range across its rooms.
                 roomData.idrValue = Game7.UIGame7Config.GetKg(room.blindMin) + "-" + Game7.UIGame7Config.GetKg(room.blindMax);
-                roomData.playerCount = (int)(room.playerCount);
+                roomData.playerCount = room.playerCount;
                 roomData.roomId = room.roomId;
                 roomData.Historys = room.balls;
                 RoomItemDataDic[Game7.enTableType.T24].Add(roomData);
@@ -667,7 +667,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
             {
                 UIRoomCasinoRoulettePageItem.RoomData roomData = new UIRoomCasinoRoulettePageItem.RoomData();
                 roomData.idrValue = Game7.UIGame7Config.GetKg(room.blindMin) + "-" + Game7.UIGame7Config.GetKg(room.blindMax);
-                roomData.playerCount = (int)(room.playerCount);
+                roomData.playerCount = room.playerCount;
                 roomData.roomId = room.roomId;
                 roomData.Historys = room.balls;
                 RoomItemDataDic[Game7.enTableType.T36].Add(roomData);
@@ -695,7 +695,7 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
                 RoomItemDataDic[Game7.enTableType.T50] = RoomItemDataDic[Game7.enTableType.T50] ?? new List<UIRoomCasinoRoulettePageItem.RoomData>();
                 UIRoomCasinoRoulettePageItem.RoomData roomData = new UIRoomCasinoRoulettePageItem.RoomData();
                 roomData.idrValue = Game7.UIGame7Config.GetKg(room.blindMin) + "-" + Game7.UIGame7Config.GetKg(room.blindMax);
-                roomData.playerCount = (int)(room.playerCount);
+                roomData.playerCount = room.playerCount;
                 roomData.roomId = room.roomId;
                 roomData.Historys = room.balls;
                 RoomItemDataDic[Game7.enTableType.T50].Add(roomData);
@@ -763,10 +763,10 @@ public class UIRoomCasinoRoulettePage : MonoBehaviour
         // A pending back-to-lobby message is shown as a tip. The first room list reply closes it.
         if (!string.IsNullOrEmpty(LobbyManager.GetInstance().mBackLobbyInfo))
         {
-            GameObject obj = UGUITools.Push(UGUITools.S_TIPSPAGE);
-            if (obj != null)
+            GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE);
+            if (tipsObj != null)
             {
-                UITipsPage tipsScript = obj.GetComponent<UITipsPage>();
+                UITipsPage tipsScript = tipsObj.GetComponent<UITipsPage>();
                 if (tipsScript != null)
                 {
                     tipsScript.OpenTipsPage(LobbyManager.GetInstance().mBackLobbyInfo, 2f);
