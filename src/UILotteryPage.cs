@@ -466,10 +466,10 @@ public class UILotteryPage : MonoBehaviour
         // language key; otherwise the text is shown as is.
         if (!gameMsg.result)
         {
-            GameObject obj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-            if (obj != null)
+            GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+            if (tipsObj != null)
             {
-                UITipsPage tips = obj.GetComponent<UITipsPage>();
+                UITipsPage tips = tipsObj.GetComponent<UITipsPage>();
                 if (tips != null)
                 {
                     if (int.TryParse(gameMsg.reason, out index))
@@ -516,11 +516,11 @@ public class UILotteryPage : MonoBehaviour
             // before any request is sent, and OnClickTypeA or OnClickTypeB sends it instead.
             if (arrayList.Contains(1) && arrayList.Contains(2))
             {
-                string str = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_CNTYPETYPEB);
+                string typeBText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_Lottery.KEY_CNTYPETYPEB);
                 // The localised type-B label stores a "{CM}" marker that is turned into a comma.
-                str = str.Replace("{CM}", ",");
-                typeB.transform.Find("Text").GetComponent<Text>().text = str;
-                typeBS.transform.Find("Text").GetComponent<Text>().text = str;
+                typeBText = typeBText.Replace("{CM}", ",");
+                typeB.transform.Find("Text").GetComponent<Text>().text = typeBText;
+                typeBS.transform.Find("Text").GetComponent<Text>().text = typeBText;
                 choosePage.SetActive(true);
                 choosePageS.SetActive(true);
                 return;
@@ -576,11 +576,11 @@ public class UILotteryPage : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_Lottery.Lottery_CLICK));
         UGUITools.Push(UGUITools.S_WAITPAGE, false);
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME40_BETLIST, GameConfig.GAME_NAME_LOTTERY);
-        if (obj != null)
+        GameObject betListObj = UGUITools.Push(UGUITools.S_GAME40_BETLIST, GameConfig.GAME_NAME_LOTTERY);
+        if (betListObj != null)
         {
-            obj.GetComponent<UIGame40HisBetList>().InitCountryName(countryName);
-            obj.GetComponent<UIGame40HisBetList>().OpenHistory(0, false);
+            betListObj.GetComponent<UIGame40HisBetList>().InitCountryName(countryName);
+            betListObj.GetComponent<UIGame40HisBetList>().OpenHistory(0, false);
         }
 
 
@@ -590,18 +590,18 @@ public class UILotteryPage : MonoBehaviour
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_Lottery.Lottery_CLICK));
         UnityEngine.Debug.Log("银行存取记录");
-        GameObject obj = UGUITools.Push(UGUITools.S_BANKRECORDPAGE, false);
-        if (obj != null)
+        GameObject bankRecordObj = UGUITools.Push(UGUITools.S_BANKRECORDPAGE, false);
+        if (bankRecordObj != null)
         {
-            UIBankRecordPage bankRecordPage = obj.GetComponent<UIBankRecordPage>();
-            UIWhirlScp uiWhirlScp = obj.GetComponent<UIWhirlScp>();
+            UIBankRecordPage bankRecordPage = bankRecordObj.GetComponent<UIBankRecordPage>();
+            UIWhirlScp uiWhirlScp = bankRecordObj.GetComponent<UIWhirlScp>();
             if (uiWhirlScp != null)
             {
                 // The opened page's UIWhirlScp is swapped for UIWhirlSet before it is shown,
                 // giving it the rotation handling used on this page.
-                Destroy(obj.GetComponent<UIWhirlScp>());
+                Destroy(bankRecordObj.GetComponent<UIWhirlScp>());
             }
-            obj.AddComponent<UIWhirlSet>();
+            bankRecordObj.AddComponent<UIWhirlSet>();
             
             if (bankRecordPage != null)
             {
@@ -614,11 +614,11 @@ public class UILotteryPage : MonoBehaviour
     void OnClickPrizeNumber()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_Lottery.Lottery_CLICK));
-        GameObject obj = UGUITools.Push(UGUITools.S_GAME40_NUMBER, GameConfig.GAME_NAME_LOTTERY);
-        if (obj != null)
+        GameObject lotteryNumberObj = UGUITools.Push(UGUITools.S_GAME40_NUMBER, GameConfig.GAME_NAME_LOTTERY);
+        if (lotteryNumberObj != null)
         {
-            obj.GetComponent<UIGame40LotteryNumber>().InitCountryName(countryName);
-            obj.GetComponent<UIGame40LotteryNumber>().OpenWinnerNumber(0, false);
+            lotteryNumberObj.GetComponent<UIGame40LotteryNumber>().InitCountryName(countryName);
+            lotteryNumberObj.GetComponent<UIGame40LotteryNumber>().OpenWinnerNumber(0, false);
         }
     }
 
@@ -637,10 +637,10 @@ public class UILotteryPage : MonoBehaviour
         // the app is not running as a Windows player.
         if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
         {
-            GameObject obj = UGUITools.Push(UGUITools.S_BANKPAGE, false);
-            if (obj != null)
+            GameObject bankPageObj = UGUITools.Push(UGUITools.S_BANKPAGE, false);
+            if (bankPageObj != null)
             {
-                UIBankPageForVertical UIBank = obj.GetComponent<UIBankPageForVertical>();
+                UIBankPageForVertical UIBank = bankPageObj.GetComponent<UIBankPageForVertical>();
                 if (UIBank != null)
                 {
                     UIBank.OpenBankPage(true, false, "40", false);
@@ -651,10 +651,10 @@ public class UILotteryPage : MonoBehaviour
         }
         else
         {
-            GameObject obj = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
-            if (obj != null)
+            GameObject gartaroPageObj = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
+            if (gartaroPageObj != null)
             {
-                UIBankGartaroPage UIBank = obj.GetComponent<UIBankGartaroPage>();
+                UIBankGartaroPage UIBank = gartaroPageObj.GetComponent<UIBankGartaroPage>();
                 if (UIBank != null)
                 {
                     UIBank.OpenBankPage(true, false, "40");
@@ -686,17 +686,17 @@ public class UILotteryPage : MonoBehaviour
     void OnClickMaile()
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_Lottery.Lottery_CLICK));
-        GameObject obj = UGUITools.Push(UGUITools.S_MAILPAGE, false);
-        if (obj != null)
+        GameObject mailPageObj = UGUITools.Push(UGUITools.S_MAILPAGE, false);
+        if (mailPageObj != null)
         {
-            UIMailPageForVertical UIMail = obj.GetComponent<UIMailPageForVertical>();
-            UIWhirlScp uiWhirlScp = obj.GetComponent<UIWhirlScp>();
+            UIMailPageForVertical UIMail = mailPageObj.GetComponent<UIMailPageForVertical>();
+            UIWhirlScp uiWhirlScp = mailPageObj.GetComponent<UIWhirlScp>();
             if (uiWhirlScp != null)
             {
-                Destroy(obj.GetComponent<UIWhirlScp>());
+                Destroy(mailPageObj.GetComponent<UIWhirlScp>());
             }
             // Same swap from UIWhirlScp to UIWhirlSet as the transaction page.
-            obj.AddComponent<UIWhirlSet>();
+            mailPageObj.AddComponent<UIWhirlSet>();
             if (UIMail != null)
             {
                 UIMail.OpenMailPage();
@@ -888,10 +888,10 @@ public class UILotteryPage : MonoBehaviour
         Debug.Log("接收盒子信息");
         SC_CMD_LOBBY_WORD_GAME_body mArgs = (SC_CMD_LOBBY_WORD_GAME_body)oArgs;
 
-        string str1 = mArgs.word;
+        string lobbyWord = mArgs.word;
 
         // An empty or null notice shows nothing.
-        if (string.IsNullOrEmpty(str1))
+        if (string.IsNullOrEmpty(lobbyWord))
         {
             return;
         }
@@ -905,7 +905,7 @@ public class UILotteryPage : MonoBehaviour
                 mMsgBoxScript.SetContentAuto(VerticalWrapMode.Overflow);
                 mMsgBoxScript.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK,
                     LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage_7Poker.KEY_GAME6_LOBBY_BOX_TITLE),
-                    str1, delegate (enBoxType eType)
+                    lobbyWord, delegate (enBoxType eType)
                     {
                         if (eType == enBoxType.OK)
                         {
