@@ -968,19 +968,19 @@ public class UIIxlaRioHallPage : MonoBehaviour
         if (queryRoomListRes.body.willShowMessage != null && queryRoomListRes.body.willShowMessage.Length > 0)
         {
             int testId = 0;
-            string text = string.Empty;
+            string noticeText = string.Empty;
             // A numeric message is treated as a localization key. Any other text is shown as
             // received.
             if (int.TryParse(queryRoomListRes.body.willShowMessage, out testId))
             {
-                text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)testId);
+                noticeText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)testId);
             }
             else
             {
-                text = queryRoomListRes.body.willShowMessage;
+                noticeText = queryRoomListRes.body.willShowMessage;
             }
 
-            if (text != null && text != string.Empty)
+            if (noticeText != null && noticeText != string.Empty)
             {
                 GameObject sMsaageObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
                 if (sMsaageObj != null)
@@ -988,7 +988,7 @@ public class UIIxlaRioHallPage : MonoBehaviour
                     UIMessageBoxPage sMsgPage = sMsaageObj.GetComponent<UIMessageBoxPage>();
                     if (sMsgPage != null)
                     {
-                        sMsgPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), text, HandleMessageBoxEvent);
+                        sMsgPage.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), noticeText, HandleMessageBoxEvent);
                     }
                 }
             }
