@@ -536,10 +536,10 @@ public class UILobbyForVerticalReal : MonoBehaviour
             if (mAccountBaseInfo.name == null || mAccountBaseInfo.name.Equals(string.Empty))
             {
                 Debug.LogError("startPage");
-                GameObject obj = UGUITools.Push(UGUITools.S_INPUTNAMEPAGE);
-                if (obj != null)
+                GameObject inputNameObj = UGUITools.Push(UGUITools.S_INPUTNAMEPAGE);
+                if (inputNameObj != null)
                 {
-                    UIInputNamePage page = obj.GetComponent<UIInputNamePage>();
+                    UIInputNamePage page = inputNameObj.GetComponent<UIInputNamePage>();
                     if (page != null)
                     {
                         page.OpenInputNamePage();
