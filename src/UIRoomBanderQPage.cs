@@ -389,7 +389,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			// query was sent.
 			mNowRoomType = queryRoomListRes.body.roomType;
 			SetTapBar(queryRoomListRes.body.roomType - 2);
-			SetData(6);
+			SetData(TYPE_SORT_PLAYER_DOWN);
 			mTableScroll.verticalNormalizedPosition = 1f;
 			mTableScroll_v.verticalNormalizedPosition = 1f;
 			LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
@@ -710,7 +710,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleIDSortEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		int nowType = GetNowType(1);
+		int nowType = GetNowType(TYPE_SORT_ID_UP);
 		if (mRoomList != null)
 		{
 			SetData(nowType);
@@ -721,7 +721,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleChipsSortEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		int nowType = GetNowType(3);
+		int nowType = GetNowType(TYPE_SORT_JETTON_UP);
 		if (mRoomList != null)
 		{
 			SetData(nowType);
@@ -732,7 +732,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleHumanCountSortEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		int nowType = GetNowType(5);
+		int nowType = GetNowType(TYPE_SORT_PLAYER_UP);
 		if (mRoomList != null)
 		{
 			SetData(nowType);
@@ -747,22 +747,22 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	private int GetNowType(int iWishType)
 	{
-		if (iWishType == 1)
+		if (iWishType == TYPE_SORT_ID_UP)
 		{
 			mRoomIDSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
 			mRoomIDSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
 			mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
 			mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
-			if (mNowSortType == iWishType || mNowSortType == 0)
+			if (mNowSortType == iWishType || mNowSortType == TYPE_SORT_NORMAL)
 			{
 				mRoomIDSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
 				mRoomIDSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
 				mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
 				mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
-				return 2;
+				return TYPE_SORT_ID_DOWN;
 			}
 		}
-		else if (iWishType == 3)
+		else if (iWishType == TYPE_SORT_JETTON_UP)
 		{
 			mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
 			mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
@@ -774,10 +774,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 				mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
 				mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
 				mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
-				return 4;
+				return TYPE_SORT_JETTON_DOWN;
 			}
 		}
-		else if (iWishType == 5)
+		else if (iWishType == TYPE_SORT_PLAYER_UP)
 		{
 			mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
 			mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
@@ -789,7 +789,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 				mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
 				mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
 				mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
-				return 6;
+				return TYPE_SORT_PLAYER_DOWN;
 			}
 		}
 		// On this path the arrows were already set to "up" above, matching the ascending type
@@ -806,7 +806,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		int tapIndex = int.Parse(obj.name);
 		SetTapBar(tapIndex);
-		mNowSortType = 0;
+		mNowSortType = TYPE_SORT_NORMAL;
 		mRoomList = null;
 		mNowRoomType = tapIndex + 2;
 		LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(mGameID, tapIndex + 2);
@@ -814,7 +814,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	private void UpdateButtonAndArrow()
 	{
-		if (mNowSortType == 0 || mNowSortType == 1 || mNowSortType == 2)
+		if (mNowSortType == TYPE_SORT_NORMAL || mNowSortType == TYPE_SORT_ID_UP || mNowSortType == TYPE_SORT_ID_DOWN)
 		{
 			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(false);
 			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(true);
@@ -829,7 +829,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
 			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
 		}
-		else if (mNowSortType == 3 || mNowSortType == 4)
+		else if (mNowSortType == TYPE_SORT_JETTON_UP || mNowSortType == TYPE_SORT_JETTON_DOWN)
 		{
 			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(true);
 			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(false);
@@ -844,7 +844,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
 			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
 		}
-		else if (mNowSortType == 5 || mNowSortType == 6)
+		else if (mNowSortType == TYPE_SORT_PLAYER_UP || mNowSortType == TYPE_SORT_PLAYER_DOWN)
 		{
 			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(true);
 			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(false);
@@ -892,11 +892,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 			// The content height equals the row height times the number of filtered rooms.
 			if (mTableRootObj != null || mTableItemObj != null)
 			{
-				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * mRoomListCache.Count);
 			}
 			if (mTableRootObj_v != null || mTableItemObj_v != null)
 			{
-				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.y * mRoomListCache.Count);
 			}
 			SortRoomListCache();
 			for (int j = 0; j < mItemCache.Length; j++)
@@ -917,32 +917,32 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	private void SortRoomListCache()
 	{
-		if (mNowSortType == 0 || mNowSortType == 1)
+		if (mNowSortType == TYPE_SORT_NORMAL || mNowSortType == TYPE_SORT_ID_UP)
 		{
 			// Types 0 and 1 both order by the number after the two-character prefix, largest
 			// first. Type 2 orders smallest first. Any id shorter than three characters, or not
 			// numeric after the prefix, throws inside Sort.
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => int.Parse(b.roomId.Substring(2)) - int.Parse(a.roomId.Substring(2)));
 		}
-		else if (mNowSortType == 2)
+		else if (mNowSortType == TYPE_SORT_ID_DOWN)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2)));
 		}
-		else if (mNowSortType == 3)
+		else if (mNowSortType == TYPE_SORT_JETTON_UP)
 		{
 			// Ties on stake or player count fall back to ascending room number, so rows with equal
 			// values keep a stable on-screen order.
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.bdStakes != b.bdStakes) ? (a.bdStakes - b.bdStakes) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
-		else if (mNowSortType == 4)
+		else if (mNowSortType == TYPE_SORT_JETTON_DOWN)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.bdStakes != b.bdStakes) ? (b.bdStakes - a.bdStakes) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
-		else if (mNowSortType == 5)
+		else if (mNowSortType == TYPE_SORT_PLAYER_UP)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.curMember != b.curMember) ? (a.curMember - b.curMember) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
-		else if (mNowSortType == 6)
+		else if (mNowSortType == TYPE_SORT_PLAYER_DOWN)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.curMember != b.curMember) ? (b.curMember - a.curMember) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
@@ -1016,7 +1016,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 			{
 				freeItem.gameObject.name = item.roomId;
 				freeItem.gameObject.SetActive(true);
-				freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * (float)j);
+				freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * j);
 				freeItem.SetDisplay(mGameID, item, j);
 			}
 		}
