@@ -875,7 +875,7 @@ public class UIRoomDuominoPage : MonoBehaviour
             mNowRoomType = queryRoomListRes.body.roomType;
             
             // A new list always starts sorted by player count, most players first.
-            SetData((int)UIRoomDuominoPage.TYPE_SORT_PLAYER_DOWN);
+            SetData(UIRoomDuominoPage.TYPE_SORT_PLAYER_DOWN);
 
             bool isHaveJackpot = queryRoomListRes.body.haveJackpot;
             long jackPotCoin = queryRoomListRes.body.jackpotCoin;
