@@ -315,7 +315,7 @@ public class UILoginPage : MonoBehaviour
 				yield return ww;
 				if (string.IsNullOrEmpty(ww.error) && ww.isDone)
 				{
-					this.m_URLLogo.GetComponent<Image>().sprite = Sprite.Create(ww.texture, new Rect(0f, 0f, (float)ww.texture.width, (float)ww.texture.height), new Vector2(0.5f, 0.5f));
+					this.m_URLLogo.GetComponent<Image>().sprite = Sprite.Create(ww.texture, new Rect(0f, 0f, ww.texture.width, ww.texture.height), new Vector2(0.5f, 0.5f));
 					this.m_URLLogo.SetActive(true);
 				}
 			}
