@@ -872,7 +872,7 @@ public class UILotteryPage : MonoBehaviour
         // handled below.
         Debug.Log("发送盒子信息");
         CS_CMD_LOBBY_WORD_GAME mCs_CMD_LOBBY_WORD_GAME = new CS_CMD_LOBBY_WORD_GAME();
-        mCs_CMD_LOBBY_WORD_GAME.cmd = 109;
+        mCs_CMD_LOBBY_WORD_GAME.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME;
         mCs_CMD_LOBBY_WORD_GAME.body = new CS_CMD_LOBBY_WORD_GAME_body();
         mCs_CMD_LOBBY_WORD_GAME.body.gameId = "40";
 

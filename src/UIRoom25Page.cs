@@ -1043,7 +1043,7 @@ public class UIRoom25Page : MonoBehaviour
     private void SendBoxShowRequest()
     {
         var cmdsend = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-        cmdsend.cmd = 109;
+        cmdsend.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME;
         cmdsend.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body() { gameId = UIRoomSlotMachine.GameNostrumGemsID };
         var sendJson = JsonUtility.ToJson(cmdsend);
         NetworkManager.Send(sendJson, false);

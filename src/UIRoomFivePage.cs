@@ -1843,9 +1843,9 @@ public class UIRoomFivePage : MonoBehaviour
     {
         Debug.Log("发送盒子信息");
         ClientProto.CS_CMD_LOBBY_WORD_GAME iParam = new ClientProto.CS_CMD_LOBBY_WORD_GAME();
-        // 109 is the lobby notice command. Its reply arrives as enLobbyBoxShowEvent with a word
-        // field.
-        iParam.cmd = 109;
+        // CMD_LOBBY_WORD_GAME is the lobby notice command. Its reply arrives as enLobbyBoxShowEvent
+        // with a word field.
+        iParam.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME;
         iParam.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
         iParam.body.gameId = "30";
         string iPacket = JsonUtility.ToJson(iParam);
