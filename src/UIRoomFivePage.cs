@@ -680,9 +680,9 @@ public class UIRoomFivePage : MonoBehaviour
     }
 
     /// <summary>
-    /// The starts are j × blockSize + 1 for six blocks. With blockSize = 20 they are 1, 21, 41 and so on. When
-    /// isTwo is set, labels begin at the fourth block, for example "R61-80". More than six buttons,
-    /// or more than three with isTwo, would index past the array.
+    /// The starts are j × blockSize + 1 for six blocks. With blockSize = 20 they are 1, 21, 41 and
+    /// so on. When isTwo is set, labels begin at the fourth block, for example "R61-80". More than
+    /// six buttons, or more than three with isTwo, would index past the array.
     /// </summary>
     private void SetRoomID(bool isTwo, int blockSize)
     {

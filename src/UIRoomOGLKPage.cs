@@ -141,7 +141,8 @@ public sealed class UIRoomOGLKPage : MonoBehaviour
         // and handling each event twice.
         LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, HandleQueryRoomListEvent);
         LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME12, HandleQueryRoomListEvent);
-        // The room list arrives later through EVENT_CMD_QUERY_ROOMLIST_GAME12, which HandleQueryRoomListEvent receives.
+        // The room list arrives later through EVENT_CMD_QUERY_ROOMLIST_GAME12, which
+        // HandleQueryRoomListEvent receives.
         LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(GameID, -10);
     }
 
