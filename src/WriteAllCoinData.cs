@@ -139,22 +139,22 @@ public class WriteAllCoinData : MonoBehaviour
         string country = string.Empty;
         switch (c)
         {
-            case 3:
+            case (int)enCountryType.CHINA4D:
                 country = "CHINA4D";
                 break;
-            case 1:
+            case (int)enCountryType.INDO1130:
                 country = "INDOLOTERE 11.30";
                 break;
-            case 2:
+            case (int)enCountryType.KOREA:
                 country = "KOREA";
                 break;
-            case 4:
+            case (int)enCountryType.SINGAPORE:
                 country = "SINGAPORE";
                 break;
-            case 5:
+            case (int)enCountryType.SINGAPORE49:
                 country = "SINGAPORE49";
                 break;
-            case 6:
+            case (int)enCountryType.INDO1730:
                 country = "INDOLOTERE 17.30";
                 break;
         }
