@@ -257,26 +257,26 @@ public class UIMailPage : MonoBehaviour
 			{
 				if (sC_CMD_READ_MAIL.body.isRead)
 				{
-					UIMailPageItem uIMailPageItem = null;
+					UIMailPageItem mailItem = null;
 					// Only the first row with a matching id is updated. Duplicate ids in the list
 					// would leave the other rows unchanged.
 					for (int i = this.mRootObject.transform.childCount - 1; i >= 0; i--)
 					{
-						uIMailPageItem = this.mRootObject.transform.GetChild(i).GetComponent<UIMailPageItem>();
-						if (uIMailPageItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						mailItem = this.mRootObject.transform.GetChild(i).GetComponent<UIMailPageItem>();
+						if (mailItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
 						{
-							uIMailPageItem.SetRead();
+							mailItem.SetRead();
 							break;
 						}
 					}
 				}
 				else
 				{
-					UIMailPageItem uIMailPageItem2 = null;
+					UIMailPageItem mailItem = null;
 					for (int j = this.mRootObject.transform.childCount - 1; j >= 0; j--)
 					{
-						uIMailPageItem2 = this.mRootObject.transform.GetChild(j).GetComponent<UIMailPageItem>();
-						if (uIMailPageItem2.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						mailItem = this.mRootObject.transform.GetChild(j).GetComponent<UIMailPageItem>();
+						if (mailItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
 						{
 							// The row is destroyed but not removed from the hierarchy until the
 							// end of the frame. A lookup within the same frame can still find it.
