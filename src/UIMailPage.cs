@@ -175,12 +175,12 @@ public class UIMailPage : MonoBehaviour
 	/// </summary>
 	private void SendReadMailMessage(string msgId, bool isRead)
 	{
-		CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new CS_CMD_READ_MAIL();
-		cS_CMD_READ_MAIL.cmd = (int)command.CMD_READ_MAIL;
-		cS_CMD_READ_MAIL.body = new CS_CMD_READ_MAIL_body();
-		cS_CMD_READ_MAIL.body.isRead = isRead;
-		cS_CMD_READ_MAIL.body.mailId = msgId;
-		string msg = JsonUtility.ToJson(cS_CMD_READ_MAIL);
+		CS_CMD_READ_MAIL readMailReq = new CS_CMD_READ_MAIL();
+		readMailReq.cmd = (int)command.CMD_READ_MAIL;
+		readMailReq.body = new CS_CMD_READ_MAIL_body();
+		readMailReq.body.isRead = isRead;
+		readMailReq.body.mailId = msgId;
+		string msg = JsonUtility.ToJson(readMailReq);
 		NetworkManager.Send(msg, false);
 	}
 
@@ -196,11 +196,11 @@ public class UIMailPage : MonoBehaviour
 	private void SendQueryMail(bool bInbox)
 	{
 		UGUITools.Push(UGUITools.S_WAITPAGE, false);
-		CS_CMD_QUERY_MAILBOX cS_CMD_QUERY_MAILBOX = new CS_CMD_QUERY_MAILBOX();
-		cS_CMD_QUERY_MAILBOX.cmd = (int)command.CMD_QUERY_MAILBOX;
-		cS_CMD_QUERY_MAILBOX.body = new CS_CMD_QUERY_MAILBOX_body();
-		cS_CMD_QUERY_MAILBOX.body.isInBox = bInbox;
-		string msg = JsonUtility.ToJson(cS_CMD_QUERY_MAILBOX);
+		CS_CMD_QUERY_MAILBOX queryMailboxReq = new CS_CMD_QUERY_MAILBOX();
+		queryMailboxReq.cmd = (int)command.CMD_QUERY_MAILBOX;
+		queryMailboxReq.body = new CS_CMD_QUERY_MAILBOX_body();
+		queryMailboxReq.body.isInBox = bInbox;
+		string msg = JsonUtility.ToJson(queryMailboxReq);
 		NetworkManager.Send(msg, false);
 		this.ClearAllMail();
 	}
@@ -226,10 +226,10 @@ public class UIMailPage : MonoBehaviour
 		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
-			SC_CMD_QUERY_MAILBOX sC_CMD_QUERY_MAILBOX = jsonMsg.Parse<SC_CMD_QUERY_MAILBOX>();
-			UnityEngine.Debug.LogError("queryMail:" + sC_CMD_QUERY_MAILBOX.body.mailList.Length);
+			SC_CMD_QUERY_MAILBOX mailboxRes = jsonMsg.Parse<SC_CMD_QUERY_MAILBOX>();
+			UnityEngine.Debug.LogError("queryMail:" + mailboxRes.body.mailList.Length);
 			GameObject mailItemObj = null;
-			for (int i = 0; i < sC_CMD_QUERY_MAILBOX.body.mailList.Length; i++)
+			for (int i = 0; i < mailboxRes.body.mailList.Length; i++)
 			{
 				mailItemObj = UnityEngine.Object.Instantiate<GameObject>(this.mMailItemPrefab);
 				mailItemObj.SetActive(true);
@@ -238,7 +238,7 @@ public class UIMailPage : MonoBehaviour
 				mailItemObj.transform.SetParent(this.mRootObject.transform);
 				mailItemObj.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 				mailItemObj.transform.localPosition = UnityEngine.Vector3.zero;
-				mailItemObj.GetComponent<UIMailPageItem>().SetData(sC_CMD_QUERY_MAILBOX.body.mailList[i], this, sC_CMD_QUERY_MAILBOX.body.isInBox);
+				mailItemObj.GetComponent<UIMailPageItem>().SetData(mailboxRes.body.mailList[i], this, mailboxRes.body.isInBox);
 			}
 		}
 	}
@@ -252,10 +252,10 @@ public class UIMailPage : MonoBehaviour
 		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
-			SC_CMD_READ_MAIL sC_CMD_READ_MAIL = jsonMsg.Parse<SC_CMD_READ_MAIL>();
-			if (sC_CMD_READ_MAIL.body.result)
+			SC_CMD_READ_MAIL readMailRes = jsonMsg.Parse<SC_CMD_READ_MAIL>();
+			if (readMailRes.body.result)
 			{
-				if (sC_CMD_READ_MAIL.body.isRead)
+				if (readMailRes.body.isRead)
 				{
 					UIMailPageItem mailItem = null;
 					// Only the first row with a matching id is updated. Duplicate ids in the list
@@ -263,7 +263,7 @@ public class UIMailPage : MonoBehaviour
 					for (int i = this.mRootObject.transform.childCount - 1; i >= 0; i--)
 					{
 						mailItem = this.mRootObject.transform.GetChild(i).GetComponent<UIMailPageItem>();
-						if (mailItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						if (mailItem.GetMailMsgId() == readMailRes.body.mailId)
 						{
 							mailItem.SetRead();
 							break;
@@ -276,7 +276,7 @@ public class UIMailPage : MonoBehaviour
 					for (int j = this.mRootObject.transform.childCount - 1; j >= 0; j--)
 					{
 						mailItem = this.mRootObject.transform.GetChild(j).GetComponent<UIMailPageItem>();
-						if (mailItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						if (mailItem.GetMailMsgId() == readMailRes.body.mailId)
 						{
 							// The row is destroyed but not removed from the hierarchy until the
 							// end of the frame. A lookup within the same frame can still find it.
@@ -300,13 +300,13 @@ public class UIMailPage : MonoBehaviour
 			{
 				// On failure, the fallback text depends on whether the request was a read or a
 				// delete.
-				if (sC_CMD_READ_MAIL.body.isRead)
+				if (readMailRes.body.isRead)
 				{
-					GameManager.ShowReasonType(sC_CMD_READ_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_MAIL_FAIL));
+					GameManager.ShowReasonType(readMailRes.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_MAIL_FAIL));
 				}
 				else
 				{
-					GameManager.ShowReasonType(sC_CMD_READ_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_FAIL));
+					GameManager.ShowReasonType(readMailRes.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_FAIL));
 				}
 			}
 		}
@@ -327,8 +327,8 @@ public class UIMailPage : MonoBehaviour
 		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
-			SC_CMD_SEND_MAIL sC_CMD_SEND_MAIL = jsonMsg.Parse<SC_CMD_SEND_MAIL>();
-			if (sC_CMD_SEND_MAIL.body.result)
+			SC_CMD_SEND_MAIL sendMailRes = jsonMsg.Parse<SC_CMD_SEND_MAIL>();
+			if (sendMailRes.body.result)
 			{
 				UGUITools.Pop(UGUITools.S_SENDMAILPAGE);
 				string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_SEND_MAIL_OK);
@@ -345,7 +345,7 @@ public class UIMailPage : MonoBehaviour
 			}
 			else
 			{
-				GameManager.ShowReasonType(sC_CMD_SEND_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
+				GameManager.ShowReasonType(sendMailRes.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
 			}
 		}
 	}
