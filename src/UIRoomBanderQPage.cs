@@ -355,8 +355,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	private void HandleQueryRoomListEvent(int iEventID, object args)
 	{
-		EventArgs_QueryRoomList eventArgs_QueryRoomList = (EventArgs_QueryRoomList)args;
-		ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes = eventArgs_QueryRoomList.mQueryRoomListRes;
+		EventArgs_QueryRoomList roomListArgs = (EventArgs_QueryRoomList)args;
+		ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes = roomListArgs.mQueryRoomListRes;
 		if (queryRoomListRes.body.willShowMessage != null && queryRoomListRes.body.willShowMessage.Length > 0)
 		{
 			int result = 0;
@@ -1110,8 +1110,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	private void HandleJackpotAndPlayerCountPushEvent(int iEventID, object args)
 	{
-		EventArgs_PlayerCountAndJackPot eventArgs_PlayerCountAndJackPot = (EventArgs_PlayerCountAndJackPot)args;
-		ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT playerCountAndJackpotPushRes = eventArgs_PlayerCountAndJackPot.mPlayerCountAndJackpotPushRes;
+		EventArgs_PlayerCountAndJackPot pushArgs = (EventArgs_PlayerCountAndJackPot)args;
+		ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT playerCountAndJackpotPushRes = pushArgs.mPlayerCountAndJackpotPushRes;
 		long jackpotCoin = playerCountAndJackpotPushRes.body.jackpotCoin;
 		if (jackpotCoin > 99999999)
 		{

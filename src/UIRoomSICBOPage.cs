@@ -214,8 +214,8 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
     /// </summary>
     private void HandleQueryRoomListEvent(int iEventID, object args)
     {
-        EventArgs_QueryRoomList_Game13 eventArgs_QueryRoomList_Game = (EventArgs_QueryRoomList_Game13)args;
-        SICBOProto.SC_SUBS_QUERY_ROOMLIST mQueryRoomListRes = eventArgs_QueryRoomList_Game.mQueryRoomListRes;
+        EventArgs_QueryRoomList_Game13 roomListArgs = (EventArgs_QueryRoomList_Game13)args;
+        SICBOProto.SC_SUBS_QUERY_ROOMLIST mQueryRoomListRes = roomListArgs.mQueryRoomListRes;
         if (mQueryRoomListRes.willShowMessage != null && mQueryRoomListRes.willShowMessage.Length > 0)
         {
             int langID = 0;
