@@ -359,11 +359,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 		ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes = roomListArgs.mQueryRoomListRes;
 		if (queryRoomListRes.body.willShowMessage != null && queryRoomListRes.body.willShowMessage.Length > 0)
 		{
-			int result = 0;
+			int langId = 0;
 			string message = string.Empty;
-			if (int.TryParse(queryRoomListRes.body.willShowMessage, out result))
+			if (int.TryParse(queryRoomListRes.body.willShowMessage, out langId))
 			{
-				message = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)result);
+				message = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)langId);
 			}
 			else
 			{
@@ -1083,22 +1083,22 @@ public class UIRoomBanderQPage : MonoBehaviour
 			{
 				searchText = mSearchInputField_v.text;
 			}
-			int result = -1;
+			int searchNumber = -1;
 			if (searchText == null || searchText == string.Empty)
 			{
-				result = -1;
+				searchNumber = -1;
 			}
-			else if (!int.TryParse(searchText, out result))
+			else if (!int.TryParse(searchText, out searchNumber))
 			{
-				result = -1;
+				searchNumber = -1;
 			}
-			if (result < 0)
+			if (searchNumber < 0)
 			{
-				result = -1;
+				searchNumber = -1;
 			}
-			if (result != mNowSearchRoomNumber)
+			if (searchNumber != mNowSearchRoomNumber)
 			{
-				mNowSearchRoomNumber = result;
+				mNowSearchRoomNumber = searchNumber;
 				SetData(mNowSortType);
 			}
 		}
