@@ -292,7 +292,7 @@ public class UIRoomFivePage : MonoBehaviour
         SuperDragonProto.CS_SUBS_GAME_START Tei = new SuperDragonProto.CS_SUBS_GAME_START();
         Tei.iBet = 0;
         string iParam = JsonUtility.ToJson(Tei);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "30", 19, iParam);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, SpecialGameDef.GameId, (int)JokerPokerProto.command.SUBS_QUERY_JACKPOT, iParam);
     }
 
     private void SetData(JokerPokerProto.SC_SUBS_QUERY_ROOMLIST roomList)
@@ -1847,7 +1847,7 @@ public class UIRoomFivePage : MonoBehaviour
         // with a word field.
         iParam.cmd = (int)ClientProto.command.CMD_LOBBY_WORD_GAME;
         iParam.body = new ClientProto.CS_CMD_LOBBY_WORD_GAME_body();
-        iParam.body.gameId = "30";
+        iParam.body.gameId = SpecialGameDef.GameId;
         string iPacket = JsonUtility.ToJson(iParam);
         NetworkManager.Send(iPacket, false);
     }
