@@ -1336,7 +1336,7 @@ public class UILobbyForVerticalReal : MonoBehaviour
         mFiveJoker = UGUITools.Push(UGUITools.S_GAME30_5JOKERPAGE, GameConfig.GAME_NAME_FiveJoker);
         if (mFiveJoker != null)
         {
-            mFiveJoker.GetComponent<UIRoomFivePage>().OpenRoomPage("30");
+            mFiveJoker.GetComponent<UIRoomFivePage>().OpenRoomPage(SpecialGameDef.GameId);
             return true;
         }
         return false;
@@ -1464,7 +1464,7 @@ public class UILobbyForVerticalReal : MonoBehaviour
             // slot machine
             bOpenState = OpenSlotMachineRoomPage(-10);
         }
-        else if (roomTypeIndex == "30")
+        else if (roomTypeIndex == SpecialGameDef.GameId)
         {
             bOpenState = OpenFiveJokerRoomPage(-10);
         }
