@@ -248,9 +248,9 @@ public class UIRoomFivePage : MonoBehaviour
     #region 横屏
     private void HandleGameMessageEvent(int iEventID, object args)
     {
-        // Sub-command 19 is the one SendJokerpotScore sends, so this handles the reply with the
-        // refreshed online jackpot.
-        if (args is Game30_EventArgs_GameMsg && ((Game30_EventArgs_GameMsg)args).iCmd == 19)
+        // SUBS_QUERY_JACKPOT is the sub-command SendJokerpotScore sends, so this handles the reply
+        // with the refreshed online jackpot.
+        if (args is Game30_EventArgs_GameMsg && ((Game30_EventArgs_GameMsg)args).iCmd == (int)JokerPokerProto.command.SUBS_QUERY_JACKPOT)
         {
             Debug.Log("接收到刷新jokerpot的协议");
             //刷新奖池信息
