@@ -175,12 +175,12 @@ public class UIMailPage : MonoBehaviour
 	/// </summary>
 	private void SendReadMailMessage(string msgId, bool isRead)
 	{
-		CS_CMD_READ_MAIL cS_CMD_READ_MAIL = new CS_CMD_READ_MAIL();
-		cS_CMD_READ_MAIL.cmd = (int)command.CMD_READ_MAIL;
-		cS_CMD_READ_MAIL.body = new CS_CMD_READ_MAIL_body();
-		cS_CMD_READ_MAIL.body.isRead = isRead;
-		cS_CMD_READ_MAIL.body.mailId = msgId;
-		string msg = JsonUtility.ToJson(cS_CMD_READ_MAIL);
+		CS_CMD_READ_MAIL readMailReq = new CS_CMD_READ_MAIL();
+		readMailReq.cmd = (int)command.CMD_READ_MAIL;
+		readMailReq.body = new CS_CMD_READ_MAIL_body();
+		readMailReq.body.isRead = isRead;
+		readMailReq.body.mailId = msgId;
+		string msg = JsonUtility.ToJson(readMailReq);
 		NetworkManager.Send(msg, false);
 	}
 
@@ -196,11 +196,11 @@ public class UIMailPage : MonoBehaviour
 	private void SendQueryMail(bool bInbox)
 	{
 		UGUITools.Push(UGUITools.S_WAITPAGE, false);
-		CS_CMD_QUERY_MAILBOX cS_CMD_QUERY_MAILBOX = new CS_CMD_QUERY_MAILBOX();
-		cS_CMD_QUERY_MAILBOX.cmd = (int)command.CMD_QUERY_MAILBOX;
-		cS_CMD_QUERY_MAILBOX.body = new CS_CMD_QUERY_MAILBOX_body();
-		cS_CMD_QUERY_MAILBOX.body.isInBox = bInbox;
-		string msg = JsonUtility.ToJson(cS_CMD_QUERY_MAILBOX);
+		CS_CMD_QUERY_MAILBOX queryMailboxReq = new CS_CMD_QUERY_MAILBOX();
+		queryMailboxReq.cmd = (int)command.CMD_QUERY_MAILBOX;
+		queryMailboxReq.body = new CS_CMD_QUERY_MAILBOX_body();
+		queryMailboxReq.body.isInBox = bInbox;
+		string msg = JsonUtility.ToJson(queryMailboxReq);
 		NetworkManager.Send(msg, false);
 		this.ClearAllMail();
 	}
@@ -226,19 +226,19 @@ public class UIMailPage : MonoBehaviour
 		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
-			SC_CMD_QUERY_MAILBOX sC_CMD_QUERY_MAILBOX = jsonMsg.Parse<SC_CMD_QUERY_MAILBOX>();
-			UnityEngine.Debug.LogError("queryMail:" + sC_CMD_QUERY_MAILBOX.body.mailList.Length);
-			GameObject gameObject = null;
-			for (int i = 0; i < sC_CMD_QUERY_MAILBOX.body.mailList.Length; i++)
+			SC_CMD_QUERY_MAILBOX mailboxRes = jsonMsg.Parse<SC_CMD_QUERY_MAILBOX>();
+			UnityEngine.Debug.LogError("queryMail:" + mailboxRes.body.mailList.Length);
+			GameObject mailItemObj = null;
+			for (int i = 0; i < mailboxRes.body.mailList.Length; i++)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>(this.mMailItemPrefab);
-				gameObject.SetActive(true);
+				mailItemObj = UnityEngine.Object.Instantiate<GameObject>(this.mMailItemPrefab);
+				mailItemObj.SetActive(true);
 				// SetParent uses its default worldPositionStays of true, which can change the
 				// local scale. The scale and position are reset right after to undo that.
-				gameObject.transform.SetParent(this.mRootObject.transform);
-				gameObject.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = UnityEngine.Vector3.zero;
-				gameObject.GetComponent<UIMailPageItem>().SetData(sC_CMD_QUERY_MAILBOX.body.mailList[i], this, sC_CMD_QUERY_MAILBOX.body.isInBox);
+				mailItemObj.transform.SetParent(this.mRootObject.transform);
+				mailItemObj.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+				mailItemObj.transform.localPosition = UnityEngine.Vector3.zero;
+				mailItemObj.GetComponent<UIMailPageItem>().SetData(mailboxRes.body.mailList[i], this, mailboxRes.body.isInBox);
 			}
 		}
 	}
@@ -252,31 +252,31 @@ public class UIMailPage : MonoBehaviour
 		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
-			SC_CMD_READ_MAIL sC_CMD_READ_MAIL = jsonMsg.Parse<SC_CMD_READ_MAIL>();
-			if (sC_CMD_READ_MAIL.body.result)
+			SC_CMD_READ_MAIL readMailRes = jsonMsg.Parse<SC_CMD_READ_MAIL>();
+			if (readMailRes.body.result)
 			{
-				if (sC_CMD_READ_MAIL.body.isRead)
+				if (readMailRes.body.isRead)
 				{
-					UIMailPageItem uIMailPageItem = null;
+					UIMailPageItem mailItem = null;
 					// Only the first row with a matching id is updated. Duplicate ids in the list
 					// would leave the other rows unchanged.
 					for (int i = this.mRootObject.transform.childCount - 1; i >= 0; i--)
 					{
-						uIMailPageItem = this.mRootObject.transform.GetChild(i).GetComponent<UIMailPageItem>();
-						if (uIMailPageItem.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						mailItem = this.mRootObject.transform.GetChild(i).GetComponent<UIMailPageItem>();
+						if (mailItem.GetMailMsgId() == readMailRes.body.mailId)
 						{
-							uIMailPageItem.SetRead();
+							mailItem.SetRead();
 							break;
 						}
 					}
 				}
 				else
 				{
-					UIMailPageItem uIMailPageItem2 = null;
+					UIMailPageItem mailItem = null;
 					for (int j = this.mRootObject.transform.childCount - 1; j >= 0; j--)
 					{
-						uIMailPageItem2 = this.mRootObject.transform.GetChild(j).GetComponent<UIMailPageItem>();
-						if (uIMailPageItem2.GetMailMsgId() == sC_CMD_READ_MAIL.body.mailId)
+						mailItem = this.mRootObject.transform.GetChild(j).GetComponent<UIMailPageItem>();
+						if (mailItem.GetMailMsgId() == readMailRes.body.mailId)
 						{
 							// The row is destroyed but not removed from the hierarchy until the
 							// end of the frame. A lookup within the same frame can still find it.
@@ -284,14 +284,14 @@ public class UIMailPage : MonoBehaviour
 							break;
 						}
 					}
-					string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_OK);
-					GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-					if (gameObject != null)
+					string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_OK);
+					GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+					if (tipsObj != null)
 					{
-						UITipsPage component = gameObject.GetComponent<UITipsPage>();
-						if (component != null)
+						UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+						if (tipsPage != null)
 						{
-							component.OpenTipsPage(text, 1f);
+							tipsPage.OpenTipsPage(tipText, 1f);
 						}
 					}
 				}
@@ -300,13 +300,13 @@ public class UIMailPage : MonoBehaviour
 			{
 				// On failure, the fallback text depends on whether the request was a read or a
 				// delete.
-				if (sC_CMD_READ_MAIL.body.isRead)
+				if (readMailRes.body.isRead)
 				{
-					GameManager.ShowReasonType(sC_CMD_READ_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_MAIL_FAIL));
+					GameManager.ShowReasonType(readMailRes.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_MAIL_FAIL));
 				}
 				else
 				{
-					GameManager.ShowReasonType(sC_CMD_READ_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_FAIL));
+					GameManager.ShowReasonType(readMailRes.body.errmsg, GameManager.enMessageType.enType_Box, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_READ_DELETE_FAIL));
 				}
 			}
 		}
@@ -327,25 +327,25 @@ public class UIMailPage : MonoBehaviour
 		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
-			SC_CMD_SEND_MAIL sC_CMD_SEND_MAIL = jsonMsg.Parse<SC_CMD_SEND_MAIL>();
-			if (sC_CMD_SEND_MAIL.body.result)
+			SC_CMD_SEND_MAIL sendMailRes = jsonMsg.Parse<SC_CMD_SEND_MAIL>();
+			if (sendMailRes.body.result)
 			{
 				UGUITools.Pop(UGUITools.S_SENDMAILPAGE);
-				string text = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_SEND_MAIL_OK);
-				GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-				if (gameObject != null)
+				string tipText = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_SEND_MAIL_OK);
+				GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+				if (tipsObj != null)
 				{
-					UITipsPage component = gameObject.GetComponent<UITipsPage>();
-					if (component != null)
+					UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
+					if (tipsPage != null)
 					{
-						component.OpenTipsPage(text, 1f);
+						tipsPage.OpenTipsPage(tipText, 1f);
 					}
 				}
 				this.SendQueryMail(this.mSelectedInbox);
 			}
 			else
 			{
-				GameManager.ShowReasonType(sC_CMD_SEND_MAIL.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
+				GameManager.ShowReasonType(sendMailRes.body.errmsg, GameManager.enMessageType.enType_Box, string.Empty);
 			}
 		}
 	}
@@ -385,13 +385,13 @@ public class UIMailPage : MonoBehaviour
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		UnityEngine.Debug.Log("发送");
-		GameObject gameObject = UGUITools.Push(UGUITools.S_SENDMAILPAGE, false);
-		if (gameObject != null)
+		GameObject sendMailObj = UGUITools.Push(UGUITools.S_SENDMAILPAGE, false);
+		if (sendMailObj != null)
 		{
-			UISendMailPage component = gameObject.GetComponent<UISendMailPage>();
-			if (component != null)
+			UISendMailPage sendMailPage = sendMailObj.GetComponent<UISendMailPage>();
+			if (sendMailPage != null)
 			{
-				component.OpenSendMailPage(string.Empty);
+				sendMailPage.OpenSendMailPage(string.Empty);
 			}
 		}
 	}

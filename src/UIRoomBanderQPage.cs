@@ -137,13 +137,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (LMMonoSingleton<LoginManager>.GetInstance().GetIsShowCashier())
 		{
-			((Component)mCashierButton).gameObject.SetActive(true);
-			((Component)mCashierButton_v).gameObject.SetActive(true);
+			mCashierButton.gameObject.SetActive(true);
+			mCashierButton_v.gameObject.SetActive(true);
 		}
 		else
 		{
-			((Component)mCashierButton).gameObject.SetActive(false);
-			((Component)mCashierButton_v).gameObject.SetActive(false);
+			mCashierButton.gameObject.SetActive(false);
+			mCashierButton_v.gameObject.SetActive(false);
 		}
 	}
 
@@ -182,11 +182,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mRoomHumanCountSortButton_v.onClick.AddListener(HandleHumanCountSortEvent);
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick += HandleRoomTapEvent;
+			EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick += HandleRoomTapEvent;
 		}
 		for (int j = 0; j < mRoomTapArray.Length; j++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick += HandleRoomTapEvent;
+			EventTriggerListener.Get(mRoomTapArray_v[j].gameObject).onClick += HandleRoomTapEvent;
 		}
 	}
 
@@ -206,11 +206,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mRoomHumanCountSortButton_v.onClick.RemoveListener(HandleHumanCountSortEvent);
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(((Component)mRoomTapArray[i]).gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
+			EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(mRoomTapArray[i].gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
 		}
 		for (int j = 0; j < mRoomTapArray.Length; j++)
 		{
-			EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(((Component)mRoomTapArray_v[j]).gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
+			EventTriggerListener.Get(mRoomTapArray_v[j].gameObject).onClick = (EventTriggerListener.VoidDelegate)Delegate.Remove(EventTriggerListener.Get(mRoomTapArray_v[j].gameObject).onClick, new EventTriggerListener.VoidDelegate(HandleRoomTapEvent));
 		}
 	}
 
@@ -238,8 +238,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		mSearchInputField_v = null;
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 		}
 	}
 
@@ -251,10 +251,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 	public void OpenRoomPage(string strGameID)
 	{
 		mGameID = strGameID;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(1, HandleQueryRoomListEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 		SelectRoomTap(mGameID, -10);
 	}
 
@@ -281,62 +281,62 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		for (int i = 0; i < mRoomTapArray.Length; i++)
 		{
-			GameObject imageObj = ((Component)((Component)mRoomTapArray[i]).transform.Find("Image")).gameObject;
+			GameObject imageObj = mRoomTapArray[i].transform.Find("Image").gameObject;
 			if (imageObj != null)
 			{
 				imageObj.SetActive(false);
 			}
-			Transform textTrans = ((Component)mRoomTapArray[i]).transform.Find("Text");
+			Transform textTrans = mRoomTapArray[i].transform.Find("Text");
 			if (!(textTrans != null))
 			{
 				continue;
 			}
-			Text text = ((Component)textTrans).GetComponent<Text>();
-			if (text != null)
+			Text tabText = textTrans.GetComponent<Text>();
+			if (tabText != null)
 			{
-				((Graphic)text).color = Color.black;
+				tabText.color = Color.black;
 			}
 		}
 		for (int j = 0; j < mRoomTapArray_v.Length; j++)
 		{
-			GameObject imageObj_v = ((Component)((Component)mRoomTapArray_v[j]).transform.Find("Image")).gameObject;
+			GameObject imageObj_v = mRoomTapArray_v[j].transform.Find("Image").gameObject;
 			if (imageObj_v != null)
 			{
 				imageObj_v.SetActive(false);
 			}
-			Transform textTrans_v = ((Component)mRoomTapArray_v[j]).transform.Find("Text");
+			Transform textTrans_v = mRoomTapArray_v[j].transform.Find("Text");
 			if (!(textTrans_v != null))
 			{
 				continue;
 			}
-			Text text_v = ((Component)textTrans_v).GetComponent<Text>();
-			if (text_v != null)
+			Text tabText_v = textTrans_v.GetComponent<Text>();
+			if (tabText_v != null)
 			{
-				((Graphic)text_v).color = Color.black;
+				tabText_v.color = Color.black;
 			}
 		}
 		// The highlight is applied after every tab has been reset, so exactly one tab ends up
 		// highlighted in each layout.
-		GameObject selImageObj = ((Component)((Component)mRoomTapArray[iIndex < 0 ? 0 : iIndex]).transform.Find("Image")).gameObject;
+		GameObject selImageObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Image").gameObject;
 		if (selImageObj != null)
 		{
 			selImageObj.SetActive(true);
 		}
-		GameObject selTextObj = ((Component)((Component)mRoomTapArray[iIndex < 0 ? 0 : iIndex]).transform.Find("Text")).gameObject;
+		GameObject selTextObj = mRoomTapArray[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
 		if (selTextObj != null)
 		{
 			Text selText = selTextObj.GetComponent<Text>();
 			if (selText != null)
 			{
-				((Graphic)selText).color = Color.white;
+				selText.color = Color.white;
 			}
 		}
-		GameObject selImageObj_v = ((Component)((Component)mRoomTapArray_v[iIndex < 0 ? 0 : iIndex]).transform.Find("Image")).gameObject;
+		GameObject selImageObj_v = mRoomTapArray_v[iIndex < 0 ? 0 : iIndex].transform.Find("Image").gameObject;
 		if (selImageObj_v != null)
 		{
 			selImageObj_v.SetActive(true);
 		}
-		GameObject selTextObj_v = ((Component)((Component)mRoomTapArray_v[iIndex < 0 ? 0 : iIndex]).transform.Find("Text")).gameObject;
+		GameObject selTextObj_v = mRoomTapArray_v[iIndex < 0 ? 0 : iIndex].transform.Find("Text").gameObject;
 		if (!(selTextObj_v != null))
 		{
 			return;
@@ -344,7 +344,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		Text selText_v = selTextObj_v.GetComponent<Text>();
 		if (selText_v != null)
 		{
-			((Graphic)selText_v).color = Color.white;
+			selText_v.color = Color.white;
 		}
 	}
 
@@ -355,15 +355,15 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	private void HandleQueryRoomListEvent(int iEventID, object args)
 	{
-		EventArgs_QueryRoomList eventArgs_QueryRoomList = (EventArgs_QueryRoomList)args;
-		ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes = eventArgs_QueryRoomList.mQueryRoomListRes;
+		EventArgs_QueryRoomList roomListArgs = (EventArgs_QueryRoomList)args;
+		ClientProto.SC_CMD_QUERY_ROOMLIST queryRoomListRes = roomListArgs.mQueryRoomListRes;
 		if (queryRoomListRes.body.willShowMessage != null && queryRoomListRes.body.willShowMessage.Length > 0)
 		{
-			int result = 0;
+			int langId = 0;
 			string message = string.Empty;
-			if (int.TryParse(queryRoomListRes.body.willShowMessage, out result))
+			if (int.TryParse(queryRoomListRes.body.willShowMessage, out langId))
 			{
-				message = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)result);
+				message = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)langId);
 			}
 			else
 			{
@@ -371,13 +371,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 			if (message != null && message != string.Empty)
 			{
-				GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-				if (gameObject != null)
+				GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+				if (messageBoxObj != null)
 				{
-					UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-					if (component != null)
+					UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+					if (messageBox != null)
 					{
-						component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, HandleMessageBoxEvent);
+						messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), message, HandleMessageBoxEvent);
 					}
 				}
 			}
@@ -389,11 +389,11 @@ public class UIRoomBanderQPage : MonoBehaviour
 			// query was sent.
 			mNowRoomType = queryRoomListRes.body.roomType;
 			SetTapBar(queryRoomListRes.body.roomType - 2);
-			SetData(6);
+			SetData(TYPE_SORT_PLAYER_DOWN);
 			mTableScroll.verticalNormalizedPosition = 1f;
 			mTableScroll_v.verticalNormalizedPosition = 1f;
 			LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(queryRoomListRes.body.allCoin);
-			LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(18, null);
+			LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
 		}
 		else
 		{
@@ -602,13 +602,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (int.Parse(roomId) % 2 == 0)
 		{
-			string text = roomId.PadLeft(len, '0');
-			roomId = "BQ" + text;
+			string paddedId = roomId.PadLeft(len, '0');
+			roomId = "BQ" + paddedId;
 		}
 		else
 		{
-			string text2 = roomId.PadLeft(len, '0');
-			roomId = "AQ" + text2;
+			string paddedId = roomId.PadLeft(len, '0');
+			roomId = "AQ" + paddedId;
 		}
 		if (mRoomList != null)
 		{
@@ -637,36 +637,36 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// Windows player. Otherwise the alternative bank page is pushed.
 		if (Application.identifier != LoginManager.NORMAL_APP_LIVE_ID || Application.platform == RuntimePlatform.WindowsPlayer)
 		{
-			GameObject gameObject = UGUITools.Push(UGUITools.S_BANKPAGE, false);
-			if (gameObject != null)
+			GameObject bankPageObj = UGUITools.Push(UGUITools.S_BANKPAGE, false);
+			if (bankPageObj != null)
 			{
 				if (LoginManager.IsBankRequireRule)
 				{
-					UIBankPageForVertical component = gameObject.GetComponent<UIBankPageForVertical>();
-					if (component != null)
+					UIBankPageForVertical bankPageForVertical = bankPageObj.GetComponent<UIBankPageForVertical>();
+					if (bankPageForVertical != null)
 					{
-						component.OpenBankPage(false, true, string.Empty, false);
+						bankPageForVertical.OpenBankPage(false, true, string.Empty, false);
 					}
 				}
 				else
 				{
-					UIBankPage component2 = gameObject.GetComponent<UIBankPage>();
-					if (component2 != null)
+					UIBankPage bankPage = bankPageObj.GetComponent<UIBankPage>();
+					if (bankPage != null)
 					{
-						component2.OpenBankPage(false, true, string.Empty);
+						bankPage.OpenBankPage(false, true, string.Empty);
 					}
 				}
 			}
 		}
 		else
 		{
-			GameObject gameObject2 = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
-			if (gameObject2 != null)
+			GameObject gartaroPageObj = UGUITools.Push(UGUITools.S_BANKPAGE_GARTARO, false);
+			if (gartaroPageObj != null)
 			{
-				UIBankGartaroPage component3 = gameObject2.GetComponent<UIBankGartaroPage>();
-				if (component3 != null)
+				UIBankGartaroPage gartaroPage = gartaroPageObj.GetComponent<UIBankGartaroPage>();
+				if (gartaroPage != null)
 				{
-					component3.OpenBankPage(false, true, string.Empty);
+					gartaroPage.OpenBankPage(false, true, string.Empty);
 				}
 			}
 		}
@@ -680,8 +680,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		// closed through the home button.
 		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(1, HandleQueryRoomListEvent);
-			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(17, HandleJackpotAndPlayerCountPushEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST, HandleQueryRoomListEvent);
+			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_PLAYERCOUNT_AND_JACKPOT, HandleJackpotAndPlayerCountPushEvent);
 		}
 		if (UILobby.GetInstance() != null)
 		{
@@ -696,13 +696,13 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleQuickStartEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		GameObject gameObject = UGUITools.Push(UGUITools.S_GAME9_UIBDQSEATPAGE, GameConfig.GAME_NAME_BANDARDADU);
-		if (gameObject != null)
+		GameObject seatPageObj = UGUITools.Push(UGUITools.S_GAME9_UIBDQSEATPAGE, GameConfig.GAME_NAME_BANDARDADU);
+		if (seatPageObj != null)
 		{
-			UIBdQSeatPage component = gameObject.GetComponent<UIBdQSeatPage>();
-			if (component != null)
+			UIBdQSeatPage seatPage = seatPageObj.GetComponent<UIBdQSeatPage>();
+			if (seatPage != null)
 			{
-				component.OpenQuickSeatPage(mGameID);
+				seatPage.OpenQuickSeatPage(mGameID);
 			}
 		}
 	}
@@ -710,7 +710,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleIDSortEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		int nowType = GetNowType(1);
+		int nowType = GetNowType(TYPE_SORT_ID_UP);
 		if (mRoomList != null)
 		{
 			SetData(nowType);
@@ -721,7 +721,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleChipsSortEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		int nowType = GetNowType(3);
+		int nowType = GetNowType(TYPE_SORT_JETTON_UP);
 		if (mRoomList != null)
 		{
 			SetData(nowType);
@@ -732,7 +732,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 	private void HandleHumanCountSortEvent()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
-		int nowType = GetNowType(5);
+		int nowType = GetNowType(TYPE_SORT_PLAYER_UP);
 		if (mRoomList != null)
 		{
 			SetData(nowType);
@@ -747,49 +747,49 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	private int GetNowType(int iWishType)
 	{
-		if (iWishType == 1)
+		if (iWishType == TYPE_SORT_ID_UP)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			if (mNowSortType == iWishType || mNowSortType == 0)
+			mRoomIDSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			if (mNowSortType == iWishType || mNowSortType == TYPE_SORT_NORMAL)
 			{
-				((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomIDSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				return 2;
+				mRoomIDSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomIDSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomIDSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				return TYPE_SORT_ID_DOWN;
 			}
 		}
-		else if (iWishType == 3)
+		else if (iWishType == TYPE_SORT_JETTON_UP)
 		{
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
 			if (mNowSortType == iWishType)
 			{
-				((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomStakesSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				return 4;
+				mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomStakesSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomStakesSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				return TYPE_SORT_JETTON_DOWN;
 			}
 		}
-		else if (iWishType == 5)
+		else if (iWishType == TYPE_SORT_PLAYER_UP)
 		{
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(false);
 			if (mNowSortType == iWishType)
 			{
-				((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowUp")).gameObject.SetActive(false);
-				((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1).Find("IconArrowDown")).gameObject.SetActive(true);
-				return 6;
+				mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomHumanCountSortButton.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowUp").gameObject.SetActive(false);
+				mRoomHumanCountSortButton_v.transform.GetChild(1).Find("IconArrowDown").gameObject.SetActive(true);
+				return TYPE_SORT_PLAYER_DOWN;
 			}
 		}
 		// On this path the arrows were already set to "up" above, matching the ascending type
@@ -806,7 +806,7 @@ public class UIRoomBanderQPage : MonoBehaviour
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(SoundConfig.CLICK);
 		int tapIndex = int.Parse(obj.name);
 		SetTapBar(tapIndex);
-		mNowSortType = 0;
+		mNowSortType = TYPE_SORT_NORMAL;
 		mRoomList = null;
 		mNowRoomType = tapIndex + 2;
 		LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(mGameID, tapIndex + 2);
@@ -814,50 +814,50 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	private void UpdateButtonAndArrow()
 	{
-		if (mNowSortType == 0 || mNowSortType == 1 || mNowSortType == 2)
+		if (mNowSortType == TYPE_SORT_NORMAL || mNowSortType == TYPE_SORT_ID_UP || mNowSortType == TYPE_SORT_ID_DOWN)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
 		}
-		else if (mNowSortType == 3 || mNowSortType == 4)
+		else if (mNowSortType == TYPE_SORT_JETTON_UP || mNowSortType == TYPE_SORT_JETTON_DOWN)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomStakesSortButton.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
 		}
-		else if (mNowSortType == 5 || mNowSortType == 6)
+		else if (mNowSortType == TYPE_SORT_PLAYER_UP || mNowSortType == TYPE_SORT_PLAYER_DOWN)
 		{
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomIDSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(0)).gameObject.SetActive(false);
-			((Component)((Component)mRoomHumanCountSortButton_v).transform.GetChild(1)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(0)).gameObject.SetActive(true);
-			((Component)((Component)mRoomStakesSortButton_v).transform.GetChild(1)).gameObject.SetActive(false);
+			mRoomIDSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomHumanCountSortButton.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomIDSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomIDSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(0).gameObject.SetActive(false);
+			mRoomHumanCountSortButton_v.transform.GetChild(1).gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(0).gameObject.SetActive(true);
+			mRoomStakesSortButton_v.transform.GetChild(1).gameObject.SetActive(false);
 		}
 	}
 
@@ -875,16 +875,16 @@ public class UIRoomBanderQPage : MonoBehaviour
 		{
 			for (int i = 0; i < mRoomList.Count; i++)
 			{
-				bool flag = false;
+				bool isMatch = false;
 				if (mNowSearchRoomNumber == -1)
 				{
-					flag = true;
+					isMatch = true;
 				}
 				else if (mRoomList[i].roomId.EndsWith(mNowSearchRoomNumber.ToString()))
 				{
-					flag = true;
+					isMatch = true;
 				}
-				if (flag)
+				if (isMatch)
 				{
 					mRoomListCache.Add(mRoomList[i]);
 				}
@@ -892,20 +892,20 @@ public class UIRoomBanderQPage : MonoBehaviour
 			// The content height equals the row height times the number of filtered rooms.
 			if (mTableRootObj != null || mTableItemObj != null)
 			{
-				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.x, ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+				mTableRootObj.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * mRoomListCache.Count);
 			}
 			if (mTableRootObj_v != null || mTableItemObj_v != null)
 			{
-				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.x, ((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.y * (float)mRoomListCache.Count);
+				mTableRootObj_v.GetComponent<RectTransform>().sizeDelta = new Vector2(mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.x, mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.y * mRoomListCache.Count);
 			}
 			SortRoomListCache();
 			for (int j = 0; j < mItemCache.Length; j++)
 			{
-				((Component)mItemCache[j]).gameObject.SetActive(false);
+				mItemCache[j].gameObject.SetActive(false);
 			}
 			for (int k = 0; k < mItemCache_v.Length; k++)
 			{
-				((Component)mItemCache_v[k]).gameObject.SetActive(false);
+				mItemCache_v[k].gameObject.SetActive(false);
 			}
 			SetShowContentItem();
 		}
@@ -917,32 +917,32 @@ public class UIRoomBanderQPage : MonoBehaviour
 
 	private void SortRoomListCache()
 	{
-		if (mNowSortType == 0 || mNowSortType == 1)
+		if (mNowSortType == TYPE_SORT_NORMAL || mNowSortType == TYPE_SORT_ID_UP)
 		{
 			// Types 0 and 1 both order by the number after the two-character prefix, largest
 			// first. Type 2 orders smallest first. Any id shorter than three characters, or not
 			// numeric after the prefix, throws inside Sort.
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => int.Parse(b.roomId.Substring(2)) - int.Parse(a.roomId.Substring(2)));
 		}
-		else if (mNowSortType == 2)
+		else if (mNowSortType == TYPE_SORT_ID_DOWN)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2)));
 		}
-		else if (mNowSortType == 3)
+		else if (mNowSortType == TYPE_SORT_JETTON_UP)
 		{
 			// Ties on stake or player count fall back to ascending room number, so rows with equal
 			// values keep a stable on-screen order.
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.bdStakes != b.bdStakes) ? (a.bdStakes - b.bdStakes) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
-		else if (mNowSortType == 4)
+		else if (mNowSortType == TYPE_SORT_JETTON_DOWN)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.bdStakes != b.bdStakes) ? (b.bdStakes - a.bdStakes) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
-		else if (mNowSortType == 5)
+		else if (mNowSortType == TYPE_SORT_PLAYER_UP)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.curMember != b.curMember) ? (a.curMember - b.curMember) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
-		else if (mNowSortType == 6)
+		else if (mNowSortType == TYPE_SORT_PLAYER_DOWN)
 		{
 			mRoomListCache.Sort((RoomInfo a, RoomInfo b) => (a.curMember != b.curMember) ? (b.curMember - a.curMember) : (int.Parse(a.roomId.Substring(2)) - int.Parse(b.roomId.Substring(2))));
 		}
@@ -971,8 +971,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 		{
 			return;
 		}
-		int firstIndex = (int)(mTableRootObj.transform.localPosition.y / ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y);
-		int firstIndex_v = (int)(mTableRootObj_v.transform.localPosition.y / ((Component)mTableItemObj_v).GetComponent<RectTransform>().sizeDelta.y);
+		int firstIndex = (int)(mTableRootObj.transform.localPosition.y / mTableItemObj.GetComponent<RectTransform>().sizeDelta.y);
+		int firstIndex_v = (int)(mTableRootObj_v.transform.localPosition.y / mTableItemObj_v.GetComponent<RectTransform>().sizeDelta.y);
 		int lastIndex = firstIndex + ITEM_COUNT_MAX;
 		int lastIndex_v = firstIndex_v + ITEM_COUNT_MAX;
 		// First frees pooled rows whose room is outside the window or no longer in the filtered
@@ -980,9 +980,9 @@ public class UIRoomBanderQPage : MonoBehaviour
 		for (int i = 0; i < mItemCache.Length; i++)
 		{
 			int index = mRoomListCache.IndexOf(mItemCache[i].mFixRoomInfo);
-			if ((index < firstIndex || index >= lastIndex || index == -1) && ((Component)mItemCache[i]).gameObject.activeSelf)
+			if ((index < firstIndex || index >= lastIndex || index == -1) && mItemCache[i].gameObject.activeSelf)
 			{
-				((Component)mItemCache[i]).gameObject.SetActive(false);
+				mItemCache[i].gameObject.SetActive(false);
 			}
 		}
 		// A negative first index, from overscrolling past the top, is clamped to zero. If the pool
@@ -990,23 +990,23 @@ public class UIRoomBanderQPage : MonoBehaviour
 		for (int j = ((firstIndex >= 0) ? firstIndex : 0); j < lastIndex && j < mRoomListCache.Count; j++)
 		{
 			RoomInfo item = mRoomListCache[j];
-			bool flag = false;
+			bool isShown = false;
 			for (int k = 0; k < mItemCache.Length; k++)
 			{
-				if (((Component)mItemCache[k]).gameObject.activeSelf && mItemCache[k].mFixRoomInfo == item)
+				if (mItemCache[k].gameObject.activeSelf && mItemCache[k].mFixRoomInfo == item)
 				{
-					flag = true;
+					isShown = true;
 					break;
 				}
 			}
-			if (flag)
+			if (isShown)
 			{
 				continue;
 			}
 			UIRoomBanderQPageItem freeItem = null;
 			for (int l = 0; l < mItemCache.Length; l++)
 			{
-				if (!((Component)mItemCache[l]).gameObject.activeSelf)
+				if (!mItemCache[l].gameObject.activeSelf)
 				{
 					freeItem = mItemCache[l];
 					break;
@@ -1014,40 +1014,40 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 			if (freeItem != null)
 			{
-				((Component)freeItem).gameObject.name = item.roomId;
-				((Component)freeItem).gameObject.SetActive(true);
-				((Component)freeItem).transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - ((Component)mTableItemObj).GetComponent<RectTransform>().sizeDelta.y * (float)j);
+				freeItem.gameObject.name = item.roomId;
+				freeItem.gameObject.SetActive(true);
+				freeItem.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_X, ITEM_POSITION_LOCAL_Y - mTableItemObj.GetComponent<RectTransform>().sizeDelta.y * j);
 				freeItem.SetDisplay(mGameID, item, j);
 			}
 		}
 		for (int m = 0; m < mItemCache_v.Length; m++)
 		{
 			int index_v = mRoomListCache.IndexOf(mItemCache_v[m].mFixRoomInfo);
-			if ((index_v < firstIndex_v || index_v >= lastIndex_v || index_v == -1) && ((Component)mItemCache_v[m]).gameObject.activeSelf)
+			if ((index_v < firstIndex_v || index_v >= lastIndex_v || index_v == -1) && mItemCache_v[m].gameObject.activeSelf)
 			{
-				((Component)mItemCache_v[m]).gameObject.SetActive(false);
+				mItemCache_v[m].gameObject.SetActive(false);
 			}
 		}
 		for (int n = ((firstIndex_v >= 0) ? firstIndex_v : 0); n < lastIndex_v && n < mRoomListCache.Count; n++)
 		{
-			RoomInfo item2 = mRoomListCache[n];
-			bool flag2 = false;
+			RoomInfo item_v = mRoomListCache[n];
+			bool isShown_v = false;
 			for (int p = 0; p < mItemCache_v.Length; p++)
 			{
-				if (((Component)mItemCache_v[p]).gameObject.activeSelf && mItemCache_v[p].mFixRoomInfo == item2)
+				if (mItemCache_v[p].gameObject.activeSelf && mItemCache_v[p].mFixRoomInfo == item_v)
 				{
-					flag2 = true;
+					isShown_v = true;
 					break;
 				}
 			}
-			if (flag2)
+			if (isShown_v)
 			{
 				continue;
 			}
 			UIRoomBanderQPageItem freeItem_v = null;
 			for (int q = 0; q < mItemCache_v.Length; q++)
 			{
-				if (!((Component)mItemCache_v[q]).gameObject.activeSelf)
+				if (!mItemCache_v[q].gameObject.activeSelf)
 				{
 					freeItem_v = mItemCache_v[q];
 					break;
@@ -1055,10 +1055,10 @@ public class UIRoomBanderQPage : MonoBehaviour
 			}
 			if (freeItem_v != null)
 			{
-				((Component)freeItem_v).gameObject.name = item2.roomId;
-				((Component)freeItem_v).gameObject.SetActive(true);
-				((Component)freeItem_v).transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * n);
-				freeItem_v.SetDisplay(mGameID, item2, n);
+				freeItem_v.gameObject.name = item_v.roomId;
+				freeItem_v.gameObject.SetActive(true);
+				freeItem_v.transform.localPosition = new Vector3(ITEM_POSITION_LOCAL_XS, ITEM_POSITION_LOCAL_YS - 64 * n);
+				freeItem_v.SetDisplay(mGameID, item_v, n);
 			}
 		}
 	}
@@ -1072,33 +1072,33 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		if (mRoomList != null)
 		{
-			string text = null;
+			string searchText = null;
 			// The landscape field wins whenever its text is not empty, so the vertical field is
 			// read only as a fallback.
 			if (!string.IsNullOrEmpty(mSearchInputField.text))
 			{
-				text = mSearchInputField.text;
+				searchText = mSearchInputField.text;
 			}
 			else if (mSearchInputField_v.text != null)
 			{
-				text = mSearchInputField_v.text;
+				searchText = mSearchInputField_v.text;
 			}
-			int result = -1;
-			if (text == null || text == string.Empty)
+			int searchNumber = -1;
+			if (searchText == null || searchText == string.Empty)
 			{
-				result = -1;
+				searchNumber = -1;
 			}
-			else if (!int.TryParse(text, out result))
+			else if (!int.TryParse(searchText, out searchNumber))
 			{
-				result = -1;
+				searchNumber = -1;
 			}
-			if (result < 0)
+			if (searchNumber < 0)
 			{
-				result = -1;
+				searchNumber = -1;
 			}
-			if (result != mNowSearchRoomNumber)
+			if (searchNumber != mNowSearchRoomNumber)
 			{
-				mNowSearchRoomNumber = result;
+				mNowSearchRoomNumber = searchNumber;
 				SetData(mNowSortType);
 			}
 		}
@@ -1110,8 +1110,8 @@ public class UIRoomBanderQPage : MonoBehaviour
 	/// </summary>
 	private void HandleJackpotAndPlayerCountPushEvent(int iEventID, object args)
 	{
-		EventArgs_PlayerCountAndJackPot eventArgs_PlayerCountAndJackPot = (EventArgs_PlayerCountAndJackPot)args;
-		ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT playerCountAndJackpotPushRes = eventArgs_PlayerCountAndJackPot.mPlayerCountAndJackpotPushRes;
+		EventArgs_PlayerCountAndJackPot pushArgs = (EventArgs_PlayerCountAndJackPot)args;
+		ClientProto.SC_CMD_QUERY_ROOM_PLAYER_COUNT playerCountAndJackpotPushRes = pushArgs.mPlayerCountAndJackpotPushRes;
 		long jackpotCoin = playerCountAndJackpotPushRes.body.jackpotCoin;
 		if (jackpotCoin > 99999999)
 		{
@@ -1127,14 +1127,14 @@ public class UIRoomBanderQPage : MonoBehaviour
 	{
 		for (int i = 0; i < mItemCache.Length; i++)
 		{
-			if (((Component)mItemCache[i]).gameObject.activeSelf)
+			if (mItemCache[i].gameObject.activeSelf)
 			{
 				mItemCache[i].SetPlayerCount();
 			}
 		}
 		for (int j = 0; j < mItemCache_v.Length; j++)
 		{
-			if (((Component)mItemCache_v[j]).gameObject.activeSelf)
+			if (mItemCache_v[j].gameObject.activeSelf)
 			{
 				mItemCache_v[j].SetPlayerCount();
 			}

@@ -156,9 +156,9 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mTableBtnV.onClick.AddListener(new UnityEngine.Events.UnityAction(HandleTableClick));
         // Unsubscribing first keeps the handler from being registered twice, which would handle
         // each room-list reply twice.
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(32, new EventNotify(HandleQueryRoomListEvent));
-        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(32, new EventNotify(HandleQueryRoomListEvent));
-        // The reply is delivered through event 32 to HandleQueryRoomListEvent.
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, new EventNotify(HandleQueryRoomListEvent));
+        LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, new EventNotify(HandleQueryRoomListEvent));
+        // The reply is delivered through EVENT_CMD_QUERY_ROOMLIST_GAME13 to HandleQueryRoomListEvent.
         LMMonoSingleton<LobbyManager>.GetInstance().SendQueryRoomList(GameID, -10);
     }
 
@@ -180,7 +180,7 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
         mTableBtnV.onClick.RemoveAllListeners();
         if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
         {
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(32, new EventNotify(HandleQueryRoomListEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME13, new EventNotify(HandleQueryRoomListEvent));
         }
     }
 
@@ -214,29 +214,29 @@ public sealed class UIRoomSICBOPage : MonoBehaviour
     /// </summary>
     private void HandleQueryRoomListEvent(int iEventID, object args)
     {
-        EventArgs_QueryRoomList_Game13 eventArgs_QueryRoomList_Game = (EventArgs_QueryRoomList_Game13)args;
-        SICBOProto.SC_SUBS_QUERY_ROOMLIST mQueryRoomListRes = eventArgs_QueryRoomList_Game.mQueryRoomListRes;
+        EventArgs_QueryRoomList_Game13 roomListArgs = (EventArgs_QueryRoomList_Game13)args;
+        SICBOProto.SC_SUBS_QUERY_ROOMLIST mQueryRoomListRes = roomListArgs.mQueryRoomListRes;
         if (mQueryRoomListRes.willShowMessage != null && mQueryRoomListRes.willShowMessage.Length > 0)
         {
             int langID = 0;
-            string text = string.Empty;
+            string noticeText = string.Empty;
             if (int.TryParse(mQueryRoomListRes.willShowMessage, out langID))
             {
-                text = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)langID);
+                noticeText = LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)langID);
             }
             else
             {
-                text = mQueryRoomListRes.willShowMessage;
+                noticeText = mQueryRoomListRes.willShowMessage;
             }
-            if (text != null && text != string.Empty)
+            if (noticeText != null && noticeText != string.Empty)
             {
-                GameObject gameObject = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
-                if (gameObject != null)
+                GameObject messageBoxObj = UGUITools.Push(UGUITools.S_MESSAGEBOX, false);
+                if (messageBoxObj != null)
                 {
-                    UIMessageBoxPage component = gameObject.GetComponent<UIMessageBoxPage>();
-                    if (component != null)
+                    UIMessageBoxPage messageBox = messageBoxObj.GetComponent<UIMessageBoxPage>();
+                    if (messageBox != null)
                     {
-                        component.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), text, delegate
+                        messageBox.OpenMessageBox(enMessageBoxType.enMessageBoxType_OK, LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_NOTICE_TITLE), noticeText, delegate
                         {
                             UGUITools.Pop(UGUITools.S_MESSAGEBOX);
                         });
