@@ -268,8 +268,8 @@ namespace Game17
             // Clears queued lobby messages so ones sent before this screen existed are not applied
             // over the fresh snapshot.
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, new EventNotify(HandleGameMessageEvent));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14, new EventNotify(HandleRoomRevertEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, new EventNotify(HandleGameMessageEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, new EventNotify(HandleRoomRevertEvent));
             CloseRulePage();
             UpdateRoom();
             m_GameTextScp.SetSpecialText(string.Empty);
@@ -327,8 +327,8 @@ namespace Game17
             {
                 // A new delegate over the same method compares equal, so unsubscribing removes the
                 // one added in MyStart.
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(9, new EventNotify(HandleGameMessageEvent));
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(14, new EventNotify(HandleRoomRevertEvent));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, new EventNotify(HandleGameMessageEvent));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, new EventNotify(HandleRoomRevertEvent));
             }
 
 

@@ -205,8 +205,8 @@ namespace Game18
             SetTabButtonStatusByIndex();
             SendQueryRoomListBySeletTab();
 
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(38, HandleQueryRoomListEvent);
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(26, HandleMessageboxEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME18, HandleQueryRoomListEvent);
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleMessageboxEvent);
 
             // Periodic refresh. Update sends the next query once this time has passed.
             _nextQueryRoomList = Time.time + UIGame18Config._ROOM_LIST_QUERY_CD_;
@@ -224,8 +224,8 @@ namespace Game18
             // create the notifier again just to unsubscribe.
             if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
             {
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(38, HandleQueryRoomListEvent);
-                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(26, HandleMessageboxEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_ROOMLIST_GAME18, HandleQueryRoomListEvent);
+                LMMonoSingleton<GlobalEventNotify>.GetInstance().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_QUERY_LOBBY_WORD_7POKER, HandleMessageboxEvent);
             }
 
             RemoveListener();

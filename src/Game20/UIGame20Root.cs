@@ -163,8 +163,8 @@ namespace Game20 {
             LMMonoSingleton<LobbyManager>.GetInstance().msgQueue.Clear();
             // Event 9 carries game sub-messages and event 14 signals a room revert or reconnect
             // snapshot.
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(9, new EventNotify(this.HandleGameMessageEvent));
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(14, new EventNotify(this.HandleRoomRevertEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, new EventNotify(this.HandleGameMessageEvent));
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, new EventNotify(this.HandleRoomRevertEvent));
             this.CloseRulePage();
             // Builds the table from the room snapshot after the event subscriptions are made.
             this.UpdateRoom();
@@ -191,8 +191,8 @@ namespace Game20 {
             {
                 // Unsubscribing with a new delegate works because delegate equality compares the
                 // target and method.
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(9, new EventNotify(this.HandleGameMessageEvent));
-                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(14, new EventNotify(this.HandleRoomRevertEvent));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, new EventNotify(this.HandleGameMessageEvent));
+                LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_ENTER, new EventNotify(this.HandleRoomRevertEvent));
             }
             this._gTuichuBox = null;
             _instance = null;
