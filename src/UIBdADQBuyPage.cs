@@ -427,7 +427,7 @@ public class UIBdADQBuyPage : MonoBehaviour
         else
         {
             CS_CMD_ROOM_SITDOWN cs = new CS_CMD_ROOM_SITDOWN();
-            cs.cmd = 29;
+            cs.cmd = (int)ClientProto.command.CMD_ROOM_SITDOWN;
             cs.body = new CS_CMD_ROOM_SITDOWN_body();
             // mChairId is 1-based here, while the request carries a 0-based chair.
             cs.body.chair = ((int)mChairId - 1);

@@ -496,7 +496,7 @@ public class UIGame11Player : MonoBehaviour {
         ClientProto.SC_CMD_ROOM_ENTER_body mRoomData = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody;
         ClientProto.CS_OPEN_INPUT_MONEY req = new ClientProto.CS_OPEN_INPUT_MONEY
         {
-            cmd = 87,
+            cmd = (int)ClientProto.command.CMD_OPEN_INPUT_MONEY,
             gameid = mRoomData.gameid,
             sitNum = mChairID - 1
         };

@@ -82,7 +82,7 @@ public class UIGame30HistoryPage : MonoBehaviour
     {
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG sendmsg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG();
-        sendmsg.cmd = 302;
+        sendmsg.cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG;
         sendmsg.body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body();
         sendmsg.body.gameId = "30";
         sendmsg.body.subMsgId = 15;

@@ -128,7 +128,7 @@ public class UIGame30RecordPage : MonoBehaviour
         string subMsg = JsonUtility.ToJson(sendGameLogMsg);
         ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG sendmsg = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG
         {
-            cmd = 302,
+            cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG,
             body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body
             {
                 gameId = "30",

@@ -205,7 +205,7 @@ public class UIGame40HisBetList : MonoBehaviour
         ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY reqPb = new ClientProto.CS_SUBS_QUERY_LOTTERY_HISTORY();
         // isBetList true asks for bet details. The transaction panel sends the same command with
         // false.
-        reqPb.cmd = 106;
+        reqPb.cmd = (int)ClientProto.command.CMD_QUERY_GAMEHISTORY_LOTTERY;
         if (isShow)
         {
             dpCountry.gameObject.SetActive(false);

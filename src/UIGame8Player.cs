@@ -494,7 +494,7 @@ public class UIGame8Player : MonoBehaviour
         //发送开启输入点击状态
         ClientProto.CS_OPEN_INPUT_MONEY tOpenInput = new ClientProto.CS_OPEN_INPUT_MONEY
         {
-            cmd = 87,
+            cmd = (int)ClientProto.command.CMD_OPEN_INPUT_MONEY,
             gameid = tTableInfo.gameid,
             sitNum = mChairID - 1,
         };

@@ -446,7 +446,7 @@ public class UIGame9Player : MonoBehaviour
         
         ClientProto.CS_OPEN_INPUT_MONEY openMoney = new ClientProto.CS_OPEN_INPUT_MONEY()
         {
-            cmd = 87,
+            cmd = (int)ClientProto.command.CMD_OPEN_INPUT_MONEY,
             gameid = bodyEnter.gameid,
             sitNum = mChairID - 1
         };

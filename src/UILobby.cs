@@ -381,9 +381,8 @@ public class UILobby : MonoBehaviour
             return;
         }
 		CS_SUBS_QUERY_MAIL_ISREAD body = new CS_SUBS_QUERY_MAIL_ISREAD ();
-		// 92 is the command id the server expects for the unread mail query. The reply comes back
-		// as Event_Query_Mail_IsRead.
-		body.cmd = 92;
+		// The reply to the unread mail query comes back as Event_Query_Mail_IsRead.
+		body.cmd = (int)ClientProto.command.CMD_LOBBY_QUERY_MAIL_ISREAD;
 		string strBodyJson = JsonUtility.ToJson (body);
 		NetworkManager.Send (strBodyJson,false);
     }

@@ -163,10 +163,10 @@ public class UILotteryGamePage : MonoBehaviour
     LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_Lottery;
     LMMonoSingleton<GameManager>.GetInstance().gameID = "40";
 
-    // The request carries only the command number 32, serialized to JSON.
+    // The request carries only the command, serialized to JSON.
     string temp = JsonUtility.ToJson(new CS_CMD_ROOM_BACKLOBBY
     {
-      cmd = 32
+      cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY
     });
 
     NetworkManager.Send(temp, false);

@@ -210,7 +210,7 @@ public class UITakeCoinPage : MonoBehaviour
         if (isSitDown)
         {
             CS_OPEN_INPUT_MONEY start = new CS_OPEN_INPUT_MONEY();
-            start.cmd = 87;
+            start.cmd = (int)ClientProto.command.CMD_OPEN_INPUT_MONEY;
             start.gameid = gameId;
             start.sitNum = iChairId;
             string sendJsonStr = JsonUtility.ToJson(start);
@@ -351,7 +351,7 @@ public class UITakeCoinPage : MonoBehaviour
                     UIGame5Root.GetInstance().IsSitDown = true;
                 }
                 CS_CMD_ROOM_SITDOWN start = new CS_CMD_ROOM_SITDOWN();
-                start.cmd = 29;
+                start.cmd = (int)ClientProto.command.CMD_ROOM_SITDOWN;
                 start.body = new CS_CMD_ROOM_SITDOWN_body();
                 start.body.chair = mChairId;
                 start.body.roomid = mRoomId;

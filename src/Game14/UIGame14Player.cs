@@ -313,7 +313,7 @@ namespace Game14
                 CS_OPEN_INPUT_MONEY body = new CS_OPEN_INPUT_MONEY();
                 // The open-input-money notice goes out only if the buy-in page was pushed. It
                 // carries this panel's table seat.
-                body.cmd = 87;
+                body.cmd = (int)ClientProto.command.CMD_OPEN_INPUT_MONEY;
                 body.gameid = "14";  //游戏id
                 body.sitNum = mCurPosition;
                 //打包

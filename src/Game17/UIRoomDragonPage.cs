@@ -1660,7 +1660,7 @@ namespace Game17
     {
       ClientProto.CS_SUBS_LOBBY_WORD_7POKER csSubsLobbyWord7poker = new ClientProto.CS_SUBS_LOBBY_WORD_7POKER
       {
-        cmd = 104
+        cmd = (int)ClientProto.command.CMD_LOBBY_WORD_DRAGONS5
       };
       string message_tmp = JsonUtility.ToJson(csSubsLobbyWord7poker);
       // This subscribes to lobby broadcast data. The request carries only the command number.

@@ -114,7 +114,7 @@ namespace Game21
             // subscription is made before the request is sent.
             LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (HandleGameMessageEvent));
             //请求数据
-            SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msgBody = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = 17, body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body() };
+            SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL msgBody = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL { cmd = (int)SuperDragonProto.command.SUBS_QUERY_ROOM_HISTROY_DETAIL, body = new SuperDragonProto.CS_SUBS_QUERY_ROOM_HISTROY_DETAIL_body() };
             // If either id does not parse, TryParse leaves it at 0 and the request is still sent.
             int.TryParse(roomIdStr, out msgBody.body.roomId);
             long.TryParse(periodeStr, out msgBody.body.periode);
@@ -123,7 +123,7 @@ namespace Game21
             // The query is sent as JSON nested inside a global game message: the outer cmd is 302,
             // with game id "21" and sub-message 17, the same number checked when the reply
             // arrives.
-            ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG data = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG { cmd = 302, body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = "21", subMsgId = 17, subMsg = subMsg } };
+            ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG data = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG { cmd = (int)ClientProto.command.CMD_SINGLG_GAME_GLOBAL_MSG, body = new ClientProto.CS_CMD_SINGLG_GAME_GLOBAL_MSG_body { gameId = "21", subMsgId = 17, subMsg = subMsg } };
 
             var msg = JsonUtility.ToJson(data);
             NetworkManager.Send(msg, false);

@@ -289,7 +289,7 @@ namespace Game5
                 // 站起
                 postData = new ClientProto.CS_CMD_ROOM_STANDUP
                 {
-                    cmd = 30,
+                    cmd = (int)ClientProto.command.CMD_ROOM_STANDUP,
                 };
                 
                 strSend = JsonUtility.ToJson(postData);
@@ -405,7 +405,7 @@ namespace Game5
                 UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
                 ClientProto.CS_CMD_ROOM_BACKLOBBY postData = new ClientProto.CS_CMD_ROOM_BACKLOBBY
                 {
-                    cmd = 32,
+                    cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY,
                 };
                 
                 string strSend = JsonUtility.ToJson(postData);
