@@ -299,7 +299,7 @@ public class AddToSlipShioGame : GameIDManager
             betLists = bets.ToArray()
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, sendData);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, sendData);
     }
 
     /// <summary>

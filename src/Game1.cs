@@ -328,7 +328,7 @@ public class Game1 : GameIDManager
         string datagram = JsonUtility.ToJson(guessData);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
         // Sent as game "40" with the bet list serialized by JsonUtility.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, datagram);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, datagram);
     }
 
 

@@ -283,7 +283,7 @@ public class Game10ColokTengaHtepi : GameIDManager
         guessData.betLists = bets.ToArray();
         string datagram = JsonUtility.ToJson(guessData);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, datagram);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, datagram);
     }
 
 }

@@ -307,7 +307,7 @@ public class Game14KembangKempis : GameIDManager
         string bitdata = UnityEngine.JsonUtility.ToJson(_send);
         // The network page is pushed before the request goes out.
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, bitdata);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, bitdata);
     }
     /// <summary>
     /// 写入总的赌注信息

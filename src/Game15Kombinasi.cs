@@ -267,7 +267,7 @@ public class Game15Kombinasi : GameIDManager
 		mCS_SUBS_SERND_BET.betLists = bets.ToArray();
 		string a = JsonUtility.ToJson(mCS_SUBS_SERND_BET);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, a);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, a);
     }
 
     #endregion

@@ -739,7 +739,7 @@ public class Game4DDCOMBINATIONS : GameIDManager
         proto.betLists = onebtes.ToArray();
         string JSON = JsonUtility.ToJson(proto);
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, JSON);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, JSON);
     }
 
     private void HiddenConbetBtn(bool isShow)

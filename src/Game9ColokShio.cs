@@ -273,7 +273,7 @@ public class Game9ColokShio : GameIDManager {
             betLists = bets.ToArray()
         });
         UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, strj);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, strj);
     }
     private void WriteDownAllMoney()
     {

@@ -360,7 +360,7 @@ public class UIBandarADQStakesPage : MonoBehaviour {
         m.betCount = (int)curCoin;
         Debug.Log("向服务器发送的钱数为" + curCoin);
         String json = JsonUtility.ToJson(m);
-        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "10", 2, json);
+        UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "10", (int)AduQProto.command.SUBS_SEND_BET, json);
         UGUITools.Pop(UGUITools.S_GAME10_UIBDSTAKES);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderADuQ.BANDERADuQ_UICLICK));
     }

@@ -376,7 +376,7 @@ public class UIBandarSaKongStakesPage : MonoBehaviour
         var info = JsonUtility.ToJson(send);
         // The page closes right after sending; the countdown is stopped first so it cannot close
         // the page again this frame.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", 2, info);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "11", (int)SAKONGProto.command.SUBS_SEND_BET, info);
         UGUITools.Pop(UGUITools.S_GAME11_UIBDSKSTAKES);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_WelmeTor.WELMETOR_UICLICK));
     }

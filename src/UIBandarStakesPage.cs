@@ -367,7 +367,7 @@ public class UIBandarStakesPage : MonoBehaviour {
         Debug.Log("向服务器发送的钱数为" + curCoin);
         string body = JsonUtility.ToJson(betMes);
         // Pops this page right after sending, without waiting for a server reply.
-        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", 2, body);
+        UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "8", (int)DaduProto.command.SUBS_SEND_BET, body);
         UGUITools.Pop(UGUITools.S_GAME8_UIBDDADUSTAKES);
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderDaDu.BANDERDADU_UICLICK));
     }

@@ -422,7 +422,7 @@ public class UIBdADQBuyPage : MonoBehaviour
             Debug.Log("发送二次添加的钱为" + mCurMoney);
 
             string chipStr = JsonUtility.ToJson(chips);
-            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "10", 11, chipStr);
+            UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "10", (int)AduQProto.command.SUBS_ADD_CHIPS, chipStr);
         }
         else
         {

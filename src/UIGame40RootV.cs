@@ -609,7 +609,7 @@ public class UIGame40RootV : MonoBehaviour {
 		string jsonbody = JsonUtility.ToJson (sendBetrec);
 
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", 1, jsonbody);    
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, "40", (int)LotteryProto.command.SUBS_BET, jsonbody);    
 	}
 
 	#region GlobalEventNotify ~

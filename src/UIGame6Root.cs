@@ -543,7 +543,7 @@ public class UIGame6Root : MonoBehaviour
 		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
 		cS_SUBS_SEND_BET.betType = betType;
 		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 4, cs_CMD_GAME_MESSAGE_body_CMSG);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_SEND_BET, cs_CMD_GAME_MESSAGE_body_CMSG);
 		AfterPlayerClick();
 		return true;
 	}
@@ -557,7 +557,7 @@ public class UIGame6Root : MonoBehaviour
 		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
 		cS_SUBS_SEND_BET.betType = betType;
 		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 4, cs_CMD_GAME_MESSAGE_body_CMSG);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_SEND_BET, cs_CMD_GAME_MESSAGE_body_CMSG);
 		AfterPlayerClick();
 		return true;
 	}

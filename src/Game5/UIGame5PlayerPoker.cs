@@ -1780,7 +1780,7 @@ namespace Game5
                     string data = JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                     print("send message :" + data);
                     // Tapping sends the same last-card request in both phases.
-                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                    UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, data);
                 }
             }
             else if(enCurHandleType == ECurHandleType.paizhuozi)
@@ -1789,7 +1789,7 @@ namespace Game5
                 CS_SUBS_SHOW_LAST_CARD mCS_SUBS_SHOW_LAST_CARD = new CS_SUBS_SHOW_LAST_CARD();
                 string data = JsonUtility.ToJson(mCS_SUBS_SHOW_LAST_CARD);
                 print("send message :" + data);
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 16, data);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)DominoProto.command.SUBS_SHOW_LAST_CARD, data);
             }
             // The time of every tap is recorded, even when the state matched nothing, so the next
             // tap measures from it.

@@ -273,7 +273,7 @@ namespace Game5
                 CS_SUBS_OPEN_RAISE game5Message = new CS_SUBS_OPEN_RAISE();
                 string json = JsonUtility.ToJson(game5Message);
                 // The raise-open message is sent only when the confirm page could be pushed.
-                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, 11, json);
+                UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, UIGame5Root.GetInstance().mGameID, (int)DominoProto.command.SUBS_OPEN_RAISE, json);
             }
         }
 
