@@ -299,11 +299,11 @@ public class UIGame14Options : MonoBehaviour
 		string betJson = string.Empty;
 		if (isSeated)
 		{
-			Big2Proto.CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new Big2Proto.CS_SUBS_SEND_BET();
-			cS_SUBS_SEND_BET.betType = Big2Proto.enTPBetState.enTPBetState_WAIT;
-			cS_SUBS_SEND_BET.playCardType = Big2Proto.enTPCardType.CT_INVALID;
-			cS_SUBS_SEND_BET.cardList = null;
-			betJson = JsonUtility.ToJson(cS_SUBS_SEND_BET);
+			Big2Proto.CS_SUBS_SEND_BET betReq = new Big2Proto.CS_SUBS_SEND_BET();
+			betReq.betType = Big2Proto.enTPBetState.enTPBetState_WAIT;
+			betReq.playCardType = Big2Proto.enTPCardType.CT_INVALID;
+			betReq.cardList = null;
+			betJson = JsonUtility.ToJson(betReq);
 			UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 			UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_STAND_UP, betJson);
 		}
@@ -389,11 +389,11 @@ public class UIGame14Options : MonoBehaviour
 		if (eType == enBoxType.OK)
 		{
 			UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
-			Big2Proto.CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new Big2Proto.CS_SUBS_SEND_BET();
-			cS_SUBS_SEND_BET.cardList = null;
-			cS_SUBS_SEND_BET.betType = Big2Proto.enTPBetState.enTPBetState_PASS;
-			cS_SUBS_SEND_BET.playCardType = Big2Proto.enTPCardType.CT_SINGLE;
-			string data = JsonUtility.ToJson(cS_SUBS_SEND_BET);
+			Big2Proto.CS_SUBS_SEND_BET betReq = new Big2Proto.CS_SUBS_SEND_BET();
+			betReq.cardList = null;
+			betReq.betType = Big2Proto.enTPBetState.enTPBetState_PASS;
+			betReq.playCardType = Big2Proto.enTPCardType.CT_SINGLE;
+			string data = JsonUtility.ToJson(betReq);
 			UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 			UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_LOBBY, data);
 		}
@@ -402,11 +402,11 @@ public class UIGame14Options : MonoBehaviour
 	private void StandUp()
 	{
 		LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetSoundName(enSound_BanderQ.BANDERQ_UICLICK));
-		Big2Proto.CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new Big2Proto.CS_SUBS_SEND_BET();
-		cS_SUBS_SEND_BET.cardList = null;
-		cS_SUBS_SEND_BET.betType = Big2Proto.enTPBetState.enTPBetState_PASS;
-		cS_SUBS_SEND_BET.playCardType = Big2Proto.enTPCardType.CT_SINGLE;
-		string data = JsonUtility.ToJson(cS_SUBS_SEND_BET);
+		Big2Proto.CS_SUBS_SEND_BET betReq = new Big2Proto.CS_SUBS_SEND_BET();
+		betReq.cardList = null;
+		betReq.betType = Big2Proto.enTPBetState.enTPBetState_PASS;
+		betReq.playCardType = Big2Proto.enTPCardType.CT_SINGLE;
+		string data = JsonUtility.ToJson(betReq);
 		UGUITools.Push(UGUITools.S_NETWORKPAGE, false);
 		UGUITools.SendGameMessageReq(command.CMD_GAME_MESSAGE, "14", (int)Big2Proto.command.SUBS_WILL_STAND_UP, data);
 	}

@@ -494,38 +494,38 @@ public class UIGame6Root : MonoBehaviour
 	{
 		if (IsCountWin && mCurGameState == GameState.Player)
 		{
-			CS_SUBS_SET_FULL cS_SUBS_SET_FULL = new CS_SUBS_SET_FULL();
-			string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SET_FULL);
-			UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 14, cs_CMD_GAME_MESSAGE_body_CMSG);
+			CS_SUBS_SET_FULL setFullReq = new CS_SUBS_SET_FULL();
+			string bodyJson = JsonUtility.ToJson(setFullReq);
+			UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 14, bodyJson);
 		}
 	}
 
 	public void SendFulText(int card)
 	{
-		CS_SUBS_SET_FULL cS_SUBS_SET_FULL = new CS_SUBS_SET_FULL();
-		cS_SUBS_SET_FULL.card = card;
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SET_FULL);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 3, cs_CMD_GAME_MESSAGE_body_CMSG);
+		CS_SUBS_SET_FULL setFullReq = new CS_SUBS_SET_FULL();
+		setFullReq.card = card;
+		string bodyJson = JsonUtility.ToJson(setFullReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 3, bodyJson);
 	}
 
 	public void SendCoinOut(int beishu)
 	{
-		CS_SUBS_CALL_IN cS_SUBS_CALL_IN = new CS_SUBS_CALL_IN();
-		cS_SUBS_CALL_IN.nowCoin = mCurChipsCount;
-		cS_SUBS_CALL_IN.callCoinCount = beishu;
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_CALL_IN);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 2, cs_CMD_GAME_MESSAGE_body_CMSG);
-		print("call out + " + cs_CMD_GAME_MESSAGE_body_CMSG);
+		CS_SUBS_CALL_IN callInReq = new CS_SUBS_CALL_IN();
+		callInReq.nowCoin = mCurChipsCount;
+		callInReq.callCoinCount = beishu;
+		string bodyJson = JsonUtility.ToJson(callInReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 2, bodyJson);
+		print("call out + " + bodyJson);
 	}
 
 	public void SendCoinIn(int beishu)
 	{
-		CS_SUBS_CALL_IN cS_SUBS_CALL_IN = new CS_SUBS_CALL_IN();
-		cS_SUBS_CALL_IN.nowCoin = mCurChipsCount;
-		cS_SUBS_CALL_IN.callCoinCount = beishu;
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_CALL_IN);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 1, cs_CMD_GAME_MESSAGE_body_CMSG);
-		print("call in + " + cs_CMD_GAME_MESSAGE_body_CMSG);
+		CS_SUBS_CALL_IN callInReq = new CS_SUBS_CALL_IN();
+		callInReq.nowCoin = mCurChipsCount;
+		callInReq.callCoinCount = beishu;
+		string bodyJson = JsonUtility.ToJson(callInReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, 1, bodyJson);
+		print("call in + " + bodyJson);
 	}
 
 	/// <summary>
@@ -540,10 +540,10 @@ public class UIGame6Root : MonoBehaviour
 			return false;
 		}
 		print(System.DateTime.Now.Second + ":" + System.DateTime.Now.Millisecond + ":-----------------------send bet----------------------------------");
-		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
-		cS_SUBS_SEND_BET.betType = betType;
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_SEND_BET, cs_CMD_GAME_MESSAGE_body_CMSG);
+		CS_SUBS_SEND_BET betReq = new CS_SUBS_SEND_BET();
+		betReq.betType = betType;
+		string bodyJson = JsonUtility.ToJson(betReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_SEND_BET, bodyJson);
 		AfterPlayerClick();
 		return true;
 	}
@@ -554,10 +554,10 @@ public class UIGame6Root : MonoBehaviour
 	/// </summary>
 	public bool SendFold(int betType)
 	{
-		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
-		cS_SUBS_SEND_BET.betType = betType;
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_SEND_BET, cs_CMD_GAME_MESSAGE_body_CMSG);
+		CS_SUBS_SEND_BET betReq = new CS_SUBS_SEND_BET();
+		betReq.betType = betType;
+		string bodyJson = JsonUtility.ToJson(betReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_SEND_BET, bodyJson);
 		AfterPlayerClick();
 		return true;
 	}
@@ -565,17 +565,17 @@ public class UIGame6Root : MonoBehaviour
 	public void SendSave()
 	{
 		print("----------------------------send save-----------------------------");
-		CS_SUBS_SEND_BET cS_SUBS_SEND_BET = new CS_SUBS_SEND_BET();
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(cS_SUBS_SEND_BET);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE, cs_CMD_GAME_MESSAGE_body_CMSG);
+		CS_SUBS_SEND_BET betReq = new CS_SUBS_SEND_BET();
+		string bodyJson = JsonUtility.ToJson(betReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_COMP_CARDS_SAVE, bodyJson);
 	}
 
 	public void SendRefreshEvent()
 	{
 		UGUITools.Push(UGUITools.S_WAITPAGE);
-		SC_SUBS_REFRESH_BALANCE sC_SUBS_REFRESH_BALANCE = new SC_SUBS_REFRESH_BALANCE();
-		string cs_CMD_GAME_MESSAGE_body_CMSG = JsonUtility.ToJson(sC_SUBS_REFRESH_BALANCE);
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_REFRESH_BALANCE, cs_CMD_GAME_MESSAGE_body_CMSG);
+		SC_SUBS_REFRESH_BALANCE refreshBalanceReq = new SC_SUBS_REFRESH_BALANCE();
+		string bodyJson = JsonUtility.ToJson(refreshBalanceReq);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, mGameId, (int)Poker7Proto.command.SUBS_REFRESH_BALANCE, bodyJson);
 	}
 
 	/// <summary>
@@ -1124,9 +1124,9 @@ public class UIGame6Root : MonoBehaviour
 			LMMonoSingleton<GameManager>.GetInstance().func = enFunc.enFunc_SevenPage;
 			LMMonoSingleton<GameManager>.GetInstance().gameID = mGameId;
 			UGUITools.Push(UGUITools.S_NETWORKPAGE);
-			CS_CMD_ROOM_BACKLOBBY cS_CMD_ROOM_BACKLOBBY = new CS_CMD_ROOM_BACKLOBBY();
-			cS_CMD_ROOM_BACKLOBBY.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
-			string msg = JsonUtility.ToJson(cS_CMD_ROOM_BACKLOBBY);
+			CS_CMD_ROOM_BACKLOBBY backLobbyReq = new CS_CMD_ROOM_BACKLOBBY();
+			backLobbyReq.cmd = (int)ClientProto.command.CMD_ROOM_BACKLOBBY;
+			string msg = JsonUtility.ToJson(backLobbyReq);
 			NetworkManager.Send(msg);
 		}
 	}
