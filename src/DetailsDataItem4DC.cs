@@ -121,7 +121,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
                 oddsText[0].transform.localPosition = new Vector3(oddsText[0].transform.localPosition.x, 0f, 0f);
             }
         }
-        ((Graphic)textWl).color = new Color(0.24f, 0.6f, 0f, 1f);
+        textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
         textWl.text = wl;
         // betNumber is read one character per slot. Each case assumes the string is long enough
         // for the slots it fills.
@@ -303,7 +303,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
         // previous text and color.
         if (!isBetList)
         {
-            ((Graphic)textWl).color = new Color(0.24f, 0.6f, 0f, 1f);
+            textWl.color = new Color(0.24f, 0.6f, 0f, 1f);
             // A non-empty wlShow from the server takes priority. Otherwise a positive win is
             // scaled by 10000, so 250000 shows "+25". Zero or negative shows LOSE in red.
             if (data.wlShow != string.Empty)
@@ -317,7 +317,7 @@ public class DetailsDataItem4DC : MonoBehaviour, IAllGameItem
             else
             {
                 textWl.text = "LOSE";
-                ((Graphic)textWl).color = new Color(0.87f, 0.18f, 0.18f, 1f);
+                textWl.color = new Color(0.87f, 0.18f, 0.18f, 1f);
             }
         }
         WriteAllCoinData.WirteOddsNum(oddsText[0], data.odds);

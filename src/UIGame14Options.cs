@@ -88,7 +88,7 @@ public class UIGame14Options : MonoBehaviour
 	{
 		// The instance is fetched without creating it, so a teardown at shutdown does not spawn a
 		// new notifier just to unsubscribe.
-		if ((UnityEngine.Object)LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != (UnityEngine.Object)null)
+		if (LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate() != null)
 		{
 			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, HandleStanUpEvent);
 			LMMonoSingleton<GlobalEventNotify>.GetInstanceWithoutCreate().UnSubscribeEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, HandleSitDownEvent);
