@@ -18,15 +18,15 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		// privatedata is a JSON string nested inside the outer message, so it is parsed a second
 		// time, with JsonUtility, into the game-specific type.
-		SC_SUBS_SHOW_LAST_CARD mShowLastCard = JsonUtility.FromJson<SC_SUBS_SHOW_LAST_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		SC_SUBS_SHOW_LAST_CARD mShowLastCard = JsonUtility.FromJson<SC_SUBS_SHOW_LAST_CARD>(msg.body.privatedata);
 		MonoBehaviour.print("--------get from message last card------------");
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SHOW_LAST_CARD;
-		game5_EventArgs_GameMsg.mShowLastCard = mShowLastCard;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_SHOW_LAST_CARD;
+		eventArgs.mShowLastCard = mShowLastCard;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -76,10 +76,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	private void UpdateStandUp(int iChair, SC_CMD_ROOM_STANDUP_body standUpInfo)
 	{
-		EventArgs_StandUp eventArgs_StandUp = new EventArgs_StandUp();
-		eventArgs_StandUp.iChairID = iChair;
-		eventArgs_StandUp.standUpInfo = standUpInfo;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, eventArgs_StandUp);
+		EventArgs_StandUp eventArgs = new EventArgs_StandUp();
+		eventArgs.iChairID = iChair;
+		eventArgs.standUpInfo = standUpInfo;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_STANDUP, eventArgs);
 	}
 
 	/// <summary>
@@ -88,10 +88,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 	/// </summary>
 	private void UpdateSitDown(int iChair, SC_CMD_ROOM_SITDOWN_body sitdownInfo)
 	{
-		EventArgs_SitDown eventArgs_SitDown = new EventArgs_SitDown();
-		eventArgs_SitDown.iChairID = iChair;
-		eventArgs_SitDown.sitdownInfo = sitdownInfo;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, eventArgs_SitDown);
+		EventArgs_SitDown eventArgs = new EventArgs_SitDown();
+		eventArgs.iChairID = iChair;
+		eventArgs.sitdownInfo = sitdownInfo;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_ROOM_SITDOWN, eventArgs);
 	}
 
 	/// <summary>
@@ -104,10 +104,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_BANK sc_CMD_QUERY_BANK = jsonMsg.Parse<SC_CMD_QUERY_BANK>();
-		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
-		eventArgs_QueryBank.mQueryBank = sc_CMD_QUERY_BANK;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
+		SC_CMD_QUERY_BANK res = jsonMsg.Parse<SC_CMD_QUERY_BANK>();
+		EventArgs_QueryBank eventArgs = new EventArgs_QueryBank();
+		eventArgs.mQueryBank = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs);
 	}
 
 	private void HandQueryBankBonusEvent(JsonMessage jsonMsg)
@@ -116,10 +116,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_BANK_BONUS sc_CMD_QUERY_BANK_BONUS = jsonMsg.Parse<SC_CMD_QUERY_BANK_BONUS>();
-		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
-		eventArgs_QueryBank.mBankBonus = sc_CMD_QUERY_BANK_BONUS;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
+		SC_CMD_QUERY_BANK_BONUS res = jsonMsg.Parse<SC_CMD_QUERY_BANK_BONUS>();
+		EventArgs_QueryBank eventArgs = new EventArgs_QueryBank();
+		eventArgs.mBankBonus = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs);
 	}
 
 	private void HandQueryBankDepositEvent(JsonMessage jsonMsg)
@@ -128,10 +128,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_BANK_DEPOSIT sc_CMD_QUERY_BANK_DEPOSIT = jsonMsg.Parse<SC_CMD_QUERY_BANK_DEPOSIT>();
-		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
-		eventArgs_QueryBank.mBankDesposit = sc_CMD_QUERY_BANK_DEPOSIT;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
+		SC_CMD_QUERY_BANK_DEPOSIT res = jsonMsg.Parse<SC_CMD_QUERY_BANK_DEPOSIT>();
+		EventArgs_QueryBank eventArgs = new EventArgs_QueryBank();
+		eventArgs.mBankDesposit = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs);
 	}
 
 	private void HandQueryBankWithdrowEvent(JsonMessage jsonMsg)
@@ -140,10 +140,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_BANK_WITHDRAW sc_CMD_QUERY_BANK_WITHDRAW = jsonMsg.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
-		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
-		eventArgs_QueryBank.mBankWithDraw = sc_CMD_QUERY_BANK_WITHDRAW;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
+		SC_CMD_QUERY_BANK_WITHDRAW res = jsonMsg.Parse<SC_CMD_QUERY_BANK_WITHDRAW>();
+		EventArgs_QueryBank eventArgs = new EventArgs_QueryBank();
+		eventArgs.mBankWithDraw = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs);
 	}
 
 	private void HandQueryBankStatusEvent(JsonMessage jsonMsg)
@@ -152,10 +152,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_BANK_STATUS sc_CMD_QUERY_BANK_STATUS = jsonMsg.Parse<SC_CMD_QUERY_BANK_STATUS>();
-		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
-		eventArgs_QueryBank.mBankHistory = sc_CMD_QUERY_BANK_STATUS;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
+		SC_CMD_QUERY_BANK_STATUS res = jsonMsg.Parse<SC_CMD_QUERY_BANK_STATUS>();
+		EventArgs_QueryBank eventArgs = new EventArgs_QueryBank();
+		eventArgs.mBankHistory = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs);
 	}
 
 	private void HandleQueryBankNameLength(JsonMessage jsonMsg)
@@ -164,10 +164,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_BANK_NAME_LENGTH sc_CMD_QUERY_BANK_NAME_LENGTH = jsonMsg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
-		EventArgs_QueryBank eventArgs_QueryBank = new EventArgs_QueryBank();
-		eventArgs_QueryBank.mBankNameLength = sc_CMD_QUERY_BANK_NAME_LENGTH;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs_QueryBank);
+		SC_CMD_QUERY_BANK_NAME_LENGTH res = jsonMsg.Parse<SC_CMD_QUERY_BANK_NAME_LENGTH>();
+		EventArgs_QueryBank eventArgs = new EventArgs_QueryBank();
+		eventArgs.mBankNameLength = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUEYR_BANK_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -180,10 +180,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_INSERT_BANK sc_CMD_INSERT_BANK = jsonMsg.Parse<SC_CMD_INSERT_BANK>();
-		EventArgs_DoingBank eventArgs_DoingBank = new EventArgs_DoingBank();
-		eventArgs_DoingBank.mInsertBank = sc_CMD_INSERT_BANK;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
+		SC_CMD_INSERT_BANK res = jsonMsg.Parse<SC_CMD_INSERT_BANK>();
+		EventArgs_DoingBank eventArgs = new EventArgs_DoingBank();
+		eventArgs.mInsertBank = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs);
 	}
 
 	private void HandBankDoingDepositEvent(JsonMessage jsonMsg)
@@ -192,10 +192,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_DOING_BANK_DEPOSIT sc_CMD_DOING_BANK_DEPOSIT = jsonMsg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
-		EventArgs_DoingBank eventArgs_DoingBank = new EventArgs_DoingBank();
-		eventArgs_DoingBank.mBankDesposit = sc_CMD_DOING_BANK_DEPOSIT;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
+		SC_CMD_DOING_BANK_DEPOSIT res = jsonMsg.Parse<SC_CMD_DOING_BANK_DEPOSIT>();
+		EventArgs_DoingBank eventArgs = new EventArgs_DoingBank();
+		eventArgs.mBankDesposit = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs);
 	}
 
 	private void HandBankDoingWithdrawEvent(JsonMessage jsonMsg)
@@ -204,10 +204,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_DOING_BANK_WITHDRAW sc_CMD_DOING_BANK_WITHDRAW = jsonMsg.Parse<SC_CMD_DOING_BANK_WITHDRAW>();
-		EventArgs_DoingBank eventArgs_DoingBank = new EventArgs_DoingBank();
-		eventArgs_DoingBank.mBankWithDraw = sc_CMD_DOING_BANK_WITHDRAW;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs_DoingBank);
+		SC_CMD_DOING_BANK_WITHDRAW res = jsonMsg.Parse<SC_CMD_DOING_BANK_WITHDRAW>();
+		EventArgs_DoingBank eventArgs = new EventArgs_DoingBank();
+		eventArgs.mBankWithDraw = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_DOING_BANK_MSG, eventArgs);
 	}
 
 	private void HandQueryTransEvent(JsonMessage jsonMsg)
@@ -216,10 +216,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_TRANS_ALL sc_CMD_QUERY_TRANS_ALL = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
-		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
+		SC_CMD_QUERY_TRANS_ALL res = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
+		EventArgs_QueryTrans eventArgs = new EventArgs_QueryTrans();
+		eventArgs.mQueryTrans = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -232,10 +232,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_TRANS_ALL sc_CMD_QUERY_TRANS_ALL = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
-		eventArgs_QueryTrans.mQueryTrans = sc_CMD_QUERY_TRANS_ALL;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
+		SC_CMD_QUERY_TRANS_ALL res = jsonMsg.Parse<SC_CMD_QUERY_TRANS_ALL>();
+		EventArgs_QueryTrans eventArgs = new EventArgs_QueryTrans();
+		eventArgs.mQueryTrans = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs);
 	}
 
 	private void HandQueryTransWlEvent(JsonMessage jsonMsg)
@@ -244,10 +244,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_TRANS_WINLOSE sc_CMD_QUERY_TRANS_WINLOSE = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
-		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs_QueryTrans);
+		SC_CMD_QUERY_TRANS_WINLOSE res = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
+		EventArgs_QueryTrans eventArgs = new EventArgs_QueryTrans();
+		eventArgs.mTransWinlos = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -260,10 +260,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_QUERY_TRANS_WINLOSE sc_CMD_QUERY_TRANS_WINLOSE = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
-		EventArgs_QueryTrans eventArgs_QueryTrans = new EventArgs_QueryTrans();
-		eventArgs_QueryTrans.mTransWinlos = sc_CMD_QUERY_TRANS_WINLOSE;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs_QueryTrans);
+		SC_CMD_QUERY_TRANS_WINLOSE res = jsonMsg.Parse<SC_CMD_QUERY_TRANS_WINLOSE>();
+		EventArgs_QueryTrans eventArgs = new EventArgs_QueryTrans();
+		eventArgs.mTransWinlos = res;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_TRANS_MSG_Game7, eventArgs);
 	}
 
 	/// <summary>
@@ -276,9 +276,9 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_CHECK_BALANCE sc_CMD_CHECK_BALANCE = jsonMsg.Parse<SC_CMD_CHECK_BALANCE>();
-		LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(sc_CMD_CHECK_BALANCE.body.balance);
-		Debug.LogError("balanceGet:" + sc_CMD_CHECK_BALANCE.body.balance);
+		SC_CMD_CHECK_BALANCE res = jsonMsg.Parse<SC_CMD_CHECK_BALANCE>();
+		LMMonoSingleton<LoginManager>.GetInstance().SetMyCoin(res.body.balance);
+		Debug.LogError("balanceGet:" + res.body.balance);
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_CHANGE_HEAD_CHIPS, null);
 	}
 
@@ -288,10 +288,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_SUBS_QUERY_MAIL_ISREAD sc_SUBS_QUERY_MAIL_ISREAD = jsonMsg.Parse<SC_SUBS_QUERY_MAIL_ISREAD>();
+		SC_SUBS_QUERY_MAIL_ISREAD res = jsonMsg.Parse<SC_SUBS_QUERY_MAIL_ISREAD>();
 		EventArgs_MailIsRead userDataObject = new EventArgs_MailIsRead
 		{
-			mMailIsRead = sc_SUBS_QUERY_MAIL_ISREAD
+			mMailIsRead = res
 		};
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_MAIL_ISREAD, userDataObject);
 	}
@@ -302,10 +302,10 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_BANK_RULE sc_CMD_BANK_RULE = jsonMsg.Parse<SC_CMD_BANK_RULE>();
+		SC_CMD_BANK_RULE res = jsonMsg.Parse<SC_CMD_BANK_RULE>();
 		EventArgs_BankRule userDataObject = new EventArgs_BankRule
 		{
-			m_BankRule = sc_CMD_BANK_RULE
+			m_BankRule = res
 		};
 		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_QUERY_BANK_RULES, userDataObject);
 	}
@@ -321,19 +321,19 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
 		// iCmd tells listeners of Game4_EventArgs_GameMsg which member is filled: 1 hand card, 2
 		// public cards, 3 notice bet, 4 send bet, 5 compare result, 7 start, 8 status, 9
 		// pre-selection, 10 update pre-selection, 12 pot list, 14 add chips. Listeners switch on
 		// these values, so they must stay in step with the event consumers.
-		game4_EventArgs_GameMsg.iCmd = 1;
-		game4_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
+		eventArgs.iCmd = 1;
+		eventArgs.mSendHandCard = mSendHandCard;
 		// ProcessLogicSeq runs before the event is raised, so listeners of the event see the
 		// sequence already processed.
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandSendPublicCardsEvent_Game4(JsonMessage jsonMsg)
@@ -342,13 +342,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 2;
-		game4_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_PUBLIC_CARDS>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 2;
+		eventArgs.mSendPublicCard = mSendPublicCard;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandNoticeBetEvent_Game4(JsonMessage jsonMsg)
@@ -357,13 +357,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 3;
-		game4_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_NOTICE_BET>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 3;
+		eventArgs.mNoticeBet = mNoticeBet;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandSendBetEvent_Game4(JsonMessage jsonMsg)
@@ -372,13 +372,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = (int)TexaspokerProto.command.SUBS_SEND_BET;
-		game4_EventArgs_GameMsg.mSendBet = mSendBet;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_SEND_BET>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)TexaspokerProto.command.SUBS_SEND_BET;
+		eventArgs.mSendBet = mSendBet;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandCompCardsResEvent_Game4(JsonMessage jsonMsg)
@@ -387,13 +387,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 5;
-		game4_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 5;
+		eventArgs.mCompCardsRes = mCompCardsRes;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandGameStartEvent_Game4(JsonMessage jsonMsg)
@@ -402,14 +402,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 7;
-		game4_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 7;
+		eventArgs.mGameStart = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_START>(msg.body.privatedata);
 		// The sequence is read from the event object's mGameStart, which was parsed straight into
 		// it above; a payload that gives no object there fails here before any event is raised.
-		this.ProcessLogicSeq(game4_EventArgs_GameMsg.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		this.ProcessLogicSeq(eventArgs.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandGameStatusEvent_Game4(JsonMessage jsonMsg)
@@ -418,14 +418,14 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
 		// Game status, pre-selection and update-pre-selection messages do not pass their logicSeq
 		// to ProcessLogicSeq; only the handlers that call it feed the sequence.
-		TexaspokerProto.SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 8;
-		game4_EventArgs_GameMsg.mGameStatus = mGameStatus;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		TexaspokerProto.SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_GAME_STATUS>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 8;
+		eventArgs.mGameStatus = mGameStatus;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandPreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -434,12 +434,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 9;
-		game4_EventArgs_GameMsg.mPreSelection = mPreSelection;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_PRE_SELECTION>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 9;
+		eventArgs.mPreSelection = mPreSelection;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game4(JsonMessage jsonMsg)
@@ -448,12 +448,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 10;
-		game4_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_PRESELECTION>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 10;
+		eventArgs.mUpdatePreSelection = mUpdatePreSelection;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandUpdatePotListEvent_Game4(JsonMessage jsonMsg)
@@ -462,13 +462,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 12;
-		game4_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_UPDATE_POTLIST>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 12;
+		eventArgs.mUpdatePotlist = mUpdatePotlist;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandAddChipsEvent_Game4(JsonMessage jsonMsg)
@@ -477,13 +477,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game4_EventArgs_GameMsg game4_EventArgs_GameMsg = new Game4_EventArgs_GameMsg();
-		game4_EventArgs_GameMsg.iCmd = 14;
-		game4_EventArgs_GameMsg.mAddChips = mAddChips;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(msg.body.privatedata);
+		Game4_EventArgs_GameMsg eventArgs = new Game4_EventArgs_GameMsg();
+		eventArgs.iCmd = 14;
+		eventArgs.mAddChips = mAddChips;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game4_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -496,17 +496,17 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_IS_ONLINE>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_IS_ONLINE onlineQuery = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_IS_ONLINE>(msg.body.privatedata);
 		// Only uniqueId is copied into the reply; any other field of the incoming check is not
 		// sent back.
-		TexaspokerProto.CS_SUBS_IS_ONLINE cs_SUBS_IS_ONLINE = new TexaspokerProto.CS_SUBS_IS_ONLINE();
-		cs_SUBS_IS_ONLINE.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
-		string replyJson = JsonUtility.ToJson(cs_SUBS_IS_ONLINE);
+		TexaspokerProto.CS_SUBS_IS_ONLINE reply = new TexaspokerProto.CS_SUBS_IS_ONLINE();
+		reply.uniqueId = onlineQuery.uniqueId;
+		string replyJson = JsonUtility.ToJson(reply);
 		// The reply goes back as sub-command 15 under the same gameid the check arrived with,
 		// carrying only the uniqueId echoed from the request, so the server can pair the answer
 		// with its check.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, 15, replyJson);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, msg.gameid, 15, replyJson);
 	}
 
 	private void HandSendHandCardEvent_Game5(JsonMessage jsonMsg)
@@ -515,15 +515,15 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<SC_SUBS_SEND_HAND_CARD>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_SEND_HAND_CARD mSendHandCard = JsonUtility.FromJson<SC_SUBS_SEND_HAND_CARD>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
 		// Game5 reuses the Game4 iCmd numbering for the same kinds of messages, and adds 16 for
 		// the last-card message.
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_HAND_CARD;
-		game5_EventArgs_GameMsg.mSendHandCard = mSendHandCard;
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_SEND_HAND_CARD;
+		eventArgs.mSendHandCard = mSendHandCard;
 		this.ProcessLogicSeq(mSendHandCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandSendPublicCardsEvent_Game5(JsonMessage jsonMsg)
@@ -532,13 +532,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<SC_SUBS_SEND_PUBLIC_CARDS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS;
-		game5_EventArgs_GameMsg.mSendPublicCard = mSendPublicCard;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_SEND_PUBLIC_CARDS mSendPublicCard = JsonUtility.FromJson<SC_SUBS_SEND_PUBLIC_CARDS>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_SEND_PUBLIC_CARDS;
+		eventArgs.mSendPublicCard = mSendPublicCard;
 		this.ProcessLogicSeq(mSendPublicCard.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandNoticeBetEvent_Game5(JsonMessage jsonMsg)
@@ -547,13 +547,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<SC_SUBS_NOTICE_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_NOTICE_BET;
-		game5_EventArgs_GameMsg.mNoticeBet = mNoticeBet;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_NOTICE_BET mNoticeBet = JsonUtility.FromJson<SC_SUBS_NOTICE_BET>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_NOTICE_BET;
+		eventArgs.mNoticeBet = mNoticeBet;
 		this.ProcessLogicSeq(mNoticeBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandSendBetEvent_Game5(JsonMessage jsonMsg)
@@ -562,13 +562,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<SC_SUBS_SEND_BET>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_SEND_BET;
-		game5_EventArgs_GameMsg.mSendBet = mSendBet;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_SEND_BET mSendBet = JsonUtility.FromJson<SC_SUBS_SEND_BET>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_SEND_BET;
+		eventArgs.mSendBet = mSendBet;
 		this.ProcessLogicSeq(mSendBet.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandCompCardsResEvent_Game5(JsonMessage jsonMsg)
@@ -577,13 +577,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_COMP_CARDS_RES;
-		game5_EventArgs_GameMsg.mCompCardsRes = mCompCardsRes;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_COMP_CARDS_RES mCompCardsRes = JsonUtility.FromJson<SC_SUBS_COMP_CARDS_RES>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_COMP_CARDS_RES;
+		eventArgs.mCompCardsRes = mCompCardsRes;
 		this.ProcessLogicSeq(mCompCardsRes.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandGameStartEvent_Game5(JsonMessage jsonMsg)
@@ -592,12 +592,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_START;
-		game5_EventArgs_GameMsg.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		this.ProcessLogicSeq(game5_EventArgs_GameMsg.mGameStart.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_GAME_START;
+		eventArgs.mGameStart = JsonUtility.FromJson<SC_SUBS_GAME_START>(msg.body.privatedata);
+		this.ProcessLogicSeq(eventArgs.mGameStart.logicSeq);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandGameStatusEvent_Game5(JsonMessage jsonMsg)
@@ -606,12 +606,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_GAME_STATUS;
-		game5_EventArgs_GameMsg.mGameStatus = mGameStatus;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_GAME_STATUS mGameStatus = JsonUtility.FromJson<SC_SUBS_GAME_STATUS>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_GAME_STATUS;
+		eventArgs.mGameStatus = mGameStatus;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandPreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -620,12 +620,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<SC_SUBS_PRE_SELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_PRE_SELECTION;
-		game5_EventArgs_GameMsg.mPreSelection = mPreSelection;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_PRE_SELECTION mPreSelection = JsonUtility.FromJson<SC_SUBS_PRE_SELECTION>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_PRE_SELECTION;
+		eventArgs.mPreSelection = mPreSelection;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandUpdatePreSelectionEvent_Game5(JsonMessage jsonMsg)
@@ -634,12 +634,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<SC_SUBS_UPDATE_PRESELECTION>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_PRESELECTION;
-		game5_EventArgs_GameMsg.mUpdatePreSelection = mUpdatePreSelection;
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_UPDATE_PRESELECTION mUpdatePreSelection = JsonUtility.FromJson<SC_SUBS_UPDATE_PRESELECTION>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_UPDATE_PRESELECTION;
+		eventArgs.mUpdatePreSelection = mUpdatePreSelection;
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandUpdatePotListEvent_Game5(JsonMessage jsonMsg)
@@ -648,13 +648,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<SC_SUBS_UPDATE_POTLIST>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_UPDATE_POTLIST;
-		game5_EventArgs_GameMsg.mUpdatePotlist = mUpdatePotlist;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_UPDATE_POTLIST mUpdatePotlist = JsonUtility.FromJson<SC_SUBS_UPDATE_POTLIST>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_UPDATE_POTLIST;
+		eventArgs.mUpdatePotlist = mUpdatePotlist;
 		this.ProcessLogicSeq(mUpdatePotlist.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandAddChipsEvent_Game5(JsonMessage jsonMsg)
@@ -663,13 +663,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game5_EventArgs_GameMsg game5_EventArgs_GameMsg = new Game5_EventArgs_GameMsg();
-		game5_EventArgs_GameMsg.iCmd = (int)DominoProto.command.SUBS_ADD_CHIPS;
-		game5_EventArgs_GameMsg.mAddChips = mAddChips;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		TexaspokerProto.SC_SUBS_ADD_CHIPS mAddChips = JsonUtility.FromJson<TexaspokerProto.SC_SUBS_ADD_CHIPS>(msg.body.privatedata);
+		Game5_EventArgs_GameMsg eventArgs = new Game5_EventArgs_GameMsg();
+		eventArgs.iCmd = (int)DominoProto.command.SUBS_ADD_CHIPS;
+		eventArgs.mAddChips = mAddChips;
 		this.ProcessLogicSeq(mAddChips.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game5_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	private void HandIsOnlineEvent_Game5(JsonMessage jsonMsg)
@@ -678,17 +678,17 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		SC_SUBS_IS_ONLINE sc_SUBS_IS_ONLINE = JsonUtility.FromJson<SC_SUBS_IS_ONLINE>(sc_CMD_GAME_MESSAGE.body.privatedata);
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		SC_SUBS_IS_ONLINE onlineQuery = JsonUtility.FromJson<SC_SUBS_IS_ONLINE>(msg.body.privatedata);
 		// The reply is built from the server-to-client type itself, with only uniqueId set;
 		// JsonUtility.ToJson writes every serialized field, so other fields go out at their
 		// default values.
 		SC_SUBS_IS_ONLINE reply = new SC_SUBS_IS_ONLINE();
-		reply.uniqueId = sc_SUBS_IS_ONLINE.uniqueId;
+		reply.uniqueId = onlineQuery.uniqueId;
 		string replyJson = JsonUtility.ToJson(reply);
 		// Same reply shape as the Game4 online check: sub-command 15, the incoming gameid, and the
 		// echoed uniqueId as the only field set.
-		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, sc_CMD_GAME_MESSAGE.gameid, (int)DominoProto.command.SUBS_IS_ONLINE, replyJson);
+		UGUITools.SendGameMessageReq(ClientProto.command.CMD_GAME_MESSAGE, msg.gameid, (int)DominoProto.command.SUBS_IS_ONLINE, replyJson);
 	}
 
 	private void HandCallIn_Game6(JsonMessage jsonMsg)
@@ -697,13 +697,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-		game6_EventArgs_GameMsg.iCmd = 1;
-		game6_EventArgs_GameMsg.mCallIn = mCallIn;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(msg.body.privatedata);
+		Game6_EventArgs_GameMsg eventArgs = new Game6_EventArgs_GameMsg();
+		eventArgs.iCmd = 1;
+		eventArgs.mCallIn = mCallIn;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -716,13 +716,13 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-		game6_EventArgs_GameMsg.iCmd = 2;
-		game6_EventArgs_GameMsg.mCallIn = mCallIn;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Poker7Proto.SC_SUBS_CALL_IN mCallIn = JsonUtility.FromJson<Poker7Proto.SC_SUBS_CALL_IN>(msg.body.privatedata);
+		Game6_EventArgs_GameMsg eventArgs = new Game6_EventArgs_GameMsg();
+		eventArgs.iCmd = 2;
+		eventArgs.mCallIn = mCallIn;
 		this.ProcessLogicSeq(mCallIn.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 
 	/// <summary>
@@ -734,12 +734,12 @@ public partial class LobbyManager : LMMonoSingleton<LobbyManager>
 		{
 			return;
 		}
-		SC_CMD_GAME_MESSAGE sc_CMD_GAME_MESSAGE = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
-		Poker7Proto.SC_SUBS_SET_FULL mSendFull = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(sc_CMD_GAME_MESSAGE.body.privatedata);
-		Game6_EventArgs_GameMsg game6_EventArgs_GameMsg = new Game6_EventArgs_GameMsg();
-		game6_EventArgs_GameMsg.iCmd = 3;
-		game6_EventArgs_GameMsg.mSendFull = mSendFull;
+		SC_CMD_GAME_MESSAGE msg = jsonMsg.Parse<SC_CMD_GAME_MESSAGE>();
+		Poker7Proto.SC_SUBS_SET_FULL mSendFull = JsonUtility.FromJson<Poker7Proto.SC_SUBS_SET_FULL>(msg.body.privatedata);
+		Game6_EventArgs_GameMsg eventArgs = new Game6_EventArgs_GameMsg();
+		eventArgs.iCmd = 3;
+		eventArgs.mSendFull = mSendFull;
 		this.ProcessLogicSeq(mSendFull.logicSeq);
-		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, game6_EventArgs_GameMsg);
+		LMMonoSingleton<GlobalEventNotify>.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, eventArgs);
 	}
 }
