@@ -290,23 +290,23 @@ public class UIBankGartaroPage : MonoBehaviour
         UGUITools.Pop(UGUITools.S_WAITPAGE);
         // Only one reply part is handled, checked in the order withdraw, history, plain bank
         // query.
-        EventArgs_QueryBank eventArgs_QueryBank = (EventArgs_QueryBank)args;
-        Debug.LogError("handQueryBankEvent" + (eventArgs_QueryBank.mBankBonus != null) + ":" + (eventArgs_QueryBank.mBankDesposit != null) + ":" + (eventArgs_QueryBank.mBankWithDraw != null) + ":" + (eventArgs_QueryBank.mBankHistory != null) + ":" + (eventArgs_QueryBank.mQueryBank != null));
-        if (eventArgs_QueryBank.mBankWithDraw != null)
+        EventArgs_QueryBank queryBankArgs = (EventArgs_QueryBank)args;
+        Debug.LogError("handQueryBankEvent" + (queryBankArgs.mBankBonus != null) + ":" + (queryBankArgs.mBankDesposit != null) + ":" + (queryBankArgs.mBankWithDraw != null) + ":" + (queryBankArgs.mBankHistory != null) + ":" + (queryBankArgs.mQueryBank != null));
+        if (queryBankArgs.mBankWithDraw != null)
         {
-            ProcessQueryWithdraw(eventArgs_QueryBank.mBankWithDraw);
+            ProcessQueryWithdraw(queryBankArgs.mBankWithDraw);
         }
         else
         {
-            if (eventArgs_QueryBank.mBankHistory != null)
+            if (queryBankArgs.mBankHistory != null)
             {
-                ProcessQueryHistory(eventArgs_QueryBank.mBankHistory);
+                ProcessQueryHistory(queryBankArgs.mBankHistory);
             }
             else
             {
-                if (eventArgs_QueryBank.mQueryBank != null)
+                if (queryBankArgs.mQueryBank != null)
                 {
-                    ProcessQueryBank(eventArgs_QueryBank.mQueryBank);
+                    ProcessQueryBank(queryBankArgs.mQueryBank);
                 }
             }
         }
@@ -315,13 +315,13 @@ public class UIBankGartaroPage : MonoBehaviour
     protected virtual void HandleDoingBankEvent(int iEventID, object args)
     {
         UGUITools.Pop(UGUITools.S_WAITPAGE);
-        EventArgs_DoingBank eventArgs_DoingBank = (EventArgs_DoingBank)args;
+        EventArgs_DoingBank doingBankArgs = (EventArgs_DoingBank)args;
         string message = string.Empty;
-        Debug.LogError("insertBack:" + eventArgs_DoingBank.mInsertBank + ":" + eventArgs_DoingBank.mBankDesposit + ":" + eventArgs_DoingBank.mBankWithDraw);
+        Debug.LogError("insertBack:" + doingBankArgs.mInsertBank + ":" + doingBankArgs.mBankDesposit + ":" + doingBankArgs.mBankWithDraw);
         bool flag = false;
-        if (eventArgs_DoingBank.mBankWithDraw != null)
+        if (doingBankArgs.mBankWithDraw != null)
         {
-            if (eventArgs_DoingBank.mBankWithDraw.body.result)
+            if (doingBankArgs.mBankWithDraw.body.result)
             {
                 message = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_BANK_DOING_WITHDRAW_OK);
                 // After a successful withdrawal the history tab is reloaded so the new transaction
@@ -331,7 +331,7 @@ public class UIBankGartaroPage : MonoBehaviour
             else
             {
                 message = string.Empty;
-                GameManager.ShowReasonType(eventArgs_DoingBank.mBankWithDraw.body.errmsg);
+                GameManager.ShowReasonType(doingBankArgs.mBankWithDraw.body.errmsg);
             }
         }
         if (!string.IsNullOrEmpty(message))

@@ -412,11 +412,11 @@ public class UIGame11Root : MonoBehaviour
 	{
 		Debug.Log(" ========================== BandarDAdu UpdataSit ==========================");
 		int masterChairIDReal = LMMonoSingleton<LobbyManager>.GetInstance().GetMasterChairIDReal();
-		EventArgs_StandUp eventArgs_StandUp = (EventArgs_StandUp)args;
+		EventArgs_StandUp standUpArgs = (EventArgs_StandUp)args;
 		// A stand-up outside the sequence window triggers a revert and the seat is not cleared.
-		if (!ProcessNeedRevertGame(eventArgs_StandUp.standUpInfo.logicSeq))
+		if (!ProcessNeedRevertGame(standUpArgs.standUpInfo.logicSeq))
 		{
-			int index = eventArgs_StandUp.iChairID;
+			int index = standUpArgs.iChairID;
 			AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 			curTableS[index].ShowWait(show: false);
 			if (tablePeople.Contains(index))
@@ -445,10 +445,10 @@ public class UIGame11Root : MonoBehaviour
 			ShowTipFont();
 			// A nonzero numeric reason sent for the master chair is shown as a localized message,
 			// the number being used as a language key.
-			if (eventArgs_StandUp.standUpInfo.reason != null && eventArgs_StandUp.standUpInfo.reason.Length > 0 && eventArgs_StandUp.standUpInfo.chair == masterChairIDReal && int.Parse(eventArgs_StandUp.standUpInfo.reason) > 0)
+			if (standUpArgs.standUpInfo.reason != null && standUpArgs.standUpInfo.reason.Length > 0 && standUpArgs.standUpInfo.chair == masterChairIDReal && int.Parse(standUpArgs.standUpInfo.reason) > 0)
 			{
-				Debug.Log("坐不下去的原因" + eventArgs_StandUp.standUpInfo.reason);
-				ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)int.Parse(eventArgs_StandUp.standUpInfo.reason)));
+				Debug.Log("坐不下去的原因" + standUpArgs.standUpInfo.reason);
+				ShowTips(LMMonoSingleton<LocManager>.GetInstance().GetText((enLanguage)int.Parse(standUpArgs.standUpInfo.reason)));
 			}
 		}
 	}
@@ -1290,12 +1290,12 @@ public class UIGame11Root : MonoBehaviour
 
 	private void HandleUpdateSitdownEvent(int iEventID, object args)
 	{
-		EventArgs_SitDown eventArgs_SitDown = (EventArgs_SitDown)args;
-		if (ProcessNeedRevertGame(eventArgs_SitDown.sitdownInfo.logicSeq))
+		EventArgs_SitDown sitDownArgs = (EventArgs_SitDown)args;
+		if (ProcessNeedRevertGame(sitDownArgs.sitdownInfo.logicSeq))
 		{
 			return;
 		}
-		int iChairID = eventArgs_SitDown.iChairID;
+		int iChairID = sitDownArgs.iChairID;
 		// A negative chair means the sit-down failed; only the message box is shown and the seat
 		// lists are left as they were.
 		if (iChairID < 0)
@@ -1311,35 +1311,35 @@ public class UIGame11Root : MonoBehaviour
 			}
 			return;
 		}
-		RoomMember member = eventArgs_SitDown.sitdownInfo.member;
+		RoomMember member = sitDownArgs.sitdownInfo.member;
 		AccountBaseInfo accountBaseInfo = LMMonoSingleton<LoginManager>.GetInstance().GetAccountBaseInfo();
 		tableMoney = member.jetton;
 		if (member.id != accountBaseInfo.id)
 		{
 			Debug.Log("别人坐下了++++++++++++++++++++");
-			bool isPlaying = eventArgs_SitDown.sitdownInfo.isPlaying;
-			curTableS[eventArgs_SitDown.iChairID].ShowWait(!isPlaying);
-			curTableS[eventArgs_SitDown.iChairID].HiddenMask(!isPlaying);
-			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, false);
+			bool isPlaying = sitDownArgs.sitdownInfo.isPlaying;
+			curTableS[sitDownArgs.iChairID].ShowWait(!isPlaying);
+			curTableS[sitDownArgs.iChairID].HiddenMask(!isPlaying);
+			curTableS[sitDownArgs.iChairID].InitPlayerHead(member, false);
 		}
 		else
 		{
 			UGUITools.Pop(UGUITools.S_GAME11_UIBDSKBUY);
 			myChair = iChairID;
-			isPlay = eventArgs_SitDown.sitdownInfo.isPlaying;
+			isPlay = sitDownArgs.sitdownInfo.isPlaying;
 			Debug.Log("当前坐下时是否可以加入游戏" + isPlay);
-			curTableS[eventArgs_SitDown.iChairID].ShowWait(!isPlay);
-			curTableS[eventArgs_SitDown.iChairID].HiddenMask(!isPlay);
+			curTableS[sitDownArgs.iChairID].ShowWait(!isPlay);
+			curTableS[sitDownArgs.iChairID].HiddenMask(!isPlay);
 			// The wallet display leaves out the chips just brought to the table.
 			myStakes.text = MoneyConvert.GetThousandsSeparator(accountBaseInfo.coin - tableMoney);
 			Debug.Log("我坐下了++++++++++++++++++++");
 			UpdateSitBtn(sit: true);
 			isSite = true;
-			curTableS[eventArgs_SitDown.iChairID].InitPlayerHead(member, true);
+			curTableS[sitDownArgs.iChairID].InitPlayerHead(member, true);
 			if (isPlay)
 			{
 				gameState = enGameState.enGameState_bet;
-				StartCoroutine(ShowStakesPage(eventArgs_SitDown.iChairID, member.jetton));
+				StartCoroutine(ShowStakesPage(sitDownArgs.iChairID, member.jetton));
 			}
 		}
 		if (!tablePeople.Contains(iChairID))
@@ -1350,7 +1350,7 @@ public class UIGame11Root : MonoBehaviour
 		Debug.Log("座位号为" + iChairID);
 		// Uses isPlay, which is only set in the local user's branch, even when another player sits
 		// down.
-		curTableS[eventArgs_SitDown.iChairID].ShowMoneyData(isPlay, 0L, tableMoney);
+		curTableS[sitDownArgs.iChairID].ShowMoneyData(isPlay, 0L, tableMoney);
 		UpdateSiteState(isSite);
 		ShowTipFont();
 	}
