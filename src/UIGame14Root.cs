@@ -557,13 +557,13 @@ public class UIGame14Root : MonoBehaviour
                 gameStar = true;
             }
 
-            UISpriteAnimation uISpriteAnimation = mGame14CutdownRoot.GetComponent<UISpriteAnimation>();
+            UISpriteAnimation countdownAnim = mGame14CutdownRoot.GetComponent<UISpriteAnimation>();
 
-            uISpriteAnimation.PlayFromStart(true);
+            countdownAnim.PlayFromStart(true);
 
-            UISpriteAnimation uISpriteAnimationS = mGame14CutdownRootS.GetComponent<UISpriteAnimation>();
+            UISpriteAnimation countdownAnimS = mGame14CutdownRootS.GetComponent<UISpriteAnimation>();
 
-            uISpriteAnimationS.PlayFromStart(true);
+            countdownAnimS.PlayFromStart(true);
 
         }
     }
