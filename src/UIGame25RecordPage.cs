@@ -328,10 +328,10 @@ public class UIGame25RecordPage : MonoBehaviour
                 }
                 // Integer maths: e.g. winScore 5000, bet 100 gives 5000/100/10 = 5; a bet below 10
                 // divides by zero.
-                var ttest = arrp[i].winScore / 100 / (pGameRecord.bet / 10); 
+                var lineMultiple = arrp[i].winScore / 100 / (pGameRecord.bet / 10); 
                 var lineWin = arrp[i].winScore / 100 * pGameRecord.te;
-                lineData[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10+"*"+ ttest + "*" + pGameRecord.te + " =$" + lineWin;
-                lineDataS[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10 + "*" + ttest + "*" + pGameRecord.te + " =$" + lineWin;
+                lineData[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10+"*"+ lineMultiple + "*" + pGameRecord.te + " =$" + lineWin;
+                lineDataS[i].transform.Find("Text").GetComponent<Text>().text = "LINE " + arrp[i].iLineNum + " PAYS $" + pGameRecord.bet / 10 + "*" + lineMultiple + "*" + pGameRecord.te + " =$" + lineWin;
                 lineData[i].SetActive(true);
                 lineDataS[i].SetActive(true);
             }
