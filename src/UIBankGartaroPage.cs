@@ -318,7 +318,6 @@ public class UIBankGartaroPage : MonoBehaviour
         EventArgs_DoingBank doingBankArgs = (EventArgs_DoingBank)args;
         string message = string.Empty;
         Debug.LogError("insertBack:" + doingBankArgs.mInsertBank + ":" + doingBankArgs.mBankDesposit + ":" + doingBankArgs.mBankWithDraw);
-        bool flag = false;
         if (doingBankArgs.mBankWithDraw != null)
         {
             if (doingBankArgs.mBankWithDraw.body.result)

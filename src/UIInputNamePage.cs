@@ -257,10 +257,10 @@ public class UIInputNamePage : MonoBehaviour
             strContent = LMMonoSingleton<LocManager>.GetInstance().GetText(enLanguage.KEY_GAME4_INPUTNAME_CHECK_NAME_NOT_NULL);
         }
 
-        GameObject gameObject = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
-        if (gameObject != null)
+        GameObject tipsObj = UGUITools.Push(UGUITools.S_TIPSPAGE, false);
+        if (tipsObj != null)
         {
-            UITipsPage tipsPage = gameObject.GetComponent<UITipsPage>();
+            UITipsPage tipsPage = tipsObj.GetComponent<UITipsPage>();
             if (tipsPage != null)
             {
                 tipsPage.OpenTipsPage(strContent, 1.0f);
