@@ -993,8 +993,8 @@ public class UILotteryPage : MonoBehaviour
     }
 
     /// <summary>
-    /// Updates the text once per second, decreasing after each wait. At 0 it sets Time.timeScale to
-    /// 0, hides the text's parent panel and ends. WaitForSeconds uses scaled time.
+    /// Updates the text once per second, decreasing after each wait. At 0 it hides the text's
+    /// parent panel and ends. WaitForSeconds uses scaled time.
     /// </summary>
     IEnumerator TimeCountDown(int TimeLeft, Text countD)
     {
@@ -1006,7 +1006,6 @@ public class UILotteryPage : MonoBehaviour
             countD.color = Color.green;
             if (TimeLeft <= 0)
             {
-                Time.timeScale = 0;
                 countD.transform.parent.gameObject.SetActive(false);
                 yield break;
             }
