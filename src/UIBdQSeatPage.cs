@@ -46,18 +46,12 @@ public class UIBdQSeatPage : MonoBehaviour
     void Update()
     {
         // Search is re-enabled one second after a press, using real time so timescale changes do
-        // not affect it. Only the button for the current layout is re-enabled.
+        // not affect it. Both layouts' buttons are re-enabled, as both were disabled.
         if (mNextShowSearchButtonTime > 0f && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
         {
             mNextShowSearchButtonTime = -1f;
-            if (RenRoom.transform.localScale.y == 1)
-            {
-                mSearchBtn.enabled = true;
-            }
-            if (RenRoom.transform.localScale.y == 0)
-            {
-                mSearchBtn_v.enabled = true;
-            }
+            mSearchBtn.enabled = true;
+            mSearchBtn_v.enabled = true;
         }
         // The active root is checked every frame, so a layout switch takes effect without
         // reopening the panel. A scale other than exactly 0 or 1 leaves both roots as they are.

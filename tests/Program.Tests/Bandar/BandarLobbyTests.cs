@@ -53,6 +53,31 @@ public class BandarLobbyTests
         }
     }
 
+    // A quick-seat search asks the server to seat the player and holds both layouts' search
+    // buttons for a second; turned to portrait meanwhile, both come back.
+    [Theory]
+    [InlineData(typeof(UIBdQSeatPage), "9")]
+    public void A_quick_seat_search_gives_back_both_layouts_search_after_a_turn(Type page, string gameId)
+    {
+        using (LobbyWorld world = new LobbyWorld())
+        {
+            world.LogIn("gus");
+            world.Server.World.Accounts["gus"].Balance = 0;
+            // The landscape layout is shown while the table button's y scale is 1.
+            GameObject tableButton = new GameObject("TableButton");
+            Component seat = LobbyWorld.Page(page.Name);
+            LobbyWorld.Call(seat, "OpenQuickSeatPage", gameId);
+            Button search = (Button)LobbyWorld.Get(seat, "mSearchBtn");
+            Button search_v = (Button)LobbyWorld.Get(seat, "mSearchBtn_v");
+            search.onClick.Invoke();
+            Assert.False(search.enabled || search_v.enabled);
+            tableButton.transform.localScale = new Vector3(1, 0, 1);
+            Assert.True(Frames.Until(() => world.Sent((int)command.CMD_AUTO_SITDOWN).Any(sit => (string)sit["body"]["gameid"] == gameId)));
+            Frames.Run(90);
+            Assert.True(search.enabled && search_v.enabled);
+        }
+    }
+
     /// <summary>A page's tab bar: the tabs as its field holds them (buttons or transforms).</summary>
     static Array Tabs(Type page, string field)
     {
