@@ -52,19 +52,13 @@ public class UIBdADQSeatPage : MonoBehaviour
     // Update is called once per frame
     void Update ()
     {
-        // Re-enables the search button of the current layout one second after a search; -1 means
-        // no timer pending.
+        // Re-enables the search buttons of both layouts one second after a search; -1 means no
+        // timer pending.
         if (mNextShowSearchButtonTime > 0 && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
         {
             mNextShowSearchButtonTime = -1;
-            if (RenRoom.transform.localScale.y == 1)
-            {
-                mSearchBtn.enabled = true;
-            }
-            if (RenRoom.transform.localScale.y == 0)
-            {
-                mSearchBtn_v.enabled = true;
-            }
+            mSearchBtn.enabled = true;
+            mSearchBtn_v.enabled = true;
         }
         if (RenRoom.transform.localScale.y == 1)
         {

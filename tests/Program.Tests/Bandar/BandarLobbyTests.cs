@@ -57,6 +57,7 @@ public class BandarLobbyTests
     // buttons for a second; turned to portrait meanwhile, both come back.
     [Theory]
     [InlineData(typeof(UIBdQSeatPage), "9")]
+    [InlineData(typeof(UIBdADQSeatPage), "10")]
     public void A_quick_seat_search_gives_back_both_layouts_search_after_a_turn(Type page, string gameId)
     {
         using (LobbyWorld world = new LobbyWorld())
