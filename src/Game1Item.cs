@@ -474,7 +474,11 @@ public class Game1Item : MonoBehaviour {
         payBet.transform.Find("TextNum").gameObject.SetActive(false);
         payBet.transform.Find("Texth").gameObject.SetActive(true);
         RegestODSData();
+        StopCoroutine("LoopFlash");
+        curBtn = null;
+        index = -1;
         curBet = string.Empty;
         numType = 0;
+        curDisNum = 0;
     }
 }

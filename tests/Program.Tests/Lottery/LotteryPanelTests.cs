@@ -102,6 +102,9 @@ public class LotteryPanelTests
             UIMessageBoxPage box = LotteryUi.MessageBox();
             Key("confirm");
             Assert.Equal("Please check again the detail ", LotteryUi.Get<Text>(box, "mContentText").text);
+            // A stake typed again before any digit has no type, so no discount yet.
+            Tap(rows[2], "payBet", -1, 5);
+            Assert.Equal("0", LotteryUi.Get<Text>(rows[2], "txtDiscount").text);
         }));
         // Game2Special (mode B, bet types shifted by 20) moves on to the next place itself.
         // The 4D stake of 5 pays 5000 less the room's 66%.
