@@ -634,6 +634,11 @@ public class CardDataManager : MonoBehaviour
     {
         //转换完数据之后 2和A都是14和15 要还原成1 2
         originalCard = SortNormal(originalCard,pokerType.zero);
+        if (originalCard.Count == 5)
+        {
+            // SortNormal raises the aces of five cards to 14 in place; the hand keeps rank 1.
+            Reset1And2(originalCard);
+        }
         PullAor2Right(1);
         PullAor2Right(2);
         WirteNormalData(originalCard);

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -50,6 +52,62 @@ public class CardRulesTests
             cards.ClickCard1New(picked.ToList());
             cards.IfGreaterLast(lastType, last.ToList(), mustCard);
             Assert.Equal(allowed, cards.isOutOfLastCard);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>
+    /// Big Two's hand as the table lays it out (the root's card faces, the hand's 13 card slots and
+    /// 6 group slots in both layouts), dealt the cards given (server numbers) and sorted.
+    /// </summary>
+    static CardDataManager BigTwoHand(params int[] cards)
+    {
+        // Boot starts the managers (the sound of a group or an ungroup among them).
+        new GameObject("Boot").AddComponent<Boot>();
+        Frames.Run(1);
+        string[] parts = { "Image", "Image1", "ImgMask", "ImgArrow", "Card", "Single", "double", "double/Card", "ImgBtn", "Mask", "Text", "Text (1)" };
+        UIGame14Root root = CardTable.Prepare<UIGame14Root>(4, parts, ("objButton", 5), ("objButtonS", 5));
+        CardDataManager hand = CardTable.Part<CardDataManager>(4, new[] { "Image", "Text" });
+        foreach (string layout in new[] { "", "S" })
+        {
+            Transform slots = CardTable.Field<Transform>(root.cardManager, "cardNormal" + layout);
+            slots.name = "CardNormal" + layout;
+            CardTable.Cells(slots.gameObject, 13, "back");
+            CardTable.Cells(CardTable.Field<Transform>(root.cardManager, "groupCard" + layout).gameObject, 6, Enumerable.Range(1, 5).SelectMany(i => new[] { "Image" + i, "Image" + i + "/back" }).ToArray());
+            CardTable.Set(hand, "cardNormal" + layout, slots);
+            CardTable.Set(hand, "groupCard" + layout, CardTable.Field<Transform>(root.cardManager, "groupCard" + layout));
+        }
+        root.gameObject.SetActive(true);
+        hand.InitCardData(cards.ToList());
+        hand.WeiterData();
+        return hand;
+    }
+
+    /// <summary>
+    /// Two pairs grouped, then the first ungrouped: the five loose cards are sorted with the ace
+    /// last, still an ace, drawn as one, played as one and taken from the hand when the server says
+    /// it was played.
+    /// </summary>
+    [Fact]
+    public void BigTwoUngroupingToFiveLooseCardsKeepsTheAce()
+    {
+        try
+        {
+            CardDataManager hand = BigTwoHand(1, 3, 19, 5, 21, 8, 9);
+            hand.ClickCard1New(new List<int> { 0, 1 });
+            hand.ClickGroup();
+            hand.ClickCard1New(new List<int> { 0, 1 });
+            hand.ClickGroup();
+            hand.ClickCard2New(1);
+            hand.ClickGroup();
+            hand.ClickCard1New(new List<int> { 4 });
+            Assert.Equal(new[] { 101 }, hand.BtnPlay());
+            Assert.Equal(UIGame14Root.GetInstance().GetPokerSprite(1), CardTable.Field<Transform>(hand, "cardNormal").Find("5").GetComponent<Image>().sprite);
+            hand.RemoveCard(new[] { 1 });
+            Assert.Equal(4, hand.handCardCount);
         }
         finally
         {
