@@ -2833,6 +2833,8 @@ public class CardDataManager : MonoBehaviour
                 }                 
             }
             //先拿到前五张都是同花色的数
+            // copy still holds four cards of the suit before, so each suit starts from an empty one.
+            copy.Clear();
             for (int j =0 ; j < Length; j++)
             {
                 //index表示五张牌的index index之间的数表示手牌中的index

@@ -114,4 +114,32 @@ public class CardRulesTests
             EngineLoop.Reset();
         }
     }
+
+    /// <summary>
+    /// With five spades and five hearts in the hand, the flush hint offers the spades and then the
+    /// hearts, each five of one suit.
+    /// </summary>
+    [Fact]
+    public void BigTwoFlushHintOffersEachSuitsFlush()
+    {
+        try
+        {
+            CardDataManager hand = BigTwoHand(3, 5, 7, 9, 11, 52, 54, 56, 58, 60, 20, 38, 24);
+            List<int> suits = new List<int>();
+            for (int hint = 0; hint < 2; hint++)
+            {
+                hand.ClearHandCard();
+                hand.ReciveData(pokerType.flush, new List<int>(), pokerType.zero, false);
+                List<int> play = hand.BtnPlay();
+                Assert.Equal(5, play.Count);
+                Assert.Single(play.Select(card => card / 100).Distinct());
+                suits.Add(play[0] / 100);
+            }
+            Assert.Equal(new[] { 1, 4 }, suits);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
 }
