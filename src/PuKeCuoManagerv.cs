@@ -273,9 +273,9 @@ public class PuKeCuoManagerv : MonoBehaviour {
 			// limit.
 			nowDis -= offset;
 			if (nowStates == 1) {
-				// State 1 ends without swapping to the full face texture, unlike the other states.
 				if (nowDis < -240) {
 					nowDis = -240;
+					frontRender.material.mainTexture = GetPokerSprite (Num,true);
 					isEnd = true;
 					nowStates = 0;
 				}

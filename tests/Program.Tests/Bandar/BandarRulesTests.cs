@@ -92,4 +92,33 @@ public class BandarRulesTests
         Assert.Equal("6", sakong(new[] { 1, 2, 16 + 3 }));
         EngineLoop.Reset();
     }
+
+    /// <summary>
+    /// SaKong's squeezed card (the portrait one): peeled past its threshold from any edge and let
+    /// go, it turns over by itself and ends showing the card's full face.
+    /// </summary>
+    [Theory]
+    [InlineData(-1f, 0f)]
+    [InlineData(1f, 0f)]
+    [InlineData(0f, 1f)]
+    [InlineData(0f, -1f)]
+    public void A_squeezed_card_peeled_past_its_threshold_and_let_go_turns_over_to_its_full_face(float x, float y)
+    {
+        EngineLoop.Reset();
+        GameObject card = new GameObject("CuoPaiShowPuKe");
+        foreach (string side in new[] { "front", "back" })
+        {
+            GameObject face = new GameObject(side);
+            face.AddComponent<MeshRenderer>().material = new Material();
+            face.transform.SetParent(card.transform, false);
+        }
+        PuKeCuoManagerv peek = (PuKeCuoManagerv)BandarTable.Add(card, typeof(PuKeCuoManagerv), 1);
+        peek.Show(20);
+        // The first move picks the edge, the next peels the card open.
+        peek.moveCard(x, y);
+        peek.moveCard(x * 300, y * 300);
+        Assert.True(Frames.Until(() => Field<bool>(peek, "isEnd"), 5));
+        Assert.Same(Field<Texture[]>(peek, "Poker")[16], card.transform.Find("front").GetComponent<Renderer>().material.mainTexture);
+        EngineLoop.Reset();
+    }
 }
