@@ -634,6 +634,11 @@ public class CardDataManager : MonoBehaviour
     {
         //转换完数据之后 2和A都是14和15 要还原成1 2
         originalCard = SortNormal(originalCard,pokerType.zero);
+        if (originalCard.Count == 5)
+        {
+            // SortNormal raises the aces of five cards to 14 in place; the hand keeps rank 1.
+            Reset1And2(originalCard);
+        }
         PullAor2Right(1);
         PullAor2Right(2);
         WirteNormalData(originalCard);
@@ -2828,6 +2833,8 @@ public class CardDataManager : MonoBehaviour
                 }                 
             }
             //先拿到前五张都是同花色的数
+            // copy still holds four cards of the suit before, so each suit starts from an empty one.
+            copy.Clear();
             for (int j =0 ; j < Length; j++)
             {
                 //index表示五张牌的index index之间的数表示手牌中的index
