@@ -52,19 +52,12 @@ public class UIBdSKSeatPage : MonoBehaviour
     }
     void Update()
     {
-        // Re-enables the search button of the current layout one second after a search; any other
-        // y scale leaves both disabled.
+        // Re-enables the search buttons of both layouts one second after a search.
         if (mNextShowSearchButtonTime > 0 && Time.realtimeSinceStartup > mNextShowSearchButtonTime)
         {
             mNextShowSearchButtonTime = -1f;
-            if (RenRoom.transform.localScale.y == 1)
-            {
-                mSearchBtn.enabled = true;
-            }
-            if (RenRoom.transform.localScale.y == 0)
-            {
-                mSearchBtn_v.enabled = true;
-            }
+            mSearchBtn.enabled = true;
+            mSearchBtn_v.enabled = true;
         }
 
         // Only y scales of exactly 1 or 0 switch layouts; other values keep the current one.

@@ -58,6 +58,7 @@ public class BandarLobbyTests
     [Theory]
     [InlineData(typeof(UIBdQSeatPage), "9")]
     [InlineData(typeof(UIBdADQSeatPage), "10")]
+    [InlineData(typeof(UIBdSKSeatPage), "11")]
     public void A_quick_seat_search_gives_back_both_layouts_search_after_a_turn(Type page, string gameId)
     {
         using (LobbyWorld world = new LobbyWorld())
