@@ -731,5 +731,6 @@ public class Game2Item : MonoBehaviour {
 		curLuckNum = 0; //当前数字
 		targetLuckNum = 9; //停止数字
 		numType = 0; //当前类型
+		curDisNum = 0; //当前类型折扣
 	}
 }

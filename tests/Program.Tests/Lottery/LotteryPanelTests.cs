@@ -112,7 +112,12 @@ public class LotteryPanelTests
         {
             Tap(rows[1], "numsBtn", 0, 1, 2, 3, 4, 5);
             Assert.Equal(1700, rows[1].CurBetData().betActualJetton);
-        }, 0, 1, Rows4D<Game2Item>));
+        }, 0, 1, Rows4D<Game2Item>, after: (panel, rows) =>
+        {
+            // Cleared, the row has no type, so a stake typed again has no discount yet.
+            Tap(rows[1], "payBet", -1, 5);
+            Assert.Equal("0", LotteryUi.Get<Text>(rows[1], "txtDiscount").text);
+        }));
     }
 
     [Fact]
