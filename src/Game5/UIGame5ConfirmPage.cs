@@ -230,8 +230,7 @@ namespace Game5
             SetButtonEnable(noticeBet.bCanPot1, mOnePotButton);
 
             // The minimum raise can exceed the cap when the stack is short, so the start value is
-            // pulled down to the cap here; SetBet below then raises it back to the floor, which
-            // wins.
+            // pulled down to the cap here; SetBet below keeps it there, as the cap wins.
             long iMaxAimBet = mMaxRaiseValue;
             if (mConfirmValue > iMaxAimBet)
             {
@@ -476,21 +475,21 @@ namespace Game5
         }
 
         /// <summary>
-        /// Clamps to the cap first, then to the floor, so when the floor is above the cap the floor
-        /// wins. Unlike the slider path this does not snap to big blinds, so pot shortcuts keep
-        /// their exact value.
+        /// Clamps to the floor first, then to the cap, so when the floor is above the cap (a short
+        /// stack) the cap wins and the amount never exceeds what may be staked. Unlike the slider
+        /// path this does not snap to big blinds, so pot shortcuts keep their exact value.
         /// </summary>
         void SetBet(long iBet)
         {
             long iValue = iBet;
             long iMaxAimBet = mMaxRaiseValue;
-            if (iValue > iMaxAimBet)
-            {
-                iValue = iMaxAimBet;
-            }
             if (iValue < mLessRaiseValue)
             {
                 iValue = mLessRaiseValue;
+            }
+            if (iValue > iMaxAimBet)
+            {
+                iValue = iMaxAimBet;
             }
             // The slider fraction comes from the amount over the cap, in double so large long
             // amounts keep precision before the cast to float.
@@ -610,7 +609,7 @@ namespace Game5
             }
 
             // Steps down one big blind; SetBet lifts the result back to the floor if it goes
-            // below.
+            // below, but never above the cap.
             mConfirmValue -= mSmallBlind * 2;
             SetBet(mConfirmValue);
         }

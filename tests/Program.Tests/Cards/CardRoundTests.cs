@@ -253,6 +253,39 @@ public class CardRoundTests
         }
     }
 
+    /// <summary>
+    /// A short stack at a Domino table: the smallest raise (4,000 + 2,000) is above the 5,000 chips
+    /// the player holds, so the raise page opens at the stack, stays there on the pot and on all-in,
+    /// and raises by the stack. open opens the page built on the table.
+    /// </summary>
+    static void RaiseShortStack(CardTable table, MonoBehaviour page, Action<string, TexaspokerProto.SC_SUBS_NOTICE_BET> open)
+    {
+        page.gameObject.AddComponent<Canvas>();
+        CardTable.Field<Button>(page, "mAllInButton").transform.Find("Text").gameObject.AddComponent<UGUIGame5LocText>();
+        Text total = CardTable.Field<Text>(page, "mTotalText");
+        open("RaiseButton", new TexaspokerProto.SC_SUBS_NOTICE_BET { iMyJetton = 5000, iAllInMost = 5000, iCurTurnMaxJetton = 4000, iRaiseLeast = 2000, iPot = 3000, bCanPot1 = true });
+        Assert.Equal("5,000", total.text);
+        CardTable.Click(page, "mOnePotButton");
+        Assert.Equal("5,000", total.text);
+        CardTable.Click(page, "mAllInButton");
+        Assert.Equal("5,000", total.text);
+        int sent = table.Sent(4);
+        CardTable.Click(page, "mConfirmButton");
+        CardTable.Until(() => table.Sent(4) > sent);
+        Assert.Contains("betCount\\\":5000}", table.Server.Received.Last(m => m.Contains("\"subcmd\":4,")));
+    }
+
+    [Fact]
+    public void Domino_raise_page_raises_a_short_stack_by_the_stack()
+    {
+        using (CardTable table = new CardTable("5"))
+        {
+            CardTable.Build<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8), ("mStartTf", 2), ("mEndTf", 2));
+            Game5.UIGame5ConfirmPage page = CardTable.Build<Game5.UIGame5ConfirmPage>(9, new[] { "Text" });
+            RaiseShortStack(table, page, page.OpenConfirmPage);
+        }
+    }
+
     [Fact]
     public void Domino_3D_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
     {
