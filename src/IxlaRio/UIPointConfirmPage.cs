@@ -459,15 +459,15 @@ namespace IxlaRio
         /// <param name="iBet"></param>
         private void SetBet(long iBet)
         {
-            //  设置上限
-            if (iBet > mMaxRaiseValue)
-            {
-                iBet = mMaxRaiseValue;
-            }
             // 设置下线
             if (iBet < mLessRaiseValue)
             {
                 iBet = mLessRaiseValue;
+            }
+            //  设置上限
+            if (iBet > mMaxRaiseValue)
+            {
+                iBet = mMaxRaiseValue;
             }
             // 设置滑动比例
             float fValue = (float)((double)iBet / (double)mMaxRaiseValue);
@@ -623,7 +623,7 @@ namespace IxlaRio
                     GetSoundName(enDominoSound.DOMINO_DRAGE_CHIPS));
             }
             // Steps down by one big blind, and SetBet raises the result back to at least the
-            // minimum raise.
+            // minimum raise, but never above the maximum.
             mConfirmValue -= (mSmallBlind * 2);
             SetBet(mConfirmValue);
         }

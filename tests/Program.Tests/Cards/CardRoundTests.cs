@@ -287,6 +287,19 @@ public class CardRoundTests
     }
 
     [Fact]
+    public void Domino_3D_raise_page_raises_a_short_stack_by_the_stack()
+    {
+        using (CardTable table = new CardTable("5"))
+        {
+            CardTable.Build<RootForIxlaRio>(4, DominoParts, ("m_FakeCardInMid", 28), ("m_CardMesh", 28), ("m_ChipsMesh", 33), ("mUserBarItemArray", 8), ("mTurnOperTapArray", 6),
+                ("mGame4PlayerArray", 7), ("mGame5AllinChipsRoot", 7), ("mGame5AllinChipsText", 7), ("mPlayerFivePtn", 5), ("mPlayerSevenPtn", 7), ("mTableNum", 7), ("mTableNumGo", 7), ("mPkGoTf", 7), ("mPkTxtTf", 7),
+                ("m_CardItems", 7), ("m_PlayerChipsItems", 7), ("m_SendChipsItems", 7), ("m_PoolChipsItems", 7), ("m_PlayerInfoItems", 7));
+            IxlaRio.UIPointConfirmPage page = CardTable.Build<IxlaRio.UIPointConfirmPage>(9, new[] { "Text" });
+            RaiseShortStack(table, page, page.OpenConfirmPage);
+        }
+    }
+
+    [Fact]
     public void Domino_3D_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
     {
         using (CardTable table = new CardTable("5"))
