@@ -297,6 +297,7 @@ namespace Game14
             // fixRoomPrivate is a JSON string inside the room-entry reply and is parsed again on
             // every click. The small stake sets the buy-in page limits.
             FixRoomBig2Info roomPrivateInfo = JsonUtility.FromJson<FixRoomBig2Info>(roomInfo.fixRoomPrivate);
+            mRoomId = int.Parse(enterBody.roomid);
 
             mCurMoney = LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin;
 

@@ -406,7 +406,7 @@ public class CardRoundTests
     }
 
     /// <summary>
-    /// The Big Two round against the house: the player plays, passes and asks to stand up, and
+    /// The Big Two round against the house: the player sits through a seat, plays, passes and asks to stand up, and
     /// is stood up at the round's end, the table's chips following the round; then back to the
     /// lobby, where the room page lists the rooms with who sits there, finds one and enters it.
     /// </summary>
@@ -444,11 +444,13 @@ public class CardRoundTests
             Frames.Run(2);
             CardTable.Field<Scrollbar>(small, "mScrollbar").value = 0.5f;
             Assert.Equal("1,120", CardTable.Field<Text>(small, "curMoney").text);
-            UIGame14BuyIn buy = CardTable.Build<UIGame14BuyIn>(1, new string[0]);
+            // The first chair's sit button opens the buy-in page for this room, whose buy sits the player there.
+            UIGame14BuyIn buy = LobbyWorld.OnStack(UGUITools.S_GAME14_BIG2BuyIn, CardTable.Build<UIGame14BuyIn>(1, new string[0]));
             Frames.Run(2);
-            buy.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 100, "1", 0);
+            CardTable.Click(root.mGame14PlayerArray.First(p => p.mCurPosition == 0), "sit");
             CardTable.Click(buy, "mBuyBtn");
             CardTable.Until(() => hand.myCardNum == 13 && CardTable.Field<bool>(hand, "mySendCard"));
+            Assert.Contains("\"roomid\":\"1\"", table.Server.Received.Single(m => m.StartsWith("{\"cmd\":" + (int)ClientProto.command.CMD_ROOM_SITDOWN + ",")));
             CardTable.Click(hand, "hint");
             Assert.True(CardTable.Field<Button>(hand, "play").enabled);
             CardTable.Click(hand, "play");
