@@ -89,16 +89,15 @@ public class UIGame4PlayerResult : MonoBehaviour
 		if (mWinText != null)
 		{
 			mWinText.text = win_type;
-			// Labels over 20 characters shrink by 8 and labels of 11 to 20 shrink by 12. "Split
-			// Main Pot Winner" is 21 characters, gets -8, and ends up larger than "Main Pot
-			// Winner" at 15.
+			// Labels over 20 characters shrink by 12 and labels of 11 to 20 shrink by 8, so "Split
+			// Main Pot Winner" (21 characters) is drawn smaller than "Main Pot Winner" (15).
 			if (win_type.Length > 20)
 			{
-				mWinText.fontSize = m_iOriginalWinTextSize - 8;
+				mWinText.fontSize = m_iOriginalWinTextSize - 12;
 			}
 			else if (win_type.Length > 10)
 			{
-				mWinText.fontSize = m_iOriginalWinTextSize - 12;
+				mWinText.fontSize = m_iOriginalWinTextSize - 8;
 			}
 			else
 			{
@@ -135,11 +134,11 @@ public class UIGame4PlayerResult : MonoBehaviour
 				mWinText.text = win_type;
 				if (win_type.Length > 20)
 				{
-					mWinText.fontSize = m_iOriginalWinTextSize - 8;
+					mWinText.fontSize = m_iOriginalWinTextSize - 12;
 				}
 				else if (win_type.Length > 10)
 				{
-					mWinText.fontSize = m_iOriginalWinTextSize - 12;
+					mWinText.fontSize = m_iOriginalWinTextSize - 8;
 				}
 				else
 				{

@@ -4,7 +4,8 @@ using Xunit;
 
 /// <summary>
 /// The card rules the card games rest on: the Domino hand types that the 2D table (Game5) and the
-/// 3D table (IxlaRio) name in their results, and Big Two's check of a play against the last one.
+/// 3D table (IxlaRio) name in their results, Big Two's check of a play against the last one, and
+/// the size of the Texas table's win label.
 /// </summary>
 public class CardRulesTests
 {
@@ -50,6 +51,32 @@ public class CardRulesTests
             cards.ClickCard1New(picked.ToList());
             cards.IfGreaterLast(lastType, last.ToList(), mustCard);
             Assert.Equal(allowed, cards.isOutOfLastCard);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>
+    /// The Texas table's win label shrinks from the prefab's font size the more, the longer it is:
+    /// "Winner" keeps it, "Main Pot Winner" (code 6, 15 letters) loses 8 and "Split Main Pot
+    /// Winner" (code 7, 21 letters) loses 12.
+    /// </summary>
+    [Fact]
+    public void TexasWinLabelShrinksTheMoreTheLongerItIs()
+    {
+        try
+        {
+            UIGame4PlayerResult result = CardTable.Part<UIGame4PlayerResult>(1, new string[0]);
+            UnityEngine.UI.Text label = CardTable.Field<UnityEngine.UI.Text>(result, "mWinText");
+            label.fontSize = 40;
+            int[] sizes = new[] { 1, 6, 7 }.Select(code =>
+            {
+                result.PlaySingleWin(code);
+                return label.fontSize;
+            }).ToArray();
+            Assert.Equal(new[] { 40, 32, 28 }, sizes);
         }
         finally
         {
