@@ -253,6 +253,52 @@ public class CardRoundTests
         }
     }
 
+    /// <summary>
+    /// A short stack at a Domino table: the smallest raise (4,000 + 2,000) is above the 5,000 chips
+    /// the player holds, so the raise page opens at the stack, stays there on the pot and on all-in,
+    /// and raises by the stack. open opens the page built on the table.
+    /// </summary>
+    static void RaiseShortStack(CardTable table, MonoBehaviour page, Action<string, TexaspokerProto.SC_SUBS_NOTICE_BET> open)
+    {
+        page.gameObject.AddComponent<Canvas>();
+        CardTable.Field<Button>(page, "mAllInButton").transform.Find("Text").gameObject.AddComponent<UGUIGame5LocText>();
+        Text total = CardTable.Field<Text>(page, "mTotalText");
+        open("RaiseButton", new TexaspokerProto.SC_SUBS_NOTICE_BET { iMyJetton = 5000, iAllInMost = 5000, iCurTurnMaxJetton = 4000, iRaiseLeast = 2000, iPot = 3000, bCanPot1 = true });
+        Assert.Equal("5,000", total.text);
+        CardTable.Click(page, "mOnePotButton");
+        Assert.Equal("5,000", total.text);
+        CardTable.Click(page, "mAllInButton");
+        Assert.Equal("5,000", total.text);
+        int sent = table.Sent(4);
+        CardTable.Click(page, "mConfirmButton");
+        CardTable.Until(() => table.Sent(4) > sent);
+        Assert.Contains("betCount\\\":5000}", table.Server.Received.Last(m => m.Contains("\"subcmd\":4,")));
+    }
+
+    [Fact]
+    public void Domino_raise_page_raises_a_short_stack_by_the_stack()
+    {
+        using (CardTable table = new CardTable("5"))
+        {
+            CardTable.Build<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8), ("mStartTf", 2), ("mEndTf", 2));
+            Game5.UIGame5ConfirmPage page = CardTable.Build<Game5.UIGame5ConfirmPage>(9, new[] { "Text" });
+            RaiseShortStack(table, page, page.OpenConfirmPage);
+        }
+    }
+
+    [Fact]
+    public void Domino_3D_raise_page_raises_a_short_stack_by_the_stack()
+    {
+        using (CardTable table = new CardTable("5"))
+        {
+            CardTable.Build<RootForIxlaRio>(4, DominoParts, ("m_FakeCardInMid", 28), ("m_CardMesh", 28), ("m_ChipsMesh", 33), ("mUserBarItemArray", 8), ("mTurnOperTapArray", 6),
+                ("mGame4PlayerArray", 7), ("mGame5AllinChipsRoot", 7), ("mGame5AllinChipsText", 7), ("mPlayerFivePtn", 5), ("mPlayerSevenPtn", 7), ("mTableNum", 7), ("mTableNumGo", 7), ("mPkGoTf", 7), ("mPkTxtTf", 7),
+                ("m_CardItems", 7), ("m_PlayerChipsItems", 7), ("m_SendChipsItems", 7), ("m_PoolChipsItems", 7), ("m_PlayerInfoItems", 7));
+            IxlaRio.UIPointConfirmPage page = CardTable.Build<IxlaRio.UIPointConfirmPage>(9, new[] { "Text" });
+            RaiseShortStack(table, page, page.OpenConfirmPage);
+        }
+    }
+
     [Fact]
     public void Domino_3D_round_is_dealt_to_the_table_and_its_checks_reach_the_server()
     {
@@ -360,7 +406,7 @@ public class CardRoundTests
     }
 
     /// <summary>
-    /// The Big Two round against the house: the player plays, passes and asks to stand up, and
+    /// The Big Two round against the house: the player sits through a seat, plays, passes and asks to stand up, and
     /// is stood up at the round's end, the table's chips following the round; then back to the
     /// lobby, where the room page lists the rooms with who sits there, finds one and enters it.
     /// </summary>
@@ -398,11 +444,13 @@ public class CardRoundTests
             Frames.Run(2);
             CardTable.Field<Scrollbar>(small, "mScrollbar").value = 0.5f;
             Assert.Equal("1,120", CardTable.Field<Text>(small, "curMoney").text);
-            UIGame14BuyIn buy = CardTable.Build<UIGame14BuyIn>(1, new string[0]);
+            // The first chair's sit button opens the buy-in page for this room, whose buy sits the player there.
+            UIGame14BuyIn buy = LobbyWorld.OnStack(UGUITools.S_GAME14_BIG2BuyIn, CardTable.Build<UIGame14BuyIn>(1, new string[0]));
             Frames.Run(2);
-            buy.OpenTakeCoinPage(LoginManager.GetInstance().GetAccountBaseInfo().coin, 100, "1", 0);
+            CardTable.Click(root.mGame14PlayerArray.First(p => p.mCurPosition == 0), "sit");
             CardTable.Click(buy, "mBuyBtn");
             CardTable.Until(() => hand.myCardNum == 13 && CardTable.Field<bool>(hand, "mySendCard"));
+            Assert.Contains("\"roomid\":\"1\"", table.Server.Received.Single(m => m.StartsWith("{\"cmd\":" + (int)ClientProto.command.CMD_ROOM_SITDOWN + ",")));
             CardTable.Click(hand, "hint");
             Assert.True(CardTable.Field<Button>(hand, "play").enabled);
             CardTable.Click(hand, "play");
