@@ -35,6 +35,8 @@ namespace Game19
             }
             SetTabButtonStatusByIndex();
             SetTableSearchInputFieldShow(string.Empty);
+            // The empty refreshes above already took the sort state, so mark it as not applied.
+            _curSortStatus = enButtonSort.None;
             InitData(resp.roomList);
             SetPlayerChipsShow(param.mQueryRoomListRes.showJetton);
 

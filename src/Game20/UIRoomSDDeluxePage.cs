@@ -207,7 +207,7 @@ namespace Game20
 
         bool _mustUpdate = false;
 
-        enButtonSort _curSortStatus = enButtonSort.None;
+        protected enButtonSort _curSortStatus = enButtonSort.None;
         enButtonSort _willSortStatus = enButtonSort.NumRaise;
 
         protected int _iRoomTypeIndex = -1;

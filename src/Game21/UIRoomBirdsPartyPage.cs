@@ -32,6 +32,8 @@ namespace Game21
             this.SetTabButtonStatusByIndex();
             this.SetTableSearchInputFieldShow(string.Empty);
 
+            // The empty refreshes above already took the sort state, so mark it as not applied.
+            this._curSortStatus = enButtonSort.None;
             this.InitData(queryRoomListRes.roomList);
 
             this.SetPlayerChipsShow(queryRoomListEventArgs.mQueryRoomListRes.showJetton);

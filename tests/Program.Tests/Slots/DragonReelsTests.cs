@@ -62,6 +62,37 @@ public class DragonReelsTests
         }
     }
 
+    /// <summary>
+    /// A room list that comes in shows its rooms by number, lowest first, as the arrow it resets
+    /// says; Birds Party's room page is the Deluxe page too.
+    /// </summary>
+    [Theory]
+    [InlineData("19", "Game19.UIRoomSuperDragonPage")]
+    [InlineData("20", "Game20.UIRoomSDDeluxePage")]
+    [InlineData("21", "Game21.UIRoomBirdsPartyPage")]
+    public void A_room_list_shows_its_rooms_by_number(string game, string page)
+    {
+        using (SlotClient client = new SlotClient(game))
+        {
+            // Each sort button holds its arrow inside an icon.
+            Component rooms = SlotClient.Build(SlotClient.Class(page), typeof(Image), new[] { "m_TranButton", "m_TranButtonV" }, p =>
+            {
+                foreach (string sort in new[] { "m_SortNoButton", "m_SortNameButton", "m_SortNoButtonV", "m_SortNameButtonV" })
+                {
+                    Transform icon = new GameObject("icon").transform;
+                    icon.SetParent(((Button)SlotClient.Get(p, sort)).transform, false);
+                    new GameObject("arrow").transform.SetParent(icon, false);
+                }
+            });
+            object args = Activator.CreateInstance(SlotClient.Class($"EventArgs_QueryRoomList_Game{game}"));
+            SlotClient.Set(args, "mQueryRoomListRes", new SuperDragonProto.SC_SUBS_QUERY_ROOMLIST { roomList = new[] { 3, 1, 2 }.Select(id => new SuperDragonProto.RoomUnit { roomId = id, playerName = "" }).ToArray() });
+
+            SlotClient.Call(rooms, "HandleQueryRoomListEvent", 0, args);
+
+            Assert.Equal(new[] { "1", "2", "3" }, ((System.Collections.IEnumerable)SlotClient.Get(rooms, "_roomInfoItemLst")).Cast<object>().Take(3).Select(row => ((Text)SlotClient.Get(row, "m_NumText")).text));
+        }
+    }
+
     /// <summary>The root of game 19 or 20 as its prefab holds it: three reels of three tiles.</summary>
     static Component Reels(string game, out Image[] tiles)
     {
