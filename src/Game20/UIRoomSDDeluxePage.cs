@@ -672,7 +672,8 @@ namespace Game20
         }
 
         /// <summary>
-        /// The sound flag is read and written back unchanged, and the mute image follows that flag.
+        /// The sound flag read is true while music is on and the setter takes a mute flag, so writing
+        /// it back switches the music over; the mute image then shows the new state.
         /// </summary>
         void HandleMusicButtonClick()
         {

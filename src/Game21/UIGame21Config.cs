@@ -200,8 +200,8 @@ namespace Game21
         internal static bool GetBGSoundStatus()
         {
             int local = PlayerPrefs.GetInt(GameConfig.SETTING_MUSIC, 0);
-            // A stored value above zero means the music is on, so this returns true only when the
-            // stored value is zero or missing.
+            // A stored value above zero means the music is muted, so this returns true (music on)
+            // only when the stored value is zero or missing.
             return local > 0 ? false : true;
         }
 
@@ -211,8 +211,8 @@ namespace Game21
         /// <param name="isMute"></param>
         internal static void SetBGSoundStatus(bool isMute)
         {
-            // This stores 1 for mute, while the getter reads any value above zero as not muted, so
-            // the two read the setting in opposite ways.
+            // This stores 1 for mute, which the getter reads as music off, so passing the getter's
+            // value back here switches the setting over.
             int local = isMute ? 1 : 0;
 
             //寫入 Device

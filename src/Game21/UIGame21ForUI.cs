@@ -335,8 +335,8 @@ namespace Game21
 
         private void HandleMusicBtnClick()
         {
-            // The current flag is written back unchanged and the button shows it as is. This
-            // handler does not flip the stored value on its own.
+            // The flag read is true while music is on and the setter takes a mute flag, so writing
+            // it back switches the music over; the button then shows the new mute state.
             if (UIGame21Config.GetBGSoundStatus())
             {
                 UIGame21Config.SetBGSoundStatus(true);
