@@ -393,15 +393,15 @@ namespace Game18
             DoEndScrollAni(m_Scroll[1], 1 * timeClip);
             DoEndScrollAni(m_Scroll[2], 2 * timeClip);
             DoEndScrollAni(m_Scroll[3], 3 * timeClip);
-            // Both last reels get the end callback here, so the settlement method can be reached
-            // from each layout.
+            // As in the spin, only the last landscape reel gets the end callback, so the
+            // settlement runs once.
             DoEndScrollAni(m_Scroll[4], 4 * timeClip, SetStartSpriteAfterEndWhril);
 
             DoEndScrollAni(m_ScrollV[0], 0 * timeClip);
             DoEndScrollAni(m_ScrollV[1], 1 * timeClip);
             DoEndScrollAni(m_ScrollV[2], 2 * timeClip);
             DoEndScrollAni(m_ScrollV[3], 3 * timeClip);
-            DoEndScrollAni(m_ScrollV[4], 4 * timeClip, SetStartSpriteAfterEndWhril);
+            DoEndScrollAni(m_ScrollV[4], 4 * timeClip);
         }
         internal void SkipScrollStatus()
         {

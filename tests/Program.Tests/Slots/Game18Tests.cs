@@ -103,6 +103,37 @@ public class Game18Tests
         }
     }
 
+    /// <summary>A spin the player skips while its reels roll lands them and ends its round once.</summary>
+    [Fact]
+    public void A_spin_skipped_while_its_reels_roll_ends_once()
+    {
+        using (SlotClient client = new SlotClient("18"))
+        {
+            // This seed draws a board that wins nothing.
+            ((GameServer.Games.Slot)client.Server.World.Games.Get("18")).Draws = new System.Random(5);
+            Component root = Machine();
+            CashCoveProto.SC_SUBS_GAME_START reply = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game18_EventArgs_GameMsg msg && msg.mStart != null) reply = msg.mStart;
+            });
+            object reels = SlotClient.Get(root, "m_ScrollWhirlScp");
+            int ends = 0;
+            Action<long, long> ended = (total, cur) => ends++;
+            System.Reflection.FieldInfo onWin = reels.GetType().GetField("onScrollWinEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            onWin.SetValue(reels, Delegate.Combine((Delegate)onWin.GetValue(reels), Delegate.CreateDelegate(onWin.FieldType, ended.Target, ended.Method)));
+
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null && SlotClient.Get(reels, "_enCurWhirlStatus").ToString() == "Scrolling");
+            Assert.Empty(reply.winPayLineInfo);
+            SlotClient.Call(root, "HandleSpinSortClick");
+            int frames = 0;
+            SlotClient.Play(() => ends > 0 && ++frames > 30);
+
+            Assert.Equal(1, ends);
+        }
+    }
+
     /// <summary>The record page as its prefab holds it: each round's item a board of fifteen symbols over fifteen win marks.</summary>
     static Game18.UIGame18RecordPage RecordPage()
     {
