@@ -652,10 +652,13 @@ public class UIGame30Root : MonoBehaviour
                         StartCoroutine(CardDataLossOrWin(false));
                     }
 
-                    // The table stores winCardType starting from 1. A value of 0 would make this
-                    // index −1.
-                    cardTypeOdds[delearCard.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";//进入gamble状态从原有牌型的数字改为0 
-                    cardTypeOddsS[delearCard.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";//进入gamble状态从原有牌型的数字改为0 
+                    // The table stores winCardType starting from 1. A lost round has 0 and no row
+                    // to zero.
+                    if (delearCard.winCardType != 0)
+                    {
+                        cardTypeOdds[delearCard.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";//进入gamble状态从原有牌型的数字改为0 
+                        cardTypeOddsS[delearCard.winCardType - 1].transform.Find("num").GetComponent<Text>().text = "0";//进入gamble状态从原有牌型的数字改为0 
+                    }
 
                 }
                 else//没有收到过卡牌消息的初始状态

@@ -174,6 +174,34 @@ public class Game30Tests
         }
     }
 
+    /// <summary>
+    /// Room data that comes back between rounds with the hold message of a lost round (a hand of
+    /// no type) shows that hand, and rebuilds the portrait layout after the landscape one.
+    /// </summary>
+    [Fact]
+    public void Room_data_after_a_lost_round_shows_its_hand_in_both_layouts()
+    {
+        using (SlotClient client = new SlotClient("30"))
+        {
+            UIGame30Root root = Table(out GameObject[] cards);
+            // An ace, three, five, eight and jack of mixed fruits: no hand.
+            int[] hand = { 0x01, 0x13, 0x25, 0x38, 0x0b };
+            JokerPokerProto.SC_SUBS_HOLD_CARD lost = new JokerPokerProto.SC_SUBS_HOLD_CARD { cardList = hand, iBet = 100, periode = 7 };
+            ClientProto.SC_CMD_GAME_MESSAGE held = new ClientProto.SC_CMD_GAME_MESSAGE { gameid = "30", subcmd = (int)JokerPokerProto.command.SUBS_HOLD_CARD, body = new ClientProto.SC_CMD_GAME_MESSAGE_body { privatedata = JsonUtility.ToJson(lost) } };
+            ClientProto.FixRoomInfo room = LMMonoSingleton<LobbyManager>.GetInstance().roomEnterBody.roomInfo;
+            JokerPokerProto.TableInfo table = JsonUtility.FromJson<JokerPokerProto.TableInfo>(room.fixRoomPrivate);
+            table.gameStatus = JokerPokerProto.enGameState.enGameState_Init;
+            table.gameUniqueId = 7;
+            table.mLastHoldMsg = JsonUtility.ToJson(held);
+            room.fixRoomPrivate = JsonUtility.ToJson(table);
+
+            SlotClient.Call(root, "HandleUpdateRoomDataEvent", (int)GlobalEventDef.EVENT_CMD_UPDATE_ROOM_DATA, null);
+
+            Assert.Equal(hand.Select(c => "card" + (c / 16 * 13 + c % 16)), cards.Select(c => c.transform.Find("poker").GetComponent<Image>().sprite.name));
+            Assert.Equal("7", ((Text)SlotClient.Get(root, "roomPS")).text);
+        }
+    }
+
     /// <summary>The refresh button shows the balance the server holds now (here after a deposit made elsewhere).</summary>
     [Fact]
     public void Refresh_shows_the_balance_the_server_holds()
