@@ -1056,7 +1056,7 @@ namespace Game18
             }
             else if (_curWinSymbol[i, j].Equals(LocManager.GetInstance().GetCashCoveSymbol(enCashcove_Symbol.KEY_PURPLEFISH)[0]))
             {
-                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.GreenFish))
+                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.PurpleFish))
                 {
                     MaskLocalSpecialIcon(i, j);
                 }
@@ -1070,7 +1070,7 @@ namespace Game18
             }
             else if (_curWinSymbol[i, j].Equals(LocManager.GetInstance().GetCashCoveSymbol(enCashcove_Symbol.KEY_GREENFISH)[0]))
             {
-                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.PurpleFish))
+                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.GreenFish))
                 {
                     MaskLocalSpecialIcon(i, j);
                 }

@@ -103,6 +103,42 @@ public class Game18Tests
         }
     }
 
+    /// <summary>Each fish of a winning way plays its own colour's animation in its cell.</summary>
+    [Fact]
+    public void The_fish_of_a_winning_way_play_their_own_animations()
+    {
+        using (SlotClient client = new SlotClient("18"))
+        {
+            // This seed draws ways that hold a green fish (2) and a purple fish (4).
+            ((GameServer.Games.Slot)client.Server.World.Games.Get("18")).Draws = new System.Random(1);
+            Component root = Machine();
+            // The scene's animation over each of the fifteen cells, in its frame.
+            UISpriteAnimation[] anis = Enumerable.Range(0, 15).Select(i =>
+            {
+                GameObject frame = new GameObject("frame" + i);
+                frame.AddComponent<Image>();
+                GameObject ani = new GameObject("ani" + i);
+                ani.transform.SetParent(frame.transform, false);
+                return ani.AddComponent<UISpriteAnimation>();
+            }).ToArray();
+            SlotClient.Set(root, "m_FrameAniScp.m_ScrollAni", anis);
+            CashCoveProto.SC_SUBS_GAME_START reply = null;
+            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
+            {
+                if (args is Game18_EventArgs_GameMsg msg && msg.mStart != null) reply = msg.mStart;
+            });
+
+            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
+            client.Until(() => reply != null);
+            SlotClient.Play(() => SlotClient.Get(root, "m_ScrollWhirlScp._enCurWhirlStatus").ToString() == "Settlement");
+
+            CashCoveProto.SymbolInfo[] fish = reply.winPayLineInfo.SelectMany(w => w.symbolList).Where(c => c.Symbol == "2" || c.Symbol == "4").ToArray();
+            Assert.Contains(fish, c => c.Symbol == "2");
+            Assert.Contains(fish, c => c.Symbol == "4");
+            Assert.All(fish, c => Assert.Equal(c.Symbol == "2" ? "m_GreenFish0" : "m_PurpleFish0", anis[c.posX * 3 + c.posY].SpriteFrames[0].name));
+        }
+    }
+
     /// <summary>A spin the player skips while its reels roll lands them and ends its round once.</summary>
     [Fact]
     public void A_spin_skipped_while_its_reels_roll_ends_once()
