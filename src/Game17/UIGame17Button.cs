@@ -648,8 +648,9 @@ namespace Game17
 
 		private void ClearAllBetMenuButton()
 		{
-			// Collects every Button under the menu root, including inactive ones, and destroys
-			// their objects. Destroy takes effect at the end of the frame.
+			// Collects every active Button under the menu root and destroys their objects. Built
+			// stakes are always active, since SetBetMenuShow needs an active root to find their
+			// Text. Destroy takes effect at the end of the frame.
 			_BetMenuButtons = m_BetMenuRoot.GetComponentsInChildren<Button>();
 			if (_BetMenuButtons != null)
 			{
