@@ -393,15 +393,15 @@ namespace Game18
             DoEndScrollAni(m_Scroll[1], 1 * timeClip);
             DoEndScrollAni(m_Scroll[2], 2 * timeClip);
             DoEndScrollAni(m_Scroll[3], 3 * timeClip);
-            // Both last reels get the end callback here, so the settlement method can be reached
-            // from each layout.
+            // As in the spin, only the last landscape reel gets the end callback, so the
+            // settlement runs once.
             DoEndScrollAni(m_Scroll[4], 4 * timeClip, SetStartSpriteAfterEndWhril);
 
             DoEndScrollAni(m_ScrollV[0], 0 * timeClip);
             DoEndScrollAni(m_ScrollV[1], 1 * timeClip);
             DoEndScrollAni(m_ScrollV[2], 2 * timeClip);
             DoEndScrollAni(m_ScrollV[3], 3 * timeClip);
-            DoEndScrollAni(m_ScrollV[4], 4 * timeClip, SetStartSpriteAfterEndWhril);
+            DoEndScrollAni(m_ScrollV[4], 4 * timeClip);
         }
         internal void SkipScrollStatus()
         {
@@ -1056,7 +1056,7 @@ namespace Game18
             }
             else if (_curWinSymbol[i, j].Equals(LocManager.GetInstance().GetCashCoveSymbol(enCashcove_Symbol.KEY_PURPLEFISH)[0]))
             {
-                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.GreenFish))
+                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.PurpleFish))
                 {
                     MaskLocalSpecialIcon(i, j);
                 }
@@ -1070,7 +1070,7 @@ namespace Game18
             }
             else if (_curWinSymbol[i, j].Equals(LocManager.GetInstance().GetCashCoveSymbol(enCashcove_Symbol.KEY_GREENFISH)[0]))
             {
-                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.PurpleFish))
+                if (onPlayScrollAniEvent(curIndex, UIGame18FrameAnimation.enFrameAni.GreenFish))
                 {
                     MaskLocalSpecialIcon(i, j);
                 }
