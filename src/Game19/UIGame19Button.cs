@@ -678,8 +678,8 @@ namespace Game19
         /// </summary>
         private void ClearAllBetMenuButton()
         {
-            // Collects all buttons under the root, active or not, so entries built by any earlier
-            // call are destroyed.
+            // Collects the active buttons under the root, which are all the entries an earlier
+            // call built, and destroys them.
             _BetMenuButtons = m_BetMenuRoot.GetComponentsInChildren<Button>();
             if (_BetMenuButtons != null)
             {
