@@ -249,8 +249,8 @@ public class UIGame4ConfirmPage : MonoBehaviour
 
         SetButtonEnable(noticeBet.bCanFullPot, mFullPotButton);
         SetButtonEnable(noticeBet.bCanHalfPot, mHalfPotButton);
-        // This clamp only lowers the value. If the minimum exceeds the maximum, SetBet then raises
-        // it back to mLessRaiseValue, so the minimum wins.
+        // This clamp only lowers the value. If the minimum exceeds the maximum, SetBet keeps it at
+        // mMaxRaiseValue, so the maximum wins.
         if (mConfirmValue > mMaxRaiseValue)
         {
             mConfirmValue = mMaxRaiseValue;
@@ -513,18 +513,19 @@ public class UIGame4ConfirmPage : MonoBehaviour
     }
 
     /// <summary>
-    /// Clamps to the maximum first, then to the minimum, so the minimum wins if the two cross. The
-    /// add and cut buttons grey out at the ends.
+    /// Clamps to the minimum first, then to the maximum, so the maximum wins if the two cross (a
+    /// short stack) and the bet never exceeds what may be staked. The add and cut buttons grey out
+    /// at the ends.
     /// </summary>
     private void SetBet(long iBet)
     {
-        if (iBet > mMaxRaiseValue)
-        {
-            iBet = mMaxRaiseValue;
-        }
         if (iBet < mLessRaiseValue)
         {
             iBet = mLessRaiseValue;
+        }
+        if (iBet > mMaxRaiseValue)
+        {
+            iBet = mMaxRaiseValue;
         }
 
 

@@ -254,18 +254,19 @@ public class CardRoundTests
     }
 
     /// <summary>
-    /// A short stack at a Domino table: the smallest raise (4,000 + 2,000) is above the 5,000 chips
-    /// the player holds, so the raise page opens at the stack, stays there on the pot and on all-in,
-    /// and raises by the stack. open opens the page built on the table.
+    /// A short stack at a Domino (or Texas) table: the smallest raise (4,000 + 2,000) is above the
+    /// 5,000 chips the player holds, so the raise page opens at the stack, stays there on the pot
+    /// and on all-in, and raises by the stack. open opens the page built on the table; TLocText is
+    /// the label of its all-in button and pot the name of its pot button.
     /// </summary>
-    static void RaiseShortStack(CardTable table, MonoBehaviour page, Action<string, TexaspokerProto.SC_SUBS_NOTICE_BET> open)
+    static void RaiseShortStack<TLocText>(CardTable table, MonoBehaviour page, Action<string, TexaspokerProto.SC_SUBS_NOTICE_BET> open, string pot = "mOnePotButton") where TLocText : Component
     {
         page.gameObject.AddComponent<Canvas>();
-        CardTable.Field<Button>(page, "mAllInButton").transform.Find("Text").gameObject.AddComponent<UGUIGame5LocText>();
+        CardTable.Field<Button>(page, "mAllInButton").transform.Find("Text").gameObject.AddComponent<TLocText>();
         Text total = CardTable.Field<Text>(page, "mTotalText");
-        open("RaiseButton", new TexaspokerProto.SC_SUBS_NOTICE_BET { iMyJetton = 5000, iAllInMost = 5000, iCurTurnMaxJetton = 4000, iRaiseLeast = 2000, iPot = 3000, bCanPot1 = true });
+        open("RaiseButton", new TexaspokerProto.SC_SUBS_NOTICE_BET { iMyJetton = 5000, iAllInMost = 5000, iCurTurnMaxJetton = 4000, iRaiseLeast = 2000, iPot = 3000, bCanPot1 = true, iFullPot = 3000, bCanFullPot = true });
         Assert.Equal("5,000", total.text);
-        CardTable.Click(page, "mOnePotButton");
+        CardTable.Click(page, pot);
         Assert.Equal("5,000", total.text);
         CardTable.Click(page, "mAllInButton");
         Assert.Equal("5,000", total.text);
@@ -282,7 +283,7 @@ public class CardRoundTests
         {
             CardTable.Build<UIGame5Root>(7, DominoParts, ("mFlyingChips", 3), ("mUnOpenPokerArray", 4), ("mUserBarItemArray", 8), ("mStartTf", 2), ("mEndTf", 2));
             Game5.UIGame5ConfirmPage page = CardTable.Build<Game5.UIGame5ConfirmPage>(9, new[] { "Text" });
-            RaiseShortStack(table, page, page.OpenConfirmPage);
+            RaiseShortStack<UGUIGame5LocText>(table, page, page.OpenConfirmPage);
         }
     }
 
@@ -295,7 +296,18 @@ public class CardRoundTests
                 ("mGame4PlayerArray", 7), ("mGame5AllinChipsRoot", 7), ("mGame5AllinChipsText", 7), ("mPlayerFivePtn", 5), ("mPlayerSevenPtn", 7), ("mTableNum", 7), ("mTableNumGo", 7), ("mPkGoTf", 7), ("mPkTxtTf", 7),
                 ("m_CardItems", 7), ("m_PlayerChipsItems", 7), ("m_SendChipsItems", 7), ("m_PoolChipsItems", 7), ("m_PlayerInfoItems", 7));
             IxlaRio.UIPointConfirmPage page = CardTable.Build<IxlaRio.UIPointConfirmPage>(9, new[] { "Text" });
-            RaiseShortStack(table, page, page.OpenConfirmPage);
+            RaiseShortStack<UGUIGame5LocText>(table, page, page.OpenConfirmPage);
+        }
+    }
+
+    [Fact]
+    public void Texas_raise_page_raises_a_short_stack_by_the_stack()
+    {
+        using (CardTable table = new CardTable("4"))
+        {
+            CardTable.Build<UIGame4Root>(9, new[] { "SelectPoker", "jiantou", "Text", "ImageBig", "Poker0", "Poker1", "touxiang" });
+            UIGame4ConfirmPage page = CardTable.Build<UIGame4ConfirmPage>(9, new[] { "Text" });
+            RaiseShortStack<UGUILocText>(table, page, page.OpenConfirmPage, "mFullPotButton");
         }
     }
 
