@@ -48,34 +48,16 @@ public class LotteryJobTests
             countries[2].onClick.Invoke();
             Assert.True(Frames.Until(() => root.curCountryId == 2));
             Assert.Equal(1, root.speace4D);
-        }
-    }
 
-    [Fact]
-    public void ACountrysCountdownEndingHidesItsTimeAndLeavesTheGamesTimeRunning()
-    {
-        using (LotteryClient client = new LotteryClient(1, 2, 3))
-        {
-            UILotteryPage page = LotteryUi.Make<UILotteryPage>();
-            Button[] countries = LotteryUi.Get<Button[]>(page, "countryBtn");
-            foreach (Button country in countries.Concat(LotteryUi.Get<Button[]>(page, "countryBtnS")))
-            {
-                LotteryUi.Path(country.transform, "Image/TextTime");
-                LotteryUi.Path(country.transform, "Image/TextTotal");
-            }
-            page.gameObject.SetActive(true);
-            page.OpenRoomPage("40");
-            Assert.True(Frames.Until(() => countries[6].gameObject.activeSelf));
-
-            // A new list: country 1's betting closes in a second, country 2's in a minute.
+            // A new list: country 1's betting closes in a second, country 2's in a minute. Only that
+            // countdown ends: its time is hidden, the game's time runs on, and country 2's counts down.
             LotteryProto.SC_SUBS_QUERY_COUNTRYLIST list = new LotteryProto.SC_SUBS_QUERY_COUNTRYLIST { result = true, haveCountryTypes = new[] { 1, 2 } };
             list.countryList = new[] { 1, 2 }.Select(c => new LotteryProto.oneCountry { countryType = c, showName = "C" + c, roomTypeList = new[] { 1 }, betIsOpen = true, openLeftSecond = c == 1 ? 1 : 60, openShowStr = "PERIODE " + c }).ToArray();
             GlobalEventNotify.GetInstance().SetEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, new Game40_EventArgs_GameMsg { iCmd = (int)LotteryProto.command.SUBS_QUERY_COUNTRYLISTS, mRoomList = list });
             Frames.Run(90);
             Assert.False(countries[1].transform.Find("Image").gameObject.activeSelf);
-            // Only that countdown ended: the game's time runs on, and country 2 keeps counting down.
             Assert.Equal(1f, Time.timeScale);
-            string left = Text(countries[2], "Image/TextTime").text;
+            left = Text(countries[2], "Image/TextTime").text;
             Frames.Run(70);
             Assert.NotEqual(left, Text(countries[2], "Image/TextTime").text);
         }

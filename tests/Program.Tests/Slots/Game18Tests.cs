@@ -103,9 +103,12 @@ public class Game18Tests
         }
     }
 
-    /// <summary>Each fish of a winning way plays its own colour's animation in its cell.</summary>
+    /// <summary>
+    /// A winning spin that the player skips while its reels roll lands them and settles once, and
+    /// each fish of its ways plays its own colour's animation in its cell.
+    /// </summary>
     [Fact]
-    public void The_fish_of_a_winning_way_play_their_own_animations()
+    public void A_winning_spin_skipped_while_its_reels_roll_settles_once_and_its_fish_play_their_own_animations()
     {
         using (SlotClient client = new SlotClient("18"))
         {
@@ -127,46 +130,24 @@ public class Game18Tests
             {
                 if (args is Game18_EventArgs_GameMsg msg && msg.mStart != null) reply = msg.mStart;
             });
+            object reels = SlotClient.Get(root, "m_ScrollWhirlScp");
+            int settled = 0;
+            Action<object> counted = state => settled += state.ToString() == "Settlement" ? 1 : 0;
+            System.Reflection.FieldInfo onStatus = reels.GetType().GetField("onScrollStatusChangeEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
             Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
-            client.Until(() => reply != null);
-            SlotClient.Play(() => SlotClient.Get(root, "m_ScrollWhirlScp._enCurWhirlStatus").ToString() == "Settlement");
+            client.Until(() => reply != null && SlotClient.Get(reels, "_enCurWhirlStatus").ToString() == "Scrolling");
+            System.Linq.Expressions.ParameterExpression status = System.Linq.Expressions.Expression.Parameter(onStatus.FieldType.GetMethod("Invoke").GetParameters()[0].ParameterType);
+            onStatus.SetValue(reels, Delegate.Combine((Delegate)onStatus.GetValue(reels), System.Linq.Expressions.Expression.Lambda(onStatus.FieldType, System.Linq.Expressions.Expression.Invoke(System.Linq.Expressions.Expression.Constant(counted), System.Linq.Expressions.Expression.Convert(status, typeof(object))), status).Compile()));
+            SlotClient.Call(root, "HandleSpinSortClick");
+            int frames = 0;
+            SlotClient.Play(() => settled > 0 && ++frames > 30);
 
+            Assert.Equal(1, settled);
             CashCoveProto.SymbolInfo[] fish = reply.winPayLineInfo.SelectMany(w => w.symbolList).Where(c => c.Symbol == "2" || c.Symbol == "4").ToArray();
             Assert.Contains(fish, c => c.Symbol == "2");
             Assert.Contains(fish, c => c.Symbol == "4");
             Assert.All(fish, c => Assert.Equal(c.Symbol == "2" ? "m_GreenFish0" : "m_PurpleFish0", anis[c.posX * 3 + c.posY].SpriteFrames[0].name));
-        }
-    }
-
-    /// <summary>A spin the player skips while its reels roll lands them and ends its round once.</summary>
-    [Fact]
-    public void A_spin_skipped_while_its_reels_roll_ends_once()
-    {
-        using (SlotClient client = new SlotClient("18"))
-        {
-            // This seed draws a board that wins nothing.
-            ((GameServer.Games.Slot)client.Server.World.Games.Get("18")).Draws = new System.Random(5);
-            Component root = Machine();
-            CashCoveProto.SC_SUBS_GAME_START reply = null;
-            LMMonoSingleton<GlobalEventNotify>.GetInstance().SubscribeEvent(GlobalEventDef.EVENT_CMD_GAME_MSG, (id, args) =>
-            {
-                if (args is Game18_EventArgs_GameMsg msg && msg.mStart != null) reply = msg.mStart;
-            });
-            object reels = SlotClient.Get(root, "m_ScrollWhirlScp");
-            int ends = 0;
-            Action<long, long> ended = (total, cur) => ends++;
-            System.Reflection.FieldInfo onWin = reels.GetType().GetField("onScrollWinEvent", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-            onWin.SetValue(reels, Delegate.Combine((Delegate)onWin.GetValue(reels), Delegate.CreateDelegate(onWin.FieldType, ended.Target, ended.Method)));
-
-            Assert.True((bool)SlotClient.Call(root, "SendGameStart"));
-            client.Until(() => reply != null && SlotClient.Get(reels, "_enCurWhirlStatus").ToString() == "Scrolling");
-            Assert.Empty(reply.winPayLineInfo);
-            SlotClient.Call(root, "HandleSpinSortClick");
-            int frames = 0;
-            SlotClient.Play(() => ends > 0 && ++frames > 30);
-
-            Assert.Equal(1, ends);
         }
     }
 
