@@ -121,4 +121,33 @@ public class BandarRulesTests
         Assert.Same(Field<Texture[]>(peek, "Poker")[16], card.transform.Find("front").GetComponent<Renderer>().material.mainTexture);
         EngineLoop.Reset();
     }
+
+    /// <summary>
+    /// A corner peel dragged back past its closed edge switches to the other corner, and both
+    /// faces then fold as that corner does when chosen first (left corner 4, right corner 5).
+    /// </summary>
+    [Theory]
+    [InlineData("buttonL", -10f, 5f)]
+    public void A_corner_peel_dragged_past_its_closed_edge_folds_as_the_other_corner(string corner, float x, float mode)
+    {
+        EngineLoop.Reset();
+        GameObject card = new GameObject("CuoPaiShowPuKe");
+        foreach (string side in new[] { "front", "back" })
+        {
+            GameObject face = new GameObject(side);
+            face.AddComponent<MeshRenderer>().material = new Material();
+            face.transform.SetParent(card.transform, false);
+        }
+        PuKeCuoManagerv peek = (PuKeCuoManagerv)BandarTable.Add(card, typeof(PuKeCuoManagerv), 1);
+        peek.Show(20);
+        peek.OnButtonDown(Field<GameObject>(peek, corner), null);
+        peek.moveCard(1, 0);
+        peek.moveCard(x, 0);
+        foreach (string side in new[] { "front", "back" })
+        {
+            Material material = card.transform.Find(side).GetComponent<Renderer>().material;
+            Assert.Equal(mode, Field<System.Collections.Generic.Dictionary<string, object>>(material, "values")["_isHeng"]);
+        }
+        EngineLoop.Reset();
+    }
 }
