@@ -565,11 +565,11 @@ public class PuKeCuoManagerv : MonoBehaviour {
 				if (nowDis < -260) {
 					nowDis = -260;
 				}
-				frontRender.material.SetFloat ("_isHeng", 5);
+				frontRender.material.SetFloat ("_isHeng", 4);
 				frontRender.material.SetFloat ("_MyDis", nowDis);
 				frontRender.material.SetFloat ("_flipPos", 70);
 				backRender.material.SetFloat ("_flipPos", 70);
-				backRender.material.SetFloat ("_isHeng", 5);
+				backRender.material.SetFloat ("_isHeng", 4);
 				backRender.material.SetFloat ("_MyDis", nowDis);
 			} else {
 				if (nowDis < -260) {

@@ -128,6 +128,7 @@ public class BandarRulesTests
     /// </summary>
     [Theory]
     [InlineData("buttonL", -10f, 5f)]
+    [InlineData("buttonR", 10f, 4f)]
     public void A_corner_peel_dragged_past_its_closed_edge_folds_as_the_other_corner(string corner, float x, float mode)
     {
         EngineLoop.Reset();
