@@ -699,11 +699,11 @@ public class PuKeCuoManager : MonoBehaviour
                 {
                     nowDis = -260;
                 }
-                frontRender.material.SetFloat("_isHeng", 6);
+                frontRender.material.SetFloat("_isHeng", 5);
                 frontRender.material.SetFloat("_MyDis", nowDis);
                 frontRender.material.SetFloat("_flipPos", 70);
                 backRender.material.SetFloat("_flipPos", 70);
-                backRender.material.SetFloat("_isHeng", 6);
+                backRender.material.SetFloat("_isHeng", 5);
                 backRender.material.SetFloat("_MyDis", nowDis);
             }
             else
@@ -746,11 +746,11 @@ public class PuKeCuoManager : MonoBehaviour
                 {
                     nowDis = -260;
                 }
-                frontRender.material.SetFloat("_isHeng", 5);
+                frontRender.material.SetFloat("_isHeng", 4);
                 frontRender.material.SetFloat("_MyDis", nowDis);
                 frontRender.material.SetFloat("_flipPos", 70);
                 backRender.material.SetFloat("_flipPos", 70);
-                backRender.material.SetFloat("_isHeng", 5);
+                backRender.material.SetFloat("_isHeng", 4);
                 backRender.material.SetFloat("_MyDis", nowDis);
             }
             else

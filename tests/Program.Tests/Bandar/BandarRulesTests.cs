@@ -127,9 +127,11 @@ public class BandarRulesTests
     /// faces then fold as that corner does when chosen first (left corner 4, right corner 5).
     /// </summary>
     [Theory]
-    [InlineData("buttonL", -10f, 5f)]
-    [InlineData("buttonR", 10f, 4f)]
-    public void A_corner_peel_dragged_past_its_closed_edge_folds_as_the_other_corner(string corner, float x, float mode)
+    [InlineData(typeof(PuKeCuoManagerv), "buttonL", -10f, 5f)]
+    [InlineData(typeof(PuKeCuoManagerv), "buttonR", 10f, 4f)]
+    [InlineData(typeof(PuKeCuoManager), "buttonL", -10f, 5f)]
+    [InlineData(typeof(PuKeCuoManager), "buttonR", 10f, 4f)]
+    public void A_corner_peel_dragged_past_its_closed_edge_folds_as_the_other_corner(System.Type type, string corner, float x, float mode)
     {
         EngineLoop.Reset();
         GameObject card = new GameObject("CuoPaiShowPuKe");
@@ -139,11 +141,11 @@ public class BandarRulesTests
             face.AddComponent<MeshRenderer>().material = new Material();
             face.transform.SetParent(card.transform, false);
         }
-        PuKeCuoManagerv peek = (PuKeCuoManagerv)BandarTable.Add(card, typeof(PuKeCuoManagerv), 1);
+        dynamic peek = BandarTable.Add(card, type, 1);
         peek.Show(20);
         peek.OnButtonDown(Field<GameObject>(peek, corner), null);
-        peek.moveCard(1, 0);
-        peek.moveCard(x, 0);
+        peek.moveCard(1f, 0f);
+        peek.moveCard(x, 0f);
         foreach (string side in new[] { "front", "back" })
         {
             Material material = card.transform.Find(side).GetComponent<Renderer>().material;
