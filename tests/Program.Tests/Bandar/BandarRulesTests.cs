@@ -121,4 +121,36 @@ public class BandarRulesTests
         Assert.Same(Field<Texture[]>(peek, "Poker")[16], card.transform.Find("front").GetComponent<Renderer>().material.mainTexture);
         EngineLoop.Reset();
     }
+
+    /// <summary>
+    /// A corner peel dragged back past its closed edge switches to the other corner, and both
+    /// faces then fold as that corner does when chosen first (left corner 4, right corner 5).
+    /// </summary>
+    [Theory]
+    [InlineData(typeof(PuKeCuoManagerv), "buttonL", -10f, 5f)]
+    [InlineData(typeof(PuKeCuoManagerv), "buttonR", 10f, 4f)]
+    [InlineData(typeof(PuKeCuoManager), "buttonL", -10f, 5f)]
+    [InlineData(typeof(PuKeCuoManager), "buttonR", 10f, 4f)]
+    public void A_corner_peel_dragged_past_its_closed_edge_folds_as_the_other_corner(System.Type type, string corner, float x, float mode)
+    {
+        EngineLoop.Reset();
+        GameObject card = new GameObject("CuoPaiShowPuKe");
+        foreach (string side in new[] { "front", "back" })
+        {
+            GameObject face = new GameObject(side);
+            face.AddComponent<MeshRenderer>().material = new Material();
+            face.transform.SetParent(card.transform, false);
+        }
+        dynamic peek = BandarTable.Add(card, type, 1);
+        peek.Show(20);
+        peek.OnButtonDown(Field<GameObject>(peek, corner), null);
+        peek.moveCard(1f, 0f);
+        peek.moveCard(x, 0f);
+        foreach (string side in new[] { "front", "back" })
+        {
+            Material material = card.transform.Find(side).GetComponent<Renderer>().material;
+            Assert.Equal(mode, Field<System.Collections.Generic.Dictionary<string, object>>(material, "values")["_isHeng"]);
+        }
+        EngineLoop.Reset();
+    }
 }
