@@ -566,7 +566,7 @@ public sealed class LoginManager : LMMonoSingleton<LoginManager>
 
 	private void HandQueryCurrentRoomEvent(JsonMessage jsonMsg)
 	{
-		UGUITools.Pop(UGUITools.S_NETWORKPAGE);
+		UGUITools.Pop(UGUITools.S_WAITPAGE);
 		if (jsonMsg != null)
 		{
 			ClientProto.SC_CMD_QUERY_CURRENTFIXROOM sc_CMD_QUERY_CURRENTFIXROOM = JsonUtility.FromJson<ClientProto.SC_CMD_QUERY_CURRENTFIXROOM>(jsonMsg.strMsg);

@@ -38,10 +38,13 @@ public class LoginTests
             Button yes = (Button)typeof(UIAnnouncementPage).GetField("mYesButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(announcement);
             Assert.True(Frames.Until(() => yes.gameObject.activeSelf));
 
+            Object.DontDestroyOnLoad(LobbyWorld.OnStack(UGUITools.S_WAITPAGE, LobbyWorld.Add<Image>()).gameObject);
             yes.onClick.Invoke();
             Assert.True(Frames.Until(() => SceneManager.GetActiveScene().name == "Lobby"));
             Assert.Equal("CStateHome", CStateMachine.GetCurrentState());
             Assert.True(Frames.Until(() => world.Sent((int)ClientProto.command.CMD_QUERY_CURRENTFIXROOM).Length == 1));
+            // The room query's wait page goes with the reply, leaving the lobby free.
+            Assert.True(Frames.Until(() => !UGUITools.IsExist(UGUITools.S_WAITPAGE)));
         }
     }
 
