@@ -518,8 +518,8 @@ namespace Game21
 
         internal void SetBetMenuShow(int[] betArry)
         {
-            // Old buttons under the landscape menu root are destroyed first, so calling this again
-            // does not stack menus.
+            // Old buttons under both menu roots are destroyed first, so calling this again does
+            // not stack menus.
             ClearAllBetMenuButton();
             if (betArry == null || betArry.Length == 0)
             {
@@ -610,16 +610,20 @@ namespace Game21
         private void ClearAllBetMenuButton()
         {
             // Destroy only takes effect at the end of the frame, so the old buttons still exist
-            // under the root while the new ones are created in the same call.
-            _BetMenuButtons = m_BetMenuRoot.GetComponentsInChildren<Button>();
-            if (_BetMenuButtons != null)
+            // under the roots while the new ones are created in the same call. The buttons made
+            // last time are destroyed from both menus, found even while a menu root is hidden.
+            foreach (Button[] buttons in new[] { _BetMenuButtons, _BetMenuButtonsV })
             {
-                for (int i = 0; i < _BetMenuButtons.Length; i++)
+                for (int i = 0; buttons != null && i < buttons.Length; i++)
                 {
-                    UnityEngine.Object.Destroy(_BetMenuButtons[i].gameObject);
+                    if (buttons[i] != null)
+                    {
+                        UnityEngine.Object.Destroy(buttons[i].gameObject);
+                    }
                 }
             }
             _BetMenuButtons = null;
+            _BetMenuButtonsV = null;
         }
         #endregion
 

@@ -109,6 +109,16 @@ public class Game21Tests
 
             Assert.Equal(100, bet);
             Assert.Equal(100, (int)client.Sent(1).Single()["iBet"]);
+
+            // The room shown again, as after a reconnect, rebuilds each bet menu instead of adding to it.
+            SlotClient.Call(root, "UpdateRoom");
+            EngineLoop.Step(0.1f);
+            int bets = ((Button[])SlotClient.Get(root, "m_UIScp._BetMenuButtons")).Length;
+            foreach (string menu in new[] { "m_UIScp.m_BetMenuRoot", "m_UIScp.m_BetMenuRootV" })
+            {
+                Transform each = ((GameObject)SlotClient.Get(root, menu)).transform;
+                Assert.Equal(bets, Enumerable.Range(0, each.childCount).Count(i => each.GetChild(i).GetComponent<Button>() != null));
+            }
         }
     }
 
