@@ -536,6 +536,7 @@ public class UIGame30Root : MonoBehaviour
         onlineStart = 0;
         // The server's bet list is stored in reverse, so the last entry here, used as the default
         // and by the max button, is the server's first.
+        this.betArry.Clear();
         for (int i = tInfo.betArry.Length - 1; i >= 0; i--)
         {
             this.betArry.Add(tInfo.betArry[i]);
@@ -1751,11 +1752,19 @@ public class UIGame30Root : MonoBehaviour
         }
     }
     /// <summary>
-    /// Creates one odds button per bet level in each layout. Each button's index refers to betArry.
-    /// Every other row, starting from the first, gets a faint 10% white background.
+    /// Replaces the odds buttons with one per bet level in each layout. Each button's index refers
+    /// to betArry. Every other row, starting from the first, gets a faint 10% white background.
     /// </summary>
     void CalculatePerfbe()
     {
+        for (int i = 0; i < oddsContainer.transform.childCount; i++)
+        {
+            if (oddsContainer.transform.GetChild(i).gameObject != betOddsPerfbe) Destroy(oddsContainer.transform.GetChild(i).gameObject);
+        }
+        for (int i = 0; i < oddsContainerS.transform.childCount; i++)
+        {
+            if (oddsContainerS.transform.GetChild(i).gameObject != betOddsPerfbeS) Destroy(oddsContainerS.transform.GetChild(i).gameObject);
+        }
         for (int i = 0; i < betArry.Count; i++)
         {
             GameObject odds = Instantiate(betOddsPerfbe);

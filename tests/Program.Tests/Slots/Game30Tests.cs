@@ -199,6 +199,10 @@ public class Game30Tests
 
             Assert.Equal(hand.Select(c => "card" + (c / 16 * 13 + c % 16)), cards.Select(c => c.transform.Find("poker").GetComponent<Image>().sprite.name));
             Assert.Equal("7", ((Text)SlotClient.Get(root, "roomPS")).text);
+            // The table's start was the first room data; the bet levels and their buttons are still listed once.
+            Assert.Equal(table.betArry.Reverse(), (System.Collections.Generic.List<int>)SlotClient.Get(root, "betArry"));
+            Frames.Run(1);
+            Assert.Equal(table.betArry.Length, ((GameObject)SlotClient.Get(root, "oddsContainer")).transform.childCount);
         }
     }
 
