@@ -276,7 +276,8 @@ public class UIGame30Root : MonoBehaviour
         WriteCard();
     }
     /// <summary>
-    /// Removes only the event subscriptions. Button listeners are removed in OnDisable.
+    /// Removes only the event subscriptions. Button listeners are removed in OnDisable; the odds
+    /// buttons keep theirs, which go with the buttons.
     /// </summary>
     void OnDestroy()
     {
@@ -330,10 +331,6 @@ public class UIGame30Root : MonoBehaviour
         dealOrDrw.onClick.RemoveListener(BtnDealOrDraw);
         btnGmable.onClick.RemoveListener(BtnOpenGmable);
         saveBtn.onClick.RemoveListener(BtnSave);
-        for (int i = 0; i < oddsContainer.transform.childCount; i++)
-        {
-            oddsContainer.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
-        }
         openBtnMusic.onClick.RemoveListener(CloseOrOpenMusic);
         refreshCoin.onClick.RemoveListener(RefreshMyMoney);
         openRule.onClick.RemoveListener(OpenRule);

@@ -28,9 +28,14 @@ public class Game30Tests
             });
             Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
             Func<bool> turned = () => !(bool)SlotClient.Get(root, "mCardR");
+            // A bet picked from the list (each button named by its level) after the page was hidden and shown again.
+            root.gameObject.SetActive(false);
+            root.gameObject.SetActive(true);
+            ((GameObject)SlotClient.Get(root, "oddsContainer")).transform.Find("5").GetComponent<Button>().onClick.Invoke();
 
             dealOrDraw.onClick.Invoke();
             client.Until(() => deal != null);
+            Assert.Equal(5, deal.iBet);
             SlotClient.Play(turned);
             AssertShown(cards, deal.cardList);
             // Hold the second and fourth cards, then draw.
@@ -432,6 +437,7 @@ public class Game30Tests
                 SlotClient.Set(table, rows, Enumerable.Range(0, 12).Select(i => Thing("row" + i, null, "num", "name", "Image")).ToArray());
             }
             Thing("TextNum", table.transform);
+            Thing("UIarrow", ((Component)SlotClient.Get(table, "changeOdds")).transform);
             Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrw")).transform);
             // The banner of the winning hand, one title for each hand type.
             Thing("WIN", ((GameObject)SlotClient.Get(table, "winCardType")).transform);
