@@ -276,7 +276,8 @@ public class UIGame30Root : MonoBehaviour
         WriteCard();
     }
     /// <summary>
-    /// Removes only the event subscriptions. Button listeners are removed in OnDisable.
+    /// Removes only the event subscriptions. Button listeners are removed in OnDisable; the odds
+    /// buttons keep theirs, which go with the buttons.
     /// </summary>
     void OnDestroy()
     {
@@ -330,10 +331,6 @@ public class UIGame30Root : MonoBehaviour
         dealOrDrw.onClick.RemoveListener(BtnDealOrDraw);
         btnGmable.onClick.RemoveListener(BtnOpenGmable);
         saveBtn.onClick.RemoveListener(BtnSave);
-        for (int i = 0; i < oddsContainer.transform.childCount; i++)
-        {
-            oddsContainer.transform.GetChild(i).GetComponent<Button>().onClick.RemoveAllListeners();
-        }
         openBtnMusic.onClick.RemoveListener(CloseOrOpenMusic);
         refreshCoin.onClick.RemoveListener(RefreshMyMoney);
         openRule.onClick.RemoveListener(OpenRule);
@@ -536,6 +533,7 @@ public class UIGame30Root : MonoBehaviour
         onlineStart = 0;
         // The server's bet list is stored in reverse, so the last entry here, used as the default
         // and by the max button, is the server's first.
+        this.betArry.Clear();
         for (int i = tInfo.betArry.Length - 1; i >= 0; i--)
         {
             this.betArry.Add(tInfo.betArry[i]);
@@ -1751,11 +1749,19 @@ public class UIGame30Root : MonoBehaviour
         }
     }
     /// <summary>
-    /// Creates one odds button per bet level in each layout. Each button's index refers to betArry.
-    /// Every other row, starting from the first, gets a faint 10% white background.
+    /// Replaces the odds buttons with one per bet level in each layout. Each button's index refers
+    /// to betArry. Every other row, starting from the first, gets a faint 10% white background.
     /// </summary>
     void CalculatePerfbe()
     {
+        for (int i = 0; i < oddsContainer.transform.childCount; i++)
+        {
+            if (oddsContainer.transform.GetChild(i).gameObject != betOddsPerfbe) Destroy(oddsContainer.transform.GetChild(i).gameObject);
+        }
+        for (int i = 0; i < oddsContainerS.transform.childCount; i++)
+        {
+            if (oddsContainerS.transform.GetChild(i).gameObject != betOddsPerfbeS) Destroy(oddsContainerS.transform.GetChild(i).gameObject);
+        }
         for (int i = 0; i < betArry.Count; i++)
         {
             GameObject odds = Instantiate(betOddsPerfbe);

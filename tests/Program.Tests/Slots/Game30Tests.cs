@@ -28,9 +28,14 @@ public class Game30Tests
             });
             Button dealOrDraw = (Button)SlotClient.Get(root, "dealOrDrw");
             Func<bool> turned = () => !(bool)SlotClient.Get(root, "mCardR");
+            // A bet picked from the list (each button named by its level) after the page was hidden and shown again.
+            root.gameObject.SetActive(false);
+            root.gameObject.SetActive(true);
+            ((GameObject)SlotClient.Get(root, "oddsContainer")).transform.Find("5").GetComponent<Button>().onClick.Invoke();
 
             dealOrDraw.onClick.Invoke();
             client.Until(() => deal != null);
+            Assert.Equal(5, deal.iBet);
             SlotClient.Play(turned);
             AssertShown(cards, deal.cardList);
             // Hold the second and fourth cards, then draw.
@@ -199,6 +204,10 @@ public class Game30Tests
 
             Assert.Equal(hand.Select(c => "card" + (c / 16 * 13 + c % 16)), cards.Select(c => c.transform.Find("poker").GetComponent<Image>().sprite.name));
             Assert.Equal("7", ((Text)SlotClient.Get(root, "roomPS")).text);
+            // The table's start was the first room data; the bet levels and their buttons are still listed once.
+            Assert.Equal(table.betArry.Reverse(), (System.Collections.Generic.List<int>)SlotClient.Get(root, "betArry"));
+            Frames.Run(1);
+            Assert.Equal(table.betArry.Length, ((GameObject)SlotClient.Get(root, "oddsContainer")).transform.childCount);
         }
     }
 
@@ -428,6 +437,7 @@ public class Game30Tests
                 SlotClient.Set(table, rows, Enumerable.Range(0, 12).Select(i => Thing("row" + i, null, "num", "name", "Image")).ToArray());
             }
             Thing("TextNum", table.transform);
+            Thing("UIarrow", ((Component)SlotClient.Get(table, "changeOdds")).transform);
             Thing("Image", ((Component)SlotClient.Get(table, "dealOrDrw")).transform);
             // The banner of the winning hand, one title for each hand type.
             Thing("WIN", ((GameObject)SlotClient.Get(table, "winCardType")).transform);
