@@ -867,9 +867,10 @@ public class CardDataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sorts the five cards by rank in place. If the run starts at 1 and ends at 13, the ace is
-    /// moved to the end as 14, so 10-J-Q-K-A is detected. All gaps must equal 1. Reset1And2 then
-    /// lowers any 14/15 back to 1/2, so callers never see the lifted values, whatever the outcome.
+    /// Sorts the five cards by rank in place. If the run starts at a single 1 and ends at 13, the
+    /// ace is moved to the end as 14, so 10-J-Q-K-A is detected; two or more aces stay together.
+    /// All gaps must equal 1. Reset1And2 then lowers any 14/15 back to 1/2, so callers never see
+    /// the lifted values, whatever the outcome.
     /// </summary>
     private bool Straight(List<int>fiveC)
     {  
@@ -891,7 +892,7 @@ public class CardDataManager : MonoBehaviour
 
         });
         Debug.Log("排序后的数组为 ："+fiveC[0]+fiveC[1]+fiveC[2]+fiveC[3]+fiveC[4]);
-        if(fiveC[0]%100==1&&fiveC[4]%100==13)
+        if(fiveC[0]%100==1&&fiveC[1]%100!=1&&fiveC[4]%100==13)
         {
             int temp = fiveC[0]+13;
             for (int i = 0; i < 4; i++)

@@ -42,6 +42,9 @@ public class CardRulesTests
     [InlineData(new[] { 7, 23, 39, 4, 20 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 3, 20, 5, 22, 7 }, 0, true)]
     [InlineData(new[] { 4, 21, 6, 23, 8 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 3, 20, 5, 22, 7 }, 0, true)]
     [InlineData(new[] { 3, 20, 5, 22, 7 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 4, 21, 6, 23, 8 }, 0, false)]
+    [InlineData(new[] { 1, 17, 33, 13, 29 }, new[] { 0, 1, 2, 3, 4 }, pokerType.fullHouse, new[] { 3, 19, 35, 4, 20 }, 0, true)]
+    [InlineData(new[] { 1, 17, 13, 29, 45 }, new[] { 0, 1, 2, 3, 4 }, pokerType.fullHouse, new[] { 3, 19, 35, 4, 20 }, 0, true)]
+    [InlineData(new[] { 1, 17, 33, 49, 13 }, new[] { 0, 1, 2, 3, 4 }, pokerType.fourKind, new[] { 3, 19, 35, 51, 4 }, 0, true)]
     [InlineData(new[] { 19, 5 }, new[] { 1 }, pokerType.zero, new int[0], 303, false)]
     [InlineData(new[] { 19, 5 }, new[] { 0 }, pokerType.zero, new int[0], 303, true)]
     public void BigTwoPlaysOnlyWhatBeatsTheLastPlay(int[] hand, int[] picked, pokerType lastType, int[] last, int mustCard, bool allowed)
