@@ -318,10 +318,9 @@ public class CardDataManager : MonoBehaviour
             {
                 return;
             }
-            // This aliases the stored group list rather than copying it. The SortNormal and Sort
-            // calls below therefore reorder, and may add 13 to, the group held in cardGroup
-            // itself.
-            origCardCopy = cardGroup[groupIndex];
+            // A copy, so the SortNormal and Sort calls below neither reorder nor add 13 to the
+            // group held in cardGroup, which is played and removed by its values.
+            origCardCopy = new List<int>(cardGroup[groupIndex]);
         }
 
         if(origCardCopy.Count==0)

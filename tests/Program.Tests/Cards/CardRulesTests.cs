@@ -120,6 +120,32 @@ public class CardRulesTests
     }
 
     /// <summary>
+    /// A grouped flush with an ace, raised and checked against a previous straight: it may be
+    /// played, is played with the ace as an ace and leaves the hand when the server says so.
+    /// </summary>
+    [Fact]
+    public void BigTwoRaisedGroupWithAnAceIsPlayedAndTakenFromTheHand()
+    {
+        try
+        {
+            CardDataManager hand = BigTwoHand(1, 3, 5, 7, 9, 20, 38);
+            hand.ClickCard1New(new List<int> { 0, 2, 4, 5, 6 });
+            hand.ClickGroup();
+            hand.ClickCard2New(1);
+            hand.IfGreaterLast(pokerType.straight, new List<int> { 3, 20, 5, 22, 7 });
+            Assert.True(hand.isOutOfLastCard);
+            Assert.Equal(new[] { 101, 103, 105, 107, 109 }, hand.BtnPlay().OrderBy(card => card));
+            hand.RemoveCard(new[] { 1, 3, 5, 7, 9 });
+            Assert.Empty(hand.cardGroup);
+            Assert.Equal(2, hand.handCardCount);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>
     /// With five spades and five hearts in the hand, the flush hint offers the spades and then the
     /// hearts, each five of one suit.
     /// </summary>
