@@ -1790,7 +1790,8 @@ public class CardDataManager : MonoBehaviour
 
         // index -1 means nothing has been chosen yet. The first straight whose top card beats num
         // is chosen, comparing rank first and the full value on a tie. Cards are lowered to 1..13
-        // first, and SortNormal with SFlush then places an ace low before [4] is read.
+        // first, and SortNormal with straight then sorts them as the previous play was sorted
+        // (an ace high, low only beside a 3) before [4] is read.
         if(index == -1)
         {
             for (int i = 0; i < fiveCardType.Count; i++)
@@ -1802,7 +1803,7 @@ public class CardDataManager : MonoBehaviour
                     lastCopy.Add(this.originalCopy[fiveCardType[i][j]]%100>13?originalCopy[fiveCardType[i][j]]-13:originalCopy[fiveCardType[i][j]]);
                 }
 
-                lastNum = SortNormal(lastCopy,pokerType.SFlush)[4];
+                lastNum = SortNormal(lastCopy,pokerType.straight)[4];
                 if (lastNum % 100 > num % 100)
                 {
                     index = i;

@@ -174,6 +174,25 @@ public class CardRulesTests
     }
 
     /// <summary>
+    /// Against a straight up to the king of hearts, the straight hint offers the hand's straight
+    /// from ten to ace, the ace counting above the king.
+    /// </summary>
+    [Fact]
+    public void BigTwoStraightHintOffersTheStraightUpToTheAce()
+    {
+        try
+        {
+            CardDataManager hand = BigTwoHand(10, 27, 12, 13, 1, 20, 38);
+            hand.ReciveData(pokerType.straight, new List<int> { 57, 58, 59, 60, 61 }, pokerType.straight, false);
+            Assert.Equal(new[] { 101, 110, 112, 113, 311 }, hand.BtnPlay().OrderBy(card => card));
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>
     /// The Texas table's win label shrinks from the prefab's font size the more, the longer it is:
     /// "Winner" keeps it, "Main Pot Winner" (code 6, 15 letters) loses 8 and "Split Main Pot
     /// Winner" (code 7, 21 letters) loses 12.
