@@ -2013,9 +2013,12 @@ public class CardDataManager : MonoBehaviour
                     }
                 }
 
+                // Groups are stored highest first, so the top card is read from a copy sorted as
+                // the previous play was (ascending, an ace as 14).
+                int top = Flush_1(cardGroup[i]) ? SortNormal(new List<int>(cardGroup[i]), pokerType.flush)[4] : 0;
                 if (Flush_1(cardGroup[i]))
                 {
-                    int itemp = cardGroup[i][4] % 100 == 1 ? (cardGroup[i][4]+13)%100 : cardGroup[i][4] % 100;
+                    int itemp = top % 100;
                     if (itemp > num%100)
                     {
                         if (getMt)
@@ -2033,7 +2036,7 @@ public class CardDataManager : MonoBehaviour
                         break;
                     }
                 }
-                if(Flush_1(cardGroup[i]) && cardGroup[i][4] % 100 == num % 100 && cardGroup[i][4] > num)
+                if(Flush_1(cardGroup[i]) && top % 100 == num % 100 && top > num)
                 {
                     if(getMt)
                     {

@@ -147,7 +147,7 @@ public class CardRulesTests
 
     /// <summary>
     /// With five spades and five hearts in the hand, the flush hint offers the spades and then the
-    /// hearts, each five of one suit.
+    /// hearts, each five of one suit; with the spades grouped, it offers the group too.
     /// </summary>
     [Fact]
     public void BigTwoFlushHintOffersEachSuitsFlush()
@@ -166,6 +166,19 @@ public class CardRulesTests
                 suits.Add(play[0] / 100);
             }
             Assert.Equal(new[] { 1, 4 }, suits);
+
+            // The spades grouped: against a flush up to the ten of diamonds the hearts are
+            // offered, then the spades' group, up to its jack.
+            hand.ClickCard1New(new List<int> { 0, 3, 6, 9, 11 });
+            hand.ClickGroup();
+            suits.Clear();
+            for (int hint = 0; hint < 2; hint++)
+            {
+                hand.ClearHandCard();
+                hand.ReciveData(pokerType.flush, new List<int> { 19, 20, 21, 22, 26 }, pokerType.flush, false);
+                suits.Add(hand.BtnPlay()[0] / 100);
+            }
+            Assert.Equal(new[] { 4, 1 }, suits);
         }
         finally
         {
