@@ -318,10 +318,9 @@ public class CardDataManager : MonoBehaviour
             {
                 return;
             }
-            // This aliases the stored group list rather than copying it. The SortNormal and Sort
-            // calls below therefore reorder, and may add 13 to, the group held in cardGroup
-            // itself.
-            origCardCopy = cardGroup[groupIndex];
+            // A copy, so the SortNormal and Sort calls below neither reorder nor add 13 to the
+            // group held in cardGroup, which is played and removed by its values.
+            origCardCopy = new List<int>(cardGroup[groupIndex]);
         }
 
         if(origCardCopy.Count==0)
@@ -867,9 +866,10 @@ public class CardDataManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Sorts the five cards by rank in place. If the run starts at 1 and ends at 13, the ace is
-    /// moved to the end as 14, so 10-J-Q-K-A is detected. All gaps must equal 1. Reset1And2 then
-    /// lowers any 14/15 back to 1/2, so callers never see the lifted values, whatever the outcome.
+    /// Sorts the five cards by rank in place. If the run starts at a single 1 and ends at 13, the
+    /// ace is moved to the end as 14, so 10-J-Q-K-A is detected; two or more aces stay together.
+    /// All gaps must equal 1. Reset1And2 then lowers any 14/15 back to 1/2, so callers never see
+    /// the lifted values, whatever the outcome.
     /// </summary>
     private bool Straight(List<int>fiveC)
     {  
@@ -891,7 +891,7 @@ public class CardDataManager : MonoBehaviour
 
         });
         Debug.Log("排序后的数组为 ："+fiveC[0]+fiveC[1]+fiveC[2]+fiveC[3]+fiveC[4]);
-        if(fiveC[0]%100==1&&fiveC[4]%100==13)
+        if(fiveC[0]%100==1&&fiveC[1]%100!=1&&fiveC[4]%100==13)
         {
             int temp = fiveC[0]+13;
             for (int i = 0; i < 4; i++)
@@ -1790,7 +1790,8 @@ public class CardDataManager : MonoBehaviour
 
         // index -1 means nothing has been chosen yet. The first straight whose top card beats num
         // is chosen, comparing rank first and the full value on a tie. Cards are lowered to 1..13
-        // first, and SortNormal with SFlush then places an ace low before [4] is read.
+        // first, and SortNormal with straight then sorts them as the previous play was sorted
+        // (an ace high, low only beside a 3) before [4] is read.
         if(index == -1)
         {
             for (int i = 0; i < fiveCardType.Count; i++)
@@ -1802,7 +1803,7 @@ public class CardDataManager : MonoBehaviour
                     lastCopy.Add(this.originalCopy[fiveCardType[i][j]]%100>13?originalCopy[fiveCardType[i][j]]-13:originalCopy[fiveCardType[i][j]]);
                 }
 
-                lastNum = SortNormal(lastCopy,pokerType.SFlush)[4];
+                lastNum = SortNormal(lastCopy,pokerType.straight)[4];
                 if (lastNum % 100 > num % 100)
                 {
                     index = i;
@@ -2012,9 +2013,12 @@ public class CardDataManager : MonoBehaviour
                     }
                 }
 
+                // Groups are stored highest first, so the top card is read from a copy sorted as
+                // the previous play was (ascending, an ace as 14).
+                int top = Flush_1(cardGroup[i]) ? SortNormal(new List<int>(cardGroup[i]), pokerType.flush)[4] : 0;
                 if (Flush_1(cardGroup[i]))
                 {
-                    int itemp = cardGroup[i][4] % 100 == 1 ? (cardGroup[i][4]+13)%100 : cardGroup[i][4] % 100;
+                    int itemp = top % 100;
                     if (itemp > num%100)
                     {
                         if (getMt)
@@ -2032,7 +2036,7 @@ public class CardDataManager : MonoBehaviour
                         break;
                     }
                 }
-                if(Flush_1(cardGroup[i]) && cardGroup[i][4] % 100 == num % 100 && cardGroup[i][4] > num)
+                if(Flush_1(cardGroup[i]) && top % 100 == num % 100 && top > num)
                 {
                     if(getMt)
                     {

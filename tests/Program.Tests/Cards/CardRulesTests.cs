@@ -42,6 +42,9 @@ public class CardRulesTests
     [InlineData(new[] { 7, 23, 39, 4, 20 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 3, 20, 5, 22, 7 }, 0, true)]
     [InlineData(new[] { 4, 21, 6, 23, 8 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 3, 20, 5, 22, 7 }, 0, true)]
     [InlineData(new[] { 3, 20, 5, 22, 7 }, new[] { 0, 1, 2, 3, 4 }, pokerType.straight, new[] { 4, 21, 6, 23, 8 }, 0, false)]
+    [InlineData(new[] { 1, 17, 33, 13, 29 }, new[] { 0, 1, 2, 3, 4 }, pokerType.fullHouse, new[] { 3, 19, 35, 4, 20 }, 0, true)]
+    [InlineData(new[] { 1, 17, 13, 29, 45 }, new[] { 0, 1, 2, 3, 4 }, pokerType.fullHouse, new[] { 3, 19, 35, 4, 20 }, 0, true)]
+    [InlineData(new[] { 1, 17, 33, 49, 13 }, new[] { 0, 1, 2, 3, 4 }, pokerType.fourKind, new[] { 3, 19, 35, 51, 4 }, 0, true)]
     [InlineData(new[] { 19, 5 }, new[] { 1 }, pokerType.zero, new int[0], 303, false)]
     [InlineData(new[] { 19, 5 }, new[] { 0 }, pokerType.zero, new int[0], 303, true)]
     public void BigTwoPlaysOnlyWhatBeatsTheLastPlay(int[] hand, int[] picked, pokerType lastType, int[] last, int mustCard, bool allowed)
@@ -117,8 +120,34 @@ public class CardRulesTests
     }
 
     /// <summary>
+    /// A grouped flush with an ace, raised and checked against a previous straight: it may be
+    /// played, is played with the ace as an ace and leaves the hand when the server says so.
+    /// </summary>
+    [Fact]
+    public void BigTwoRaisedGroupWithAnAceIsPlayedAndTakenFromTheHand()
+    {
+        try
+        {
+            CardDataManager hand = BigTwoHand(1, 3, 5, 7, 9, 20, 38);
+            hand.ClickCard1New(new List<int> { 0, 2, 4, 5, 6 });
+            hand.ClickGroup();
+            hand.ClickCard2New(1);
+            hand.IfGreaterLast(pokerType.straight, new List<int> { 3, 20, 5, 22, 7 });
+            Assert.True(hand.isOutOfLastCard);
+            Assert.Equal(new[] { 101, 103, 105, 107, 109 }, hand.BtnPlay().OrderBy(card => card));
+            hand.RemoveCard(new[] { 1, 3, 5, 7, 9 });
+            Assert.Empty(hand.cardGroup);
+            Assert.Equal(2, hand.handCardCount);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>
     /// With five spades and five hearts in the hand, the flush hint offers the spades and then the
-    /// hearts, each five of one suit.
+    /// hearts, each five of one suit; with the spades grouped, it offers the group too.
     /// </summary>
     [Fact]
     public void BigTwoFlushHintOffersEachSuitsFlush()
@@ -137,6 +166,38 @@ public class CardRulesTests
                 suits.Add(play[0] / 100);
             }
             Assert.Equal(new[] { 1, 4 }, suits);
+
+            // The spades grouped: against a flush up to the ten of diamonds the hearts are
+            // offered, then the spades' group, up to its jack.
+            hand.ClickCard1New(new List<int> { 0, 3, 6, 9, 11 });
+            hand.ClickGroup();
+            suits.Clear();
+            for (int hint = 0; hint < 2; hint++)
+            {
+                hand.ClearHandCard();
+                hand.ReciveData(pokerType.flush, new List<int> { 19, 20, 21, 22, 26 }, pokerType.flush, false);
+                suits.Add(hand.BtnPlay()[0] / 100);
+            }
+            Assert.Equal(new[] { 4, 1 }, suits);
+        }
+        finally
+        {
+            EngineLoop.Reset();
+        }
+    }
+
+    /// <summary>
+    /// Against a straight up to the king of hearts, the straight hint offers the hand's straight
+    /// from ten to ace, the ace counting above the king.
+    /// </summary>
+    [Fact]
+    public void BigTwoStraightHintOffersTheStraightUpToTheAce()
+    {
+        try
+        {
+            CardDataManager hand = BigTwoHand(10, 27, 12, 13, 1, 20, 38);
+            hand.ReciveData(pokerType.straight, new List<int> { 57, 58, 59, 60, 61 }, pokerType.straight, false);
+            Assert.Equal(new[] { 101, 110, 112, 113, 311 }, hand.BtnPlay().OrderBy(card => card));
         }
         finally
         {
