@@ -93,6 +93,19 @@ public class BandarRulesTests
         EngineLoop.Reset();
     }
 
+    /// <summary>The squeezed card's object, with its front and back faces.</summary>
+    static GameObject PeelCard()
+    {
+        GameObject card = new GameObject("CuoPaiShowPuKe");
+        foreach (string side in new[] { "front", "back" })
+        {
+            GameObject face = new GameObject(side);
+            face.AddComponent<MeshRenderer>().material = new Material();
+            face.transform.SetParent(card.transform, false);
+        }
+        return card;
+    }
+
     /// <summary>
     /// SaKong's squeezed card (the portrait one): peeled past its threshold from any edge and let
     /// go, it turns over by itself and ends showing the card's full face.
@@ -105,13 +118,7 @@ public class BandarRulesTests
     public void A_squeezed_card_peeled_past_its_threshold_and_let_go_turns_over_to_its_full_face(float x, float y)
     {
         EngineLoop.Reset();
-        GameObject card = new GameObject("CuoPaiShowPuKe");
-        foreach (string side in new[] { "front", "back" })
-        {
-            GameObject face = new GameObject(side);
-            face.AddComponent<MeshRenderer>().material = new Material();
-            face.transform.SetParent(card.transform, false);
-        }
+        GameObject card = PeelCard();
         PuKeCuoManagerv peek = (PuKeCuoManagerv)BandarTable.Add(card, typeof(PuKeCuoManagerv), 1);
         peek.Show(20);
         // The first move picks the edge, the next peels the card open.
@@ -134,13 +141,7 @@ public class BandarRulesTests
     public void A_corner_peel_dragged_past_its_closed_edge_folds_as_the_other_corner(System.Type type, string corner, float x, float mode)
     {
         EngineLoop.Reset();
-        GameObject card = new GameObject("CuoPaiShowPuKe");
-        foreach (string side in new[] { "front", "back" })
-        {
-            GameObject face = new GameObject(side);
-            face.AddComponent<MeshRenderer>().material = new Material();
-            face.transform.SetParent(card.transform, false);
-        }
+        GameObject card = PeelCard();
         dynamic peek = BandarTable.Add(card, type, 1);
         peek.Show(20);
         peek.OnButtonDown(Field<GameObject>(peek, corner), null);
